@@ -1,0 +1,167 @@
+using Evrolia;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace Game17New
+{
+    /// <summary>
+    /// Rule page with a horizontal and a vertical layout. A ViewForDragons sits in each layout, and
+    /// both are kept on the same value when the whirl orientation changes.
+    /// </summary>
+    public sealed class UIGame17NewRulePage : MonoBehaviour
+    {
+        [Header("Horizontal")] [SerializeField]
+        private Button m_RuleCloseButton;
+
+        [SerializeField] private ViewForDragons m_ViewForDragon;
+        [SerializeField] private GameObject m_GamblePage;
+
+        [Header("Vertical")] [SerializeField] private Button m_RuleCloseButtonV;
+        [SerializeField] private ViewForDragons m_ViewForDragonV;
+        [SerializeField] private GameObject m_GamblePageV;
+        [Header("Special")] [SerializeField] private WhirlScrollScript m_whirlScp;
+
+        private void OnWhirlPanelChangedAlt(WhirlScrollScript.WhirlOrientation orientation)
+        {
+            if (orientation == WhirlScrollScript.WhirlOrientation.Horizontal)
+            {
+                this.m_ViewForDragon.lgl(this.m_ViewForDragonV.lgm());
+            }
+            else
+            {
+                if (orientation != WhirlScrollScript.WhirlOrientation.Vertical)
+                    return;
+                this.m_ViewForDragonV.lgl(this.m_ViewForDragon.lgm());
+            }
+        }
+
+        private void RemoveCloseListeners()
+        {
+            if (!((Object) this.m_RuleCloseButton != (Object) null))
+                return;
+            this.m_RuleCloseButton.onClick.RemoveAllListeners();
+        }
+
+        /// <summary>
+        /// Both close buttons use this handler. It plays the click sound before calling jbd on the
+        /// root.
+        /// </summary>
+        private void OnRuleCloseClicked()
+        {
+            SoundManager.GetInstance().caz<SoundEffect>(SoundEffect.FIVEDRAGON_CLICK);
+            UIGame17NewRoot.ixv().jbd();
+        }
+
+        private void OnRuleCloseClickedAlt()
+        {
+            SoundManager.GetInstance().caz<SoundEffect>(SoundEffect.FIVEDRAGON_CLICK);
+            UIGame17NewRoot.ixv().jbd();
+        }
+
+        private void InitPage()
+        {
+            if ((Object) this.m_RuleCloseButton != (Object) null)
+                this.m_RuleCloseButton.onClick.AddListener(new UnityEngine.Events.UnityAction(this.OnRuleCloseClicked));
+            if ((Object) this.m_RuleCloseButtonV != (Object) null)
+                this.m_RuleCloseButtonV.onClick.AddListener(new UnityEngine.Events.UnityAction(this.OnRuleCloseClicked));
+            if (UIGame17NewRoot.ixv().ixq())
+            {
+            }
+            else
+            {
+                if ((Object) this.m_GamblePage != (Object) null)
+                    Object.DestroyImmediate((Object) this.m_GamblePage);
+                if ((Object) this.m_GamblePageV != (Object) null)
+                    Object.DestroyImmediate((Object) this.m_GamblePageV);
+                this.m_GamblePage = (GameObject) null;
+                this.m_GamblePageV = (GameObject) null;
+            }
+
+            if ((Object) this.m_ViewForDragon != (Object) null)
+            {
+                this.m_ViewForDragon.MyStart();
+                this.m_ViewForDragon.lgl(0);
+            }
+
+            if ((Object) this.m_ViewForDragonV != (Object) null)
+            {
+                this.m_ViewForDragonV.MyStart();
+                this.m_ViewForDragonV.lgl(0);
+            }
+
+            if (!((Object) this.m_whirlScp != (Object) null))
+                return;
+            this.m_whirlScp.mok(new WhirlScrollScript.WhirlStateHandler(this.OnWhirlPanelChanged));
+        }
+
+        /// <summary>
+        /// Each enable hooks both close buttons and resets both dragon views to 0.
+        /// </summary>
+        private void OnEnable()
+        {
+            if ((Object) this.m_RuleCloseButton != (Object) null)
+                this.m_RuleCloseButton.onClick.AddListener(new UnityEngine.Events.UnityAction(this.OnRuleCloseClicked));
+            if ((Object) this.m_RuleCloseButtonV != (Object) null)
+                this.m_RuleCloseButtonV.onClick.AddListener(new UnityEngine.Events.UnityAction(this.OnRuleCloseClicked));
+            // When ixq on the root is false, both gamble pages are destroyed at once and their
+            // fields are set to null. Later null checks then skip them.
+            if (UIGame17NewRoot.ixv().ixq())
+            {
+            }
+            else
+            {
+                if ((Object) this.m_GamblePage != (Object) null)
+                    Object.DestroyImmediate((Object) this.m_GamblePage);
+                if ((Object) this.m_GamblePageV != (Object) null)
+                    Object.DestroyImmediate((Object) this.m_GamblePageV);
+                this.m_GamblePage = (GameObject) null;
+                this.m_GamblePageV = (GameObject) null;
+            }
+
+            // MyStart runs before lgl(0) on each view, so both layouts open on the same value.
+            if ((Object) this.m_ViewForDragon != (Object) null)
+            {
+                this.m_ViewForDragon.MyStart();
+                this.m_ViewForDragon.lgl(0);
+            }
+
+            if ((Object) this.m_ViewForDragonV != (Object) null)
+            {
+                this.m_ViewForDragonV.MyStart();
+                this.m_ViewForDragonV.lgl(0);
+            }
+
+            // Without a whirl script the page still opens, but orientation changes no longer copy
+            // the value between the two views.
+            if (!((Object) this.m_whirlScp != (Object) null))
+                return;
+            this.m_whirlScp.mok(new WhirlScrollScript.WhirlStateHandler(this.OnWhirlPanelChanged));
+        }
+
+        /// <summary>
+        /// Horizontal copies the vertical view's lgm value into the horizontal view, and Vertical
+        /// does the reverse. Any other orientation leaves both views untouched. Both views must be
+        /// assigned, because neither is null-checked here.
+        /// </summary>
+        private void OnWhirlPanelChanged(WhirlScrollScript.WhirlOrientation orientation)
+        {
+            if (orientation == WhirlScrollScript.WhirlOrientation.Horizontal)
+            {
+                this.m_ViewForDragon.lgl(this.m_ViewForDragonV.lgm());
+            }
+            else
+            {
+                if (orientation != WhirlScrollScript.WhirlOrientation.Vertical)
+                    return;
+                this.m_ViewForDragonV.lgl(this.m_ViewForDragon.lgm());
+            }
+        }
+
+        private void OnDisable()
+        {
+            if (!((Object) this.m_RuleCloseButton != (Object) null))
+                return;
+            this.m_RuleCloseButton.onClick.RemoveAllListeners();
+        }
+    }
+}

@@ -1,0 +1,21 @@
+/// <summary>
+/// Every translation manager must provide text lookup, sound names and game name.
+/// </summary>
+internal abstract class LocManagerBase
+{
+	internal abstract void Init();
+
+	internal abstract string GetText(int id, LocalizationText.LANG sheet);
+
+	internal abstract string GetSoundName(int id);
+
+	internal abstract GameTitle.Kind GetGameName();
+
+	~LocManagerBase()
+	{
+	}
+
+	public LocManagerBase()
+	{
+	}
+}

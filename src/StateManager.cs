@@ -1,0 +1,210 @@
+using System.Collections.Generic;
+using VALNORO.Common;
+/// <summary>
+/// Keeps registered states by name and a stack whose top is the running state; a change is recorded
+/// as pending and applied on the next Update unless forced immediate.
+/// </summary>
+public class StateManager
+{
+	private static Dictionary<string, ml> stateMap = new Dictionary<string, ml>();
+
+	private static Stack<ml> stateStack = new Stack<ml>();
+
+	private static string pendingStateName;
+
+	private static string previousStateName;
+
+	public static void ReleaseAllStates()
+	{
+		UnregisterState("CStateLaunch");
+		UnregisterState("CStateLogo");
+		UnregisterState("CStateDownload");
+		UnregisterState("CStateLogin");
+		UnregisterState("CStateHome");
+		UnregisterState("CStateGame");
+	}
+
+	/// <summary>
+	/// Duplicate names are ignored, so xz runs once per registered state and a second registration
+	/// leaves the first one in place.
+	/// </summary>
+	private static void RegisterState(string name, ml state)
+	{
+		if (name == null || state == null)
+		{
+			return;
+		}
+		if (stateMap.ContainsKey(name))
+		{
+			return;
+		}
+		state.xz();
+		stateMap.Add(name, state);
+	}
+
+	/// <summary>
+	/// Runs ya before removal; an unknown or null name returns null and changes nothing.
+	/// </summary>
+	private static ml UnregisterState(string name)
+	{
+		if (name == null)
+		{
+			return null;
+		}
+		if (!stateMap.TryGetValue(name, out var value))
+		{
+			return null;
+		}
+		value.ya();
+		stateMap.Remove(name);
+		return value;
+	}
+
+	/// <summary>
+	/// Replaces the top of the stack rather than stacking on it, so depth stays at most one through
+	/// ChangeState. Re-entering the state already on top is a no-op, but the previous name is still
+	/// updated.
+	/// </summary>
+	private static void ApplyPendingState()
+	{
+		stateMap.TryGetValue(pendingStateName, out var value);
+		previousStateName = pendingStateName;
+		pendingStateName = null;
+		// Peek throws on an empty stack, so the first state must be pushed some other way before a
+		// change is applied.
+		if (value == null || value == stateStack.Peek())
+		{
+			return;
+		}
+		PopState();
+		PushState(value);
+	}
+
+	/// <summary>
+	/// Pops without calling yf on the states below, since they are being removed too.
+	/// </summary>
+	public static void ClearStack()
+	{
+		while (stateStack.Count > 0)
+		{
+			ml state = stateStack.Pop();
+			state.yd();
+		}
+	}
+
+	/// <summary>
+	/// When the game scene for the entered room cannot be loaded, the pending state becomes login
+	/// instead, and the error text is either shown at once (coming from login) or stored as the
+	/// back-to-login reason.
+	/// </summary>
+	public static void ChangeState(string name, bool immediate = false)
+	{
+		if (name == null)
+		{
+			return;
+		}
+		pendingStateName = name;
+		if (name == "CStateGame")
+		{
+			ClientProto.SC_CMD_ROOM_ENTER_body roomEnterBody = RenteZo<LobbyManager>.GetInstance().bjy();
+			if (roomEnterBody != null)
+			{
+				string gameid = roomEnterBody.gameid;
+				if (!RenteZo<GameManager>.GetInstance().bgb(gameid))
+				{
+					mn.bas(mn.sn);
+					string text = RenteZo<LocManager>.GetInstance().btu(global::a.KEY_LOAD_SCENE_ERROR);
+					text = text.Replace("{GAMENAME}", mr.bee(gameid));
+					text = text.Replace("{HC}", "\n");
+					// Coming from login there is no return trip to login that would show the
+					// reason, so the message is shown now.
+					if (previousStateName == "CStateLogin")
+					{
+						GameManager.bga(text, GameManager.a.enType_Box, string.Empty);
+					}
+					else
+					{
+						RenteZo<LoginManager>.GetInstance().mBackLoginReason = text;
+					}
+					pendingStateName = "CStateLogin";
+					return;
+				}
+			}
+		}
+		if (immediate)
+		{
+			ApplyPendingState();
+		}
+	}
+
+	public static void Update()
+	{
+		if (pendingStateName != null)
+		{
+			ApplyPendingState();
+		}
+		ml state = GetCurrentState();
+		if (state != null)
+		{
+			state.yb();
+		}
+	}
+
+	private static void PushStateByName(string name)
+	{
+		if (name != null)
+		{
+			stateMap.TryGetValue(name, out var value);
+			PushState(value);
+		}
+	}
+
+	/// <summary>
+	/// The old top is told via ye before the new state enters, so two states are never entered at
+	/// once.
+	/// </summary>
+	private static void PushState(ml state)
+	{
+		if (state != null)
+		{
+			if (stateStack.Count > 0)
+			{
+				stateStack.Peek().ye();
+			}
+			stateStack.Push(state);
+			state.OnStateEnter();
+		}
+	}
+
+	/// <summary>
+	/// The state now exposed on top gets yf after the popped one has run yd.
+	/// </summary>
+	private static ml PopState()
+	{
+		if (stateStack.Count == 0)
+		{
+			return null;
+		}
+		ml state = stateStack.Pop();
+		state.yd();
+		if (stateStack.Count > 0)
+		{
+			stateStack.Peek().yf();
+		}
+		return state;
+	}
+
+	public static string GetPreviousStateName()
+	{
+		return previousStateName;
+	}
+
+	private static ml GetCurrentState()
+	{
+		if (stateStack.Count <= 0)
+		{
+			return null;
+		}
+		return stateStack.Peek();
+	}
+}

@@ -1,0 +1,60 @@
+using DG.Tweening;
+using ClientProto;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class UIGame4JackpotPage : MonoBehaviour
+{
+    #region Variable
+
+    [SerializeField] private Button mCloseButton;
+
+    [SerializeField] private Text[] mTimesValuesWord;
+
+    #endregion
+
+    private void OnEnable()
+    {
+        mCloseButton.onClick.AddListener(OnClickClose);
+    }
+
+    public void OnShow(FixRoomTexasInfo type)
+    {
+        if (type == null)
+        {
+            return;
+        }
+        mTimesValuesWord[0].text ="= "+ type.royalFlushTimes +"x";
+        mTimesValuesWord[1].text = "= " + type.straightFlushTimes + "x";
+        mTimesValuesWord[2].text = "= " + type.fourKindTimes + "x";
+        mTimesValuesWord[3].text = "= " + type.fullHouseTimes + "x";
+    }
+
+    #region EventHandler
+
+    private void OnClickClose()
+    {
+        RenteZo<SoundManager>.GetInstance().PlaySfx(SoundKeys.SFX_UI_CLICK);
+        AccessTools.AddTakeShot(AccessTools.UI_Game_Page);
+    }
+
+    #endregion
+
+    private void OnDisable()
+    {
+        mCloseButton.onClick.RemoveListener(OnClickClose);
+    }
+
+    #region Life Cycle
+
+    private void OnDestroy()
+    {
+    }
+
+    // Use this for initialization
+    void Start()
+    {
+    }
+
+    #endregion
+}

@@ -1,0 +1,431 @@
+using UnityEngine;
+using System;
+using System.Collections;
+using FenbeNex;
+using UnityEngine.UI;
+using System.Collections.Generic;
+
+public class UILoginPage : MonoBehaviour
+{
+    [SerializeField]
+    private InputField
+        mUserNameInputField;
+
+    [SerializeField]
+    private InputField
+        mPasswordInputField;
+
+    [SerializeField]
+    private Toggle
+        mRemembermeToggle;
+
+    [SerializeField]
+    private Button
+        mRegisterButton;
+
+    [SerializeField]
+    private Button
+        mLoginButton;
+
+    [SerializeField]
+    private UIDropDown
+        mSettingDropdown;
+
+    [SerializeField]
+    private Text
+        mVersionText;//版本号设置显示
+
+    [SerializeField]
+    private GameObject
+        mLANVEDORLogoImg;
+
+    [SerializeField]
+    private GameObject
+        mOldLogoImg;
+
+    [SerializeField]
+    private GameObject
+        m_URLLogo;
+
+
+    [SerializeField]
+    private UIRegisterPage
+        mRegisterPage;
+
+    [SerializeField]
+    private UIRegisterPage
+        mRegisterPageOtherFace;
+
+
+
+    private Coroutine
+        m_GetLogoCor;
+
+    private GameObject
+        mEscapeMessageBox = null;
+
+    private static UILoginPage _install = null;
+
+    //标记值变化时的帧数
+    private int mValueChangeFrameCount = -1;
+
+    private void OnEscapeMessageBoxEvent(ng messageBoxEvent)
+    {
+        if (messageBoxEvent == ng.OK)
+        {
+            Application.Quit();
+        }
+
+        if (messageBoxEvent == ng.CANCEL)
+        {
+            mn.bas(mn.zt());
+        }
+    }
+
+    // Use this for initialization
+    void Awake()
+    {
+        if (Application.identifier == LoginManager.NORMAL_APP_LIVE_ID && Application.platform != RuntimePlatform.WindowsPlayer)
+        {
+            mRegisterButton.gameObject.SetActive(false);
+
+            if (mLANVEDORLogoImg)
+            {
+
+                mLANVEDORLogoImg.SetActive(false);
+            }
+
+            if (mOldLogoImg)
+            {
+                mOldLogoImg.SetActive(true);
+            }
+
+        }
+        else
+        {
+            if (mLANVEDORLogoImg)
+            {
+                mLANVEDORLogoImg.SetActive(true);
+            }
+
+            if (mOldLogoImg)
+            {
+                mOldLogoImg.SetActive(false);
+
+            }
+        }
+
+        _install = this;
+        mVersionText.text = "1.0." + LoginManager.version + (LoginManager.isDownLoadFromWebSite ? "p" : string.Empty);
+
+        if (LoginManager.IsSkin11 || LoginManager.IsSkin12 || RenteZo<LoginManager>.GetInstance().bwk())
+        {
+            mRegisterButton.gameObject.SetActive(false);
+        }
+    }
+
+    void OnEnable()
+    {
+        string language = UIDropDown.ccf();
+        mSettingDropdown.mCurText.text = language;
+
+        if (mRegisterButton != null)
+            mRegisterButton.onClick.AddListener(OnRegisterButtonClick);
+
+        if (mLoginButton != null)
+            mLoginButton.onClick.AddListener(OnLoginButtonClick);
+    }
+
+    void OnDisable()
+    {
+        if (mRegisterButton != null)
+            mRegisterButton.onClick.RemoveListener(OnRegisterButtonClick);
+
+        if (mLoginButton != null)
+            mLoginButton.onClick.RemoveListener(OnLoginButtonClick);
+    }
+
+    void Start()
+    {
+        mUserNameInputField.onValueChanged.AddListener(OnUserNameValueChanged);
+
+        if (mRemembermeToggle.isOn)
+        {
+            mUserNameInputField.text = PlayerPrefs.GetString(mr.wv, string.Empty);
+            mPasswordInputField.text = PlayerPrefs.GetString(mr.ww, string.Empty);
+        }
+
+        if (RenteZo<LoginManager>.GetInstance().mBackLoginReason != string.Empty && RenteZo<LoginManager>.GetInstance().mBackLoginReason != null)
+        {
+            GameObject msgBox = mn.bax(mn.zt(), false);
+            //绑定MessageBox事件
+            if (msgBox != null)
+            {
+                UIMessageBoxPage msgBoxPage = msgBox.GetComponent<UIMessageBoxPage>();
+                if (msgBoxPage != null)
+                {
+                    msgBoxPage.ccp(nf.enMessageBoxType_OK, RenteZo<LocManager>.GetInstance().btu(a.KEY_NOTICE_TITLE), RenteZo<LoginManager>.GetInstance().mBackLoginReason, OnMessageBoxClosed);
+                }
+
+                RenteZo<LoginManager>.GetInstance().mBackLoginReason = string.Empty;
+            }
+        }
+        InitLanguageDropdown();
+        if (m_URLLogo != null)
+        {
+            m_GetLogoCor = StartCoroutine(LoadLogo());
+        }
+    }
+
+    void Update()
+    {
+        if (Input.GetKeyDown(KeyCode.Escape))
+        {
+            if (mEscapeMessageBox != null)
+            {
+                OnEscapeMessageBoxEvent(ng.OK);
+            }
+            else
+            {
+                ShowEscapeMessageBox();
+            }
+        }
+
+        if (!mUserNameInputField.isFocused)
+        {
+            LowerUserName();
+        }
+    }
+
+    private void OnMessageBoxClosed(ng messageBoxEvent)
+    {
+        mn.bas(mn.zt());
+    }
+
+    public static UILoginPage GetInstance()
+    {
+        return _install;
+    }
+
+    public void HideRegisterPages()
+    {
+        if (mRegisterPage != null)
+        {
+            mRegisterPage.mft();
+        }
+
+        if (mRegisterPageOtherFace != null)
+        {
+            mRegisterPageOtherFace.mft();
+        }
+    }
+
+    public void AutoLogin(string userName, string password)
+    {
+        mUserNameInputField.text = userName;
+        mPasswordInputField.text = password;
+        mn.bax(mn.sn, false);
+        StartCoroutine(DelayLogin(0));
+    }
+
+    IEnumerator DelayLogin(float delay)
+    {
+        yield return new WaitForSeconds(delay);
+        mn.bas(mn.sn);
+        RenteZo<LoginManager>.GetInstance().bxo(mUserNameInputField.text, mPasswordInputField.text, true);
+    }
+
+    /// <summary>  
+    /// 按下ESC键弹出提示框  
+    /// </summary>  
+    private void ShowEscapeMessageBox()
+    {
+        mEscapeMessageBox = mn.bax(mn.zt(), false);
+
+        UIMessageBoxPage msgBoxPage = mEscapeMessageBox.GetComponent<UIMessageBoxPage>();
+        if (msgBoxPage != null)
+        {
+            msgBoxPage.ccp(nf.enMessageBoxType_OK_CACNEL, RenteZo<LocManager>.GetInstance().btu(a.KEY_NOTICE_TITLE), RenteZo<LocManager>.GetInstance().btu(a.KEY_ESCAPE_GAME), OnEscapeMessageBoxEvent);
+        }
+    }
+
+    /// <summary>  
+    /// 弹出提示框  
+    /// </summary>  
+    private void ShowMessageBox(nf type, string title, string content, nh mbEvent)
+    {
+        GameObject msgBox = mn.bax(mn.zt(), false);
+        //绑定MessageBox事件
+        if (msgBox != null)
+        {
+            UIMessageBoxPage msgBoxPage = msgBox.GetComponent<UIMessageBoxPage>();
+            if (msgBoxPage != null)
+            {
+                msgBoxPage.ccp(type, title, content, mbEvent);
+            }
+        }
+    }
+
+    private void OnRegisterButtonClick()
+    {
+        if (mz.byt() != my.enConnectStatus_Connected)
+        {
+            mn.bax(mn.sm, false);
+            mz.bym();
+            return;
+        }
+
+        RenteZo<SoundManager>.GetInstance().cbb(mt.xs);
+
+        if (mRegisterPage == null)
+        {
+            GameObject registerBox = mn.bax(mn.si, false);
+            if (registerBox != null)
+            {
+                UIRegisterPage registerPage = registerBox.GetComponent<UIRegisterPage>();
+                if (registerPage != null)
+                {
+                    registerPage.mfr(null);
+                }
+            }
+        }
+        else
+        {
+            mRegisterPage.gameObject.SetActive(true);
+            mRegisterPage.GetComponentInChildren<Animator>().Play("BoxShow", 0, 0f);
+            mRegisterPage.mfr(HideRegisterPages);
+
+            if (mRegisterPageOtherFace != null)
+            {
+                mRegisterPageOtherFace.gameObject.SetActive(true);
+                mRegisterPageOtherFace.GetComponentInChildren<Animator>().Play("BoxShow", 0, 0f);
+                mRegisterPageOtherFace.mfr(HideRegisterPages);
+            }
+        }
+    }
+
+    private void OnLoginButtonClick()
+    {
+        LowerUserName();
+
+        if (mz.byt() != my.enConnectStatus_Connected)
+        {
+            mn.bax(mn.sm, false);
+            mz.bym();
+            return;
+        }
+
+        RenteZo<SoundManager>.GetInstance().cbb(mt.xs);
+
+        string title = "NOTICE";
+        string content = string.Empty;
+
+        if (mUserNameInputField == null || mPasswordInputField == null)
+        {
+            content = "App is Error !!!";
+        }
+
+        if (mUserNameInputField.text.Length <= 0 || mPasswordInputField.text.Length <= 0)
+        {
+            content = RenteZo<LocManager>.GetInstance().btu(a.KEY_LOGIN_USENAMENULL);
+        }
+
+        if (content != null && content.Length > 1)
+        {
+            ShowMessageBox(nf.enMessageBoxType_OK, title, content, OnMessageBoxClosed);
+            return;
+        }
+
+        if (mRemembermeToggle.isOn)
+        {
+            PlayerPrefs.SetString(mr.wv, mUserNameInputField.text);
+            PlayerPrefs.SetString(mr.ww, mPasswordInputField.text);
+        }
+
+        RenteZo<LoginManager>.GetInstance().bxo(mUserNameInputField.text, mPasswordInputField.text, false);
+    }
+
+    void OnDestroy()
+    {
+        mUserNameInputField = null;
+        mPasswordInputField = null;
+        mRemembermeToggle = null;
+        mRegisterButton = null;
+        mLoginButton = null;
+        if (m_GetLogoCor != null)
+        {
+            StopCoroutine(m_GetLogoCor);
+            m_GetLogoCor = null;
+        }
+    }
+
+    private void OnUserNameValueChanged(string value)
+    {
+        if (Time.frameCount != mValueChangeFrameCount)
+        {
+            LowerUserName();
+        }
+    }
+
+    private void LowerUserName()
+    {
+        string userName = mUserNameInputField.text;
+        if (userName.ToLower() != userName)
+        {
+            mValueChangeFrameCount = Time.frameCount;
+            mUserNameInputField.text = userName.ToLower();
+        }
+    }
+
+    public void InitLanguageDropdown()
+    {
+        string value = UIDropDown.ccf();
+        List<LocalizationItem> list = RenteZo<LocManager>.GetInstance().btt();
+
+        mSettingDropdown.onItemEvent = OnLanguageSelected;
+
+        for (int i = 0; i < list.Count; i++)
+        {
+
+            mSettingDropdown.cbz(list[i].mLanguageDes);
+            if (value.Equals(list[i].mLanguage))
+            {
+                mSettingDropdown.mCurText.text = list[i].mLanguageDes;
+            }
+        }
+
+    }
+
+    private void OnLanguageSelected(int index)
+    {
+        string language = RenteZo<LocManager>.GetInstance().btt()[index].mLanguage;
+        UnityEngine.PlayerPrefs.SetString(mr.wx, language);
+        RenteZo<GlobalEventNotify>.GetInstance().te(5, null);
+        UGUILocText[] locTexts = UnityEngine.Object.FindObjectsOfType<UGUILocText>();
+        for (int i = 0; i < locTexts.Length; i++)
+        {
+            UGUILocText locText = locTexts[i];
+            locText.bvu();
+        }
+        RenteZo<LoginManager>.GetInstance().bxs();
+    }
+
+    IEnumerator LoadLogo()
+    {
+        string url = "";
+#if UNITY_EDITOR || UNITY_IPHONE
+        url = ResCommonConst.PicAppIconPath + "/" + "gametitle.png";
+#else
+		url = "jar:file://" + Application.dataPath + "!/assets/" + ResCommonConst.PicAppIconPath + "/" + "gametitle.png";
+#endif
+
+        using (WWW www = new WWW(url))
+        {
+            yield return www;
+
+            if (www.error == null)
+                m_URLLogo.GetComponent<RawImage>().texture = www.texture;
+        }
+    }
+
+}
