@@ -1,7 +1,5 @@
 using UnityEngine;
 
-using msg;
-using MDD;
 using System;
 
 public partial class GameManager : RenteZo<GameManager>

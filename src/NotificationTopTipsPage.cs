@@ -1,7 +1,6 @@
 #region using
 using DG.Tweening;
 using DG.Tweening.Plugins;
-using Multimedia;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;

@@ -7,6 +7,14 @@ public class RenteZo<T> : MonoBehaviour where T : Component
 
 	private static GameObject _attachGameObject = null;
 
+	/// <summary>
+	/// The same instance GetInstance gives, for callers that read it as a property.
+	/// </summary>
+	public static T Instance
+	{
+		get { return GetInstance (); }
+	}
+
 	public static bool HasInstance ()
 	{
 		return _instance != null;

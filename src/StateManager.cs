@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using VALNORO.Common;
 /// <summary>
 /// Keeps registered states by name and a stack whose top is the running state; a change is recorded
 /// as pending and applied on the next Update unless forced immediate.
@@ -28,7 +27,7 @@ public class StateManager
 	/// Duplicate names are ignored, so xz runs once per registered state and a second registration
 	/// leaves the first one in place.
 	/// </summary>
-	private static void RegisterState(string name, ml state)
+	public static void RegisterState(string name, ml state)
 	{
 		if (name == null || state == null)
 		{
@@ -106,21 +105,21 @@ public class StateManager
 		pendingStateName = name;
 		if (name == "CStateGame")
 		{
-			ClientProto.SC_CMD_ROOM_ENTER_body roomEnterBody = RenteZo<LobbyManager>.GetInstance().bjy();
+			ClientProto.SC_CMD_ROOM_ENTER_body roomEnterBody = RenteZo<LobbyManager>.GetInstance().GetRoomEnterBody();
 			if (roomEnterBody != null)
 			{
 				string gameid = roomEnterBody.gameid;
-				if (!RenteZo<GameManager>.GetInstance().bgb(gameid))
+				if (!RenteZo<GameManager>.GetInstance().BHaveGameNameCheck(gameid))
 				{
-					mn.bas(mn.sn);
+					UIManager.HidePage(UIManager.WaitTipsPage_PATH);
 					string text = RenteZo<LocManager>.GetInstance().btu(global::a.KEY_LOAD_SCENE_ERROR);
-					text = text.Replace("{GAMENAME}", mr.bee(gameid));
+					text = text.Replace("{GAMENAME}", GameTypeUtil.GetLabelByGameType(gameid));
 					text = text.Replace("{HC}", "\n");
 					// Coming from login there is no return trip to login that would show the
 					// reason, so the message is shown now.
 					if (previousStateName == "CStateLogin")
 					{
-						GameManager.bga(text, GameManager.a.enType_Box, string.Empty);
+						GameManager.ProcessUserBox(text, GameManager.ProcessEvent.enType_Box, string.Empty);
 					}
 					else
 					{
@@ -150,7 +149,7 @@ public class StateManager
 		}
 	}
 
-	private static void PushStateByName(string name)
+	public static void PushStateByName(string name)
 	{
 		if (name != null)
 		{
@@ -192,6 +191,22 @@ public class StateManager
 			stateStack.Peek().yf();
 		}
 		return state;
+	}
+
+	/// <summary>
+	/// The registered name of the running state, or null before the first state is pushed.
+	/// </summary>
+	public static string GetCurStateName()
+	{
+		ml state = GetCurrentState();
+		foreach (KeyValuePair<string, ml> pair in stateMap)
+		{
+			if (pair.Value == state)
+			{
+				return pair.Key;
+			}
+		}
+		return null;
 	}
 
 	public static string GetPreviousStateName()

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using UModulCurl;
 public partial class UIDownloadTest : MonoBehaviour
 {
 	[SerializeField] private Image mDownloadImage = null;
