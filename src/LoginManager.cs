@@ -246,27 +246,27 @@ public sealed class LoginManager : RenteZo<LoginManager>
 
 	private void RegisterNetworkHandlers()
 	{
-		NetManager.RegisterNetHandler(NetCommand.CMD_REGISTER, new NetManager.OnCommandHandler(this._OnRegisterRES));
-		NetManager.RegisterNetHandler(NetCommand.CMD_LOGIN, new NetManager.OnCommandHandler(this._OnLoginRES));
-		NetManager.RegisterNetHandler(NetCommand.CMD_GAMELIST, new NetManager.OnCommandHandler(this._OnGameListRES));
-		NetManager.RegisterNetHandler(NetCommand.CMD_SERVERLIST, new NetManager.OnCommandHandler(this._OnServerListRES));
-		NetManager.RegisterNetHandler(NetCommand.CMD_QUERY_CURRENTFIXROOM, new NetManager.OnCommandHandler(this._OnQueryFixRoomRES));
-		NetManager.RegisterNetHandler(NetCommand.CMD_ASSET_CHG, new NetManager.OnCommandHandler(this._OnAssetChg));
-		NetManager.RegisterNetHandler(NetCommand.CMD_GET_URL_AD, new NetManager.OnCommandHandler(this._OnGetUrlAd));
+		NetManager.AddCmdHandler(ServerCmd.CMD_REGISTER, new NetManager.EventHandlerNetPkgMsg(this._OnRegisterRES));
+		NetManager.AddCmdHandler(ServerCmd.CMD_LOGIN, new NetManager.EventHandlerNetPkgMsg(this._OnLoginRES));
+		NetManager.AddCmdHandler(ServerCmd.CMD_GAMELIST, new NetManager.EventHandlerNetPkgMsg(this._OnGameListRES));
+		NetManager.AddCmdHandler(ServerCmd.CMD_SERVERLIST, new NetManager.EventHandlerNetPkgMsg(this._OnServerListRES));
+		NetManager.AddCmdHandler(ServerCmd.CMD_QUERY_CURRENTFIXROOM, new NetManager.EventHandlerNetPkgMsg(this._OnQueryFixRoomRES));
+		NetManager.AddCmdHandler(ServerCmd.CMD_ASSET_CHG, new NetManager.EventHandlerNetPkgMsg(this._OnAssetChg));
+		NetManager.AddCmdHandler(ServerCmd.CMD_GET_URL_AD, new NetManager.EventHandlerNetPkgMsg(this._OnGetUrlAd));
 	}
 
 	private void UnRegisterNetworkHandlers()
 	{
-		NetManager.UnRegisterNetHandler(NetCommand.CMD_REGISTER, new NetManager.OnCommandHandler(this._OnRegisterRES));
-		NetManager.UnRegisterNetHandler(NetCommand.CMD_LOGIN, new NetManager.OnCommandHandler(this._OnLoginRES));
-		NetManager.UnRegisterNetHandler(NetCommand.CMD_GAMELIST, new NetManager.OnCommandHandler(this._OnGameListRES));
-		NetManager.UnRegisterNetHandler(NetCommand.CMD_SERVERLIST, new NetManager.OnCommandHandler(this._OnServerListRES));
-		NetManager.UnRegisterNetHandler(NetCommand.CMD_QUERY_CURRENTFIXROOM, new NetManager.OnCommandHandler(this._OnQueryFixRoomRES));
-		NetManager.UnRegisterNetHandler(NetCommand.CMD_ASSET_CHG, new NetManager.OnCommandHandler(this._OnAssetChg));
-		NetManager.UnRegisterNetHandler(NetCommand.CMD_GET_URL_AD, new NetManager.OnCommandHandler(this._OnGetUrlAd));
+		NetManager.RemoveCmdHandler(ServerCmd.CMD_REGISTER, new NetManager.EventHandlerNetPkgMsg(this._OnRegisterRES));
+		NetManager.RemoveCmdHandler(ServerCmd.CMD_LOGIN, new NetManager.EventHandlerNetPkgMsg(this._OnLoginRES));
+		NetManager.RemoveCmdHandler(ServerCmd.CMD_GAMELIST, new NetManager.EventHandlerNetPkgMsg(this._OnGameListRES));
+		NetManager.RemoveCmdHandler(ServerCmd.CMD_SERVERLIST, new NetManager.EventHandlerNetPkgMsg(this._OnServerListRES));
+		NetManager.RemoveCmdHandler(ServerCmd.CMD_QUERY_CURRENTFIXROOM, new NetManager.EventHandlerNetPkgMsg(this._OnQueryFixRoomRES));
+		NetManager.RemoveCmdHandler(ServerCmd.CMD_ASSET_CHG, new NetManager.EventHandlerNetPkgMsg(this._OnAssetChg));
+		NetManager.RemoveCmdHandler(ServerCmd.CMD_GET_URL_AD, new NetManager.EventHandlerNetPkgMsg(this._OnGetUrlAd));
 	}
 
-	private void _OnRegisterRES(PoolObject aHandle)
+	private void _OnRegisterRES(NetPkgMsg aHandle)
 	{
 		UIManager.HidePage(UIManager.LOADING_PAGE);
 		if (aHandle != null)
@@ -296,11 +296,11 @@ public sealed class LoginManager : RenteZo<LoginManager>
 		}
 	}
 
-	private void _OnLoginRES(PoolObject aHandle)
+	private void _OnLoginRES(NetPkgMsg aHandle)
 	{
 		if (aHandle != null)
 		{
-			SC_CMD_LOGIN sC_CMD_LOGIN = JsonUtility.FromJson<SC_CMD_LOGIN>(aHandle.Data);
+			SC_CMD_LOGIN sC_CMD_LOGIN = JsonUtility.FromJson<SC_CMD_LOGIN>(aHandle.body);
 			this.GameDownloadUrlBase = sC_CMD_LOGIN.body.gameDownloadUrlBase;
 			if (sC_CMD_LOGIN.body.result)
 			{
@@ -410,11 +410,11 @@ public sealed class LoginManager : RenteZo<LoginManager>
 		return this.mServerListBody;
 	}
 
-	private void _OnServerListRES(PoolObject aHandle)
+	private void _OnServerListRES(NetPkgMsg aHandle)
 	{
 		if (aHandle != null)
 		{
-			SC_CMD_SERVERLIST sC_CMD_SERVERLIST = JsonUtility.FromJson<SC_CMD_SERVERLIST>(aHandle.Data);
+			SC_CMD_SERVERLIST sC_CMD_SERVERLIST = JsonUtility.FromJson<SC_CMD_SERVERLIST>(aHandle.body);
 			if (sC_CMD_SERVERLIST != null)
 			{
 				this.mServerListBody = sC_CMD_SERVERLIST.body;
@@ -551,12 +551,12 @@ public sealed class LoginManager : RenteZo<LoginManager>
 		NetManager.Send(JsonUtility.ToJson(request), false);
 	}
 
-	private void _OnQueryFixRoomRES(PoolObject aHandle)
+	private void _OnQueryFixRoomRES(NetPkgMsg aHandle)
 	{
 		UIManager.HidePage(UIManager.WAITING_PAGE);
 		if (aHandle != null)
 		{
-			SC_CMD_QUERY_CURRENTFIXROOM sC_CMD_QUERY_CURRENTFIXROOM = JsonUtility.FromJson<SC_CMD_QUERY_CURRENTFIXROOM>(aHandle.Data);
+			SC_CMD_QUERY_CURRENTFIXROOM sC_CMD_QUERY_CURRENTFIXROOM = JsonUtility.FromJson<SC_CMD_QUERY_CURRENTFIXROOM>(aHandle.body);
 			if (sC_CMD_QUERY_CURRENTFIXROOM != null && sC_CMD_QUERY_CURRENTFIXROOM.body != null && sC_CMD_QUERY_CURRENTFIXROOM.body.isInRoom)
 			{
 				string gameId = sC_CMD_QUERY_CURRENTFIXROOM.body.gameid;
@@ -566,7 +566,7 @@ public sealed class LoginManager : RenteZo<LoginManager>
 		}
 	}
 
-	private void _OnAssetChg(PoolObject aHandle)
+	private void _OnAssetChg(NetPkgMsg aHandle)
 	{
 	}
 
@@ -607,12 +607,12 @@ public sealed class LoginManager : RenteZo<LoginManager>
 		NetManager.Send(JsonUtility.ToJson(request), false);
 	}
 
-	private void _OnGameListRES(PoolObject aHandle)
+	private void _OnGameListRES(NetPkgMsg aHandle)
 	{
 		UIManager.HidePage(UIManager.WAITING_PAGE);
 		if (aHandle != null)
 		{
-			SC_CMD_GAMELIST sC_CMD_GAMELIST = JsonUtility.FromJson<SC_CMD_GAMELIST>(aHandle.Data);
+			SC_CMD_GAMELIST sC_CMD_GAMELIST = JsonUtility.FromJson<SC_CMD_GAMELIST>(aHandle.body);
 			if (sC_CMD_GAMELIST != null)
 			{
 				UIManager.HidePage(UIManager.LOADING_PAGE);
@@ -668,12 +668,12 @@ public sealed class LoginManager : RenteZo<LoginManager>
 		}
 	}
 
-	private void _OnGetUrlAd(PoolObject aHandle)
+	private void _OnGetUrlAd(NetPkgMsg aHandle)
 	{
 		UIManager.HidePage(UIManager.WAITING_PAGE);
 		if (aHandle != null)
 		{
-			SC_GET_URL_AD sC_GET_URL_AD = JsonUtility.FromJson<SC_GET_URL_AD>(aHandle.Data);
+			SC_GET_URL_AD sC_GET_URL_AD = JsonUtility.FromJson<SC_GET_URL_AD>(aHandle.body);
 			LoginManager.isGetAdUrl = true;
 			if (sC_GET_URL_AD.isShow && sC_GET_URL_AD.url != null && sC_GET_URL_AD.url != string.Empty)
 			{

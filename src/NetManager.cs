@@ -171,6 +171,8 @@ public static partial class NetManager
 			fnCallback_OnWebSocketRcvStringMsg = OnWebSocketRcvStringMsg;
 		}
 		WebSocketBridge.FnSetOnWebSocketRcvStringMsgFunc(fnCallback_OnWebSocketRcvStringMsg);
+		EventNetConnectStatusChecked += OnNetConnectStatusChecked;
+		AddCmdHandler(ServerCmd.CMD_RECONNECT_LOGIN, OnReconnectLoginRES);
 	}
 
 	/// <summary>

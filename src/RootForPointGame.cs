@@ -1060,7 +1060,7 @@ public partial class RootForPointGame : MonoBehaviour
             ClientProto.CS_CMD_ROOM_BACKLOBBY body = new ClientProto.CS_CMD_ROOM_BACKLOBBY();
             body.cmd = (int)ClientProto.CS_PROT_CMD.CS_CMD_ROOM_BACKLOBBY;
             string bodyJson = JsonUtility.ToJson(body);
-            NetManager.tryToSendMessage(bodyJson, false);
+            NetManager.Send(bodyJson, false);
         }
     }
     #endregion

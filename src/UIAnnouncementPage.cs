@@ -24,7 +24,7 @@ public class UIAnnouncementPage : MonoBehaviour
     {
         // Registered on every OnSet but removed only in OnDestroy, so the listener outlives each
         // showing of the page.
-        NetProxy.AddCmdListen(CMDDefine.CMD_QUERY_RULES_NEWS, RequestCallBack);
+        NetManager.AddCmdHandler(ServerCmd.CMD_QUERY_RULES_NEWS, RequestCallBack);
 
         mCloseButton.gameObject.SetActive(false);
         mYesButton.gameObject.SetActive(false);
@@ -53,7 +53,7 @@ public class UIAnnouncementPage : MonoBehaviour
     #region 生命周期
     private void OnDestroy()
     {
-        NetProxy.RemoveCmdListen(CMDDefine.CMD_QUERY_RULES_NEWS, RequestCallBack);
+        NetManager.RemoveCmdHandler(ServerCmd.CMD_QUERY_RULES_NEWS, RequestCallBack);
 
         mYesButton = null;
         mCloseButton = null;
@@ -94,14 +94,14 @@ public class UIAnnouncementPage : MonoBehaviour
 
 
         string json = JsonUtility.ToJson(announcementRequest);
-        NetProxy.Send(json, false);
+        NetManager.Send(json, false);
     }
 
 
     void Start () {
 	}
 
-    public void RequestCallBack(NetMessage sc)
+    public void RequestCallBack(NetPkgMsg sc)
     {
         // Runs on any reply, even null, so the loading overlay never stays up.
         UIManager.instance.CloseUIForms(UIFormName.LoadingPage);

@@ -427,7 +427,7 @@ public class UIBig2RoomPage : MonoBehaviour
         // The request carries only command 103; the server picks the recommendation.
         request.cmd = 103;
         string json = JsonUtility.ToJson(request);
-        LobbyNetSender.SendJsonMessage(json, false);
+        NetManager.Send(json, false);
     }
 
     private void _ReceiveRoomListCallback(int iEventId, object iData)

@@ -217,7 +217,7 @@ public class UIGame14BuyIn : MonoBehaviour
         temp.body.takeInJetton = mCurMoney;
         string mSendMessage = JsonUtility.ToJson(temp);
         Debug.Log("发送的赌注为" + mCurMoney + "座位号为:" + mChairId);
-        NetUtil.Send(mSendMessage, false);
+        NetManager.Send(mSendMessage, false);
     }
 
     // 关闭买入界面

@@ -537,7 +537,7 @@ public class UIGame30RecordPage : MonoBehaviour
             }
         };
         string data = UnityEngine.JsonUtility.ToJson(globalMessage);
-        NetworkManager.SendCommand(data, false);
+        NetManager.Send(data, false);
     }
 
     /// <summary>
@@ -774,7 +774,7 @@ public class UIGame30RecordPage : MonoBehaviour
             }
         };
         string data = UnityEngine.JsonUtility.ToJson(globalMessage);
-        NetworkManager.SendCommand(data, false);
+        NetManager.Send(data, false);
     }
 
     /// <summary>

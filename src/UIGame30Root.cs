@@ -580,8 +580,8 @@ public partial class UIGame30Root : MonoBehaviour
             // After a revert the stored sequence is reset to -1, and mz.byr is given a time 2
             // seconds from now.
             mLogicSeq = -1;
-            mz.byr(Time.realtimeSinceStartup + 2f);
-            mz.bzi();
+            NetManager.SetLastSendHeartBeatTime(Time.realtimeSinceStartup + 2f);
+            NetManager.SendRevertGame();
             return true;
         }
         mLogicSeq = curseq;

@@ -53,7 +53,7 @@ public class UIGame40HisTrans : MonoBehaviour
             countryType = 0,
             isBetList = false,
         });
-        NetworkManager.SendMsg(str, false);
+        NetManager.Send(str, false);
         // Unregistering first keeps repeated requests from stacking duplicate handlers for event
         // 11.
         RenteZo<GlobalEventNotify>.GetInstance().EventUnRegister(11, OnHistoryTrans);

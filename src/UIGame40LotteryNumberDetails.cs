@@ -57,11 +57,11 @@ public class UIGame40LotteryNumberDetails : MonoBehaviour {
         BankPageLocator.LockScreen(BankPageLocator.isLock, false);
         string msg = JsonUtility.ToJson(new CS_WIN_WINNER_Lottery()
         {
-            cmd = (int)ClientProto.CMD.CMD_WIN_WINNER,
+            cmd = (int)ServerCmd.CMD_WIN_WINNER,
             periode = periode,
             countryType = countryType,
         });
-        ClientSession.SendELTELIOMessage(msg, false);
+        NetManager.Send(msg, false);
 
         //注册消息接收
         RenteZo<GlobalEventNotify>.GetInstance().UnsubscribeOnEvent((int)(NotifyType.WIN_WINNER), this.WinWonner);

@@ -101,7 +101,7 @@ public class UIGame4BackPage : MonoBehaviour
 					{
 						cmd = 32
 					});
-					RenteZo<NetProxy>.GetInstance().Send2Game(value, false);
+					NetManager.Send(value, false);
 				}
 			});
 		}
@@ -341,7 +341,7 @@ public class UIGame4BackPage : MonoBehaviour
 				cmd = 30
 			});
 			UIManager.GetInstance().OpenUI(EGameType.UI_LOADING_PAGE, false);
-			RenteZo<NetProxy>.GetInstance().Send2Game(value, false);
+			NetManager.Send(value, false);
 		}
 		else if (flag2)
 		{

@@ -9,7 +9,7 @@ public class UIGame4BuyJackpot : MonoBehaviour
     {
         // The "4" and 6 pair must match the one used in OnGameBuyJackpotReq, or replies would
         // never reach this panel.
-        DataHandler.AddActionPackListener("4", 6, new DataHandler.ProcessActionPackMsg(this.OnGameBuyJackpotRsp));
+        NetManager.AddSubCmdHandler("4", 6, new NetManager.EventHandlerNetPkgMsg(this.OnGameBuyJackpotRsp));
         this.m500Button.onClick.AddListener(new UnityAction(this.On500ButtonClick));
         this.m1000Button.onClick.AddListener(new UnityAction(this.On1000ButtonClick));
         this.m2000Button.onClick.AddListener(new UnityAction(this.On2000ButtonClick));
@@ -21,7 +21,7 @@ public class UIGame4BuyJackpot : MonoBehaviour
         // Delegates compare equal by target and method, so these calls remove the listeners that
         // were added. Without the removal, every enable would add another handler and fire the
         // request again.
-        DataHandler.RemoveActionPackListener("4", 6, new DataHandler.ProcessActionPackMsg(this.OnGameBuyJackpotRsp));
+        NetManager.RemoveSubCmdHandler("4", 6, new NetManager.EventHandlerNetPkgMsg(this.OnGameBuyJackpotRsp));
         this.m500Button.onClick.RemoveListener(new UnityAction(this.On500ButtonClick));
         this.m1000Button.onClick.RemoveListener(new UnityAction(this.On1000ButtonClick));
         this.m2000Button.onClick.RemoveListener(new UnityAction(this.On2000ButtonClick));
@@ -163,7 +163,7 @@ public class UIGame4BuyJackpot : MonoBehaviour
     /// this panel and on the linked copy; a failed one only shows a tip and leaves the previous
     /// choice as it was.
     /// </summary>
-    private void OnGameBuyJackpotRsp(ActionPackage pack)
+    private void OnGameBuyJackpotRsp(NetPkgMsg pack)
     {
         if (pack != null)
         {

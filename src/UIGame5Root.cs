@@ -20,7 +20,7 @@ public partial class UIGame5Root : MonoBehaviour
     /// left untouched.
     /// </summary>
     public void gfu(DominoProto.SC_SUBS_COMP_CARDS_RES res) { DominoProto.CmpPlayer[] cmpPlayers = res.AllPlayerCmpRes; int myChairId = RenteZo<LobbyManager>.GetInstance().bkk(); for (int i = 0; i < mGamePlayerList.Count; i++) { mGamePlayerList[i].fus(); } for (int j = 0; j < cmpPlayers.Length; j++) { if (myChairId != cmpPlayers[j].CharId) { RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().bun(bp.DOMINO_FLIPPING_CARDS)); mGamePlayerList[cmpPlayers[j].CharId].fur(cmpPlayers[j].holeCards, cmpPlayers[j].directOver); } } }
-	private void OnBackLobbyLoaded(ng result) { mn.bas(mn.zt()); if (result == ng.enLoading_Success) { RenteZo<GameManager>.GetInstance().bfo(mw.enFunc_DominoPage); RenteZo<GameManager>.GetInstance().bfm(mGameID); mn.bax(mn.sm, false); var req = new ClientProto.CS_CMD_ROOM_BACKLOBBY(); req.cmd = 32; string json = JsonUtility.ToJson(req); mz.byu(json, false); } }
+	private void OnBackLobbyLoaded(ng result) { mn.bas(mn.zt()); if (result == ng.enLoading_Success) { RenteZo<GameManager>.GetInstance().bfo(mw.enFunc_DominoPage); RenteZo<GameManager>.GetInstance().bfm(mGameID); mn.bax(mn.sm, false); var req = new ClientProto.CS_CMD_ROOM_BACKLOBBY(); req.cmd = 32; string json = JsonUtility.ToJson(req); NetManager.Send(json, false); } }
 	public void bcqb(bool isChat) { mChatPageIsChat = isChat; }
 	/// <summary>
 	/// True only when a seat holds this player id and fuz returns a non-empty value; a negative id
@@ -35,7 +35,7 @@ public partial class UIGame5Root : MonoBehaviour
 	/// <summary>
 	/// bzf runs only on the first open of the history page.
 	/// </summary>
-	private void OnHistoryButtonClick() { RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().bun(bp.DOMINO_CLICK)); if (mHisdtoryAnimator != null) { mHisdtoryAnimator.Play("ui_quan", 0, 0f); } print("history page open start time : " + Time.realtimeSinceStartup); Debug.Log("openhistory:" + Time.realtimeSinceStartup); if (mOpenHistoryPageTimes == 0) { mz.bzf(); } mOpenHistoryPageTimes += 1; GameObject page = mn.bax(mn.tj, false); mn.bax(mn.sn, false); if (page != null) { UIGame5HistoryPage historyPage = page.GetComponent<UIGame5HistoryPage>(); if (historyPage != null) { historyPage.gbx(); } } }
+	private void OnHistoryButtonClick() { RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().bun(bp.DOMINO_CLICK)); if (mHisdtoryAnimator != null) { mHisdtoryAnimator.Play("ui_quan", 0, 0f); } print("history page open start time : " + Time.realtimeSinceStartup); Debug.Log("openhistory:" + Time.realtimeSinceStartup); if (mOpenHistoryPageTimes == 0) { NetManager.StartHeartbeat(); } mOpenHistoryPageTimes += 1; GameObject page = mn.bax(mn.tj, false); mn.bax(mn.sn, false); if (page != null) { UIGame5HistoryPage historyPage = page.GetComponent<UIGame5HistoryPage>(); if (historyPage != null) { historyPage.gbx(); } } }
 	/// <summary>
 	/// Digits arrive lowest-place last, so they are reversed and index 0 of the text lists holds
 	/// the last digit passed in. For example, {'1','2','3'} becomes "321", and mCenterText[0] shows
@@ -63,7 +63,7 @@ public partial class UIGame5Root : MonoBehaviour
 	/// drop the message because true is returned. After the reset only -1, 0 or 1 are accepted
 	/// until the resync arrives.
 	/// </summary>
-	private bool CheckNeedRevertGame(int logicSeq) { Debug.LogError("ISEQ:" + logicSeq + ":" + mLogicSeq); if (mLogicSeq != logicSeq && mLogicSeq != logicSeq - 1 && mLogicSeq != logicSeq - 2) { Debug.LogError("ProcessNeedRevertGame:" + logicSeq + ":" + mLogicSeq); mLogicSeq = -1; mz.byr(Time.realtimeSinceStartup + 2); mz.bzi(); return true; } mLogicSeq = logicSeq; return false; }
+	private bool CheckNeedRevertGame(int logicSeq) { Debug.LogError("ISEQ:" + logicSeq + ":" + mLogicSeq); if (mLogicSeq != logicSeq && mLogicSeq != logicSeq - 1 && mLogicSeq != logicSeq - 2) { Debug.LogError("ProcessNeedRevertGame:" + logicSeq + ":" + mLogicSeq); mLogicSeq = -1; NetManager.SetLastSendHeartBeatTime(Time.realtimeSinceStartup + 2); NetManager.SendRevertGame(); return true; } mLogicSeq = logicSeq; return false; }
 	private void HandleBuyJackpotTipsEvent(int eventId, object data) { ggp(RenteZo<LocManager>.GetInstance().btu(global::a.KEY_GAME4_BUY_JACKPOT_TIPS_3)); }
 	/// <summary>
 	/// The countdown coroutine starts only while its root is hidden; hiding stops the coroutine

@@ -742,8 +742,8 @@ public class UIGame6Root : MonoBehaviour
             // Setting -1 makes every later sequence fail the check until a room refresh reloads
             // CurLevelId, so stale messages cannot slip through while the revert is pending.
             CurLevelId = -1;
-            mz.byr(Time.realtimeSinceStartup + 2f);
-            mz.bzi();
+            NetManager.SetLastSendHeartBeatTime(Time.realtimeSinceStartup + 2f);
+            NetManager.SendRevertGame();
             return true;
         }
         CurLevelId = logicSeq;
@@ -1055,7 +1055,7 @@ public class UIGame6Root : MonoBehaviour
             {
                 cmd = 32
             });
-            mz.byu(jsonStr, false);
+            NetManager.Send(jsonStr, false);
         }
     }
     //退出游戏
@@ -1201,7 +1201,7 @@ public class UIGame6Root : MonoBehaviour
         // next sequence or one after it, still falls inside the accepted window of two.
         CurLevelId = CurLevelId + 1;
         // Called with the current time, while a revert passes the time plus two seconds.
-        mz.byr(Time.realtimeSinceStartup);
+        NetManager.SetLastSendHeartBeatTime(Time.realtimeSinceStartup);
     }
 
 

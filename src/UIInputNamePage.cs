@@ -260,7 +260,7 @@ public class UIInputNamePage : MonoBehaviour
 		{
 			ClientProto.CS_SUBS_QUERY_MAIL_ISREAD request = new ClientProto.CS_SUBS_QUERY_MAIL_ISREAD() { cmd = 92 };
 			string json = JsonUtility.ToJson(request);
-			NetMsgSender.Send(json, false);
+			NetManager.Send(json, false);
 		}
 		LobbyUtil.ShowPage(LobbyUtil.MainPage);
 	}

@@ -268,10 +268,10 @@ public class UILoginPage : MonoBehaviour
 
     private void OnRegisterButtonClick()
     {
-        if (mz.byt() != my.enConnectStatus_Connected)
+        if (NetManager.GetConnectStatus() != ConnectStatus.enConnectStatus_Connected)
         {
             mn.bax(mn.sm, false);
-            mz.bym();
+            NetManager.fnStartCommunicate();
             return;
         }
 
@@ -308,10 +308,10 @@ public class UILoginPage : MonoBehaviour
     {
         LowerUserName();
 
-        if (mz.byt() != my.enConnectStatus_Connected)
+        if (NetManager.GetConnectStatus() != ConnectStatus.enConnectStatus_Connected)
         {
             mn.bax(mn.sm, false);
-            mz.bym();
+            NetManager.fnStartCommunicate();
             return;
         }
 

@@ -170,7 +170,7 @@ public class UILotteryGamePage : MonoBehaviour
             cmd = 32,
         });
 
-        mz.byu(com_msg, false);
+        NetManager.Send(com_msg, false);
     }
 
     /// <summary>
@@ -225,7 +225,7 @@ public class UILotteryGamePage : MonoBehaviour
             cmd = 32,
         });
 
-        mz.byu(com_msg, false);
+        NetManager.Send(com_msg, false);
     }
 
     //开奖号码

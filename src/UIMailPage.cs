@@ -103,7 +103,7 @@ public class UIMailPage : MonoBehaviour
         msg.body = new CS_CMD_QUERY_MAILBOX_body();
         msg.body.isInBox = isInbox;
         string data = JsonUtility.ToJson(msg);
-        ClientNetwork.Write(data, false);
+        NetManager.Send(data, false);
         // Clears the old list once the query is sent. Destroy takes effect at the end of the
         // frame, so the old items stay children until then.
         CleanMail();
@@ -117,7 +117,7 @@ public class UIMailPage : MonoBehaviour
         msg.body.isRead = isRead;
         msg.body.mailId = id;
         string data = JsonUtility.ToJson(msg);
-        ClientNetwork.Write(data, false);
+        NetManager.Send(data, false);
     }
 
     void OnSendMail()
@@ -148,7 +148,7 @@ public class UIMailPage : MonoBehaviour
     /// Reply to a mailbox query. It rebuilds the list from mailList and tags each item with the box
     /// named in the reply, not with mSelectedInbox.
     /// </summary>
-    void OnQueryMail(MsgDataPacket packet)
+    void OnQueryMail(NetPkgMsg packet)
     {
         // Closes the wait page even when packet is null.
         PageManager.ClosePage(PageManager.WaitNetTransPage);
@@ -193,7 +193,7 @@ public class UIMailPage : MonoBehaviour
     /// Reply to sending a mail. On success it closes the compose page, shows a notice and fetches
     /// the current box again. On failure it shows the server's error message.
     /// </summary>
-    void OnSendMail(MsgDataPacket packet)
+    void OnSendMail(NetPkgMsg packet)
     {
         Debug.LogError("sendMail");
         PageManager.ClosePage(PageManager.WaitNetTransPage);
@@ -225,7 +225,7 @@ public class UIMailPage : MonoBehaviour
     /// Reply to command 40. isRead is true for mark-as-read and false for delete. It finds the list
     /// item by mail id and stops at the first match.
     /// </summary>
-    void OnReadMail(MsgDataPacket packet)
+    void OnReadMail(NetPkgMsg packet)
     {
         PageManager.ClosePage(PageManager.WaitNetTransPage);
         if (packet != null)
@@ -317,9 +317,9 @@ public class UIMailPage : MonoBehaviour
     {
         // Network handlers exist only while the page is enabled. Replies that arrive while it is
         // disabled are not handled here.
-        ClientNetwork.AddNetEvent(CMD.CMD_QUERY_MAILBOX, OnQueryMail);
-        ClientNetwork.AddNetEvent(CMD.CMD_READ_MAIL, OnReadMail);
-        ClientNetwork.AddNetEvent(CMD.CMD_SEND_MAIL, OnSendMail);
+        NetManager.AddCmdHandler(ServerCmd.CMD_QUERY_MAILBOX, OnQueryMail);
+        NetManager.AddCmdHandler(ServerCmd.CMD_READ_MAIL, OnReadMail);
+        NetManager.AddCmdHandler(ServerCmd.CMD_SEND_MAIL, OnSendMail);
 
         mBackButton.onClick.AddListener(OnBack);
         mInboxButton.onClick.AddListener(OnInbox);
@@ -332,9 +332,9 @@ public class UIMailPage : MonoBehaviour
 
     void OnDisable()
     {
-        ClientNetwork.RemoveAllNetEvent(CMD.CMD_QUERY_MAILBOX, OnQueryMail);
-        ClientNetwork.RemoveAllNetEvent(CMD.CMD_READ_MAIL, OnReadMail);
-        ClientNetwork.RemoveAllNetEvent(CMD.CMD_SEND_MAIL, OnSendMail);
+        NetManager.RemoveCmdHandler(ServerCmd.CMD_QUERY_MAILBOX, OnQueryMail);
+        NetManager.RemoveCmdHandler(ServerCmd.CMD_READ_MAIL, OnReadMail);
+        NetManager.RemoveCmdHandler(ServerCmd.CMD_SEND_MAIL, OnSendMail);
 
         mBackButton.onClick.RemoveListener(OnBack);
         mInboxButton.onClick.RemoveListener(OnInbox);

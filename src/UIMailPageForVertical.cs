@@ -130,9 +130,9 @@ public class UIMailPageForVertical : MonoBehaviour
     /// </summary>
     void OnEnable()
 	{
-        SocketMgr.AddMsgListener(ENUM_CMD.CMD_QUERY_MAILBOX, OnReceiveQueryMail);
-        SocketMgr.AddMsgListener(ENUM_CMD.CMD_READ_MAIL, OnReceiveReadMail);
-        SocketMgr.AddMsgListener(ENUM_CMD.CMD_SEND_MAIL, OnReceiveSendMail);
+        NetManager.AddCmdHandler(ServerCmd.CMD_QUERY_MAILBOX, OnReceiveQueryMail);
+        NetManager.AddCmdHandler(ServerCmd.CMD_READ_MAIL, OnReceiveReadMail);
+        NetManager.AddCmdHandler(ServerCmd.CMD_SEND_MAIL, OnReceiveSendMail);
 
         m_BackButtonH.onClick.AddListener(_Close);
         m_BackButtonV.onClick.AddListener(_Close);
@@ -179,9 +179,9 @@ public class UIMailPageForVertical : MonoBehaviour
 
     void OnDisable()
     {
-        SocketMgr.RemoveMsgListener(ENUM_CMD.CMD_QUERY_MAILBOX, OnReceiveQueryMail);
-        SocketMgr.RemoveMsgListener(ENUM_CMD.CMD_READ_MAIL, OnReceiveReadMail);
-        SocketMgr.RemoveMsgListener(ENUM_CMD.CMD_SEND_MAIL, OnReceiveSendMail);
+        NetManager.RemoveCmdHandler(ServerCmd.CMD_QUERY_MAILBOX, OnReceiveQueryMail);
+        NetManager.RemoveCmdHandler(ServerCmd.CMD_READ_MAIL, OnReceiveReadMail);
+        NetManager.RemoveCmdHandler(ServerCmd.CMD_SEND_MAIL, OnReceiveSendMail);
 
         m_BackButtonH.onClick.RemoveListener(_Close);
         m_BackButtonV.onClick.RemoveListener(_Close);
@@ -324,7 +324,7 @@ public class UIMailPageForVertical : MonoBehaviour
         tQueryMail.body.isInBox = inBox;
 
         String jsonStr = JsonUtility.ToJson(tQueryMail);
-        SocketMgr.SendToGateway(jsonStr, false);
+        NetManager.Send(jsonStr, false);
 
         // Clearing happens right after the request is sent, so the list is empty until
         // OnReceiveQueryMail rebuilds it. Destroy is deferred to the end of the frame, so old
@@ -332,7 +332,7 @@ public class UIMailPageForVertical : MonoBehaviour
         _ClearAllMail();
     }
 
-    void OnReceiveQueryMail(PacketRaw rMsg)
+    void OnReceiveQueryMail(NetPkgMsg rMsg)
     {
         UIManager.CloseUI(UIManager.ID_FORM_MAILUPDATEPAGE);
 
@@ -402,10 +402,10 @@ public class UIMailPageForVertical : MonoBehaviour
 
         String jsonStr = JsonUtility.ToJson(tCSReadMail);
 
-        SocketMgr.SendToGateway(jsonStr, false);
+        NetManager.Send(jsonStr, false);
     }
 
-    void OnReceiveReadMail(PacketRaw rMsg)
+    void OnReceiveReadMail(NetPkgMsg rMsg)
     {
         UIManager.CloseUI(UIManager.ID_FORM_MAILUPDATEPAGE);
 
@@ -480,7 +480,7 @@ public class UIMailPageForVertical : MonoBehaviour
         }
     }
 
-    void OnReceiveSendMail(PacketRaw rMsg)
+    void OnReceiveSendMail(NetPkgMsg rMsg)
     {
         Debug.LogError("sendMail");
         UIManager.CloseUI(UIManager.ID_FORM_MAILUPDATEPAGE);

@@ -111,7 +111,7 @@ public class UIMailPageItem : MonoBehaviour
         msg.body.isRead = true;
         msg.body.mailId = mMail.mailid;
         string data = JsonUtility.ToJson(msg);
-        ClientNetwork.Write(data, false);
+        NetManager.Send(data, false);
     }
     /// <summary>
     /// 点击了某个邮件删除box
@@ -125,7 +125,7 @@ public class UIMailPageItem : MonoBehaviour
         msg.body.isRead = false;
         msg.body.mailId = mMail.mailid;
         string data = JsonUtility.ToJson(msg);
-        ClientNetwork.Write(data, false);
+        NetManager.Send(data, false);
     }
 
 }

@@ -87,7 +87,7 @@ public class UIMailPageItemForVertical : MonoBehaviour
 		cS_CMD_READ_MAIL.body.isRead = false;
 		cS_CMD_READ_MAIL.body.mailId = mMail.mailid;
 		string json = JsonUtility.ToJson(cS_CMD_READ_MAIL);
-		NetManager.SendMsg(json);
+		NetManager.Send(json);
 	}
 
 	private void ReadedMail()
@@ -99,7 +99,7 @@ public class UIMailPageItemForVertical : MonoBehaviour
 		cS_CMD_READ_MAIL.body.isRead = true;
 		cS_CMD_READ_MAIL.body.mailId = mMail.mailid;
 		string json = JsonUtility.ToJson(cS_CMD_READ_MAIL);
-		NetManager.SendMsg(json);
+		NetManager.Send(json);
 	}
 
 	/// <summary>

@@ -375,7 +375,7 @@ public partial class UIManager
     /// <summary>
     /// Builds the same JSON game message as SendGameMessage and sends it through the same call.
     /// </summary>
-    public static void BroadcastGameMessage(il cmd, string gameid, int subcmd, string privatedata)
+    public static void BroadcastGameMessage(ServerCmd cmd, string gameid, int subcmd, string privatedata)
     {
         ClientProto.CS_CMD_GAME_MESSAGE msg = new ClientProto.CS_CMD_GAME_MESSAGE();
         msg.cmd = (int)cmd;
@@ -384,7 +384,7 @@ public partial class UIManager
         msg.body = new ClientProto.CS_CMD_GAME_MESSAGE_body();
         msg.body.privatedata = privatedata;
         string msgJson = JsonUtility.ToJson(msg);
-        mz.byu(msgJson, false);
+        NetManager.Send(msgJson, false);
     }
 
     /// <summary>
@@ -624,10 +624,10 @@ public partial class UIManager
 
     /// <summary>
     /// Builds a game message and serializes it with JsonUtility, which writes only the serializable
-    /// fields. It then hands the JSON to mz.byu with false as the second argument. The cmd value is
+    /// fields. It then hands the JSON to NetManager.Send with false as the second argument. The cmd value is
     /// sent as its integer enum value.
     /// </summary>
-    public static void SendGameMessage(il cmd, string gameid, int subcmd, string privatedata)
+    public static void SendGameMessage(ServerCmd cmd, string gameid, int subcmd, string privatedata)
     {
         ClientProto.CS_CMD_GAME_MESSAGE msg = new ClientProto.CS_CMD_GAME_MESSAGE();
         msg.cmd = (int)cmd;
@@ -636,7 +636,7 @@ public partial class UIManager
         msg.body = new ClientProto.CS_CMD_GAME_MESSAGE_body();
         msg.body.privatedata = privatedata;
         string msgJson = JsonUtility.ToJson(msg);
-        mz.byu(msgJson, false);
+        NetManager.Send(msgJson, false);
     }
 
     public static string GetGAME4ChatPagePath

@@ -285,7 +285,7 @@ public class UIRoom25Page : MonoBehaviour
 		cS_CMD_LOBBY_WORD_GAME2.body = new ClientProto.CS_CMD_LOBBY_WORD_GAME_body();
 		cS_CMD_LOBBY_WORD_GAME2.body.gameId = UIRoomSlotMachine.GameNostrumGemsID;
 		string json = JsonUtility.ToJson(cS_CMD_LOBBY_WORD_GAME2);
-		mz.byu(json, false);
+		NetManager.Send(json, false);
 	}
 
 	private void refreashChips(long money)

@@ -1538,7 +1538,7 @@ public class UIRoomFivePage : MonoBehaviour
         // mGameId.
         badge.body.gameId = "30";
         string str = JsonUtility.ToJson(badge);
-        NetworkSender.SendData(str, false);
+        NetManager.Send(str, false);
     }
 
     void RoomInfoModelToView(RoomInfoModel roominfo)

@@ -501,7 +501,7 @@ public class UIRoomSevenPage : MonoBehaviour
     {
         ClientProto.CS_SUBS_LOBBY_WORD_7POKER cs = new ClientProto.CS_SUBS_LOBBY_WORD_7POKER { cmd = 93 };
         string msg = JsonUtility.ToJson(cs);
-        mz.byu(msg, false);
+        NetManager.Send(msg, false);
     }
 
     #endregion

@@ -188,7 +188,7 @@ public class UITakeCoinPage : MonoBehaviour
             cmdMod.gameid = gameId;
             cmdMod.sitNum = chairId;
             string cmd = JsonUtility.ToJson(cmdMod);
-            ClientNet.GetInstance().NetSend(cmd);
+            NetManager.Send(cmd);
         }
     }
     #endregion
@@ -263,7 +263,7 @@ public class UITakeCoinPage : MonoBehaviour
 				sitDownParam.body.roomid = mRoomId;
 				sitDownParam.body.takeInJetton = mTakeMoney;
 				string cmdSitDown = JsonUtility.ToJson(sitDownParam);
-				ClientNet.GetInstance().NetSend(cmdSitDown);
+				NetManager.Send(cmdSitDown);
 			}
 			else if (mOpenType == OPENTYPE_ENTER_ROOM) {
 				Debug.LogError("SendRoomEnter:"+DateTime.Now.Second+":"+DateTime.Now.Millisecond);

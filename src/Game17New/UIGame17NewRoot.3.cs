@@ -461,8 +461,8 @@ namespace Game17New
                 // On a mismatch the stored seq is set to -1, mz.byr is given a time two seconds
                 // from now and mz.bzi is called; true tells the caller not to apply the message.
                 this.ixh(-1);
-                global::mz.byr(UnityEngine.Time.realtimeSinceStartup + 2f);
-                global::mz.bzi();
+                global::NetManager.SetLastSendHeartBeatTime(UnityEngine.Time.realtimeSinceStartup + 2f);
+                global::NetManager.SendRevertGame();
                 return true;
             }
             // An accepted seq becomes the new stored value, so the next message is checked against
@@ -572,7 +572,7 @@ namespace Game17New
         {
             this.ixj(17.ToString());
             global::RenteZo<global::LocManager>.GetInstance().Init<global::oh>();
-            global::mz.byz(new System.Func<int>(this.ixw));
+            global::NetManager.RegisterGetLogicSeq(new System.Func<int>(this.ixw));
             global::RenteZo<global::GameManager>.GetInstance().bfo(global::mw.enFunc_FiveDragonNew);
             global::RenteZo<global::GameManager>.GetInstance().bfm(1017.ToString());
             global::RenteZo<global::SoundManager>.GetInstance().caq(global::mr.a.FiveDragonNew, typeof(global::be));
@@ -785,8 +785,8 @@ namespace Game17New
                 // A rejected seq clears the stored value to -1 and returns true so the caller
                 // drops the message.
                 this.ixh(-1);
-                global::mz.byr(UnityEngine.Time.realtimeSinceStartup + 2f);
-                global::mz.bzi();
+                global::NetManager.SetLastSendHeartBeatTime(UnityEngine.Time.realtimeSinceStartup + 2f);
+                global::NetManager.SendRevertGame();
                 return true;
             }
             this.ixh(seq);

@@ -564,7 +564,7 @@ namespace Game17New
             ClientProto.CS_CMD_ROOM_BACKLOBBY cs_CMD_ROOM_BACKLOBBY = new ClientProto.CS_CMD_ROOM_BACKLOBBY();
             cs_CMD_ROOM_BACKLOBBY.cmd = 32;
             string sendStr = JsonUtility.ToJson(cs_CMD_ROOM_BACKLOBBY);
-            ClientSession.byu(sendStr, false);
+            NetManager.Send(sendStr, false);
         }
 
         private bool CheckCommandSeq(PendingCommand command)
@@ -632,7 +632,7 @@ namespace Game17New
             // session is not acted on.
             SetGameId(17.ToString());
             RenteZo<LocManager>.GetInstance().Init<LocalizationTable>();
-            ClientSession.byz(new Func<int>(this.ixw));
+            NetManager.RegisterGetLogicSeq(new Func<int>(this.ixw));
             RenteZo<GameManager>.GetInstance().bfo(GameFunction.enFunc_FiveDragonNew);
             RenteZo<GameManager>.GetInstance().bfm(1017.ToString());
             RenteZo<SoundManager>.GetInstance().caq(GameSceneId.a.FiveDragonNew, typeof(SoundEffect));

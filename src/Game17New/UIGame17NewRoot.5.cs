@@ -224,7 +224,7 @@ namespace Game17New
             // Every registration and event subscription is removed so that callbacks do not reach
             // this destroyed instance. Singletons are checked first because they may already be
             // gone during teardown.
-            NetMessageRegister.RemoveSeqNoGetter(_ProcessGetGameSeqId);
+            NetManager.UnregisterGetLogicSeq(_ProcessGetGameSeqId);
             if(RenteZo<LocManager>.HasInstance())
             {
                 RenteZo<LocManager>.GetInstance()._RemoveLocData<UIGame17NewLocManager>();

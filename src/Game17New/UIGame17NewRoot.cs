@@ -610,7 +610,7 @@ namespace Game17New
         internal void BackToLobby()
         {
             mn.bax(mn.sm, false);
-            string jsonStr = JsonUtility.ToJson(new ClientProto.CS_CMD_ROOM_BACKLOBBY { cmd = 32 }); mz.byu(jsonStr, false);
+            string jsonStr = JsonUtility.ToJson(new ClientProto.CS_CMD_ROOM_BACKLOBBY { cmd = 32 }); NetManager.Send(jsonStr, false);
 
         }
 

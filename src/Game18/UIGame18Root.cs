@@ -758,8 +758,8 @@ namespace Game18
 				g_lSeq = -1;
 				// The reconnect time is set before Reconnect so the retry waits two seconds
 				// instead of firing again at once.
-				NetManager.SetReconnectTime(Time.realtimeSinceStartup + 2f);
-				NetManager.Reconnect();
+				NetManager.SetLastSendHeartBeatTime(Time.realtimeSinceStartup + 2f);
+				NetManager.SendRevertGame();
 				return true;
 			}
 
@@ -810,7 +810,7 @@ namespace Game18
 			RenteZo<GameManager>.GetInstance().SetLeaveGameFunc(FuncType.enFunc_CashCove);
 			UIPageManager.OpenPage(UIPageManager.WaitingPage, false);
 			string sampleToJson = JsonUtility.ToJson(new ClientProto.CS_CMD_ROOM_BACKLOBBY() { cmd = 32 });
-			NetManager.SendLobbyMessage(sampleToJson, false);
+			NetManager.Send(sampleToJson, false);
 		}
 
         private void OnPlayerLegveRoom(CashCoveProto.SC_SUBS_LEAVE exitRoom)

@@ -421,7 +421,7 @@ namespace Game20
 			{
 				cmd = 32
 			});
-			NetManager.SendLobbyCommand(text, false);
+			NetManager.Send(text, false);
 		}
 
 		private void ExitToLobbyState()
@@ -766,8 +766,8 @@ namespace Game20
 					this.mPlayLogicID
 				}));
 				this.mPlayLogicID = -1;
-				NetManager.SetRevertTime(Time.realtimeSinceStartup + 2f);
-				NetManager.RequestRevertGame();
+				NetManager.SetLastSendHeartBeatTime(Time.realtimeSinceStartup + 2f);
+				NetManager.SendRevertGame();
 				return true;
 			}
 			// Accepting the message adopts the server's sequence, so local increments made by

@@ -1095,7 +1095,7 @@ namespace Game20
                 }
             };
             string json = JsonUtility.ToJson(request);
-            mz.byu(json, false);
+            NetManager.Send(json, false);
         }
 
         /// <summary>

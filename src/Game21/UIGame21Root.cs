@@ -155,7 +155,7 @@ namespace Game21
                 cmd = 32
             };
             string backStr = JsonUtility.ToJson(quitCmd);
-            GameNetManager.SendBTOutStatisticData(backStr, false);
+            NetManager.Send(backStr, false);
         }
 
         internal void ClientButtonClickChangeBet(int index)
@@ -1401,8 +1401,8 @@ namespace Game21
             {
                 Debug.LogError("ProcessNeedRevertGame:" + iSeq + ":" + LogicSeq);
                 LogicSeq = -1;
-                GameNetManager.SetAskInfoTimeOut(Time.realtimeSinceStartup + 2f);
-                GameNetManager.SendTimeOutStatisticsData();
+                NetManager.SetLastSendHeartBeatTime(Time.realtimeSinceStartup + 2f);
+                NetManager.SendRevertGame();
                 return true;
             }
             // On a match the local counter adopts the server value, so later messages are compared

@@ -78,7 +78,7 @@ namespace Game21
 				}
 			};
 			string protoData = UnityEngine.JsonUtility.ToJson(obj);
-			TGNetworkManager.SendPackage(protoData, false);
+			NetManager.Send(protoData, false);
 		}
 
 		private void AddInfoItemToShowList(RoomInfo roomInfo)
@@ -197,7 +197,7 @@ namespace Game21
 				}
 			};
 			string protoData = UnityEngine.JsonUtility.ToJson(obj);
-			TGNetworkManager.SendPackage(protoData, false);
+			NetManager.Send(protoData, false);
 		}
 
 		/// <summary>

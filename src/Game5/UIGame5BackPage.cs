@@ -250,7 +250,7 @@ namespace Game5
                 stand_up_msg.cmd = 32;
                 var str = JsonUtility.ToJson(stand_up_msg);
                 UIManager.GetInstance().ShowNetLoadingPage();
-                NetManagerTexas.GetInstance().SendMessage(str, false);
+                NetManager.Send(str, false);
             }
         }
 
@@ -317,8 +317,7 @@ namespace Game5
 
     			UIManager.GetInstance().ShowNetLoadingPage();
 
-    			var netManager = NetManagerTexas.GetInstance();
-    			netManager.SendMessage(str, false);
+    			NetManager.Send(str, false);
             }
             //沙發满了的情况下不能坐下
             else if(roomIsFull)

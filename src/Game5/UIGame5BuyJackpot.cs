@@ -35,7 +35,7 @@ namespace Game5
         {
             // Registration is paired with DelMsg in OnDisable, so only an enabled panel reacts to
             // buy replies. Sub-id 6 matches the id DoBuyJackpot sends with.
-            ClientSession.AddMsg("5", 6, OnProcGameMsg);
+            NetManager.AddSubCmdHandler("5", 6, OnProcGameMsg);
             m500Button.onClick.AddListener(On500ButtonClick);
             m1000Button.onClick.AddListener(On1000ButtonClick);
             m2000Button.onClick.AddListener(On2000ButtonClick);
@@ -154,7 +154,7 @@ namespace Game5
         /// <summary>
         /// Handles the server's reply to a buy request.
         /// </summary>
-        private void OnProcGameMsg(NetMessage msg)
+        private void OnProcGameMsg(NetPkgMsg msg)
         {
             if (msg != null)
             {
@@ -257,7 +257,7 @@ namespace Game5
 
         void OnDisable()
         {
-            ClientSession.DelMsg("5", 6, OnProcGameMsg);
+            NetManager.RemoveSubCmdHandler("5", 6, OnProcGameMsg);
             m500Button.onClick.RemoveListener(On500ButtonClick);
             m1000Button.onClick.RemoveListener(On1000ButtonClick);
             m2000Button.onClick.RemoveListener(On2000ButtonClick);

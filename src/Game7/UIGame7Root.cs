@@ -957,10 +957,10 @@ namespace Game7
             LuaBridge.SetState(LuaBridge.sNumberGamePage, false);
             CS_CMD_ROOM_BACKLOBBY leaveRoom = new CS_CMD_ROOM_BACKLOBBY()
             {
-                cmd = (int)eRoomCmd.CMD_ROOM_BACKLOBBY
+                cmd = (int)ServerCmd.CMD_ROOM_BACKLOBBY
             };
             string backMsg = JsonUtility.ToJson(leaveRoom);
-            NetManager.SendMessage(backMsg, false);
+            NetManager.Send(backMsg, false);
         }
 
         /// <summary>
@@ -1279,8 +1279,8 @@ namespace Game7
                 // Setting LogicSeq to -1 makes every later message fail the window check until
                 // UpdateRoom reloads the sequence from the room snapshot.
                 LogicSeq = -1;
-                NetManager.checkRevert(Time.realtimeSinceStartup + 2f);
-                NetManager.RequestRoomRevert();
+                NetManager.SetLastSendHeartBeatTime(Time.realtimeSinceStartup + 2f);
+                NetManager.SendRevertGame();
                 return true;
             }
             // The stored sequence jumps to the incoming value even when that value skips ahead, so
@@ -1302,8 +1302,8 @@ namespace Game7
             {
                 Debug.LogError("ProcessNeedRevertGame:" + a + ":" + LogicSeq);
                 LogicSeq = -1;
-                NetManager.checkRevert(Time.realtimeSinceStartup + 2f);
-                NetManager.RequestRoomRevert();
+                NetManager.SetLastSendHeartBeatTime(Time.realtimeSinceStartup + 2f);
+                NetManager.SendRevertGame();
                 return true;
             }
             LogicSeq = a;

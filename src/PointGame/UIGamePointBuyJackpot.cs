@@ -61,7 +61,7 @@ namespace PointGame
         }
 
         //购买奖池
-        void BuyJackpot( NetMessage vData)
+        void BuyJackpot( NetPkgMsg vData)
         {
             // A successful reply with jackpotVal 0 shows its own tip and clears all check marks. A
             // failed reply only shows a tip and leaves the marks as they are.
@@ -238,7 +238,7 @@ namespace PointGame
         /// </summary>
         void OnEnable()
         {
-            GameMsgDispatcher.AddListener("5", SUBS_BUY_JACKPOT, new GameMsgDispatcher.MsgHandler(BuyJackpot));
+            NetManager.AddSubCmdHandler("5", SUBS_BUY_JACKPOT, new NetManager.EventHandlerNetPkgMsg(BuyJackpot));
 
             m500Button.onClick.AddListener(Click500Button);
             m1000Button.onClick.AddListener(Click1000Button);
@@ -261,7 +261,7 @@ namespace PointGame
 
         void OnDisable()
         {
-            GameMsgDispatcher.RemoveListener("5", SUBS_BUY_JACKPOT, new GameMsgDispatcher.MsgHandler(BuyJackpot));
+            NetManager.RemoveSubCmdHandler("5", SUBS_BUY_JACKPOT, new NetManager.EventHandlerNetPkgMsg(BuyJackpot));
 
             m500Button.onClick.RemoveListener(Click500Button);
             m1000Button.onClick.RemoveListener(Click1000Button);

@@ -307,7 +307,7 @@ namespace PointGame
                 {
                     cmd = 32,
                 });
-                ClientSession.SendDataEx(message, false);
+                NetManager.Send(message, false);
             }
         }
 
@@ -355,7 +355,7 @@ namespace PointGame
 
                 });
                 BankPageLocator.GetNotifyPage(BankPageLocator.LoadingPage, false);
-                ClientSession.SendDataEx(message, false);
+                NetManager.Send(message, false);
             }
             else
             {

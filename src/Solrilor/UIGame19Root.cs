@@ -1793,8 +1793,8 @@ namespace Solrilor
             {
                 Debug.LogError("ProcessNeedRevertGame:" + seq + ":" + LogicSeq);
                 LogicSeq = -1;
-                mz.byr(Time.realtimeSinceStartup + 2.0f);
-                mz.bzi();
+                NetManager.SetLastSendHeartBeatTime(Time.realtimeSinceStartup + 2.0f);
+                NetManager.SendRevertGame();
                 return true;
             }
 
@@ -1938,7 +1938,7 @@ namespace Solrilor
             mn.bax(mn.sm, false);
  
             string send_json = JsonUtility.ToJson(new ClientProto.CS_CMD_ROOM_BACKLOBBY() { cmd = CMD_ROOM_BACKLOBBY });
-            mz.byu(send_json, false);
+            NetManager.Send(send_json, false);
         }
         #endregion
         #region UI input 入口
