@@ -1,0 +1,214 @@
+// Part of the Unity stand-in: GameObject with its components, activity and the placeholder rule.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace UnityEngine
+{
+	public sealed class GameObject : Object
+	{
+		internal readonly List<Component> m_Components = new List<Component>();
+		internal RectTransform m_Transform;
+		internal bool m_ActiveSelf = true;
+		internal bool m_IsAsset;        // a loaded prefab: not in the scene, no life cycle
+		internal bool m_Placeholder;    // made for a missing prefab: GetComponent adds, Find makes children
+		internal bool m_DontDestroy;
+
+		public GameObject() : this("New Game Object") { }
+		public GameObject(string name) : this(name, false) { }
+		public GameObject(string name, params Type[] components) : this(name, false)
+		{
+			foreach (Type t in components) AddComponent(t);
+		}
+		internal GameObject(string name, bool asset)
+		{
+			this.name = name;
+			m_IsAsset = asset;
+			m_Transform = new RectTransform();
+			m_Transform.m_GameObject = this;
+			m_Components.Add(m_Transform);
+			if (!asset) Engine.s_Roots.Add(this);
+		}
+
+		public Transform transform { get { return m_Transform; } }
+		public GameObject gameObject { get { return this; } }
+		public bool activeSelf { get { return m_ActiveSelf; } }
+		public bool activeInHierarchy { get { return !m_IsAsset && ActiveInTree; } }
+		internal bool ActiveInTree { get { return m_ActiveSelf && (m_Transform.m_Parent == null || m_Transform.m_Parent.gameObject.ActiveInTree); } }
+		public string tag { get; set; } = "Untagged";
+		public int layer { get; set; }
+		public bool CompareTag(string t) { return tag == t; }
+
+		public void SetActive(bool value)
+		{
+			if (m_ActiveSelf == value) return;
+			bool was = activeInHierarchy;
+			m_ActiveSelf = value;
+			if (activeInHierarchy != was) Life.ActivityChanged(this, !was);
+		}
+
+		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
+		public Component AddComponent(Type type)
+		{
+			if (typeof(Transform).IsAssignableFrom(type)) return m_Transform;
+			foreach (RequireComponent r in type.GetCustomAttributes(typeof(RequireComponent), true))
+				foreach (Type need in new[] { r.m_Type0, r.m_Type1, r.m_Type2 })
+					if (need != null && GetComponentNoAdd(need) == null) AddComponent(need);
+			var c = (Component)Activator.CreateInstance(type, true);
+			c.m_GameObject = this;
+			m_Components.Add(c);
+			if (Placeholders.IsProjectScript(type)) Placeholders.FillFields(c);
+			if (c is MonoBehaviour mb)
+			{
+				if (!m_IsAsset) Life.Register(mb);
+				if (activeInHierarchy) Life.Wake(mb);
+			}
+			return c;
+		}
+
+		internal Component GetComponentNoAdd(Type type)
+		{
+			foreach (Component c in m_Components)
+				if (type.IsInstanceOfType(c) && !c.m_Destroyed) return c;
+			return null;
+		}
+		internal Component GetOrAdd(Type type)
+		{
+			Component c = GetComponentNoAdd(type);
+			if (c == null && m_Placeholder && Placeholders.CanAdd(type)) c = AddComponent(type);
+			return c;
+		}
+
+		public T GetComponent<T>() { return (T)(object)GetOrAdd(typeof(T)); }
+		public Component GetComponent(Type type) { return GetOrAdd(type); }
+		public Component GetComponent(string type) { return m_Components.FirstOrDefault(c => !c.m_Destroyed && c.GetType().Name == type); }
+		public bool TryGetComponent<T>(out T component) { component = (T)(object)GetComponentNoAdd(typeof(T)); return component != null; }
+		public T[] GetComponents<T>() { return m_Components.Where(c => !c.m_Destroyed).OfType<T>().ToArray(); }
+		public Component[] GetComponents(Type type) { return m_Components.Where(c => !c.m_Destroyed && type.IsInstanceOfType(c)).ToArray(); }
+
+		public T GetComponentInChildren<T>() { return GetComponentInChildren<T>(false); }
+		public T GetComponentInChildren<T>(bool includeInactive) { return (T)(object)GetComponentInChildren(typeof(T), includeInactive); }
+		public Component GetComponentInChildren(Type type) { return GetComponentInChildren(type, false); }
+		public Component GetComponentInChildren(Type type, bool includeInactive)
+		{
+			Component found = InChildren(type, includeInactive || m_Placeholder).FirstOrDefault();
+			if (found == null && m_Placeholder && Placeholders.CanAdd(type)) found = AddComponent(type);
+			return found;
+		}
+		public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
+		public T[] GetComponentsInChildren<T>(bool includeInactive) { return InChildren(typeof(T), includeInactive).Cast<T>().ToArray(); }
+		public Component[] GetComponentsInChildren(Type type, bool includeInactive = false) { return InChildren(type, includeInactive).ToArray(); }
+		IEnumerable<Component> InChildren(Type type, bool includeInactive)
+		{
+			foreach (Transform t in m_Transform.SelfAndDescendants())
+			{
+				if (!includeInactive && !t.gameObject.ActiveInTree) continue;
+				foreach (Component c in t.gameObject.m_Components.ToArray())
+					if (type.IsInstanceOfType(c) && !c.m_Destroyed) yield return c;
+			}
+		}
+
+		public T GetComponentInParent<T>() { return GetComponentsInParent<T>(false).FirstOrDefault(); }
+		public T GetComponentInParent<T>(bool includeInactive) { return GetComponentsInParent<T>(includeInactive).FirstOrDefault(); }
+		public Component GetComponentInParent(Type type) { return InParent(type, false).FirstOrDefault(); }
+		public T[] GetComponentsInParent<T>() { return GetComponentsInParent<T>(false); }
+		public T[] GetComponentsInParent<T>(bool includeInactive) { return InParent(typeof(T), includeInactive).Cast<T>().ToArray(); }
+		IEnumerable<Component> InParent(Type type, bool includeInactive)
+		{
+			for (Transform t = m_Transform; t != null; t = t.m_Parent)
+			{
+				if (!includeInactive && !t.gameObject.ActiveInTree) continue;
+				foreach (Component c in t.gameObject.m_Components.ToArray())
+					if (type.IsInstanceOfType(c) && !c.m_Destroyed) yield return c;
+			}
+		}
+
+		public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
+		public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
+		public void SendMessage(string methodName, object value, SendMessageOptions options)
+		{
+			bool received = false;
+			foreach (MonoBehaviour mb in m_Components.OfType<MonoBehaviour>().ToArray())
+				received |= Life.CallByName(mb, methodName, value);
+			if (!received && options == SendMessageOptions.RequireReceiver)
+				Debug.LogError("SendMessage " + methodName + " has no receiver!");
+		}
+
+		public static GameObject Find(string name)
+		{
+			if (string.IsNullOrEmpty(name)) return null;
+			string path = name.TrimStart('/');
+			int slash = path.IndexOf('/');
+			if (slash >= 0 || name.StartsWith("/"))
+			{
+				string first = slash >= 0 ? path.Substring(0, slash) : path;
+				foreach (GameObject root in Engine.s_Roots.ToArray())
+				{
+					if (root.name != first || !root.activeInHierarchy || root.m_Destroyed) continue;
+					Transform t = slash >= 0 ? root.transform.Find(path.Substring(slash + 1)) : root.transform;
+					if (t != null && t.gameObject.activeInHierarchy) return t.gameObject;
+				}
+				return null;
+			}
+			foreach (GameObject root in Engine.s_Roots.ToArray())
+				foreach (Transform t in root.transform.SelfAndDescendants())
+					if (t.name == name && t.gameObject.activeInHierarchy && !t.m_Destroyed) return t.gameObject;
+			return null;
+		}
+		public static GameObject[] FindGameObjectsWithTag(string tag)
+		{
+			return Engine.s_Roots.SelectMany(r => r.transform.SelfAndDescendants()).Select(t => t.gameObject)
+				.Where(g => g.tag == tag && g.activeInHierarchy).ToArray();
+		}
+		public static GameObject FindWithTag(string tag) { return FindGameObjectsWithTag(tag).FirstOrDefault(); }
+	}
+
+	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
+
+	public class Component : Object
+	{
+		internal GameObject m_GameObject;
+		public GameObject gameObject { get { return m_GameObject; } }
+		public Transform transform { get { return m_GameObject?.m_Transform; } }
+		public override string name { get { return m_GameObject != null ? m_GameObject.name : base.name; } set { if (m_GameObject != null) m_GameObject.name = value; else base.name = value; } }
+		public string tag { get { return m_GameObject.tag; } set { m_GameObject.tag = value; } }
+		public bool CompareTag(string t) { return m_GameObject.CompareTag(t); }
+
+		public T GetComponent<T>() { return m_GameObject.GetComponent<T>(); }
+		public Component GetComponent(Type type) { return m_GameObject.GetComponent(type); }
+		public Component GetComponent(string type) { return m_GameObject.GetComponent(type); }
+		public bool TryGetComponent<T>(out T component) { return m_GameObject.TryGetComponent(out component); }
+		public T[] GetComponents<T>() { return m_GameObject.GetComponents<T>(); }
+		public Component[] GetComponents(Type type) { return m_GameObject.GetComponents(type); }
+		public T GetComponentInChildren<T>() { return m_GameObject.GetComponentInChildren<T>(); }
+		public T GetComponentInChildren<T>(bool includeInactive) { return m_GameObject.GetComponentInChildren<T>(includeInactive); }
+		public Component GetComponentInChildren(Type type) { return m_GameObject.GetComponentInChildren(type); }
+		public T[] GetComponentsInChildren<T>() { return m_GameObject.GetComponentsInChildren<T>(); }
+		public T[] GetComponentsInChildren<T>(bool includeInactive) { return m_GameObject.GetComponentsInChildren<T>(includeInactive); }
+		public Component[] GetComponentsInChildren(Type type, bool includeInactive = false) { return m_GameObject.GetComponentsInChildren(type, includeInactive); }
+		public T GetComponentInParent<T>() { return m_GameObject.GetComponentInParent<T>(); }
+		public T GetComponentInParent<T>(bool includeInactive) { return m_GameObject.GetComponentInParent<T>(includeInactive); }
+		public Component GetComponentInParent(Type type) { return m_GameObject.GetComponentInParent(type); }
+		public T[] GetComponentsInParent<T>() { return m_GameObject.GetComponentsInParent<T>(); }
+		public T[] GetComponentsInParent<T>(bool includeInactive) { return m_GameObject.GetComponentsInParent<T>(includeInactive); }
+		public void SendMessage(string methodName) { m_GameObject.SendMessage(methodName); }
+		public void SendMessage(string methodName, object value) { m_GameObject.SendMessage(methodName, value); }
+		public void SendMessage(string methodName, object value, SendMessageOptions options) { m_GameObject.SendMessage(methodName, value, options); }
+	}
+
+	public class Behaviour : Component
+	{
+		bool m_Enabled = true;
+		public bool enabled
+		{
+			get { return m_Enabled; }
+			set
+			{
+				if (m_Enabled == value) return;
+				m_Enabled = value;
+				if (this is MonoBehaviour mb) Life.EnabledChanged(mb);
+			}
+		}
+		public bool isActiveAndEnabled { get { return m_Enabled && m_GameObject != null && m_GameObject.activeInHierarchy; } }
+	}
+}
