@@ -4,7 +4,7 @@ using System;
 namespace UnityEngine
 {
 	[AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
-	[AttributeUsage(AttributeTargets.Field)] public sealed class HideInInspector : Attribute { }
+	public sealed class HideInInspector : Attribute { }
 	[AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]
 	public class PropertyAttribute : Attribute { }
 	public sealed class HeaderAttribute : PropertyAttribute { public readonly string header; public HeaderAttribute(string header) { this.header = header; } }
