@@ -8,7 +8,7 @@ public partial class GameManager : RenteZo<GameManager>
     private int nGameState = 2;
     public bool mFirstLogin = false;
     private bool mEnableFlag = true;
-    private UserInformationResponse mUserInfo;
+    private ClientProto.AccountBaseInfo mUserInfo;
     private JosnConfigData mJosnConfigData;
     private AssetBundleJson mAssetBundleJson;
 
@@ -27,7 +27,7 @@ public partial class GameManager : RenteZo<GameManager>
         set { mUserName = value; }
     }
 
-    public UserInformationResponse UserInfo
+    public ClientProto.AccountBaseInfo UserInfo
     {
         get { return mUserInfo; }
         set { mUserInfo = value; }
@@ -75,23 +75,23 @@ public partial class GameManager : RenteZo<GameManager>
         // Package lists are checked in a fixed order and the first exact match wins, so an
         // identifier in several lists takes its games from the earliest one. The index found is
         // reused as the row into the game table.
-        for (int i = 0; i < ChannelSdkManager.DevChannelPackageName.Length; ++i)
+        for (int i = 0; i < ChannelConfig.DevChannelPackageName.Length; ++i)
         {
 
-            if (ChannelSdkManager.DevChannelPackageName[i].CompareTo(identifier) == 0)
+            if (ChannelConfig.DevChannelPackageName[i].CompareTo(identifier) == 0)
             {
-                UpdateHaveGameAssetsVersion(i, ChannelSdkManager.mDevChannelHaveGame);
+                UpdateHaveGameAssetsVersion(i, ChannelConfig.mDevChannelHaveGame);
                 return;
             }
         }
-        for (int i = 0; i < ChannelSdkManager.SdkChannelPackageName.Length; ++i)
+        for (int i = 0; i < ChannelConfig.SdkChannelPackageName.Length; ++i)
         {
 
-            if (ChannelSdkManager.SdkChannelPackageName[i].CompareTo(identifier) == 0)
+            if (ChannelConfig.SdkChannelPackageName[i].CompareTo(identifier) == 0)
             {
                 // The SDK package list also picks its row from the dev channel game table, so row
                 // i here must line up with SdkChannelPackageName[i].
-                UpdateHaveGameAssetsVersion(i, ChannelSdkManager.mDevChannelHaveGame);
+                UpdateHaveGameAssetsVersion(i, ChannelConfig.mDevChannelHaveGame);
                 return;
             }
         }
@@ -145,15 +145,15 @@ public partial class GameManager : RenteZo<GameManager>
             case GameManager.ProcessEvent.enType_Box:
                 // If the same popup is already on top it is reordered first, so the new message
                 // replaces it instead of stacking.
-                if (UIPageManager.getCurrentWindowType().CompareTo(global::UIPageManager.LABPATH_MESSAGEBOX) == 0)
+                if (UIManager.GetTopPageName().CompareTo(global::UIManager.MessageBoxPagePath) == 0)
                 {
-                    UIPageManager.ReOrderPage(global::UIPageManager.LABPATH_MESSAGEBOX);
+                    UIManager.HidePage(global::UIManager.MessageBoxPagePath);
                 }
                 break;
             case GameManager.ProcessEvent.enType_Tip:
-                if (UIPageManager.getCurrentWindowType().CompareTo(global::UIPageManager.LABPATH_TIPS) == 0)
+                if (UIManager.GetTopPageName().CompareTo(global::UIManager.TipsPagePath) == 0)
                 {
-                    UIPageManager.ReOrderPage(global::UIPageManager.LABPATH_TIPS);
+                    UIManager.HidePage(global::UIManager.TipsPagePath);
                 }
                 break;
             default:
@@ -203,14 +203,14 @@ public partial class GameManager : RenteZo<GameManager>
     /// </summary>
     private static void UpdateUserBox(string sender, string _message)
     {
-        UIPageManager.ReOrderPage(UIPageManager.LABPATH_MESSAGEBOX);
-        GameObject noticeBox = UIPageManager.GetUIPage(UIPageManager.LABPATH_MESSAGEBOX, false);
+        UIManager.HidePage(UIManager.MessageBoxPagePath);
+        GameObject noticeBox = UIManager.ShowPage(UIManager.MessageBoxPagePath, false);
         if (noticeBox != null)
         {
             UIMessageBoxPage messageBox = noticeBox.GetComponent<UIMessageBoxPage>();
             if (messageBox != null)
             {
-                messageBox.Show_Message(MessageBoxType.OK, sender, _message, closeNoticeBoxDelegate);
+                messageBox.SetMsgBox(enMessageBoxType.enMessageBoxType_OK, sender, _message, closeNoticeBoxDelegate);
             }
 
         }
@@ -219,21 +219,21 @@ public partial class GameManager : RenteZo<GameManager>
     //提示消息
     private static void UpdateTipShow(string str)
     {
-        var tips = UIPageManager.GetUIPage(UIPageManager.LABPATH_TIPS, false);
+        var tips = UIManager.ShowPage(UIManager.TipsPagePath, false);
         if (tips != null)
         {
             var tipsPage = tips.GetComponent<UITipsPage>();
             if (tipsPage != null)
             {
                 // Tips stay up for one second.
-                tipsPage.ShowTips(str, 1f);
+                tipsPage.OpenTipsPage(str, 1f);
             }
         }
     }
 
-    private static void closeNoticeBoxDelegate(UIEventListener.EnumState obj)
+    private static void closeNoticeBoxDelegate(enMessageBoxCallBackEvent obj)
     {
-        UIPageManager.ReOrderPage(UIPageManager.LABPATH_MESSAGEBOX);
+        UIManager.HidePage(UIManager.MessageBoxPagePath);
     }
 
     /// <summary>
@@ -268,7 +268,7 @@ public partial class GameManager : RenteZo<GameManager>
     {
 
         // The length is read before the null check below, so a null list throws here.
-        string[] HaveGrames = GetHaveGames();
+        string[] HaveGrames = HaveGames;
         int Length = HaveGrames.Length;
         bool BHaveGame = false;
         if (HaveGrames != null)

@@ -196,7 +196,7 @@ public sealed class LoginManager : RenteZo<LoginManager>
 	{
 		Debug.LogError("APPiD:" + Application.identifier);
 		RenteZo<LobbyManager>.GetInstance().SetRoomList(null);
-		UIManager.ShowPage(UIManager.LOADING_PAGE, false);
+		UIManager.ShowPage(UIManager.WaitTipsPage_PATH, false);
 		CS_CMD_LOGIN_body body = new CS_CMD_LOGIN_body
 		{
 			account = aUserAccount,
@@ -220,7 +220,7 @@ public sealed class LoginManager : RenteZo<LoginManager>
 
 	public void Register(string aUserAccount, string aUserPassword, string aRegisterEmailAccount, string aRegisterPhoneNumberAccount)
 	{
-		UIManager.ShowPage(UIManager.LOADING_PAGE, false);
+		UIManager.ShowPage(UIManager.WaitTipsPage_PATH, false);
 		this.mAccountName = aUserAccount;
 		this.mPassword = aUserPassword;
 		CS_CMD_REGISTER_body body = new CS_CMD_REGISTER_body
@@ -268,30 +268,29 @@ public sealed class LoginManager : RenteZo<LoginManager>
 
 	private void _OnRegisterRES(NetPkgMsg aHandle)
 	{
-		UIManager.HidePage(UIManager.LOADING_PAGE);
+		UIManager.HidePage(UIManager.WaitTipsPage_PATH);
 		if (aHandle != null)
 		{
 			SC_CMD_REGISTER sC_CMD_REGISTER = aHandle.Parse<SC_CMD_REGISTER>();
 			if (sC_CMD_REGISTER.body.result)
 			{
-				GameObject page = UIManager.ShowPage(UIManager.GetTipsPage(), false);
+				GameObject page = UIManager.ShowPage(UIManager.TipsPagePath, false);
 				if (page != null)
 				{
 					UITipsPage component = page.GetComponent<UITipsPage>();
 					if (component != null)
 					{
-						component.showTipsOnLogin(RenteZo<LocManager>.GetInstance().GetString(LocKeys.KEY_REGISTER_SUCCESS), 1f);
+						component.OpenTipsPage(RenteZo<LocManager>.GetInstance().GetString(LocKeys.KEY_REGISTER_SUCCESS), 1f);
 					}
 				}
-				UIManager.HidePage(UIManager.LOGIN_PAGE);
+				UIManager.HidePage(UIManager.REGISTER_PAGE_PATH);
 				PlayerPrefs.SetString(Defs.LOGIN_UUID_KEY, this.mAccountName);
 				PlayerPrefs.SetString(Defs.LOGIN_PSWD_KEY, this.mPassword);
-				UILoginPage.GetInstance().SetAccountNameField(this.mAccountName, this.mPassword);
-				UILoginPage.GetInstance().SetLoginAction();
+				UILoginPage.GetInstance().AutoLogin(this.mAccountName, this.mPassword);
 			}
 			else
 			{
-				GameManager.ShowMessageBox(sC_CMD_REGISTER.body.errmsg, GameManager.MessageType.enType_Box, string.Empty);
+				GameManager.ProcessUserBox(sC_CMD_REGISTER.body.errmsg, GameManager.ProcessEvent.enType_Box, string.Empty);
 			}
 		}
 	}
@@ -316,8 +315,8 @@ public sealed class LoginManager : RenteZo<LoginManager>
 				PlayerPrefs.SetInt(Defs.IS_SMLOGO, (!this.IsChips) ? Defs.IS_SMLOGO_NO : Defs.IS_SMLOGO_YES);
 				return;
 			}
-			UIManager.HidePage(UIManager.LOADING_PAGE);
-			GameObject page = UIManager.ShowPage(UIManager.GetMessageBoxPage(), false);
+			UIManager.HidePage(UIManager.WaitTipsPage_PATH);
+			GameObject page = UIManager.ShowPage(UIManager.MessageBoxPagePath, false);
 			if (page != null)
 			{
 				UIMessageBoxPage component = page.GetComponent<UIMessageBoxPage>();
@@ -327,12 +326,12 @@ public sealed class LoginManager : RenteZo<LoginManager>
 					{
 						Debug.LogError("loginRes.body.updateUrl:" + sC_CMD_LOGIN.body.updateUrl);
 						this.mUpdateUrl = sC_CMD_LOGIN.body.updateUrl;
-						component.OpenMessageBox(MessageBoxType.enMessageBoxType_OK, RenteZo<LocManager>.GetInstance().GetString(LocKeys.KEY_NOTICE_TITLE), RenteZo<LocManager>.GetInstance().GetString(LocKeys.KEY_VERSION_IS_OLD), new OnMessageBoxClick(this._OnMessageBoxClick_ExitQuit));
+						component.SetMsgBox(enMessageBoxType.enMessageBoxType_OK, RenteZo<LocManager>.GetInstance().GetString(LocKeys.KEY_NOTICE_TITLE), RenteZo<LocManager>.GetInstance().GetString(LocKeys.KEY_VERSION_IS_OLD), new enMessageBoxCallBack(this._OnMessageBoxClick_ExitQuit));
 					}
 					else
 					{
-						UIManager.HidePage(UIManager.GetMessageBoxPage());
-						GameManager.ShowMessageBox(sC_CMD_LOGIN.body.errmsg, GameManager.MessageType.enType_Box, string.Empty);
+						UIManager.HidePage(UIManager.MessageBoxPagePath);
+						GameManager.ProcessUserBox(sC_CMD_LOGIN.body.errmsg, GameManager.ProcessEvent.enType_Box, string.Empty);
 					}
 				}
 			}
@@ -430,7 +429,7 @@ public sealed class LoginManager : RenteZo<LoginManager>
 	{
 		Debug.LogError("APPiD:" + Application.identifier);
 		RenteZo<LobbyManager>.GetInstance().SetRoomList(null);
-		UIManager.ShowPage(UIManager.LOADING_PAGE, false);
+		UIManager.ShowPage(UIManager.WaitTipsPage_PATH, false);
 		CS_CMD_LOGIN_body body = new CS_CMD_LOGIN_body
 		{
 			account = vAccountName,
@@ -454,7 +453,7 @@ public sealed class LoginManager : RenteZo<LoginManager>
 
 	public void NetClientRegister(string vAccountName, string vPassword, string vRegisterEmailAccount, string vRegisterPhoneNumberAccount)
 	{
-		UIManager.ShowPage(UIManager.LOADING_PAGE, false);
+		UIManager.ShowPage(UIManager.WaitTipsPage_PATH, false);
 		this.mAccountName = vAccountName;
 		this.mPassword = vPassword;
 		CS_CMD_REGISTER_body body = new CS_CMD_REGISTER_body
@@ -494,9 +493,9 @@ public sealed class LoginManager : RenteZo<LoginManager>
 			":",
 			Time.realtimeSinceStartup
 		}));
-		if (focusStatus && this.focusTime > 0f && Time.realtimeSinceStartup - this.focusTime > 200f && GameStateManager.GetCurrentState() != "CStateLogin")
+		if (focusStatus && this.focusTime > 0f && Time.realtimeSinceStartup - this.focusTime > 200f && StateManager.GetCurStateName() != "CStateLogin")
 		{
-			UIManager.ShowPage(UIManager.WAITING_PAGE, false);
+			UIManager.ShowPage(UIManager.WaitTipsPage_PATH, false);
 		}
 	}
 
@@ -524,7 +523,7 @@ public sealed class LoginManager : RenteZo<LoginManager>
 
 	public void QueryFixRoom(string gameId)
 	{
-		UIManager.ShowPage(UIManager.LOADING_PAGE, false);
+		UIManager.ShowPage(UIManager.WaitTipsPage_PATH, false);
 		CS_CMD_QUERY_CURRENTFIXROOM cS_CMD_QUERY_CURRENTFIXROOM = new CS_CMD_QUERY_CURRENTFIXROOM
 		{
 			cmd = 46,
@@ -539,7 +538,7 @@ public sealed class LoginManager : RenteZo<LoginManager>
 
 	public void RequestFixRoom(string gameId)
 	{
-		UIManager.ShowPage(UIManager.LOADING_PAGE, false);
+		UIManager.ShowPage(UIManager.WaitTipsPage_PATH, false);
 		CS_CMD_QUERY_CURRENTFIXROOM request = new CS_CMD_QUERY_CURRENTFIXROOM
 		{
 			cmd = 46,
@@ -553,7 +552,7 @@ public sealed class LoginManager : RenteZo<LoginManager>
 
 	private void _OnQueryFixRoomRES(NetPkgMsg aHandle)
 	{
-		UIManager.HidePage(UIManager.WAITING_PAGE);
+		UIManager.HidePage(UIManager.WaitTipsPage_PATH);
 		if (aHandle != null)
 		{
 			SC_CMD_QUERY_CURRENTFIXROOM sC_CMD_QUERY_CURRENTFIXROOM = JsonUtility.FromJson<SC_CMD_QUERY_CURRENTFIXROOM>(aHandle.body);
@@ -572,17 +571,17 @@ public sealed class LoginManager : RenteZo<LoginManager>
 
 	public void GotoGameViewAtDefaultState()
 	{
-		RenteZo<GameManager>.GetInstance().EnableButtonAnimation(true);
+		RenteZo<GameManager>.GetInstance().EnableFlag = true;
 		RenteZo<GameManager>.GetInstance().SetCurrentFunc(FuncType.enFunc_Default);
-		GameStateManager.SetState("CStateHome", false);
+		StateManager.ChangeState("CStateHome", false);
 		RenteZo<LoginManager>.GetInstance().QueryFixRoom("4");
 	}
 
 	public void GotoHomeView()
 	{
-		RenteZo<GameManager>.GetInstance().EnableButtonAnimation(true);
+		RenteZo<GameManager>.GetInstance().EnableFlag = true;
 		RenteZo<GameManager>.GetInstance().SetCurrentFunc(FuncType.enFunc_Default);
-		GameStateManager.SetState("CStateHome", false);
+		StateManager.ChangeState("CStateHome", false);
 		RenteZo<LoginManager>.GetInstance().QueryFixRoom("4");
 	}
 
@@ -609,19 +608,19 @@ public sealed class LoginManager : RenteZo<LoginManager>
 
 	private void _OnGameListRES(NetPkgMsg aHandle)
 	{
-		UIManager.HidePage(UIManager.WAITING_PAGE);
+		UIManager.HidePage(UIManager.WaitTipsPage_PATH);
 		if (aHandle != null)
 		{
 			SC_CMD_GAMELIST sC_CMD_GAMELIST = JsonUtility.FromJson<SC_CMD_GAMELIST>(aHandle.body);
 			if (sC_CMD_GAMELIST != null)
 			{
-				UIManager.HidePage(UIManager.LOADING_PAGE);
+				UIManager.HidePage(UIManager.WaitTipsPage_PATH);
 				this.mGameListBody = sC_CMD_GAMELIST.body;
 				if (!this.IsShowCashier())
 				{
 					if (RenteZo<LobbyManager>.GetInstance().GetRoomList() != null)
 					{
-						GameStateManager.SetState("CStateGame", false);
+						StateManager.ChangeState("CStateGame", false);
 					}
 					else
 					{
@@ -632,7 +631,7 @@ public sealed class LoginManager : RenteZo<LoginManager>
 				{
 					if (RenteZo<LobbyManager>.GetInstance().GetRoomList() != null)
 					{
-						GameStateManager.SetState("CStateGame", false);
+						StateManager.ChangeState("CStateGame", false);
 					}
 					else
 					{
@@ -657,7 +656,7 @@ public sealed class LoginManager : RenteZo<LoginManager>
 
 	private void _AddAnnouncementPage(string title = null)
 	{
-		GameObject page = UIManager.ShowPage(UIManager.ANNOUNCEMENT_PAGE, false);
+		GameObject page = UIManager.ShowPage(UIManager.AnnouncementPage_PATH, false);
 		if (page != null)
 		{
 			UIAnnouncementPage component = page.GetComponent<UIAnnouncementPage>();
@@ -670,14 +669,14 @@ public sealed class LoginManager : RenteZo<LoginManager>
 
 	private void _OnGetUrlAd(NetPkgMsg aHandle)
 	{
-		UIManager.HidePage(UIManager.WAITING_PAGE);
+		UIManager.HidePage(UIManager.WaitTipsPage_PATH);
 		if (aHandle != null)
 		{
 			SC_GET_URL_AD sC_GET_URL_AD = JsonUtility.FromJson<SC_GET_URL_AD>(aHandle.body);
 			LoginManager.isGetAdUrl = true;
 			if (sC_GET_URL_AD.isShow && sC_GET_URL_AD.url != null && sC_GET_URL_AD.url != string.Empty)
 			{
-				GameObject page = UIManager.ShowPage(UIManager.URL_ADS_PAGE, false);
+				GameObject page = UIManager.ShowPage(UIManager.UrlAdsPage_PATH, false);
 				if (page != null)
 				{
 					page.GetComponent<UIUrlAds>().ShowAds(sC_GET_URL_AD.url);
@@ -689,7 +688,7 @@ public sealed class LoginManager : RenteZo<LoginManager>
 	public void GetUrlAd()
 	{
 		RenteZo<LobbyManager>.GetInstance().SetRoomList(null);
-		UIManager.ShowPage(UIManager.WAITING_PAGE, false);
+		UIManager.ShowPage(UIManager.WaitTipsPage_PATH, false);
 		string sData = JsonUtility.ToJson(new CS_GET_URL_AD
 		{
 			appId = ((Application.platform != RuntimePlatform.Android) ? Application.identifier : LoginManager.NORMAL_APP_ID[0]),
@@ -701,7 +700,7 @@ public sealed class LoginManager : RenteZo<LoginManager>
 	public void RequestUrlAd()
 	{
 		RenteZo<LobbyManager>.GetInstance().SetRoomList(null);
-		UIManager.ShowPage(UIManager.WAITING_PAGE, false);
+		UIManager.ShowPage(UIManager.WaitTipsPage_PATH, false);
 		CS_GET_URL_AD request = new CS_GET_URL_AD
 		{
 			appId = ((Application.platform != RuntimePlatform.Android) ? Application.identifier : LoginManager.NORMAL_APP_ID[0]),
@@ -710,9 +709,9 @@ public sealed class LoginManager : RenteZo<LoginManager>
 		NetManager.Send(JsonUtility.ToJson(request), false);
 	}
 
-	private void _OnMessageBoxClick_ExitQuit(MessageBoxEvent inEvent)
+	private void _OnMessageBoxClick_ExitQuit(enMessageBoxCallBackEvent inEvent)
 	{
-		UIManager.HidePage(UIManager.GetMessageBoxPage());
+		UIManager.HidePage(UIManager.MessageBoxPagePath);
 		Application.OpenURL(this.mUpdateUrl);
 	}
 
@@ -900,6 +899,28 @@ public sealed class LoginManager : RenteZo<LoginManager>
 	internal bool GetIsNewHuanpi()
 	{
 		return this.IsNewHuanpi;
+	}
+
+	/// <summary>
+	/// The game resources are ready once the config has been read this start (UILogo clears the
+	/// "CStateDownload" flag); until then the download page fetches them.
+	/// </summary>
+	public bool CheckResCacheReady()
+	{
+		return !PlayerPrefsHelper.GetBool("CStateDownload", true);
+	}
+
+	/// <summary>
+	/// Offline while no link to the server is up.
+	/// </summary>
+	public bool IsOfflineMode()
+	{
+		return NetManager.GetConnectStatus() != ConnectStatus.enConnectStatus_Connected;
+	}
+
+	public bool LocalUserIsVip()
+	{
+		return this.mAccountBaseInfo != null && this.mAccountBaseInfo.vip > 0;
 	}
 
 	private enum HuanpiType

@@ -36,7 +36,7 @@ public class NotificationTopTipsPage : MonoBehaviour
     {
         RenteZo<SoundManager>.GetInstance().cbb(mt.xu);
         mRootImage.rectTransform.DOAnchorPosY(0f,0.4f).SetDelay(0.1f).SetEase(Ease.OutQuad).OnComplete(()=>{
-            mn.bas(mn.sz);
+            UIManager.HidePage(UIManager.NotificationTopTipsPage_PATH);
         });
     }
 
@@ -74,7 +74,7 @@ public class NotificationTopTipsPage : MonoBehaviour
             closeTime = -1f;
            
             mRootImage.rectTransform.DOAnchorPosY(0f,0.4f).SetDelay(0.1f).SetEase(Ease.OutQuad).OnComplete(()=>{
-                mn.bas(mn.sz);
+                UIManager.HidePage(UIManager.NotificationTopTipsPage_PATH);
             });
         }
     }

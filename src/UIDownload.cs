@@ -52,7 +52,7 @@ internal sealed partial class UIDownload : MonoBehaviour
         RenteZo<Boot>.GetInstance().ResetData();
 
         yield return new WaitForSeconds(0.5f);
-        GameStateManager.ChangeState("CStateLogin", false);
+        StateManager.ChangeState("CStateLogin", false);
     }
 
 
@@ -136,12 +136,12 @@ internal sealed partial class UIDownload : MonoBehaviour
         }
         catch (Exception e)
         {
-            GameObject oMsgBox = UIPageManager.OpenPage(UIPageManager.GetMsgBoxPageId(), false);
+            GameObject oMsgBox = UIManager.ShowPage(UIManager.MessageBoxPagePath, false);
             if (oMsgBox)
             {
                 UIMessageBoxPage msgBoxPage = oMsgBox.GetComponent<UIMessageBoxPage>();
-                msgBoxPage.Show(MsgBoxType.OK, "DOWNLOAD ERROR", e.Message,
-                    new MsgBoxCallback((type) =>
+                msgBoxPage.SetMsgBox(enMessageBoxType.enMessageBoxType_OK, "DOWNLOAD ERROR", e.Message,
+                    new enMessageBoxCallBack((type) =>
                     {
                         UnityEngine.Application.Quit();
                     }));
@@ -199,16 +199,16 @@ internal sealed partial class UIDownload : MonoBehaviour
     }
 
     //下载失败弹出框回调
-    void OnDownloadFailMsgBoxClick(MsgBoxResult type)
+    void OnDownloadFailMsgBoxClick(enMessageBoxCallBackEvent type)
     {
-        UIPageManager.ClosePage(UIPageManager.GetMsgBoxPageId());
+        UIManager.HidePage(UIManager.MessageBoxPagePath);
         switch (type)
         {
-            case MsgBoxResult.OK:
+            case enMessageBoxCallBackEvent.OK:
                 // OK retries the whole resource check, and Cancel closes the application.
                 StartCoroutine(CheckGameResource());
                 break;
-            case MsgBoxResult.CANCEL:
+            case enMessageBoxCallBackEvent.CANCEL:
                 Application.Quit();
                 break;
             default:

@@ -17,7 +17,7 @@ public partial class UIDownloadTest : MonoBehaviour
 	private float m_fProgressWidthV = 0.0f;
 	private bool IsLoading = false;
 	private bool IsOneLoad = false;
-	private ModulDownloadListener DownloadProgress = null;
+	private MobileDownloader DownloadProgress = null;
 	private List<string> s_gameNameFormZipLst;
 
 
@@ -460,15 +460,15 @@ public partial class UIDownloadTest : MonoBehaviour
 	/// The mask is hidden first so it does not stay over the screen whichever button was pressed.
 	/// OK retries the download and CANCEL quits.
 	/// </summary>
-	void MessBoxCallback(MessageBoxResult mbr)
+	void MessBoxCallback(enMessageBoxCallBackEvent mbr)
 	{
 		UIModule.HideMask(UIModule.GetUICanvas());
 		switch (mbr)
 		{
-			case MessageBoxResult.OK:
+			case enMessageBoxCallBackEvent.OK:
 				StartCoroutine(DownLoadGameThread());
 				break;
-			case MessageBoxResult.CANCEL:
+			case enMessageBoxCallBackEvent.CANCEL:
 				Application.Quit();
 				break;
 			default:
@@ -476,15 +476,15 @@ public partial class UIDownloadTest : MonoBehaviour
 		}
 	}
 
-	void MessBoxCallback1(MessageBoxResult result)
+	void MessBoxCallback1(enMessageBoxCallBackEvent result)
 	{
 		UIModule.HideMask(UIModule.GetUICanvas());
 		switch (result)
 		{
-			case MessageBoxResult.OK:
+			case enMessageBoxCallBackEvent.OK:
 				StartCoroutine(DownLoadGameThread());
 				break;
-			case MessageBoxResult.CANCEL:
+			case enMessageBoxCallBackEvent.CANCEL:
 				Application.Quit();
 				break;
 			default:
@@ -492,7 +492,7 @@ public partial class UIDownloadTest : MonoBehaviour
 		}
 	}
 
-	private static void QuitApplication(MessageBoxResult result)
+	private static void QuitApplication(enMessageBoxCallBackEvent result)
 	{
 		Application.Quit();
 	}

@@ -20,9 +20,9 @@ public class UIInputNamePage : MonoBehaviour
 	private int mValueChangeFrameCount = -1;
 	public void OnCreate()
 	{
-		GlobalEventNotify.GetInstance().AddObserverEvent(ObSystemEventType.ChangeMasterHead, OnChangeMasterHead);
+		GlobalEventNotify.GetInstance().AddListener(ObSystemEventType.ChangeMasterHead, OnChangeMasterHead);
 		OnSetHead();
-		var profile = LoginManager.GetInstance().GetAccountProfile();
+		var profile = LoginManager.GetInstance().GetAccountBaseInfo();
 		if (profile != null)
 		{
 			mValueChangeFrameCount = Time.frameCount;
@@ -91,7 +91,7 @@ public class UIInputNamePage : MonoBehaviour
 		mHeadItemPrefab = null;
 		mHeadImage = null;
 		mNameInputField = null;
-		GlobalEventNotify.GetInstance().RemoveObserverEvent(ObSystemEventType.ChangeMasterHead, OnChangeMasterHead);
+		GlobalEventNotify.GetInstance().RemoveListener(ObSystemEventType.ChangeMasterHead, OnChangeMasterHead);
 	}
 	/// <summary>
 	/// 设置头像显示
@@ -99,7 +99,7 @@ public class UIInputNamePage : MonoBehaviour
 	void OnChangeMasterHead(int eventId, object data)
 	{
 		int iconID = 0;
-		ClientProto.AccountBaseInfo profile = LoginManager.GetInstance().GetAccountProfile();
+		ClientProto.AccountBaseInfo profile = LoginManager.GetInstance().GetAccountBaseInfo();
 		if (profile != null)
 		{
 			string icon = profile.icon;
@@ -123,7 +123,7 @@ public class UIInputNamePage : MonoBehaviour
 				return;
 			}
 		}
-		Sprite sprite = LobbyUtil.GetSpriteById(iconID);
+		Sprite sprite = UIManager.GetHeadIconSprite(iconID);
 		if (sprite != null && mHeadImage != null)
 		{
 			mHeadImage.sprite = sprite;
@@ -181,13 +181,13 @@ public class UIInputNamePage : MonoBehaviour
 		{
 			_tipMsg = LocManager.GetInstance().GetText(LocalizationKey.KEY_GAME4_INPUTNAME_CHECK_NAME_NOT_NULL);
 		}
-		GameObject obj = LobbyUtil.GetLobbyTipsWindowPage(LobbyUtil.GetRoot(), false);
+		GameObject obj = UIManager.ShowPage(UIManager.TipsPagePath, false);
 		if (obj != null)
 		{
 			UITipsPage page = obj.GetComponent<UITipsPage>();
 			if (page != null)
 			{
-				page.SetTip(_tipMsg, 1f);
+				page.OpenTipsPage(_tipMsg, 1f);
 			}
 		}
 	}
@@ -198,7 +198,7 @@ public class UIInputNamePage : MonoBehaviour
 	void OnSetHead()
 	{
 		int iconID = 0;
-		ClientProto.AccountBaseInfo profile = LoginManager.GetInstance().GetAccountProfile();
+		ClientProto.AccountBaseInfo profile = LoginManager.GetInstance().GetAccountBaseInfo();
 		if (profile != null)
 		{
 			string icon = profile.icon;
@@ -211,12 +211,12 @@ public class UIInputNamePage : MonoBehaviour
 				iconID = int.Parse(icon);
 			}
 		}
-		Sprite sprite = LobbyUtil.GetSpriteById(iconID);
+		Sprite sprite = UIManager.GetHeadIconSprite(iconID);
 		if (sprite != null)
 		{
 			mHeadImage.sprite = sprite;
 		}
-		Sprite[] sprites = LobbyUtil.GetAllSprites();
+		Sprite[] sprites = UIManager.GetHeadIconSprites();
 		for (int i = 0; i < sprites.Length; i++)
 		{
 			GameObject go = GameObject.Instantiate(mHeadItemPrefab);
@@ -254,7 +254,7 @@ public class UIInputNamePage : MonoBehaviour
 		{
 			// Unsubscribe before leaving so later ChangeMasterHead events do not jump to the lobby
 			// again.
-			GlobalEventNotify.GetInstanceWithoutCreate().RemoveObserverEvent(ObSystemEventType.ChangeMasterHead, OnChangeMasterHead);
+			GlobalEventNotify.GetInstanceWithoutCreate().RemoveListener(ObSystemEventType.ChangeMasterHead, OnChangeMasterHead);
 		}
 		if (!LoginManager.GetInstance().IsOfflineMode())
 		{
@@ -262,6 +262,6 @@ public class UIInputNamePage : MonoBehaviour
 			string json = JsonUtility.ToJson(request);
 			NetManager.Send(json, false);
 		}
-		LobbyUtil.ShowPage(LobbyUtil.MainPage);
+		UIManager.HidePage(UIManager.INPUT_NAME_PAGE_PATH);
 	}
 }

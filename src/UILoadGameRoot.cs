@@ -66,7 +66,7 @@ public partial class UILoadGameRoot : MonoBehaviour
 		if (m_bLoadIsNumberGame)
 		{
 			m_WhirlManager.enabled = true;
-			m_WhirlManager.esf((!RenteZo<GameManager>.GetInstance().bfv()) ? nn.NumberGamePortrait : nn.NumberGameLandscape);
+			m_WhirlManager.esf((!RenteZo<GameManager>.GetInstance().enableVertical) ? ScreenType.NumberGamePortrait : ScreenType.NumberGameLandscape);
 		}
 		else if ((bool)m_WhirlManager)
 		{
@@ -204,16 +204,16 @@ public partial class UILoadGameRoot : MonoBehaviour
 			if (Input.acceleration.x >= 0.8f || Input.acceleration.x <= -0.8f)
 			{
 				// bfw is called only when ese returns true for the requested mode.
-				if (m_WhirlManager.ese(nn.VerticalScreen))
+				if (m_WhirlManager.ese(ScreenType.VerticalScreen))
 				{
-					RenteZo<GameManager>.GetInstance().bfw(false);
+					RenteZo<GameManager>.GetInstance().enableVertical = false;
 				}
 			}
 			if (Input.acceleration.y >= 0.8f || Input.acceleration.y <= -0.8f)
 			{
-				if (m_WhirlManager.ese(nn.HorizontalScreen))
+				if (m_WhirlManager.ese(ScreenType.HorizontalScreen))
 				{
-					RenteZo<GameManager>.GetInstance().bfw(true);
+					RenteZo<GameManager>.GetInstance().enableVertical = true;
 				}
 			}
 		}

@@ -21,7 +21,7 @@ public class UILogin : MonoBehaviour
     {
 
         //加载音频数据
-        LoginManager.Instance.SetBackGroundMusic(mLobbyBGMClip, mGameBGMClip);
+        LoginManager.Instance.SetBackMusic(mLobbyBGMClip, mGameBGMClip);
 
 
         // 0 means music is on, and is also the default when the setting has never been saved.
@@ -38,7 +38,7 @@ public class UILogin : MonoBehaviour
     //初始化IP
     private void InitIPAddress()
     {
-        JosnConfigData jsonData = GameManager.Instance.ReadIPFile();
+        JosnConfigData jsonData = GameManager.Instance.ConfigData;
 
         if (jsonData == null)
         {
@@ -63,14 +63,14 @@ public class UILogin : MonoBehaviour
                 showTestWord.text = string.Empty;
             }
 
-            UIManager.instance.SetLoadingState(UIFormName.LoginForum, false);
+            UIManager.HidePage(UIManager.WaitTipsPage_PATH);
 
 
 
             //请求服务器IP地址
             if(ipData.ip == null || ipData.ip == string.Empty)
             {
-                NetProxy.QueryIP();
+                NetManager.StartConnect(ipData.ip, ipData.port);
             } else
             {
                 //主动发次连接

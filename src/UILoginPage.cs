@@ -69,16 +69,16 @@ public class UILoginPage : MonoBehaviour
     //标记值变化时的帧数
     private int mValueChangeFrameCount = -1;
 
-    private void OnEscapeMessageBoxEvent(ng messageBoxEvent)
+    private void OnEscapeMessageBoxEvent(enMessageBoxCallBackEvent messageBoxEvent)
     {
-        if (messageBoxEvent == ng.OK)
+        if (messageBoxEvent == enMessageBoxCallBackEvent.OK)
         {
             Application.Quit();
         }
 
-        if (messageBoxEvent == ng.CANCEL)
+        if (messageBoxEvent == enMessageBoxCallBackEvent.CANCEL)
         {
-            mn.bas(mn.zt());
+            UIManager.HidePage(UIManager.MessageBoxPagePath);
         }
     }
 
@@ -118,7 +118,7 @@ public class UILoginPage : MonoBehaviour
         _install = this;
         mVersionText.text = "1.0." + LoginManager.version + (LoginManager.isDownLoadFromWebSite ? "p" : string.Empty);
 
-        if (LoginManager.IsSkin11 || LoginManager.IsSkin12 || RenteZo<LoginManager>.GetInstance().bwk())
+        if (LoginManager.IsSkin11 || LoginManager.IsSkin12 || RenteZo<LoginManager>.GetInstance().IsSkin11CopyActive())
         {
             mRegisterButton.gameObject.SetActive(false);
         }
@@ -151,20 +151,20 @@ public class UILoginPage : MonoBehaviour
 
         if (mRemembermeToggle.isOn)
         {
-            mUserNameInputField.text = PlayerPrefs.GetString(mr.wv, string.Empty);
-            mPasswordInputField.text = PlayerPrefs.GetString(mr.ww, string.Empty);
+            mUserNameInputField.text = PlayerPrefs.GetString(Defs.LOGIN_UUID_KEY, string.Empty);
+            mPasswordInputField.text = PlayerPrefs.GetString(Defs.LOGIN_PSWD_KEY, string.Empty);
         }
 
         if (RenteZo<LoginManager>.GetInstance().mBackLoginReason != string.Empty && RenteZo<LoginManager>.GetInstance().mBackLoginReason != null)
         {
-            GameObject msgBox = mn.bax(mn.zt(), false);
+            GameObject msgBox = UIManager.ShowPage(UIManager.MessageBoxPagePath, false);
             //绑定MessageBox事件
             if (msgBox != null)
             {
                 UIMessageBoxPage msgBoxPage = msgBox.GetComponent<UIMessageBoxPage>();
                 if (msgBoxPage != null)
                 {
-                    msgBoxPage.ccp(nf.enMessageBoxType_OK, RenteZo<LocManager>.GetInstance().btu(a.KEY_NOTICE_TITLE), RenteZo<LoginManager>.GetInstance().mBackLoginReason, OnMessageBoxClosed);
+                    msgBoxPage.SetMsgBox(enMessageBoxType.enMessageBoxType_OK, RenteZo<LocManager>.GetInstance().btu(a.KEY_NOTICE_TITLE), RenteZo<LoginManager>.GetInstance().mBackLoginReason, OnMessageBoxClosed);
                 }
 
                 RenteZo<LoginManager>.GetInstance().mBackLoginReason = string.Empty;
@@ -183,7 +183,7 @@ public class UILoginPage : MonoBehaviour
         {
             if (mEscapeMessageBox != null)
             {
-                OnEscapeMessageBoxEvent(ng.OK);
+                OnEscapeMessageBoxEvent(enMessageBoxCallBackEvent.OK);
             }
             else
             {
@@ -197,9 +197,9 @@ public class UILoginPage : MonoBehaviour
         }
     }
 
-    private void OnMessageBoxClosed(ng messageBoxEvent)
+    private void OnMessageBoxClosed(enMessageBoxCallBackEvent messageBoxEvent)
     {
-        mn.bas(mn.zt());
+        UIManager.HidePage(UIManager.MessageBoxPagePath);
     }
 
     public static UILoginPage GetInstance()
@@ -211,12 +211,12 @@ public class UILoginPage : MonoBehaviour
     {
         if (mRegisterPage != null)
         {
-            mRegisterPage.mft();
+            mRegisterPage.Clear();
         }
 
         if (mRegisterPageOtherFace != null)
         {
-            mRegisterPageOtherFace.mft();
+            mRegisterPageOtherFace.Clear();
         }
     }
 
@@ -224,15 +224,15 @@ public class UILoginPage : MonoBehaviour
     {
         mUserNameInputField.text = userName;
         mPasswordInputField.text = password;
-        mn.bax(mn.sn, false);
+        UIManager.ShowPage(UIManager.WaitTipsPage_PATH, false);
         StartCoroutine(DelayLogin(0));
     }
 
     IEnumerator DelayLogin(float delay)
     {
         yield return new WaitForSeconds(delay);
-        mn.bas(mn.sn);
-        RenteZo<LoginManager>.GetInstance().bxo(mUserNameInputField.text, mPasswordInputField.text, true);
+        UIManager.HidePage(UIManager.WaitTipsPage_PATH);
+        RenteZo<LoginManager>.GetInstance().Login(mUserNameInputField.text, mPasswordInputField.text, true);
     }
 
     /// <summary>  
@@ -240,28 +240,28 @@ public class UILoginPage : MonoBehaviour
     /// </summary>  
     private void ShowEscapeMessageBox()
     {
-        mEscapeMessageBox = mn.bax(mn.zt(), false);
+        mEscapeMessageBox = UIManager.ShowPage(UIManager.MessageBoxPagePath, false);
 
         UIMessageBoxPage msgBoxPage = mEscapeMessageBox.GetComponent<UIMessageBoxPage>();
         if (msgBoxPage != null)
         {
-            msgBoxPage.ccp(nf.enMessageBoxType_OK_CACNEL, RenteZo<LocManager>.GetInstance().btu(a.KEY_NOTICE_TITLE), RenteZo<LocManager>.GetInstance().btu(a.KEY_ESCAPE_GAME), OnEscapeMessageBoxEvent);
+            msgBoxPage.SetMsgBox(enMessageBoxType.enMessageBoxType_OKCANCEL, RenteZo<LocManager>.GetInstance().btu(a.KEY_NOTICE_TITLE), RenteZo<LocManager>.GetInstance().btu(a.KEY_ESCAPE_GAME), OnEscapeMessageBoxEvent);
         }
     }
 
     /// <summary>  
     /// 弹出提示框  
     /// </summary>  
-    private void ShowMessageBox(nf type, string title, string content, nh mbEvent)
+    private void ShowMessageBox(enMessageBoxType type, string title, string content, enMessageBoxCallBack mbEvent)
     {
-        GameObject msgBox = mn.bax(mn.zt(), false);
+        GameObject msgBox = UIManager.ShowPage(UIManager.MessageBoxPagePath, false);
         //绑定MessageBox事件
         if (msgBox != null)
         {
             UIMessageBoxPage msgBoxPage = msgBox.GetComponent<UIMessageBoxPage>();
             if (msgBoxPage != null)
             {
-                msgBoxPage.ccp(type, title, content, mbEvent);
+                msgBoxPage.SetMsgBox(type, title, content, mbEvent);
             }
         }
     }
@@ -270,7 +270,7 @@ public class UILoginPage : MonoBehaviour
     {
         if (NetManager.GetConnectStatus() != ConnectStatus.enConnectStatus_Connected)
         {
-            mn.bax(mn.sm, false);
+            UIManager.ShowPage(UIManager.NetTipsPage_PATH, false);
             NetManager.fnStartCommunicate();
             return;
         }
@@ -279,13 +279,13 @@ public class UILoginPage : MonoBehaviour
 
         if (mRegisterPage == null)
         {
-            GameObject registerBox = mn.bax(mn.si, false);
+            GameObject registerBox = UIManager.ShowPage(UIManager.REGISTER_PAGE_PATH, false);
             if (registerBox != null)
             {
                 UIRegisterPage registerPage = registerBox.GetComponent<UIRegisterPage>();
                 if (registerPage != null)
                 {
-                    registerPage.mfr(null);
+                    registerPage.OpenRegisterPage(null);
                 }
             }
         }
@@ -293,13 +293,13 @@ public class UILoginPage : MonoBehaviour
         {
             mRegisterPage.gameObject.SetActive(true);
             mRegisterPage.GetComponentInChildren<Animator>().Play("BoxShow", 0, 0f);
-            mRegisterPage.mfr(HideRegisterPages);
+            mRegisterPage.OpenRegisterPage(HideRegisterPages);
 
             if (mRegisterPageOtherFace != null)
             {
                 mRegisterPageOtherFace.gameObject.SetActive(true);
                 mRegisterPageOtherFace.GetComponentInChildren<Animator>().Play("BoxShow", 0, 0f);
-                mRegisterPageOtherFace.mfr(HideRegisterPages);
+                mRegisterPageOtherFace.OpenRegisterPage(HideRegisterPages);
             }
         }
     }
@@ -310,7 +310,7 @@ public class UILoginPage : MonoBehaviour
 
         if (NetManager.GetConnectStatus() != ConnectStatus.enConnectStatus_Connected)
         {
-            mn.bax(mn.sm, false);
+            UIManager.ShowPage(UIManager.NetTipsPage_PATH, false);
             NetManager.fnStartCommunicate();
             return;
         }
@@ -332,17 +332,17 @@ public class UILoginPage : MonoBehaviour
 
         if (content != null && content.Length > 1)
         {
-            ShowMessageBox(nf.enMessageBoxType_OK, title, content, OnMessageBoxClosed);
+            ShowMessageBox(enMessageBoxType.enMessageBoxType_OK, title, content, OnMessageBoxClosed);
             return;
         }
 
         if (mRemembermeToggle.isOn)
         {
-            PlayerPrefs.SetString(mr.wv, mUserNameInputField.text);
-            PlayerPrefs.SetString(mr.ww, mPasswordInputField.text);
+            PlayerPrefs.SetString(Defs.LOGIN_UUID_KEY, mUserNameInputField.text);
+            PlayerPrefs.SetString(Defs.LOGIN_PSWD_KEY, mPasswordInputField.text);
         }
 
-        RenteZo<LoginManager>.GetInstance().bxo(mUserNameInputField.text, mPasswordInputField.text, false);
+        RenteZo<LoginManager>.GetInstance().Login(mUserNameInputField.text, mPasswordInputField.text, false);
     }
 
     void OnDestroy()
@@ -380,7 +380,7 @@ public class UILoginPage : MonoBehaviour
     public void InitLanguageDropdown()
     {
         string value = UIDropDown.ccf();
-        List<LocalizationItem> list = RenteZo<LocManager>.GetInstance().btt();
+        List<LocalizationItem> list = RenteZo<LocManager>.GetInstance().GetLocalizationList();
 
         mSettingDropdown.onItemEvent = OnLanguageSelected;
 
@@ -398,16 +398,16 @@ public class UILoginPage : MonoBehaviour
 
     private void OnLanguageSelected(int index)
     {
-        string language = RenteZo<LocManager>.GetInstance().btt()[index].mLanguage;
+        string language = RenteZo<LocManager>.GetInstance().GetLocalizationList()[index].mLanguage;
         UnityEngine.PlayerPrefs.SetString(mr.wx, language);
-        RenteZo<GlobalEventNotify>.GetInstance().te(5, null);
+        RenteZo<GlobalEventNotify>.GetInstance().FireEvent(5, null);
         UGUILocText[] locTexts = UnityEngine.Object.FindObjectsOfType<UGUILocText>();
         for (int i = 0; i < locTexts.Length; i++)
         {
             UGUILocText locText = locTexts[i];
             locText.bvu();
         }
-        RenteZo<LoginManager>.GetInstance().bxs();
+        RenteZo<LoginManager>.GetInstance().LanguageChoose();
     }
 
     IEnumerator LoadLogo()

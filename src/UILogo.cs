@@ -124,7 +124,7 @@ public class UILogo : MonoBehaviour
             {
                 // The download flag is cleared only after the config has been stored, so a failed
                 // parse leaves it as it was.
-                RenteZo<GameManager>.GetInstance().SetAppConfigData(jsonConfigData);
+                RenteZo<GameManager>.GetInstance().ConfigData = jsonConfigData;
                 // 完成资源更新
                 PlayerPrefsHelper.SetBool("CStateDownload", false);
             }

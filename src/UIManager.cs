@@ -108,7 +108,7 @@ public partial class UIManager
     /// Same as ScratchClosePage: it resolves the scratch path and pops the first page whose name
     /// matches it.
     /// </summary>
-    internal static void ScratchPopPage(mr.a source, ScratchPageName name, int flag = 0)
+    internal static void ScratchPopPage(GameUtility.Game source, ScratchPageName name, int flag = 0)
     {
         string tempPrefabPath = GetScratchPagePath((int)source, name, flag);
         StackPopPage(tempPrefabPath);
@@ -182,13 +182,13 @@ public partial class UIManager
     {
         get
         {
-            if (RenteZo<LoginManager>.GetInstance().bws())
+            if (RenteZo<LoginManager>.GetInstance().IsShowChips())
             {
-                if (RenteZo<LoginManager>.GetInstance().bei)
+                if (RenteZo<LoginManager>.GetInstance().GetIsNewHuanpi())
                 {
                     return "Prefabs/Special/StorePage3";
                 }
-                if (RenteZo<LoginManager>.GetInstance().bwu())
+                if (RenteZo<LoginManager>.GetInstance().IsHuanpiSkin())
                 {
                     return "Prefabs/Special/StorePage2";
                 }
@@ -267,7 +267,7 @@ public partial class UIManager
 
     internal static GameObject AddScratchPage(int type, ScratchPageName name, int flag = 0)
     {
-        return LoadScratchPage((mr.a)type, name, flag);
+        return LoadScratchPage((GameUtility.Game)type, name, flag);
     }
 
     public static string RoomPagePath2
@@ -421,7 +421,7 @@ public partial class UIManager
         }
     }
 
-    internal static string GetScratchPagePathByType(mr.a source, ScratchPageName name, int flag = 0)
+    internal static string GetScratchPagePathByType(GameUtility.Game source, ScratchPageName name, int flag = 0)
     {
         return GetScratchPagePath((int)source, name, flag);
     }
@@ -454,7 +454,7 @@ public partial class UIManager
     /// The scratch path is resolved and then closed through the same suffix match as StackPopPage.
     /// An unresolved path is empty and matches only a page whose name is itself empty.
     /// </summary>
-    internal static void ScratchClosePage(mr.a source, ScratchPageName name, int flag = 0)
+    internal static void ScratchClosePage(GameUtility.Game source, ScratchPageName name, int flag = 0)
     {
         string tempPrefabPath = GetScratchPagePath((int)source, name, flag);
         StackPopPage(tempPrefabPath);
@@ -462,7 +462,7 @@ public partial class UIManager
 
     internal static GameObject OpenScratchPage(int type, ScratchPageName name, int flag = 0)
     {
-        return LoadScratchPage((mr.a)type, name, flag);
+        return LoadScratchPage((GameUtility.Game)type, name, flag);
     }
 
     public static string MailPagePath
@@ -501,13 +501,13 @@ public partial class UIManager
     {
         get
         {
-            if (RenteZo<LoginManager>.GetInstance().bws())
+            if (RenteZo<LoginManager>.GetInstance().IsShowChips())
             {
-                if (RenteZo<LoginManager>.GetInstance().bei)
+                if (RenteZo<LoginManager>.GetInstance().GetIsNewHuanpi())
                 {
                     return "Prefabs/Special/StorePage3";
                 }
-                if (RenteZo<LoginManager>.GetInstance().bwu())
+                if (RenteZo<LoginManager>.GetInstance().IsHuanpiSkin())
                 {
                     return "Prefabs/Special/StorePage2";
                 }
@@ -853,7 +853,7 @@ public partial class UIManager
     /// It returns null when the type and slot resolve to no path, so baw is never called with an
     /// empty path. The type's enum name is passed along with the path.
     /// </summary>
-    internal static GameObject LoadScratchPage(mr.a source, ScratchPageName name, int flag = 0)
+    internal static GameObject LoadScratchPage(GameUtility.Game source, ScratchPageName name, int flag = 0)
     {
         string tempPrefabPath = GetScratchPagePath((int)source, name, flag);
         if (string.IsNullOrEmpty(tempPrefabPath))
@@ -863,7 +863,7 @@ public partial class UIManager
         return baw(tempPrefabPath, source.ToString());
     }
 
-    internal static string ResolveScratchPagePath(mr.a source, ScratchPageName name, int flag = 0)
+    internal static string ResolveScratchPagePath(GameUtility.Game source, ScratchPageName name, int flag = 0)
     {
         return GetScratchPagePath((int)source, name, flag);
     }
@@ -1196,7 +1196,7 @@ public partial class UIManager
     /// <summary>
     /// Same as LoadScratchPage. An unresolved path returns null before baw is called.
     /// </summary>
-    internal static GameObject ShowScratchPage(mr.a source, ScratchPageName name, int flag = 0)
+    internal static GameObject ShowScratchPage(GameUtility.Game source, ScratchPageName name, int flag = 0)
     {
         string tempPrefabPath = GetScratchPagePath((int)source, name, flag);
         if (string.IsNullOrEmpty(tempPrefabPath))

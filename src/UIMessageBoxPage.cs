@@ -166,7 +166,7 @@ public class UIMessageBoxPage : MonoBehaviour
         // CANCEL.
         RenteZo<SoundManager>.GetInstance().PlaySE(ScriptableObject_SoundList.SE_OK);
         //动画播放完再执行
-        UIMessageBoxManager.GetInstance().OnCloseMsgBoxAnimation();
+        UIManager.HidePage(UIManager.MessageBoxPagePath);
     }
 
 

@@ -158,16 +158,16 @@ public class UIRegisterPage : MonoBehaviour {
         // Any localized message longer than one character stops the create request.
         if (svrCheckdata != null && svrCheckdata.Length > 1)
         {
-            clickButton(MessageBoxType.enMessageBoxType_OK, svrCheckdataTitle, svrCheckdata, (msgObj) =>
+            clickButton(enMessageBoxType.enMessageBoxType_OK, svrCheckdataTitle, svrCheckdata, (msgObj) =>
             {
                 // Closing the message box re-shows the current form so the player can correct the
                 // input.
-                UISceneManager.GetInstance().ChangeUIScene(UISceneManager.GetInstance().GetCurrentForm());
+                UIManager.HidePage(UIManager.MessageBoxPagePath);
             });
             return;
         }
 
-        RenteZo<LoginManager>.GetInstance().SvrCreate(mUserNameInputField.text,
+        RenteZo<LoginManager>.GetInstance().Register(mUserNameInputField.text,
           mPasswordInputField.text,
            mEmailInputField.text,
            mPhoneInputField.text);
@@ -186,7 +186,7 @@ public class UIRegisterPage : MonoBehaviour {
         mConfirmPasswordInputField.text = string.Empty;
         mEnterTheCodeShowInputField.text = string.Empty;
         this.gameObject.SetActive(false);
-        UISceneManager.GetInstance().ChangeUIScene(SceneId.Login);
+        UIManager.HidePage(UIManager.REGISTER_PAGE_PATH);
     }
 
     void OnCancelButton()
@@ -222,16 +222,16 @@ public class UIRegisterPage : MonoBehaviour {
     /// <summary>
     /// 消息abox
     /// </summary>
-    void clickButton(MessageBoxType msgType, string msgTitle, string msg, OnClickOKCancel callback)
+    void clickButton(enMessageBoxType msgType, string msgTitle, string msg, enMessageBoxCallBack callback)
     {
         // Does nothing if the message box or its page component cannot be created.
-        GameObject go = UISceneManager.GetInstance().OpenMessageBox(UISceneManager.GetInstance().GetCurrentForm(), false);
+        GameObject go = UIManager.ShowPage(UIManager.MessageBoxPagePath, false);
         if (go != null)
         {
             UIMessageBoxPage page = go.GetComponent<UIMessageBoxPage>();
             if (page != null)
             {
-                page.OpenMessageBox(msgType, msgTitle, msg, callback);
+                page.SetMsgBox(msgType, msgTitle, msg, callback);
             }
         }
     }

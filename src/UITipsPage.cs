@@ -35,7 +35,7 @@ public class UITipsPage : MonoBehaviour {
     void Update()
     {
         if (Time.time - mStartPlayTime > mCloseCD) {
-            mm.Close(ModelManager.UI_COMMON_TIPS);
+            UIManager.HidePage(UIManager.TipsPagePath);
         }
     }
     public void OpenTipsPage(string content, float cd = 1.0f) {

@@ -15,7 +15,7 @@ public class UIWaitTipsPage : MonoBehaviour {
 	void Update () {
 		// Closing is the only way out shown here; the limit is a fixed 8 seconds.
 		if (Time.time - mStartPlayTime > 8) {
-            mm.Close(ModelManager.UI_WAIT_TIPS);
+            UIManager.HidePage(UIManager.WaitTipsPage_PATH);
 		}
 	}
 	#region 扩展方法组

@@ -64,4 +64,211 @@ namespace ClientProto {
  public class SC_CMD_GAME_MESSAGE_body {
   public string privatedata;
  }
+
+ // p01a
+ [Serializable]
+ public class AccountBaseInfo {
+  public string id;
+  public string name;
+  public string icon;
+  public long coin;
+  public string token;
+  public int vip;
+ }
+
+ [Serializable]
+ public class CS_CMD_LOGIN {
+  public int cmd;
+  public CS_CMD_LOGIN_body body;
+ }
+
+ [Serializable]
+ public class CS_CMD_LOGIN_body {
+  public string account;
+  public string password;
+  public int version;
+  public bool isLoginTwice;
+  public string deviceToken;
+  public string appId;
+  public bool website;
+  public string media;
+  public string language;
+ }
+
+ [Serializable]
+ public class SC_CMD_LOGIN {
+  public int cmd;
+  public SC_CMD_LOGIN_body body;
+ }
+
+ [Serializable]
+ public class SC_CMD_LOGIN_body {
+  public bool result;
+  public string errmsg;
+  public string updateUrl;
+  public string gameDownloadUrlBase;
+  public AccountBaseInfo data;
+  public bool isShowCashier;
+  public bool isShowChat;
+  public bool isShowChat_game5;
+  public int[] gameId;
+  public bool isChips;
+  public int[] newIconGameId;
+  public int centerGameId;
+  public string logoUrl;
+ }
+
+ [Serializable]
+ public class CS_CMD_REGISTER {
+  public int cmd;
+  public CS_CMD_REGISTER_body body;
+ }
+
+ [Serializable]
+ public class CS_CMD_REGISTER_body {
+  public string account;
+  public string password;
+  public string email;
+  public string phone;
+  public bool website;
+  public string appid;
+  public int version;
+  public string media;
+  public string language;
+ }
+
+ [Serializable]
+ public class SC_CMD_REGISTER {
+  public int cmd;
+  public SC_CMD_REGISTER_body body;
+ }
+
+ [Serializable]
+ public class SC_CMD_REGISTER_body {
+  public bool result;
+  public string errmsg;
+ }
+
+ [Serializable]
+ public class SC_CMD_GAMELIST {
+  public int cmd;
+  public SC_CMD_GAMELIST_body body;
+ }
+
+ [Serializable]
+ public class SC_CMD_GAMELIST_body {
+  public GameDefineInfo[] gamelist;
+ }
+
+ [Serializable]
+ public class GameDefineInfo {
+  public string gameid;
+  public string name;
+ }
+
+ [Serializable]
+ public class SC_CMD_SERVERLIST {
+  public int cmd;
+  public SC_CMD_SERVERLIST_body body;
+ }
+
+ [Serializable]
+ public class SC_CMD_SERVERLIST_body {
+ }
+
+ [Serializable]
+ public class CS_CMD_QUERY_CURRENTFIXROOM {
+  public int cmd;
+  public CS_CMD_QUERY_CURRENTFIXROOM_body body;
+ }
+
+ [Serializable]
+ public class CS_CMD_QUERY_CURRENTFIXROOM_body {
+  public string gameid;
+ }
+
+ [Serializable]
+ public class SC_CMD_QUERY_CURRENTFIXROOM {
+  public int cmd;
+  public SC_CMD_QUERY_CURRENTFIXROOM_body body;
+ }
+
+ [Serializable]
+ public class SC_CMD_QUERY_CURRENTFIXROOM_body {
+  public bool isInRoom;
+  public string gameid;
+  public string roomid;
+ }
+
+ [Serializable]
+ public class CS_LANGUAGE_CHOOSE {
+  public int cmd;
+  public string language;
+ }
+
+ [Serializable]
+ public class CS_GET_URL_AD {
+  public int cmd;
+  public string appId;
+ }
+
+ [Serializable]
+ public class SC_GET_URL_AD {
+  public int cmd;
+  public bool isShow;
+  public string url;
+ }
+
+ [Serializable]
+ public class CS_SUBS_QUERY_MAIL_ISREAD {
+  public int cmd;
+ }
+
+ [Serializable]
+ public class CS_CMD_SET_PLAYER_INFO {
+  public int cmd;
+  public CS_CMD_SET_PLAYER_INFO_body body;
+ }
+
+ [Serializable]
+ public class CS_CMD_SET_PLAYER_INFO_body {
+  public string name;
+  public string icon;
+ }
+
+ [Serializable]
+ public class SC_CMD_SET_PLAYER_INFO {
+  public int cmd;
+  public SC_CMD_SET_PLAYER_INFO_body body;
+ }
+
+ [Serializable]
+ public class SC_CMD_SET_PLAYER_INFO_body {
+  public bool result;
+  public string errmsg;
+  public AccountBaseInfo data;
+ }
+
+ [Serializable]
+ public class CS_CMD_ROOM_ENTER {
+  public int cmd;
+  public CS_CMD_ROOM_ENTER_body body;
+ }
+
+ [Serializable]
+ public class CS_CMD_ROOM_ENTER_body {
+  public string gameid;
+  public string roomid;
+  public long takeInJetton;
+ }
+
+ [Serializable]
+ public class SC_CMD_QUERY_ROOMLIST {
+  public int cmd;
+ }
+
+ [Serializable]
+ public class SC_CMD_ROOM_ENTER_body {
+  public string gameid;
+ }
 }

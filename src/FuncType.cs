@@ -1,0 +1,7 @@
+/// <summary>
+/// The function of the lobby that runs now.
+/// </summary>
+public enum FuncType
+{
+	enFunc_Default
+}

@@ -1,0 +1,30 @@
+using UnityEngine;
+
+namespace Game12
+{
+    /// <summary>
+    /// Keeps the screen layout of a number game's loading screen.
+    /// </summary>
+    public class UIGame12WhirlManager : MonoBehaviour
+    {
+        private ScreenType mScreenType;
+
+        /// <summary>
+        /// Changes to the layout and tells whether it was another one before.
+        /// </summary>
+        internal bool ese(ScreenType screenType)
+        {
+            if (screenType == mScreenType)
+            {
+                return false;
+            }
+            esf(screenType);
+            return true;
+        }
+
+        internal void esf(ScreenType screenType)
+        {
+            mScreenType = screenType;
+        }
+    }
+}

@@ -1,0 +1,10 @@
+/// <summary>
+/// How a game screen is laid out.
+/// </summary>
+public enum ScreenType
+{
+	HorizontalScreen,
+	VerticalScreen,
+	NumberGameLandscape,
+	NumberGamePortrait
+}
