@@ -1,6 +1,5 @@
 #region using
 using DG.Tweening;
-using DG.Tweening.Plugins;
 using Multimedia;
 using UnityEngine;
 using UnityEngine.SceneManagement;

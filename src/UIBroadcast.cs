@@ -1,5 +1,4 @@
 using DG.Tweening;
-using DG.Tweening.Plugins;
 using Multimedia;
 using System;
 using System.Collections.Generic;

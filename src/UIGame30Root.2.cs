@@ -5,7 +5,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
 using DG.Tweening;
-using DG.Tweening.Plugins.Core.PathCore;
 using DG.Tweening.Core;
 using UnityEngine.SceneManagement;
 

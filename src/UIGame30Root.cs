@@ -4,7 +4,6 @@ using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening.Core;
-using DG.Tweening.Plugins.Options;
 
 public partial class UIGame30Root : MonoBehaviour
 {

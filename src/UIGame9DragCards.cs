@@ -1,6 +1,5 @@
 using System.Linq;
 using DG.Tweening;
-using DG.Tweening.Plugins.Options;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
