@@ -382,6 +382,7 @@ public static partial class NetManager
 		{
 			logicSeq = -1000;
 		}
+#if GAME_ROOTS
 		else if (UIGame4Root.GetInstance() != null)
 		{
 			logicSeq = UIGame4Root.GetInstance().GetLogicSeq();
@@ -462,6 +463,7 @@ public static partial class NetManager
 		{
 			logicSeq = RootForPointGame.GetInstance().GetLogicSeq();
 		}
+#endif
 		else if (fnGetLogicSeq != null)
 		{
 			// With several functions registered, only the value of the last one is returned.
@@ -473,7 +475,9 @@ public static partial class NetManager
 		}
 		heartbeat.logicSeq = logicSeq;
 		heartbeat.isInRoom = StateManager.GetCurStateName() == "CStateGame" ? 1 : 0;
+#if GAME_ROOTS
 		Debug.LogError("heartBeatLogicSeq:" + heartbeat.logicSeq + UIGame4Root.GetInstance());
+#endif
 		string text = JsonUtility.ToJson(heartbeat);
 		Send(text);
 	}

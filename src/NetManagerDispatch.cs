@@ -3,6 +3,8 @@ using UnityEngine;
 
 public static partial class NetManager
 {
+	public const int NetErrorDisconnect = 1;
+
 	/// <summary>
 	/// Hands a received message to the handler added for its cmd and, for a game message, to the
 	/// handler added for its gameid and subcmd. Each gets the whole message text as the body.
@@ -49,6 +51,20 @@ public static partial class NetManager
 		if (bsuccess && account.Length > 0 && StateManager.GetCurStateName() == "CStateLogin" && UILoginPage.GetInstance() != null)
 		{
 			UILoginPage.GetInstance().AutoLogin(account, PlayerPrefs.GetString(Defs.LOGIN_PSWD_KEY, string.Empty));
+		}
+	}
+
+	/// <summary>
+	/// The network page's give-up: a link still down sends the player back to the login state with the
+	/// reconnect-failed reason, as Update does after its last retry.
+	/// </summary>
+	public static void HandleNetError(int error)
+	{
+		if (error == NetErrorDisconnect && GetConnectStatus() != ConnectStatus.enConnectStatus_Connected && StateManager.GetCurStateName() != "CStateLogin")
+		{
+			UIManager.ClosePage(UIManager.PAGE_NET_WAITING);
+			RenteZo<LoginManager>.GetInstance().mBackLoginReason = RenteZo<LocManager>.GetInstance().GetText(LocKeys.KEY_RECONNECT_FAIL_TO_LOGIN_PAGE);
+			StateManager.ChangeState("CStateLogin", false);
 		}
 	}
 }

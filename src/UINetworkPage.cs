@@ -20,7 +20,7 @@ public class UINetworkPage : MonoBehaviour
         if (Time.time - currentTime > 3)
         {
             Debug.LogError("abc");
-            UtilityTools.HandleNetError(UtilityTools.NetErrorDisconnect);
+            NetManager.HandleNetError(NetManager.NetErrorDisconnect);
         }
     }
 
