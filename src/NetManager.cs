@@ -314,7 +314,7 @@ public static partial class NetManager
 				{
 					Debug.LogError("goToLogin:" + fReconnectLoginTimeout + ":" + Time.realtimeSinceStartup);
 					bWaitReconnectLogin = false;
-					UIManager.ClosePage(UIManager.PAGE_NET_WAITING);
+					UIManager.HidePage(UIManager.NetTipsPage_PATH);
 					StateManager.ChangeState("CStateLogin", false);
 				}
 				return;
@@ -335,7 +335,7 @@ public static partial class NetManager
 				{
 					if (StateManager.GetCurStateName() != "CStateLogin")
 					{
-						UIManager.ClosePage(UIManager.PAGE_NET_WAITING);
+						UIManager.HidePage(UIManager.NetTipsPage_PATH);
 						RenteZo<LoginManager>.GetInstance().mBackLoginReason = RenteZo<LocManager>.GetInstance().GetText(LocKeys.KEY_RECONNECT_FAIL_TO_LOGIN_PAGE);
 						StateManager.ChangeState("CStateLogin", false);
 					}
@@ -352,9 +352,9 @@ public static partial class NetManager
 			// Skipped in the login state so that an idle login screen never triggers a reconnect.
 			if (lastGetHeartBeatTime > 0f && Time.realtimeSinceStartup > lastGetHeartBeatTime + fHeartBeatTimeout && StateManager.GetCurStateName() != "CStateLogin")
 			{
-				if (UIManager.GetTopPage() != UIManager.PAGE_NET_WAITING)
+				if (UIManager.GetTopPageName() != UIManager.NetTipsPage_PATH)
 				{
-					UIManager.OpenPage(UIManager.PAGE_NET_WAITING, false);
+					UIManager.ShowPage(UIManager.NetTipsPage_PATH, false);
 				}
 				Debug.Log("lastGetHeartBeatTime" + lastGetHeartBeatTime + ":" + Time.realtimeSinceStartup);
 				StartReconnect(true);
@@ -495,8 +495,8 @@ public static partial class NetManager
 		msg.cmd = 52;
 		msg.body = new ClientProto.CS_CMD_RECONNECT_LOGIN_body();
 		msg.body.gameid = "4";
-		msg.body.playerId = RenteZo<LoginManager>.GetInstance().GetUserData().id;
-		msg.body.token = RenteZo<LoginManager>.GetInstance().GetUserData().token;
+		msg.body.playerId = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id;
+		msg.body.token = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().token;
 		string text = JsonUtility.ToJson(msg);
 		// The wait flag and deadline are set before sending, so a failed send still leads to the
 		// login fallback after 3 s.
@@ -539,7 +539,7 @@ public static partial class NetManager
 					}
 					if (StateManager.GetCurStateName() == "CStateHome")
 					{
-						UIManager.ClosePage(UIManager.PAGE_NET_WAITING);
+						UIManager.HidePage(UIManager.NetTipsPage_PATH);
 					}
 				}
 				bFailConnectReconnect = false;
@@ -552,13 +552,13 @@ public static partial class NetManager
 		}
 		else if (StateManager.GetCurStateName() == "CStateLogin")
 		{
-			GameObject page = UIManager.OpenPage(UIManager.GetTipsPageName(), false);
+			GameObject page = UIManager.ShowPage(UIManager.TipsPagePath, false);
 			if (page != null)
 			{
 				UITipsPage tips = page.GetComponent<UITipsPage>();
 				if (tips != null)
 				{
-					tips.ShowTips(RenteZo<LocManager>.GetInstance().GetText(LocKeys.KEY_LOGINPAGE_CONNECT_ERROR), 1f);
+					tips.OpenTipsPage(RenteZo<LocManager>.GetInstance().GetText(LocKeys.KEY_LOGINPAGE_CONNECT_ERROR), 1f);
 				}
 			}
 		}
@@ -568,13 +568,13 @@ public static partial class NetManager
 	{
 		if (StateManager.GetCurStateName() == "CStateLogin")
 		{
-			GameObject page = UIManager.OpenPage(UIManager.GetTipsPageName(), false);
+			GameObject page = UIManager.ShowPage(UIManager.TipsPagePath, false);
 			if (page != null)
 			{
 				UITipsPage tips = page.GetComponent<UITipsPage>();
 				if (tips != null)
 				{
-					tips.ShowTips(RenteZo<LocManager>.GetInstance().GetText(LocKeys.KEY_LOGINPAGE_CONNECT_ERROR), 1f);
+					tips.OpenTipsPage(RenteZo<LocManager>.GetInstance().GetText(LocKeys.KEY_LOGINPAGE_CONNECT_ERROR), 1f);
 				}
 			}
 		}

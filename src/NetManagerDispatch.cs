@@ -62,7 +62,7 @@ public static partial class NetManager
 	{
 		if (error == NetErrorDisconnect && GetConnectStatus() != ConnectStatus.enConnectStatus_Connected && StateManager.GetCurStateName() != "CStateLogin")
 		{
-			UIManager.ClosePage(UIManager.PAGE_NET_WAITING);
+			UIManager.HidePage(UIManager.NetTipsPage_PATH);
 			RenteZo<LoginManager>.GetInstance().mBackLoginReason = RenteZo<LocManager>.GetInstance().GetText(LocKeys.KEY_RECONNECT_FAIL_TO_LOGIN_PAGE);
 			StateManager.ChangeState("CStateLogin", false);
 		}

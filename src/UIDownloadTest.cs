@@ -243,11 +243,11 @@ public partial class UIDownloadTest : MonoBehaviour
 		}
 		catch (Exception ex)
 		{
-			GameObject tipDlg = UIModule.PopupMessageBox(UIModule.GetUICanvas(), false);
+			GameObject tipDlg = UIManager.ShowPage(UIManager.MessageBoxPagePath, false);
 			if (tipDlg)
 			{
 				UIMessageBoxPage msgBox = tipDlg.GetComponent<UIMessageBoxPage>();
-				msgBox.DisplayMessageBox(UIMessageBoxPage.MessageBoxType.OK, "DOWNLOAD ERROR",
+				msgBox.SetMsgBox(enMessageBoxType.enMessageBoxType_OK, "DOWNLOAD ERROR",
 						ex.Message, delegate { Application.Quit(); });
 			}
 		}
@@ -298,11 +298,11 @@ public partial class UIDownloadTest : MonoBehaviour
 		}
 		catch (Exception ex)
 		{
-			GameObject dialog = UIModule.PopupMessageBox(UIModule.GetUICanvas(), false);
+			GameObject dialog = UIManager.ShowPage(UIManager.MessageBoxPagePath, false);
 			if (dialog)
 			{
 				UIMessageBoxPage page = dialog.GetComponent<UIMessageBoxPage>();
-				page.DisplayMessageBox(UIMessageBoxPage.MessageBoxType.OK, "DOWNLOAD ERROR",
+				page.SetMsgBox(enMessageBoxType.enMessageBoxType_OK, "DOWNLOAD ERROR",
 						ex.Message, delegate { Application.Quit(); });
 			}
 		}
@@ -462,7 +462,7 @@ public partial class UIDownloadTest : MonoBehaviour
 	/// </summary>
 	void MessBoxCallback(enMessageBoxCallBackEvent mbr)
 	{
-		UIModule.HideMask(UIModule.GetUICanvas());
+		UIManager.HidePage(UIManager.MessageBoxPagePath);
 		switch (mbr)
 		{
 			case enMessageBoxCallBackEvent.OK:
@@ -478,7 +478,7 @@ public partial class UIDownloadTest : MonoBehaviour
 
 	void MessBoxCallback1(enMessageBoxCallBackEvent result)
 	{
-		UIModule.HideMask(UIModule.GetUICanvas());
+		UIManager.HidePage(UIManager.MessageBoxPagePath);
 		switch (result)
 		{
 			case enMessageBoxCallBackEvent.OK:

@@ -1,6 +1,4 @@
 using UnityEngine;
-using PureMVC.Patterns;
-using PureMVC.Interfaces;
 
 namespace PointGame
 {
