@@ -9,54 +9,36 @@ namespace UnityEngine
 {
 	public class Texture : Object
 	{
-		public virtual int width { get; set; } = 1;
-		public virtual int height { get; set; } = 1;
 		public IntPtr GetNativeTexturePtr() { return IntPtr.Zero; }
 	}
 
 	public sealed class Texture2D : Texture
 	{
-		public Texture2D() { }
-		public Texture2D(int width, int height) { this.width = width; this.height = height; }
-		public bool LoadImage(byte[] data) { return data != null && data.Length > 0; }
-		public void Apply() { }
 	}
 
 	public sealed class Sprite : Object
 	{
 		Texture2D m_Texture;
 		public Texture2D texture { get { return m_Texture ?? (m_Texture = new Texture2D { name = name }); } }
-		public Rect rect { get { return new Rect(0f, 0f, texture.width, texture.height); } }
-		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) { return new Sprite { m_Texture = texture, name = texture != null ? texture.name : "" }; }
 	}
 
 	public sealed class Material : Object
 	{
-		public Material() { }
-		public Material(Material source) { if (source != null) { name = source.name; mainTexture = source.mainTexture; color = source.color; } }
 		public Texture mainTexture { get; set; }
 		public Color color { get; set; } = Color.white;
-		readonly Dictionary<string, float> m_Floats = new Dictionary<string, float>();
-		public void SetFloat(string name, float value) { m_Floats[name] = value; }
-		public float GetFloat(string name) { return m_Floats.TryGetValue(name, out float v) ? v : 0f; }
+		public void SetFloat(string name, float value) { }     // a shader setting: nothing draws it
 	}
 
-	public sealed class AudioClip : Object
-	{
-		public float length { get { return 1f; } }
-	}
+	public sealed class AudioClip : Object { }
 
 	public sealed class Mesh : Object { }
 
-	public class TextAsset : Object
+	public sealed class TextAsset : Object
 	{
 		readonly byte[] m_Bytes;
-		public TextAsset() : this("") { }
-		public TextAsset(string text) { m_Bytes = Encoding.UTF8.GetBytes(text ?? ""); }
 		internal TextAsset(byte[] bytes) { m_Bytes = bytes; }
-		public string text { get { return Encoding.UTF8.GetString(m_Bytes); } }
+		public string text { get { return new StreamReader(new MemoryStream(m_Bytes), Encoding.UTF8).ReadToEnd(); } }
 		public byte[] bytes { get { return m_Bytes; } }
-		public override string ToString() { return text; }
 	}
 
 	// Reads data files under Engine.ResourcesPath; a missing prefab is a blank placeholder, missing art a blank asset.
@@ -77,7 +59,7 @@ namespace UnityEngine
 			else if (type == typeof(Object) || type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))
 			{
 				GameObject go = Placeholders.NewObject(last, true);
-				result = type == typeof(Object) || type == typeof(GameObject) ? go : go.GetComponent(type);
+				result = type == typeof(Object) || type == typeof(GameObject) ? go : go.GetOrAdd(type);
 			}
 			else if (!type.IsAbstract || type == typeof(Texture))
 			{
@@ -95,8 +77,6 @@ namespace UnityEngine
 			if (!Directory.Exists(dir)) return new T[0];
 			return Directory.GetFiles(dir).Select(f => Load<T>(path + "/" + Path.GetFileNameWithoutExtension(f))).Where(a => a != null).ToArray();
 		}
-
-		public static AsyncOperation UnloadUnusedAssets() { var op = new AsyncOperation(); op.Complete(); return op; }
 
 		static string FindFile(string path)
 		{

@@ -6,71 +6,45 @@ namespace UnityEngine
 {
 	public class Renderer : Component
 	{
-		public bool enabled { get; set; } = true;
 		public int sortingOrder { get; set; }
-		public int sortingLayerID { get; set; }
-		public string sortingLayerName { get; set; } = "Default";
 		public Material material { get { return materials[0]; } set { materials = new[] { value }; } }
-		public Material sharedMaterial { get { return material; } set { material = value; } }
 		public Material[] materials { get; set; } = { new Material() };
-		public Material[] sharedMaterials { get { return materials; } set { materials = value; } }
 	}
 	public sealed class MeshRenderer : Renderer { }
 	public sealed class SpriteRenderer : Renderer
 	{
 		public Sprite sprite { get; set; }
-		public Color color { get; set; } = Color.white;
 	}
 	public sealed class MeshFilter : Component
 	{
 		public Mesh mesh { get; set; } = new Mesh();
-		public Mesh sharedMesh { get { return mesh; } set { mesh = value; } }
 	}
 
 	public sealed class TextMesh : Component
 	{
 		public string text { get; set; } = "";
-		public Color color { get; set; } = Color.white;
-		public int fontSize { get; set; }
 	}
 
 	public sealed class Camera : Behaviour
 	{
 		public float fieldOfView { get; set; } = 60f;
-		public float orthographicSize { get; set; } = 5f;
-		public bool orthographic { get; set; }
-		public float depth { get; set; }
-		public static Camera main { get { return Object.FindObjectOfType<Camera>(); } }
-		public Vector3 WorldToScreenPoint(Vector3 p) { return p + new Vector3(Screen.width / 2f, Screen.height / 2f, 0f); }
-		public Vector3 ScreenToWorldPoint(Vector3 p) { return p - new Vector3(Screen.width / 2f, Screen.height / 2f, 0f); }
 	}
 
-	public enum RenderMode { ScreenSpaceOverlay, ScreenSpaceCamera, WorldSpace }
 	public sealed class Canvas : Behaviour
 	{
 		public int sortingOrder { get; set; }
 		public Camera worldCamera { get; set; }
-		public RenderMode renderMode { get; set; }
-		public bool overrideSorting { get; set; }
-		public float scaleFactor { get; set; } = 1f;
-		public int sortingLayerID { get; set; }
-		public string sortingLayerName { get; set; } = "Default";
 	}
 
 	public sealed class Animator : Behaviour
 	{
 		readonly Dictionary<string, object> m_Parameters = new Dictionary<string, object>();
 		public float speed { get; set; } = 1f;
-		public string stateName { get; private set; }
-		public void Play(string stateName) { Play(stateName, -1, 0f); }
-		public void Play(string stateName, int layer) { Play(stateName, layer, 0f); }
-		public void Play(string stateName, int layer, float normalizedTime) { this.stateName = stateName; }
+		string m_State;
+		public void Play(string stateName) { m_State = stateName; }
+		public void Play(string stateName, int layer, float normalizedTime) { m_State = stateName; }
 		public void SetBool(string name, bool value) { m_Parameters[name] = value; }
-		public bool GetBool(string name) { return m_Parameters.TryGetValue(name, out object v) && (bool)v; }
 		public void SetInteger(string name, int value) { m_Parameters[name] = value; }
-		public int GetInteger(string name) { return m_Parameters.TryGetValue(name, out object v) ? (int)v : 0; }
-		public void SetFloat(string name, float value) { m_Parameters[name] = value; }
-		public void SetTrigger(string name) { m_Parameters[name] = true; }
 	}
 
 	public sealed class AudioSource : Behaviour
@@ -79,11 +53,8 @@ namespace UnityEngine
 		public float volume { get; set; } = 1f;
 		public bool loop { get; set; }
 		public bool mute { get; set; }
-		public bool playOnAwake { get; set; } = true;
 		public bool isPlaying { get; private set; }
 		public void Play() { isPlaying = clip != null; }
-		public void PlayOneShot(AudioClip c) { }
-		public void PlayOneShot(AudioClip c, float volumeScale) { }
 		public void Stop() { isPlaying = false; }
 		public void Pause() { isPlaying = false; }
 		public void UnPause() { isPlaying = clip != null; }
@@ -93,24 +64,16 @@ namespace UnityEngine
 	{
 		MainModule m_Main;
 		public bool isPlaying { get; private set; }
-		public bool isStopped { get { return !isPlaying; } }
 		public MainModule main { get { return m_Main ?? (m_Main = new MainModule()); } }
-		public void Play() { Play(true); }
-		public void Play(bool withChildren) { isPlaying = true; if (withChildren) foreach (ParticleSystem p in GetComponentsInChildren<ParticleSystem>(true)) p.isPlaying = true; }
-		public void Stop() { Stop(true); }
-		public void Stop(bool withChildren) { isPlaying = false; if (withChildren) foreach (ParticleSystem p in GetComponentsInChildren<ParticleSystem>(true)) p.isPlaying = false; }
-		public void Clear() { }
-		public void Simulate(float t) { }
+		public void Play() { foreach (ParticleSystem p in GetComponentsInChildren<ParticleSystem>(true)) p.isPlaying = true; }
+		public void Stop() { foreach (ParticleSystem p in GetComponentsInChildren<ParticleSystem>(true)) p.isPlaying = false; }
 
 		// In Unity a struct that writes through to its system; a class here, which does the same.
 		public sealed class MainModule
 		{
 			public MinMaxGradient startColor { get; set; } = new MinMaxGradient(Color.white);
 			public bool playOnAwake { get; set; } = true;
-			public bool loop { get; set; } = true;
-			public float duration { get; set; } = 5f;
-			public float simulationSpeed { get; set; } = 1f;
-		}
+			}
 		public struct MinMaxGradient
 		{
 			public Color color;
@@ -124,15 +87,13 @@ namespace UnityEngine
 	{
 		public float time, value, inTangent, outTangent;
 		public Keyframe(float time, float value) { this.time = time; this.value = value; inTangent = outTangent = 0f; }
-		public Keyframe(float time, float value, float inTangent, float outTangent) { this.time = time; this.value = value; this.inTangent = inTangent; this.outTangent = outTangent; }
 	}
 
 	[Serializable]
 	public class AnimationCurve
 	{
-		public Keyframe[] keys;
+		readonly Keyframe[] keys;
 		public AnimationCurve(params Keyframe[] keys) { this.keys = keys ?? new Keyframe[0]; Array.Sort(this.keys, (a, b) => a.time.CompareTo(b.time)); }
-		public int length { get { return keys.Length; } }
 
 		// Cubic Hermite between neighbouring keys with their tangents; clamped outside the keys.
 		public float Evaluate(float time)
@@ -150,11 +111,6 @@ namespace UnityEngine
 			}
 			return keys[keys.Length - 1].value;
 		}
-		public static AnimationCurve Linear(float timeStart, float valueStart, float timeEnd, float valueEnd)
-		{
-			float s = timeEnd == timeStart ? 0f : (valueEnd - valueStart) / (timeEnd - timeStart);
-			return new AnimationCurve(new Keyframe(timeStart, valueStart, 0f, s), new Keyframe(timeEnd, valueEnd, s, 0f));
-		}
 	}
 
 	[Serializable]
@@ -162,40 +118,26 @@ namespace UnityEngine
 	{
 		public Color color;
 		public float time;
-		public GradientColorKey(Color col, float time) { color = col; this.time = time; }
-	}
-	[Serializable]
-	public struct GradientAlphaKey
-	{
-		public float alpha, time;
-		public GradientAlphaKey(float alpha, float time) { this.alpha = alpha; this.time = time; }
 	}
 
 	[Serializable]
 	public class Gradient
 	{
-		public GradientColorKey[] colorKeys { get; set; } = { new GradientColorKey(Color.white, 0f), new GradientColorKey(Color.white, 1f) };
-		public GradientAlphaKey[] alphaKeys { get; set; } = { new GradientAlphaKey(1f, 0f), new GradientAlphaKey(1f, 1f) };
-		public void SetKeys(GradientColorKey[] colorKeys, GradientAlphaKey[] alphaKeys) { this.colorKeys = colorKeys; this.alphaKeys = alphaKeys; }
+		public GradientColorKey[] colorKeys { get; set; } = { new GradientColorKey { color = Color.white, time = 0f }, new GradientColorKey { color = Color.white, time = 1f } };
 
-		// Linear blend between neighbouring keys, colour and alpha apart.
+		// Linear blend between neighbouring keys.
 		public Color Evaluate(float time)
 		{
-			Color c = Blend(colorKeys, k => k.time, k => k.color, time);
-			float a = Blend(alphaKeys, k => k.time, k => new Color(k.alpha, 0f, 0f, 0f), time).r;
-			return new Color(c.r, c.g, c.b, a);
-		}
-		static Color Blend<K>(K[] keys, Func<K, float> at, Func<K, Color> val, float t)
-		{
-			if (keys == null || keys.Length == 0) return Color.white;
-			if (t <= at(keys[0])) return val(keys[0]);
-			for (int i = 0; i < keys.Length - 1; i++)
-				if (t <= at(keys[i + 1]))
+			GradientColorKey[] k = colorKeys;
+			if (k == null || k.Length == 0) return Color.white;
+			if (time <= k[0].time) return k[0].color;
+			for (int i = 0; i < k.Length - 1; i++)
+				if (time <= k[i + 1].time)
 				{
-					float span = at(keys[i + 1]) - at(keys[i]);
-					return Color.Lerp(val(keys[i]), val(keys[i + 1]), span > 0f ? (t - at(keys[i])) / span : 1f);
+					float span = k[i + 1].time - k[i].time;
+					return Color.Lerp(k[i].color, k[i + 1].color, span > 0f ? (time - k[i].time) / span : 1f);
 				}
-			return val(keys[keys.Length - 1]);
+			return k[k.Length - 1].color;
 		}
 	}
 
@@ -206,7 +148,6 @@ namespace UnityEngine
 		public Vector3 normal;
 		public Vector4 tangent;
 		public Color32 color;
-		public Vector4 uv0, uv1, uv2, uv3;
-		public static UIVertex simpleVert { get { return new UIVertex { color = new Color32(255, 255, 255, 255), normal = Vector3.back, tangent = new Vector4(1f, 0f, 0f, -1f) }; } }
+		public Vector4 uv0, uv1;
 	}
 }

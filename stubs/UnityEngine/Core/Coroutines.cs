@@ -31,7 +31,7 @@ namespace UnityEngine
 				if (!more)
 				{
 					m_Stack.Pop();
-					if (m_Stack.Count == 0) m_Done = true;
+					if (m_Stack.Count == 0) { m_Done = true; Coroutines.ResumeWaiters(this); }
 					continue;
 				}
 				object y = top.Current;
@@ -87,6 +87,13 @@ namespace UnityEngine
 			return n.StartsWith("<") && close > 0 ? n.Substring(1, close - 1) : n;
 		}
 
+		// A routine that yielded this coroutine goes on in the same frame it ends, as in Unity.
+		internal static void ResumeWaiters(Coroutine done)
+		{
+			foreach (Coroutine c in s_All.ToArray())
+				if (c.m_Wait == done && !c.m_Done) c.Advance();
+		}
+
 		internal static void Stop(MonoBehaviour owner, Predicate<Coroutine> which)
 		{
 			foreach (Coroutine c in s_All)
@@ -113,7 +120,6 @@ namespace UnityEngine
 		public WaitForSeconds(float seconds) { m_Seconds = seconds; }
 	}
 	public sealed class WaitForEndOfFrame : YieldInstruction { }
-	public sealed class WaitForFixedUpdate : YieldInstruction { }
 
 	public abstract class CustomYieldInstruction : IEnumerator
 	{
@@ -125,7 +131,7 @@ namespace UnityEngine
 	public sealed class WaitForSecondsRealtime : CustomYieldInstruction
 	{
 		float m_Until = -1f;
-		public float waitTime { get; set; }
+		internal readonly float waitTime;
 		public WaitForSecondsRealtime(float time) { waitTime = time; }
 		public override bool keepWaiting
 		{
@@ -153,11 +159,7 @@ namespace UnityEngine
 
 	public class AsyncOperation : YieldInstruction
 	{
-		public virtual bool isDone { get; internal set; }
-		public virtual float progress { get { return isDone ? 1f : 0f; } }
-		public bool allowSceneActivation { get; set; } = true;
-		public int priority { get; set; }
-		public event Action<AsyncOperation> completed;
-		internal void Complete() { isDone = true; completed?.Invoke(this); }
+		public bool isDone { get; internal set; }
+		public float progress { get { return isDone ? 1f : 0f; } }
 	}
 }

@@ -116,12 +116,8 @@ namespace UnityEngine
 	{
 		public static float time { get { return Engine.s_Time; } }
 		public static float deltaTime { get { return Engine.FrameTime * timeScale; } }
-		public static float unscaledTime { get { return Engine.s_RealTime; } }
-		public static float unscaledDeltaTime { get { return Engine.FrameTime; } }
 		public static float realtimeSinceStartup { get { return Engine.s_RealTime; } }
-		public static float timeSinceLevelLoad { get { return Engine.s_Time - SceneManagement.SceneManager.s_LoadedAt; } }
 		public static int frameCount { get { return Engine.s_FrameCount; } }
 		public static float timeScale { get; set; } = 1f;
-		public static float fixedDeltaTime { get; set; } = 0.02f;
 	}
 }

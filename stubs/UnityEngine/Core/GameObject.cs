@@ -14,12 +14,7 @@ namespace UnityEngine
 		internal bool m_Placeholder;    // made for a missing prefab: GetComponent adds, Find makes children
 		internal bool m_DontDestroy;
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name) : this(name, false) { }
-		public GameObject(string name, params Type[] components) : this(name, false)
-		{
-			foreach (Type t in components) AddComponent(t);
-		}
 		internal GameObject(string name, bool asset)
 		{
 			this.name = name;
@@ -35,9 +30,6 @@ namespace UnityEngine
 		public bool activeSelf { get { return m_ActiveSelf; } }
 		public bool activeInHierarchy { get { return !m_IsAsset && ActiveInTree; } }
 		internal bool ActiveInTree { get { return m_ActiveSelf && (m_Transform.m_Parent == null || m_Transform.m_Parent.gameObject.ActiveInTree); } }
-		public string tag { get; set; } = "Untagged";
-		public int layer { get; set; }
-		public bool CompareTag(string t) { return tag == t; }
 
 		public void SetActive(bool value)
 		{
@@ -52,7 +44,7 @@ namespace UnityEngine
 		{
 			if (typeof(Transform).IsAssignableFrom(type)) return m_Transform;
 			foreach (RequireComponent r in type.GetCustomAttributes(typeof(RequireComponent), true))
-				foreach (Type need in new[] { r.m_Type0, r.m_Type1, r.m_Type2 })
+				foreach (Type need in new[] { r.m_Type0, r.m_Type1 })
 					if (need != null && GetComponentNoAdd(need) == null) AddComponent(need);
 			var c = (Component)Activator.CreateInstance(type, true);
 			c.m_GameObject = this;
@@ -80,16 +72,9 @@ namespace UnityEngine
 		}
 
 		public T GetComponent<T>() { return (T)(object)GetOrAdd(typeof(T)); }
-		public Component GetComponent(Type type) { return GetOrAdd(type); }
-		public Component GetComponent(string type) { return m_Components.FirstOrDefault(c => !c.m_Destroyed && c.GetType().Name == type); }
-		public bool TryGetComponent<T>(out T component) { component = (T)(object)GetComponentNoAdd(typeof(T)); return component != null; }
-		public T[] GetComponents<T>() { return m_Components.Where(c => !c.m_Destroyed).OfType<T>().ToArray(); }
-		public Component[] GetComponents(Type type) { return m_Components.Where(c => !c.m_Destroyed && type.IsInstanceOfType(c)).ToArray(); }
 
-		public T GetComponentInChildren<T>() { return GetComponentInChildren<T>(false); }
-		public T GetComponentInChildren<T>(bool includeInactive) { return (T)(object)GetComponentInChildren(typeof(T), includeInactive); }
-		public Component GetComponentInChildren(Type type) { return GetComponentInChildren(type, false); }
-		public Component GetComponentInChildren(Type type, bool includeInactive)
+		public T GetComponentInChildren<T>() { return (T)(object)GetComponentInChildren(typeof(T), false); }
+		internal Component GetComponentInChildren(Type type, bool includeInactive)
 		{
 			Component found = InChildren(type, includeInactive || m_Placeholder).FirstOrDefault();
 			if (found == null && m_Placeholder && Placeholders.CanAdd(type)) found = AddComponent(type);
@@ -97,7 +82,6 @@ namespace UnityEngine
 		}
 		public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive) { return InChildren(typeof(T), includeInactive).Cast<T>().ToArray(); }
-		public Component[] GetComponentsInChildren(Type type, bool includeInactive = false) { return InChildren(type, includeInactive).ToArray(); }
 		IEnumerable<Component> InChildren(Type type, bool includeInactive)
 		{
 			foreach (Transform t in m_Transform.SelfAndDescendants())
@@ -108,12 +92,8 @@ namespace UnityEngine
 			}
 		}
 
-		public T GetComponentInParent<T>() { return GetComponentsInParent<T>(false).FirstOrDefault(); }
-		public T GetComponentInParent<T>(bool includeInactive) { return GetComponentsInParent<T>(includeInactive).FirstOrDefault(); }
-		public Component GetComponentInParent(Type type) { return InParent(type, false).FirstOrDefault(); }
-		public T[] GetComponentsInParent<T>() { return GetComponentsInParent<T>(false); }
-		public T[] GetComponentsInParent<T>(bool includeInactive) { return InParent(typeof(T), includeInactive).Cast<T>().ToArray(); }
-		IEnumerable<Component> InParent(Type type, bool includeInactive)
+		public T GetComponentInParent<T>() { return InParent(typeof(T), false).Cast<T>().FirstOrDefault(); }
+		internal IEnumerable<Component> InParent(Type type, bool includeInactive)
 		{
 			for (Transform t = m_Transform; t != null; t = t.m_Parent)
 			{
@@ -123,15 +103,12 @@ namespace UnityEngine
 			}
 		}
 
-		public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
-		public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
-		public void SendMessage(string methodName, object value, SendMessageOptions options)
+		internal void SendMessage(string methodName)
 		{
 			bool received = false;
 			foreach (MonoBehaviour mb in m_Components.OfType<MonoBehaviour>().ToArray())
-				received |= Life.CallByName(mb, methodName, value);
-			if (!received && options == SendMessageOptions.RequireReceiver)
-				Debug.LogError("SendMessage " + methodName + " has no receiver!");
+				received |= Life.CallByName(mb, methodName);
+			if (!received) Debug.LogError("SendMessage " + methodName + " has no receiver!");
 		}
 
 		public static GameObject Find(string name)
@@ -155,15 +132,7 @@ namespace UnityEngine
 					if (t.name == name && t.gameObject.activeInHierarchy && !t.m_Destroyed) return t.gameObject;
 			return null;
 		}
-		public static GameObject[] FindGameObjectsWithTag(string tag)
-		{
-			return Engine.s_Roots.SelectMany(r => r.transform.SelfAndDescendants()).Select(t => t.gameObject)
-				.Where(g => g.tag == tag && g.activeInHierarchy).ToArray();
-		}
-		public static GameObject FindWithTag(string tag) { return FindGameObjectsWithTag(tag).FirstOrDefault(); }
 	}
-
-	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
 
 	public class Component : Object
 	{
@@ -171,29 +140,14 @@ namespace UnityEngine
 		public GameObject gameObject { get { return m_GameObject; } }
 		public Transform transform { get { return m_GameObject?.m_Transform; } }
 		public override string name { get { return m_GameObject != null ? m_GameObject.name : base.name; } set { if (m_GameObject != null) m_GameObject.name = value; else base.name = value; } }
-		public string tag { get { return m_GameObject.tag; } set { m_GameObject.tag = value; } }
-		public bool CompareTag(string t) { return m_GameObject.CompareTag(t); }
 
 		public T GetComponent<T>() { return m_GameObject.GetComponent<T>(); }
-		public Component GetComponent(Type type) { return m_GameObject.GetComponent(type); }
-		public Component GetComponent(string type) { return m_GameObject.GetComponent(type); }
-		public bool TryGetComponent<T>(out T component) { return m_GameObject.TryGetComponent(out component); }
-		public T[] GetComponents<T>() { return m_GameObject.GetComponents<T>(); }
-		public Component[] GetComponents(Type type) { return m_GameObject.GetComponents(type); }
 		public T GetComponentInChildren<T>() { return m_GameObject.GetComponentInChildren<T>(); }
-		public T GetComponentInChildren<T>(bool includeInactive) { return m_GameObject.GetComponentInChildren<T>(includeInactive); }
-		public Component GetComponentInChildren(Type type) { return m_GameObject.GetComponentInChildren(type); }
 		public T[] GetComponentsInChildren<T>() { return m_GameObject.GetComponentsInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive) { return m_GameObject.GetComponentsInChildren<T>(includeInactive); }
-		public Component[] GetComponentsInChildren(Type type, bool includeInactive = false) { return m_GameObject.GetComponentsInChildren(type, includeInactive); }
 		public T GetComponentInParent<T>() { return m_GameObject.GetComponentInParent<T>(); }
-		public T GetComponentInParent<T>(bool includeInactive) { return m_GameObject.GetComponentInParent<T>(includeInactive); }
-		public Component GetComponentInParent(Type type) { return m_GameObject.GetComponentInParent(type); }
-		public T[] GetComponentsInParent<T>() { return m_GameObject.GetComponentsInParent<T>(); }
-		public T[] GetComponentsInParent<T>(bool includeInactive) { return m_GameObject.GetComponentsInParent<T>(includeInactive); }
+		public T[] GetComponentsInParent<T>() { return m_GameObject.InParent(typeof(T), false).Cast<T>().ToArray(); }
 		public void SendMessage(string methodName) { m_GameObject.SendMessage(methodName); }
-		public void SendMessage(string methodName, object value) { m_GameObject.SendMessage(methodName, value); }
-		public void SendMessage(string methodName, object value, SendMessageOptions options) { m_GameObject.SendMessage(methodName, value, options); }
 	}
 
 	public class Behaviour : Component

@@ -27,14 +27,14 @@ namespace UnityEngine
 		}
 
 		public static T FromJson<T>(string json) { return (T)FromJson(json, typeof(T)); }
-		public static object FromJson(string json, Type type)
+		static object FromJson(string json, Type type)
 		{
 			if (string.IsNullOrWhiteSpace(json)) return null;
 			object obj = New(type);
 			FromJsonOverwrite(json, obj);
 			return obj;
 		}
-		public static void FromJsonOverwrite(string json, object objectToOverwrite)
+		static void FromJsonOverwrite(string json, object objectToOverwrite)
 		{
 			JsonDocument doc;
 			try { doc = JsonDocument.Parse(json, new JsonDocumentOptions { AllowTrailingCommas = true }); }

@@ -12,13 +12,11 @@ namespace UnityEngine
 		internal bool m_Awoken, m_OnEnabled, m_Started;
 		internal bool m_Registered;
 
-		public bool useGUILayout { get; set; } = true;
-
 		public Coroutine StartCoroutine(IEnumerator routine) { return Coroutines.Start(this, routine); }
 		public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
 		public Coroutine StartCoroutine(string methodName, object value)
 		{
-			MethodInfo m = Life.Find(GetType(), methodName);
+			MethodInfo m = Life.Find(GetType(), methodName, value != null);
 			if (m == null) { Debug.LogError("Coroutine '" + methodName + "' couldn't be started!"); return null; }
 			return StartCoroutine((IEnumerator)m.Invoke(this, m.GetParameters().Length == 0 ? null : new[] { value }));
 		}
@@ -41,30 +39,31 @@ namespace UnityEngine
 	internal static class Life
 	{
 		static readonly List<MonoBehaviour> s_All = new List<MonoBehaviour>();
-		static readonly Dictionary<(Type, string), MethodInfo> s_Methods = new Dictionary<(Type, string), MethodInfo>();
+		static readonly Dictionary<(Type, string, bool), MethodInfo> s_Methods = new Dictionary<(Type, string, bool), MethodInfo>();
 		class Invocation { public MonoBehaviour owner; public string name; public float due, rate; }
 		static readonly List<Invocation> s_Invokes = new List<Invocation>();
 
-		internal static MethodInfo Find(Type t, string name)
+		// The method a message reaches: the most derived one of that name, parameterless or taking the one value.
+		internal static MethodInfo Find(Type t, string name, bool withArg = false)
 		{
-			if (s_Methods.TryGetValue((t, name), out MethodInfo m)) return m;
+			if (s_Methods.TryGetValue((t, name, withArg), out MethodInfo m)) return m;
 			for (Type k = t; k != null && m == null; k = k.BaseType)
 				m = k.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
-					.Where(x => x.Name == name && x.GetParameters().Length <= 1 && !x.IsGenericMethodDefinition)
-					.OrderBy(x => x.GetParameters().Length).FirstOrDefault();
-			return s_Methods[(t, name)] = m;
+					.Where(x => x.Name == name && !x.IsGenericMethodDefinition && (x.GetParameters().Length == 0 || (withArg && x.GetParameters().Length == 1)))
+					.OrderBy(x => withArg ? -x.GetParameters().Length : 0).FirstOrDefault();
+			return s_Methods[(t, name, withArg)] = m;
 		}
 
 		// Calls a message method by name; an exception is reported as Unity does, and the frame goes on.
-		internal static bool CallByName(MonoBehaviour mb, string name, object arg = null)
+		internal static bool CallByName(MonoBehaviour mb, string name, object arg = null, bool withArg = false)
 		{
-			MethodInfo m = Find(mb.GetType(), name);
+			MethodInfo m = Find(mb.GetType(), name, withArg);
 			if (m == null) return false;
 			object result = null;
 			try { result = m.Invoke(mb, m.GetParameters().Length == 0 ? null : new[] { arg }); }
 			catch (TargetInvocationException e) { Debug.LogException(e.InnerException ?? e); }
 			catch (Exception e) { Debug.LogException(e); }
-			if (result is IEnumerator routine && mb.gameObject != null && mb.gameObject.activeInHierarchy) mb.StartCoroutine(routine);
+			if (name == "Start" && result is IEnumerator routine && mb.gameObject.activeInHierarchy) mb.StartCoroutine(routine);
 			return true;
 		}
 

@@ -39,7 +39,6 @@ namespace UnityEngine
 			Engine.DestroyLater(obj, t);
 		}
 		public static void DestroyImmediate(Object obj) { if (Alive(obj)) Engine.DestroyNow(obj); }
-		public static void DestroyImmediate(Object obj, bool allowDestroyingAssets) { DestroyImmediate(obj); }
 
 		public static void DontDestroyOnLoad(Object target)
 		{
@@ -67,7 +66,7 @@ namespace UnityEngine
 		public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
 		public static Object FindObjectOfType(Type type) { return FindObjectsOfType(type).FirstOrDefault(); }
 		public static T[] FindObjectsOfType<T>() where T : Object { return FindObjectsOfType(typeof(T)).Cast<T>().ToArray(); }
-		public static Object[] FindObjectsOfType(Type type)
+		static Object[] FindObjectsOfType(Type type)
 		{
 			var found = new List<Object>();
 			foreach (GameObject root in Engine.Roots.ToArray())

@@ -7,23 +7,16 @@ namespace UnityEngine.SceneManagement
 	{
 		internal string m_Name;
 		public string name { get { return m_Name ?? ""; } }
-		public bool isLoaded { get { return true; } }
-		public GameObject[] GetRootGameObjects() { return Engine.s_Roots.ToArray(); }
 	}
-
-	public enum LoadSceneMode { Single, Additive }
 
 	internal sealed class AsyncOperationScene : AsyncOperation { }
 
 	public static class SceneManager
 	{
 		internal static string s_Active = "";
-		internal static float s_LoadedAt;
-		public static event Action<Scene, LoadSceneMode> sceneLoaded;
 
 		public static Scene GetActiveScene() { return new Scene { m_Name = s_Active }; }
-		public static void LoadScene(string sceneName) { LoadScene(sceneName, LoadSceneMode.Single); }
-		public static void LoadScene(string sceneName, LoadSceneMode mode) { Engine.s_PendingScene = sceneName; }
+		public static void LoadScene(string sceneName) { Engine.s_PendingScene = sceneName; }
 		public static AsyncOperation LoadSceneAsync(string sceneName)
 		{
 			Engine.s_PendingScene = sceneName;
@@ -40,11 +33,9 @@ namespace UnityEngine.SceneManagement
 			foreach (GameObject root in Engine.s_Roots.ToArray())
 				if (!root.m_DontDestroy) Object.DestroyImmediate(root);
 			s_Active = name;
-			s_LoadedAt = Engine.s_Time;
 			if (Engine.SceneRoots.TryGetValue(name, out Type[] types))
 				foreach (Type t in types) new GameObject(t.Name).AddComponent(t);
-			sceneLoaded?.Invoke(GetActiveScene(), LoadSceneMode.Single);
-			op?.Complete();
+			if (op != null) op.isDone = true;
 		}
 	}
 }

@@ -1,11 +1,10 @@
 // Part of the Unity stand-in: Transform and RectTransform, a plain hierarchy with composed positions.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public class Transform : Component, IEnumerable
+	public class Transform : Component
 	{
 		internal Transform m_Parent;
 		internal readonly List<Transform> m_Children = new List<Transform>();
@@ -18,7 +17,6 @@ namespace UnityEngine
 		public Vector3 localPosition { get { return m_LocalPosition; } set { m_LocalPosition = value; } }
 		public Quaternion localRotation { get { return m_LocalRotation; } set { m_LocalRotation = value; } }
 		public Vector3 localScale { get { return m_LocalScale; } set { m_LocalScale = value; } }
-		public Vector3 localEulerAngles { get { return m_LocalRotation.eulerAngles; } set { m_LocalRotation = Quaternion.Euler(value); } }
 
 		public Vector3 position
 		{
@@ -31,9 +29,9 @@ namespace UnityEngine
 			set { m_LocalRotation = m_Parent == null ? value : Quaternion.Inverse(m_Parent.rotation) * value; }
 		}
 		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
-		public Vector3 lossyScale { get { return m_Parent == null ? m_LocalScale : Vector3.Scale(m_Parent.lossyScale, m_LocalScale); } }
+		internal Vector3 lossyScale { get { return m_Parent == null ? m_LocalScale : Vector3.Scale(m_Parent.lossyScale, m_LocalScale); } }
 
-		public Vector3 TransformPoint(Vector3 p)
+		internal Vector3 TransformPoint(Vector3 p)
 		{
 			Vector3 v = m_LocalPosition + m_LocalRotation * Vector3.Scale(m_LocalScale, p);
 			return m_Parent == null ? v : m_Parent.TransformPoint(v);
@@ -53,15 +51,11 @@ namespace UnityEngine
 			if (relativeTo == Space.Self) m_LocalRotation = m_LocalRotation * q;
 			else rotation = q * rotation;
 		}
-		public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z), Space.Self); }
-		public void Rotate(float x, float y, float z, Space relativeTo) { Rotate(new Vector3(x, y, z), relativeTo); }
-		public void Translate(Vector3 translation) { localPosition += m_LocalRotation * translation; }
 
 		public Transform parent { get { return m_Parent; } set { SetParent(value, true); } }
 		public Transform root { get { Transform t = this; while (t.m_Parent != null) t = t.m_Parent; return t; } }
 		public int childCount { get { return m_Children.Count; } }
 		public Transform GetChild(int index) { return m_Children[index]; }
-		public IEnumerator GetEnumerator() { return m_Children.ToArray().GetEnumerator(); }
 
 		public void SetParent(Transform p) { SetParent(p, true); }
 		public void SetParent(Transform p, bool worldPositionStays)
@@ -92,9 +86,7 @@ namespace UnityEngine
 			list.Insert(Math.Max(0, Math.Min(index, list.Count)), this);
 		}
 		public void SetAsLastSibling() { SetSiblingIndex(int.MaxValue); }
-		public void SetAsFirstSibling() { SetSiblingIndex(0); }
 		public bool IsChildOf(Transform p) { for (Transform t = this; t != null; t = t.m_Parent) if (t == p) return true; return false; }
-		public void DetachChildren() { foreach (Transform c in m_Children.ToArray()) c.SetParent(null); }
 
 		public Transform Find(string path)
 		{
@@ -110,7 +102,6 @@ namespace UnityEngine
 			}
 			return t;
 		}
-		public Transform FindChild(string path) { return Find(path); }
 
 		internal IEnumerable<Transform> SelfAndDescendants()
 		{
@@ -134,30 +125,7 @@ namespace UnityEngine
 			set { localPosition = new Vector3(value.x, value.y, localPosition.z); }
 		}
 		public Vector3 anchoredPosition3D { get { return localPosition; } set { localPosition = value; } }
-		public Vector2 offsetMin
-		{
-			get { return anchoredPosition - Vector2.Scale(sizeDelta, pivot); }
-			set { Vector2 max = offsetMax; sizeDelta = max - value; anchoredPosition = value + Vector2.Scale(sizeDelta, pivot); }
-		}
-		public Vector2 offsetMax
-		{
-			get { return anchoredPosition + Vector2.Scale(sizeDelta, Vector2.one - pivot); }
-			set { Vector2 min = offsetMin; sizeDelta = value - min; anchoredPosition = min + Vector2.Scale(sizeDelta, pivot); }
-		}
 		public Rect rect { get { return new Rect(-pivot.x * sizeDelta.x, -pivot.y * sizeDelta.y, sizeDelta.x, sizeDelta.y); } }
-		public void SetSizeWithCurrentAnchors(Axis axis, float size)
-		{
-			sizeDelta = axis == Axis.Horizontal ? new Vector2(size, sizeDelta.y) : new Vector2(sizeDelta.x, size);
-		}
-		public void GetWorldCorners(Vector3[] corners)
-		{
-			Rect r = rect;
-			corners[0] = TransformPoint(new Vector3(r.xMin, r.yMin));
-			corners[1] = TransformPoint(new Vector3(r.xMin, r.yMax));
-			corners[2] = TransformPoint(new Vector3(r.xMax, r.yMax));
-			corners[3] = TransformPoint(new Vector3(r.xMax, r.yMin));
-		}
-		public enum Axis { Horizontal, Vertical }
 	}
 
 	public enum Space { World, Self }

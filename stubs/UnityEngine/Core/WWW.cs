@@ -15,15 +15,14 @@ namespace UnityEngine
 
 		public WWW(string url)
 		{
-			this.url = url;
+			m_Url = url;
 			m_Task = url.StartsWith("file://", StringComparison.OrdinalIgnoreCase)
 				? Task.Run(() => File.ReadAllBytes(new Uri(url).LocalPath))
 				: s_Client.GetByteArrayAsync(url);
 		}
 
-		public string url { get; }
+		readonly string m_Url;
 		public bool isDone { get { return m_Task.IsCompleted; } }
-		public float progress { get { return isDone ? 1f : 0f; } }
 		public override bool keepWaiting { get { return !isDone; } }
 		public string error
 		{
@@ -34,13 +33,14 @@ namespace UnityEngine
 				return e == null ? "Aborted" : e.Message;
 			}
 		}
+		public float progress { get { return isDone ? 1f : 0f; } }
 		public byte[] bytes { get { return isDone && error == null ? m_Task.Result : new byte[0]; } }
 		public string text { get { return Encoding.UTF8.GetString(bytes); } }
 		public Texture2D texture
 		{
 			get
 			{
-				if (m_Texture == null) { m_Texture = new Texture2D { name = Path.GetFileName(url) }; m_Texture.LoadImage(bytes); }
+				if (m_Texture == null) m_Texture = new Texture2D { name = Path.GetFileName(m_Url) };
 				return m_Texture;
 			}
 		}
