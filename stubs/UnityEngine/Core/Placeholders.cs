@@ -39,7 +39,8 @@ namespace UnityEngine
 						yield return f;
 		}
 
-		// A project script's null object fields get blank children named after the field, as its prefab would hold them.
+		// A project script's null object fields get blank children named after the field, as its prefab would hold them;
+		// a missing array or list gets Engine.PlaceholderCount of them, an array the code sized gets its empty slots filled.
 		internal static void FillFields(Component c)
 		{
 			if (s_Depth > 6) return;
@@ -53,17 +54,17 @@ namespace UnityEngine
 					object value = f.GetValue(c);
 					if (ft.IsArray && ft.GetArrayRank() == 1 && Fillable(ft.GetElementType()))
 					{
-						var arr = value as Array;
-						if (arr == null || arr.Length == 0) arr = Array.CreateInstance(ft.GetElementType(), Engine.PlaceholderCount);
+						var arr = value as Array ?? Array.CreateInstance(ft.GetElementType(), Engine.PlaceholderCount);
 						for (int i = 0; i < arr.Length; i++)
 							if (!(arr.GetValue(i) is Object o && o)) arr.SetValue(Make(c, ft.GetElementType(), f.Name + i), i);
 						f.SetValue(c, arr);
 					}
 					else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>) && Fillable(ft.GetGenericArguments()[0]))
 					{
-						var list = value as IList ?? (IList)Activator.CreateInstance(ft);
-						if (list.Count == 0)
-							for (int i = 0; i < Engine.PlaceholderCount; i++) list.Add(Make(c, ft.GetGenericArguments()[0], f.Name + i));
+						// a list the code itself makes empty is one it fills at run time; only a missing one gets elements
+						if (value != null) continue;
+						var list = (IList)Activator.CreateInstance(ft);
+						for (int i = 0; i < Engine.PlaceholderCount; i++) list.Add(Make(c, ft.GetGenericArguments()[0], f.Name + i));
 						f.SetValue(c, list);
 					}
 					else if (Fillable(ft) && !(value is Object v && v))

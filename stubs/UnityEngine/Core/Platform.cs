@@ -60,8 +60,8 @@ namespace UnityEngine
 		public static void Quit() { Debug.Log("Application.Quit"); }
 	}
 
-	public enum ScreenOrientation { Unknown = 0, Portrait = 1, PortraitUpsideDown = 2, LandscapeLeft = 3, LandscapeRight = 4, AutoRotation = 5, Landscape = 3 }
-	public enum DeviceOrientation { Unknown, Portrait, PortraitUpsideDown, LandscapeLeft, LandscapeRight, FaceUp, FaceDown }
+	public enum ScreenOrientation { Portrait = 1, LandscapeLeft = 3, AutoRotation = 5 }
+	public enum DeviceOrientation { Unknown, Portrait, PortraitUpsideDown, LandscapeLeft, LandscapeRight }
 
 	public static class Screen
 	{
