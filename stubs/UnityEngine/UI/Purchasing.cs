@@ -183,7 +183,10 @@ namespace UnityEngine.Purchasing
 	{
 		static bool paid;
 
-		// Stand-in only, for a test's own call: true makes purchases go through, false (the default) declines them.
+		static StandInStore() { Engine.Resetting += () => paid = false; }
+
+		// Stand-in only, for a test's own call: true makes purchases go through; false, the default and the state
+		// after Engine.Reset, declines them.
 		public static void SetPaid(bool pay) { paid = pay; }
 
 		readonly IStoreListener listener;
