@@ -59,15 +59,17 @@ namespace UnityEngine.UI
 			{
 				if (m_Group != null) m_Group.Members.Remove(this);
 				m_Group = value;
-				OnEnable();
+				Join();
 			}
 		}
 
-		// A copy made by Instantiate joins its group's copy here.
-		protected virtual void OnEnable()
+		void Join()
 		{
 			if (m_Group != null && !m_Group.Members.Contains(this)) m_Group.Members.Add(this);
 		}
+
+		// A copy made by Instantiate joins its group's copy here.
+		protected virtual void OnEnable() { Join(); }
 
 		// Turning a toggle on turns the others of its group off (their events first), then raises its own event.
 		public bool isOn
