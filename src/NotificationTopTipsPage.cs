@@ -1,7 +1,5 @@
 #region using
 using DG.Tweening;
-using DG.Tweening.Plugins;
-using Multimedia;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -37,7 +35,7 @@ public class NotificationTopTipsPage : MonoBehaviour
     {
         RenteZo<SoundManager>.GetInstance().cbb(mt.xu);
         mRootImage.rectTransform.DOAnchorPosY(0f,0.4f).SetDelay(0.1f).SetEase(Ease.OutQuad).OnComplete(()=>{
-            mn.bas(mn.sz);
+            UIManager.HidePage(UIManager.NotificationTopTipsPage_PATH);
         });
     }
 
@@ -75,7 +73,7 @@ public class NotificationTopTipsPage : MonoBehaviour
             closeTime = -1f;
            
             mRootImage.rectTransform.DOAnchorPosY(0f,0.4f).SetDelay(0.1f).SetEase(Ease.OutQuad).OnComplete(()=>{
-                mn.bas(mn.sz);
+                UIManager.HidePage(UIManager.NotificationTopTipsPage_PATH);
             });
         }
     }
