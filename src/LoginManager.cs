@@ -662,7 +662,7 @@ public sealed class LoginManager : RenteZo<LoginManager>
 			UIAnnouncementPage component = page.GetComponent<UIAnnouncementPage>();
 			if (component != null)
 			{
-				component.SetAnnouncement(title);
+				component.OnSet(title);
 			}
 		}
 	}
@@ -679,7 +679,7 @@ public sealed class LoginManager : RenteZo<LoginManager>
 				GameObject page = UIManager.ShowPage(UIManager.UrlAdsPage_PATH, false);
 				if (page != null)
 				{
-					page.GetComponent<UIUrlAds>().ShowAds(sC_GET_URL_AD.url);
+					page.GetComponent<UIUrlAds>().OpenUrlAds(sC_GET_URL_AD.url);
 				}
 			}
 		}

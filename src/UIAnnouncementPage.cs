@@ -81,7 +81,7 @@ public class UIAnnouncementPage : MonoBehaviour
     public void requestAnnouncement()
     {
 
-        UIManager.instance.SetLoadingState(UIFormName.LoadingPage, false);
+        UIManager.HidePage(UIManager.WaitTipsPage_PATH);
 
         ClientProto.CS_CMD_RULES_NEWS announcementRequest = new ClientProto.CS_CMD_RULES_NEWS();
         // Command number the server expects for the rules notice query.
@@ -104,7 +104,7 @@ public class UIAnnouncementPage : MonoBehaviour
     public void RequestCallBack(NetPkgMsg sc)
     {
         // Runs on any reply, even null, so the loading overlay never stays up.
-        UIManager.instance.CloseUIForms(UIFormName.LoadingPage);
+        UIManager.HidePage(UIManager.WaitTipsPage_PATH);
 
         if (sc != null)
         {
@@ -131,18 +131,18 @@ public class UIAnnouncementPage : MonoBehaviour
     {
         Debug.Log("关闭公告");
         SoundManager.Instance.PlaySFX(Constant.SFX_system_common_button_back);
-        UIManager.instance.CloseUIForms(UIFormName.AnnouncementPage);
+        UIManager.HidePage(UIManager.AnnouncementPage_PATH);
 
-        UIManager.instance.SetLoadingState(UIFormName.LoadingPage, false);
+        UIManager.HidePage(UIManager.WaitTipsPage_PATH);
         //判断进入大厅还是游戏界面
         //对重新登录和断网进行处理
-        if (LobbyManager.Instance.LobbyBaseInfo != null)
+        if (LobbyManager.Instance.GetRoomList() != null)
         {
-            StateManager.ChangeState(StateType.CStateGame, false);
+            StateManager.ChangeState("CStateGame", false);
         }
         else
         {
-            LoginManager.Instance.EnterLogin();
+            LoginManager.Instance.GotoGameViewAtDefaultState();
         }
     }
 
@@ -150,7 +150,7 @@ public class UIAnnouncementPage : MonoBehaviour
     {
         Debug.Log("关闭公告");
         SoundManager.Instance.PlaySFX(Constant.SFX_system_common_button_back);
-        UIManager.instance.CloseUIForms(UIFormName.AnnouncementPage);
+        UIManager.HidePage(UIManager.AnnouncementPage_PATH);
     }
 
 }

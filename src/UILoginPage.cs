@@ -399,7 +399,7 @@ public class UILoginPage : MonoBehaviour
     private void OnLanguageSelected(int index)
     {
         string language = RenteZo<LocManager>.GetInstance().GetLocalizationList()[index].mLanguage;
-        UnityEngine.PlayerPrefs.SetString(mr.wx, language);
+        UnityEngine.PlayerPrefs.SetString(TableManager.APP_LANGS, language);
         RenteZo<GlobalEventNotify>.GetInstance().FireEvent(5, null);
         UGUILocText[] locTexts = UnityEngine.Object.FindObjectsOfType<UGUILocText>();
         for (int i = 0; i < locTexts.Length; i++)

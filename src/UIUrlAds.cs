@@ -50,7 +50,7 @@ public class UIUrlAds : MonoBehaviour
     }
     void OnCloseClick()
     {
-        UISceneManager.GetInstance().ChangeUIScene(SceneId.Empty);
+        UIManager.HidePage(UIManager.UrlAdsPage_PATH);
     }
     // Update is called once per frame
     void Update () {

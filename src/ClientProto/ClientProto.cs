@@ -263,6 +263,30 @@ namespace ClientProto {
  }
 
  [Serializable]
+ public class CS_CMD_RULES_NEWS {
+  public int cmd;
+  public CS_CMD_RULES_NEWS_body body;
+ }
+
+ [Serializable]
+ public class CS_CMD_RULES_NEWS_body {
+  public bool isRules;
+ }
+
+ [Serializable]
+ public class SC_CMD_RULES_NEWS {
+  public int cmd;
+  public SC_CMD_RULES_NEWS_body body;
+ }
+
+ [Serializable]
+ public class SC_CMD_RULES_NEWS_body {
+  public bool result;
+  public bool isRules;
+  public string content;
+ }
+
+ [Serializable]
  public class SC_CMD_QUERY_ROOMLIST {
   public int cmd;
  }
