@@ -579,7 +579,7 @@ public class AddToSlipBebas2DGame : GameIDManager
     /// </summary>
     public override void OnClickFinish()
     {
-        RenteZo<SoundManager>.GetInstance().RequestINGODAudio(RenteZo<LocManager>.GetInstance().GetString(EnumTxtId.BANDERADuQ_UICLICK));
+        RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(BanderADuQSoundId.BANDERADuQ_UICLICK));
         // The whole slip goes to the server as one JSON message.
         string path = JsonUtility.ToJson(new CS_SUBS_SEND_BET { betLists = bets.ToArray() });
         mytools.setLoading(mytools.loading, false);

@@ -211,12 +211,12 @@ public class AddToSlipJituGame : GameIDManager {
 		}
 		else if (numBet[2] != -1)
 		{
-			numBetText = RenteZo<LocManager>.GetInstance().GetTranslationValue( LocalizationKey.KEY_GAMETYPE_Head);
+			numBetText = RenteZo<LocManager>.GetInstance().GetText( LotteryTextId.KEY_GAMETYPE_Head);
 			numType = 103;
 		}
 		else if (numBet[3] != -1)
 		{
-			numBetText = RenteZo<LocManager>.GetInstance().GetTranslationValue( LocalizationKey.KEY_GAMETYPE_Tail);
+			numBetText = RenteZo<LocManager>.GetInstance().GetText( LotteryTextId.KEY_GAMETYPE_Tail);
 			numType = 104;
 		}
 
@@ -243,7 +243,7 @@ public class AddToSlipJituGame : GameIDManager {
 	
     public override void OnClickSubmit() {
         
-		RenteZo<SoundManager>.GetInstance().VoiceClickPlayer(RenteZo<LocManager>.GetInstance().GetClipValue(MusicKey.BANDERADuQ_UICLICK));
+		RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(BanderADuQSoundId.BANDERADuQ_UICLICK));
         string tsb = JsonUtility.ToJson(new LotteryProto.CS_SUBS_SEND_BET() { betLists = bets.ToArray() });
         TsNetworkManage.LoadAnim( TsNetworkManage.UILoadingObj, false);
         TsNetworkManage.SendSocket(cmdType.CMD_GAME_MESSAGE, "40", 1, tsb);

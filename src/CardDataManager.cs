@@ -2899,11 +2899,11 @@ public class CardDataManager : MonoBehaviour
             case CardType.normal:
                 SetGroupCardData(cardNormal.gameObject, cardIndex);
                 SetNormalCard(groupCard);
-                RenteZo<SoundManager>.GetInstance().Play(RenteZo<LocManager>.GetInstance().GetAudio(AudioName.BigTwo_Group));
+                RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(BigTwoSoundId.BigTwo_Group));
                 break;
             case CardType.group:
                 CardDown();
-                RenteZo<SoundManager>.GetInstance().Play(RenteZo<LocManager>.GetInstance().GetAudio(AudioName.BigTwo_UnGroup));
+                RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(BigTwoSoundId.BigTwo_UnGroup));
                 break;
         }
     }

@@ -275,7 +275,7 @@ public class CardManager : MonoBehaviour {
 
     private void Start()
     {
-        strPassTitle = RenteZo<LocManager>.GetInstance().bue(h.KEY_GAME14_PassTitle);
+        strPassTitle = RenteZo<LocManager>.GetInstance().GetText(Big2TextId.KEY_GAME14_PassTitle);
     }
 
     /// <summary>
@@ -561,7 +561,7 @@ public class CardManager : MonoBehaviour {
     {
         Debug.Log("点击组合卡组111111111111111111111");
         
-        RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().buw(bm.BigTwo_HandUpCard));
+        RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(BigTwoSoundId.BigTwo_HandUpCard));
         //判断当前手牌总牌面的图片 获取他的父物体名称 当做遍历HandCard中的
         UpCard.Clear();
         // The tapped image's parent name is the combination row number, which selects that row's
@@ -584,7 +584,7 @@ public class CardManager : MonoBehaviour {
     /// </summary>
     private void mHandleHeadIconButtonClick()
     {
-        RenteZo<SoundManager>.GetInstance().cbb(mt.xs);
+        RenteZo<SoundManager>.GetInstance().Play_SE(CommonSound.CLICK);
 
         GameObject view = mn.baw(mn.ut, mr.xh);
 
@@ -672,7 +672,7 @@ public class CardManager : MonoBehaviour {
             // The one-second wait lets the last 0.5 s deal tweens finish before sorting rearranges
             // the hand.
             yield return new WaitForSeconds(1.0f);
-            RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().buw(bm.BigTwo_SortCard));
+            RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(BigTwoSoundId.BigTwo_SortCard));
             CardDataManager.ekn().elb();
             enl();
             eoq();
@@ -983,7 +983,7 @@ public class CardManager : MonoBehaviour {
             Debug.Log("转换后的mustHaveCard" + mustHaveCard);
             // The placeholder shows only the rank digits (mustHaveCard % 100) of the card after
             // conversion by ell.
-            str = RenteZo<LocManager>.GetInstance().bue(h.KEY_GAME14_MUSTHAVECARD).Replace("{CARD}", (mustHaveCard % 100).ToString());
+            str = RenteZo<LocManager>.GetInstance().GetText(Big2TextId.KEY_GAME14_MUSTHAVECARD).Replace("{CARD}", (mustHaveCard % 100).ToString());
             // The hundreds digit is the suit, with 2 and 3 swapped before picking the label, so
             // 312 uses CARD_TYPE_SHOW[1]. The suit must be 1 to 4, or the index falls outside the
             // array.
@@ -1033,7 +1033,7 @@ public class CardManager : MonoBehaviour {
             Debug.Log("没有能大于上家的牌");
         }
         HideLastCards();
-        RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().buw(bm.BigTwo_TIMES));
+        RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(BigTwoSoundId.BigTwo_TIMES));
     }
     private void FindHintCards(bool mhq)
     {
@@ -1292,7 +1292,7 @@ public class CardManager : MonoBehaviour {
         mySendCard = false;
         passTitle.SetActive(true);
         passTitleS.SetActive(true);
-        RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().buw(bm.BigTwo_TIMES));
+        RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(BigTwoSoundId.BigTwo_TIMES));
         eot(false);//不允许出牌
         eou(false);
         // Only pass is allowed here. Play and hint stay disabled while the pass title shows the
@@ -1328,7 +1328,7 @@ public class CardManager : MonoBehaviour {
         mySendCard = false;
         passTitle.SetActive(true);
         passTitleS.SetActive(true);
-        RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().buw(bm.BigTwo_TIMES));
+        RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(BigTwoSoundId.BigTwo_TIMES));
         eot(false);//不允许出牌
         eou(false);
         eov(true);//允许pass
@@ -1894,12 +1894,12 @@ public class CardManager : MonoBehaviour {
             {
                 timeD--;
                 time = 0f;
-                strPassTitle = RenteZo<LocManager>.GetInstance().bue(h.KEY_GAME14_PassTitle);
+                strPassTitle = RenteZo<LocManager>.GetInstance().GetText(Big2TextId.KEY_GAME14_PassTitle);
                 // Ring colour steps: red with a tick sound at 3 s or less, orange at 5 or less,
                 // yellow-green at 7 or less. Above 7 it keeps its colour.
                 if (countD <= 3)
                 {
-                    RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().buw(bm.BigTwo_TIMEOne));
+                    RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(BigTwoSoundId.BigTwo_TIMEOne));
                     headCDS.GetComponent<Image>().color = Color.red;
                 }
                 else if (countD <= 5)
@@ -2246,7 +2246,7 @@ public class CardManager : MonoBehaviour {
             Debug.Log("上家发下来的牌是" + mustHaveCard);
             mustHaveCard = CardDataManager.ekn().ell(mustHaveCard);
             Debug.Log("转换后的mustHaveCard" + mustHaveCard);
-            str = RenteZo<LocManager>.GetInstance().bue(h.KEY_GAME14_MUSTHAVECARD).Replace("{CARD}", (mustHaveCard % 100).ToString());
+            str = RenteZo<LocManager>.GetInstance().GetText(Big2TextId.KEY_GAME14_MUSTHAVECARD).Replace("{CARD}", (mustHaveCard % 100).ToString());
             str = str.Replace("{CARDTYPE}", UIGame14Root.CARD_TYPE_SHOW[(mustHaveCard / 100 == 3 ? 2 : (mustHaveCard / 100 == 2 ? 3 : mustHaveCard / 100)) - 1]);
             mMustCardTitle.GetComponent<Text>().text = str;
             mMustCardTitleS.GetComponent<Text>().text = str;
@@ -2289,7 +2289,7 @@ public class CardManager : MonoBehaviour {
             Debug.Log("没有能大于上家的牌");
         }
         HideLastCards();
-        RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().buw(bm.BigTwo_TIMES));
+        RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(BigTwoSoundId.BigTwo_TIMES));
     }
 
 

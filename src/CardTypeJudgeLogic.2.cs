@@ -26,12 +26,12 @@ public class CardTypeJudgeLogic
 			Debug.LogError((object)("CardTypeJudgeLogic : Error cards count: " + cards.Length));
 			return string.Empty;
 		}
-		CardLogicType cardType = GetCardType(cards);	
-		if (cardType == CardLogicType.KEY_NONE)
+		DominoTextId cardType = GetCardType(cards);	
+		if (cardType == DominoTextId.KEY_NONE)
 		{
 			return string.Empty;
 		}
-		return RenteZo<LocManager>.GetInstance().GetWord(cardType);
+		return RenteZo<LocManager>.GetInstance().GetText(cardType);
 	}
 
 	private static bool IsBookTwo()
@@ -96,15 +96,15 @@ public class CardTypeJudgeLogic
 			Debug.LogError((object)("CardTypeJudgeLogic : Error cards count: " + cards.Length));
 			return string.Empty;
 		}
-		CardLogicType cardType = GetCardType(cards);
-		if (cardType == CardLogicType.KEY_NONE)
+		DominoTextId cardType = GetCardType(cards);
+		if (cardType == DominoTextId.KEY_NONE)
 		{
 			return string.Empty;
 		}
-		return RenteZo<LocManager>.GetInstance().GetWord(cardType);
+		return RenteZo<LocManager>.GetInstance().GetText(cardType);
 	}
 
-	public static CardLogicType JudgeCardType(int[] cards)
+	public static DominoTextId JudgeCardType(int[] cards)
 	{
 		return GetCardType(cards);
 	}
@@ -114,7 +114,7 @@ public class CardTypeJudgeLogic
 	/// that matches several returns the first. Needs at least four entries; a null array throws
 	/// when the digits are read.
 	/// </summary>
-	public static CardLogicType GetCardType(int[] cards)
+	public static DominoTextId GetCardType(int[] cards)
 	{
 		for (int num = 0; num < 4; num++)
 		{
@@ -142,24 +142,24 @@ public class CardTypeJudgeLogic
 		// though it would also fit other checks.
 		if (IsSixGod())
 		{
-			return CardLogicType.KEY_GAME5_WIN_TYPE_SIX_GOD;
+			return DominoTextId.KEY_GAME5_WIN_TYPE_SIX_GOD;
 		}
 
 		if (IsBookTwo())
 		{
-			return CardLogicType.KEY_GAME5_WIN_TYPE_TWIN_SERIES;
+			return DominoTextId.KEY_GAME5_WIN_TYPE_TWIN_SERIES;
 		}
 
 		if (IsBigSeries())
 		{
-			return CardLogicType.KEY_GAME5_WIN_TYPE_BIG_SERIES;
+			return DominoTextId.KEY_GAME5_WIN_TYPE_BIG_SERIES;
 		}
 
 		// Example: 10, 20, 3 and 2 give digit sums 1+2+3+2 = 8, which is at most 9.
 		if (IsSmallSeries())
 		{
-			return CardLogicType.KEY_GAME5_WIN_TYPE_SMALL_SERIES;
+			return DominoTextId.KEY_GAME5_WIN_TYPE_SMALL_SERIES;
 		}
-		return CardLogicType.KEY_NONE;
+		return DominoTextId.KEY_NONE;
 	}
 }

@@ -19,7 +19,7 @@ public class CardTypeJudgeLogic
 	/// Expects at least four values; a null or shorter array throws when the points are read below,
 	/// since the null check guards only the list copy.
 	/// </summary>
-	public static l JudgeCardType(int[] cards)
+	public static DominoTextId JudgeCardType(int[] cards)
 	{
 		for (int i = 0; i < 4; i++)
 		{
@@ -46,21 +46,21 @@ public class CardTypeJudgeLogic
 		// Order decides ties: a hand of four 3-3 tiles is both six-god and twin, and six-god wins.
 		if (IsSixGod())
 		{
-			return l.KEY_GAME5_WIN_TYPE_SIX_GOD;
+			return DominoTextId.KEY_GAME5_WIN_TYPE_SIX_GOD;
 		}
 		if (IsTwinSeries())
 		{
-			return l.KEY_GAME5_WIN_TYPE_TWIN_SERIES;
+			return DominoTextId.KEY_GAME5_WIN_TYPE_TWIN_SERIES;
 		}
 		if (IsBigSeries())
 		{
-			return l.KEY_GAME5_WIN_TYPE_BIG_SERIES;
+			return DominoTextId.KEY_GAME5_WIN_TYPE_BIG_SERIES;
 		}
 		if (IsSmallSeries())
 		{
-			return l.KEY_GAME5_WIN_TYPE_SMALL_SERIES;
+			return DominoTextId.KEY_GAME5_WIN_TYPE_SMALL_SERIES;
 		}
-		return l.KEY_NONE;
+		return DominoTextId.KEY_NONE;
 	}
 
 	[System.Runtime.CompilerServices.SpecialName]
@@ -88,12 +88,12 @@ public class CardTypeJudgeLogic
 			Debug.LogError("CardTypeJudgeLogic : Error cards count: " + cards.Length);
 			return string.Empty;
 		}
-		l cardType = JudgeCardType(cards);
-		if (cardType == l.KEY_NONE)
+		DominoTextId cardType = JudgeCardType(cards);
+		if (cardType == DominoTextId.KEY_NONE)
 		{
 			return string.Empty;
 		}
-		return RenteZo<LocManager>.GetInstance().btv(cardType);
+		return RenteZo<LocManager>.GetInstance().GetText(cardType);
 	}
 
 	[System.Runtime.CompilerServices.SpecialName]
@@ -138,7 +138,7 @@ public class CardTypeJudgeLogic
 		return num;
 	}
 
-	public static l GetCardType(int[] cards)
+	public static DominoTextId GetCardType(int[] cards)
 	{
 		for (int i = 0; i < 4; i++)
 		{
@@ -162,21 +162,21 @@ public class CardTypeJudgeLogic
 		}
 		if (IsSixGod())
 		{
-			return l.KEY_GAME5_WIN_TYPE_SIX_GOD;
+			return DominoTextId.KEY_GAME5_WIN_TYPE_SIX_GOD;
 		}
 		if (IsTwinSeries())
 		{
-			return l.KEY_GAME5_WIN_TYPE_TWIN_SERIES;
+			return DominoTextId.KEY_GAME5_WIN_TYPE_TWIN_SERIES;
 		}
 		if (IsBigSeries())
 		{
-			return l.KEY_GAME5_WIN_TYPE_BIG_SERIES;
+			return DominoTextId.KEY_GAME5_WIN_TYPE_BIG_SERIES;
 		}
 		if (IsSmallSeries())
 		{
-			return l.KEY_GAME5_WIN_TYPE_SMALL_SERIES;
+			return DominoTextId.KEY_GAME5_WIN_TYPE_SMALL_SERIES;
 		}
-		return l.KEY_NONE;
+		return DominoTextId.KEY_NONE;
 	}
 
 	[System.Runtime.CompilerServices.SpecialName]
@@ -193,11 +193,11 @@ public class CardTypeJudgeLogic
 			Debug.LogError("CardTypeJudgeLogic : Error cards count: " + cards.Length);
 			return string.Empty;
 		}
-		l cardType = JudgeCardType(cards);
-		if (cardType == l.KEY_NONE)
+		DominoTextId cardType = JudgeCardType(cards);
+		if (cardType == DominoTextId.KEY_NONE)
 		{
 			return string.Empty;
 		}
-		return RenteZo<LocManager>.GetInstance().btv(cardType);
+		return RenteZo<LocManager>.GetInstance().GetText(cardType);
 	}
 }

@@ -72,7 +72,7 @@ public class CenterViewPanel : MonoBehaviour
 	public void OnSelectItem()
  	{
             // The click sound plays even when no page opens.
-            RenteZo<SoundManager>.GetInstance().PlaySound(Consts.se_common_system);
+            RenteZo<SoundManager>.GetInstance().Play_SE(Consts.se_common_system);
             if (_centerView.GetCenterItem().name == "4")
             {
                 // UILobby may be absent, in which case nothing opens.
@@ -117,7 +117,7 @@ public class CenterViewPanel : MonoBehaviour
     /// </summary>
     public void SelectCurrentItem()
     {
-        RenteZo<SoundManager>.GetInstance().PlaySound(Consts.se_common_system);
+        RenteZo<SoundManager>.GetInstance().Play_SE(Consts.se_common_system);
             if (_centerView.GetCenterItem().name == "4")
             {
                 if (UILobby.GetInstance() != null)

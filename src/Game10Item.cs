@@ -755,7 +755,7 @@ public class Game10Item : MonoBehaviour
             if (numType == 601)
             {
                 transform.Find("TextType")
-                    .GetComponent<Text>().text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_MIDDLE);
+                    .GetComponent<Text>().text = RenteZo<LocManager>.GetInstance().GetText(LotteryTextId.KEY_GAMETYPE_MIDDLE);
                 // Scales back to the integer form WriteOddsData takes. Example: 1.85 becomes
                 // 18500.
                 num = (int) (oddsN * 10000);
@@ -764,7 +764,7 @@ public class Game10Item : MonoBehaviour
             else
             {
                 transform.Find("TextType")
-                    .GetComponent<Text>().text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_Edge);
+                    .GetComponent<Text>().text = RenteZo<LocManager>.GetInstance().GetText(LotteryTextId.KEY_GAMETYPE_Edge);
                 num = (int) (oddsO * 10000);
                 txtOdds[0].WriteOddsData(num);
             }
@@ -789,14 +789,14 @@ public class Game10Item : MonoBehaviour
             if (numType == 601)
             {
                 transform.Find("TextType")
-                    .GetComponent<Text>().text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_MIDDLE);
+                    .GetComponent<Text>().text = RenteZo<LocManager>.GetInstance().GetText(LotteryTextId.KEY_GAMETYPE_MIDDLE);
                 num = (int) (oddsN * 10000);
                 txtOdds[0].WriteOddsData(num);
             }
             else
             {
                 transform.Find("TextType")
-                    .GetComponent<Text>().text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_Edge);
+                    .GetComponent<Text>().text = RenteZo<LocManager>.GetInstance().GetText(LotteryTextId.KEY_GAMETYPE_Edge);
                 num = (int) (oddsO * 10000);
                 txtOdds[0].WriteOddsData(num);
             }

@@ -61,16 +61,16 @@ public class Game11Item : MonoBehaviour {
         string typeName = string.Empty;
         switch (a) {
             case 0:
-                typeName = RenteZo<LocManager>.GetInstance().GetString(KDefine.KEY_GAMETYPE_Big);
+                typeName = RenteZo<LocManager>.GetInstance().GetText(LotteryTextId.KEY_GAMETYPE_Big);
                 break;
             case 1:
-                typeName = RenteZo<LocManager>.GetInstance().GetString(KDefine.KEY_GAMETYPE_Small);
+                typeName = RenteZo<LocManager>.GetInstance().GetText(LotteryTextId.KEY_GAMETYPE_Small);
                 break;
             case 2:
-                typeName = RenteZo<LocManager>.GetInstance().GetString(KDefine.KEY_GAMETYPE_ODD);
+                typeName = RenteZo<LocManager>.GetInstance().GetText(LotteryTextId.KEY_GAMETYPE_ODD);
                 break;
             case 3:
-                typeName = RenteZo<LocManager>.GetInstance().GetString(KDefine.KEY_GAMETYPE_Even);
+                typeName = RenteZo<LocManager>.GetInstance().GetText(LotteryTextId.KEY_GAMETYPE_Even);
                 break;
         }
         return typeName;

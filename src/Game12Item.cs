@@ -808,16 +808,16 @@ public class Game12Item : MonoBehaviour
         switch (s)
         {
             case 0:
-                str = RenteZo<LocManager>.GetInstance().GetText(TABLES.KEY_GAMETYPE_Big);
+                str = RenteZo<LocManager>.GetInstance().GetText(LotteryTextId.KEY_GAMETYPE_Big);
                 break;
             case 1:
-                str = RenteZo<LocManager>.GetInstance().GetText(TABLES.KEY_GAMETYPE_Small);
+                str = RenteZo<LocManager>.GetInstance().GetText(LotteryTextId.KEY_GAMETYPE_Small);
                 break;
             case 2:
-                str = RenteZo<LocManager>.GetInstance().GetText(TABLES.KEY_GAMETYPE_ODD);
+                str = RenteZo<LocManager>.GetInstance().GetText(LotteryTextId.KEY_GAMETYPE_ODD);
                 break;
             case 3:
-                str = RenteZo<LocManager>.GetInstance().GetText(TABLES.KEY_GAMETYPE_Even);
+                str = RenteZo<LocManager>.GetInstance().GetText(LotteryTextId.KEY_GAMETYPE_Even);
                 break;
         }
         return str;

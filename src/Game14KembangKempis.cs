@@ -118,9 +118,9 @@ public class Game14KembangKempis : GameIDManager
 
     private void InsertBets()
     {
-        RenteZo<SoundManager>.GetInstance().PlayMusicSound(
+        RenteZo<SoundManager>.GetInstance().Play_BGM(
             RenteZo<LocManager>.GetInstance(
-                ).GetSoundID(SoundBaseID.BANDERADuQ_UICLICK));
+                ).GetSoundName(BanderADuQSoundId.BANDERADuQ_UICLICK));
         // The bets built in SendItemId are serialised to JSON as an array and sent with command
         // "40".
         string betjson = JsonUtility.ToJson(new CS_SUBS_SEND_BET

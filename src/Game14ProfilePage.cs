@@ -65,10 +65,10 @@ public class Game14ProfilePage : MonoBehaviour
         if (member.id == RenteZo<LoginManager>.GetInstance().GetUserLogin().id)
         {
             mChipsAll.transform.parent.gameObject.SetActive(true);
-            mChipsAll.transform.parent.GetComponent<Text>().text = RenteZo<LocManager>.GetInstance().GetLocString(LocKey.KEY_GAME4_PROFILE_ALLMONEY_PRE);
+            mChipsAll.transform.parent.GetComponent<Text>().text = RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_GAME4_PROFILE_ALLMONEY_PRE);
             mChipsAll.text = u3dLogicBig2.GetCoinString(_allCoin);
             mChipsAllS.transform.parent.gameObject.SetActive(true);
-            mChipsAllS.transform.parent.GetComponent<Text>().text = RenteZo<LocManager>.GetInstance().GetLocString(LocKey.KEY_GAME4_PROFILE_ALLMONEY_PRE);
+            mChipsAllS.transform.parent.GetComponent<Text>().text = RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_GAME4_PROFILE_ALLMONEY_PRE);
             mChipsAllS.text = u3dLogicBig2.GetCoinString(_allCoin);
         }
         else
@@ -89,7 +89,7 @@ public class Game14ProfilePage : MonoBehaviour
 
     public void Close()
     {
-        RenteZo<SoundManager>.GetInstance().Play(RenteZo<LocManager>.GetInstance().LoadAudioRes(AudioKeyValueID.BigTwo_Close));
+        RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(BigTwoSoundId.BigTwo_Close));
         GameUIHelper.CloseUI(GameUIHelper.Game14ProfileUI);
     }
 
@@ -127,7 +127,7 @@ public class Game14ProfilePage : MonoBehaviour
     }
     public void _CloseS()
     {
-        RenteZo<SoundManager>.GetInstance().Play(RenteZo<LocManager>.GetInstance().LoadAudioRes(AudioKeyValueID.BigTwo_Close));
+        RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(BigTwoSoundId.BigTwo_Close));
         GameUIHelper.CloseUI(GameUIHelper.Game14ProfileUI);
     }
 
@@ -148,7 +148,7 @@ public class Game14ProfilePage : MonoBehaviour
     /// </summary>
     private void _Close()
     {
-        RenteZo<SoundManager>.GetInstance().Play(RenteZo<LocManager>.GetInstance().LoadAudioRes(AudioKeyValueID.BigTwo_Close));
+        RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(BigTwoSoundId.BigTwo_Close));
         mRootImage.rectTransform.DOLocalMoveX(718f,0.3f).SetEase(Ease.OutQuad).OnComplete(()=>{
             GameUIHelper.CloseUI(GameUIHelper.Game14ProfileUI);
         });
@@ -172,10 +172,10 @@ public class Game14ProfilePage : MonoBehaviour
         if (member.id == RenteZo<LoginManager>.GetInstance().GetUserLogin().id)
         {
             mChipsAll.transform.parent.gameObject.SetActive(true);
-            mChipsAll.transform.parent.GetComponent<Text>().text = RenteZo<LocManager>.GetInstance().GetLocString(LocKey.KEY_GAME4_PROFILE_ALLMONEY_PRE);
+            mChipsAll.transform.parent.GetComponent<Text>().text = RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_GAME4_PROFILE_ALLMONEY_PRE);
             mChipsAll.text = u3dLogicBig2.GetCoinString(_allCoin);
             mChipsAllS.transform.parent.gameObject.SetActive(true);
-            mChipsAllS.transform.parent.GetComponent<Text>().text = RenteZo<LocManager>.GetInstance().GetLocString(LocKey.KEY_GAME4_PROFILE_ALLMONEY_PRE);
+            mChipsAllS.transform.parent.GetComponent<Text>().text = RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_GAME4_PROFILE_ALLMONEY_PRE);
             mChipsAllS.text = u3dLogicBig2.GetCoinString(_allCoin);
         }
         else

@@ -62,8 +62,8 @@ public class Game15Item : MonoBehaviour
 			// and 2 onward the big keys.
 			for (int j = 0; j < typeObj[i].options.Count - 1; j++)
 			{
-				typeObj[i].options[j].text = RenteZo<LocManager>.GetInstance().getStr((j >= 2) ? (LocKey.KEY_GAMETYPE_BIG + (j - 2)) : (LocKey.KEY_GAMETYPE_ODD + j));
-				typeObj[i].transform.Find("ImageGuess/Text").GetComponent<Text>().text = RenteZo<LocManager>.GetInstance().getStr(LocKey.KEY_GAMETYPE_GUESS);
+				typeObj[i].options[j].text = RenteZo<LocManager>.GetInstance().GetText((j >= 2) ? (LotteryTextId.KEY_GAMETYPE_BIG + (j - 2)) : (LotteryTextId.KEY_GAMETYPE_ODD + j));
+				typeObj[i].transform.Find("ImageGuess/Text").GetComponent<Text>().text = RenteZo<LocManager>.GetInstance().GetText(LotteryTextId.KEY_GAMETYPE_GUESS);
 			}
 		}
 		txtOdds.verticalOverflow = VerticalWrapMode.Overflow;

@@ -354,7 +354,7 @@ public class Game15Kombinasi : GameIDManager
     /// </summary>
     void sendBet()
     {
-        SoundManager.GetInstance().playSound(LocManager.GetInstance().GetStringByid(LocKeys.BANDERADuQ_UICLICK));
+        SoundManager.GetInstance().Play_SE(LocManager.GetInstance().GetSoundName(BanderADuQSoundId.BANDERADuQ_UICLICK));
         string betMessage = JsonUtility.ToJson(new LotteryProto.CS_SUBS_SEND_BET() {
             betLists = bets.ToArray()
         });

@@ -504,21 +504,21 @@ public class Game2Item : MonoBehaviour
         else if (numBet[3] != -1 && numBet[2] != -1 && numBet[1] == -1 && numBet[0] == -1)
         {
             //2Drear
-            strType = RenteZo<LocManager>.GetInstance().GetStringByKey(LocalizationKey.KEY_GAMETYPE_2DREAR);
+            strType = RenteZo<LocManager>.GetInstance().GetText(LotteryTextId.KEY_GAMETYPE_2DREAR);
             numType = 5;
             curDisNum = discT.disc_2d;
         }
         else if (numBet[3] == -1 && numBet[2] != -1 && numBet[1] != -1 && numBet[0] == -1)
         {
             //2Dmid
-            strType = RenteZo<LocManager>.GetInstance().GetStringByKey(LocalizationKey.KEY_GAMETYPE_2DMIDDLE);
+            strType = RenteZo<LocManager>.GetInstance().GetText(LotteryTextId.KEY_GAMETYPE_2DMIDDLE);
             numType = 4;
             curDisNum = discT.disc_2d;
         }
         else if (numBet[3] == -1 && numBet[2] == -1 && numBet[1] != -1 && numBet[0] != -1)
         {
             //2Dfront
-            strType = RenteZo<LocManager>.GetInstance().GetStringByKey(LocalizationKey.KEY_GAMETYPE_2DFRONT);
+            strType = RenteZo<LocManager>.GetInstance().GetText(LotteryTextId.KEY_GAMETYPE_2DFRONT);
             numType = 3;
             curDisNum = discT.disc_2d;
         }
@@ -1267,21 +1267,21 @@ public class Game2Item : MonoBehaviour
         else if (numBet[3] != -1 && numBet[2] != -1 && numBet[1] == -1 && numBet[0] == -1)
         {
             //2Drear->
-            strType = RenteZo<LocManager>.GetInstance().GetStringByKey(LocalizationKey.KEY_GAMETYPE_2DREAR);
+            strType = RenteZo<LocManager>.GetInstance().GetText(LotteryTextId.KEY_GAMETYPE_2DREAR);
             numType = 5;
             curDisNum = discT.disc_2d;
         }
         else if (numBet[3] == -1 && numBet[2] != -1 && numBet[1] != -1 && numBet[0] == -1)
         {
             //2Dmid->
-            strType = RenteZo<LocManager>.GetInstance().GetStringByKey(LocalizationKey.KEY_GAMETYPE_2DMIDDLE);
+            strType = RenteZo<LocManager>.GetInstance().GetText(LotteryTextId.KEY_GAMETYPE_2DMIDDLE);
             numType = 4;
             curDisNum = discT.disc_2d;
         }
         else if (numBet[3] == -1 && numBet[2] == -1 && numBet[1] != -1 && numBet[0] != -1)
         {
             //2Dfront->
-            strType = RenteZo<LocManager>.GetInstance().GetStringByKey(LocalizationKey.KEY_GAMETYPE_2DFRONT);
+            strType = RenteZo<LocManager>.GetInstance().GetText(LotteryTextId.KEY_GAMETYPE_2DFRONT);
             numType = 3;
             curDisNum = discT.disc_2d;
         }

@@ -290,8 +290,8 @@ public class Game3Combinations : GameIDManager {
         // Sorting puts equal digits next to each other. The generators rely on that when they skip
         // a repeated leading digit, so removing the sort changes which arrangements are produced.
         Array.Sort(chars);
-        LocKey ko = LocKey.KEY_NONE;
-        ko = LocKey.KEY_NONE;
+        GeneralTextId ko = GeneralTextId.KEY_NONE;
+        ko = GeneralTextId.KEY_NONE;
         illegalItem.Sort();
         // illegalItem holds the ticked toggle indices. In IllegalityCheck, 0 builds 4-digit
         // arrangements, 1 builds 3-digit ones, and 2, 3 and 4 build two-digit arrangements tagged
@@ -307,7 +307,7 @@ public class Game3Combinations : GameIDManager {
             }
             else
             {
-                ko = LocKey.KEY_GAMENAME_DONT4D;
+                ko = GeneralTextId.KEY_GAMENAME_DONT4D;
             }
         }
         else if (chars.Length == 3)
@@ -320,7 +320,7 @@ public class Game3Combinations : GameIDManager {
             else
             {
                 Debug.Log("数字错误");
-                ko = LocKey.KEY_GAMENAME_DONT3D;
+                ko = GeneralTextId.KEY_GAMENAME_DONT3D;
             }
         }
         else if (chars.Length >= 4)
@@ -329,10 +329,10 @@ public class Game3Combinations : GameIDManager {
         }
         else
         {
-            ko = LocKey.KEY_GAMENAME_DONTNumber;
+            ko = GeneralTextId.KEY_GAMENAME_DONTNumber;
         }
 
-        if (ko != LocKey.KEY_NONE)
+        if (ko != GeneralTextId.KEY_NONE)
         {
             GameObject panel = UIManager.Instance.ShowUIPage(UIManager.ENUM_UIIndex.UIIdx_ErrorMsg, false);
             if (panel != null)
@@ -340,7 +340,7 @@ public class Game3Combinations : GameIDManager {
                 UITipsPage txType = panel.GetComponent<UITipsPage>();
                 if (txType != null)
                 {
-                    string errorMsg = RenteZo<LocManager>.GetInstance().GetString(ko);
+                    string errorMsg = RenteZo<LocManager>.GetInstance().GetText(ko);
                     txType.Init(errorMsg, (float)1);
                 }
             }
@@ -964,7 +964,7 @@ public class Game3Combinations : GameIDManager {
     /// </summary>
     void SendBet()
     {
-        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(SoundKey.BANDERADuQ_UICLICK));
+        RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(BanderADuQSoundId.BANDERADuQ_UICLICK));
         // Sends every bet built by the last SendBetMsg in one message, and shows the loading page
         // until the server answers.
         var bet = JsonUtility.ToJson(new LotteryProto.CS_SUBS_SEND_BET

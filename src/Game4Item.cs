@@ -139,19 +139,19 @@ public class Game4Item : MonoBehaviour
         {
             case 0:
                 txtType.transform.Find("TYPEM").GetComponent<Text>().text =
-                    RenteZo<LocManager>.GetInstance().Language(LangConfig.KEY_GAMETYPE_FRONT);
+                    RenteZo<LocManager>.GetInstance().GetText(LotteryTextId.KEY_GAMETYPE_FRONT);
                 // Position adds to the base: front 3, middle 4, rear 5. With speace4D == 2 the
                 // base is 20, so middle gives 24 and rear 25, not 21 or 22.
                 curx3Index += 3;
                 break;
             case 1:
                 txtType.transform.Find("TYPEM").GetComponent<Text>().text =
-                    RenteZo<LocManager>.GetInstance().Language(LangConfig.KEY_GAMETYPE_MIDDLE1);
+                    RenteZo<LocManager>.GetInstance().GetText(LotteryTextId.KEY_GAMETYPE_MIDDLE1);
                 curx3Index += 4;
                 break;
             case 2:
                 txtType.transform.Find("TYPEM").GetComponent<Text>().text =
-                    RenteZo<LocManager>.GetInstance().Language(LangConfig.KEY_GAMETYPE_REAR);
+                    RenteZo<LocManager>.GetInstance().GetText(LotteryTextId.KEY_GAMETYPE_REAR);
                 curx3Index += 5;
                 break;
             // An unknown type leaves curx3Index at 0 or 20, so ShowOdds and the special-odds
@@ -340,17 +340,17 @@ public class Game4Item : MonoBehaviour
         {
             case 0:
                 txtType.transform.Find("TYPEM").GetComponent<Text>().text =
-                    RenteZo<LocManager>.GetInstance().Language(LangConfig.KEY_GAMETYPE_FRONT);
+                    RenteZo<LocManager>.GetInstance().GetText(LotteryTextId.KEY_GAMETYPE_FRONT);
                 curx3Index += 3;
                 break;
             case 1:
                 txtType.transform.Find("TYPEM").GetComponent<Text>().text =
-                    RenteZo<LocManager>.GetInstance().Language(LangConfig.KEY_GAMETYPE_MIDDLE1);
+                    RenteZo<LocManager>.GetInstance().GetText(LotteryTextId.KEY_GAMETYPE_MIDDLE1);
                 curx3Index += 4;
                 break;
             case 2:
                 txtType.transform.Find("TYPEM").GetComponent<Text>().text =
-                    RenteZo<LocManager>.GetInstance().Language(LangConfig.KEY_GAMETYPE_REAR);
+                    RenteZo<LocManager>.GetInstance().GetText(LotteryTextId.KEY_GAMETYPE_REAR);
                 curx3Index += 5;
                 break;
             default:

@@ -160,7 +160,7 @@ public partial class GameManager : RenteZo<GameManager>
                 break;
         }
 
-        string sender = LocManager.GetInstance().GetLocalizedText(global::LM_Key.KEY_NOTICE_TITLE);
+        string sender = LocManager.GetInstance().GetText(global::GeneralTextId.KEY_NOTICE_TITLE);
         string strKey = string.Empty;      
         // "0" leaves strKey empty, so only prefixStr, if given, is shown.
         if (_code  != "0")
@@ -170,7 +170,7 @@ public partial class GameManager : RenteZo<GameManager>
             // as given. For example "12" looks up key 12, while "Timeout" shows "Timeout".
             if (int.TryParse(_code, out result))
             {
-                strKey = LocManager.GetInstance().GetLocalizedText((LM_Key)result);
+                strKey = LocManager.GetInstance().GetText((GeneralTextId)result);
             }
             else
             {
@@ -303,7 +303,7 @@ public partial class GameManager : RenteZo<GameManager>
             int result = 0;
             if (int.TryParse(_code, out result))
             {
-                strKey = LocManager.GetInstance().GetLocalizedText((LM_Key)result);
+                strKey = LocManager.GetInstance().GetText((GeneralTextId)result);
             }
             else
             {

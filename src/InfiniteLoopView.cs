@@ -176,7 +176,7 @@ class InfiniteLoopView : MonoBehaviour {
 
         for (int i = 0; i < m_ItemLst.Count; i++)
         {
-            float fTempValue = Mathf.Abs(Mathf.Abs(fValue) - Mathf.Abs(fTargetValue - m_ItemLst[i].X));
+            float fTempValue = Mathf.Abs(Mathf.Abs(fValue) - Mathf.Abs(fTargetValue - m_ItemLst[i].YPosition));
             if (fTempValue < fMinValue)
             {
                 iIndex = i;
@@ -187,7 +187,7 @@ class InfiniteLoopView : MonoBehaviour {
 
         // The snap target keeps the whole turns already taken and lands the chosen item on the
         // centre, so the carousel does not spin back through earlier loops.
-        float f = (int)m_fCurHorizontalValue + (fTargetValue - m_ItemLst[iIndex].X);
+        float f = (int)m_fCurHorizontalValue + (fTargetValue - m_ItemLst[iIndex].YPosition);
 
         _preItem = _curItem;
         _curItem = m_ItemLst[iIndex];
@@ -230,10 +230,10 @@ class InfiniteLoopView : MonoBehaviour {
         // a factor of 0.2 they get 0.4, 0.2, 0, -0.2 and -0.4 for indices 4 to 0.
         for (int i = count - 1; i >= 0; i--)
         {
-            m_ItemLst[i].SetIndex(i);
-            m_ItemLst[i].SetLocalX(_fFactor * (_iCurIndex - factor));
-            m_ItemLst[i].SetHighLight(false);
-            m_ItemLst[i].Init(this);
+            m_ItemLst[i].ArrayIndex = i;
+            m_ItemLst[i].YPosition = _fFactor * (_iCurIndex - factor);
+            m_ItemLst[i].SetSelectStatus(false);
+            m_ItemLst[i].SetInfiniteLoopView(this);
             factor++;
         }
 
@@ -251,7 +251,7 @@ class InfiniteLoopView : MonoBehaviour {
 
         _curItem = m_ItemLst[m_iStartIndex];
         // This offset puts the start item at the centre point, 0.5, of the curves.
-        m_fCurHorizontalValue = 0.5f - _curItem.X;
+        m_fCurHorizontalValue = 0.5f - _curItem.YPosition;
         TweenTo(0, m_fCurHorizontalValue, false);
 
         if (m_LeftButton)
@@ -280,12 +280,12 @@ class InfiniteLoopView : MonoBehaviour {
 
         for (int i = 0; i < m_ItemLst.Count; i++)
         {
-            m_ItemLst[i].SetHighLight(false);
+            m_ItemLst[i].SetSelectStatus(false);
         }
 
         if (_curItem != null)
         {
-            _curItem.SetHighLight(true);
+            _curItem.SetSelectStatus(true);
         }
     }
 
@@ -309,7 +309,7 @@ class InfiniteLoopView : MonoBehaviour {
          // Every item is reset first, then only items whose name matches a server game type are
          // passed true.
          m_ItemLst.ForEach(delegate (InfiniteLoopViewItem a) {
-             a.SetDisable(false);
+             a.SetNewStatus(false);
              });
         
         if (RenteZo<LoginManager>.GetInstance().GetServerGameType() != null)
@@ -326,7 +326,7 @@ class InfiniteLoopView : MonoBehaviour {
 
                 if (clickItem != null)
                 {
-                    clickItem.SetDisable(true);
+                    clickItem.SetNewStatus(true);
                 }
             }
         string svrReqIndex= RenteZo<LoginManager>.GetInstance()
@@ -392,7 +392,7 @@ class InfiniteLoopView : MonoBehaviour {
         SortList();
         // SortedIndex values are never negative because SortList assigns 0 upward, so this is the
         // slot distance in the list sorted by position.
-        int iIndex = Mathf.Abs(b.SortedIndex) - Mathf.Abs(a.SortedIndex);
+        int iIndex = Mathf.Abs(b.Index) - Mathf.Abs(a.Index);
         return Mathf.Abs(iIndex);
     }
 
@@ -403,7 +403,7 @@ class InfiniteLoopView : MonoBehaviour {
 		
 		// The arrows move by Index, which is the position in the list of children rather than the
 		// on-screen order, and they wrap at both ends.
-		int nextIndex = _curItem.Index - 1;
+		int nextIndex = _curItem.ArrayIndex - 1;
 		if (nextIndex < 0) {
 			nextIndex = m_ItemLst.Count - 1;
 		}
@@ -415,7 +415,7 @@ class InfiniteLoopView : MonoBehaviour {
         if (!_bCanChangeItemStatus)
             return;
 
-        int nextIndex = _curItem.Index + 1;
+        int nextIndex = _curItem.ArrayIndex + 1;
         if (nextIndex > m_ItemLst.Count - 1)
         {
             nextIndex = 0;
@@ -490,7 +490,7 @@ class InfiniteLoopView : MonoBehaviour {
         //Record each item's sorted index
         for (int i = 0; i < m_ItemSortedLst.Count; i++)
         {
-            m_ItemSortedLst[i].SetSortIndex(i);
+            m_ItemSortedLst[i].Index = i;
         }
     }
     //Start with the value horizontalvalue
@@ -498,17 +498,17 @@ class InfiniteLoopView : MonoBehaviour {
     {
         for (int i = 0; i < m_ItemLst.Count; i++)
         {
-            float fPos = CalcItemPosition(hv, m_ItemLst[i].X);
-            float fSize = CalcItemSize(hv, m_ItemLst[i].X);
-            float fDepth = CalcItemDepth(hv, m_ItemLst[i].X);
+            float fPos = CalcItemPosition(hv, m_ItemLst[i].YPosition);
+            float fSize = CalcItemSize(hv, m_ItemLst[i].YPosition);
+            float fDepth = CalcItemDepth(hv, m_ItemLst[i].YPosition);
 
             if (m_enSliderFace == SliderFace.Horizontal)
             {
-                m_ItemLst[i].SetValue(fPos, m_fYFixedValue, fSize, fDepth, m_ItemLst.Count);
+                m_ItemLst[i].SetPosition(fPos, m_fYFixedValue, fSize, fDepth, m_ItemLst.Count);
             }
             else
             {
-                m_ItemLst[i].SetValue(m_fXFixedValue, fPos, fSize, fDepth, m_ItemLst.Count);
+                m_ItemLst[i].SetPosition(m_fXFixedValue, fPos, fSize, fDepth, m_ItemLst.Count);
             }
         }
     }
@@ -590,7 +590,7 @@ class InfiniteLoopView : MonoBehaviour {
             return;
         }
 
-        RenteZo<SoundManager>.GetInstance().PlayUI(AUDIO_UI.UI_CHECKED);
+        RenteZo<SoundManager>.GetInstance().Play_SE(CommonSound.CLICK);
 
         if (!CheckAtGaming(name))
         {
@@ -614,7 +614,7 @@ class InfiniteLoopView : MonoBehaviour {
         // game that is in progress goes through.
         if (!String.IsNullOrEmpty(RenteZo<LobbyManager>.GetInstance().GetAtGameType()) && name.CompareTo(RenteZo<LobbyManager>.GetInstance().GetAtGameType()) != 0)
         {
-            string strMsg = RenteZo<LocManager>.GetInstance().GetString(LocKey.KEY_STILL_AT_GAME);
+            string strMsg = RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_STILL_AT_GAME);
             strMsg = strMsg.Replace("{GAMENAME}", GameTypeUtil.GetLabelByGameType(RenteZo<LobbyManager>.GetInstance().GetAtGameType()));
             GameManager.ShowPluginTips(strMsg, GameManager.TipsType.enType_Box, String.Empty);
             bCanEnter = false;

@@ -54,7 +54,7 @@ internal sealed class InfiniteLoopViewForMultiline : InfiniteLoopView
             float centerValue = 0f;
             _fYAxisValueForPerGroup = new float[m_iConstraintCount];
             Vector2 sizeDelta = (base.GetComponent<RectTransform>()).sizeDelta;
-            if (m_enSliderFace == EnSliderFace.x)
+            if (m_enSliderFace == SliderFace.Horizontal)
             {
                 // Both branches divide the height, so row spacing is half a row's share of
                 // sizeDelta.y. Example: height 300 with 3 rows gives 50.
@@ -101,7 +101,7 @@ internal sealed class InfiniteLoopViewForMultiline : InfiniteLoopView
         m_ItemLst.AddRange(base.GetComponentsInChildren<InfiniteLoopViewItem>());
         if (m_ItemLst.Count > 0)
         {
-            InitItemRectSize();
+            InitServerIndex();
         }
         int count = m_ItemLst.Count;
         if (count <= 0)
@@ -155,10 +155,10 @@ internal sealed class InfiniteLoopViewForMultiline : InfiniteLoopView
         m_ItemSortedLst = new System.Collections.Generic.List<InfiniteLoopViewItem>(m_ItemLst.ToArray());
         // Divides by the row count because a column of several items takes only one interval along
         // the scroll axis.
-        _fTotalHorizontalWIdth = ((m_enSliderFace == EnSliderFace.x) ? (m_fXIntervalWidth * (float)count) : (m_fYIntervalWidth * (float)count)) / (float)m_iConstraintCount;
+        _fTotalHorizontalWIdth = ((m_enSliderFace == SliderFace.Horizontal) ? (m_fXIntervalWidth * (float)count) : (m_fYIntervalWidth * (float)count)) / (float)m_iConstraintCount;
         _curItem = m_ItemLst[m_iStartIndex];
         m_fCurHorizontalValue = 0.5f - _curItem.YPosition;
-        SetHorizontalPosition(0f, m_fCurHorizontalValue, false);
+        TweenTo(0f, m_fCurHorizontalValue, false);
         // When every item fits in a single column there is nowhere to scroll, so the arrows are
         // hidden and get no listeners.
         if (m_ItemLst.Count <= m_iConstraintCount)
@@ -176,17 +176,17 @@ internal sealed class InfiniteLoopViewForMultiline : InfiniteLoopView
         {
             if ((bool)m_LeftButton)
             {
-                m_LeftButton.onClick.AddListener(E_OnLeftClick);
+                m_LeftButton.onClick.AddListener(OnLeftBtnClick);
             }
             if ((bool)m_RightButton)
             {
-                m_RightButton.onClick.AddListener(E_OnRightClick);
+                m_RightButton.onClick.AddListener(OnRightBtnClick);
             }
         }
-        UpdateSiblingIndex();
+        SortList();
     }
 
-    protected override void E_OnLeftClick()
+    protected override void OnLeftBtnClick()
     {
         if (!_bCanChangeItemStatus)
         {
@@ -197,7 +197,7 @@ internal sealed class InfiniteLoopViewForMultiline : InfiniteLoopView
         {
             return;
         }
-        ChangeItemStatus(m_ItemLst[index]);
+        OnItemClick(m_ItemLst[index]);
     }
 
     /// <summary>
@@ -209,16 +209,16 @@ internal sealed class InfiniteLoopViewForMultiline : InfiniteLoopView
         return _fYAxisValueForPerGroup[index % m_iConstraintCount];
     }
     
-    internal override void HorizontalDragEnd()
+    internal override void GetNearestItem()
     {
         if (!_bCanDrag)
         {
             return;
         }
-        base.HorizontalDragEnd();
+        base.GetNearestItem();
     }
 
-    protected override void E_OnRightClick()
+    protected override void OnRightBtnClick()
     {
         if (!_bCanChangeItemStatus)
         {
@@ -229,28 +229,28 @@ internal sealed class InfiniteLoopViewForMultiline : InfiniteLoopView
         {
             return;
         }
-        ChangeItemStatus(m_ItemLst[index]);
+        OnItemClick(m_ItemLst[index]);
     }
 
     /// <summary>
     /// Scroll position, scale and alpha come from the item's YPosition, but the cross-axis offset
     /// comes from its row.
     /// </summary>
-    internal override void HorizontalDrag(float deltaValue)
+    internal override void SetValue(float deltaValue)
     {
         if (m_iConstraintCount == 1)
         {
-            base.HorizontalDrag(deltaValue);
+            base.SetValue(deltaValue);
             return;
         }
 
         for (int i = 0; i < m_ItemLst.Count; i++)
         {
-            float horizontal = this.GetHorizontalValue(deltaValue, m_ItemLst[i].YPosition);
+            float horizontal = this.CalcItemPosition(deltaValue, m_ItemLst[i].YPosition);
             float yAxisValueByItemIndex = this.GetYAxisValueByItemIndex(i);
-            float scale = this.SetScale(deltaValue, m_ItemLst[i].YPosition);
-            float alpha = this.SetAlpha(deltaValue, m_ItemLst[i].YPosition);
-            if (m_enSliderFace == EnSliderFace.x)
+            float scale = this.CalcItemSize(deltaValue, m_ItemLst[i].YPosition);
+            float alpha = this.CalcItemDepth(deltaValue, m_ItemLst[i].YPosition);
+            if (m_enSliderFace == SliderFace.Horizontal)
             {
                 m_ItemLst[i].SetPosition(horizontal, yAxisValueByItemIndex, scale, alpha, m_ItemLst.Count);
             }
@@ -283,7 +283,7 @@ internal sealed class InfiniteLoopViewForMultiline : InfiniteLoopView
 
     private int CompareItemPosition(InfiniteLoopViewItem left, InfiniteLoopViewItem right)
     {
-        if (m_enSliderFace == EnSliderFace.x)
+        if (m_enSliderFace == SliderFace.Horizontal)
         {
             Vector3 localPosition = left.transform.localPosition;
             return localPosition.x.CompareTo(right.transform.localPosition.x);
@@ -296,14 +296,14 @@ internal sealed class InfiniteLoopViewForMultiline : InfiniteLoopView
     /// Sorting by on-screen position and numbering ties alike gives every item in one column the
     /// same Index, which MoveCurItem and ChangeItemStatus compare.
     /// </summary>
-    protected override void UpdateSiblingIndex()
+    protected override void SortList()
     {
         if (m_iConstraintCount == 1)
         {
-            base.UpdateSiblingIndex();
+            base.SortList();
             return;
         }
-        if (m_enSliderFace == EnSliderFace.x)
+        if (m_enSliderFace == SliderFace.Horizontal)
         {
             m_ItemSortedLst.Sort(CompareItemPosition);
         }
@@ -322,13 +322,13 @@ internal sealed class InfiniteLoopViewForMultiline : InfiniteLoopView
         }
     }
 
-    internal override void HorizontalDragWithVelocity(Vector2 velocity)
+    internal override void SetDragValue(Vector2 velocity)
     {
         if (!_bCanDrag)
         {
             return;
         }
-        base.HorizontalDragWithVelocity(velocity);
+        base.SetDragValue(velocity);
     }
 
     /// <summary>
@@ -363,20 +363,20 @@ internal sealed class InfiniteLoopViewForMultiline : InfiniteLoopView
         return index;
     }
 
-    internal override void ChangeItemStatus(InfiniteLoopViewItem item)
+    internal override void OnItemClick(InfiniteLoopViewItem item)
     {
         // With dragging off, or with m_bIsClickForOpen set, a tap opens the item at once and
         // clears the tween flag.
         if (!_bCanDrag)
         {
             m_bIsTweenNow = false;
-            PlayBtnOpenOrClose(item.gameObject.name);
+            LobbyItemClick(item.gameObject.name);
             return;
         }
         if (m_bIsClickForOpen)
         {
             m_bIsTweenNow = false;
-            PlayBtnOpenOrClose(item.gameObject.name);
+            LobbyItemClick(item.gameObject.name);
             return;
         }
         if (!_bCanChangeItemStatus)
@@ -389,20 +389,20 @@ internal sealed class InfiniteLoopViewForMultiline : InfiniteLoopView
         {
             if (!m_bIsTweenNow)
             {
-                PlayBtnOpenOrClose(item.gameObject.name);
+                LobbyItemClick(item.gameObject.name);
             }
             return;
         }
-        base.ChangeItemStatus(item);
+        base.OnItemClick(item);
     }
 
-    protected override int GetOderType(InfiniteLoopViewItem a, InfiniteLoopViewItem b)
+    protected override int CalcNextStep(InfiniteLoopViewItem a, InfiniteLoopViewItem b)
     {
         if (m_iConstraintCount == 1)
         {
-            return base.GetOderType(a, b);
+            return base.CalcNextStep(a, b);
         }
         // Doubled only in multi-row mode.
-        return base.GetOderType(a, b) * 2;
+        return base.CalcNextStep(a, b) * 2;
     }
 }

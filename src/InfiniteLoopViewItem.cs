@@ -57,7 +57,7 @@ internal sealed class InfiniteLoopViewItem : MonoBehaviour, IBeginDragHandler, I
     {
         if (_infiniteLoopView != null)
         {
-            _infiniteLoopView.HorizontalDragWithVelocity(eventData.delta);
+            _infiniteLoopView.SetDragValue(eventData.delta);
         }
     }
 
@@ -78,7 +78,7 @@ internal sealed class InfiniteLoopViewItem : MonoBehaviour, IBeginDragHandler, I
         {
             return;
         }
-        _infiniteLoopView.ChangeItemStatus(this);
+        _infiniteLoopView.OnItemClick(this);
     }
 
     internal void SetNewStatus(bool isNew)
@@ -124,7 +124,7 @@ internal sealed class InfiniteLoopViewItem : MonoBehaviour, IBeginDragHandler, I
     {
         if (Time.time - _fStartDragTime > _TOTAL_DRAG_VALID_TIME_ && _infiniteLoopView != null)
         {
-            _infiniteLoopView.HorizontalDragEnd();
+            _infiniteLoopView.GetNearestItem();
         }
         // Resetting to -1 lets the next click count as a tap.
         _fStartDragTime = -1f;

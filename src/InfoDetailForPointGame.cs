@@ -53,7 +53,7 @@ public class InfoDetailForPointGame : MonoBehaviour
             mChipsAll.gameObject.SetActive(true);
             // Balance shown is the local player's coin minus the chips brought to the table, e.g.
             // 5000 coin with 1200 jetton shows 3800.
-            mChipsAll.text = RenteZo<LocManager>.GetInstance().GetString(LocKey.KEY_GAME4_PROFILE_ALLMONEY_PRE) + ULocalizationService.GetFormatedNumber((RenteZo<LoginManager>.GetInstance().GetLocalPlayer().coin - player.jetton));
+            mChipsAll.text = RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_GAME4_PROFILE_ALLMONEY_PRE) + ULocalizationService.GetFormatedNumber((RenteZo<LoginManager>.GetInstance().GetLocalPlayer().coin - player.jetton));
         }
         else
         {
@@ -157,7 +157,7 @@ public class InfoDetailForPointGame : MonoBehaviour
     /// </summary>
     void OnCloseSelf()
     {
-        RenteZo<SoundManager>.GetInstance().PlayEffect(ResourceManagerCS.g_CommonTapSound);
+        RenteZo<SoundManager>.GetInstance().Play_SE(ResourceManagerCS.g_CommonTapSound);
         CloseSelf();
     }
 
@@ -181,7 +181,7 @@ public class InfoDetailForPointGame : MonoBehaviour
         if (playerInfo.id == RenteZo<LoginManager>.GetInstance().GetLocalPlayer().id)
         {
             mChipsAll.gameObject.SetActive(true);
-            mChipsAll.text = RenteZo<LocManager>.GetInstance().GetString(LocKey.KEY_GAME4_PROFILE_ALLMONEY_PRE) + ULocalizationService.GetFormatedNumber((RenteZo<LoginManager>.GetInstance().GetLocalPlayer().coin - playerInfo.jetton));
+            mChipsAll.text = RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_GAME4_PROFILE_ALLMONEY_PRE) + ULocalizationService.GetFormatedNumber((RenteZo<LoginManager>.GetInstance().GetLocalPlayer().coin - playerInfo.jetton));
         }
         else
         {
@@ -262,7 +262,7 @@ public class InfoDetailForPointGame : MonoBehaviour
 
     void OnCloseSelfClick()
     {
-        RenteZo<SoundManager>.GetInstance().PlayEffect(ResourceManagerCS.g_CommonTapSound);
+        RenteZo<SoundManager>.GetInstance().Play_SE(ResourceManagerCS.g_CommonTapSound);
         CloseSelf();
     }
 

@@ -25,7 +25,7 @@ public class LocManager : RenteZo<LocManager>
     /// </summary>
     private Dictionary<string, LocManagerBase> mLocManagerMap = new Dictionary<string, LocManagerBase>();
 
-    internal string GetSoundName(GameCatalog.GameName gameName, int id)
+    internal string GetSoundName(GameDefine.GameEnum gameName, int id)
     {
         // Takes the first registered provider whose GetGameName matches. If two providers report
         // the same game, which one answers depends on dictionary enumeration order.
@@ -194,139 +194,139 @@ public class LocManager : RenteZo<LocManager>
     {
         // The Localization table is loaded first but only read at the end of this method, where it
         // fills mLocalizationContentMap.
-        RenteZo<GameRes>.GetInstance().tg<Localization, LocalizationItem>("Localization", false, false);
-        RenteZo<GameRes>.GetInstance().tg<Language, LanguageItem>("language", false, false);
-        mLanguageTable = RenteZo<GameRes>.GetInstance().th<LanguageItem>();
+        RenteZo<GameRes>.GetInstance().LoadStaticSettingData<Localization, LocalizationItem>("Localization", false, false);
+        RenteZo<GameRes>.GetInstance().LoadStaticSettingData<Language, LanguageItem>("language", false, false);
+        mLanguageTable = RenteZo<GameRes>.GetInstance().GetStaticSettingDatas<LanguageItem>();
 
-        RenteZo<GameRes>.GetInstance().tg<Language_Domino, Language_DominoItem>("language_domino", false, false);
-        mLanguageTable_1_Domino = RenteZo<GameRes>.GetInstance().th<Language_DominoItem>();
+        RenteZo<GameRes>.GetInstance().LoadStaticSettingData<Language_Domino, Language_DominoItem>("language_domino", false, false);
+        mLanguageTable_1_Domino = RenteZo<GameRes>.GetInstance().GetStaticSettingDatas<Language_DominoItem>();
 
-        RenteZo<GameRes>.GetInstance().tg<DominoSound, DominoSoundItem>("Domino99Sound", false, false);
-        mSoundInfoTable_1_Domino = RenteZo<GameRes>.GetInstance().th<DominoSoundItem>();
+        RenteZo<GameRes>.GetInstance().LoadStaticSettingData<DominoSound, DominoSoundItem>("Domino99Sound", false, false);
+        mSoundInfoTable_1_Domino = RenteZo<GameRes>.GetInstance().GetStaticSettingDatas<DominoSoundItem>();
 
-        RenteZo<GameRes>.GetInstance().tg<Language_7Poker, Language_7PokerItem>("language_7poker", false, false);
-        mLanguageTable_2_7p = RenteZo<GameRes>.GetInstance().th<Language_7PokerItem>();
+        RenteZo<GameRes>.GetInstance().LoadStaticSettingData<Language_7Poker, Language_7PokerItem>("language_7poker", false, false);
+        mLanguageTable_2_7p = RenteZo<GameRes>.GetInstance().GetStaticSettingDatas<Language_7PokerItem>();
 
-        RenteZo<GameRes>.GetInstance().tg<Sound_SevenPoker, Sound_SevenPokerItem>("7pokerSound", false, false);
-        mSoundInfoTable_2_7p = RenteZo<GameRes>.GetInstance().th<Sound_SevenPokerItem>();
+        RenteZo<GameRes>.GetInstance().LoadStaticSettingData<Sound_SevenPoker, Sound_SevenPokerItem>("7pokerSound", false, false);
+        mSoundInfoTable_2_7p = RenteZo<GameRes>.GetInstance().GetStaticSettingDatas<Sound_SevenPokerItem>();
 
-        RenteZo<GameRes>.GetInstance().tg<Language_CasinoRoulette, Language_CasinoRouletteItem>("Language_casinoroulette", false, false);
-        mLanguageTable_3_Roulette = RenteZo<GameRes>.GetInstance().th<Language_CasinoRouletteItem>();
+        RenteZo<GameRes>.GetInstance().LoadStaticSettingData<Language_CasinoRoulette, Language_CasinoRouletteItem>("Language_casinoroulette", false, false);
+        mLanguageTable_3_Roulette = RenteZo<GameRes>.GetInstance().GetStaticSettingDatas<Language_CasinoRouletteItem>();
 
-        RenteZo<GameRes>.GetInstance().tg<Sound_Roulette, Sound_RouletteItem>("RouletteSound", false, false);
-        mSoundInfoTable_3_Roulette = RenteZo<GameRes>.GetInstance().th<Sound_RouletteItem>();
+        RenteZo<GameRes>.GetInstance().LoadStaticSettingData<Sound_Roulette, Sound_RouletteItem>("RouletteSound", false, false);
+        mSoundInfoTable_3_Roulette = RenteZo<GameRes>.GetInstance().GetStaticSettingDatas<Sound_RouletteItem>();
 
-        RenteZo<GameRes>.GetInstance().tg<Language_OGLOK, Language_OGLOKItem>("Language_oglok", false, false);
-        mLanguageTable_4_Oglok = RenteZo<GameRes>.GetInstance().th<Language_OGLOKItem>();
+        RenteZo<GameRes>.GetInstance().LoadStaticSettingData<Language_OGLOK, Language_OGLOKItem>("Language_oglok", false, false);
+        mLanguageTable_4_Oglok = RenteZo<GameRes>.GetInstance().GetStaticSettingDatas<Language_OGLOKItem>();
 
-        RenteZo<GameRes>.GetInstance().tg<Sound_OGLOK, Sound_OGLOKItem>("OGLOKSound", false, false);
-        mSoundInfoTable_4_Oglok = RenteZo<GameRes>.GetInstance().th<Sound_OGLOKItem>();
+        RenteZo<GameRes>.GetInstance().LoadStaticSettingData<Sound_OGLOK, Sound_OGLOKItem>("OGLOKSound", false, false);
+        mSoundInfoTable_4_Oglok = RenteZo<GameRes>.GetInstance().GetStaticSettingDatas<Sound_OGLOKItem>();
 
-        RenteZo<GameRes>.GetInstance().tg<Language_SICBO, Language_SICBOItem>("Language_sicbo", false, false);
-        mLanguageTable_5_Sicbo = RenteZo<GameRes>.GetInstance().th<Language_SICBOItem>();
+        RenteZo<GameRes>.GetInstance().LoadStaticSettingData<Language_SICBO, Language_SICBOItem>("Language_sicbo", false, false);
+        mLanguageTable_5_Sicbo = RenteZo<GameRes>.GetInstance().GetStaticSettingDatas<Language_SICBOItem>();
 
-        RenteZo<GameRes>.GetInstance().tg<Sound_SICBO, Sound_SICBOItem>("SICBOSound", false, false);
-        mSoundInfoTable_5_Sicbo = RenteZo<GameRes>.GetInstance().th<Sound_SICBOItem>();
+        RenteZo<GameRes>.GetInstance().LoadStaticSettingData<Sound_SICBO, Sound_SICBOItem>("SICBOSound", false, false);
+        mSoundInfoTable_5_Sicbo = RenteZo<GameRes>.GetInstance().GetStaticSettingDatas<Sound_SICBOItem>();
 
-        RenteZo<GameRes>.GetInstance().tg<Language_BanderDaDu, Language_BanderDaDuItem>("Language_BanderDaDu", false, false);
-        mLanguageTable_6_BanderDaDu = RenteZo<GameRes>.GetInstance().th<Language_BanderDaDuItem>();
+        RenteZo<GameRes>.GetInstance().LoadStaticSettingData<Language_BanderDaDu, Language_BanderDaDuItem>("Language_BanderDaDu", false, false);
+        mLanguageTable_6_BanderDaDu = RenteZo<GameRes>.GetInstance().GetStaticSettingDatas<Language_BanderDaDuItem>();
 
-        RenteZo<GameRes>.GetInstance().tg<Sound_BanderDaDu, Sound_BanderDaDuItem>("BanderDaDuSound", false, false);
-        mSoundInfoTable_6_BanderDaDu = RenteZo<GameRes>.GetInstance().th<Sound_BanderDaDuItem>();
+        RenteZo<GameRes>.GetInstance().LoadStaticSettingData<Sound_BanderDaDu, Sound_BanderDaDuItem>("BanderDaDuSound", false, false);
+        mSoundInfoTable_6_BanderDaDu = RenteZo<GameRes>.GetInstance().GetStaticSettingDatas<Sound_BanderDaDuItem>();
 
-        RenteZo<GameRes>.GetInstance().tg<Language_BanderQ, Language_BanderQItem>("Language_BanderQ", false, false);
-        mLanguageTable_7_BanderQ = RenteZo<GameRes>.GetInstance().th<Language_BanderQItem>();
+        RenteZo<GameRes>.GetInstance().LoadStaticSettingData<Language_BanderQ, Language_BanderQItem>("Language_BanderQ", false, false);
+        mLanguageTable_7_BanderQ = RenteZo<GameRes>.GetInstance().GetStaticSettingDatas<Language_BanderQItem>();
 
-        RenteZo<GameRes>.GetInstance().tg<Sound_BanderQ, Sound_BanderQItem>("BanderQSound", false, false);
-        mSoundInfoTable_7_BanderQ = RenteZo<GameRes>.GetInstance().th<Sound_BanderQItem>();
+        RenteZo<GameRes>.GetInstance().LoadStaticSettingData<Sound_BanderQ, Sound_BanderQItem>("BanderQSound", false, false);
+        mSoundInfoTable_7_BanderQ = RenteZo<GameRes>.GetInstance().GetStaticSettingDatas<Sound_BanderQItem>();
 
-        RenteZo<GameRes>.GetInstance().tg<Language_BanderADuQ, Language_BanderADuQItem>("Language_BanderADuQ", false, false);
-        mLanguageTable_8_BanderADuQ = RenteZo<GameRes>.GetInstance().th<Language_BanderADuQItem>();
+        RenteZo<GameRes>.GetInstance().LoadStaticSettingData<Language_BanderADuQ, Language_BanderADuQItem>("Language_BanderADuQ", false, false);
+        mLanguageTable_8_BanderADuQ = RenteZo<GameRes>.GetInstance().GetStaticSettingDatas<Language_BanderADuQItem>();
 
-        RenteZo<GameRes>.GetInstance().tg<Sound_BanderADuQ, Sound_BanderADuQItem>("BanderADuQSound", false, false);
-        mSoundInfoTable_8_BanderADuQ = RenteZo<GameRes>.GetInstance().th<Sound_BanderADuQItem>();
+        RenteZo<GameRes>.GetInstance().LoadStaticSettingData<Sound_BanderADuQ, Sound_BanderADuQItem>("BanderADuQSound", false, false);
+        mSoundInfoTable_8_BanderADuQ = RenteZo<GameRes>.GetInstance().GetStaticSettingDatas<Sound_BanderADuQItem>();
 
-        RenteZo<GameRes>.GetInstance().tg<Language_BanderSK, Language_BanderSKItem>("Language_BanderSK", false, false);
-        mLanguageTable_9_BanderSK = RenteZo<GameRes>.GetInstance().th<Language_BanderSKItem>();
+        RenteZo<GameRes>.GetInstance().LoadStaticSettingData<Language_BanderSK, Language_BanderSKItem>("Language_BanderSK", false, false);
+        mLanguageTable_9_BanderSK = RenteZo<GameRes>.GetInstance().GetStaticSettingDatas<Language_BanderSKItem>();
 
-        RenteZo<GameRes>.GetInstance().tg<Sound_BanderSK, Sound_BanderSKItem>("BanderSKSound", false, false);
-        mSoundInfoTable_9_BanderSK = RenteZo<GameRes>.GetInstance().th<Sound_BanderSKItem>();
+        RenteZo<GameRes>.GetInstance().LoadStaticSettingData<Sound_BanderSK, Sound_BanderSKItem>("BanderSKSound", false, false);
+        mSoundInfoTable_9_BanderSK = RenteZo<GameRes>.GetInstance().GetStaticSettingDatas<Sound_BanderSKItem>();
 
-        RenteZo<GameRes>.GetInstance().tg<Language_Big2, Language_Big2Item>("Language_Big2", false, false);
-        mLanguageTable_10_Big2 = RenteZo<GameRes>.GetInstance().th<Language_Big2Item>();
+        RenteZo<GameRes>.GetInstance().LoadStaticSettingData<Language_Big2, Language_Big2Item>("Language_Big2", false, false);
+        mLanguageTable_10_Big2 = RenteZo<GameRes>.GetInstance().GetStaticSettingDatas<Language_Big2Item>();
 
-        RenteZo<GameRes>.GetInstance().tg<Sound_BigTwo, Sound_BigTwoItem>("BigTwoSound", false, false);
-        mSoundInfoTable_10_Big2 = RenteZo<GameRes>.GetInstance().th<Sound_BigTwoItem>();
+        RenteZo<GameRes>.GetInstance().LoadStaticSettingData<Sound_BigTwo, Sound_BigTwoItem>("BigTwoSound", false, false);
+        mSoundInfoTable_10_Big2 = RenteZo<GameRes>.GetInstance().GetStaticSettingDatas<Sound_BigTwoItem>();
 
-        RenteZo<GameRes>.GetInstance().tg<Dragon_Symbol, Dragon_SymbolItem>("DragonSymbols", false, false);
-        mSymbolsTable = RenteZo<GameRes>.GetInstance().th<Dragon_SymbolItem>();
+        RenteZo<GameRes>.GetInstance().LoadStaticSettingData<Dragon_Symbol, Dragon_SymbolItem>("DragonSymbols", false, false);
+        mSymbolsTable = RenteZo<GameRes>.GetInstance().GetStaticSettingDatas<Dragon_SymbolItem>();
 
-        RenteZo<GameRes>.GetInstance().tg<Dragon_ReelProbability, Dragon_ReelProbabilityItem>("DragonReelProbability", false, false);
-        mProbabilityTable = RenteZo<GameRes>.GetInstance().th<Dragon_ReelProbabilityItem>();
+        RenteZo<GameRes>.GetInstance().LoadStaticSettingData<Dragon_ReelProbability, Dragon_ReelProbabilityItem>("DragonReelProbability", false, false);
+        mProbabilityTable = RenteZo<GameRes>.GetInstance().GetStaticSettingDatas<Dragon_ReelProbabilityItem>();
 
-        RenteZo<GameRes>.GetInstance().tg<Dragon_SymbolPool, Dragon_SymbolPoolItem>("DragonSymbolPool", false, false);
-        mSymbolPoolTable = RenteZo<GameRes>.GetInstance().th<Dragon_SymbolPoolItem>();
+        RenteZo<GameRes>.GetInstance().LoadStaticSettingData<Dragon_SymbolPool, Dragon_SymbolPoolItem>("DragonSymbolPool", false, false);
+        mSymbolPoolTable = RenteZo<GameRes>.GetInstance().GetStaticSettingDatas<Dragon_SymbolPoolItem>();
 
-        RenteZo<GameRes>.GetInstance().tg<Sound_FiveDragon, Sound_FiveDragonItem>("5DragonSound", false, false);
-        mSoundInfoTable_FiveDragons = RenteZo<GameRes>.GetInstance().th<Sound_FiveDragonItem>();
+        RenteZo<GameRes>.GetInstance().LoadStaticSettingData<Sound_FiveDragon, Sound_FiveDragonItem>("5DragonSound", false, false);
+        mSoundInfoTable_FiveDragons = RenteZo<GameRes>.GetInstance().GetStaticSettingDatas<Sound_FiveDragonItem>();
 
-        RenteZo<GameRes>.GetInstance().tg<Language_FIVEDRAGON, Language_FIVEDRAGONItem>("Language_fivedragon", false, false);
-        mLanguageTable_FiveDragons = RenteZo<GameRes>.GetInstance().th<Language_FIVEDRAGONItem>();
+        RenteZo<GameRes>.GetInstance().LoadStaticSettingData<Language_FIVEDRAGON, Language_FIVEDRAGONItem>("Language_fivedragon", false, false);
+        mLanguageTable_FiveDragons = RenteZo<GameRes>.GetInstance().GetStaticSettingDatas<Language_FIVEDRAGONItem>();
 
-        RenteZo<GameRes>.GetInstance().tg<Cashcove_Symbol, Cashcove_SymbolItem>("CashCoveSymbols", false, false);
-        mSymbolsTable_CC = RenteZo<GameRes>.GetInstance().th<Cashcove_SymbolItem>();
+        RenteZo<GameRes>.GetInstance().LoadStaticSettingData<Cashcove_Symbol, Cashcove_SymbolItem>("CashCoveSymbols", false, false);
+        mSymbolsTable_CC = RenteZo<GameRes>.GetInstance().GetStaticSettingDatas<Cashcove_SymbolItem>();
 
-        RenteZo<GameRes>.GetInstance().tg<CashCove_ReelProbability, CashCove_ReelProbabilityItem>("CashCoveReelProbability", false, false);
-        mProbabilityTable_CC = RenteZo<GameRes>.GetInstance().th<CashCove_ReelProbabilityItem>();
+        RenteZo<GameRes>.GetInstance().LoadStaticSettingData<CashCove_ReelProbability, CashCove_ReelProbabilityItem>("CashCoveReelProbability", false, false);
+        mProbabilityTable_CC = RenteZo<GameRes>.GetInstance().GetStaticSettingDatas<CashCove_ReelProbabilityItem>();
 
-        RenteZo<GameRes>.GetInstance().tg<CashCove_SymbolPool, CashCove_SymbolPoolItem>("CashCoveSymbolPool", false, false);
-        mSymbolPoolTable_CC = RenteZo<GameRes>.GetInstance().th<CashCove_SymbolPoolItem>();
+        RenteZo<GameRes>.GetInstance().LoadStaticSettingData<CashCove_SymbolPool, CashCove_SymbolPoolItem>("CashCoveSymbolPool", false, false);
+        mSymbolPoolTable_CC = RenteZo<GameRes>.GetInstance().GetStaticSettingDatas<CashCove_SymbolPoolItem>();
 
-        RenteZo<GameRes>.GetInstance().tg<Language_CASHCOVE, Language_CASHCOVEItem>("Language_cashcove", false, false);
-        mLanguageTable_CC = RenteZo<GameRes>.GetInstance().th<Language_CASHCOVEItem>();
+        RenteZo<GameRes>.GetInstance().LoadStaticSettingData<Language_CASHCOVE, Language_CASHCOVEItem>("Language_cashcove", false, false);
+        mLanguageTable_CC = RenteZo<GameRes>.GetInstance().GetStaticSettingDatas<Language_CASHCOVEItem>();
 
-        RenteZo<GameRes>.GetInstance().tg<Sound_CashCove, Sound_CashCoveItem>("CashCoveSound", false, false);
-        mSoundInfoTable_CashCove = RenteZo<GameRes>.GetInstance().th<Sound_CashCoveItem>();
+        RenteZo<GameRes>.GetInstance().LoadStaticSettingData<Sound_CashCove, Sound_CashCoveItem>("CashCoveSound", false, false);
+        mSoundInfoTable_CashCove = RenteZo<GameRes>.GetInstance().GetStaticSettingDatas<Sound_CashCoveItem>();
 
-        RenteZo<GameRes>.GetInstance().tg<Language_SDDELUXE, Language_SDDELUXEItem>("Language_sddeluxe", false, false);
-        mLanguageTable_SDDeluxes = RenteZo<GameRes>.GetInstance().th<Language_SDDELUXEItem>();
+        RenteZo<GameRes>.GetInstance().LoadStaticSettingData<Language_SDDELUXE, Language_SDDELUXEItem>("Language_sddeluxe", false, false);
+        mLanguageTable_SDDeluxes = RenteZo<GameRes>.GetInstance().GetStaticSettingDatas<Language_SDDELUXEItem>();
 
-        RenteZo<GameRes>.GetInstance().tg<Sound_SDDeluxe, Sound_SDDeluxeItem>("SDDeluxeSound", false, false);
-        mSoundInfoTable_SDDeluxes = RenteZo<GameRes>.GetInstance().th<Sound_SDDeluxeItem>();
+        RenteZo<GameRes>.GetInstance().LoadStaticSettingData<Sound_SDDeluxe, Sound_SDDeluxeItem>("SDDeluxeSound", false, false);
+        mSoundInfoTable_SDDeluxes = RenteZo<GameRes>.GetInstance().GetStaticSettingDatas<Sound_SDDeluxeItem>();
 
-        RenteZo<GameRes>.GetInstance().tg<Language_SUPERDRAGON, Language_SUPERDRAGONItem>("Language_superdragon", false, false);
-        mLanguageTable_SuperDragons = RenteZo<GameRes>.GetInstance().th<Language_SUPERDRAGONItem>();
+        RenteZo<GameRes>.GetInstance().LoadStaticSettingData<Language_SUPERDRAGON, Language_SUPERDRAGONItem>("Language_superdragon", false, false);
+        mLanguageTable_SuperDragons = RenteZo<GameRes>.GetInstance().GetStaticSettingDatas<Language_SUPERDRAGONItem>();
 
-        RenteZo<GameRes>.GetInstance().tg<Sound_SuperDragon, Sound_SuperDragonItem>("SuperDragonSound", false, false);
-        mSoundInfoTable_SuperDragons = RenteZo<GameRes>.GetInstance().th<Sound_SuperDragonItem>();
+        RenteZo<GameRes>.GetInstance().LoadStaticSettingData<Sound_SuperDragon, Sound_SuperDragonItem>("SuperDragonSound", false, false);
+        mSoundInfoTable_SuperDragons = RenteZo<GameRes>.GetInstance().GetStaticSettingDatas<Sound_SuperDragonItem>();
 
-        RenteZo<GameRes>.GetInstance().tg<Sound_BirdsParty, Sound_BirdsPartyItem>("BirdsPartySound", false, false);
-        mSoundInfoTable_BirdsParty = RenteZo<GameRes>.GetInstance().th<Sound_BirdsPartyItem>();
+        RenteZo<GameRes>.GetInstance().LoadStaticSettingData<Sound_BirdsParty, Sound_BirdsPartyItem>("BirdsPartySound", false, false);
+        mSoundInfoTable_BirdsParty = RenteZo<GameRes>.GetInstance().GetStaticSettingDatas<Sound_BirdsPartyItem>();
 
-        RenteZo<GameRes>.GetInstance().tg<Language_BirdsParty, Language_BirdsPartyItem>("Language_birdsparty", false, false);
-        mLanguageTable_BirdsParty = RenteZo<GameRes>.GetInstance().th<Language_BirdsPartyItem>();
+        RenteZo<GameRes>.GetInstance().LoadStaticSettingData<Language_BirdsParty, Language_BirdsPartyItem>("Language_birdsparty", false, false);
+        mLanguageTable_BirdsParty = RenteZo<GameRes>.GetInstance().GetStaticSettingDatas<Language_BirdsPartyItem>();
 
-        RenteZo<GameRes>.GetInstance().tg<Sound_FivePoker, Sound_FivePokerItem>("5pokerSound", false, false);
-        mSoundInfoTable_11_5p = RenteZo<GameRes>.GetInstance().th<Sound_FivePokerItem>();
+        RenteZo<GameRes>.GetInstance().LoadStaticSettingData<Sound_FivePoker, Sound_FivePokerItem>("5pokerSound", false, false);
+        mSoundInfoTable_11_5p = RenteZo<GameRes>.GetInstance().GetStaticSettingDatas<Sound_FivePokerItem>();
 
-        RenteZo<GameRes>.GetInstance().tg<Language_5Poker, Language_5PokerItem>("Language_5Poker", false, false);
-        mLanguageTable_11_5p = RenteZo<GameRes>.GetInstance().th<Language_5PokerItem>();
+        RenteZo<GameRes>.GetInstance().LoadStaticSettingData<Language_5Poker, Language_5PokerItem>("Language_5Poker", false, false);
+        mLanguageTable_11_5p = RenteZo<GameRes>.GetInstance().GetStaticSettingDatas<Language_5PokerItem>();
 
-        RenteZo<GameRes>.GetInstance().tg<Language_Lottery, Language_LotteryItem>("Language_Lottery", false, false);
-        mLanguageTable_12_Lottery = RenteZo<GameRes>.GetInstance().th<Language_LotteryItem>();
+        RenteZo<GameRes>.GetInstance().LoadStaticSettingData<Language_Lottery, Language_LotteryItem>("Language_Lottery", false, false);
+        mLanguageTable_12_Lottery = RenteZo<GameRes>.GetInstance().GetStaticSettingDatas<Language_LotteryItem>();
 
-        RenteZo<GameRes>.GetInstance().tg<Sound_Lottery, Sound_LotteryItem>("LotterySound", false, false);
-        mSoundInfoTable_12_Lottery = RenteZo<GameRes>.GetInstance().th<Sound_LotteryItem>();
+        RenteZo<GameRes>.GetInstance().LoadStaticSettingData<Sound_Lottery, Sound_LotteryItem>("LotterySound", false, false);
+        mSoundInfoTable_12_Lottery = RenteZo<GameRes>.GetInstance().GetStaticSettingDatas<Sound_LotteryItem>();
 
-        RenteZo<GameRes>.GetInstance().tg<NostrumGems_ReelProbability, NostrumGems_ReelProbabilityItem>("NostrumGemsProbability", false, false);
-        mProbabilityTable_NostrumGems = RenteZo<GameRes>.GetInstance().th<NostrumGems_ReelProbabilityItem>();
+        RenteZo<GameRes>.GetInstance().LoadStaticSettingData<NostrumGems_ReelProbability, NostrumGems_ReelProbabilityItem>("NostrumGemsProbability", false, false);
+        mProbabilityTable_NostrumGems = RenteZo<GameRes>.GetInstance().GetStaticSettingDatas<NostrumGems_ReelProbabilityItem>();
 
-        RenteZo<GameRes>.GetInstance().tg<Sound_NostrumGems, Sound_NostrumGemsItem>("NostrumGemsSound", false, false);
-        mSoundInfoTable_NostrumGems = RenteZo<GameRes>.GetInstance().th<Sound_NostrumGemsItem>();
+        RenteZo<GameRes>.GetInstance().LoadStaticSettingData<Sound_NostrumGems, Sound_NostrumGemsItem>("NostrumGemsSound", false, false);
+        mSoundInfoTable_NostrumGems = RenteZo<GameRes>.GetInstance().GetStaticSettingDatas<Sound_NostrumGemsItem>();
 
         // Rows whose mID maps to the same LanguageType overwrite each other. The last one in table
         // order wins, because the indexer assigns rather than adds.
-        List<LocalizationItem> allItems = RenteZo<GameRes>.GetInstance().th<LocalizationItem>();
+        List<LocalizationItem> allItems = RenteZo<GameRes>.GetInstance().GetStaticSettingDatas<LocalizationItem>();
         // If th returns null, the map stays empty and GetLocalizationList returns an empty list.
         if (allItems != null)
         {
@@ -344,7 +344,7 @@ public class LocManager : RenteZo<LocManager>
     public LanguageType GetLanguage()
     {
         LanguageType lang = LanguageType.KEY_EN;
-        string code = UIDropDown.GetSelectedLanguage();
+        string code = UIDropDown.GetLanguageString();
         if (code.Equals("TH"))
         {
             lang = LanguageType.KEY_TH;

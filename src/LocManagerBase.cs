@@ -5,11 +5,11 @@ internal abstract class LocManagerBase
 {
 	internal abstract void Init();
 
-	internal abstract string GetText(int id, LocalizationText.LANG sheet);
+	internal abstract string GetText(int id, LanguageType sheet);
 
 	internal abstract string GetSoundName(int id);
 
-	internal abstract GameTitle.Kind GetGameName();
+	internal abstract GameDefine.GameEnum GetGameName();
 
 	~LocManagerBase()
 	{

@@ -207,7 +207,7 @@ public sealed class LoginManager : RenteZo<LoginManager>
 			appId = ((Application.platform != RuntimePlatform.Android) ? Application.identifier : LoginManager.NORMAL_APP_ID[0]),
 			website = LoginManager.isDownLoadFromWebSite,
 			media = "android",
-			language = UIDropDown.GetDData()
+			language = UIDropDown.GetLanguageString()
 		};
 		CS_CMD_LOGIN cs_CMD_LOGIN = new CS_CMD_LOGIN
 		{
@@ -233,7 +233,7 @@ public sealed class LoginManager : RenteZo<LoginManager>
 			appid = ((Application.platform != RuntimePlatform.Android) ? Application.identifier : LoginManager.NORMAL_APP_ID[0]),
 			version = LoginManager.version,
 			media = "android",
-			language = UIDropDown.GetDData()
+			language = UIDropDown.GetLanguageString()
 		};
 		CS_CMD_REGISTER cs_CMD_REGISTER = new CS_CMD_REGISTER
 		{
@@ -280,7 +280,7 @@ public sealed class LoginManager : RenteZo<LoginManager>
 					UITipsPage component = page.GetComponent<UITipsPage>();
 					if (component != null)
 					{
-						component.OpenTipsPage(RenteZo<LocManager>.GetInstance().GetString(LocKeys.KEY_REGISTER_SUCCESS), 1f);
+						component.OpenTipsPage(RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_REGISTER_SUCCESS), 1f);
 					}
 				}
 				UIManager.HidePage(UIManager.REGISTER_PAGE_PATH);
@@ -326,7 +326,7 @@ public sealed class LoginManager : RenteZo<LoginManager>
 					{
 						Debug.LogError("loginRes.body.updateUrl:" + sC_CMD_LOGIN.body.updateUrl);
 						this.mUpdateUrl = sC_CMD_LOGIN.body.updateUrl;
-						component.SetMsgBox(enMessageBoxType.enMessageBoxType_OK, RenteZo<LocManager>.GetInstance().GetString(LocKeys.KEY_NOTICE_TITLE), RenteZo<LocManager>.GetInstance().GetString(LocKeys.KEY_VERSION_IS_OLD), new enMessageBoxCallBack(this._OnMessageBoxClick_ExitQuit));
+						component.SetMsgBox(enMessageBoxType.enMessageBoxType_OK, RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_NOTICE_TITLE), RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_VERSION_IS_OLD), new enMessageBoxCallBack(this._OnMessageBoxClick_ExitQuit));
 					}
 					else
 					{
@@ -440,7 +440,7 @@ public sealed class LoginManager : RenteZo<LoginManager>
 			appId = ((Application.platform != RuntimePlatform.Android) ? Application.identifier : LoginManager.NORMAL_APP_ID[0]),
 			website = LoginManager.isDownLoadFromWebSite,
 			media = "android",
-			language = UIDropDown.GetDData()
+			language = UIDropDown.GetLanguageString()
 		};
 		CS_CMD_LOGIN cs_CMD_LOGIN = new CS_CMD_LOGIN
 		{
@@ -466,7 +466,7 @@ public sealed class LoginManager : RenteZo<LoginManager>
 			appid = ((Application.platform != RuntimePlatform.Android) ? Application.identifier : LoginManager.NORMAL_APP_ID[0]),
 			version = LoginManager.version,
 			media = "android",
-			language = UIDropDown.GetDData()
+			language = UIDropDown.GetLanguageString()
 		};
 		CS_CMD_REGISTER cs_CMD_REGISTER = new CS_CMD_REGISTER
 		{
@@ -590,7 +590,7 @@ public sealed class LoginManager : RenteZo<LoginManager>
 		CS_LANGUAGE_CHOOSE cS_LANGUAGE_CHOOSE = new CS_LANGUAGE_CHOOSE
 		{
 			cmd = 102,
-			language = UIDropDown.GetDData()
+			language = UIDropDown.GetLanguageString()
 		};
 		string sData = JsonUtility.ToJson(cS_LANGUAGE_CHOOSE);
 		NetManager.Send(sData, false);
@@ -601,7 +601,7 @@ public sealed class LoginManager : RenteZo<LoginManager>
 		CS_LANGUAGE_CHOOSE request = new CS_LANGUAGE_CHOOSE
 		{
 			cmd = 102,
-			language = UIDropDown.GetDData()
+			language = UIDropDown.GetLanguageString()
 		};
 		NetManager.Send(JsonUtility.ToJson(request), false);
 	}

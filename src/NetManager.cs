@@ -336,7 +336,7 @@ public static partial class NetManager
 					if (StateManager.GetCurStateName() != "CStateLogin")
 					{
 						UIManager.ClosePage(UIManager.PAGE_NET_WAITING);
-						RenteZo<LoginManager>.GetInstance().mBackLoginReason = RenteZo<LocManager>.GetInstance().GetText(LocKeys.KEY_RECONNECT_FAIL_TO_LOGIN_PAGE);
+						RenteZo<LoginManager>.GetInstance().mBackLoginReason = RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_RECONNECT_FAIL_TO_LOGIN_PAGE);
 						StateManager.ChangeState("CStateLogin", false);
 					}
 				}
@@ -558,7 +558,7 @@ public static partial class NetManager
 				UITipsPage tips = page.GetComponent<UITipsPage>();
 				if (tips != null)
 				{
-					tips.ShowTips(RenteZo<LocManager>.GetInstance().GetText(LocKeys.KEY_LOGINPAGE_CONNECT_ERROR), 1f);
+					tips.ShowTips(RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_LOGINPAGE_CONNECT_ERROR), 1f);
 				}
 			}
 		}
@@ -574,7 +574,7 @@ public static partial class NetManager
 				UITipsPage tips = page.GetComponent<UITipsPage>();
 				if (tips != null)
 				{
-					tips.ShowTips(RenteZo<LocManager>.GetInstance().GetText(LocKeys.KEY_LOGINPAGE_CONNECT_ERROR), 1f);
+					tips.ShowTips(RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_LOGINPAGE_CONNECT_ERROR), 1f);
 				}
 			}
 		}

@@ -63,7 +63,7 @@ public static partial class NetManager
 		if (error == NetErrorDisconnect && GetConnectStatus() != ConnectStatus.enConnectStatus_Connected && StateManager.GetCurStateName() != "CStateLogin")
 		{
 			UIManager.ClosePage(UIManager.PAGE_NET_WAITING);
-			RenteZo<LoginManager>.GetInstance().mBackLoginReason = RenteZo<LocManager>.GetInstance().GetText(LocKeys.KEY_RECONNECT_FAIL_TO_LOGIN_PAGE);
+			RenteZo<LoginManager>.GetInstance().mBackLoginReason = RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_RECONNECT_FAIL_TO_LOGIN_PAGE);
 			StateManager.ChangeState("CStateLogin", false);
 		}
 	}

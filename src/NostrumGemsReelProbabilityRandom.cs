@@ -126,7 +126,7 @@ public static class NostrumGemsReelProbabilityRandom
     {
         setRandom(allItemCount );
         int numA = -1;
-        FenbeNex.NostrumGems_ReelProbabilityItem reelProbabilityItem = RenteZo<LocManager>.GetInstance().GetReelProbabilityItemFromDicByKey(i );
+        FenbeNex.NostrumGems_ReelProbabilityItem reelProbabilityItem = RenteZo<LocManager>.GetInstance().GetNostrumGemsProbability(i );
 
         // Picks one of three fake symbols by the configured weights; if the three sum below 1, all
         // 100 draws may miss and -1 is used.

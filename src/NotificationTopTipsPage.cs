@@ -33,7 +33,7 @@ public class NotificationTopTipsPage : MonoBehaviour
 
      private void OnCloseClicked()
     {
-        RenteZo<SoundManager>.GetInstance().cbb(mt.xu);
+        RenteZo<SoundManager>.GetInstance().Play_SE(CommonSound.CLOSE);
         mRootImage.rectTransform.DOAnchorPosY(0f,0.4f).SetDelay(0.1f).SetEase(Ease.OutQuad).OnComplete(()=>{
             UIManager.HidePage(UIManager.NotificationTopTipsPage_PATH);
         });

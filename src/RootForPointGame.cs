@@ -38,9 +38,9 @@ public partial class RootForPointGame : MonoBehaviour
         Screen.autorotateToPortraitUpsideDown = false;
 
         //打开声音
-        SoundManager.GetInstance().PlayAduio(LocManager.GetInstance().GetText(SoundKey.DOMINO_BACKGROUND), true);
+        SoundManager.GetInstance().Play_BGM(LocManager.GetInstance().GetSoundName(DominoSoundId.DOMINO_BACKGROUND), true);
 
-        SoundManager.GetInstance().PlayText(LocManager.GetInstance().GetText(SoundKey.DOMINO_GAME_IN));
+        SoundManager.GetInstance().Play_SE(LocManager.GetInstance().GetSoundName(DominoSoundId.DOMINO_GAME_IN));
 
         mSendHandCard = null;
         mGamePlayerList.Clear();
@@ -143,7 +143,7 @@ public partial class RootForPointGame : MonoBehaviour
 
     private void OnBackButtonClick()
     {
-        SoundManager.GetInstance().PlayText(LocManager.GetInstance().GetText(SoundKey.DOMINO_CLICK));
+        SoundManager.GetInstance().Play_SE(LocManager.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
         if (mBackAnimator != null)
         {
             mBackAnimator.Play("ui_quan", 0, 0);
@@ -214,7 +214,7 @@ public partial class RootForPointGame : MonoBehaviour
         UIMessageBoxPage messageBox = mEscapeMessageBox.GetComponent<UIMessageBoxPage>();
         if (messageBox != null)
         {
-            messageBox.ShowText(MessageBoxType.enMessageBoxType_OK_CACNEL, LocManager.GetInstance().GetText(CommonTextKey.KEY_NOTICE_TITLE), LocManager.GetInstance().GetText(CommonTextKey.KEY_ESCAPE_TABLE), OnEscapeConfirm);
+            messageBox.ShowText(MessageBoxType.enMessageBoxType_OK_CACNEL, LocManager.GetInstance().GetText(GeneralTextId.KEY_NOTICE_TITLE), LocManager.GetInstance().GetText(GeneralTextId.KEY_ESCAPE_TABLE), OnEscapeConfirm);
         }
     }
 
@@ -286,19 +286,19 @@ public partial class RootForPointGame : MonoBehaviour
         switch (betType)
         {
             case RoomType.enRoomType_Smallest:
-                roomTypeName = LocManager.GetInstance().GetText(CommonTextKey.KEY_ROOMLIST_TAP_SAMLLEST);
+                roomTypeName = LocManager.GetInstance().GetText(GeneralTextId.KEY_ROOMLIST_TAP_SAMLLEST);
                 break;
             case RoomType.enRoomType_Small:
-                roomTypeName = LocManager.GetInstance().GetText(CommonTextKey.KEY_ROOMLIST_TAP_SAMLL);
+                roomTypeName = LocManager.GetInstance().GetText(GeneralTextId.KEY_ROOMLIST_TAP_SAMLL);
                 break;
             case RoomType.enRoomType_Medium:
-                roomTypeName = LocManager.GetInstance().GetText(CommonTextKey.KEY_ROOMLIST_TAP_MEDIUM);
+                roomTypeName = LocManager.GetInstance().GetText(GeneralTextId.KEY_ROOMLIST_TAP_MEDIUM);
                 break;
             case RoomType.enRoomType_Large:
-                roomTypeName = LocManager.GetInstance().GetText(CommonTextKey.KEY_ROOMLIST_TAP_LARGE);
+                roomTypeName = LocManager.GetInstance().GetText(GeneralTextId.KEY_ROOMLIST_TAP_LARGE);
                 break;
             case RoomType.enRoomType_VIP:
-                roomTypeName = LocManager.GetInstance().GetText(CommonTextKey.KEY_ROOMLIST_TAP_VIP);
+                roomTypeName = LocManager.GetInstance().GetText(GeneralTextId.KEY_ROOMLIST_TAP_VIP);
                 break;
         }
         return roomTypeName;
@@ -358,16 +358,16 @@ public partial class RootForPointGame : MonoBehaviour
         switch (winType)
         {
             case 2:
-                targetMessage += LocManager.GetInstance().GetText(GameTextKey.KEY_GAME5_WIN_TYPE_BIG_SERIES);
+                targetMessage += LocManager.GetInstance().GetText(DominoTextId.KEY_GAME5_WIN_TYPE_BIG_SERIES);
                 break;
             case 5:
-                targetMessage += LocManager.GetInstance().GetText(GameTextKey.KEY_GAME5_WIN_TYPE_SIX_GOD);
+                targetMessage += LocManager.GetInstance().GetText(DominoTextId.KEY_GAME5_WIN_TYPE_SIX_GOD);
                 break;
             case 3:
-                targetMessage += LocManager.GetInstance().GetText(GameTextKey.KEY_GAME5_WIN_TYPE_SMALL_SERIES);
+                targetMessage += LocManager.GetInstance().GetText(DominoTextId.KEY_GAME5_WIN_TYPE_SMALL_SERIES);
                 break;
             case 4:
-                targetMessage += LocManager.GetInstance().GetText(GameTextKey.KEY_GAME5_WIN_TYPE_TWIN_SERIES);
+                targetMessage += LocManager.GetInstance().GetText(DominoTextId.KEY_GAME5_WIN_TYPE_TWIN_SERIES);
                 break;
         }
 
@@ -436,7 +436,7 @@ public partial class RootForPointGame : MonoBehaviour
         chipsImage.sprite = mChipsImage[betIndex];
 
         go.SetActive(true);
-        SoundManager.GetInstance().PlayText(LocManager.GetInstance().GetText(SoundKey.DOMINO_CHIP));
+        SoundManager.GetInstance().Play_SE(LocManager.GetInstance().GetSoundName(DominoSoundId.DOMINO_CHIP));
 
         //播放飞入动画
         go.GetComponent<Animator>().Play("ChipFly_" + (betRootIndex + 1), -1, 0);
@@ -489,7 +489,7 @@ public partial class RootForPointGame : MonoBehaviour
         chipsImage.sprite = mChipsImage[betIndex];
 
         go.SetActive(true);
-        SoundManager.GetInstance().PlayText(LocManager.GetInstance().GetText(SoundKey.DOMINO_CHIP));
+        SoundManager.GetInstance().Play_SE(LocManager.GetInstance().GetSoundName(DominoSoundId.DOMINO_CHIP));
 
         go.GetComponent<Animator>().Play("ChipFly_" + (betRootIndex + 1), -1, 0);
 
@@ -535,7 +535,7 @@ public partial class RootForPointGame : MonoBehaviour
             UIPointWinJackpotPage page = gameprefab.GetComponent<UIPointWinJackpotPage>();
             if (page != null)
             {
-                SoundManager.GetInstance().PlayText(LocManager.GetInstance().GetText(SoundKey.DOMINO_JACKPOT));
+                SoundManager.GetInstance().Play_SE(LocManager.GetInstance().GetSoundName(DominoSoundId.DOMINO_JACKPOT));
                 page.ShowInfo(jackpotRes.winJetton, 3f);
             }
         }
@@ -543,7 +543,7 @@ public partial class RootForPointGame : MonoBehaviour
 
     private void OnChatButtonClick()
     {
-        SoundManager.GetInstance().PlayText(LocManager.GetInstance().GetText(SoundKey.DOMINO_CLICK));
+        SoundManager.GetInstance().Play_SE(LocManager.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
         if (mChatAnimator != null)
         {
             mChatAnimator.Play("ui_quan", 0, 0);
@@ -606,7 +606,7 @@ public partial class RootForPointGame : MonoBehaviour
 
     private void AddResultHistory(string playerName, int textType, long money, long fee, int cardType, int[] cards)
     {
-        string textId = LocManager.GetInstance().GetText((GameTextKey)textType);
+        string textId = LocManager.GetInstance().GetText((DominoTextId)textType);
         textId = textId.Replace(MOVEHIS_KEY_NAME, playerName);
         textId = textId.Replace(MOVEHIS_KEY_MONEY, MoneyUtil.GetClientMoneyFractionString(money));
 
@@ -720,14 +720,14 @@ public partial class RootForPointGame : MonoBehaviour
 
                 if (page != null)
                 {
-                    page.ShowText(MessageBoxType.enMessageBoxType_OK, LocManager.GetInstance().GetText(GameTextKey.KEY_GAME5_SITDOWN_FAIL_TITLE), LocManager.GetInstance().GetText(GameTextKey.KEY_GAME5_SITDOWN_FAIL_CONTENT),
+                    page.ShowText(MessageBoxType.enMessageBoxType_OK, LocManager.GetInstance().GetText(DominoTextId.KEY_GAME5_SITDOWN_FAIL_TITLE), LocManager.GetInstance().GetText(DominoTextId.KEY_GAME5_SITDOWN_FAIL_CONTENT),
                                     OnSitdownFailConfirm);
                 }
             }
             return;
         }
 
-        SoundManager.GetInstance().PlayText(LocManager.GetInstance().GetText(SoundKey.DOMINO_PLAYER_SIT));
+        SoundManager.GetInstance().Play_SE(LocManager.GetInstance().GetSoundName(DominoSoundId.DOMINO_PLAYER_SIT));
         RoomMember member = eventInfo.sitdownInfo.member;
         ClientProto.SC_CMD_ROOM_ENTER_body roomInfo = LobbyManager.GetInstance().GetRoomEnterInfo();
         ClientProto.RoomMember[] player = roomInfo.memberlist;
@@ -947,17 +947,17 @@ public partial class RootForPointGame : MonoBehaviour
         string message = string.Empty;
         if (bShowCheck)
         {
-            message = LocManager.GetInstance().GetText(GameTextKey.KEY_GAME5_TIPS_NOTE_2);
+            message = LocManager.GetInstance().GetText(DominoTextId.KEY_GAME5_TIPS_NOTE_2);
         }
         // Later checks override earlier ones, so the all-in text wins over call, and call wins
         // over check.
         if (callValue > 0)
         {
-            message = string.Format(LocManager.GetInstance().GetText(GameTextKey.KEY_GAME5_TIPS_NOTE_1), callValue);
+            message = string.Format(LocManager.GetInstance().GetText(DominoTextId.KEY_GAME5_TIPS_NOTE_1), callValue);
         }
         if (allInVal > 0)
         {
-            message = string.Format(LocManager.GetInstance().GetText(GameTextKey.KEY_GAME5_TIPS_NOTE_0), allInVal);
+            message = string.Format(LocManager.GetInstance().GetText(DominoTextId.KEY_GAME5_TIPS_NOTE_0), allInVal);
         }
         return message;
     }
@@ -971,7 +971,7 @@ public partial class RootForPointGame : MonoBehaviour
 
     private void AddChipsHistory(string playerName, long money)
     {
-        string textId = LocManager.GetInstance().GetText(GameTextKey.KEY_GAME5_MOVEHISTORY_ADDCHIPS);
+        string textId = LocManager.GetInstance().GetText(DominoTextId.KEY_GAME5_MOVEHISTORY_ADDCHIPS);
         textId = textId.Replace(MOVEHIS_KEY_NAME, playerName);
         textId = textId.Replace(MOVEHIS_KEY_MONEY, money.ToString());
         AddHisItem(textId);
@@ -992,7 +992,7 @@ public partial class RootForPointGame : MonoBehaviour
 
     private void AddGameStartHistory(int gameNum)
     {
-        string gameStartStr = LocManager.GetInstance().GetText(GameTextKey.KEY_GAME5_MOVEHISTORY_GAME_START);
+        string gameStartStr = LocManager.GetInstance().GetText(DominoTextId.KEY_GAME5_MOVEHISTORY_GAME_START);
         gameStartStr = gameStartStr.Replace(MOVEHIS_KEY_GAMENUM, gameNum.ToString());
         gameStartStr += "\n";
         AddHisItem(gameStartStr);
@@ -1000,37 +1000,37 @@ public partial class RootForPointGame : MonoBehaviour
 
     private void AddBetHistory(string playerName, int betType, long money)
     {
-        GameTextKey textId;
+        DominoTextId textId;
 
         // The numeric bet types map to history keys: 1 is fold, 2 check, 3 all-in, 4 call, 5 bet,
         // 7 blind and 8 raise. Type 6 and any unknown value are logged and skipped.
         if (betType == 1)
         {
-            textId = GameTextKey.KEY_GAME5_MOVEHISTORY_FORD;
+            textId = DominoTextId.KEY_GAME5_MOVEHISTORY_FORD;
         }
         else if (betType == 2)
         {
-            textId = GameTextKey.KEY_GAME5_MOVEHISTORY_CHECK;
+            textId = DominoTextId.KEY_GAME5_MOVEHISTORY_CHECK;
         }
         else if (betType == 3)
         {
-            textId = GameTextKey.KEY_GAME5_MOVEHISTORY_ALLIN;
+            textId = DominoTextId.KEY_GAME5_MOVEHISTORY_ALLIN;
         }
         else if (betType == 4)
         {
-            textId = GameTextKey.KEY_GAME5_MOVEHISTORY_CALL;
+            textId = DominoTextId.KEY_GAME5_MOVEHISTORY_CALL;
         }
         else if (betType == 8)
         {
-            textId = GameTextKey.KEY_GAME5_MOVEHISTORY_RAISE;
+            textId = DominoTextId.KEY_GAME5_MOVEHISTORY_RAISE;
         }
         else if (betType == 5)
         {
-            textId = GameTextKey.KEY_GAME5_MOVEHISTORY_BET;
+            textId = DominoTextId.KEY_GAME5_MOVEHISTORY_BET;
         }
         else if (betType == 7)
         {
-            textId = GameTextKey.KEY_GAME5_MOVEHISTORY_BLIND;
+            textId = DominoTextId.KEY_GAME5_MOVEHISTORY_BLIND;
         }
         else
         {

@@ -108,7 +108,7 @@ public partial class SoundManager : RenteZo<SoundManager> {
 		LoadSoundTable8();
 	}
 
-	internal void RemoveSoundGroup(GameDefine.SoundType _type, Type _enumType)
+	internal void RemoveSoundGroup(GameDefine.GameEnum _type, Type _enumType)
 	{
 		try
 		{
@@ -135,7 +135,7 @@ public partial class SoundManager : RenteZo<SoundManager> {
 		}
 	}
 
-	internal void UnloadSoundGroup(GameDefine.SoundType _type, Type _enumType)
+	internal void UnloadSoundGroup(GameDefine.GameEnum _type, Type _enumType)
 	{
 		try
 		{

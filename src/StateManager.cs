@@ -112,7 +112,7 @@ public class StateManager
 				if (!RenteZo<GameManager>.GetInstance().BHaveGameNameCheck(gameid))
 				{
 					UIManager.HidePage(UIManager.WaitTipsPage_PATH);
-					string text = RenteZo<LocManager>.GetInstance().btu(global::a.KEY_LOAD_SCENE_ERROR);
+					string text = RenteZo<LocManager>.GetInstance().GetText(global::GeneralTextId.KEY_LOAD_SCENE_ERROR);
 					text = text.Replace("{GAMENAME}", GameTypeUtil.GetLabelByGameType(gameid));
 					text = text.Replace("{HC}", "\n");
 					// Coming from login there is no return trip to login that would show the

@@ -8,7 +8,7 @@ using UnityEngine.UI;
 public class UGUIGame10LocText : MonoBehaviour
 {
 	public int locID;
-	public eLocTextID locType;
+	public BanderADuQTextId locType;
 
 	private void OnEnable()
 	{
@@ -20,7 +20,7 @@ public class UGUIGame10LocText : MonoBehaviour
 		ResetText();
 	}
 
-	public void SetLocType(eLocTextID inLocType)
+	public void SetLocType(BanderADuQTextId inLocType)
 	{
 		// Writes locID, not locType, so the new type wins over locType until locID is reset to
 		// zero or below.
@@ -33,7 +33,7 @@ public class UGUIGame10LocText : MonoBehaviour
 		ResetText();
 	}
 
-	public void ChangeType(eLocTextID kInType)
+	public void ChangeType(BanderADuQTextId kInType)
 	{
 		locID = (int)kInType;
 		ResetText();
@@ -46,7 +46,7 @@ public class UGUIGame10LocText : MonoBehaviour
 		// configured type.
 		if (locID > 0)
 		{
-			text = RenteZo<LocManager>.GetInstance().GetText((eLocTextID)locID);
+			text = RenteZo<LocManager>.GetInstance().GetText((BanderADuQTextId)locID);
 		}
 		else
 		{
@@ -80,7 +80,7 @@ public class UGUIGame10LocText : MonoBehaviour
 		string text = string.Empty;
 		if (locID > 0)
 		{
-			text = RenteZo<LocManager>.GetInstance().GetText((eLocTextID)locID);
+			text = RenteZo<LocManager>.GetInstance().GetText((BanderADuQTextId)locID);
 		}
 		else
 		{

@@ -9,9 +9,9 @@ using UnityEngine.UI;
 public class UGUIGame11LocText : MonoBehaviour
 {
     public int locID;
-    public LocType locType;
+    public BanderSKTextId locType;
 
-    public void SetKey(LocType _Key)
+    public void SetKey(BanderSKTextId _Key)
     {
         this.locID = (int)_Key;
         _LocText();
@@ -24,11 +24,11 @@ public class UGUIGame11LocText : MonoBehaviour
         // is zero or negative.
         if (locID > 0)
         {
-            value = RenteZo<LocManager>.GetInstance().GetLocString((LocType)locID);
+            value = RenteZo<LocManager>.GetInstance().GetText((BanderSKTextId)locID);
         }
         else
         {
-            value = RenteZo<LocManager>.GetInstance().GetLocString(locType);
+            value = RenteZo<LocManager>.GetInstance().GetText(locType);
         }
         // A null or empty lookup clears the label; "<br>" tags in stored strings become real line
         // breaks.
@@ -55,11 +55,11 @@ public class UGUIGame11LocText : MonoBehaviour
         string value = string.Empty;
         if (locID > 0)
         {
-            value = RenteZo<LocManager>.GetInstance().GetLocString((LocType)locID);
+            value = RenteZo<LocManager>.GetInstance().GetText((BanderSKTextId)locID);
         }
         else
         {
-            value = RenteZo<LocManager>.GetInstance().GetLocString(locType);
+            value = RenteZo<LocManager>.GetInstance().GetText(locType);
         }
         if (value != null && value.Length > 0)
         {
@@ -77,7 +77,7 @@ public class UGUIGame11LocText : MonoBehaviour
         this.locID = _ID;
         _LocText();
     }
-    public void SetLocKey(LocType _Key)
+    public void SetLocKey(BanderSKTextId _Key)
     {
         this.locID = (int)_Key;
         _LocText();

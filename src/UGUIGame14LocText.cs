@@ -9,8 +9,8 @@ using UnityEngine.UI;
 public class UGUIGame14LocText : MonoBehaviour
 {
 	public int locID;
-    public LocManager.PhraseID locType;
-    public void SetLocPhrase(LocManager.PhraseID _id) {
+    public Big2TextId locType;
+    public void SetLocPhrase(Big2TextId _id) {
         locID = (int)_id;
         UpdateText();
     }
@@ -45,7 +45,7 @@ public class UGUIGame14LocText : MonoBehaviour
         string result = string.Empty;
         if (locID > 0)
         {
-            result = LocManager.GetInstance().GetText((LocManager.PhraseID)locID);
+            result = LocManager.GetInstance().GetText((Big2TextId)locID);
         }
         else
         {
@@ -61,7 +61,7 @@ public class UGUIGame14LocText : MonoBehaviour
 		string result = string.Empty;
 		if (locID > 0)
 		{
-			result = LocManager.GetInstance().GetText((LocManager.PhraseID)locID);
+			result = LocManager.GetInstance().GetText((Big2TextId)locID);
 		}
 		else
 		{
@@ -73,7 +73,7 @@ public class UGUIGame14LocText : MonoBehaviour
 			GetComponent<Text>().text = string.Empty;
 	}
 
-    public void SetLocText(LocManager.PhraseID a) {
+    public void SetLocText(Big2TextId a) {
         locID = (int)a;
         UpdateText();
     }

@@ -5,7 +5,7 @@
 public class UGUIGame8LocText : UnityEngine.MonoBehaviour {
     // Instance Fields
     public int locID;
-    public LocType locType;
+    public BanderDaDuTextId locType;
 
     // Methods
     private void Start() {
@@ -16,7 +16,7 @@ public class UGUIGame8LocText : UnityEngine.MonoBehaviour {
         ReSetText();
     }
     
-    public void SetLocType(LocType type) {
+    public void SetLocType(BanderDaDuTextId type) {
         locID = (int)type;
         ReSetText();
     }
@@ -29,10 +29,10 @@ public class UGUIGame8LocText : UnityEngine.MonoBehaviour {
     public void ReSetText() {
         string str = string.Empty;
         if(locID > 0) {
-            str = RenteZo<LocManager>.GetInstance().GetDes((LocType)locID);
+            str = RenteZo<LocManager>.GetInstance().GetText((BanderDaDuTextId)locID);
         }
         else {
-            str = RenteZo<LocManager>.GetInstance().GetDes(locType);
+            str = RenteZo<LocManager>.GetInstance().GetText(locType);
         }
         // A null or empty lookup blanks the label; "<br>" markers become line breaks.
         if((str != null) && (str.Length > 0)) {

@@ -4,9 +4,9 @@ using UnityEngine.UI;
 public class UGUILocText : MonoBehaviour
 {
 	public int	locID;
-	public LocType	locType;
+	public GeneralTextId	locType;
 	
-	public void ChangeLocId(LocType type)
+	public void ChangeLocId(GeneralTextId type)
 	{
 		// Stored in locID, so it now takes precedence over locType.
 		this.locID = (int)type;
@@ -18,7 +18,7 @@ public class UGUILocText : MonoBehaviour
 		string txt = string.Empty;
 		// A positive locID overrides locType; zero or negative falls back to locType.
 		if (this.locID > 0)
-			txt = RenteZo<LocManager>.GetInstance().GetText((LocType)this.locID);
+			txt = RenteZo<LocManager>.GetInstance().GetText((GeneralTextId)this.locID);
 		else
 			txt = RenteZo<LocManager>.GetInstance().GetText(this.locType);
 
@@ -73,7 +73,7 @@ public class UGUILocText : MonoBehaviour
 		Refresh();
 	}
 
-	public void SetLocId(LocType type)
+	public void SetLocId(GeneralTextId type)
 	{
 		this.locID = (int)type;
 		Refresh();

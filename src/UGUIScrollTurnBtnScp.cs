@@ -1,7 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using VALNORO.Game;
-using VALNORO.Common;
 
 /// <summary>
 /// Shows left/right paging buttons for a ScrollRect and moves it a whole viewport per click,

@@ -130,7 +130,7 @@ public class UIAnnouncementPage : MonoBehaviour
     private void OnClickCloseYesButton()
     {
         Debug.Log("关闭公告");
-        SoundManager.Instance.PlaySFX(Constant.SFX_system_common_button_back);
+        SoundManager.Instance.Play_SE(CommonSound.CLOSE);
         UIManager.instance.CloseUIForms(UIFormName.AnnouncementPage);
 
         UIManager.instance.SetLoadingState(UIFormName.LoadingPage, false);
@@ -149,7 +149,7 @@ public class UIAnnouncementPage : MonoBehaviour
     private void OnClickCloseButton()
     {
         Debug.Log("关闭公告");
-        SoundManager.Instance.PlaySFX(Constant.SFX_system_common_button_back);
+        SoundManager.Instance.Play_SE(CommonSound.CLOSE);
         UIManager.instance.CloseUIForms(UIFormName.AnnouncementPage);
     }
 

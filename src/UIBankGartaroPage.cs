@@ -168,7 +168,7 @@ public class UIBankGartaroPage : MonoBehaviour
     private void OnCloseBtnClick()
     {
         Debug.Log("关闭银行");
-        SoundManager.GetInstance().PlayMp3(SoundManager.SOUND_MP3_SYSTEM_HIDE_UI);
+        SoundManager.GetInstance().Play_SE(CommonSound.CLOSE);
         UIManager.GetInstance().CloseUI(EUIID.UIBankPage);
         LobbyManager.GetInstance().HideLobbyAnimation();
     }
@@ -290,7 +290,7 @@ public class UIBankGartaroPage : MonoBehaviour
         {
             if (args.m_stInsertProto.body.result == true)
             {
-                notice = LocManager.GetInstance().getLocalString(LocManager.KEY_BANK_DOING_WITHDRAW_OK);
+                notice = LocManager.GetInstance().GetText(GeneralTextId.KEY_BANK_DOING_WITHDRAW_OK);
                 // After a successful request, the screen asks for request type 2 again through tab
                 // index 1, which refreshes the data shown.
                 SwitchPage(mBankTapArray[1].gameObject, null);
@@ -313,7 +313,7 @@ public class UIBankGartaroPage : MonoBehaviour
                 {
                     test32.MBShow(
                         UIMessageBoxPage.EN_MessageBox_Type.enMessageBoxType_OK,
-                        LocManager.GetInstance().getLocalString(LocManager.KEY_NOTICE_TITLE),
+                        LocManager.GetInstance().GetText(GeneralTextId.KEY_NOTICE_TITLE),
                         notice,
                         OnNoticeMessagebox
                         );
@@ -330,7 +330,7 @@ public class UIBankGartaroPage : MonoBehaviour
     /// <param name="notice"></param>
     private void ShowNotice(string notice)
     {
-        string title = LocManager.GetInstance().getLocalString(LocManager.KEY_NOTICE_TITLE);
+        string title = LocManager.GetInstance().GetText(GeneralTextId.KEY_NOTICE_TITLE);
         GameObject tmpobj = UIManager.GetInstance().GetUI(EUIID.UIMessageBoxPage, false);
         if (tmpobj != null)
         {
@@ -361,11 +361,11 @@ public class UIBankGartaroPage : MonoBehaviour
         string messageTxt = null;
         if (!checkStringNotNull(mWithdrawAmount.text))
         {
-            messageTxt = LocManager.GetInstance().getLocalString(LocManager.KEY_BANK_WITHDRAW_WITHDRAWAMOUNT) + LocManager.GetInstance().getLocalString(LocManager.KEY_CHECK_STRING_NOT_NULL);
+            messageTxt = LocManager.GetInstance().GetText(GeneralTextId.KEY_BANK_WITHDRAW_WITHDRAWAMOUNT) + LocManager.GetInstance().GetText(GeneralTextId.KEY_CHECK_STRING_NOT_NULL);
         }
         else if (string2Number(mWithdrawAmount.text) < 0)
         { 
-            messageTxt = LocManager.GetInstance().getLocalString(LocManager.KEY_BANK_WITHDRAW_WITHDRAWAMOUNT) + LocManager.GetInstance().getLocalString(LocManager.KEY_CHECK_STRING_MUST_NUMBER);
+            messageTxt = LocManager.GetInstance().GetText(GeneralTextId.KEY_BANK_WITHDRAW_WITHDRAWAMOUNT) + LocManager.GetInstance().GetText(GeneralTextId.KEY_CHECK_STRING_MUST_NUMBER);
         }
 
         if(messageTxt == null)
@@ -374,7 +374,7 @@ public class UIBankGartaroPage : MonoBehaviour
             // mQueryWithdrawCache must already be set by a withdraw reply, or this line throws.
             if (iAmount > mQueryWithdrawCache.body.balance)
             {
-                messageTxt = LocManager.GetInstance().getLocalString(LocManager.KEY_BANK_WITHDRAW_WITHDRAWAMOUNT) + " > " + LocManager.GetInstance().getLocalString(LocManager.KEY_BANK_WITHDRAW_BALANCE);
+                messageTxt = LocManager.GetInstance().GetText(GeneralTextId.KEY_BANK_WITHDRAW_WITHDRAWAMOUNT) + " > " + LocManager.GetInstance().GetText(GeneralTextId.KEY_BANK_WITHDRAW_BALANCE);
             }
             else
             {

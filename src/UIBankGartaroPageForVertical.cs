@@ -305,7 +305,7 @@ public class UIBankGartaroPageForVertical : UIBankGartaroPage
     private void onBackButton()
     {
         Debug.Log("关闭银行");
-        RenteZo<SoundManager>.GetInstance().PlaySound(enSound.SND_COMM_POPUP_CLOSE);
+        RenteZo<SoundManager>.GetInstance().Play_SE(enSound.SND_COMM_POPUP_CLOSE);
         GameManager.Instance.DestoryMessageBox(GameManager.Instance.GetCurBankTransParent());
         RenteZo<LobbyManager>.GetInstance().ClearBankCallBack();
     }
@@ -313,7 +313,7 @@ public class UIBankGartaroPageForVertical : UIBankGartaroPage
     private void onBackButtonEx()
     {
         Debug.Log("关闭银行");
-        RenteZo<SoundManager>.GetInstance().PlaySound(enSound.SND_COMM_POPUP_CLOSE);
+        RenteZo<SoundManager>.GetInstance().Play_SE(enSound.SND_COMM_POPUP_CLOSE);
         GameManager.Instance.DestoryMessageBox(GameManager.Instance.GetCurBankTransParent());
         RenteZo<LobbyManager>.GetInstance().ClearBankCallBack();
     }
@@ -669,7 +669,7 @@ public class UIBankGartaroPageForVertical : UIBankGartaroPage
     /// </summary>
     private void _ShowMsg(string msg)
     {
-        string title = RenteZo<LocManager>.GetInstance().GetTxtByKey(Define.KEY_NOTICE_TITLE);
+        string title = RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_NOTICE_TITLE);
         GameObject msgBox = GameManager.Instance.CreateMessageBox(GameManager.Instance.GetCurGameRootTransParent(), false);
         if (msgBox != null)
         {
@@ -764,7 +764,7 @@ public class UIBankGartaroPageForVertical : UIBankGartaroPage
     }
     private void _ShowMsgEx(string msg)
     {
-        string title = RenteZo<LocManager>.GetInstance().GetTxtByKey(Define.KEY_NOTICE_TITLE);
+        string title = RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_NOTICE_TITLE);
         GameObject msgBox = GameManager.Instance.CreateMessageBox(GameManager.Instance.GetCurGameRootTransParent(), false);
         if (msgBox != null)
         {
@@ -865,19 +865,19 @@ public class UIBankGartaroPageForVertical : UIBankGartaroPage
         string errMsg = null;
         if (!_VerifyPassword(mWithdrawAmount.text))
         {
-            errMsg = RenteZo<LocManager>.GetInstance().GetTxtByKey(Define.KEY_BANK_WITHDRAW_WITHDRAWAMOUNT) + RenteZo<LocManager>.GetInstance().GetTxtByKey(Define.KEY_CHECK_STRING_NOT_NULL);
+            errMsg = RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_BANK_WITHDRAW_WITHDRAWAMOUNT) + RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_CHECK_STRING_NOT_NULL);
         }
         else if (_VerifyBalance(mWithdrawAmount.text) < 0)
         {
-            errMsg = RenteZo<LocManager>.GetInstance().GetTxtByKey(Define.KEY_BANK_WITHDRAW_WITHDRAWAMOUNT) + RenteZo<LocManager>.GetInstance().GetTxtByKey(Define.KEY_CHECK_STRING_MUST_NUMBER);
+            errMsg = RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_BANK_WITHDRAW_WITHDRAWAMOUNT) + RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_CHECK_STRING_MUST_NUMBER);
         }
         if (errMsg == null)
         {
             long withdrawBalance = _VerifyBalance(mWithdrawAmount.text);
             if (withdrawBalance > mQueryWithdrawCache.body.balance)
             {
-                errMsg = RenteZo<LocManager>.GetInstance().GetTxtByKey(Define.KEY_BANK_WITHDRAW_WITHDRAWAMOUNT)
-                    + " > " + RenteZo<LocManager>.GetInstance().GetTxtByKey(Define.KEY_BANK_WITHDRAW_BALANCE);
+                errMsg = RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_BANK_WITHDRAW_WITHDRAWAMOUNT)
+                    + " > " + RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_BANK_WITHDRAW_BALANCE);
             }
             else
             {
@@ -915,11 +915,11 @@ public class UIBankGartaroPageForVertical : UIBankGartaroPage
         // here.
         if (!_VerifyPassword(amountText))
         {
-            tip = loc.GetTxtByKey(Define.KEY_BANK_WITHDRAW_WITHDRAWAMOUNT) + loc.GetTxtByKey(Define.KEY_CHECK_STRING_NOT_NULL);
+            tip = loc.GetText(GeneralTextId.KEY_BANK_WITHDRAW_WITHDRAWAMOUNT) + loc.GetText(GeneralTextId.KEY_CHECK_STRING_NOT_NULL);
         }
         else if (_VerifyBalance(amountText) < 0)
         {
-            tip = loc.GetTxtByKey(Define.KEY_BANK_WITHDRAW_WITHDRAWAMOUNT) + loc.GetTxtByKey(Define.KEY_CHECK_STRING_MUST_NUMBER);
+            tip = loc.GetText(GeneralTextId.KEY_BANK_WITHDRAW_WITHDRAWAMOUNT) + loc.GetText(GeneralTextId.KEY_CHECK_STRING_MUST_NUMBER);
         }
         if (tip == null)
         {
@@ -928,7 +928,7 @@ public class UIBankGartaroPageForVertical : UIBankGartaroPage
             // last withdraw response, not a fresh query.
             if (amount > mQueryWithdrawCache.body.balance)
             {
-                tip = loc.GetTxtByKey(Define.KEY_BANK_WITHDRAW_WITHDRAWAMOUNT) + " > " + loc.GetTxtByKey(Define.KEY_BANK_WITHDRAW_BALANCE);
+                tip = loc.GetText(GeneralTextId.KEY_BANK_WITHDRAW_WITHDRAWAMOUNT) + " > " + loc.GetText(GeneralTextId.KEY_BANK_WITHDRAW_BALANCE);
             }
             else
             {

@@ -25,7 +25,7 @@ public class UIBankRecordPage : MonoBehaviour
 
 	private void OnEnable()
 	{
-		string text = RenteZo<LocManager>.GetInstance().GetText(KEY.KEY_TRANSACTION_TRANSACTION_FOR);
+		string text = RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_TRANSACTION_TRANSACTION_FOR);
 		text = text.Replace("{NAME}", RenteZo<LoginManager>.GetInstance().GetCurrentUserVO().name);
 		this.mTransforTitleText.text = text;
 		RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(22, new EventHandler(this.handQueryTransEvent));
@@ -146,7 +146,7 @@ public class UIBankRecordPage : MonoBehaviour
 	private void __CloseBack()
 	{
 		UnityEngine.Debug.Log("关闭银行记录");
-		RenteZo<SoundManager>.GetInstance().PlaySingleShot(SOUND.CLOSE_BEL);
+		RenteZo<SoundManager>.GetInstance().Play_SE(CommonSound.CLOSE);
 		// The page is set back to the previous one, then the notice panel is set after it.
 		UIMaster.SetPage(UIMaster.GetLastPage());
 		UIMaster.SetPage(UIMaster.NoticePanel);
@@ -154,7 +154,7 @@ public class UIBankRecordPage : MonoBehaviour
 
 	private void __CloseWinLoseCB()
 	{
-		RenteZo<SoundManager>.GetInstance().PlaySingleShot(SOUND.CLOSE_BEL);
+		RenteZo<SoundManager>.GetInstance().Play_SE(CommonSound.CLOSE);
 		this.mWinLoseWindow.SetActive(false);
 		if (this.m_WinLoseWindowSync != null)
 		{
@@ -460,7 +460,7 @@ public class UIBankRecordPage : MonoBehaviour
 			}
 			else if (msg.body.info[i].refStr.StartsWith("SA"))
 			{
-				empty = RenteZo<LocManager>.GetInstance().GetGameText(GameTextKey.KEY_EVROLIA_RECORDS_CLICK_FOR_DETAILS);
+				empty = RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_EVROLIA_RECORDS_CLICK_FOR_DETAILS);
 				// These values are copied into locals inside the loop so each row's delegate keeps
 				// its own table and period, not the values from the last iteration.
 				string sroomId = msg.body.info[i].table;
@@ -472,7 +472,7 @@ public class UIBankRecordPage : MonoBehaviour
 			}
 			else if (msg.body.info[i].refStr.StartsWith("SB"))
 			{
-				empty = RenteZo<LocManager>.GetInstance().GetGameText(GameTextKey.KEY_EVROLIA_RECORDS_CLICK_FOR_DETAILS);
+				empty = RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_EVROLIA_RECORDS_CLICK_FOR_DETAILS);
 				string sroomId = msg.body.info[i].table;
 				string speriode = msg.body.info[i].periode;
 				gameObject.GetComponent<Button>().onClick.AddListener(delegate()
@@ -482,7 +482,7 @@ public class UIBankRecordPage : MonoBehaviour
 			}
 			else if (msg.body.info[i].refStr.StartsWith("SC"))
 			{
-				empty = RenteZo<LocManager>.GetInstance().GetGameText(GameTextKey.KEY_EVROLIA_RECORDS_CLICK_FOR_DETAILS);
+				empty = RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_EVROLIA_RECORDS_CLICK_FOR_DETAILS);
 				string sroomId = msg.body.info[i].table;
 				string speriode = msg.body.info[i].periode;
 				gameObject.GetComponent<Button>().onClick.AddListener(delegate()
@@ -492,7 +492,7 @@ public class UIBankRecordPage : MonoBehaviour
 			}
 			else if (msg.body.info[i].refStr.StartsWith("SD"))
 			{
-				empty = RenteZo<LocManager>.GetInstance().GetGameText(GameTextKey.KEY_EVROLIA_RECORDS_CLICK_FOR_DETAILS);
+				empty = RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_EVROLIA_RECORDS_CLICK_FOR_DETAILS);
 				string sroomId = msg.body.info[i].table;
 				string speriode = msg.body.info[i].periode;
 				gameObject.GetComponent<Button>().onClick.AddListener(delegate()
@@ -502,7 +502,7 @@ public class UIBankRecordPage : MonoBehaviour
 			}
 			else if (msg.body.info[i].refStr.StartsWith("HR"))
 			{
-				empty = RenteZo<LocManager>.GetInstance().GetGameText(GameTextKey.KEY_EVROLIA_RECORDS_CLICK_FOR_DETAILS);
+				empty = RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_EVROLIA_RECORDS_CLICK_FOR_DETAILS);
 				string sroomId = msg.body.info[i].table;
 				string speriode = msg.body.info[i].periode;
 				gameObject.GetComponent<Button>().onClick.AddListener(delegate()
@@ -512,7 +512,7 @@ public class UIBankRecordPage : MonoBehaviour
 			}
 			else if (msg.body.info[i].refStr.StartsWith("GL"))
 			{
-				empty = RenteZo<LocManager>.GetInstance().GetGameText(GameTextKey.KEY_EVROLIA_RECORDS_CLICK_FOR_DETAILS);
+				empty = RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_EVROLIA_RECORDS_CLICK_FOR_DETAILS);
 				string sroomId = msg.body.info[i].table;
 				// Lottery rows pass the full refStr as the record id, not the period. ShowRecord
 				// sends it in the detail query.
@@ -524,7 +524,7 @@ public class UIBankRecordPage : MonoBehaviour
 			}
 			else if (msg.body.info[i].refStr.StartsWith("SE"))
 			{
-				empty = RenteZo<LocManager>.GetInstance().GetGameText(GameTextKey.KEY_EVROLIA_RECORDS_CLICK_FOR_DETAILS);
+				empty = RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_EVROLIA_RECORDS_CLICK_FOR_DETAILS);
 				string sroomId = msg.body.info[i].table;
 				string speriode = msg.body.info[i].periode;
 				gameObject.GetComponent<Button>().onClick.AddListener(delegate()
@@ -534,7 +534,7 @@ public class UIBankRecordPage : MonoBehaviour
 			}
 			else if (msg.body.info[i].refStr.StartsWith("SH"))
 			{
-				empty = RenteZo<LocManager>.GetInstance().GetGameText(GameTextKey.KEY_EVROLIA_RECORDS_CLICK_FOR_DETAILS);
+				empty = RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_EVROLIA_RECORDS_CLICK_FOR_DETAILS);
 				string sroomId = msg.body.info[i].table;
 				string speriode = msg.body.info[i].periode;
 				gameObject.GetComponent<Button>().onClick.AddListener(delegate()
@@ -569,7 +569,7 @@ public class UIBankRecordPage : MonoBehaviour
 			this.nextBtn.gameObject.SetActive(false);
 			this.preBtn.gameObject.SetActive(false);
 		}
-		this.pageShowText.text = RenteZo<LocManager>.GetInstance().GetText(KEY.KEY_TRANSACTION_INPAGE_PAGE_TEXT_PRE) + this.nowPage + "/" + num;
+		this.pageShowText.text = RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_TRANSACTION_INPAGE_PAGE_TEXT_PRE) + this.nowPage + "/" + num;
 	}
 
 	private void ShowRecord(string gameId, string roomId, string recordId)

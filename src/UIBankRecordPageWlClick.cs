@@ -30,7 +30,7 @@ sealed class UIBankRecordPageWlClick : MonoBehaviour, IPointerClickHandler
             // Reads the date from a sibling named "time" under the same parent; without that
             // sibling Find returns null and the click throws before any sound or request.
             var dateStr = gameObject.transform.parent.Find("time").GetComponent<Text>().text;
-            SoundManager.GetInstance().PlaySound(SoundType.Button);
+            SoundManager.GetInstance().Play_SE(CommonSound.CLICK);
             // Keeps only the text before the first space, so "date time" becomes the date alone;
             // text with no space passes through whole.
             dateStr = dateStr.Split(' ')[0];

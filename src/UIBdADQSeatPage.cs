@@ -59,7 +59,7 @@ public class UIBdADQSeatPage : MonoBehaviour
 	private void InitTableLimitTapIndex(int index)
 	{
 		Debug.LogError("onClick:" + index);
-		RenteZo<SoundManager>.GetInstance().PlaySound(RenteZo<LocManager>.GetInstance().GetAudioClipByMainId(bi.BANDERADuQ_UICLICK));
+		RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(BanderADuQSoundId.BANDERADuQ_UICLICK));
 		sTableLimitIndex = index;
 		RefreshTableLimitTapBarStatus();
 	}
@@ -67,7 +67,7 @@ public class UIBdADQSeatPage : MonoBehaviour
 	private void InitPlayerLimitTapIndex(int index)
 	{
 		Debug.LogError("onClick:" + index);
-		RenteZo<SoundManager>.GetInstance().PlaySound(RenteZo<LocManager>.GetInstance().GetAudioClipByMainId(bi.BANDERADuQ_UICLICK));
+		RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(BanderADuQSoundId.BANDERADuQ_UICLICK));
 		sPlayerLimitIndex = index;
 		RefreshPlayerLimitTapBarStatus();
 	}
@@ -171,7 +171,7 @@ public class UIBdADQSeatPage : MonoBehaviour
 		// Search is locked for one second of real time to stop repeated enter requests. Update
 		// re-enables it.
 		mNextShowSearchButtonTime = Time.realtimeSinceStartup + 1f;
-		RenteZo<SoundManager>.GetInstance().PlaySound(RenteZo<LocManager>.GetInstance().GetAudioClipByMainId(bi.BANDERADuQ_UICLICK));
+		RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(BanderADuQSoundId.BANDERADuQ_UICLICK));
 		// The table limit index is offset by 2 before it is sent. For example, tab 0 sends 2.
 		RenteZo<LobbyManager>.GetInstance().EnterGame(mGameId, sTableLimitIndex + 2, people);
 	}
@@ -241,7 +241,7 @@ public class UIBdADQSeatPage : MonoBehaviour
 
 	private void OnCloseButtonclk()
 	{
-		RenteZo<SoundManager>.GetInstance().PlaySound(RenteZo<LocManager>.GetInstance().GetAudioClipByMainId(bi.BANDERADuQ_UICLOSE));
+		RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(BanderADuQSoundId.BANDERADuQ_UICLOSE));
 		Utils.FindResAndInst(Utils.ObjPath_BanderaDuQ_MainPage);
 	}
 

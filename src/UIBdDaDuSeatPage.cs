@@ -94,7 +94,7 @@ public class UIBdDaDuSeatPage : MonoBehaviour
     private void OnTableLimitTapBarClickCallback(int index)
     {
         Debug.LogError("onClick:" + index);
-        RenteZo<SoundManager>.GetInstance().PlayUISound(RenteZo<LocManager>.GetInstance().GetString(LocalizationKey.BANDERDADU_UICLICK));
+        RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(BanderDaDuSoundId.BANDERDADU_UICLICK));
 
         sTableLimitIndex = index;
         OnTableLimitTapBarState();
@@ -103,7 +103,7 @@ public class UIBdDaDuSeatPage : MonoBehaviour
     private void OnPlayerLimitTapBarClickCallback(int index)
     {
         Debug.LogError("onClick:" + index);
-        RenteZo<SoundManager>.GetInstance().PlayUISound(RenteZo<LocManager>.GetInstance().GetString(LocalizationKey.BANDERDADU_UICLICK));
+        RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(BanderDaDuSoundId.BANDERDADU_UICLICK));
 
         sPlayerLimitIndex = index;
         OnPlayerLimitTapBarState();
@@ -111,7 +111,7 @@ public class UIBdDaDuSeatPage : MonoBehaviour
    
     private void OnCloseButtonClickCallback()
     {
-        RenteZo<SoundManager>.GetInstance().PlayUISound(RenteZo<LocManager>.GetInstance().GetString(LocalizationKey.BANDERDADU_UICLOSE));
+        RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(BanderDaDuSoundId.BANDERDADU_UICLOSE));
 
         UIManagerControl.ClosePage(UIManagerControl.sCurrentPageType);
     }
@@ -254,7 +254,7 @@ public class UIBdDaDuSeatPage : MonoBehaviour
         // requests.
         mNextShowSearchButtonTime = UnityEngine.Time.realtimeSinceStartup + 1;
 
-        RenteZo<SoundManager>.GetInstance().PlayUISound(RenteZo<LocManager>.GetInstance().GetString(LocalizationKey.BANDERDADU_UICLICK));
+        RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(BanderDaDuSoundId.BANDERDADU_UICLICK));
 
         // The stake level sent to the server is the tab index plus 2, so tab 0 requests level 2.
         RenteZo<LobbyManager>.GetInstance().SendQuickSeat(mGameId, sTableLimitIndex + 2, people);
@@ -264,7 +264,7 @@ public class UIBdDaDuSeatPage : MonoBehaviour
     void OnTableLimitClick(int index)
     {
         Debug.LogError("onClick:" + index);
-        RenteZo<SoundManager>.GetInstance().PlayUISound(RenteZo<LocManager>.GetInstance().GetString(LocalizationKey.BANDERDADU_UICLICK));
+        RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(BanderDaDuSoundId.BANDERDADU_UICLICK));
 
         sTableLimitIndex = index;
         OnTableLimitTapBarState();
@@ -301,7 +301,7 @@ public class UIBdDaDuSeatPage : MonoBehaviour
     void OnPlayerLimitClick(int index)
     {
         Debug.LogError("onClick:" + index);
-        RenteZo<SoundManager>.GetInstance().PlayUISound(RenteZo<LocManager>.GetInstance().GetString(LocalizationKey.BANDERDADU_UICLICK));
+        RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(BanderDaDuSoundId.BANDERDADU_UICLICK));
 
         sPlayerLimitIndex = index;
         OnPlayerLimitTapBarState();
@@ -315,7 +315,7 @@ public class UIBdDaDuSeatPage : MonoBehaviour
         // turns them back on after one realtime second.
         mNextShowSearchButtonTime = UnityEngine.Time.realtimeSinceStartup + 1;
 
-        RenteZo<SoundManager>.GetInstance().PlayUISound(RenteZo<LocManager>.GetInstance().GetString(LocalizationKey.BANDERDADU_UICLICK));
+        RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(BanderDaDuSoundId.BANDERDADU_UICLICK));
 
         // The stake level sent is the tab index plus 2, so tab 1 sends level 3. people is 5 or 8
         // depending on the player tab.
@@ -324,7 +324,7 @@ public class UIBdDaDuSeatPage : MonoBehaviour
 
     void OnCloseClick()
     {
-        RenteZo<SoundManager>.GetInstance().PlayUISound(RenteZo<LocManager>.GetInstance().GetString(LocalizationKey.BANDERDADU_UICLOSE));
+        RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(BanderDaDuSoundId.BANDERDADU_UICLOSE));
 
         UIManagerControl.ClosePage(UIManagerControl.sCurrentPageType);
     }

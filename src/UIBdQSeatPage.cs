@@ -71,7 +71,7 @@ public class UIBdQSeatPage : MonoBehaviour
     void SearchBtnCallback(int a)
     {
         Debug.LogError("onClick:" + a);
-        RenteZo<SoundManager>.GetInstance().PlayBtnSound(RenteZo<LocManager>.GetInstance().GetCSVLocCap(bk.BANDERQ_UICLICK));
+        RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(BanderQSoundId.BANDERQ_UICLICK));
         sTableLimitIndex = a;
         RefreshTableLimitTapInfo();
     }
@@ -84,7 +84,7 @@ public class UIBdQSeatPage : MonoBehaviour
     void PlayerLimitTapCallback(int a)
     {
         Debug.LogError("onClick:" + a);
-        RenteZo<SoundManager>.GetInstance().PlayBtnSound(RenteZo<LocManager>.GetInstance().GetCSVLocCap(bk.BANDERQ_UICLICK));
+        RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(BanderQSoundId.BANDERQ_UICLICK));
         sPlayerLimitIndex = a;
         RefreshPlayerLimitTapInfo();
     }
@@ -311,14 +311,14 @@ public class UIBdQSeatPage : MonoBehaviour
 
     void CloseBtnCallback()
     {
-        RenteZo<SoundManager>.GetInstance().PlayBtnSound(RenteZo<LocManager>.GetInstance().GetCSVLocCap(bk.BANDERQ_UICLOSE));
+        RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(BanderQSoundId.BANDERQ_UICLOSE));
 
         mn.bas(mn.tw);
     }
     //竖屏
     void CloseBtn_vCallback()
     {
-        RenteZo<SoundManager>.GetInstance().PlayBtnSound(RenteZo<LocManager>.GetInstance().GetCSVLocCap(bk.BANDERQ_UICLOSE));
+        RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(BanderQSoundId.BANDERQ_UICLOSE));
 
          mn.bas(mn.tw);
     }
@@ -343,7 +343,7 @@ public class UIBdQSeatPage : MonoBehaviour
         this.mSearchBtn.enabled = false;
         this.mSearchBtn_v.enabled = false;
         mNextShowSearchButtonTime = Time.realtimeSinceStartup + 1.0f;
-        RenteZo<SoundManager>.GetInstance().PlayBtnSound(RenteZo<LocManager>.GetInstance().GetCSVLocCap(bk.BANDERQ_UICLICK));
+        RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(BanderQSoundId.BANDERQ_UICLICK));
         // Tier index 0 is sent as 2, so the server value is always the index plus 2.
         RenteZo<LobbyManager>.GetInstance().ReqBanderQCreateRoom(mGameId,sTableLimitIndex + 2,people);
     }

@@ -71,7 +71,7 @@ public class UIBig2RoomPage : MonoBehaviour
     {
         Debug.Log("返回主界面");
         // 播放音效
-        RenteZo<SoundManager>.GetInstance().PlaySoundEffect(SoundEffectType.Button);
+        RenteZo<SoundManager>.GetInstance().PlaySoundEffect(CommonSound.CLICK);
 
         // GetInstanceWithoutCreate avoids creating the notifier just to unregister from it.
         if (GlobalEventNotify.GetInstanceWithoutCreate() != null)
@@ -92,7 +92,7 @@ public class UIBig2RoomPage : MonoBehaviour
     void HandleQuickStartButtonEvent()
     {
         // 播放音效
-        RenteZo<SoundManager>.GetInstance().PlaySoundEffect(SoundEffectType.Button);
+        RenteZo<SoundManager>.GetInstance().PlaySoundEffect(CommonSound.CLICK);
 
         Debug.Log("快速开始");
         UnityEngine.GameObject obj = PageHandleUtility.PageOpenCall(PageHandleUtility.Game14SeatPage, PageOpenMode.Normal);
@@ -112,7 +112,7 @@ public class UIBig2RoomPage : MonoBehaviour
     void HandleCashierButtonEvent()
     {
         // 播放音效
-        RenteZo<SoundManager>.GetInstance().PlaySoundEffect(SoundEffectType.Button);
+        RenteZo<SoundManager>.GetInstance().PlaySoundEffect(CommonSound.CLICK);
 
         Debug.Log("现金兑换");
 
@@ -149,7 +149,7 @@ public class UIBig2RoomPage : MonoBehaviour
     void HandleChipsSortEvent()
     {
         // 播放音效
-        RenteZo<SoundManager>.GetInstance().PlaySoundEffect(SoundEffectType.Button);
+        RenteZo<SoundManager>.GetInstance().PlaySoundEffect(CommonSound.CLICK);
 
         int type = GetSortSequence(3);
         if (mRoomList != null)
@@ -165,7 +165,7 @@ public class UIBig2RoomPage : MonoBehaviour
     void HandleIDSortEvent()
     {
         // 播放音效
-        RenteZo<SoundManager>.GetInstance().PlaySoundEffect(SoundEffectType.Button);
+        RenteZo<SoundManager>.GetInstance().PlaySoundEffect(CommonSound.CLICK);
 
         int type = GetSortSequence(1);
         if (mRoomList != null)
@@ -182,7 +182,7 @@ public class UIBig2RoomPage : MonoBehaviour
     void HandleHumanCountSortEvent()
     {
         // 播放音效
-        RenteZo<SoundManager>.GetInstance().PlaySoundEffect(SoundEffectType.Button);
+        RenteZo<SoundManager>.GetInstance().PlaySoundEffect(CommonSound.CLICK);
 
         int type = GetSortSequence(5);
         if (mRoomList != null)
@@ -366,7 +366,7 @@ public class UIBig2RoomPage : MonoBehaviour
     /// <param name="obj"></param>
     private void HandleGameRoomTapEvent(GameObject obj, UnityEngine.EventSystems.PointerEventData eventData)
     {
-        RenteZo<SoundManager>.GetInstance().PlaySoundEffect(SoundEffectType.Button);
+        RenteZo<SoundManager>.GetInstance().PlaySoundEffect(CommonSound.CLICK);
         // Tab GameObjects must be named with their integer index. int.Parse throws on any other
         // name.
         int type = int.Parse(obj.name);
@@ -442,7 +442,7 @@ public class UIBig2RoomPage : MonoBehaviour
             // A numeric message is a localisation key; any other text is shown as it is.
             if (int.TryParse(msg.willShowMessage, out intHeadText))
             {
-                strHeadText = RenteZo<LocManager>.GetInstance().GetString((LocalString)intHeadText);
+                strHeadText = RenteZo<LocManager>.GetInstance().GetText((GeneralTextId)intHeadText);
             }
             else
             {
@@ -457,7 +457,7 @@ public class UIBig2RoomPage : MonoBehaviour
                     UIMessageBoxPage script = obj.GetComponent<UIMessageBoxPage>();
                     if (script != null)
                     {
-                        script.ShowMsgBox(EnumMessageBoxType.enMessageBoxType_OK, RenteZo<LocManager>.GetInstance().GetString(LocalString.KEY_NOTICE_TITLE),
+                        script.ShowMsgBox(EnumMessageBoxType.enMessageBoxType_OK, RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_NOTICE_TITLE),
                             strHeadText, _CallBacK);
                     }
                 }
@@ -739,7 +739,7 @@ public class UIBig2RoomPage : MonoBehaviour
             UIMessageBoxPage kBoxScript = kBoxObj.GetComponent<UIMessageBoxPage>();
             if (kBoxScript != null)
             {
-                kBoxScript.ShowMsgBox(EnumMessageBoxType.enMessageBoxType_OK, RenteZo<LocManager>.GetInstance().GetGameString(GameLocalString.KEY_GAME6_LOBBY_BOX_TITLE),
+                kBoxScript.ShowMsgBox(EnumMessageBoxType.enMessageBoxType_OK, RenteZo<LocManager>.GetInstance().GetText(SevenPokerTextId.KEY_GAME6_LOBBY_BOX_TITLE),
                     strContent, _BoxClickEvent);
             }
         }

@@ -55,7 +55,7 @@ public class UIBig2RoomPageItem : MonoBehaviour
 
     private void OnRoomPageItemButtonClick()
     {
-        RenteZo<SoundManager>.GetInstance().PlaySE(SoundId.Click);
+        RenteZo<SoundManager>.GetInstance().Play_SE(CommonSound.CLICK);
         // The third argument is passed as -1 on every tap from this entry.
         RenteZo<LobbyManager>.GetInstance().JoinRoom(mGameID, mRoomID, -1);
     }

@@ -46,7 +46,7 @@ public class UIBig2RulePage : MonoBehaviour
 
     private void OnCloseButtonClick()
     {
-        RenteZo<SoundManager>.GetInstance().PlaySE(RenteZo<LocManager>.GetInstance().GetAudioKeyToSaveMem(Big2AudioKey.BigTwo_Close));
+        RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(BigTwoSoundId.BigTwo_Close));
         UIUtil.CloseZhuoChi(UIUtil.Big2RulePage);
     }
 

@@ -34,14 +34,14 @@ public class UIBonusPage : MonoBehaviour
     void CloseCloseButtonHandler()
     {
         Debug.Log("关闭Bonus");
-        SoundManager.Instance.PlayFX(MaxAudioType.SFX_UIWindowClose);
+        SoundManager.Instance.Play_SE(CommonSound.CLOSE);
         // Back returns to the lobby full view rather than closing a window.
         UIGameRoot.Instance.BPushFullView(EFullView.Lobby);
     }
 
     void ShareButtonHandler()
     {
-        SoundManager.Instance.PlayFX(MaxAudioType.SFX_UIButtonClick);
+        SoundManager.Instance.Play_SE(CommonSound.CLICK);
         Debug.Log("分享");
     }
 

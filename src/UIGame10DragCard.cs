@@ -205,7 +205,7 @@ public class UIGame10DragCard : MonoBehaviour, IDragHandler, IEndDragHandler, IB
         this.mIsCardBack = false;
         this.mIsBackStart = true;
         this.mCardGo.transform.GetComponent<RectTransform>().anchoredPosition = this.mDragStartPtn;
-        SoundManager.GetInstance().PlayEffect(LocManager.GetInstance().GetText(LocKey.BANDERADuQ_SEE));
+        SoundManager.GetInstance().Play_SE(LocManager.GetInstance().GetSoundName(BanderADuQSoundId.BANDERADuQ_SEE));
     }
 
     private void Update()
@@ -490,7 +490,7 @@ public class UIGame10DragCard : MonoBehaviour, IDragHandler, IEndDragHandler, IB
         this.mIsCardBack = false;
         this.mIsBackStart = true;
         mCardGo.transform.GetComponent<RectTransform>().anchoredPosition = this.mDragStartPtn;
-        SoundManager.GetInstance().PlayEffect(LocManager.GetInstance().GetText(LocKey.BANDERADuQ_SEE));
+        SoundManager.GetInstance().Play_SE(LocManager.GetInstance().GetSoundName(BanderADuQSoundId.BANDERADuQ_SEE));
     }
 
     public void ShowResultCard(int[] cards)

@@ -224,7 +224,7 @@ public class UIGame10DragCards : MonoBehaviour,IDragHandler, IEndDragHandler, IB
         mIsCardBack = false;
         mIsBackStart = true;
         mCardGo.transform.GetComponent<RectTransform>().anchoredPosition = mDragStartPtn;
-        SoundManager.GetInstance().Play(LocManager.GetInstance().GetSoundId(SoundEnum.BANDERADuQ_SEE));
+        SoundManager.GetInstance().Play_SE(LocManager.GetInstance().GetSoundName(BanderADuQSoundId.BANDERADuQ_SEE));
     }
 
     /// <summary>
@@ -475,7 +475,7 @@ public class UIGame10DragCards : MonoBehaviour,IDragHandler, IEndDragHandler, IB
         mIsCardBack = false;
         mIsBackStart = true;
         mCardGo.transform.GetComponent<RectTransform>().anchoredPosition = mDragStartPtn;
-        SoundManager.GetInstance().Play(LocManager.GetInstance().GetSoundId(SoundEnum.BANDERADuQ_SEE));
+        SoundManager.GetInstance().Play_SE(LocManager.GetInstance().GetSoundName(BanderADuQSoundId.BANDERADuQ_SEE));
 
     }
 

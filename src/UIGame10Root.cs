@@ -239,7 +239,7 @@ public class UIGame10Root : MonoBehaviour
         if (packet.isReconnect)
         {
             //弹出恢复完成提示
-            ShowTips(RenteZo<LocManager>.GetInstance().GetTextValue(TextKey.KEY_GAME4_REVERT_OVER));
+            ShowTips(RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_GAME4_REVERT_OVER));
         }
         ClientProto.FixRoomInfo roomInfo = packet.roomInfo;
         // These null checks only log; a null room info, private data or parsed info still reaches
@@ -417,7 +417,7 @@ public class UIGame10Root : MonoBehaviour
                 renRoom.gameObject.GetComponent<Image>().sprite = btnDelay[2];
                 renRoom.transform.Find("Text").GetComponent<Text>().color = new Color(42 / 255f, 42 / 255f, 42 / 255f, 1);
                 // Confirming a lobby return resets the stand-up button to idle.
-                ShowTips(RenteZo<LocManager>.GetInstance().GetTextValue(Game8TextKey.KEY_GAME8BDDADU_BTHTIPS_LOBBY));
+                ShowTips(RenteZo<LocManager>.GetInstance().GetText(BanderDaDuTextId.KEY_GAME8BDDADU_BTHTIPS_LOBBY));
                 OnDialog(false);
             }
             else
@@ -437,7 +437,7 @@ public class UIGame10Root : MonoBehaviour
             {
                 standUp.transform.GetComponent<Image>().sprite = btnDelay[2];
                 standUp.transform.Find("Text").GetComponent<Text>().color = new Color(42 / 255f, 42 / 255f, 42 / 255f, 1);
-                ShowTips(RenteZo<LocManager>.GetInstance().GetTextValue(Game8TextKey.KEY_GAME8BDDADU_BTHTIPS_STANDUP));
+                ShowTips(RenteZo<LocManager>.GetInstance().GetText(BanderDaDuTextId.KEY_GAME8BDDADU_BTHTIPS_STANDUP));
                 // Confirming a stand-up resets the back button to idle.
                 OnCanBackLobby(false);
             }
@@ -482,7 +482,7 @@ public class UIGame10Root : MonoBehaviour
         StopAllCoroutines();
         clearThings();
         pGameNum.text = ":" + gameStart.gameUniqueId;
-        RenteZo<SoundManager>.GetInstance().PostEvent(RenteZo<LocManager>.GetInstance().GetAudioText(AudioKey.BANDERADuQ_START));
+        RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(BanderADuQSoundId.BANDERADuQ_START));
         ClientProto.AccountBaseInfo info = RenteZo<LoginManager>.GetInstance().GetAccountInfo();
         // waitTime is in milliseconds; e.g. 15000 gives a 15 second countdown.
         index = gameStart.waitTime / 1000;
@@ -732,7 +732,7 @@ public class UIGame10Root : MonoBehaviour
                 UIMessageBoxPage messageBox = page.GetComponent<UIMessageBoxPage>();
                 if (messageBox != null)
                 {
-                    messageBox.ShowMessageBox(MessageBoxType.enMessageBoxType_OK, RenteZo<LocManager>.GetInstance().GetTextValue(Game5TextKey.KEY_GAME5_SITDOWN_FAIL_TITLE), RenteZo<LocManager>.GetInstance().GetTextValue(Game5TextKey.KEY_GAME5_SITDOWN_FAIL_CONTENT), OnSitDownFailConfirm);
+                    messageBox.ShowMessageBox(MessageBoxType.enMessageBoxType_OK, RenteZo<LocManager>.GetInstance().GetText(DominoTextId.KEY_GAME5_SITDOWN_FAIL_TITLE), RenteZo<LocManager>.GetInstance().GetText(DominoTextId.KEY_GAME5_SITDOWN_FAIL_CONTENT), OnSitDownFailConfirm);
                 }
             }
             return;
@@ -826,7 +826,7 @@ public class UIGame10Root : MonoBehaviour
         if (data.standUp.reason != null && data.standUp.reason.Length > 0 && data.standUp.chair == selfChair && int.Parse(data.standUp.reason) > 0)
         {
             Debug.Log("坐不下去的原因" + data.standUp.reason);
-            ShowTips(RenteZo<LocManager>.GetInstance().GetTextValue((TextKey)int.Parse(data.standUp.reason)));
+            ShowTips(RenteZo<LocManager>.GetInstance().GetText((GeneralTextId)int.Parse(data.standUp.reason)));
         }
     }
 
@@ -1107,7 +1107,7 @@ public class UIGame10Root : MonoBehaviour
             curTableS[kMessage.charId].OnDrawOnturnTableCrad(kMessage.cardList);
             if (kMessage.charId == myChair)//自己拿到筹码后 会有筹码音效
             {
-                RenteZo<SoundManager>.GetInstance().PostEvent(RenteZo<LocManager>.GetInstance().GetAudioText(AudioKey.BANDERADuQ_PLAYRSELF));
+                RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(BanderADuQSoundId.BANDERADuQ_PLAYRSELF));
             }
 
         }
@@ -1250,7 +1250,7 @@ public class UIGame10Root : MonoBehaviour
             }
             else
             {
-                RenteZo<SoundManager>.GetInstance().PostEvent(RenteZo<LocManager>.GetInstance().GetAudioText(AudioKey.BANDERADuQ_SEE));
+                RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(BanderADuQSoundId.BANDERADuQ_SEE));
             }
         }
         else if (DragHandleType.paizhuozi == enCurHandleType)
@@ -1557,19 +1557,19 @@ public class UIGame10Root : MonoBehaviour
         switch (roomType)
         {
             case RoomType.enRoomType_Smallest:
-                name = RenteZo<LocManager>.GetInstance().GetTextValue(TextKey.KEY_ROOMLIST_TAP_SAMLLEST);
+                name = RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_ROOMLIST_TAP_SAMLLEST);
                 break;
             case RoomType.enRoomType_Small:
-                name = RenteZo<LocManager>.GetInstance().GetTextValue(TextKey.KEY_ROOMLIST_TAP_SAMLL);
+                name = RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_ROOMLIST_TAP_SAMLL);
                 break;
             case RoomType.enRoomType_Medium:
-                name = RenteZo<LocManager>.GetInstance().GetTextValue(TextKey.KEY_ROOMLIST_TAP_MEDIUM);
+                name = RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_ROOMLIST_TAP_MEDIUM);
                 break;
             case RoomType.enRoomType_Large:
-                name = RenteZo<LocManager>.GetInstance().GetTextValue(TextKey.KEY_ROOMLIST_TAP_LARGE);
+                name = RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_ROOMLIST_TAP_LARGE);
                 break;
             case RoomType.enRoomType_VIP:
-                name = RenteZo<LocManager>.GetInstance().GetTextValue(TextKey.KEY_ROOMLIST_TAP_VIP);
+                name = RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_ROOMLIST_TAP_VIP);
                 break;
         }
         return name;
@@ -1591,9 +1591,9 @@ public class UIGame10Root : MonoBehaviour
     /// </summary>
     private void OnRoomRenClicked()
     {
-        RenteZo<SoundManager>.GetInstance().PostEvent(RenteZo<LocManager>.GetInstance().GetAudioText(AudioKey.BANDERADuQ_UICLICK));
+        RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(BanderADuQSoundId.BANDERADuQ_UICLICK));
         Debug.LogError("BackLobbyEventHandleBackRoomEvent");
-        RenteZo<SoundManager>.GetInstance().PostEvent(SoundEvent.StopGameSound);
+        RenteZo<SoundManager>.GetInstance().Play_SE(SoundEvent.StopGameSound);
         // Stopping by name only affects coroutines started by name.
         StopCoroutine("BackLobby");
         ClientProto.SC_CMD_ROOM_ENTER_body entermessag = RenteZo<LobbyManager>.GetInstance().GetRoomEnterInfo();
@@ -1602,7 +1602,7 @@ public class UIGame10Root : MonoBehaviour
             RenteZo<GameManager>.GetInstance().CustomSaveRoomType(entermessag.roomInfo.roomtype);
         }
         breakRoom = true;
-        RenteZo<SoundManager>.GetInstance().PostEvent(SoundEvent.PlayLobbySound);
+        RenteZo<SoundManager>.GetInstance().Play_SE(SoundEvent.PlayLobbySound);
         string refstr = JsonUtility.ToJson(new AduQProto.CS_SUBS_SEND_BET { betCount = 0 });
         UIManager.OpenPage(UIManager.WaitingPage, false);
         // Sub-command 4 requests the lobby return; the reply arrives as command 4 and closes the
@@ -1622,7 +1622,7 @@ public class UIGame10Root : MonoBehaviour
     private void SendHitCardIcon()
     {
         string message = JsonUtility.ToJson(new AduQProto.CS_SUBS_SEND_BET { betCount = 0 });
-        RenteZo<SoundManager>.GetInstance().PostEvent(RenteZo<LocManager>.GetInstance().GetAudioText(AudioKey.BANDERADuQ_LOST));
+        RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(BanderADuQSoundId.BANDERADuQ_LOST));
         // Sub-command 13 sends the hit request; others see it as command 13.
         UIManager.SendGameMessage(ServerCmd.CMD_GAME_MESSAGE, "10", 13, message);
         Debug.Log("发送砸牌协议");
@@ -1691,7 +1691,7 @@ public class UIGame10Root : MonoBehaviour
                     if (playerResys[i].playerid == RenteZo<LoginManager>.GetInstance().GetAccountInfo().id)
                     {
                         ImgWin.SetActive(true);
-                        RenteZo<SoundManager>.GetInstance().PostEvent(RenteZo<LocManager>.GetInstance().GetAudioText(AudioKey.BANDERADuQ_WIN));
+                        RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(BanderADuQSoundId.BANDERADuQ_WIN));
                         tableMoney = playerResys[i].totalJetton;
                         RenteZo<LoginManager>.GetInstance().SetUserCoin(playerResys[i].allPacketJetton);
                         Debug.Log("玩家当前的钱数为" + playerResys[i].allPacketJetton);
@@ -1720,7 +1720,7 @@ public class UIGame10Root : MonoBehaviour
             if (playerResys[0].holeCards.Length <= 0)
             {
                 Debug.Log("没收到筛子的值");
-                ShowTips(RenteZo<LocManager>.GetInstance().GetTextValue(Game8TextKey.KEY_GAME8BDDADU_NETPROBLEM));
+                ShowTips(RenteZo<LocManager>.GetInstance().GetText(BanderDaDuTextId.KEY_GAME8BDDADU_NETPROBLEM));
             }
         }
         //计算和Bander的结果
@@ -1886,7 +1886,7 @@ public class UIGame10Root : MonoBehaviour
     /// </summary>
     private void OnHistoryClicked()
     {
-        RenteZo<SoundManager>.GetInstance().PostEvent(RenteZo<LocManager>.GetInstance().GetAudioText(AudioKey.BANDERADuQ_UICLICK));
+        RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(BanderADuQSoundId.BANDERADuQ_UICLICK));
         mHistoryObj.SetActive(true);
         mHistoryObj.GetComponent<UIGame10History>().GetHistory();
     }
@@ -1896,7 +1896,7 @@ public class UIGame10Root : MonoBehaviour
     /// </summary>
     private void OnRulesClicked()
     {
-        RenteZo<SoundManager>.GetInstance().PostEvent(RenteZo<LocManager>.GetInstance().GetAudioText(AudioKey.BANDERADuQ_UICLICK));
+        RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(BanderADuQSoundId.BANDERADuQ_UICLICK));
         UIManager.OpenPage(UIManager.RulesPage, PageLayer.Top);
     }
 
@@ -1939,7 +1939,7 @@ public class UIGame10Root : MonoBehaviour
     /// </summary>
     private void SameGame()
     {
-        RenteZo<SoundManager>.GetInstance().PostEvent(RenteZo<LocManager>.GetInstance().GetAudioText(AudioKey.BANDERADuQ_UICLICK));
+        RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(BanderADuQSoundId.BANDERADuQ_UICLICK));
 
         string message = JsonUtility.ToJson(new AduQProto.CS_SUBS_SEND_BET { betCount = 0 });
         UIManager.OpenPage(UIManager.WaitingPage, false);
@@ -1952,7 +1952,7 @@ public class UIGame10Root : MonoBehaviour
     private void SendStand()
     {
 
-        RenteZo<SoundManager>.GetInstance().PostEvent(RenteZo<LocManager>.GetInstance().GetAudioText(AudioKey.BANDERADuQ_UICLICK));
+        RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(BanderADuQSoundId.BANDERADuQ_UICLICK));
 
         string message = JsonUtility.ToJson(new AduQProto.CS_SUBS_SEND_BET { betCount = 0 });
         UIManager.OpenPage(UIManager.WaitingPage, false);
@@ -1998,7 +1998,7 @@ public class UIGame10Root : MonoBehaviour
                 index--;
                 if (index <= 3 && index >= 0)
                 {
-                    RenteZo<SoundManager>.GetInstance().PostEvent(RenteZo<LocManager>.GetInstance().GetAudioText(AudioKey.BANDERADuQ_TIME));
+                    RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(BanderADuQSoundId.BANDERADuQ_TIME));
                 }
             }
             // index is shared with ShowTipsTimer, so both countdowns running at once would
@@ -2113,7 +2113,7 @@ public class UIGame10Root : MonoBehaviour
     {
 
         AllStakes.text = " ";
-        RenteZo<SoundManager>.GetInstance().PlayBgSongCheckStop(RenteZo<LocManager>.GetInstance().GetAudioText(AudioKey.BANDERADuQ_BG), true);
+        RenteZo<SoundManager>.GetInstance().Play_BGM(RenteZo<LocManager>.GetInstance().GetSoundName(BanderADuQSoundId.BANDERADuQ_BG), true);
 
         RenteZo<GameManager>.GetInstance().SetCurStage(CFunctionSwitchCheck.eSwitchFunc.enFunc_BanderADuQ);
 

@@ -31,7 +31,7 @@ public class UIGame10Rule : MonoBehaviour
 
     private void OnCloseClicked()
     {
-        RenteZo<SoundManager>.GetInstance().PlayFx(RenteZo<LocManager>.GetInstance().GetAudio(AUDIO.BANDERADuQ_UICLOSE));
+        RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(BanderADuQSoundId.BANDERADuQ_UICLOSE));
         // Closing is queued through GameManager rather than deactivating this panel directly.
         GameManager.AddAction(GameManager.close10);
     }
@@ -40,9 +40,9 @@ public class UIGame10Rule : MonoBehaviour
     void Start()
     {
         RenRoom = GameObject.Find("ButtonHoom");
-        string str1 = RenteZo<LocManager>.GetInstance().GetText(LOC.KEY_GAME10BDADuQ_TITLE1);
-        string str2 = RenteZo<LocManager>.GetInstance().GetText(LOC.KEY_GAME10BDADuQ_TITLE2);
-        string str3 = RenteZo<LocManager>.GetInstance().GetText(LOC.KEY_GAME10BDADuQ_TITLE3);
+        string str1 = RenteZo<LocManager>.GetInstance().GetText(BanderADuQTextId.KEY_GAME10BDADuQ_TITLE1);
+        string str2 = RenteZo<LocManager>.GetInstance().GetText(BanderADuQTextId.KEY_GAME10BDADuQ_TITLE2);
+        string str3 = RenteZo<LocManager>.GetInstance().GetText(BanderADuQTextId.KEY_GAME10BDADuQ_TITLE3);
         // Translated titles store commas as "{CM}"; each is turned back into "," here, so "A{CM}B"
         // shows as "A,B".
         title1.text = str1.Replace("{CM}", ",");

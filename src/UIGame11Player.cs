@@ -312,18 +312,18 @@ public class UIGame11Player : MonoBehaviour
 		// the user cannot afford to sit down.
 		CSMsg.SendCold(openInputRequestStr, false);
         //当点击上庄按钮时播发音效
-        RenteZo<SoundManager>.GetInstance().PlaySound(RenteZo<LocManager>.GetInstance().GetReqResPath(BundleAudioType.BANDERQ_UICLICK));
+        RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(BanderQSoundId.BANDERQ_UICLICK));
         DaduProto.FixRoomTexasInfo fixRoomTexasInfo = JsonUtility.FromJson<DaduProto.FixRoomTexasInfo>(playerInfo.roomInfo.fixRoomPrivate);
 
         // Compares the account coin balance, not the seat balance, against the room's minGold.
         if (RenteZo<LoginManager>.GetInstance().GetLocalProfile().coin < fixRoomTexasInfo.minGold)
         {
             Debug.Log("钱数太少坐不下去");
-            UIGame8Root.GetInstance().ShowBtips(RenteZo<LocManager>.GetInstance().GetStringFromStdTable(KeyDefine.KEY_GAME4_SITDOWN_MONEY_NOT_ENOUGH));
+            UIGame8Root.GetInstance().ShowBtips(RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_GAME4_SITDOWN_MONEY_NOT_ENOUGH));
             return;
         }
         Debug.Log("坐下:" + this.mChairID);
-        RenteZo<SoundManager>.GetInstance().PlaySound(SoundDefine.sendChip);
+        RenteZo<SoundManager>.GetInstance().Play_SE(SoundDefine.sendChip);
         GameObject obj = UIHelper.GetPopUIByName(UIHelper.BandarSaKongBuyNumber, UILayer.Pop);
         if (obj != null)
         {

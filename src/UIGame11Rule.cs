@@ -29,10 +29,10 @@ public class UIGame11Rule : MonoBehaviour
         RenRoom = GameObject.Find("ButtonHoom");
 
         // Every "{CM}" in the localized string becomes a comma, so "A{CM}B" shows as "A,B".
-        title1.text = RenteZo<LocManager>.GetInstance().bud(g.Key_GAME11BDSK_RULE_TITLE1).Replace("{CM}", ",");
-        title2.text = RenteZo<LocManager>.GetInstance().bud(g.Key_GAME11BDSK_RULE_TITLE2).Replace("{CM}", ",");
-        title3.text = RenteZo<LocManager>.GetInstance().bud(g.Key_GAME11BDSK_RULE_TITLE3).Replace("{CM}", ",");
-        title4.text = RenteZo<LocManager>.GetInstance().bud(g.Key_GAME11BDSK_RULE_TITLE4).Replace("{CM}", ",");
+        title1.text = RenteZo<LocManager>.GetInstance().GetText(BanderSKTextId.Key_GAME11BDSK_RULE_TITLE1).Replace("{CM}", ",");
+        title2.text = RenteZo<LocManager>.GetInstance().GetText(BanderSKTextId.Key_GAME11BDSK_RULE_TITLE2).Replace("{CM}", ",");
+        title3.text = RenteZo<LocManager>.GetInstance().GetText(BanderSKTextId.Key_GAME11BDSK_RULE_TITLE3).Replace("{CM}", ",");
+        title4.text = RenteZo<LocManager>.GetInstance().GetText(BanderSKTextId.Key_GAME11BDSK_RULE_TITLE4).Replace("{CM}", ",");
     }
 
     //委派 按下事件
@@ -57,7 +57,7 @@ public class UIGame11Rule : MonoBehaviour
     private void closeRule()
     {
         RenteZo<SoundManager>.GetInstance()
-            .cbb(RenteZo<LocManager>.GetInstance().buv(bl.BANDERSK_UICLOSE));
+            .Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(BanderSKSoundId.BANDERSK_UICLOSE));
         BankPageLocator.bas(BankPageLocator.um);
     }
 
@@ -77,7 +77,7 @@ public class UIGame11Rule : MonoBehaviour
     {
         // The close sound is requested before the page switch.
         RenteZo<SoundManager>.GetInstance()
-            .cbb(RenteZo<LocManager>.GetInstance().buv(bl.BANDERSK_UICLOSE));
+            .Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(BanderSKSoundId.BANDERSK_UICLOSE));
         BankPageLocator.bas(BankPageLocator.um);
     }
 
@@ -91,9 +91,9 @@ public class UIGame11Rule : MonoBehaviour
     {
         RenRoom = GameObject.Find("ButtonHoom");
 
-        title1.text = RenteZo<LocManager>.GetInstance().bud(g.Key_GAME11BDSK_RULE_TITLE1).Replace("{CM}", ",");
-        title2.text = RenteZo<LocManager>.GetInstance().bud(g.Key_GAME11BDSK_RULE_TITLE2).Replace("{CM}", ",");
-        title3.text = RenteZo<LocManager>.GetInstance().bud(g.Key_GAME11BDSK_RULE_TITLE3).Replace("{CM}", ",");
-        title4.text = RenteZo<LocManager>.GetInstance().bud(g.Key_GAME11BDSK_RULE_TITLE4).Replace("{CM}", ",");
+        title1.text = RenteZo<LocManager>.GetInstance().GetText(BanderSKTextId.Key_GAME11BDSK_RULE_TITLE1).Replace("{CM}", ",");
+        title2.text = RenteZo<LocManager>.GetInstance().GetText(BanderSKTextId.Key_GAME11BDSK_RULE_TITLE2).Replace("{CM}", ",");
+        title3.text = RenteZo<LocManager>.GetInstance().GetText(BanderSKTextId.Key_GAME11BDSK_RULE_TITLE3).Replace("{CM}", ",");
+        title4.text = RenteZo<LocManager>.GetInstance().GetText(BanderSKTextId.Key_GAME11BDSK_RULE_TITLE4).Replace("{CM}", ",");
     }
 }

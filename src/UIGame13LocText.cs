@@ -8,9 +8,9 @@ using UnityEngine.UI;
 public class UIGame13LocText : MonoBehaviour
 {
 	public int locID;
-	public r locType;  
+	public SicboTextId locType;  
 
-    public void fcv(r type) {
+    public void fcv(SicboTextId type) {
         locID   = (int)type;
         fct();
     }
@@ -44,10 +44,10 @@ public class UIGame13LocText : MonoBehaviour
         // A positive locID takes priority; zero or a negative value falls back to the locType set
         // in the Inspector.
         if(locID > 0) {
-            str     = RenteZo<LocManager>.GetInstance().btz((r)locID);
+            str     = RenteZo<LocManager>.GetInstance().GetText((SicboTextId)locID);
 
         } else {
-            str     = RenteZo<LocManager>.GetInstance().btz(locType);
+            str     = RenteZo<LocManager>.GetInstance().GetText(locType);
         }
 
         // "<cm>" becomes a comma and "<br>" a line break; a null or empty lookup clears the label
@@ -67,9 +67,9 @@ public class UIGame13LocText : MonoBehaviour
 	{
 		string str = string.Empty;
 		if (locID > 0) {
-			str = RenteZo<LocManager>.GetInstance().btz((r)locID);
+			str = RenteZo<LocManager>.GetInstance().GetText((SicboTextId)locID);
 		} else {
-			str = RenteZo<LocManager>.GetInstance().btz(locType);
+			str = RenteZo<LocManager>.GetInstance().GetText(locType);
 		}
 
 		if (null != str && str.Length > 0)
@@ -93,7 +93,7 @@ public class UIGame13LocText : MonoBehaviour
 		fct();
 	}
 
-	public void batt(r type) {
+	public void batt(SicboTextId type) {
 		locID = (int)type;
 		fct();
 	}

@@ -96,7 +96,7 @@ public class UIGame14BuyIn : MonoBehaviour
 
     private void OnSubButtonClick()
     {
-        RenteZo<SoundManager>.GetInstance().PlaySE(RenteZo<LocManager>.GetInstance().GetAudioKeyToSaveMem(Big2AudioKey.BigTwo_Click));
+        RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(BigTwoSoundId.BigTwo_Click));
         mCurMoney -= mStepMinMoney;
         // The amount never goes below minCoin; HandleAddEvent caps the other end at myCoin.
         if (mCurMoney <= minCoin)
@@ -192,13 +192,13 @@ public class UIGame14BuyIn : MonoBehaviour
     // 买入事件
     private void OnBuyClick()
     {
-        RenteZo<SoundManager>.GetInstance().PlaySE(RenteZo<LocManager>.GetInstance().GetAudioKeyToSaveMem(Big2AudioKey.BigTwo_Click));
+        RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(BigTwoSoundId.BigTwo_Click));
         UIUtil.CloseZhuoChi(UIUtil.Game14BuyIn);
 
         // If the chair was taken meanwhile, the player gets a tip and no sit-down request is sent.
         if (UIGame14Root.GetInstance().IsHaveChair(mChairId))
         {
-            UIGame14Root.GetInstance().CreateChineseSpeeling(RenteZo<LocManager>.GetInstance().GetTipsText(LocText.KEY_SEAT_HAVE_PLAYER));
+            UIGame14Root.GetInstance().CreateChineseSpeeling(RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_SEAT_HAVE_PLAYER));
             UIUtil.CloseZhuoChi(UIUtil.GetCurrentUI());
             Debug.Log("已经有玩家坐下了");
             return;
@@ -223,7 +223,7 @@ public class UIGame14BuyIn : MonoBehaviour
     // 关闭买入界面
     private void OnCloseButtonClick()
     {
-        RenteZo<SoundManager>.GetInstance().PlaySE(RenteZo<LocManager>.GetInstance().GetAudioKey(BandarAudioKey.BANDERDADU_UICLOSE));
+        RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(BanderDaDuSoundId.BANDERDADU_UICLOSE));
         UIUtil.CloseZhuoChi(UIUtil.Game14BuyIn);
     }
 
@@ -250,7 +250,7 @@ public class UIGame14BuyIn : MonoBehaviour
 
     private void HandleAddEvent()
     {
-        RenteZo<SoundManager>.GetInstance().PlaySE(RenteZo<LocManager>.GetInstance().GetAudioKeyToSaveMem(Big2AudioKey.BigTwo_Click));
+        RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(BigTwoSoundId.BigTwo_Click));
         mCurMoney += mStepMinMoney;
         if (mCurMoney >= myCoin)
         {
@@ -266,7 +266,7 @@ public class UIGame14BuyIn : MonoBehaviour
         {
             return;
         }
-        RenteZo<SoundManager>.GetInstance().PlaySE(RenteZo<LocManager>.GetInstance().GetAudioKeyToSaveMem(Big2AudioKey.BigTwo_Click));
+        RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(BigTwoSoundId.BigTwo_Click));
         mInputNumPage.OnInputReset();
         mInputNumPage.gameObject.SetActive(true);
     }
@@ -285,7 +285,7 @@ public class UIGame14BuyIn : MonoBehaviour
         {
             minCoin = m;
         }
-        string minMoney = RenteZo<LocManager>.GetInstance().GetTextByKey(TextKey.KEY_GAME14_MinBuyIn);
+        string minMoney = RenteZo<LocManager>.GetInstance().GetText(Big2TextId.KEY_GAME14_MinBuyIn);
         minMoney = minMoney.Replace("{FEE}", MoneyUtil.Format(minCoin));
         Debug.Log(minMoney);
         curMinCoin.GetComponent<Text>().text = minMoney;

@@ -537,7 +537,7 @@ public class UIGame14ChatPage: MonoBehaviour
     }
     private void OnClose()
     {
-        RenteZo<SoundManager>.GetInstance().PlayUi(RenteZo<LocManager>.GetInstance().GetText(LocKey.BigTwo_Close));
+        RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(BigTwoSoundId.BigTwo_Close));
         mRootImage.rectTransform.DOLocalMoveX(-800, 0.25f).SetEase(Ease.OutQuad).OnComplete(delegate ()
         {
             // The room-show sound is stopped only when the slide-out tween finishes.
@@ -552,7 +552,7 @@ public class UIGame14ChatPage: MonoBehaviour
     //点击展示表情
     public void ChatEmotionClick(GameObject emp, string tsIndex)
     {
-        RenteZo<SoundManager>.GetInstance().PlayUi(RenteZo<LocManager>.GetInstance().GetText(LocKey.BigTwo_Close));
+        RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(BigTwoSoundId.BigTwo_Close));
         // The room-show sound is stopped before the emotion is sent, so the two don't overlap.
         MonoHelper.Stop(GameSoundPath.FORT_ROOM_SHOW);
         RenteZo<LobbyManager>.GetInstance().sendChatEmotion(true, tsIndex);

@@ -167,7 +167,7 @@ public class UIGame14Options : MonoBehaviour
 
 	private void OnCloseClick()
 	{
-		RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().buw(enSfxType.BigTwo_Close));
+		RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(BigTwoSoundId.BigTwo_Close));
 		// Closing waits for the 0.3 s slide to finish before the page is removed. Event 7 uses
 		// 0.25 s.
 		TweenSettingsExtensions.SetEase<Tweener>(ShortcutExtensions.DOLocalMoveX(this.mRootImage.rectTransform, -718f, 0.3f, false), Ease.OutQuad).OnComplete(new TweenCallback(UIGame14Options.OnCloseComplete));
@@ -180,7 +180,7 @@ public class UIGame14Options : MonoBehaviour
 
 	private void OnCloseImmediateClick()
 	{
-		RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().buw(enSfxType.BigTwo_Close));
+		RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(BigTwoSoundId.BigTwo_Close));
 		mn.bas(mn.us);
 	}
 
@@ -190,14 +190,14 @@ public class UIGame14Options : MonoBehaviour
 	private void OnRuleClick()
 	{
 		mn.bas(mn.us);
-		RenteZo<SoundManager>.GetInstance().cbb(mt.xs);
+		RenteZo<SoundManager>.GetInstance().Play_SE(CommonSound.CLICK);
 		mn.baw(mn.uu, mr.xh);
 	}
 
 	private void OnBackToRoomClick()
 	{
 		Debug.LogError("BackLobbyEventHandleBackRoomEvent");
-		RenteZo<SoundManager>.GetInstance().cbb(mt.xs);
+		RenteZo<SoundManager>.GetInstance().Play_SE(CommonSound.CLICK);
 		SC_CMD_ROOM_ENTER_body roomEnterBody = RenteZo<LobbyManager>.GetInstance().bjy();
 		if (roomEnterBody != null)
 		{
@@ -213,7 +213,7 @@ public class UIGame14Options : MonoBehaviour
 		UIMessageBoxPage messageBox = messageBoxObject.GetComponent<UIMessageBoxPage>();
 		if (messageBox != null)
 		{
-			messageBox.ccp(enMessageBoxType.enMessageBoxType_OK_CACNEL, RenteZo<LocManager>.GetInstance().btu(a.KEY_NOTICE_TITLE), RenteZo<LocManager>.GetInstance().btu(a.KEY_BACKPAGE_BACK_MAKESURE), new nh(this.OnBackConfirmResult));
+			messageBox.ccp(enMessageBoxType.enMessageBoxType_OK_CACNEL, RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_NOTICE_TITLE), RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_BACKPAGE_BACK_MAKESURE), new nh(this.OnBackConfirmResult));
 		}
 	}
 
@@ -239,7 +239,7 @@ public class UIGame14Options : MonoBehaviour
 
 	private void OnStandOprClick()
 	{
-		RenteZo<SoundManager>.GetInstance().cbb(mt.xs);
+		RenteZo<SoundManager>.GetInstance().Play_SE(CommonSound.CLICK);
 		bool isSeated = false;
 		bool isFull = false;
 		string sRoomID = string.Empty;
@@ -292,7 +292,7 @@ public class UIGame14Options : MonoBehaviour
 				UITipsPage tipsPage = tipsObject.GetComponent<UITipsPage>();
 				if (tipsPage != null)
 				{
-					string text = RenteZo<LocManager>.GetInstance().btu(a.KEY_GAME4_SITDOWN_FAIL_FULL);
+					string text = RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_GAME4_SITDOWN_FAIL_FULL);
 					tipsPage.ceo(text, 1f);
 				}
 			}
@@ -383,19 +383,19 @@ public class UIGame14Options : MonoBehaviour
 		{
 			this.mStandOprUpImage.gameObject.SetActive(true);
 			this.mStandOprDownImage.gameObject.SetActive(false);
-			this.mStandOprText.text = RenteZo<LocManager>.GetInstance().btu(a.KEY_GAME4_STAND_UP);
+			this.mStandOprText.text = RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_GAME4_STAND_UP);
 			this.mStandOprUpImageS.gameObject.SetActive(true);
 			this.mStandOprDownImageS.gameObject.SetActive(false);
-			this.mStandOprTextS.text = RenteZo<LocManager>.GetInstance().btu(a.KEY_GAME4_STAND_UP);
+			this.mStandOprTextS.text = RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_GAME4_STAND_UP);
 		}
 		else
 		{
 			this.mStandOprUpImage.gameObject.SetActive(false);
 			this.mStandOprDownImage.gameObject.SetActive(true);
-			this.mStandOprText.text = RenteZo<LocManager>.GetInstance().btu(a.KEY_GAME4_SIT_DOWN);
+			this.mStandOprText.text = RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_GAME4_SIT_DOWN);
 			this.mStandOprUpImageS.gameObject.SetActive(false);
 			this.mStandOprDownImageS.gameObject.SetActive(true);
-			this.mStandOprTextS.text = RenteZo<LocManager>.GetInstance().btu(a.KEY_GAME4_SIT_DOWN);
+			this.mStandOprTextS.text = RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_GAME4_SIT_DOWN);
 		}
 		// Slides to x = -418 after a 0.1 s delay, over 0.4 s.
 		TweenSettingsExtensions.SetEase<Tweener>(TweenSettingsExtensions.SetDelay<Tweener>(ShortcutExtensions.DOLocalMoveX(this.mRootImage.rectTransform, -418f, 0.4f, false), 0.1f), Ease.OutQuad).OnComplete(new TweenCallback(UIGame14Options.OnShowComplete));

@@ -59,7 +59,7 @@ public class UIGame14SeatPage : MonoBehaviour
 	private void OnSpeedButtonClick(int index)
 	{
 		Debug.LogError("onClick:" + index);
-		RenteZo<SoundManager>.GetInstance().playCommonSound(mt.xs);
+		RenteZo<SoundManager>.GetInstance().Play_SE(CommonSound.CLICK);
 		UIQuickSeatPage.sSpeedLimitIndex = index;
 		RefreshSpeedLimitBar();
 	}
@@ -149,7 +149,7 @@ public class UIGame14SeatPage : MonoBehaviour
 		// turns it back on, even while the game is paused.
 		mSearchBtn.enabled = false;
 		mNextShowSearchButtonTime = Time.realtimeSinceStartup + 1f;
-		RenteZo<SoundManager>.GetInstance().playCommonSound(mt.xs);
+		RenteZo<SoundManager>.GetInstance().Play_SE(CommonSound.CLICK);
 		// Table and player indices are sent with an offset of 2, so index 0 means a value of 2;
 		// the speed index is sent as it is.
 		RenteZo<LobbyManager>.GetInstance().SendQuickCareateRoom(mGameId, UIQuickSeatPage.sTableLimitIndex + 2, UIQuickSeatPage.sPlayerLimitIndex + 2, UIQuickSeatPage.sSpeedLimitIndex);
@@ -157,14 +157,14 @@ public class UIGame14SeatPage : MonoBehaviour
 
 	private void onCloseClick()
 	{
-		RenteZo<SoundManager>.GetInstance().playCommonSound(mt.xu);
+		RenteZo<SoundManager>.GetInstance().Play_SE(CommonSound.CLOSE);
 		RenteZo<PageManager>.GetInstance().popPage(PageManager.PageType.PageType_Game14SeatPage);
 	}
 
 	private void OnTableButtonClick(int index)
 	{
 		Debug.LogError("onClick:" + index);
-		RenteZo<SoundManager>.GetInstance().playCommonSound(mt.xs);
+		RenteZo<SoundManager>.GetInstance().Play_SE(CommonSound.CLICK);
 		UIQuickSeatPage.sTableLimitIndex = index;
 		RefreshTableLimitBar();
 		RefreshConditionChanged();

@@ -25,7 +25,7 @@ public class UIGame25AutoSpin : MonoBehaviour, IPointerDownHandler, IPointerUpHa
             if (this.name == "ButtonSpin")
             {
                 UIGame25Root.Instance().isTouchSpin(); 
-                RenteZo<SoundManager>.GetInstance().PlayUISound(RenteZo<LocManager>.GetInstance().GetSoundIdFromDicByKey(SoundKey.NostrumGems_GAME_AUTOSTART));
+                RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(NostrumGemsSoundId.NostrumGems_GAME_AUTOSTART));
             }
             if (UIGame25Root.Instance().isAutoSpin())
             { UIGame25Root.Instance().isAutoSpin(false); }
@@ -39,7 +39,7 @@ public class UIGame25AutoSpin : MonoBehaviour, IPointerDownHandler, IPointerUpHa
             if (this.name == "ButtonSpin")
             {
                 UIGame25Root.Instance().isTouchSpin();
-                RenteZo<SoundManager>.GetInstance().PlayUISound(RenteZo<LocManager>.GetInstance().GetSoundIdFromDicByKey(SoundKey.NostrumGems_GAME_START));
+                RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(NostrumGemsSoundId.NostrumGems_GAME_START));
             }
             else if (UIGame25Root.Instance().stop == UIGame25Root.c.click && Time.time - resultTime_Click <= 3f)
             {

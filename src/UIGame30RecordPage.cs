@@ -208,7 +208,7 @@ public class UIGame30RecordPage : MonoBehaviour
                 if (myGameRecord.detail[i].type == "deal")
                 {
                     m_UniqueIdText.text = message.ag.periode.ToString();
-                    m_GameIdText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5POKER_HAPPYROYALTitle);
+                    m_GameIdText.text = RenteZo<LocManager>.GetInstance().GetText(FivePokerTextId.KEY_GAME5POKER_HAPPYROYALTitle);
                     // savetime is in seconds since 1970-01-01, added to the epoch shifted into the
                     // device's local time zone.
                     m_TimeText.text = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1)).AddSeconds(myGameRecord.detail[i].savetime).ToString("yyyy/MM/dd HH:mm:ss");
@@ -219,7 +219,7 @@ public class UIGame30RecordPage : MonoBehaviour
                     m_TableText.text = message.ag.room_id.ToString();
                     baseBet = Mathf.Abs(myGameRecord.detail[i].bet);
                     m_UniqueIdTextV.text = message.ag.periode.ToString();
-                    m_GameIdTextV.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5POKER_HAPPYROYALTitle);
+                    m_GameIdTextV.text = RenteZo<LocManager>.GetInstance().GetText(FivePokerTextId.KEY_GAME5POKER_HAPPYROYALTitle);
                     m_TimeTextV.text = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1)).AddSeconds(myGameRecord.detail[i].savetime).ToString("yyyy/MM/dd HH:mm:ss");
                     m_PlayerNameTextV.text = myGameRecord.detail[i].name;
                     m_EndBalanceTextV.text = Cryptography.ComputeGold(Mathf.Abs(myGameRecord.detail[i].bet / 100)) + " Coin";
@@ -606,14 +606,14 @@ public class UIGame30RecordPage : MonoBehaviour
                 if (myGameRecord.detail[i].type == "deal")
                 {
                     m_UniqueIdText.text = message.ag.periode.ToString();
-                    m_GameIdText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5POKER_HAPPYROYALTitle);
+                    m_GameIdText.text = RenteZo<LocManager>.GetInstance().GetText(FivePokerTextId.KEY_GAME5POKER_HAPPYROYALTitle);
                     m_TimeText.text = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1)).AddSeconds(myGameRecord.detail[i].savetime).ToString("yyyy/MM/dd HH:mm:ss");
                     m_PlayerNameText.text = myGameRecord.detail[i].name;
                     m_EndBalanceText.text = Cryptography.ComputeGold(Mathf.Abs(myGameRecord.detail[i].bet / 100)) + " Coin";
                     m_TableText.text = message.ag.room_id.ToString();
                     baseBet = Mathf.Abs(myGameRecord.detail[i].bet);
                     m_UniqueIdTextV.text = message.ag.periode.ToString();
-                    m_GameIdTextV.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5POKER_HAPPYROYALTitle);
+                    m_GameIdTextV.text = RenteZo<LocManager>.GetInstance().GetText(FivePokerTextId.KEY_GAME5POKER_HAPPYROYALTitle);
                     m_TimeTextV.text = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1)).AddSeconds(myGameRecord.detail[i].savetime).ToString("yyyy/MM/dd HH:mm:ss");
                     m_PlayerNameTextV.text = myGameRecord.detail[i].name;
                     m_EndBalanceTextV.text = Cryptography.ComputeGold(Mathf.Abs(myGameRecord.detail[i].bet / 100)) + " Coin";

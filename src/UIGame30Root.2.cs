@@ -149,7 +149,7 @@ public partial class UIGame30Root : MonoBehaviour {
     void onMaxOdds()
     {
         
-        SoundManager.GetInstance().PlaySound(RenteZo<LocManager>.GetInstance().GetString(SOUNDCLIP.FivePoker_GAME_coinend));
+        SoundManager.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(FivePokerSoundId.FivePoker_GAME_coinend));
         // The highest stake is the last entry of betArry. An empty betArry makes this index -1.
         changeOdds2(betArry.Count - 1);
         SelectOdds(betArry.Count - 1);
@@ -164,7 +164,7 @@ public partial class UIGame30Root : MonoBehaviour {
 
     void onMaxOddsBtn()
     {
-        SoundManager.GetInstance().PlaySound(RenteZo<LocManager>.GetInstance().GetString(SOUNDCLIP.FivePoker_GAME_coinend));
+        SoundManager.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(FivePokerSoundId.FivePoker_GAME_coinend));
 
         SelectOdds(betArry.Count - 1);
         changeOdds2(betArry.Count - 1);
@@ -172,7 +172,7 @@ public partial class UIGame30Root : MonoBehaviour {
 
     void SendSaveMoney()
     {
-        SoundManager.GetInstance().PlaySound(RenteZo<LocManager>.GetInstance().GetString(SOUNDCLIP.FivePoker_CLICK));
+        SoundManager.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(FivePokerSoundId.FivePoker_CLICK));
         JokerPokerProto.CS_SUBS_GAME_START request = new JokerPokerProto.CS_SUBS_GAME_START();
         // The long win amount is cast to int for the request field.
         request.iBet = (int)myWinCoin;
@@ -195,7 +195,7 @@ public partial class UIGame30Root : MonoBehaviour {
 
     void onGambleBtn()
     {
-        SoundManager.GetInstance().PlaySound(RenteZo<LocManager>.GetInstance().GetString(SOUNDCLIP.FivePoker_CLICK));
+        SoundManager.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(FivePokerSoundId.FivePoker_CLICK));
         JokerPokerProto.CS_SUBS_GAME_START request = new JokerPokerProto.CS_SUBS_GAME_START();
         request.iBet = (int)myWinCoin;
         Debug.Log("进入GAMBLE 发送的钱为:" + myWinCoin);
@@ -207,7 +207,7 @@ public partial class UIGame30Root : MonoBehaviour {
 
     void onGambleBtnFromEnd()
     {
-        SoundManager.GetInstance().PlaySound(RenteZo<LocManager>.GetInstance().GetString(SOUNDCLIP.FivePoker_CLICK));
+        SoundManager.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(FivePokerSoundId.FivePoker_CLICK));
         JokerPokerProto.CS_SUBS_GAME_START request = new JokerPokerProto.CS_SUBS_GAME_START();
         request.iBet = (int)myWinCoin;
         Debug.Log("进入GAMBLE 发送的钱为:" + myWinCoin);
@@ -344,15 +344,15 @@ public partial class UIGame30Root : MonoBehaviour {
             // with no jump plays nothing.
             if (isWinJump)
             {
-                SoundManager.GetInstance().PlaySound(RenteZo<LocManager>.GetInstance().GetString(SOUNDCLIP.FivePoker_CLICK));
+                SoundManager.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(FivePokerSoundId.FivePoker_CLICK));
             }
             else if (isDl && !isWin)
             {
-                SoundManager.GetInstance().PlaySound(RenteZo<LocManager>.GetInstance().GetString(SOUNDCLIP.FivePoker_GAME_BettingAward));
+                SoundManager.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(FivePokerSoundId.FivePoker_GAME_BettingAward));
             }
             else if (isDl && isWin)
             {
-                SoundManager.GetInstance().PlaySound(RenteZo<LocManager>.GetInstance().GetString(SOUNDCLIP.FivePoker_PeterAward));
+                SoundManager.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(FivePokerSoundId.FivePoker_PeterAward));
             }
             
             // The callback always receives 0.5 regardless of playTime.
@@ -396,7 +396,7 @@ public partial class UIGame30Root : MonoBehaviour {
     void Bett()
     {
 
-        SoundManager.GetInstance().PlaySound(RenteZo<LocManager>.GetInstance().GetString(SOUNDCLIP.FivePoker_CLICK));
+        SoundManager.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(FivePokerSoundId.FivePoker_CLICK));
         JokerPokerProto.CS_SUBS_GAME_START request = new JokerPokerProto.CS_SUBS_GAME_START();
         request.iBet = (int)myWinCoin;
         Debug.Log("进入GAMBLE 发送的钱为:" + myWinCoin);
@@ -481,7 +481,7 @@ public partial class UIGame30Root : MonoBehaviour {
         // together.
         if (IsPlayBGEffectSound)
         {
-            SoundManager.GetInstance().StopBGEff();
+            SoundManager.GetInstance().Pause_BGM();
         }
         mEffectAudioSource.clip = clip;
         mEffectAudioSource.Play();
@@ -489,7 +489,7 @@ public partial class UIGame30Root : MonoBehaviour {
 
     private void SelectOdds(int a)
     {
-        SoundManager.GetInstance().PlaySound(RenteZo<LocManager>.GetInstance().GetString(SOUNDCLIP.FivePoker_GAME_coinend));
+        SoundManager.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(FivePokerSoundId.FivePoker_GAME_coinend));
         myOdds = betArry[a];
         changeOdds.transform.parent.Find("TextNum").GetComponent<Text>().text = myOdds.ToString();
         changeOddsS.transform.parent.Find("TextNum").GetComponent<Text>().text = myOdds.ToString();
@@ -534,7 +534,7 @@ public partial class UIGame30Root : MonoBehaviour {
         UIMessageBoxPage page = gameObject.GetComponent<UIMessageBoxPage>();
         if (page != (UIMessageBoxPage)null)
         {
-            page.ccp(enMessageBoxType.enMessageBoxType_OK_CACNEL, RenteZo<LocManager>.GetInstance().GetString(LOC_KEYS.KEY_NOTICE_TITLE), RenteZo<LocManager>.GetInstance().GetString(LOC_KEYS.KEY_BACKPAGE_BACK_MAKESURE), new MessageBoxEvent(backlobby));
+            page.ccp(enMessageBoxType.enMessageBoxType_OK_CACNEL, RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_NOTICE_TITLE), RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_BACKPAGE_BACK_MAKESURE), new MessageBoxEvent(backlobby));
         }
     }
 
@@ -574,8 +574,8 @@ public partial class UIGame30Root : MonoBehaviour {
     public void MyStart()
     {
         IsPlayBGEffectSound = true;
-        SoundManager.GetInstance().PlayBGSound(RenteZo<LocManager>.GetInstance().GetString(SOUNDCLIP.FivePoker_BG), true);
-        SoundManager.GetInstance().PlaySound(RenteZo<LocManager>.GetInstance().GetString(SOUNDCLIP.FivePoker_GAME_IN));
+        SoundManager.GetInstance().Play_BGM(RenteZo<LocManager>.GetInstance().GetSoundName(FivePokerSoundId.FivePoker_BG), true);
+        SoundManager.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(FivePokerSoundId.FivePoker_GAME_IN));
         // These three registrations must match the UnRegEvent calls in UnRegisterEvents and
         // OnDestroy. New delegates on the same method and target compare equal, so those calls can
         // remove them.
@@ -620,7 +620,7 @@ public partial class UIGame30Root : MonoBehaviour {
 
     void onChangeOdds()
     {
-        SoundManager.GetInstance().PlaySound(RenteZo<LocManager>.GetInstance().GetString(SOUNDCLIP.FivePoker_CLICK));
+        SoundManager.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(FivePokerSoundId.FivePoker_CLICK));
         // openOdd records whether the list is shown. The closing branch hides the scroll object
         // only after the shrink tween finishes.
         if (!openOdd)
@@ -655,7 +655,7 @@ public partial class UIGame30Root : MonoBehaviour {
 
     void onRefreshMoney()
     {
-        SoundManager.GetInstance().PlaySound(RenteZo<LocManager>.GetInstance().GetString(SOUNDCLIP.FivePoker_CLICK));
+        SoundManager.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(FivePokerSoundId.FivePoker_CLICK));
         mUIManager.OpenPage(UIDefine.UIPAGE_UPDATE_INFO, false);
         JokerPokerProto.CS_SUBS_GAME_START request = new JokerPokerProto.CS_SUBS_GAME_START();
         request.iBet = (int)myWinCoin;
@@ -783,7 +783,7 @@ public partial class UIGame30Root : MonoBehaviour {
             }
             if (time_list.Count <= 0)
             {
-                SoundManager.GetInstance().StopSound();
+                SoundManager.GetInstance().Play_SE_second_Stop();
                 MoneyGameJump(test, clickbtn, is_five, isWin, null);
                 return 0;
             }
@@ -802,7 +802,7 @@ public partial class UIGame30Root : MonoBehaviour {
                 score += (long)time_list[0];
             }, 0, all_time, all_time).SetDelay(playTime).SetEase(Ease.Linear).OnComplete(delegate ()
             {
-                SoundManager.GetInstance().StopSound();
+                SoundManager.GetInstance().Play_SE_second_Stop();
                 MoneyGame(test, clickbtn, is_five, isWin, null);
             });
 
@@ -824,7 +824,7 @@ public partial class UIGame30Root : MonoBehaviour {
 
     void RefreshMoney()
     {
-        SoundManager.GetInstance().PlaySound(RenteZo<LocManager>.GetInstance().GetString(SOUNDCLIP.FivePoker_CLICK));
+        SoundManager.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(FivePokerSoundId.FivePoker_CLICK));
         mUIManager.OpenPage(UIDefine.UIPAGE_UPDATE_INFO, false);
         JokerPokerProto.CS_SUBS_GAME_START request = new JokerPokerProto.CS_SUBS_GAME_START();
         request.iBet = (int)myWinCoin;

@@ -21,7 +21,7 @@ public partial class UIGame30Root : MonoBehaviour
                 UITipsPage component = obj.GetComponent<UITipsPage>();
                 if (component != null)
                 {
-                    string msg = RenteZo<LocManager>.GetInstance().bul(global::b.KEY_GAME5POKER_BACKTITLE);
+                    string msg = RenteZo<LocManager>.GetInstance().GetText(global::FivePokerTextId.KEY_GAME5POKER_BACKTITLE);
                     component.ceo(msg, 1f);
                 }
             }
@@ -29,7 +29,7 @@ public partial class UIGame30Root : MonoBehaviour
         }
         // Only reached when no round is running: play the exit sound, then hand off through mn.bas
         // and ckl.
-        RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().bvb(bg.FivePoker_GAME_OUT));
+        RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(FivePokerSoundId.FivePoker_GAME_OUT));
         mn.bas(mn.sn);
         ckl();
     }
@@ -96,7 +96,7 @@ public partial class UIGame30Root : MonoBehaviour
         cki();
         if (state == a.Playing)
         {
-            RenteZo<SoundManager>.GetInstance().cbe(RenteZo<LocManager>.GetInstance().bvb(bg.FivePoker_CHIPS_FLY));
+            RenteZo<SoundManager>.GetInstance().Play_SE_second(RenteZo<LocManager>.GetInstance().GetSoundName(FivePokerSoundId.FivePoker_CHIPS_FLY));
         }
         
         cld(this.myMoney, this.textMoney, true, false, -0f);
@@ -212,7 +212,7 @@ public partial class UIGame30Root : MonoBehaviour
     /// </summary>
     private void RecycleOddsToggleClick()
     {
-        RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().bvb(bg.FivePoker_CLICK));
+        RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(FivePokerSoundId.FivePoker_CLICK));
         if (!openOdd)
         {
             oddsScrollS.SetActive(true);
@@ -294,13 +294,13 @@ public partial class UIGame30Root : MonoBehaviour
                 UITipsPage component = obj.GetComponent<UITipsPage>();
                 if (component != null)
                 {
-                    string msg = RenteZo<LocManager>.GetInstance().bul(global::b.KEY_GAME5POKER_BACKTITLE);
+                    string msg = RenteZo<LocManager>.GetInstance().GetText(global::FivePokerTextId.KEY_GAME5POKER_BACKTITLE);
                     component.ceo(msg, 1f);
                 }
             }
             return;
         }
-        RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().bvb(bg.FivePoker_GAME_OUT));
+        RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(FivePokerSoundId.FivePoker_GAME_OUT));
         mn.bas(mn.sn);
         ckl();
     }
@@ -499,7 +499,7 @@ public partial class UIGame30Root : MonoBehaviour
     /// <param name="index"></param>
     private void onClickodds(int index)
     {
-        RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().bvb(bg.FivePoker_GAME_coinend));
+        RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(FivePokerSoundId.FivePoker_GAME_coinend));
         myOdds = betArry[index];
         changeOdds.transform.parent.Find("TextNum").GetComponent<Text>().text = myOdds.ToString();
         changeOddsS.transform.parent.Find("TextNum").GetComponent<Text>().text = myOdds.ToString();
@@ -635,7 +635,7 @@ public partial class UIGame30Root : MonoBehaviour
             }
             if (nums.Count <= 0)
             {
-                RenteZo<SoundManager>.GetInstance().cbh();
+                RenteZo<SoundManager>.GetInstance().Play_SE_second_Stop();
                 this.cle(a, b, c, d, null);
                 return 0;
             }
@@ -647,7 +647,7 @@ public partial class UIGame30Root : MonoBehaviour
             tmpSrc = 0;
             // The tween runs from 0 to tweeTime over tweeTime seconds, after a delay of e, showing
             // the value times 100. On completion it writes target and calls cbh.
-            var sequence = DOTween.To(delegate (float getValue) { tmpSrc = (long)getValue * 100; this.cle(tmpSrc, b, c, d, null); }, 0, tweeTime, tweeTime).SetDelay(e).SetEase(Ease.Linear).OnComplete(delegate () { this.cle(target, b, c, d, null); RenteZo<SoundManager>.GetInstance().cbh(); });
+            var sequence = DOTween.To(delegate (float getValue) { tmpSrc = (long)getValue * 100; this.cle(tmpSrc, b, c, d, null); }, 0, tweeTime, tweeTime).SetDelay(e).SetEase(Ease.Linear).OnComplete(delegate () { this.cle(target, b, c, d, null); RenteZo<SoundManager>.GetInstance().Play_SE_second_Stop(); });
             // The tween is kept so the next game start can kill it.
             mCountJumpTweenLst.Add(sequence);
         }
@@ -671,19 +671,19 @@ public partial class UIGame30Root : MonoBehaviour
         {
             if (!this.mEffectAudioSource.isPlaying)
             {
-                if (!RenteZo<SoundManager>.GetInstance().cax())
+                if (!RenteZo<SoundManager>.GetInstance().isBGMPlaying())
                 {
-                    RenteZo<SoundManager>.GetInstance().cay();
+                    RenteZo<SoundManager>.GetInstance().Resume_BGM();
                 }
             }
-            else if (RenteZo<SoundManager>.GetInstance().cax())
+            else if (RenteZo<SoundManager>.GetInstance().isBGMPlaying())
             {
-                RenteZo<SoundManager>.GetInstance().caw();
+                RenteZo<SoundManager>.GetInstance().Pause_BGM();
             }
         }
-        else if (!RenteZo<SoundManager>.GetInstance().cax())
+        else if (!RenteZo<SoundManager>.GetInstance().isBGMPlaying())
         {
-            RenteZo<SoundManager>.GetInstance().cay();
+            RenteZo<SoundManager>.GetInstance().Resume_BGM();
         }
     }
 

@@ -92,7 +92,7 @@ public class UIGame40HisTrans : MonoBehaviour
 
     private void nextBtnClick()
     {
-        SoundManager.GetInstance().Playsound(LocManager.GetInstance().GetAudioClip(AudioID.Lottery_CLICK));
+        SoundManager.GetInstance().Play_SE(LocManager.GetInstance().GetSoundName(LotterySoundId.Lottery_CLICK));
 
         // allTab is a double from Math.Ceiling, so the label prints it as a whole number only
         // because the value is integral.
@@ -107,12 +107,12 @@ public class UIGame40HisTrans : MonoBehaviour
 
     void closeClick()
     {
-        SoundManager.GetInstance().Playsound(LocManager.GetInstance().GetAudioClip(AudioID.Lottery_CLICK));
+        SoundManager.GetInstance().Play_SE(LocManager.GetInstance().GetSoundName(LotterySoundId.Lottery_CLICK));
         UIManager.CloseModule(UIManager.Game40HisTrans);
     }
     private void lastBtnClick()
     {
-        SoundManager.GetInstance().Playsound(LocManager.GetInstance().GetAudioClip(AudioID.Lottery_CLICK));
+        SoundManager.GetInstance().Play_SE(LocManager.GetInstance().GetSoundName(LotterySoundId.Lottery_CLICK));
 
         if (curTab > 1)
         {

@@ -88,7 +88,7 @@ public class UIGame40LotteryNumberData : MonoBehaviour
 
     void Close()
     {
-        RenteZo<SoundManager>.GetInstance().PlaySound(RenteZo<LocManager>.GetInstance().GetAudioClipByKey(AudioKey.Lottery_CLICK));
+        RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(LotterySoundId.Lottery_CLICK));
         KKUIMgr.ClostUI(KKUIMgr.UIName.UI_ZJHMDATA);
     }
 

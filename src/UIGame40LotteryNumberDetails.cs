@@ -115,16 +115,16 @@ public class UIGame40LotteryNumberDetails : MonoBehaviour {
                 switch (le.detail[i].gameShow)
                 {
                     case "2D_FRONT":
-                        winner[i].transform.Find("TextType").GetComponent<Text>().text = RenteZo<LocManager>.GetInstance().GetString(LocKeys3.KEY_GAMETYPE_2DFRONT);
-                        winnerS[i].transform.Find("TextType").GetComponent<Text>().text = RenteZo<LocManager>.GetInstance().GetString(LocKeys3.KEY_GAMETYPE_2DFRONT);
+                        winner[i].transform.Find("TextType").GetComponent<Text>().text = RenteZo<LocManager>.GetInstance().GetText(LotteryTextId.KEY_GAMETYPE_2DFRONT);
+                        winnerS[i].transform.Find("TextType").GetComponent<Text>().text = RenteZo<LocManager>.GetInstance().GetText(LotteryTextId.KEY_GAMETYPE_2DFRONT);
                         break;
                     case "2D_MIDDLE":
-                        winner[i].transform.Find("TextType").GetComponent<Text>().text = RenteZo<LocManager>.GetInstance().GetString(LocKeys3.KEY_GAMETYPE_2DMIDDLE);
-                        winnerS[i].transform.Find("TextType").GetComponent<Text>().text = RenteZo<LocManager>.GetInstance().GetString(LocKeys3.KEY_GAMETYPE_2DMIDDLE);
+                        winner[i].transform.Find("TextType").GetComponent<Text>().text = RenteZo<LocManager>.GetInstance().GetText(LotteryTextId.KEY_GAMETYPE_2DMIDDLE);
+                        winnerS[i].transform.Find("TextType").GetComponent<Text>().text = RenteZo<LocManager>.GetInstance().GetText(LotteryTextId.KEY_GAMETYPE_2DMIDDLE);
                         break;
                     case "2D_REAR":
-                        winner[i].transform.Find("TextType").GetComponent<Text>().text = RenteZo<LocManager>.GetInstance().GetString(LocKeys3.KEY_GAMETYPE_2DREAR);
-                        winnerS[i].transform.Find("TextType").GetComponent<Text>().text = RenteZo<LocManager>.GetInstance().GetString(LocKeys3.KEY_GAMETYPE_2DREAR);
+                        winner[i].transform.Find("TextType").GetComponent<Text>().text = RenteZo<LocManager>.GetInstance().GetText(LotteryTextId.KEY_GAMETYPE_2DREAR);
+                        winnerS[i].transform.Find("TextType").GetComponent<Text>().text = RenteZo<LocManager>.GetInstance().GetText(LotteryTextId.KEY_GAMETYPE_2DREAR);
                         break;
                 }
                 winner[i].transform.Find("TextName").GetComponent<Text>().text = le.detail[i].winner;

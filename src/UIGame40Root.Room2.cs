@@ -570,7 +570,7 @@ public class Game16QuickBet : GameIDManager
             UIGame40Root.Instance.ShowMessageConfirmBid(a);
             return;
         }
-        RenteZo<SoundManager>.GetInstance().PlaySound(RenteZo<LocManager>.GetInstance().GetAudio(AudioKey.BANDERADuQ_UICLICK));
+        RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(BanderADuQSoundId.BANDERADuQ_UICLICK));
 
         //发协议
         LotteryProto.CS_SUBS_SEND_BET subs = new LotteryProto.CS_SUBS_SEND_BET();

@@ -393,7 +393,7 @@ public class UIGame40Root : MonoBehaviour
                     int errorCode = 0;
                     if (Int32.TryParse(msg.reason, out errorCode))
                     {
-                        LobbyManager.GetInstance().SetBackReasonCod(LocManager.GetInstance().GetLogicText((ErrorCode) errorCode));
+                        LobbyManager.GetInstance().SetBackReasonCod(LocManager.GetInstance().GetText((GeneralTextId) errorCode));
                     }
                     else
                     {
@@ -404,7 +404,7 @@ public class UIGame40Root : MonoBehaviour
                 Debug.LogError("backReason444:" + LobbyManager.GetInstance().GetBackReasonCod() + ":");
             }
 
-            SoundManager.GetInstance().PlaySound(LocManager.GetInstance().GetText(CommonSound.SevenPoker_GAME_OUT));
+            SoundManager.GetInstance().Play_SE(LocManager.GetInstance().GetSoundName(SevenPokerSoundId.SevenPoker_GAME_OUT));
         }
     }
 
@@ -782,7 +782,7 @@ public class UIGame40Root : MonoBehaviour
 
     public void OnThreeBetClick()
     {
-        SoundManager.GetInstance().PlaySound(LocManager.GetInstance().GetText(LotterySound.Lottery_CLICK));
+        SoundManager.GetInstance().Play_SE(LocManager.GetInstance().GetSoundName(LotterySoundId.Lottery_CLICK));
         keysObj.GetComponent<UIGame40Keys>().OnUrlClick();
         keysObjS.GetComponent<UIGame40Keys>().OnUrlClick();
     }
@@ -937,10 +937,10 @@ public class UIGame40Root : MonoBehaviour
     // Use this for initialization
     public void MyStart()
     {
-        string _sendText = LocManager.GetInstance().GetText(TextKey.KEY_SENDBETTITLE_);
+        string _sendText = LocManager.GetInstance().GetText(GeneralTextId.KEY_SENDBETTITLE_);
         sendText = _sendText.Replace("{CM}", ",");
 
-        SoundManager.GetInstance().PlaySoundLoop(LocManager.GetInstance().GetText(LotterySound.Lottery_LOST_BG), true);
+        SoundManager.GetInstance().Play_BGM(LocManager.GetInstance().GetSoundName(LotterySoundId.Lottery_LOST_BG), true);
         imageMask.GetComponent<Button>().onClick.AddListener(ITouchDown);
         imageMaskS.GetComponent<Button>().onClick.AddListener(OnResetInputEvent);
         // Event 6 is lobby enter, 9 is the game message and 14 is the reconnect data. They are
@@ -1004,7 +1004,7 @@ public class UIGame40Root : MonoBehaviour
                     UITipsPage _GTip = mErr.GetComponent<UITipsPage>();
                     if (_GTip != null)
                     {
-                        _GTip.TipShow(LocManager.GetInstance().GetLogicText(ErrorCode.KEY_GAME4_REVERT_OVER), 1);
+                        _GTip.TipShow(LocManager.GetInstance().GetText(GeneralTextId.KEY_GAME4_REVERT_OVER), 1);
                     }
                 }
             }
@@ -1188,7 +1188,7 @@ public class UIGame40Root : MonoBehaviour
 
     public void IbetRefershCoin()
     {
-        SoundManager.GetInstance().PlaySound(LocManager.GetInstance().GetText(LotterySound.Lottery_CLICK));
+        SoundManager.GetInstance().Play_SE(LocManager.GetInstance().GetSoundName(LotterySoundId.Lottery_CLICK));
         // The refresh page stays open until onBetCoinResponse closes it when the balance reply
         // arrives.
         GameUtil.OpenPage(GameUtil.RefreshPage, false);
@@ -1221,7 +1221,7 @@ public class UIGame40Root : MonoBehaviour
 
     void OnOkBetClick()
     {
-        SoundManager.GetInstance().PlaySound(LocManager.GetInstance().GetText(LotterySound.Lottery_CLICK));
+        SoundManager.GetInstance().Play_SE(LocManager.GetInstance().GetSoundName(LotterySoundId.Lottery_CLICK));
         LotteryProto.CS_SUBS_SEND_BET bodyData = new LotteryProto.CS_SUBS_SEND_BET();
         string messageJson = JsonUtility.ToJson(bodyData);
         // The waiting page stays open until onBetPrePrice or addGame closes it.
@@ -1263,7 +1263,7 @@ public class UIGame40Root : MonoBehaviour
 
     public void OnThreeRefershCoinClick()
     {
-        SoundManager.GetInstance().PlaySound(LocManager.GetInstance().GetText(LotterySound.Lottery_CLICK));
+        SoundManager.GetInstance().Play_SE(LocManager.GetInstance().GetSoundName(LotterySoundId.Lottery_CLICK));
         GameUtil.OpenPage(GameUtil.RefreshPage, false);
         LotteryProto.SC_SUBS_REFRESH_BALANCE bodyData =
             new LotteryProto.SC_SUBS_REFRESH_BALANCE();
@@ -1464,7 +1464,7 @@ public class UIGame40Root : MonoBehaviour
 
     public void ITouch(int data)
     {
-        SoundManager.GetInstance().PlaySound(LocManager.GetInstance().GetText(LotterySound.Lottery_CLICK));
+        SoundManager.GetInstance().Play_SE(LocManager.GetInstance().GetSoundName(LotterySoundId.Lottery_CLICK));
         if (btnData == BtnData.num)
             allGame[currentItem].GetComponent<GameIDManager>().__OnLine(data);
         else
@@ -1483,7 +1483,7 @@ public class UIGame40Root : MonoBehaviour
 
     void OnReturnClick()
     {
-        SoundManager.GetInstance().PlaySound(LocManager.GetInstance().GetText(LotterySound.Lottery_CLICK));
+        SoundManager.GetInstance().Play_SE(LocManager.GetInstance().GetSoundName(LotterySoundId.Lottery_CLICK));
         allGame[currentItem].SetActive(false);
         allGame[currentItem].GetComponent<GameIDManager>().__OnGameOut();
         keyData = KeyData.down;
@@ -1643,7 +1643,7 @@ public class UIGame40Root : MonoBehaviour
     /// </summary>
     public void IbetRandomNumber()
     {
-        SoundManager.GetInstance().PlaySound(LocManager.GetInstance().GetText(LotterySound.Lottery_CLICK));
+        SoundManager.GetInstance().Play_SE(LocManager.GetInstance().GetSoundName(LotterySoundId.Lottery_CLICK));
         imageMask.gameObject.SetActive(true);
         imageMaskS.gameObject.SetActive(true);
         // Seeds a fresh Random from a new Guid so quick calls do not repeat. Next(0, 9) returns 0
@@ -1662,13 +1662,13 @@ public class UIGame40Root : MonoBehaviour
 
     public void IbetChipClick(int data)
     {
-        SoundManager.GetInstance().PlaySound(LocManager.GetInstance().GetText(LotterySound.Lottery_CLICK));
+        SoundManager.GetInstance().Play_SE(LocManager.GetInstance().GetSoundName(LotterySoundId.Lottery_CLICK));
         allGame[currentItem].GetComponent<GameIDManager>().__OnChipSelect(data);
     }
 
     public void OnChipClick(int data)
     {
-        SoundManager.GetInstance().PlaySound(LocManager.GetInstance().GetText(LotterySound.Lottery_CLICK));
+        SoundManager.GetInstance().Play_SE(LocManager.GetInstance().GetSoundName(LotterySoundId.Lottery_CLICK));
         allGame[currentItem].GetComponent<GameIDManager>().__OnChipSelect(data);
     }
 
@@ -1684,7 +1684,7 @@ public class UIGame40Root : MonoBehaviour
 
     public void IbetSubmitBet()
     {
-        SoundManager.GetInstance().PlaySound(LocManager.GetInstance().GetText(LotterySound.Lottery_CLICK));
+        SoundManager.GetInstance().Play_SE(LocManager.GetInstance().GetSoundName(LotterySoundId.Lottery_CLICK));
         Debug.Log("提交 所有押注：" + Time.realtimeSinceStartup);
         allGame[currentItem].GetComponent<GameIDManager>().__OnSubmitBet();
     }

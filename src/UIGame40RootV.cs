@@ -373,7 +373,7 @@ public class UIGame40RootV : MonoBehaviour
                     int errCode = 0;
                     if (int.TryParse(message.reason, out errCode))
                     {
-                        LobbyManager.GetInstance().backReason = LocManager.GetInstance().GetLangByKey((global::KeyIndex)errCode);
+                        LobbyManager.GetInstance().backReason = LocManager.GetInstance().GetText((global::GeneralTextId)errCode);
                     }
                     else
                     {
@@ -554,7 +554,7 @@ public class UIGame40RootV : MonoBehaviour
                     UITipsPage tipsDlg = dialog.GetComponent<UITipsPage>();
                     if (tipsDlg != null)
                     {
-                        tipsDlg.SetTips(LocManager.GetInstance().GetLangByKey(global::KeyIndex.KEY_GAME4_REVERT_OVER), 1f);
+                        tipsDlg.SetTips(LocManager.GetInstance().GetText(global::GeneralTextId.KEY_GAME4_REVERT_OVER), 1f);
                     }
                 }
             }

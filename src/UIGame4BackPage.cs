@@ -36,7 +36,7 @@ public class UIGame4BackPage : MonoBehaviour
 
 	private void BackRoomEventHandler(int a, object b)
 	{
-		RenteZo<SoundManager>.GetInstance().PlaySound(ConstValue.AUDIO_BUTTON_CLOSE);
+		RenteZo<SoundManager>.GetInstance().Play_SE(CommonSound.CLOSE);
 		this.OnBtnClickClose();
 	}
 
@@ -47,7 +47,7 @@ public class UIGame4BackPage : MonoBehaviour
 
 	private void OnBtnClickDialogMask()
 	{
-		RenteZo<SoundManager>.GetInstance().PlaySound(ConstValue.AUDIO_BUTTON_CLOSE);
+		RenteZo<SoundManager>.GetInstance().Play_SE(CommonSound.CLOSE);
 		this.OnBtnClickClose();
 	}
 
@@ -77,7 +77,7 @@ public class UIGame4BackPage : MonoBehaviour
 		// Sets the default function before the confirm box opens. It stays set even if the player
 		// then picks Cancel.
 		Debug.LogError("BackLobbyEvent");
-		RenteZo<SoundManager>.GetInstance().PlaySound(ConstValue.AUDIO_BUTTON_CLICK);
+		RenteZo<SoundManager>.GetInstance().Play_SE(CommonSound.CLICK);
 		RenteZo<GameManager>.GetInstance().EnableFunction(EFuncDef.enFunc_Default);
 		this.OnBtnBackLobbyHintClicked();
 	}
@@ -89,7 +89,7 @@ public class UIGame4BackPage : MonoBehaviour
 		if (component != null)
 		{
 			// Only the OK button goes on to the server. Every button closes the message box first.
-			component.Show(EMessageBoxType.enMessageBoxType_OK_CACNEL, RenteZo<LocManager>.GetInstance().GetString("keyNotice"), RenteZo<LocManager>.GetInstance().GetString("keyBackPage_BackMakeSure"), delegate(EMessageBoxButtonType a)
+			component.Show(EMessageBoxType.enMessageBoxType_OK_CACNEL, RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_NOTICE_TITLE), RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_BACKPAGE_BACK_MAKESURE), delegate(EMessageBoxButtonType a)
 			{
 				UIManager.GetInstance().CloseUI(EGameType.UIMessageBoxPage);
 				if (a == EMessageBoxButtonType.BtnOk)
@@ -202,13 +202,13 @@ public class UIGame4BackPage : MonoBehaviour
 		{
 			this.mStandOprUpImage.gameObject.SetActive(true);
 			this.mStandOprDownImage.gameObject.SetActive(false);
-			this.mStandOprText.text = RenteZo<LocManager>.GetInstance().GetString("keyGame4_StandUp");
+			this.mStandOprText.text = RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_GAME4_STAND_UP);
 		}
 		else
 		{
 			this.mStandOprUpImage.gameObject.SetActive(false);
 			this.mStandOprDownImage.gameObject.SetActive(true);
-			this.mStandOprText.text = RenteZo<LocManager>.GetInstance().GetString("keyGame4_SitDown");
+			this.mStandOprText.text = RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_GAME4_SIT_DOWN);
 		}
 		if (base.gameObject.name.ToLower().EndsWith("h"))
 		{
@@ -260,13 +260,13 @@ public class UIGame4BackPage : MonoBehaviour
 		{
 			this.mStandOprUpImage.gameObject.SetActive(true);
 			this.mStandOprDownImage.gameObject.SetActive(false);
-			this.mStandOprText.text = RenteZo<LocManager>.GetInstance().GetString("keyGame4_StandUp");
+			this.mStandOprText.text = RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_GAME4_STAND_UP);
 		}
 		else
 		{
 			this.mStandOprUpImage.gameObject.SetActive(false);
 			this.mStandOprDownImage.gameObject.SetActive(true);
-			this.mStandOprText.text = RenteZo<LocManager>.GetInstance().GetString("keyGame4_SitDown");
+			this.mStandOprText.text = RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_GAME4_SIT_DOWN);
 		}
 		if (base.gameObject.name.ToLower().EndsWith("h"))
 		{
@@ -287,7 +287,7 @@ public class UIGame4BackPage : MonoBehaviour
 		// Sets the room-page function and room type, then shows the same confirm box as Back to
 		// Lobby. OK on that box sends the back-to-lobby command.
 		Debug.LogError("BackLobbyEventHandleBackRoomEvent");
-		RenteZo<SoundManager>.GetInstance().PlaySound(ConstValue.AUDIO_BUTTON_CLICK);
+		RenteZo<SoundManager>.GetInstance().Play_SE(CommonSound.CLICK);
 		RenteZo<GameManager>.GetInstance().EnableFunction(EFuncDef.enFunc_RoomPage);
 		ClientProto.SC_CMD_ROOM_ENTER_body enterSC = RenteZo<LobbyManager>.GetInstance().GetEnterSC();
 		if (enterSC != null)
@@ -304,7 +304,7 @@ public class UIGame4BackPage : MonoBehaviour
 	/// </summary>
 	private void OnBtnClickStandOpr()
 	{
-		RenteZo<SoundManager>.GetInstance().PlaySound(ConstValue.AUDIO_BUTTON_CLICK);
+		RenteZo<SoundManager>.GetInstance().Play_SE(CommonSound.CLICK);
 		bool flag = false;
 		bool flag2 = false;
 		string roomid = string.Empty;
@@ -351,7 +351,7 @@ public class UIGame4BackPage : MonoBehaviour
 				UITipsPage component = gameObject.GetComponent<UITipsPage>();
 				if (component != null)
 				{
-					string tips = RenteZo<LocManager>.GetInstance().GetString("keyGame4_sitDown_fail_full");
+					string tips = RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_GAME4_SITDOWN_FAIL_FULL);
 					component.Show(tips, 1f);
 				}
 			}
@@ -366,7 +366,7 @@ public class UIGame4BackPage : MonoBehaviour
 			// coin 500 with minGold 1000 stops here.
 			if (RenteZo<LoginManager>.GetInstance().GetAccountBaseInfoByCache().coin < fixRoomTexasInfo.minGold)
 			{
-				string text = RenteZo<LocManager>.GetInstance().GetString("keyGame4_SitDown_money_not_enough");
+				string text = RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_GAME4_SITDOWN_MONEY_NOT_ENOUGH);
 				UIGame4Root.Instance.ShowAddMoneyView(text);
 				return;
 			}

@@ -176,11 +176,11 @@ public class UIGame4BuyJackpot : MonoBehaviour
                 // SetSelectedJackpot call below then clears every highlight.
                 if (sc_SUBS_BUY_JACKPOT.jackpotVal == 0)
                 {
-                    text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_BUY_JACKPOT_TIPS_4);
+                    text = RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_GAME4_BUY_JACKPOT_TIPS_4);
                 }
                 else
                 {
-                    text = string.Format(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_BUY_JACKPOT_TIPS_1), sc_SUBS_BUY_JACKPOT.jackpotVal);
+                    text = string.Format(RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_GAME4_BUY_JACKPOT_TIPS_1), sc_SUBS_BUY_JACKPOT.jackpotVal);
                 }
                 this.SetSelectedJackpot(sc_SUBS_BUY_JACKPOT.jackpotVal);
                 // The linked copy is optional. Its own listener is not relied on to keep it in
@@ -192,7 +192,7 @@ public class UIGame4BuyJackpot : MonoBehaviour
             }
             else
             {
-                text = string.Format(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_BUY_JACKPOT_TIPS_2), sc_SUBS_BUY_JACKPOT.jackpotVal);
+                text = string.Format(RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_GAME4_BUY_JACKPOT_TIPS_2), sc_SUBS_BUY_JACKPOT.jackpotVal);
             }
             this.ShowTips(text);
         }
@@ -213,7 +213,7 @@ public class UIGame4BuyJackpot : MonoBehaviour
 
     private void On500ButtonClick()
     {
-        RenteZo<SoundManager>.GetInstance().PlayTapBtnClicp(SoundType.TapButton);
+        RenteZo<SoundManager>.GetInstance().Play_SE(CommonSound.CLICK);
         // No request is sent and no tip is shown while account info is unavailable.
         AccountBaseInfo accountBaseInfo = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
         if (accountBaseInfo != null)
@@ -223,7 +223,7 @@ public class UIGame4BuyJackpot : MonoBehaviour
             // player with enough coins always sends the request.
             if (coin < (long)this.mBuyJackpotMoney1 && !this.m500CheckImg.gameObject.activeSelf)
             {
-                this.ShowTips(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_BUY_JACKPOT_TIPS_0));
+                this.ShowTips(RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_GAME4_BUY_JACKPOT_TIPS_0));
                 return;
             }
             this.OnGameBuyJackpotReq(this.mBuyJackpotMoney1);
@@ -232,14 +232,14 @@ public class UIGame4BuyJackpot : MonoBehaviour
 
     private void On1000ButtonClick()
     {
-        RenteZo<SoundManager>.GetInstance().PlayTapBtnClicp(SoundType.TapButton);
+        RenteZo<SoundManager>.GetInstance().Play_SE(CommonSound.CLICK);
         AccountBaseInfo accountBaseInfo = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
         if (accountBaseInfo != null)
         {
             long coin = accountBaseInfo.coin;
             if (coin < (long)this.mBuyJackpotMoney2 && this.m1000CheckImg.gameObject.activeSelf)
             {
-                this.ShowTips(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_BUY_JACKPOT_TIPS_0));
+                this.ShowTips(RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_GAME4_BUY_JACKPOT_TIPS_0));
                 return;
             }
             this.OnGameBuyJackpotReq(this.mBuyJackpotMoney2);
@@ -248,14 +248,14 @@ public class UIGame4BuyJackpot : MonoBehaviour
 
     private void On2000ButtonClick()
     {
-        RenteZo<SoundManager>.GetInstance().PlayTapBtnClicp(SoundType.TapButton);
+        RenteZo<SoundManager>.GetInstance().Play_SE(CommonSound.CLICK);
         AccountBaseInfo accountBaseInfo = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
         if (accountBaseInfo != null)
         {
             long coin = accountBaseInfo.coin;
             if (coin < (long)this.mBuyJackpotMoney3 && this.m2000CheckImg.gameObject.activeSelf)
             {
-                this.ShowTips(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_BUY_JACKPOT_TIPS_0));
+                this.ShowTips(RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_GAME4_BUY_JACKPOT_TIPS_0));
                 return;
             }
             this.OnGameBuyJackpotReq(this.mBuyJackpotMoney3);

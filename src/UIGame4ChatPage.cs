@@ -48,7 +48,7 @@ public class UIGame4ChatPage : MonoBehaviour
 
     void HideUIMyself()//隐藏所有
     {
-        RenteZo<SoundManager>.GetInstance().PlaySFX(SFXType.Click);
+        RenteZo<SoundManager>.GetInstance().Play_SE(CommonSound.CLICK);
 
         if(gameObject.name.ToLower().EndsWith("v"))
         {
@@ -100,7 +100,7 @@ public class UIGame4ChatPage : MonoBehaviour
 
     public void ClickLikeButton(GameObject go, string str)
     {
-        RenteZo<SoundManager>.GetInstance().PlaySFX(SFXType.Click);
+        RenteZo<SoundManager>.GetInstance().Play_SE(CommonSound.CLICK);
         UIUtil.SendActionSignal(UIUtil.GetCurTimeMs());
         // The emoji-style handlers play a click sound and send with true; the _v1 and _v2 handlers
         // send with false and play no sound.
@@ -110,7 +110,7 @@ public class UIGame4ChatPage : MonoBehaviour
 
     public void ClickLikeButton_v3(GameObject go, string str)
     {
-        RenteZo<SoundManager>.GetInstance().PlaySFX(SFXType.Click);
+        RenteZo<SoundManager>.GetInstance().Play_SE(CommonSound.CLICK);
         UIUtil.SendActionSignal(UIUtil.GetCurTimeMs());
         RenteZo<LobbyManager>.GetInstance().LobbySendChat(true, str);//发送聊天
     }

@@ -17,7 +17,7 @@ public class UIGame4ChatShortMsgItem : MonoBehaviour
 	public void SetData(ChatCommonItem item)
 	{
 		mChatCommonItem = item;
-		string text = RenteZo<LocManager>.GetInstance().btu((a)mChatCommonItem.mLocID);
+		string text = RenteZo<LocManager>.GetInstance().GetText((GeneralTextId)mChatCommonItem.mLocID);
 		mItemText.text = text;
 	}
 

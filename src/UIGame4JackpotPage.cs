@@ -34,7 +34,7 @@ public class UIGame4JackpotPage : MonoBehaviour
 
     private void OnClickClose()
     {
-        RenteZo<SoundManager>.GetInstance().PlaySfx(SoundKeys.SFX_UI_CLICK);
+        RenteZo<SoundManager>.GetInstance().Play_SE(SoundKeys.SFX_UI_CLICK);
         AccessTools.AddTakeShot(AccessTools.UI_Game_Page);
     }
 

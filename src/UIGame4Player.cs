@@ -869,7 +869,7 @@ public class UIGame4Player : MonoBehaviour
 
 	private void InviteCallback()
 	{
-		SoundManager.GetInstance().PlaySound(SOUND.BUTTON);
+		SoundManager.GetInstance().Play_SE(CommonSound.CLICK);
 		Debug.Log("邀请好友");
 	}
 
@@ -897,12 +897,12 @@ public class UIGame4Player : MonoBehaviour
 		// whose coin count is below the room's minimum gets a tip and no buy-in page.
 		if (LoginManager.GetInstance().GetLocalUser().coin < fixRoomTexasInfo.minGold)
 		{
-			UIGame4Root.GetInstance().UIPopTip(LocManager.GetInstance().GetString(KEY.KEY_GAME4_SITDOWN_MONEY_NOT_ENOUGH));
+			UIGame4Root.GetInstance().UIPopTip(LocManager.GetInstance().GetText(GeneralTextId.KEY_GAME4_SITDOWN_MONEY_NOT_ENOUGH));
 		}
 		else
 		{
 			Debug.Log("坐下:" + mChairID);
-			SoundManager.GetInstance().PlaySound(SOUND.BUTTON);
+			SoundManager.GetInstance().Play_SE(CommonSound.CLICK);
 			// The coin count is read again right before the buy-in page opens, and that page
 			// receives the room's minimum and maximum gold as its bounds.
 			long coins = LoginManager.GetInstance().GetLocalUser().coin;

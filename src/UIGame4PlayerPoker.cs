@@ -160,7 +160,7 @@ public class UIGame4PlayerPoker : MonoBehaviour
 			setCardTypeAndFee(string.Empty);
 			if (_member.feeJetton > 0)
 			{
-				setCardTypeAndFee(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_FEE).Replace("{MONEY}", _member.feeJetton.ToString()));
+				setCardTypeAndFee(RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_GAME4_FEE).Replace("{MONEY}", _member.feeJetton.ToString()));
 			}
 			mPlayerResult.showWinFlag(winJetton > 0);
 			int iconIndex = 0;
@@ -308,7 +308,7 @@ public class UIGame4PlayerPoker : MonoBehaviour
 			setPlayerMoney(money);
 			if (showAllIn && money == 0)
 			{
-				mChipsText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_USER_GOLD_ALLIN);
+				mChipsText.text = RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_GAME4_USER_GOLD_ALLIN);
 				showPlayerMoney();
 				// The "touxiang" child under the head image shows the all-in state. CleanAllCard,
 				// becomeAllIn and UpdateUnOpenCardMask hide it again.
@@ -434,7 +434,7 @@ public class UIGame4PlayerPoker : MonoBehaviour
 	/// </summary>
 	private void onClickHeadButton()
 	{
-		RenteZo<SoundManager>.GetInstance().PlayShortAudio(SOUND_INDEX.CARD_CLICK);
+		RenteZo<SoundManager>.GetInstance().Play_SE(CommonSound.CLICK);
 		if (UIGame4Common.getSelfUid().Equals(UIGame4Common.getClickedHeadUid()))
 		{
 			GameObject selfHeadProfileView = UIGame4Common.getSelfHeadProfileView();
@@ -825,7 +825,7 @@ public class UIGame4PlayerPoker : MonoBehaviour
 		{
 			mGetChipsAnimation.Play(_chipValue, _viceFactor, this);
 		}
-		setCardTypeAndFee(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_FEE).Replace("{MONEY}", feecoins.ToString()), 1.5f);
+		setCardTypeAndFee(RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_GAME4_FEE).Replace("{MONEY}", feecoins.ToString()), 1.5f);
 	}
 
 	public void ShowGrandHallSelfChips()
@@ -1108,7 +1108,7 @@ public class UIGame4PlayerPoker : MonoBehaviour
 		setCardTypeAndFee(string.Empty);
 		if (_member.feeJetton > 0)
 		{
-			setCardTypeAndFee(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_FEE).Replace("{MONEY}", _member.feeJetton.ToString()));
+			setCardTypeAndFee(RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_GAME4_FEE).Replace("{MONEY}", _member.feeJetton.ToString()));
 		}
 		mPlayerResult.showWinFlag(winJetton > 0);
 		int iconIndex = 0;
@@ -1205,7 +1205,7 @@ public class UIGame4PlayerPoker : MonoBehaviour
 		setPlayerMoney(money);
 		if (showAllIn && money == 0)
 		{
-			mChipsText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_USER_GOLD_ALLIN);
+			mChipsText.text = RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_GAME4_USER_GOLD_ALLIN);
 			showPlayerMoney();
 			mHeadImage.transform.Find("touxiang").gameObject.SetActive(true);
 		}
@@ -1276,7 +1276,7 @@ public class UIGame4PlayerPoker : MonoBehaviour
 		{
 			mGetChipsAnimation.Play(_chipValue, _viceFactor, this);
 		}
-		string feeText = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_FEE).Replace("{MONEY}", feecoins.ToString());
+		string feeText = RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_GAME4_FEE).Replace("{MONEY}", feecoins.ToString());
 		setCardTypeAndFee(feeText, 1.5f);
 	}
 

@@ -46,7 +46,7 @@ public class UIGame4ProfilePage : MonoBehaviour
 
 	private void OnCloseClick()
 	{
-		RenteZo<SoundManager>.GetInstance().cbb(mt.xu);
+		RenteZo<SoundManager>.GetInstance().Play_SE(CommonSound.CLOSE);
 		Hide();
 	}
 
@@ -69,7 +69,7 @@ public class UIGame4ProfilePage : MonoBehaviour
 		if (member.id == RenteZo<LoginManager>.GetInstance().bxj().id)
 		{
 			this.mChipsAll.gameObject.SetActive(true);
-			this.mChipsAll.text = RenteZo<LocManager>.GetInstance().btu(a.KEY_GAME4_PROFILE_ALLMONEY_PRE) + mp.bds(RenteZo<LoginManager>.GetInstance().bxj().coin - member.jetton);
+			this.mChipsAll.text = RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_GAME4_PROFILE_ALLMONEY_PRE) + mp.bds(RenteZo<LoginManager>.GetInstance().bxj().coin - member.jetton);
 		}
 		else
 		{

@@ -50,22 +50,22 @@ public class UIGame4ResultPage : MonoBehaviour
 
         if (cmpPlayerList[0].cardType == 10)
         {
-            RenteZo<SoundManager>.GetInstance().PlaySfx("Texas_cardtype_royalflush");
+            RenteZo<SoundManager>.GetInstance().Play_SE("Texas_cardtype_royalflush");
         }
 
         else if (cmpPlayerList[0].cardType == 9)
         {
-            RenteZo<SoundManager>.GetInstance().PlaySfx(SoundKeys.GAME4_NO);
+            RenteZo<SoundManager>.GetInstance().Play_SE(SoundKeys.GAME4_NO);
         }
 
         else if (cmpPlayerList[0].cardType == 8)
         {
-            RenteZo<SoundManager>.GetInstance().PlaySfx("Texas_cardtype_fourofakind");
+            RenteZo<SoundManager>.GetInstance().Play_SE("Texas_cardtype_fourofakind");
         }
 
         else if (cmpPlayerList[0].cardType == 7)
         {
-            RenteZo<SoundManager>.GetInstance().PlaySfx("Texas_cardtype_fullhouse");
+            RenteZo<SoundManager>.GetInstance().Play_SE("Texas_cardtype_fullhouse");
         }
 
 

@@ -42,7 +42,7 @@ public class UIGame4TopTipsPage : MonoBehaviour
     private void _onNewTableButtonClick()
     {
 
-        RenteZo<SoundManager>.GetInstance().PlaySound(SoundConst.BUTTON_CLICK);
+        RenteZo<SoundManager>.GetInstance().Play_SE(CommonSound.CLICK);
 
         // Slides the box up to 368, the hidden position. The room change starts only after the
         // slide has finished.
@@ -84,7 +84,7 @@ public class UIGame4TopTipsPage : MonoBehaviour
 
     private void _onCloseButtonClick()
     {
-        RenteZo<SoundManager>.GetInstance().PlaySound(SoundConst.BUTTON_CLICK);
+        RenteZo<SoundManager>.GetInstance().Play_SE(CommonSound.CLICK);
 
         // Uses the same slide as the new-table button. The window is closed only once the box is
         // off screen.

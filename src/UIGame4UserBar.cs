@@ -66,7 +66,7 @@ public class UIGame4UserBar : MonoBehaviour
     /// </summary>
     private void On_UserBarItem_onClick(GameObject go, PointerEventData eventData)
     {
-        SoundManager.GetInstance().SysSoundPlay(Sound_Sys.SysSound_Click);
+        SoundManager.GetInstance().Play_SE(CommonSound.CLICK);
         UIGame4UserBarItem tempItem = go.GetComponent<UIGame4UserBarItem>();
         if (tempItem != null)
         {

@@ -322,7 +322,7 @@ public class UIGame5DragCard : MonoBehaviour,IBeginDragHandler, IDragHandler,IEn
 		mHandGo.transform.GetComponent<RectTransform>().anchoredPosition = mHandStartTf.GetComponent<RectTransform>().anchoredPosition;
 
 
-		RenteZo<SoundManager>.GetInstance().PlaySoundEffect(RenteZo<LocManager>.GetInstance().GetAudioClipNameById(AUDIOCLIP.DOMINO_PEEP_CARD));
+		RenteZo<SoundManager>.GetInstance().PlaySoundEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_PEEP_CARD));
 
 	}
 

@@ -259,8 +259,8 @@ public class UIGame6Root : MonoBehaviour
         Screen.autorotateToLandscapeLeft = true;
         Screen.autorotateToLandscapeRight = true;
         Screen.autorotateToPortraitUpsideDown = false;
-        SoundManager.GetInstance().cau(LocManager.GetInstance().buo(bh.SevenPoker_BG), true);
-        SoundManager.GetInstance().cbb(LocManager.GetInstance().buo(bh.SevenPoker_GAME_IN));
+        SoundManager.GetInstance().Play_BGM(LocManager.GetInstance().GetSoundName(SevenPokerSoundId.SevenPoker_BG), true);
+        SoundManager.GetInstance().Play_SE(LocManager.GetInstance().GetSoundName(SevenPokerSoundId.SevenPoker_GAME_IN));
         GlobalEventNotify.GetInstance().tc(6, HandleUpdateRoomDataEvent);
         GlobalEventNotify.GetInstance().tc(9, HandleGameMessageEvent);            //游戏消息
         GlobalEventNotify.GetInstance().tc(14, HandleReconnectionGame);
@@ -281,7 +281,7 @@ public class UIGame6Root : MonoBehaviour
 
         LobbyManager.GetInstance().bkh().Clear();
 
-        ShowTips(LocManager.GetInstance().btw(global::c.KEY_GAME6_INFO_SCALE).Replace(INFO_CASH, RoomChange.ToString()).Replace(INFO_CHIPS, "1"));
+        ShowTips(LocManager.GetInstance().GetText(global::SevenPokerTextId.KEY_GAME6_INFO_SCALE).Replace(INFO_CASH, RoomChange.ToString()).Replace(INFO_CHIPS, "1"));
 
         CurGameType = enShowType.SPROT;
         ChangeSportCardHandle();
@@ -331,7 +331,7 @@ public class UIGame6Root : MonoBehaviour
     {
         if (SoundManager.GetInstanceWithoutCreate() != null)
         {
-            SoundManager.GetInstance().cay();
+            SoundManager.GetInstance().Resume_BGM();
         }
 
         if (GlobalEventNotify.GetInstanceWithoutCreate() != null)
@@ -425,7 +425,7 @@ public class UIGame6Root : MonoBehaviour
     private void CashierButtonClick()
     {
         var mSoundManager = RenteZo<SoundManager>.GetInstance();
-        mSoundManager.cbb(LocManager.GetInstance().buo(bh.SevenPoker_CLICK));
+        mSoundManager.Play_SE(LocManager.GetInstance().GetSoundName(SevenPokerSoundId.SevenPoker_CLICK));
         print("cashier button click");
         if (Application.identifier != LoginManager.NORMAL_APP_LIVE_ID || Application.platform == RuntimePlatform.WindowsPlayer)
         {
@@ -515,7 +515,7 @@ public class UIGame6Root : MonoBehaviour
             mEffectAudioSource.mute = true;
             if (mEffectAudioSource.isPlaying)
             {
-                RenteZo<SoundManager>.GetInstance().cay();
+                RenteZo<SoundManager>.GetInstance().Resume_BGM();
             }
         }
         else
@@ -525,7 +525,7 @@ public class UIGame6Root : MonoBehaviour
             mEffectAudioSource.mute = false;
             if (mEffectAudioSource.isPlaying)
             {
-                RenteZo<SoundManager>.GetInstance().caw();
+                RenteZo<SoundManager>.GetInstance().Pause_BGM();
             }
         }
     }
@@ -535,11 +535,11 @@ public class UIGame6Root : MonoBehaviour
     private void ExitButtonClick()
     {
         var mSoundManager = RenteZo<SoundManager>.GetInstance();
-        mSoundManager.cbb(LocManager.GetInstance().buo(bh.SevenPoker_CLICK));
+        mSoundManager.Play_SE(LocManager.GetInstance().GetSoundName(SevenPokerSoundId.SevenPoker_CLICK));
         var mGameManager = RenteZo<GameManager>.GetInstance();
         mGameManager.bfo(mw.enFunc_SevenPage);
         mGameManager.bfm(GameId);
-        ShowMessageBox(nf.enMessageBoxType_OK_CACNEL, LocManager.GetInstance().btu(global::a.KEY_NOTICE_TITLE), LocManager.GetInstance().btu(global::a.KEY_ESCAPE_TABLE), SendEscapegGameMessage);
+        ShowMessageBox(nf.enMessageBoxType_OK_CACNEL, LocManager.GetInstance().GetText(global::GeneralTextId.KEY_NOTICE_TITLE), LocManager.GetInstance().GetText(global::GeneralTextId.KEY_ESCAPE_TABLE), SendEscapegGameMessage);
     }
     #endregion
 
@@ -617,7 +617,7 @@ public class UIGame6Root : MonoBehaviour
         mViewModeText.gameObject.SetActive(false);
 
         //平台服务 roomInfo
-        mRoomIdText.text = RenteZo<LocManager>.GetInstance().btw(global::c.KEY_GAME6_INFO_ROOM) + " " + RoomId;
+        mRoomIdText.text = RenteZo<LocManager>.GetInstance().GetText(global::SevenPokerTextId.KEY_GAME6_INFO_ROOM) + " " + RoomId;
 
         ///显示当前玩家信息
         mPlayerNameText.text = CurPlayerInfo.playerNickName;
@@ -640,7 +640,7 @@ public class UIGame6Root : MonoBehaviour
             mGameChips.HideCash();
             mCurGameState = LYMGameState.Watcher;
             mViewModeText.gameObject.SetActive(true);
-            ShowTips(LocManager.GetInstance().btw(global::c.KEY_GAME6_INFO_PALYING));
+            ShowTips(LocManager.GetInstance().GetText(global::SevenPokerTextId.KEY_GAME6_INFO_PALYING));
         }
 
 
@@ -710,7 +710,7 @@ public class UIGame6Root : MonoBehaviour
 
         if (msgRoomEnterResponse.isReconnect)
         {
-            ShowTips(LocManager.GetInstance().btw(global::c.KEY_GAME6_REVERT_OVER));
+            ShowTips(LocManager.GetInstance().GetText(global::SevenPokerTextId.KEY_GAME6_REVERT_OVER));
             // The flag is cleared so that a later refresh from the same response does not show the
             // restore tip again.
             msgRoomEnterResponse.isReconnect = false;
@@ -878,7 +878,7 @@ public class UIGame6Root : MonoBehaviour
     {
         if (msgCallIn.nowCoin == 0)
         {
-            SoundManager.GetInstance().cbb(LocManager.GetInstance().buo(bh.SevenPoker_CHIPS_TAKEOUT));
+            SoundManager.GetInstance().Play_SE(LocManager.GetInstance().GetSoundName(SevenPokerSoundId.SevenPoker_CHIPS_TAKEOUT));
         }
         else if (IsStart)
         {
@@ -965,7 +965,7 @@ public class UIGame6Root : MonoBehaviour
         }
         ClearUIState(true);
         CloseSubPages();
-        SoundManager.GetInstance().cbg();
+        SoundManager.GetInstance().OtherSEStop_Stop();
         mUserBar.ShowFulButton(false);
         IsStart = false;
 
@@ -1008,7 +1008,7 @@ public class UIGame6Root : MonoBehaviour
         {
             mGameChips.SetValueRed(10 - msgComp.cardType, msgComp.nowPlayer.winJetton);
         }
-        SoundManager.GetInstance().cbg();
+        SoundManager.GetInstance().OtherSEStop_Stop();
         PlayWinBonussSound(TotalWinJetton);
         // The coroutine handle is kept so ClearUIState can stop the win sequence when a new round
         // or refresh arrives.
@@ -1018,7 +1018,7 @@ public class UIGame6Root : MonoBehaviour
     //开局界面
     private void ShowIdleStatus()
     {
-        SoundManager.GetInstance().cbg();
+        SoundManager.GetInstance().OtherSEStop_Stop();
         ResetUI();
         ShowWaitAni(new int[0]);
         mUserBar.ShowCoinButton(false, false, 1);
@@ -1028,7 +1028,7 @@ public class UIGame6Root : MonoBehaviour
     //准备界面
     private void ShowGameOverStatus()
     {
-        SoundManager.GetInstance().cbg();
+        SoundManager.GetInstance().OtherSEStop_Stop();
         ResetUI();
         mGameChips.SetTFCrditValue(CurPlayerTotalCoin, false, true, false, 0f, -1f, false);
         mUserBar.SetGameStart();
@@ -1102,7 +1102,7 @@ public class UIGame6Root : MonoBehaviour
                     }
                 }
             }
-            SoundManager.GetInstance().cbb(LocManager.GetInstance().buo(bh.SevenPoker_GAME_OUT));
+            SoundManager.GetInstance().Play_SE(LocManager.GetInstance().GetSoundName(SevenPokerSoundId.SevenPoker_GAME_OUT));
         }
 
     }
@@ -1296,7 +1296,7 @@ public class UIGame6Root : MonoBehaviour
 
         CurCard = CurPlayerInfo.holeCards;
 
-        mRoomIdText.text = RenteZo<LocManager>.GetInstance().btw(global::c.KEY_GAME6_INFO_ROOM) + " " + RoomId;
+        mRoomIdText.text = RenteZo<LocManager>.GetInstance().GetText(global::SevenPokerTextId.KEY_GAME6_INFO_ROOM) + " " + RoomId;
 
         ///显示当前玩家信息
         mPlayerNameText.text = CurPlayerInfo.playerNickName;
@@ -1641,11 +1641,11 @@ public class UIGame6Root : MonoBehaviour
         bool isWin = obVal > 100000;
         if (isWin)
         {
-            mSoundManager.cbb(LocManager.GetInstance().buo(bh.SevenPoker_GAME_WIN_BIG));
+            mSoundManager.Play_SE(LocManager.GetInstance().GetSoundName(SevenPokerSoundId.SevenPoker_GAME_WIN_BIG));
         }
         else
         {
-            mSoundManager.cbb(LocManager.GetInstance().buo(bh.SevenPoker_GAME_WIN));
+            mSoundManager.Play_SE(LocManager.GetInstance().GetSoundName(SevenPokerSoundId.SevenPoker_GAME_WIN));
         }
     }
 
@@ -1715,24 +1715,24 @@ public class UIGame6Root : MonoBehaviour
         {
             if (mEffectAudioSource.isPlaying)
             {
-                if (SoundManager.GetInstance().cax())
+                if (SoundManager.GetInstance().isBGMPlaying())
                 {
-                    RenteZo<SoundManager>.GetInstance().caw();
+                    RenteZo<SoundManager>.GetInstance().Pause_BGM();
                 }
             }
             else
             {
-                if (!SoundManager.GetInstance().cax())
+                if (!SoundManager.GetInstance().isBGMPlaying())
                 {
-                    RenteZo<SoundManager>.GetInstance().cay();
+                    RenteZo<SoundManager>.GetInstance().Resume_BGM();
                 }
             }
         }
         else
         {
-            if (!SoundManager.GetInstance().cax())
+            if (!SoundManager.GetInstance().isBGMPlaying())
             {
-                RenteZo<SoundManager>.GetInstance().cay();
+                RenteZo<SoundManager>.GetInstance().Resume_BGM();
             }
         }
     }
@@ -1750,19 +1750,19 @@ public class UIGame6Root : MonoBehaviour
         // kind; other types play no card sound.
         if (10 - type == 0)
         {
-            SoundManager.GetInstance().cbb(LocManager.GetInstance().buo(bh.SevenPoker_CARDTYPE_ROYALFLUSH));
+            SoundManager.GetInstance().Play_SE(LocManager.GetInstance().GetSoundName(SevenPokerSoundId.SevenPoker_CARDTYPE_ROYALFLUSH));
         }
         else if (10 - type == 1)
         {
-            SoundManager.GetInstance().cbb(LocManager.GetInstance().buo(bh.SevenPoker_CARDTYPE_5OFKIND));
+            SoundManager.GetInstance().Play_SE(LocManager.GetInstance().GetSoundName(SevenPokerSoundId.SevenPoker_CARDTYPE_5OFKIND));
         }
         else if (10 - type == 2)
         {
-            SoundManager.GetInstance().cbb(LocManager.GetInstance().buo(bh.SevenPoker_CARDTYPE_STRAIGHTFLUSH));
+            SoundManager.GetInstance().Play_SE(LocManager.GetInstance().GetSoundName(SevenPokerSoundId.SevenPoker_CARDTYPE_STRAIGHTFLUSH));
         }
         else if (10 - type == 3)
         {
-            SoundManager.GetInstance().cbb(LocManager.GetInstance().buo(bh.SevenPoker_CARDTYPE_4OFKIND));
+            SoundManager.GetInstance().Play_SE(LocManager.GetInstance().GetSoundName(SevenPokerSoundId.SevenPoker_CARDTYPE_4OFKIND));
         }
         PlayJackpotSound((UIGame6Chips.enJoppyType)(10 - type));
         mGameChips.SetOnlyWin(as_jackpotPrize, type);
@@ -1799,7 +1799,7 @@ public class UIGame6Root : MonoBehaviour
     /// </summary>
     private void FullWin(long fullWin)
     {
-        RenteZo<SoundManager>.GetInstance().cbb(LocManager.GetInstance().buo(bh.SevenPoker_FUL_GOLD));
+        RenteZo<SoundManager>.GetInstance().Play_SE(LocManager.GetInstance().GetSoundName(SevenPokerSoundId.SevenPoker_FUL_GOLD));
         mCardPoker.ShowFulWin();
         mSprotPoker.ShowFulWin();
         mGameChips.SetFullWin(fullWin);
@@ -1854,7 +1854,7 @@ public class UIGame6Root : MonoBehaviour
         // plays when muted because the source's mute flag is what silences it.
         if (IsPlayBGEffectSound)
         {
-            RenteZo<SoundManager>.GetInstance().caw();
+            RenteZo<SoundManager>.GetInstance().Pause_BGM();
         }
         mEffectAudioSource.clip = clip;
         mEffectAudioSource.Play();

@@ -171,7 +171,7 @@ public class UIGame7LiveStream : MonoBehaviour
 
     private void VedioPlayButtonOnClick()
     {
-        SoundManager.GetInstance().PlayEffect(LocManager.GetInstance().Get(bt.ROULETTE_CLICK2));
+        SoundManager.GetInstance().Play_SE(LocManager.GetInstance().GetSoundName(RouletteSoundId.ROULETTE_CLICK2));
 
         if (m_UMPPlayer.IsPlaying())
         {
@@ -192,7 +192,7 @@ public class UIGame7LiveStream : MonoBehaviour
 
     private void VedioRefreshButtonOnClick()
     {
-        SoundManager.GetInstance().PlayEffect(LocManager.GetInstance().Get(bt.ROULETTE_CLICK2));
+        SoundManager.GetInstance().Play_SE(LocManager.GetInstance().GetSoundName(RouletteSoundId.ROULETTE_CLICK2));
 
         StartVideoConnectNetTipsText();
         // Stopping before playing forces a fresh connection rather than resuming the old one.
@@ -204,7 +204,7 @@ public class UIGame7LiveStream : MonoBehaviour
 
     private void LiveStreamButtonOnClick()
     {
-        SoundManager.GetInstance().PlayEffect(LocManager.GetInstance().Get(bt.ROULETTE_CLICK2));
+        SoundManager.GetInstance().Play_SE(LocManager.GetInstance().GetSoundName(RouletteSoundId.ROULETTE_CLICK2));
 
         if (IsVedioButtonShow)
         {

@@ -8,7 +8,7 @@ using UnityEngine.UI;
 public class UIGame7LocText : MonoBehaviour
 {
 	public int locID;
-	public UI7_LocType locType;
+	public RouletteTextId locType;
 
 	// Use this for initialization
 	void Start () {
@@ -20,7 +20,7 @@ public class UIGame7LocText : MonoBehaviour
 		string result = string.Empty;
 		if (locID > 0)
 		{
-			result = LocManager.GetInstance().GetText((UI7_LocType)locID);
+			result = LocManager.GetInstance().GetText((RouletteTextId)locID);
 		}
 		else
 		{
@@ -37,7 +37,7 @@ public class UIGame7LocText : MonoBehaviour
 		locID = _locID;
 		UpdateText();
 	}
-	public void SetLocText(UI7_LocType _locType)
+	public void SetLocText(RouletteTextId _locType)
 	{
 		locID = (int)_locType;
 		UpdateText();
@@ -59,7 +59,7 @@ public class UIGame7LocText : MonoBehaviour
 		UpdateText();
 	}
 
-	public void SetLocType(UI7_LocType a) {
+	public void SetLocType(RouletteTextId a) {
 		locID = (int)a;
 		UpdateText();
 	}

@@ -437,7 +437,7 @@ public class UIGame8Root : MonoBehaviour
                 // The tick sound plays only for the last four seconds, 3 down to 0.
                 if (index <= 3 && index >= 0)
                 {
-                    SoundManager.GetInstance().PlayUISoundWithSource(LocManager.GetInstance().GetSoundName(SoundKey.BANDERDADU_TIME));
+                    SoundManager.GetInstance().Play_SE(LocManager.GetInstance().GetSoundName(BanderDaDuSoundId.BANDERDADU_TIME));
                 }
             }
             // When the countdown ends, index goes back to 9 so the next countdown starts from a
@@ -577,11 +577,11 @@ public class UIGame8Root : MonoBehaviour
     /// </summary>
     void OnBackClick()//退出房间按钮点击事件
     {
-        SoundManager.GetInstance().PlayUISoundWithSource(LocManager.GetInstance().GetSoundName(SoundKey.BANDERDADU_UICLICK));
+        SoundManager.GetInstance().Play_SE(LocManager.GetInstance().GetSoundName(BanderDaDuSoundId.BANDERDADU_UICLICK));
         // The leave request is sent even if the room-enter body is missing. Only the stored last
         // room type is skipped in that case.
         Debug.LogError("BackLobbyEventHandleBackRoomEvent");
-        SoundManager.GetInstance().PlayUISoundWithSource(SoundType.BNSCZNFG_SOUND_YAXI2);
+        SoundManager.GetInstance().Play_SE(SoundType.BNSCZNFG_SOUND_YAXI2);
         StopCoroutine("BackLobby");
         ClientProto.SC_CMD_ROOM_ENTER_body lRoomEnter = LobbyManager.GetInstance().GetRoomEnterBody();
         if (lRoomEnter != null)
@@ -589,7 +589,7 @@ public class UIGame8Root : MonoBehaviour
             GameManager.GetInstance().SetLastRoomType(lRoomEnter.roomInfo.roomtype);
         }
         breakRoom = true;
-        SoundManager.GetInstance().PlayUISoundWithSource(SoundType.BNSCZNFG_SOUND_XMCQ_02);
+        SoundManager.GetInstance().Play_SE(SoundType.BNSCZNFG_SOUND_XMCQ_02);
         CS_SUBS_SEND_BET lbet = new CS_SUBS_SEND_BET();
         lbet.betCount = 0;
         string ss1 = JsonUtility.ToJson(lbet);
@@ -605,20 +605,20 @@ public class UIGame8Root : MonoBehaviour
     /// </summary>
     void OnDirectionClick()//玩法说明按钮点击事件
     {
-        SoundManager.GetInstance().PlayUISoundWithSource(LocManager.GetInstance().GetSoundName(SoundKey.BANDERDADU_UICLICK));
+        SoundManager.GetInstance().Play_SE(LocManager.GetInstance().GetSoundName(BanderDaDuSoundId.BANDERDADU_UICLICK));
         NetworkManager.OpenPanelAndPostMessage(NetworkManager.dataGame8Rule, PanelOpenType.Normal);
     }
 
     void OnHistoryClick()
     {
-        SoundManager.GetInstance().PlayUISoundWithSource(LocManager.GetInstance().GetSoundName(SoundKey.BANDERDADU_UICLICK));
+        SoundManager.GetInstance().Play_SE(LocManager.GetInstance().GetSoundName(BanderDaDuSoundId.BANDERDADU_UICLICK));
 
         mHistoryObj.SetActive(true);
         mHistoryObj.GetComponent<UIGame8History>().request_get_record();
     }
     void OnSameGameOnClick()
     {
-        SoundManager.GetInstance().PlayUISoundWithSource(LocManager.GetInstance().GetSoundName(SoundKey.BANDERDADU_UICLICK));
+        SoundManager.GetInstance().Play_SE(LocManager.GetInstance().GetSoundName(BanderDaDuSoundId.BANDERDADU_UICLICK));
         CS_SUBS_SEND_BET lbet = new CS_SUBS_SEND_BET();
         lbet.betCount = 0;
         string ss1 = JsonUtility.ToJson(lbet);
@@ -628,7 +628,7 @@ public class UIGame8Root : MonoBehaviour
     }
     void OnStandUpOnClick()
     {
-        SoundManager.GetInstance().PlayUISoundWithSource(LocManager.GetInstance().GetSoundName(SoundKey.BANDERDADU_UICLICK));
+        SoundManager.GetInstance().Play_SE(LocManager.GetInstance().GetSoundName(BanderDaDuSoundId.BANDERDADU_UICLICK));
         CS_SUBS_SEND_BET lbet = new CS_SUBS_SEND_BET();
         lbet.betCount = 0;
         string ss1 = JsonUtility.ToJson(lbet);
@@ -806,7 +806,7 @@ public class UIGame8Root : MonoBehaviour
         // The seats are reset before the new round's data is drawn on them.
         ResetGame();
         pGameNum.text = ":" + lbody.gameUniqueId;
-        SoundManager.GetInstance().PlayUISoundWithSource(LocManager.GetInstance().GetSoundName(SoundKey.BANDERDADU_START));
+        SoundManager.GetInstance().Play_SE(LocManager.GetInstance().GetSoundName(BanderDaDuSoundId.BANDERDADU_START));
         ClientProto.AccountBaseInfo lplayer = LoginManager.GetInstance().GetLocalPlayer();
         // The wait time arrives in milliseconds. It is cut to whole seconds and capped at 9
         // because it indexes the times sprites. For example, 12500 gives 9 and 4999 gives 4.
@@ -949,7 +949,7 @@ public class UIGame8Root : MonoBehaviour
         if (resp.body.reason != null && resp.body.reason.Length > 0 && resp.body.chair == chair && int.Parse(resp.body.reason) >0)
         {
             Debug.Log("坐不下去的原因" + resp.body.reason);
-            ShowTips(LocManager.GetInstance().GetLocValue((LocKey)int.Parse(resp.body.reason)));
+            ShowTips(LocManager.GetInstance().GetText((GeneralTextId)int.Parse(resp.body.reason)));
         }
     }
 
@@ -1023,7 +1023,7 @@ public class UIGame8Root : MonoBehaviour
             curTableS[lbody.charId].TurnDice(true, lbody.cardList[0], lbody.cardList[1]);
             if (lbody.charId == myChair)
             {
-                SoundManager.GetInstance().PlayUISoundWithSource(LocManager.GetInstance().GetSoundName(SoundKey.BANDERDADU_PLAYRSELF));
+                SoundManager.GetInstance().Play_SE(LocManager.GetInstance().GetSoundName(BanderDaDuSoundId.BANDERDADU_PLAYRSELF));
             }
         }
         else {
@@ -1147,7 +1147,7 @@ public class UIGame8Root : MonoBehaviour
                     if (data[i].playerid == LoginManager.GetInstance().GetLocalPlayer().id)
                     {
                         ImgWin.SetActive(true);
-                        SoundManager.GetInstance().PlayUISoundWithSource(LocManager.GetInstance().GetSoundName(SoundKey.BANDERDADU_WIN));
+                        SoundManager.GetInstance().Play_SE(LocManager.GetInstance().GetSoundName(BanderDaDuSoundId.BANDERDADU_WIN));
                         tableMoney = data[i].totalJetton;
                         LoginManager.GetInstance().SetPlayerCoin(data[i].allPacketJetton);
                         Debug.Log("玩家当前的钱数为" + data[i].allPacketJetton);
@@ -1190,7 +1190,7 @@ public class UIGame8Root : MonoBehaviour
                     UITipsPage page = obj1.GetComponent<UITipsPage>();
                     if (page != null)
                     {
-                        page.Show(LocManager.GetInstance().GetGameText(Game8LocKey.KEY_GAME8BDDADU_NETPROBLEM), 1.0f);
+                        page.Show(LocManager.GetInstance().GetText(BanderDaDuTextId.KEY_GAME8BDDADU_NETPROBLEM), 1.0f);
                     }
                 }
             }
@@ -1244,7 +1244,7 @@ public class UIGame8Root : MonoBehaviour
                 UIMessageBoxPage page = obj.GetComponent<UIMessageBoxPage>();
                 if (page != null)
                 {
-                    page.OpenPanel(MessageBoxType.enMessageBoxType_OK, LocManager.GetInstance().GetLocalize(LocalizeKey.KEY_GAME5_SITDOWN_FAIL_TITLE), LocManager.GetInstance().GetLocalize(LocalizeKey.KEY_GAME5_SITDOWN_FAIL_CONTENT), OnMessageBoxClick);
+                    page.OpenPanel(MessageBoxType.enMessageBoxType_OK, LocManager.GetInstance().GetText(DominoTextId.KEY_GAME5_SITDOWN_FAIL_TITLE), LocManager.GetInstance().GetText(DominoTextId.KEY_GAME5_SITDOWN_FAIL_CONTENT), OnMessageBoxClick);
                 }
             }
             return;
@@ -1373,7 +1373,7 @@ public class UIGame8Root : MonoBehaviour
                     UITipsPage page = obj.GetComponent<UITipsPage>();
                     if (page != null)
                     {
-                        page.Show(LocManager.GetInstance().GetGameText(Game8LocKey.KEY_GAME8BDDADU_BTHTIPS_LOBBY), 1.0f);
+                        page.Show(LocManager.GetInstance().GetText(BanderDaDuTextId.KEY_GAME8BDDADU_BTHTIPS_LOBBY), 1.0f);
                     }
                 }
                 // Agreeing to leave returns the stand-up button to idle, so both requests are not
@@ -1437,7 +1437,7 @@ public class UIGame8Root : MonoBehaviour
                     UITipsPage page = obj.GetComponent<UITipsPage>();
                     if (page != null)
                     {
-                        page.Show(LocManager.GetInstance().GetGameText(Game8LocKey.KEY_GAME8BDDADU_BTHTIPS_STANDUP), 1.0f);
+                        page.Show(LocManager.GetInstance().GetText(BanderDaDuTextId.KEY_GAME8BDDADU_BTHTIPS_STANDUP), 1.0f);
                     }
                 }
                 // Agreeing to stand up returns the leave button to idle.
@@ -1508,7 +1508,7 @@ public class UIGame8Root : MonoBehaviour
                     if (page != null)
                     {
                         Debug.Log("显示断线重连++++");
-                        page.Show(LocManager.GetInstance().GetLocValue(LocKey.KEY_GAME4_REVERT_OVER), 1.0f);
+                        page.Show(LocManager.GetInstance().GetText(GeneralTextId.KEY_GAME4_REVERT_OVER), 1.0f);
                     }
 
                 }
@@ -1575,19 +1575,19 @@ public class UIGame8Root : MonoBehaviour
         switch (type)
         {
             case ClientProto.RoomType.enRoomType_Smallest:
-                str = LocManager.GetInstance().GetLocValue(LocKey.KEY_ROOMLIST_TAP_SAMLLEST);
+                str = LocManager.GetInstance().GetText(GeneralTextId.KEY_ROOMLIST_TAP_SAMLLEST);
                 break;
             case ClientProto.RoomType.enRoomType_Small:
-                str = LocManager.GetInstance().GetLocValue(LocKey.KEY_ROOMLIST_TAP_SAMLL);
+                str = LocManager.GetInstance().GetText(GeneralTextId.KEY_ROOMLIST_TAP_SAMLL);
                 break;
             case ClientProto.RoomType.enRoomType_Medium:
-                str = LocManager.GetInstance().GetLocValue(LocKey.KEY_ROOMLIST_TAP_MEDIUM);
+                str = LocManager.GetInstance().GetText(GeneralTextId.KEY_ROOMLIST_TAP_MEDIUM);
                 break;
             case ClientProto.RoomType.enRoomType_Large:
-                str = LocManager.GetInstance().GetLocValue(LocKey.KEY_ROOMLIST_TAP_LARGE);
+                str = LocManager.GetInstance().GetText(GeneralTextId.KEY_ROOMLIST_TAP_LARGE);
                 break;
             case ClientProto.RoomType.enRoomType_VIP:
-                str = LocManager.GetInstance().GetLocValue(LocKey.KEY_ROOMLIST_TAP_VIP);
+                str = LocManager.GetInstance().GetText(GeneralTextId.KEY_ROOMLIST_TAP_VIP);
                 break;
         }
         return str;
@@ -2151,7 +2151,7 @@ public class UIGame8Root : MonoBehaviour
     public void MyStart()
     {
         m_LiveStream.MyStart();
-        SoundManager.GetInstance().StopLoopAudio(LocManager.GetInstance().GetSoundName(SoundKey.BANDERDADU_BG), true);
+        SoundManager.GetInstance().Play_BGM(LocManager.GetInstance().GetSoundName(BanderDaDuSoundId.BANDERDADU_BG), true);
         GameManager.GetInstance().BeginSendHeartBeat(ClientProto.EnFunctionType.enFunc_BanderDaDu);
         // The handlers are added here and removed in OnDestroy, so MyStart should run only once
         // per instance.

@@ -128,7 +128,7 @@ public class UIGame9DragCard : MonoBehaviour, IDragHandler, IEndDragHandler, IBe
         mCardGo.transform.GetComponent<RectTransform>().anchoredPosition = mDragStartPtn;
         // Resets every drag flag so the next FixedUpdate slides the card back to (0, 5) and the
         // tile can be peeked again.
-        SoundManager.GetInstance().PlayOneShot(LocManager.GetInstance().GetAudioClip(bp.DOMINO_PEEP_CARD));
+        SoundManager.GetInstance().Play_SE(LocManager.GetInstance().GetSoundName(DominoSoundId.DOMINO_PEEP_CARD));
     }
 
     public void SetOnClickEvent(UIGame9DragCard.OnClickHandler _clicked)

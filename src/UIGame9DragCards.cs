@@ -71,7 +71,7 @@ public class UIGame9DragCards : MonoBehaviour, IDragHandler, IEndDragHandler, IB
         mIsCardBack = false;
         mIsBackStart = true;
         mCardGo.transform.GetComponent<RectTransform>().anchoredPosition = mDragStartPtn;
-        RenteZo<SoundManager>.GetInstance().PlayMusic(RenteZo<LocManager>.GetInstance().GetPath(SoundName.DOMINO_PEEP_CARD));
+        RenteZo<SoundManager>.GetInstance().Play_BGM(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_PEEP_CARD));
     }
 
     public void SetAnimStart(int[] cardnum)
@@ -275,7 +275,7 @@ public class UIGame9DragCards : MonoBehaviour, IDragHandler, IEndDragHandler, IB
         mIsCardBack = false;
         mIsBackStart = true;
         mCardGo.transform.GetComponent<RectTransform>().anchoredPosition = mDragStartPtn;
-        RenteZo<SoundManager>.GetInstance().PlayMusic(RenteZo<LocManager>.GetInstance().GetPath(SoundName.DOMINO_PEEP_CARD));
+        RenteZo<SoundManager>.GetInstance().Play_BGM(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_PEEP_CARD));
     }
 
     void Start()

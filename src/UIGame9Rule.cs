@@ -38,9 +38,9 @@ public class UIGame9Rule : MonoBehaviour
         RenRoom = GameObject.Find("ButtonHoom");
 
         #region Thong bao language
-        string thongbao = RenteZo<LocManager>.GetInstance().GetTextByKey(KeyCaption.Key.KEY_GAME9BDQ_RULE_TITLE2);
-        string thongbaoLast = RenteZo<LocManager>.GetInstance().GetTextByKey(KeyCaption.Key.KEY_GAME9BDQ_RULE_TITLE3);
-        string titleMainText = RenteZo<LocManager>.GetInstance().GetTextByKey(KeyCaption.Key.KEY_GAME9BDQ_RULE_TITLE1);
+        string thongbao = RenteZo<LocManager>.GetInstance().GetText(BanderQTextId.KEY_GAME9BDQ_RULE_TITLE2);
+        string thongbaoLast = RenteZo<LocManager>.GetInstance().GetText(BanderQTextId.KEY_GAME9BDQ_RULE_TITLE3);
+        string titleMainText = RenteZo<LocManager>.GetInstance().GetText(BanderQTextId.KEY_GAME9BDQ_RULE_TITLE1);
 
         // "{CM}" in the localized text becomes a comma.
         title1.text = thongbao.Replace("{CM}", ",");
@@ -69,9 +69,9 @@ public class UIGame9Rule : MonoBehaviour
         RenRoom = GameObject.Find("ButtonHoom");
 
         #region Thong bao language
-        string thongbao = RenteZo<LocManager>.GetInstance().GetTextByKey(KeyCaption.Key.KEY_GAME9BDQ_RULE_TITLE2);
-        string thongbaoLast = RenteZo<LocManager>.GetInstance().GetTextByKey(KeyCaption.Key.KEY_GAME9BDQ_RULE_TITLE3);
-        string titleMainText = RenteZo<LocManager>.GetInstance().GetTextByKey(KeyCaption.Key.KEY_GAME9BDQ_RULE_TITLE1);
+        string thongbao = RenteZo<LocManager>.GetInstance().GetText(BanderQTextId.KEY_GAME9BDQ_RULE_TITLE2);
+        string thongbaoLast = RenteZo<LocManager>.GetInstance().GetText(BanderQTextId.KEY_GAME9BDQ_RULE_TITLE3);
+        string titleMainText = RenteZo<LocManager>.GetInstance().GetText(BanderQTextId.KEY_GAME9BDQ_RULE_TITLE1);
 
         title1.text = thongbao.Replace("{CM}", ",");
         title2.text = thongbaoLast.Replace("{CM}", ",");
@@ -98,7 +98,7 @@ public class UIGame9Rule : MonoBehaviour
     /// </summary>
     void OnClosePopup()
     {
-        RenteZo<SoundManager>.GetInstance().PlayGameEffSound(RenteZo<LocManager>.GetInstance().GetSoundNameByKey(SoundNameKey.BANDERQ_UICLOSE));
+        RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(BanderQSoundId.BANDERQ_UICLOSE));
         UIPopupManager.ClosePopup(UIPopupManager.CurrentPopup);
     }
 
@@ -109,7 +109,7 @@ public class UIGame9Rule : MonoBehaviour
     }
     void OnClosePopupo()
     {
-        RenteZo<SoundManager>.GetInstance().PlayGameEffSound(RenteZo<LocManager>.GetInstance().GetSoundNameByKey(SoundNameKey.BANDERQ_UICLOSE));
+        RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(BanderQSoundId.BANDERQ_UICLOSE));
         UIPopupManager.ClosePopup(UIPopupManager.CurrentPopup);
     }
 

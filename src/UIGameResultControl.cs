@@ -169,7 +169,7 @@ public class UIGameResultControl : MonoBehaviour
                         {
                             Debug.LogError("playWin:Texas_game_win");
                             // 音效
-                            SoundManager.GetInstance().playCommonSound("Texas_game_win");
+                            SoundManager.GetInstance().Play_SE("Texas_game_win");
                         }
                         
                         // isLast is true only for the final pot, letting the handler finish that
@@ -221,7 +221,7 @@ public class UIGameResultControl : MonoBehaviour
             if (potIndex == 0)
             {
                 Debug.LogError("playWin:Texas_game_win");
-                SoundManager.GetInstance().playCommonSound("Texas_game_win");
+                SoundManager.GetInstance().Play_SE("Texas_game_win");
             }
             OnShowPot(mRes.GameResult[potIndex], potIndex == mRes.GameResult.Length - 1);
             return;

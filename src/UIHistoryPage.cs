@@ -108,7 +108,7 @@ public class UIHistoryPage : MonoBehaviour {
     void HandleButtonClickClose()
     {
         Debug.Log("关闭历史");
-        SoundManager.Instance.PlayFX(MaxAudioType.SFX_UIWindowClose);
+        SoundManager.Instance.Play_SE(CommonSound.CLOSE);
         UIGameRoot.Instance.BPushFullView(EFullView.Lobby);
     }
 
@@ -123,7 +123,7 @@ public class UIHistoryPage : MonoBehaviour {
 
     void ShowHistoryDetail(GameHistory _history)
     {
-        mGameUniqueId.text = LocManager.Instance.GetText(global::Localization.KEY_GAME4_HISTORY_ROOMID_PRE) + _history.uniqueId;
+        mGameUniqueId.text = LocManager.Instance.GetText(global::GeneralTextId.KEY_GAME4_HISTORY_ROOMID_PRE) + _history.uniqueId;
 
         int _roomId = _history.roomId;
         int _roomType = _history.roomType;
@@ -143,7 +143,7 @@ public class UIHistoryPage : MonoBehaviour {
         {
             _middleStr = _TempRoomID.ToString();
         }
-        mRoomInfoIDText.text = LocManager.Instance.GetText(global::Localization.KEY_GAME4_TABLE) + GetRoomTypeString((RoomType)_roomType) + " " + _middleStr;
+        mRoomInfoIDText.text = LocManager.Instance.GetText(global::GeneralTextId.KEY_GAME4_TABLE) + GetRoomTypeString((RoomType)_roomType) + " " + _middleStr;
         mRoomInfoValueText.text = FormatCoin(_history.smallBlindCount) + "/" + FormatCoin(_history.bigBlindCount);
 
         if(_history.JackPot > 0)
@@ -237,19 +237,19 @@ public class UIHistoryPage : MonoBehaviour {
         switch (_roomType)
         {
             case RoomType.enRoomType_Smallest:
-                _tempStr = LocManager.Instance.GetText(Localization.KEY_ROOMLIST_TAP_SAMLLEST);
+                _tempStr = LocManager.Instance.GetText(GeneralTextId.KEY_ROOMLIST_TAP_SAMLLEST);
                 break;
             case RoomType.enRoomType_Small:
-                _tempStr = LocManager.Instance.GetText(Localization.KEY_ROOMLIST_TAP_SAMLL);
+                _tempStr = LocManager.Instance.GetText(GeneralTextId.KEY_ROOMLIST_TAP_SAMLL);
                 break;
             case RoomType.enRoomType_Medium:
-                _tempStr = LocManager.Instance.GetText(Localization.KEY_ROOMLIST_TAP_MEDIUM);
+                _tempStr = LocManager.Instance.GetText(GeneralTextId.KEY_ROOMLIST_TAP_MEDIUM);
                 break;
             case RoomType.enRoomType_Large:
-                _tempStr = LocManager.Instance.GetText(Localization.KEY_ROOMLIST_TAP_LARGE);
+                _tempStr = LocManager.Instance.GetText(GeneralTextId.KEY_ROOMLIST_TAP_LARGE);
                 break;
             case RoomType.enRoomType_VIP:
-                _tempStr = LocManager.Instance.GetText(Localization.KEY_ROOMLIST_TAP_VIP);
+                _tempStr = LocManager.Instance.GetText(GeneralTextId.KEY_ROOMLIST_TAP_VIP);
                 break;
         }
         return _tempStr;

@@ -153,7 +153,7 @@ public class UIInputNamePage : MonoBehaviour
 		// Lowercase first so the submitted name matches the lowercase rule even if Update has not
 		// run since the last edit.
 		ToLower();
-		SoundManager.GetInstance().PlaySfx(SfxType.Sfx_Common7);
+		SoundManager.GetInstance().Play_SE(CommonSound.CLICK);
 		Debug.Log("提交");
 		string _tipMsg = string.Empty;
 		if (mNameInputField.text != null && mNameInputField.text.Length > 0)
@@ -169,17 +169,17 @@ public class UIInputNamePage : MonoBehaviour
 			{
 				if (mNameInputField.text.Length >= 13)
 				{
-					_tipMsg = LocManager.GetInstance().GetText(LocalizationKey.KEY_GAME4_INPUTNAME_CHECK_NAME_LENGTH);
+					_tipMsg = LocManager.GetInstance().GetText(GeneralTextId.KEY_GAME4_INPUTNAME_CHECK_NAME_LENGTH);
 				}
 				else
 				{
-					_tipMsg = LocManager.GetInstance().GetText(LocalizationKey.KEY_GAME4_INPUTNAME_CHECK_NAME_LENGTH_MIN);
+					_tipMsg = LocManager.GetInstance().GetText(GeneralTextId.KEY_GAME4_INPUTNAME_CHECK_NAME_LENGTH_MIN);
 				}
 			}
 		}
 		else
 		{
-			_tipMsg = LocManager.GetInstance().GetText(LocalizationKey.KEY_GAME4_INPUTNAME_CHECK_NAME_NOT_NULL);
+			_tipMsg = LocManager.GetInstance().GetText(GeneralTextId.KEY_GAME4_INPUTNAME_CHECK_NAME_NOT_NULL);
 		}
 		GameObject obj = UIManager.ShowPage(UIManager.TipsPagePath, false);
 		if (obj != null)
@@ -249,7 +249,7 @@ public class UIInputNamePage : MonoBehaviour
 	/// </summary>
 	private void PageJumpEvent()
 	{
-		SoundManager.GetInstance().PlaySfx(SfxType.Sfx_EnterLobby);
+		SoundManager.GetInstance().Play_SE(CommonSound.ENTER_LOBBY);
 		if (GlobalEventNotify.GetInstanceWithoutCreate() != null)
 		{
 			// Unsubscribe before leaving so later ChangeMasterHead events do not jump to the lobby

@@ -53,8 +53,8 @@ public class UIJackpotPage : MonoBehaviour
 
     private void Awake()
     {
-        mTexasItemButton.gameObject.transform.Find("Value").GetComponent<Text>().text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_TITLE);
-        mDuominoButton.gameObject.transform.Find("Value").GetComponent<Text>().text = RenteZo<LocManager>.GetInstance().GetText(FenbeNex5.KEY_TITLE);
+        mTexasItemButton.gameObject.transform.Find("Value").GetComponent<Text>().text = RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_TITLE);
+        mDuominoButton.gameObject.transform.Find("Value").GetComponent<Text>().text = RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_TITLE);
         // Registered in Awake and removed in OnDestroy, so replies are still handled while the
         // page is disabled.
         RenteZo<GlobalEventNotify>.GetInstance().Reg(15, HandleQueryJackpotWinList);
@@ -78,24 +78,24 @@ public class UIJackpotPage : MonoBehaviour
         switch (mENCurGame)
         {
             case ENGameCur.TEXAS:
-                mWinTypeStrs[0] = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_CARDTYPE_ROYAL_FLUSH);
-                mWinTypeStrs[1] = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_CARDTYPE_STRAIGHT_FLUSH);
-                mWinTypeStrs[2] = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_CARDTYPE_4KIND);
-                mWinTypeStrs[3] = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_CARDTYPE_FULL_HOUSE);
+                mWinTypeStrs[0] = RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_GAME4_CARDTYPE_ROYAL_FLUSH);
+                mWinTypeStrs[1] = RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_GAME4_CARDTYPE_STRAIGHT_FLUSH);
+                mWinTypeStrs[2] = RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_GAME4_CARDTYPE_4KIND);
+                mWinTypeStrs[3] = RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_GAME4_CARDTYPE_FULL_HOUSE);
                 break;
             case ENGameCur.DOMINO:
-                mWinTypeStrs[0] = RenteZo<LocManager>.GetInstance().GetText(FenbeNex5.KEY_GAME5_WIN_TYPE_SIX_GOD);
-                mWinTypeStrs[1] = RenteZo<LocManager>.GetInstance().GetText(FenbeNex5.KEY_GAME5_WIN_TYPE_TWIN_SERIES);
-                mWinTypeStrs[2] = RenteZo<LocManager>.GetInstance().GetText(FenbeNex5.KEY_GAME5_WIN_TYPE_BIG_SERIES);
-                mWinTypeStrs[3] = RenteZo<LocManager>.GetInstance().GetText(FenbeNex5.KEY_GAME5_WIN_TYPE_SMALL_SERIES);
+                mWinTypeStrs[0] = RenteZo<LocManager>.GetInstance().GetText(DominoTextId.KEY_GAME5_WIN_TYPE_SIX_GOD);
+                mWinTypeStrs[1] = RenteZo<LocManager>.GetInstance().GetText(DominoTextId.KEY_GAME5_WIN_TYPE_TWIN_SERIES);
+                mWinTypeStrs[2] = RenteZo<LocManager>.GetInstance().GetText(DominoTextId.KEY_GAME5_WIN_TYPE_BIG_SERIES);
+                mWinTypeStrs[3] = RenteZo<LocManager>.GetInstance().GetText(DominoTextId.KEY_GAME5_WIN_TYPE_SMALL_SERIES);
                 break;
             // DEFAULT uses the Texas labels because Open requests game "4" before any game button
             // is clicked.
             default:
-                mWinTypeStrs[0] = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_CARDTYPE_ROYAL_FLUSH);
-                mWinTypeStrs[1] = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_CARDTYPE_STRAIGHT_FLUSH);
-                mWinTypeStrs[2] = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_CARDTYPE_4KIND);
-                mWinTypeStrs[3] = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_CARDTYPE_FULL_HOUSE);
+                mWinTypeStrs[0] = RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_GAME4_CARDTYPE_ROYAL_FLUSH);
+                mWinTypeStrs[1] = RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_GAME4_CARDTYPE_STRAIGHT_FLUSH);
+                mWinTypeStrs[2] = RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_GAME4_CARDTYPE_4KIND);
+                mWinTypeStrs[3] = RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_GAME4_CARDTYPE_FULL_HOUSE);
                 break;
         }
     }
@@ -125,7 +125,7 @@ public class UIJackpotPage : MonoBehaviour
     void OnBackButtonClick()
     {
         Debug.Log("关闭 Jackpot");
-        RenteZo<SoundManager>.GetInstance().PlaySfx(Audios.AUDIO_CLICK_BUTTON);
+        RenteZo<SoundManager>.GetInstance().Play_SE(Audios.AUDIO_CLICK_BUTTON);
         UIManager.ShowUI(UIManager.SHOP_UI_PAGE);
     }
 
@@ -156,7 +156,7 @@ public class UIJackpotPage : MonoBehaviour
 
     void OnBtnClick(GameObject btn)
     {
-        RenteZo<SoundManager>.GetInstance().PlaySfx(Audios.AUDIO_DIAMOND_SHOP);
+        RenteZo<SoundManager>.GetInstance().Play_SE(Audios.AUDIO_DIAMOND_SHOP);
         ChangeGameModeMark(btn);
         // The wait circle stays up until HandleQueryJackpotWinList hides it.
         mWaitCircle.gameObject.SetActive(true);

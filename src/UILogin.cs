@@ -28,7 +28,7 @@ public class UILogin : MonoBehaviour
         int musicOpen = PlayerPrefs.GetInt(NormalConst.MusicState, 0);
         if(musicOpen == 0)
         {
-            SoundManager.Instance.PlayMusic(Constant.BGM_system_common_bg, false);
+            SoundManager.Instance.Play_BGM(CommonSound.BGM_LOGIN, false);
         }
 
         //初始化IP地址

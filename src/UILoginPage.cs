@@ -126,7 +126,7 @@ public class UILoginPage : MonoBehaviour
 
     void OnEnable()
     {
-        string language = UIDropDown.ccf();
+        string language = UIDropDown.GetLanguageString();
         mSettingDropdown.mCurText.text = language;
 
         if (mRegisterButton != null)
@@ -164,7 +164,7 @@ public class UILoginPage : MonoBehaviour
                 UIMessageBoxPage msgBoxPage = msgBox.GetComponent<UIMessageBoxPage>();
                 if (msgBoxPage != null)
                 {
-                    msgBoxPage.SetMsgBox(enMessageBoxType.enMessageBoxType_OK, RenteZo<LocManager>.GetInstance().btu(a.KEY_NOTICE_TITLE), RenteZo<LoginManager>.GetInstance().mBackLoginReason, OnMessageBoxClosed);
+                    msgBoxPage.SetMsgBox(enMessageBoxType.enMessageBoxType_OK, RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_NOTICE_TITLE), RenteZo<LoginManager>.GetInstance().mBackLoginReason, OnMessageBoxClosed);
                 }
 
                 RenteZo<LoginManager>.GetInstance().mBackLoginReason = string.Empty;
@@ -245,7 +245,7 @@ public class UILoginPage : MonoBehaviour
         UIMessageBoxPage msgBoxPage = mEscapeMessageBox.GetComponent<UIMessageBoxPage>();
         if (msgBoxPage != null)
         {
-            msgBoxPage.SetMsgBox(enMessageBoxType.enMessageBoxType_OKCANCEL, RenteZo<LocManager>.GetInstance().btu(a.KEY_NOTICE_TITLE), RenteZo<LocManager>.GetInstance().btu(a.KEY_ESCAPE_GAME), OnEscapeMessageBoxEvent);
+            msgBoxPage.SetMsgBox(enMessageBoxType.enMessageBoxType_OKCANCEL, RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_NOTICE_TITLE), RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_ESCAPE_GAME), OnEscapeMessageBoxEvent);
         }
     }
 
@@ -275,7 +275,7 @@ public class UILoginPage : MonoBehaviour
             return;
         }
 
-        RenteZo<SoundManager>.GetInstance().cbb(mt.xs);
+        RenteZo<SoundManager>.GetInstance().Play_SE(CommonSound.CLICK);
 
         if (mRegisterPage == null)
         {
@@ -315,7 +315,7 @@ public class UILoginPage : MonoBehaviour
             return;
         }
 
-        RenteZo<SoundManager>.GetInstance().cbb(mt.xs);
+        RenteZo<SoundManager>.GetInstance().Play_SE(CommonSound.CLICK);
 
         string title = "NOTICE";
         string content = string.Empty;
@@ -327,7 +327,7 @@ public class UILoginPage : MonoBehaviour
 
         if (mUserNameInputField.text.Length <= 0 || mPasswordInputField.text.Length <= 0)
         {
-            content = RenteZo<LocManager>.GetInstance().btu(a.KEY_LOGIN_USENAMENULL);
+            content = RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_LOGIN_USENAMENULL);
         }
 
         if (content != null && content.Length > 1)
@@ -379,7 +379,7 @@ public class UILoginPage : MonoBehaviour
 
     public void InitLanguageDropdown()
     {
-        string value = UIDropDown.ccf();
+        string value = UIDropDown.GetLanguageString();
         List<LocalizationItem> list = RenteZo<LocManager>.GetInstance().GetLocalizationList();
 
         mSettingDropdown.onItemEvent = OnLanguageSelected;
@@ -387,7 +387,7 @@ public class UILoginPage : MonoBehaviour
         for (int i = 0; i < list.Count; i++)
         {
 
-            mSettingDropdown.cbz(list[i].mLanguageDes);
+            mSettingDropdown.AddValue(list[i].mLanguageDes);
             if (value.Equals(list[i].mLanguage))
             {
                 mSettingDropdown.mCurText.text = list[i].mLanguageDes;
@@ -399,13 +399,13 @@ public class UILoginPage : MonoBehaviour
     private void OnLanguageSelected(int index)
     {
         string language = RenteZo<LocManager>.GetInstance().GetLocalizationList()[index].mLanguage;
-        UnityEngine.PlayerPrefs.SetString(mr.wx, language);
+        UnityEngine.PlayerPrefs.SetString(TableManager.APP_LANGS, language);
         RenteZo<GlobalEventNotify>.GetInstance().FireEvent(5, null);
         UGUILocText[] locTexts = UnityEngine.Object.FindObjectsOfType<UGUILocText>();
         for (int i = 0; i < locTexts.Length; i++)
         {
             UGUILocText locText = locTexts[i];
-            locText.bvu();
+            locText.Refresh();
         }
         RenteZo<LoginManager>.GetInstance().LanguageChoose();
     }

@@ -38,7 +38,7 @@ public class UILotteryGamePage : MonoBehaviour
     {
         // The lobby background sound is played with the second argument true, the same as in
         // Start.
-        RenteZo<SoundManager>.GetInstance().cau(RenteZo<LocManager>.GetInstance().bvc(bq.Lottery_LOST_BG), true);//游戏返回音效
+        RenteZo<SoundManager>.GetInstance().Play_BGM(RenteZo<LocManager>.GetInstance().GetSoundName(LotterySoundId.Lottery_LOST_BG), true);//游戏返回音效
 
         // PlayerPrefs.GetInt returns 0 when "Special4D" was never saved.
         speace4D = PlayerPrefs.GetInt("Special4D");
@@ -61,7 +61,7 @@ public class UILotteryGamePage : MonoBehaviour
     private void EnterRoom(int roomID)
     {
         Debug.Log("发送数据: 当前国家为 " + mCountyrID + " 当前进入的小房间为" + roomID);
-        RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().bvc(bq.Lottery_CLICK));//点击音效
+        RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(LotterySoundId.Lottery_CLICK));//点击音效
         //发送协议
         UIGame40Root.hjm().hkh(roomID);
         gameObject.SetActive(false);
@@ -128,7 +128,7 @@ public class UILotteryGamePage : MonoBehaviour
     //交易记录
     private void OnTransactionClick()
     {
-        RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().bvc(bq.Lottery_CLICK));//点击音效
+        RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(LotterySoundId.Lottery_CLICK));//点击音效
         Debug.Log("银行存取记录");
         GameObject bankRecord = mn.bax(mn.bag(), false);
         if (bankRecord != null)
@@ -152,7 +152,7 @@ public class UILotteryGamePage : MonoBehaviour
     }
     private void ReturnToLobby()
     {
-        RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().bvc(bq.Lottery_CLICK));//点击音效
+        RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(LotterySoundId.Lottery_CLICK));//点击音效
 
         mn.bax(mn.sm, false);
 
@@ -211,7 +211,7 @@ public class UILotteryGamePage : MonoBehaviour
     //返回游戏页
     private void OnReturnGameClick()
     {
-        RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().bvc(bq.Lottery_CLICK));//点击音效
+        RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(LotterySoundId.Lottery_CLICK));//点击音效
 
         mn.bax(mn.sm, false);
 
@@ -231,7 +231,7 @@ public class UILotteryGamePage : MonoBehaviour
     //开奖号码
     private void OnPrizeNumClick()
     {
-        RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().bvc(bq.Lottery_CLICK));//点击音效
+        RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(LotterySoundId.Lottery_CLICK));//点击音效
         GameObject openPrizeNum = mn.baw(mn.wd, mr.xm);
         if (openPrizeNum != null)
         {
@@ -268,7 +268,7 @@ public class UILotteryGamePage : MonoBehaviour
 
     private void ToggleScreen()
     {
-        RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().bvc(bq.Lottery_CLICK));//点击音效
+        RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(LotterySoundId.Lottery_CLICK));//点击音效
 
         // "Screen" switches between 1 and 2. A missing key reads 0, so it counts as not 1: it is
         // set to 2 and glz(false) is called.
@@ -293,7 +293,7 @@ public class UILotteryGamePage : MonoBehaviour
 
     void Start()
     {
-        RenteZo<SoundManager>.GetInstance().cau(RenteZo<LocManager>.GetInstance().bvc(bq.Lottery_LOST_BG), true);//游戏返回音效
+        RenteZo<SoundManager>.GetInstance().Play_BGM(RenteZo<LocManager>.GetInstance().GetSoundName(LotterySoundId.Lottery_LOST_BG), true);//游戏返回音效
 
         speace4D = PlayerPrefs.GetInt("Special4D");
 
@@ -326,14 +326,14 @@ public class UILotteryGamePage : MonoBehaviour
 
     private void OpenRules()
     {
-        RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().bvc(bq.Lottery_CLICK));//点击音效
+        RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(LotterySoundId.Lottery_CLICK));//点击音效
         mn.baw(mn.wc, mr.xm);
     }
 
     //邮件
     private void OnMailClick()
     {
-        RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().bvc(bq.Lottery_CLICK));//点击音效
+        RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(LotterySoundId.Lottery_CLICK));//点击音效
         GameObject mailPage = mn.bax(mn.zz(), false);
         if (mailPage != null)
         {
@@ -364,7 +364,7 @@ public class UILotteryGamePage : MonoBehaviour
     ///游戏规则
     private void OnRulesClick()
     {
-        RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().bvc(bq.Lottery_CLICK));//点击音效
+        RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(LotterySoundId.Lottery_CLICK));//点击音效
 
         mn.baw(mn.wc, mr.xm);
     }
@@ -390,7 +390,7 @@ public class UILotteryGamePage : MonoBehaviour
     private void OpenMail()
     {
 
-        RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().bvc(bq.Lottery_CLICK));//点击音效
+        RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(LotterySoundId.Lottery_CLICK));//点击音效
         GameObject mailPage = mn.bax(mn.zz(), false);
         if (mailPage != null)
         {
@@ -411,7 +411,7 @@ public class UILotteryGamePage : MonoBehaviour
 
     private void OpenPrizeNum()
     {
-        RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().bvc(bq.Lottery_CLICK));//点击音效
+        RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(LotterySoundId.Lottery_CLICK));//点击音效
 
         GameObject openPrizeNum = mn.baw(mn.wd, mr.xm);
         if (openPrizeNum != null)
@@ -444,7 +444,7 @@ public class UILotteryGamePage : MonoBehaviour
     #region 设置
     private void OnSettingClick()
     {
-        RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().bvc(bq.Lottery_CLICK));//点击音效
+        RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(LotterySoundId.Lottery_CLICK));//点击音效
 
         if (PlayerPrefs.GetInt("Screen") == 1)
         {
@@ -465,7 +465,7 @@ public class UILotteryGamePage : MonoBehaviour
     #region 投注记录
     private void OnBetListClick()
     {
-        RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().bvc(bq.Lottery_CLICK));//点击音效
+        RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(LotterySoundId.Lottery_CLICK));//点击音效
         GameObject hisbetlist = mn.baw(mn.wa, mr.xm);
         if (hisbetlist != null)
         {
@@ -478,7 +478,7 @@ public class UILotteryGamePage : MonoBehaviour
     //交易记录
     private void OpenTransaction()
     {
-        RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().bvc(bq.Lottery_CLICK));//点击音效
+        RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(LotterySoundId.Lottery_CLICK));//点击音效
         Debug.Log("银行存取记录");
         GameObject bankRecord = mn.bax(mn.bag(), false);
         if (bankRecord != null)
@@ -528,7 +528,7 @@ public class UILotteryGamePage : MonoBehaviour
     private void EnterGame(int gameId)
     {
         Debug.Log("发送数据: 当前国家为 " + mCountyrID + " 当前进入的小房间为" + gameId);
-        RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().bvc(bq.Lottery_CLICK));//点击音效
+        RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(LotterySoundId.Lottery_CLICK));//点击音效
         //发送协议
         UIGame40Root.hjm().hkh(gameId);
         // The page hides itself after sending the enter request. Hiding runs OnDisable, which
@@ -539,7 +539,7 @@ public class UILotteryGamePage : MonoBehaviour
     #region 投注记录
     private void OpenBetList()
     {
-        RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().bvc(bq.Lottery_CLICK));//点击音效
+        RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(LotterySoundId.Lottery_CLICK));//点击音效
         GameObject hisbetlist = mn.baw(mn.wa, mr.xm);
         if (hisbetlist != null)
         {
@@ -551,7 +551,7 @@ public class UILotteryGamePage : MonoBehaviour
     #region 财务中心
     private void OpenCashier()
     {
-        RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().bvc(bq.Lottery_CLICK));//点击音效
+        RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(LotterySoundId.Lottery_CLICK));//点击音效
 
         // The UIBankPage path is taken for any app identifier other than the live one, or on the
         // Windows player even with the live identifier. Only the live identifier on other
@@ -600,7 +600,7 @@ public class UILotteryGamePage : MonoBehaviour
     //财务中心
     private void OnCashierClick()
     {
-        RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().bvc(bq.Lottery_CLICK));//点击音效
+        RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(LotterySoundId.Lottery_CLICK));//点击音效
         if (Application.identifier != LoginManager.NORMAL_APP_LIVE_ID || Application.platform == RuntimePlatform.WindowsPlayer)
         {
             UnityEngine.GameObject bankPage = mn.bax(mn.baf(), false);

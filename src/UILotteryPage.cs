@@ -125,7 +125,7 @@ public class UILotteryPage : MonoBehaviour
 
     private void Start()
     {
-        RenteZo<SoundManager>.GetInstance().PlayBGM(RenteZo<LocManager>.GetInstance().GetAudioClipByKeyName(SEKeyName.Lottery_LOST_BG), true);
+        RenteZo<SoundManager>.GetInstance().Play_BGM(RenteZo<LocManager>.GetInstance().GetSoundName(LotterySoundId.Lottery_LOST_BG), true);
     }
 
     private void OnDestroy()
@@ -327,7 +327,7 @@ public class UILotteryPage : MonoBehaviour
             {
                 msgBox.SetVerticalWrapMode(VerticalWrapMode.Overflow);
                 msgBox.InitMsgBox(UIMessageBoxPage.MsgBoxType.OKCANCEL,
-                    RenteZo<LocManager>.GetInstance().GetString(LocLobbyKey.KEY_GAME6_LOBBY_BOX_TITLE),
+                    RenteZo<LocManager>.GetInstance().GetText(SevenPokerTextId.KEY_GAME6_LOBBY_BOX_TITLE),
                     word, OnConfirmMsgBox);
             }
         }
@@ -457,7 +457,7 @@ public class UILotteryPage : MonoBehaviour
                 {
                     if (int.TryParse(scp.reason, out tmp))
                     {
-                        tipsPage.ShowUITips(RenteZo<LocManager>.GetInstance().GetString((LocManager.TagLocalString)int.Parse(scp.reason)), 1);
+                        tipsPage.ShowUITips(RenteZo<LocManager>.GetInstance().GetText((LotteryTextId)int.Parse(scp.reason)), 1);
                     }
                     else
                     {
@@ -473,7 +473,7 @@ public class UILotteryPage : MonoBehaviour
     /// </summary>
     void OnClickBetList()
     {
-        RenteZo<SoundManager>.GetInstance().PlaySE(RenteZo<LocManager>.GetInstance().GetAudioClipByKeyName(SEKeyName.Lottery_CLICK));
+        RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(LotterySoundId.Lottery_CLICK));
         RenteZo<UIManager>.GetInstance().OpenUI(UIID.PreLoading, false);
         //我的注单
         GameObject gobj = RenteZo<UIManager>.GetInstance().OpenUI(UIID.Game40HisBetList, false);
@@ -490,7 +490,7 @@ public class UILotteryPage : MonoBehaviour
     /// </summary>
     void OnClickTransaction()
     {
-        RenteZo<SoundManager>.GetInstance().PlaySE(RenteZo<LocManager>.GetInstance().GetAudioClipByKeyName(SEKeyName.Lottery_CLICK));
+        RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(LotterySoundId.Lottery_CLICK));
 
         //银行存取
         Debug.Log("银行存取记录");
@@ -522,7 +522,7 @@ public class UILotteryPage : MonoBehaviour
     /// </summary>
     void OnClickPrizeNum()
     {
-        RenteZo<SoundManager>.GetInstance().PlaySE(RenteZo<LocManager>.GetInstance().GetAudioClipByKeyName(SEKeyName.Lottery_CLICK));
+        RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(LotterySoundId.Lottery_CLICK));
 
         GameObject gobj = RenteZo<UIManager>.GetInstance().OpenUI(UIID.Game40LotteryNumber, false);
         if (gobj != null)
@@ -601,7 +601,7 @@ public class UILotteryPage : MonoBehaviour
     /// </summary>
     void OnClickTypeA()
     {
-        RenteZo<SoundManager>.GetInstance().PlaySE(RenteZo<LocManager>.GetInstance().GetAudioClipByKeyName(SEKeyName.Lottery_CLICK));
+        RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(LotterySoundId.Lottery_CLICK));
 
         // Joining with speace4D - 1, as in OnClickCountry, sends 0 for this play type.
         speace4D = 1;
@@ -614,7 +614,7 @@ public class UILotteryPage : MonoBehaviour
     /// </summary>
     void OnClickTypeB()
     {
-        RenteZo<SoundManager>.GetInstance().PlaySE(RenteZo<LocManager>.GetInstance().GetAudioClipByKeyName(SEKeyName.Lottery_CLICK));
+        RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(LotterySoundId.Lottery_CLICK));
 
         speace4D = 2;
         PlayerPrefs.SetInt("Special4D", speace4D);
@@ -626,7 +626,7 @@ public class UILotteryPage : MonoBehaviour
     /// </summary>
     void OnClickCloseChoose()
     {
-        RenteZo<SoundManager>.GetInstance().PlaySE(RenteZo<LocManager>.GetInstance().GetAudioClipByKeyName(SEKeyName.Lottery_CLICK));
+        RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(LotterySoundId.Lottery_CLICK));
 
         // Closing only hides both choose pages. mCountyrID stays set for a later pick.
         choosePage.SetActive(false);
@@ -642,7 +642,7 @@ public class UILotteryPage : MonoBehaviour
     {
         mCountyrID = countryID;
 
-        RenteZo<SoundManager>.GetInstance().PlaySE(RenteZo<LocManager>.GetInstance().GetAudioClipByKeyName(SEKeyName.Lottery_CLICK));
+        RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(LotterySoundId.Lottery_CLICK));
         if (gameList[countryID] != null && gameList[countryID].Length != 0)
         {
             System.Collections.ArrayList gameArr = new System.Collections.ArrayList(gameList[countryID]);
@@ -650,7 +650,7 @@ public class UILotteryPage : MonoBehaviour
             // joined here. TypeA and TypeB then join with the stored mCountyrID.
             if (gameArr.Contains(1) && gameArr.Contains(2))
             {
-                string typebStr = RenteZo<LocManager>.GetInstance().GetString(LocLotteryKey.KEY_CNTYPETYPEB);
+                string typebStr = RenteZo<LocManager>.GetInstance().GetText(LotteryTextId.KEY_CNTYPETYPEB);
                 typebStr = typebStr.Replace("{CM}", ",");
 
                 typeB.transform.Find("Text").GetComponent<Text>().text = typebStr;
@@ -691,11 +691,11 @@ public class UILotteryPage : MonoBehaviour
     /// </summary>
     void OnClickReturnCountry()
     {
-        RenteZo<SoundManager>.GetInstance().PlaySE(RenteZo<LocManager>.GetInstance().GetAudioClipByKeyName(SEKeyName.Lottery_CLICK));
+        RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(LotterySoundId.Lottery_CLICK));
 
         Debug.Log("返回主界面");
 
-        RenteZo<SoundManager>.GetInstance().PlaySE(SoundKeyName.BTN_COMMON);
+        RenteZo<SoundManager>.GetInstance().Play_SE(CommonSound.CLICK);
 
         // The click sound plays twice here: the lottery click and then the common button sound.
         UILobbyForVerticalReal.Instance.Evt_OnBack();
@@ -706,7 +706,7 @@ public class UILotteryPage : MonoBehaviour
     /// </summary>
     void OnClickCashier()
     {
-        RenteZo<SoundManager>.GetInstance().PlaySE(RenteZo<LocManager>.GetInstance().GetAudioClipByKeyName(SEKeyName.Lottery_CLICK));
+        RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(LotterySoundId.Lottery_CLICK));
 
         // The vertical bank page is used for any other app identifier, or on the Windows player.
         // The GartaRo page is used only for the live identifier on other platforms.
@@ -746,7 +746,7 @@ public class UILotteryPage : MonoBehaviour
     /// </summary>
     void OnClickMail()
     {
-        RenteZo<SoundManager>.GetInstance().PlaySE(RenteZo<LocManager>.GetInstance().GetAudioClipByKeyName(SEKeyName.Lottery_CLICK));
+        RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(LotterySoundId.Lottery_CLICK));
 
         //邮箱
         GameObject gobj = RenteZo<UIManager>.GetInstance().OpenUI(UIID.MailPage_Vertical, false);
@@ -773,14 +773,14 @@ public class UILotteryPage : MonoBehaviour
     /// </summary>
     void OnClickRules()
     {
-        RenteZo<SoundManager>.GetInstance().PlaySE(RenteZo<LocManager>.GetInstance().GetAudioClipByKeyName(SEKeyName.Lottery_CLICK));
+        RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(LotterySoundId.Lottery_CLICK));
 
         RenteZo<UIManager>.GetInstance().OpenUI(UIID.UILotteryRulePage, false);
     }
 
     void OnClickSetting()
     {
-        RenteZo<SoundManager>.GetInstance().PlaySE(RenteZo<LocManager>.GetInstance().GetAudioClipByKeyName(SEKeyName.Lottery_CLICK));
+        RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(LotterySoundId.Lottery_CLICK));
 
         // Toggles between 1 and 2. An unset value, read as 0, goes to 1, and PlayRecord400
         // receives true.

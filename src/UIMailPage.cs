@@ -42,14 +42,14 @@ public class UIMailPage : MonoBehaviour
     {
         // Logs the page closing.
         UnityEngine.Debug.Log("关闭邮件");
-        SoundManager.GetInstance().PlaySound(SoundID.CommonClose);
+        SoundManager.GetInstance().Play_SE(CommonSound.CLOSE);
         PageManager.ClosePage(PageManager.GetMailPageName());
     }
 
     void OnInbox()
     {
         Debug.Log("收信箱");
-        SoundManager.GetInstance().PlaySound(SoundID.CommonClick);
+        SoundManager.GetInstance().Play_SE(CommonSound.CLICK);
         mSelectedInbox = true;
         mInboxImage.sprite = mSelectSprite;
         mOutboxImage.sprite = mUnSelectSprite;
@@ -58,7 +58,7 @@ public class UIMailPage : MonoBehaviour
 
     void OnOutbox()
     {
-        SoundManager.GetInstance().PlaySound(SoundID.CommonClick);
+        SoundManager.GetInstance().Play_SE(CommonSound.CLICK);
         Debug.Log("发信箱");
         mSelectedInbox = false;
         mInboxImage.sprite = mUnSelectSprite;
@@ -122,7 +122,7 @@ public class UIMailPage : MonoBehaviour
 
     void OnSendMail()
     {
-        SoundManager.GetInstance().PlaySound(SoundID.CommonClick);
+        SoundManager.GetInstance().Play_SE(CommonSound.CLICK);
         Debug.Log("发送");
         GameObject g = PageManager.OpenPage(PageManager.GetSendMailPageName(), false);
         if (g != null)
@@ -203,7 +203,7 @@ public class UIMailPage : MonoBehaviour
             if (msg.body.result)
             {
                 PageManager.ClosePage(PageManager.GetSendMailPageName());
-                string noticStr = LocManager.GetInstance().GetString(Loc.KEY_BANK_SEND_MAIL_OK);
+                string noticStr = LocManager.GetInstance().GetText(GeneralTextId.KEY_BANK_SEND_MAIL_OK);
                 var notic = PageManager.OpenPage(PageManager.GetTipsPageName(), false);
                 if (notic != null)
                 {
@@ -263,7 +263,7 @@ public class UIMailPage : MonoBehaviour
                             break;
                         }
                     }
-                    string noticStr = LocManager.GetInstance().GetString(Loc.KEY_BANK_READ_DELETE_OK);
+                    string noticStr = LocManager.GetInstance().GetText(GeneralTextId.KEY_BANK_READ_DELETE_OK);
                     var notic = PageManager.OpenPage(PageManager.GetTipsPageName(), false);
                     if (notic != null)
                     {
@@ -280,11 +280,11 @@ public class UIMailPage : MonoBehaviour
                 // The failure text depends on which action the reply is for.
                 if (msg.body.isRead)
                 {
-                    GameManager.ShowPageErrorTip(msg.body.errmsg, GameManager.ERROR_TIP_TYPE.enType_Box, LocManager.GetInstance().GetString(Loc.KEY_BANK_READ_MAIL_FAIL));
+                    GameManager.ShowPageErrorTip(msg.body.errmsg, GameManager.ERROR_TIP_TYPE.enType_Box, LocManager.GetInstance().GetText(GeneralTextId.KEY_BANK_READ_MAIL_FAIL));
                 }
                 else
                 {
-                    GameManager.ShowPageErrorTip(msg.body.errmsg, GameManager.ERROR_TIP_TYPE.enType_Box, LocManager.GetInstance().GetString(Loc.KEY_BANK_READ_DELETE_FAIL));
+                    GameManager.ShowPageErrorTip(msg.body.errmsg, GameManager.ERROR_TIP_TYPE.enType_Box, LocManager.GetInstance().GetText(GeneralTextId.KEY_BANK_READ_DELETE_FAIL));
                 }
             }
         }

@@ -208,7 +208,7 @@ public class UIMailPageForVertical : MonoBehaviour
     {
         Debug.Log("关闭邮件");
 
-        RenteZo<SoundManager>.GetInstance().PlaySound(SoundResID.ENUM_SOUND_ID.XIALA);
+        RenteZo<SoundManager>.GetInstance().Play_SE(CommonSound.CLICK);
 
         UIManager.CloseUI(UIManager.GetMailPageId());
     }
@@ -220,7 +220,7 @@ public class UIMailPageForVertical : MonoBehaviour
     {
         Debug.Log("收信箱");
 
-        RenteZo<SoundManager>.GetInstance().PlaySound(SoundResID.ENUM_SOUND_ID.QIEQIE);
+        RenteZo<SoundManager>.GetInstance().Play_SE(CommonSound.CLICK);
         
         mSelectedInbox = true;
 
@@ -237,7 +237,7 @@ public class UIMailPageForVertical : MonoBehaviour
 
     void _Outbox()
     {
-        RenteZo<SoundManager>.GetInstance().PlaySound(SoundResID.ENUM_SOUND_ID.QIEQIE);
+        RenteZo<SoundManager>.GetInstance().Play_SE(CommonSound.CLICK);
         Debug.Log("发信箱");
 
         mSelectedInbox = false;
@@ -255,7 +255,7 @@ public class UIMailPageForVertical : MonoBehaviour
 
     void _SendMail()
     {
-        RenteZo<SoundManager>.GetInstance().PlaySound(SoundResID.ENUM_SOUND_ID.QIEQIE);
+        RenteZo<SoundManager>.GetInstance().Play_SE(CommonSound.CLICK);
         Debug.Log("发送");
         GameObject rSendMailPage = UIManager.OpenUI(UIManager.GetSendMailPageId(), false);
         if (rSendMailPage != null)
@@ -454,7 +454,7 @@ public class UIMailPageForVertical : MonoBehaviour
                             break;
                         }
                     }
-                    string tipContent = RenteZo<LocManager>.GetInstance().GetString(KEY_BANK.KEY_BANK_READ_DELETE_OK);
+                    string tipContent = RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_BANK_READ_DELETE_OK);
                     GameObject tTipsPage = UIManager.OpenUI(UIManager.GetTipsPageId(), false);
                     if (tTipsPage != null)
                     {
@@ -470,11 +470,11 @@ public class UIMailPageForVertical : MonoBehaviour
             {
                 if (tSC.body.isRead)
                 {
-                    GameManager.ShowErrorTipFromServerCode(tSC.body.errmsg, GameManager.enumERRORBOXTYPE.enType_Box, RenteZo<LocManager>.GetInstance().GetString(KEY_BANK.KEY_BANK_READ_MAIL_FAIL));
+                    GameManager.ShowErrorTipFromServerCode(tSC.body.errmsg, GameManager.enumERRORBOXTYPE.enType_Box, RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_BANK_READ_MAIL_FAIL));
                 }
                 else
                 {
-                    GameManager.ShowErrorTipFromServerCode(tSC.body.errmsg, GameManager.enumERRORBOXTYPE.enType_Box, RenteZo<LocManager>.GetInstance().GetString(KEY_BANK.KEY_BANK_READ_DELETE_FAIL));
+                    GameManager.ShowErrorTipFromServerCode(tSC.body.errmsg, GameManager.enumERRORBOXTYPE.enType_Box, RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_BANK_READ_DELETE_FAIL));
                 }
             }
         }
@@ -492,7 +492,7 @@ public class UIMailPageForVertical : MonoBehaviour
             {
                 UIManager.CloseUI(UIManager.GetSendMailPageId());
 
-                string tipContent = RenteZo<LocManager>.GetInstance().GetString(KEY_BANK.KEY_BANK_SEND_MAIL_OK);
+                string tipContent = RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_BANK_SEND_MAIL_OK);
                 GameObject tTipsPage = UIManager.OpenUI(UIManager.GetTipsPageId(), false);
                 if (tTipsPage != null)
                 {

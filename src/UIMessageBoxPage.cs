@@ -60,10 +60,10 @@ public class UIMessageBoxPage : MonoBehaviour
             // The localizer is turned off first, otherwise it could overwrite the custom caption
             // set just below.
             mOkButton.GetComponentInChildren<UGUILocText>().enabled = false;
-            mOkButton.GetComponentInChildren<Text>().text = RenteZo<LocManager>.GetInstance().GetText(LocKeys.KEY_UNREAD_MESSAGE_READ);
+            mOkButton.GetComponentInChildren<Text>().text = RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_UNREAD_MESSAGE_READ);
             mCancelButton.gameObject.SetActive(true);
             mCancelButton.GetComponentInChildren<UGUILocText>().enabled = false;
-            mCancelButton.GetComponentInChildren<Text>().text = RenteZo<LocManager>.GetInstance().GetText(LocKeys.KEY_UNREAD_MESSAGE_CLOSE);
+            mCancelButton.GetComponentInChildren<Text>().text = RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_UNREAD_MESSAGE_CLOSE);
             mSingleOkButton.gameObject.SetActive(false);
         }
     }
@@ -102,10 +102,10 @@ public class UIMessageBoxPage : MonoBehaviour
         {
             mOkButton.gameObject.SetActive(true);
             mOkButton.GetComponentInChildren<UGUILocText>().enabled = false;
-            mOkButton.GetComponentInChildren<Text>().text = RenteZo<LocManager>.GetInstance().GetText(LocKeys.KEY_UNREAD_MESSAGE_READ);
+            mOkButton.GetComponentInChildren<Text>().text = RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_UNREAD_MESSAGE_READ);
             mCancelButton.gameObject.SetActive(true);
             mCancelButton.GetComponentInChildren<UGUILocText>().enabled = false;
-            mCancelButton.GetComponentInChildren<Text>().text = RenteZo<LocManager>.GetInstance().GetText(LocKeys.KEY_UNREAD_MESSAGE_CLOSE);
+            mCancelButton.GetComponentInChildren<Text>().text = RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_UNREAD_MESSAGE_CLOSE);
             mSingleOkButton.gameObject.SetActive(false);
         }
     }
@@ -164,7 +164,7 @@ public class UIMessageBoxPage : MonoBehaviour
     {
         // Close does not call mCallback, so the caller never hears of a close, only of OK or
         // CANCEL.
-        RenteZo<SoundManager>.GetInstance().PlaySE(ScriptableObject_SoundList.SE_OK);
+        RenteZo<SoundManager>.GetInstance().Play_SE(CommonSound.CLICK);
         //动画播放完再执行
         UIManager.HidePage(UIManager.MessageBoxPagePath);
     }
@@ -172,7 +172,7 @@ public class UIMessageBoxPage : MonoBehaviour
 
     private void OKOnClick()
     {
-        RenteZo<SoundManager>.GetInstance().PlaySE(ScriptableObject_SoundList.SE_OK);
+        RenteZo<SoundManager>.GetInstance().Play_SE(CommonSound.CLICK);
         // With no callback the buttons only play a sound, and the box does not close itself.
         if (mCallback != null)
         {
@@ -183,7 +183,7 @@ public class UIMessageBoxPage : MonoBehaviour
 
     void CancelOnClick()
     {
-        RenteZo<SoundManager>.GetInstance().PlaySE(ScriptableObject_SoundList.SE_OK);
+        RenteZo<SoundManager>.GetInstance().Play_SE(CommonSound.CLICK);
         if (mCallback != null)
         {
             mCallback(enMessageBoxCallBackEvent.CANCEL);
@@ -196,7 +196,7 @@ public class UIMessageBoxPage : MonoBehaviour
     /// </summary>
     void SingleOkOnClick()
     {
-        RenteZo<SoundManager>.GetInstance().PlaySE(ScriptableObject_SoundList.SE_OK);
+        RenteZo<SoundManager>.GetInstance().Play_SE(CommonSound.CLICK);
         if (mCallback != null)
         {
             mCallback(enMessageBoxCallBackEvent.OK);

@@ -92,7 +92,7 @@ public class UIPlayerInfo : MonoBehaviour
     void UserInfoClickEvent()
     {
         UnityEngine.Debug.Log("弹出用户详情");
-        SoundManager.GetInstance().PlayEffectAudio(AudioDefine.Audio_ClickOther);
+        SoundManager.GetInstance().Play_SE(CommonSound.CLICK);
         // The profile opens only if the prefab is found and carries a UIProfilePage component;
         // otherwise the click only plays the sound.
         GameObject obj = UtilityTools.FindPrefeb(UtilityTools.GetPlayerInfoPrefabName(), false);

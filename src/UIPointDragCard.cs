@@ -85,7 +85,7 @@ public class UIPointDragCard : MonoBehaviour, IDragHandler, IEndDragHandler, IBe
         mIsBackStart = true;  //弧度检查
         mCardGo.transform.localPosition = m_CardStartTf.localPosition;
 
-        RenteZo<SoundManager>.GetInstance().PlayEx(RenteZo<LocManager>.GetInstance().GetAudio(AUDIO_NAME.DOMINO_PEEP_CARD));
+        RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_PEEP_CARD));
     }
 
     //关闭卡牌

@@ -130,7 +130,7 @@ public class UIPointGameHallPage : MonoBehaviour
 	}
 	void HandleRoomTapChange(GameObject go, PointerEventData eventData)
 	{
-        SoundManager.GetInstance().PlaySoundForDailyHotUpdateSoundFile(HotUpdateSoundKey.UI_BTN_CLICK);
+        SoundManager.GetInstance().Play_SE(CommonSound.CLICK);
 
 		// The tab's GameObject name must be its numeric index. Room type is always that index plus
 		// 2, and QueryRoomListNotify maps it back with roomType - 2.
@@ -188,7 +188,7 @@ public class UIPointGameHallPage : MonoBehaviour
     private void BackButtonEvent()
     {
         Debug.Log("返回主界面");
-        SoundManager.GetInstance().PlaySoundForDailyHotUpdateSoundFile(HotUpdateSoundKey.UI_BTN_CLICK);
+        SoundManager.GetInstance().Play_SE(CommonSound.CLICK);
 
         //注销事件
         if (GlobalEventNotify.GetInstanceWithoutCreate() != null)
@@ -203,7 +203,7 @@ public class UIPointGameHallPage : MonoBehaviour
     }
     private void QuickSeatButtonEvent()
     {
-        SoundManager.GetInstance().PlaySoundForDailyHotUpdateSoundFile(HotUpdateSoundKey.UI_BTN_CLICK);
+        SoundManager.GetInstance().Play_SE(CommonSound.CLICK);
         Debug.Log("快速开始");
 
         GameObject obj = ResManager.LoadPanel(ResManager.QUICK_SEAT_PANEL);
@@ -218,7 +218,7 @@ public class UIPointGameHallPage : MonoBehaviour
     }
     private void CashierButtonEvent()
     {
-        SoundManager.GetInstance().PlaySoundForDailyHotUpdateSoundFile(HotUpdateSoundKey.UI_BTN_CLICK);
+        SoundManager.GetInstance().Play_SE(CommonSound.CLICK);
         Debug.Log("现金兑换");
         if (Application.identifier != LoginManager.NORMAL_APP_LIVE_ID || Application.platform == RuntimePlatform.WindowsPlayer)
         {
@@ -341,7 +341,7 @@ public class UIPointGameHallPage : MonoBehaviour
 			string showMessage = string.Empty;
 			if (int.TryParse(body.body.willShowMessage, out langKey) == true)
 			{
-				showMessage = LocManager.GetInstance().GetText((LanguageKey)langKey);
+				showMessage = LocManager.GetInstance().GetText((GeneralTextId)langKey);
 			}
 			else
 			{
@@ -356,7 +356,7 @@ public class UIPointGameHallPage : MonoBehaviour
 					if (page != null)
 					{
 						page.ShowBox(UIMessageBoxPage.enMessageBoxType_OK
-							, LocManager.GetInstance().GetText(LanguageKey.KEY_NOTICE_TITLE)
+							, LocManager.GetInstance().GetText(GeneralTextId.KEY_NOTICE_TITLE)
 							, showMessage
 							, new UIMessageBoxPage.OnOkBtnClickDelegate(EscapeOutButtonButtonEnter));
 					}
@@ -474,7 +474,7 @@ public class UIPointGameHallPage : MonoBehaviour
 	//排序按钮相应
 	void HandleIDSortEvent()
 	{
-        SoundManager.GetInstance().PlaySoundForDailyHotUpdateSoundFile(HotUpdateSoundKey.UI_BTN_CLICK);
+        SoundManager.GetInstance().Play_SE(CommonSound.CLICK);
         int newSortType = HandleSameSortTypeEvent(TYPE_SORT_ID_UP);
 		if (mRoomList != null)
 		{
@@ -484,7 +484,7 @@ public class UIPointGameHallPage : MonoBehaviour
 	}
 	void HandleChipsSortEvent()
 	{
-        SoundManager.GetInstance().PlaySoundForDailyHotUpdateSoundFile(HotUpdateSoundKey.UI_BTN_CLICK);
+        SoundManager.GetInstance().Play_SE(CommonSound.CLICK);
         int newSortType = HandleSameSortTypeEvent(TYPE_SORT_JETTON_UP);
 		if (mRoomList != null)
 		{
@@ -494,7 +494,7 @@ public class UIPointGameHallPage : MonoBehaviour
 	}
 	void HandleHumanCountSortEvent()
 	{
-        SoundManager.GetInstance().PlaySoundForDailyHotUpdateSoundFile(HotUpdateSoundKey.UI_BTN_CLICK);
+        SoundManager.GetInstance().Play_SE(CommonSound.CLICK);
         int newSortType = HandleSameSortTypeEvent(TYPE_SORT_PLAYER_UP);
 		if (mRoomList != null)
 		{

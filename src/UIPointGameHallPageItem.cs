@@ -122,7 +122,7 @@ public class UIPointGameHallPageItem : MonoBehaviour
     //点击大厅筹码房间
     private void OnPageItemClick()
     {
-        SoundManager.GetInstance().PlayClickAudio();
+        SoundManager.GetInstance().Play_SE(CommonSound.CLICK);
 
         //进入房间的操作     
         LobbyManager.GetInstance().EnterRoom(mGameID, mRoomID, -1);

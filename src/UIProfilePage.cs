@@ -121,7 +121,7 @@ public class UIProfilePage : MonoBehaviour
 
         private void onSubmitButton()
         {
-            RenteZo<SoundManager>.GetInstance().PlayEffect(SoundConfig.BtnDefaultEffect);
+            RenteZo<SoundManager>.GetInstance().Play_SE(CommonSound.CLICK);
             Debug.Log("提交密码修改");
             string tip = string.Empty;
             // Checks run in order old, new, confirm, then equality; only the first failing one
@@ -140,22 +140,22 @@ public class UIProfilePage : MonoBehaviour
                         }
                         else
                         {
-                            tip = RenteZo<LocManager>.GetInstance().GetString(KeyName.KEY_PROFILE_CHECK_OLD_AND_NEW);
+                            tip = RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_PROFILE_CHECK_OLD_AND_NEW);
                         }
                     }
                     else
                     {
-                        tip = RenteZo<LocManager>.GetInstance().GetString(KeyName.KEY_PROFILE_CHECK_CONFIRMPASS);
+                        tip = RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_PROFILE_CHECK_CONFIRMPASS);
                     }
                 }
                 else
                 {
-                    tip = RenteZo<LocManager>.GetInstance().GetString(KeyName.KEY_PROFILE_CHECK_NEWPASS);
+                    tip = RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_PROFILE_CHECK_NEWPASS);
                 }
             }
             else
             {
-                tip = RenteZo<LocManager>.GetInstance().GetString(KeyName.KEY_PROFILE_CHECK_OLDPASS);
+                tip = RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_PROFILE_CHECK_OLDPASS);
             }
             GameObject go = UITipsPage.CreateTips(UIDefine.UI_ROOT_HIGH);
             if (go != null)
@@ -170,14 +170,14 @@ public class UIProfilePage : MonoBehaviour
         }
         private void OnEditButton()
         {
-            RenteZo<SoundManager>.GetInstance().PlayEffect(SoundConfig.BtnDefaultEffect);
+            RenteZo<SoundManager>.GetInstance().Play_SE(CommonSound.CLICK);
             Debug.Log("编辑用户名");
             mNameInputField.interactable = true;
             mNameInputField.readOnly = false;
         }
         private void OnBackButton()
         {
-            RenteZo<SoundManager>.GetInstance().PlayEffect(SoundConfig.DialogCloseEffect);
+            RenteZo<SoundManager>.GetInstance().Play_SE(CommonSound.CLOSE);
             Debug.Log("关闭用户详情");
             if(RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate()!=null)
             {

@@ -32,7 +32,7 @@ public class UIProfilePageItem : MonoBehaviour
 
         private void OnButtonEvent()
         {
-            RenteZo<SoundManager>.GetInstance().PlayEffect(SoundConfig.BtnDefaultEffect);
+            RenteZo<SoundManager>.GetInstance().Play_SE(CommonSound.CLICK);
             if (onHeadItemEvent != null)
             {
                 onHeadItemEvent(this);

@@ -97,7 +97,7 @@ public class UIQuickSeatPage : MonoBehaviour
     private void OnTableLimitClick(int value) 
     {
         Debug.LogError("onClick:" + value);
-        RenteZo<SoundManager>.GetInstance().playbtn(OtherSoundType.dianji);
+        RenteZo<SoundManager>.GetInstance().Play_SE(CommonSound.CLICK);
         sTableLimitIndex = value;
         RefreshTableLimit();
         RefreshGame();
@@ -157,7 +157,7 @@ public class UIQuickSeatPage : MonoBehaviour
     void OnPlayerLimitClick(int value) 
     {
         Debug.LogError("onClick:"+value);
-        RenteZo<SoundManager>.GetInstance().playbtn(OtherSoundType.dianji);
+        RenteZo<SoundManager>.GetInstance().Play_SE(CommonSound.CLICK);
         sPlayerLimitIndex = value;
         RefreshPlayerLimit();
         RefreshGame();
@@ -169,7 +169,7 @@ public class UIQuickSeatPage : MonoBehaviour
     void OnSpeedLimitClick(int value) 
     {
         Debug.LogError("onClick:"+value);
-        RenteZo<SoundManager>.GetInstance().playbtn(OtherSoundType.dianji);
+        RenteZo<SoundManager>.GetInstance().Play_SE(CommonSound.CLICK);
         sSpeedLimitIndex = value;
         RefreshSpeedLimit();
     }
@@ -201,13 +201,13 @@ public class UIQuickSeatPage : MonoBehaviour
         // The search button comes back through Update one real-time second later, so repeated
         // clicks cannot send several requests in that window.
         mNextShowSearchButtonTime = Time.realtimeSinceStartup + 1;
-        RenteZo<SoundManager>.GetInstance().playbtn(OtherSoundType.dianji);
+        RenteZo<SoundManager>.GetInstance().Play_SE(CommonSound.CLICK);
         //服务器处理结果至少需要1秒钟
         RenteZo<LobbyManager>.GetInstance().TryQuickSeat(mGameId, sTableLimitIndex+2, sPlayerLimitIndex+2, sSpeedLimitIndex);
     }
     void OnCloseQuickSeatPage() 
     {
-        RenteZo<SoundManager>.GetInstance().playbtn(OtherSoundType.close);
+        RenteZo<SoundManager>.GetInstance().Play_SE(CommonSound.CLOSE);
         UIManager.GetInstance().GoBackUIPage(UIManager.UIName.UIGameHallPage, null);
         
     }

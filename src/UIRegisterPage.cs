@@ -77,7 +77,7 @@ public class UIRegisterPage : MonoBehaviour {
 
     void OnClickCloseButton()
     {
-        RenteZo<SoundManager>.GetInstance().BtnAudioPlay(BtnReason.Btn_Else);
+        RenteZo<SoundManager>.GetInstance().Play_SE(CommonSound.CLOSE);
         Clear();
 
         if ( eventClose != null )
@@ -99,9 +99,9 @@ public class UIRegisterPage : MonoBehaviour {
     private void OnCreateButton()
     {
         ConvertInputFiledStrToLower();
-        RenteZo<SoundManager>.GetInstance().BtnAudioPlay(BtnReason.Btn_Common);
+        RenteZo<SoundManager>.GetInstance().Play_SE(CommonSound.CLICK);
 
-        string svrCheckdataTitle = RenteZo<LocManager>.GetInstance().GetString(LocManager.KEY_NOTICE_TITLE);
+        string svrCheckdataTitle = RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_NOTICE_TITLE);
         string svrCheckdata = string.Empty;
 
         // Null fields only pick a message here; the checks below still read .text, so a missing
@@ -113,47 +113,47 @@ public class UIRegisterPage : MonoBehaviour {
                             mConfirmPasswordInputField == null ||
                                 mEnterTheCodeShowInputField == null)
         {
-            svrCheckdata = RenteZo<LocManager>.GetInstance().GetString(LocManager.KEY_REGISTER_LOCAL_TIPS_0);
+            svrCheckdata = RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_REGISTER_LOCAL_TIPS_0);
         }
         // Only one message is shown, the first failing check in this order: empty fields, password
         // mismatch, wrong code, then a name shorter than 5 characters.
         if (mUserNameInputField.text.Length <= 0)
         {
-            svrCheckdata = RenteZo<LocManager>.GetInstance().GetString(LocManager.KEY_REGISTER_LOCAL_TIPS_1);
+            svrCheckdata = RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_REGISTER_LOCAL_TIPS_1);
         }
         else if (mPasswordInputField.text.Length <= 0)
         {
-            svrCheckdata = RenteZo<LocManager>.GetInstance().GetString(LocManager.KEY_REGISTER_LOCAL_TIPS_2);
+            svrCheckdata = RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_REGISTER_LOCAL_TIPS_2);
         }
         else if (mEmailInputField.text.Length <= 0)
         {
-            svrCheckdata = RenteZo<LocManager>.GetInstance().GetString(LocManager.KEY_REGISTER_LOCAL_TIPS_3);
+            svrCheckdata = RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_REGISTER_LOCAL_TIPS_3);
         }
         else if (mPhoneInputField.text.Length <= 0)
         {
-            svrCheckdata = RenteZo<LocManager>.GetInstance().GetString(LocManager.KEY_REGISTER_LOCAL_TIPS_4);
+            svrCheckdata = RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_REGISTER_LOCAL_TIPS_4);
         }
         else if (mConfirmPasswordInputField.text.Length <= 0)
         {
-            svrCheckdata = RenteZo<LocManager>.GetInstance().GetString(LocManager.KEY_REGISTER_LOCAL_TIPS_5);
+            svrCheckdata = RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_REGISTER_LOCAL_TIPS_5);
         }
         else if (mEnterTheCodeShowInputField.text.Length <= 0)
         {
-            svrCheckdata = RenteZo<LocManager>.GetInstance().GetString(LocManager.KEY_REGISTER_LOCAL_TIPS_6);
+            svrCheckdata = RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_REGISTER_LOCAL_TIPS_6);
         }
         
         else if (mConfirmPasswordInputField.text != mPasswordInputField.text)
         {
-            svrCheckdata = RenteZo<LocManager>.GetInstance().GetString(LocManager.KEY_REGISTER_LOCAL_TIPS_10);
+            svrCheckdata = RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_REGISTER_LOCAL_TIPS_10);
         }
         else if ( mEnterTheCodeShowInputField.text.Length > 0 &&
             !mEnterTheCodeShowInputField.text.Equals( mCodeText.text ) )
         {
-            svrCheckdata = RenteZo<LocManager>.GetInstance().GetString(LocManager.KEY_REGISTER_LOCAL_TIPS_8);
+            svrCheckdata = RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_REGISTER_LOCAL_TIPS_8);
         }
         else if (mUserNameInputField.text.Length < 5)
         {
-            svrCheckdata = RenteZo<LocManager>.GetInstance().GetString(LocManager.KEY_REGISTER_LOCAL_TIPS_11);
+            svrCheckdata = RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_REGISTER_LOCAL_TIPS_11);
         }
         // Any localized message longer than one character stops the create request.
         if (svrCheckdata != null && svrCheckdata.Length > 1)
@@ -191,7 +191,7 @@ public class UIRegisterPage : MonoBehaviour {
 
     void OnCancelButton()
     {
-        RenteZo<SoundManager>.GetInstance().BtnAudioPlay(BtnReason.Btn_Else);
+        RenteZo<SoundManager>.GetInstance().Play_SE(CommonSound.CLOSE);
         Clear();
     }
     // 当前帧是否有输入框的值改变变小写了

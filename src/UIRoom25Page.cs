@@ -273,7 +273,7 @@ public class UIRoom25Page : MonoBehaviour
 
 	private void OnClickRefreashRoom()
 	{
-		RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().bve(br.NostrumGems_GAME_BTN));
+		RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(NostrumGemsSoundId.NostrumGems_GAME_BTN));
 		sendEnterLobbyMessage(mGameId.ToString(), CurRoomIndex);
 	}
 
@@ -414,21 +414,21 @@ public class UIRoom25Page : MonoBehaviour
 		}
 		historyStrLst = new List<string>
 		{
-			RenteZo<LocManager>.GetInstance().btw(c.KEY_GAME6_HISTORY_MROYAL),
-			RenteZo<LocManager>.GetInstance().btw(c.KEY_GAME6_HISTORY_MROYALF),
-			RenteZo<LocManager>.GetInstance().btw(c.KEY_GAME6_HISTORY_ROYAL),
-			RenteZo<LocManager>.GetInstance().btw(c.KEY_GAME6_HISTORY_ROYALF),
-			RenteZo<LocManager>.GetInstance().btw(c.KEY_GAME6_HISTORY_5K),
-			RenteZo<LocManager>.GetInstance().btw(c.KEY_GAME6_HISTORY_5Kf),
-			RenteZo<LocManager>.GetInstance().btw(c.KEY_GAME6_HISTORY_mSTR),
-			RenteZo<LocManager>.GetInstance().btw(c.KEY_GAME6_HISTORY_mSTRF),
-			RenteZo<LocManager>.GetInstance().btw(c.KEY_GAME6_HISTORY_STR),
-			RenteZo<LocManager>.GetInstance().btw(c.KEY_GAME6_HISTORY_STRf),
-			RenteZo<LocManager>.GetInstance().btw(c.KEY_GAME6_HISTORY_m4K),
-			RenteZo<LocManager>.GetInstance().btw(c.KEY_GAME6_HISTORY_m4Kf),
-			RenteZo<LocManager>.GetInstance().btw(c.KEY_GAME6_HISTORY_4K),
-			RenteZo<LocManager>.GetInstance().btw(c.KEY_GAME6_HISTORY_4Kf),
-			RenteZo<LocManager>.GetInstance().btw(c.KEY_GAME6_HISTORY_FUL)
+			RenteZo<LocManager>.GetInstance().GetText(SevenPokerTextId.KEY_GAME6_HISTORY_MROYAL),
+			RenteZo<LocManager>.GetInstance().GetText(SevenPokerTextId.KEY_GAME6_HISTORY_MROYALF),
+			RenteZo<LocManager>.GetInstance().GetText(SevenPokerTextId.KEY_GAME6_HISTORY_ROYAL),
+			RenteZo<LocManager>.GetInstance().GetText(SevenPokerTextId.KEY_GAME6_HISTORY_ROYALF),
+			RenteZo<LocManager>.GetInstance().GetText(SevenPokerTextId.KEY_GAME6_HISTORY_5K),
+			RenteZo<LocManager>.GetInstance().GetText(SevenPokerTextId.KEY_GAME6_HISTORY_5Kf),
+			RenteZo<LocManager>.GetInstance().GetText(SevenPokerTextId.KEY_GAME6_HISTORY_mSTR),
+			RenteZo<LocManager>.GetInstance().GetText(SevenPokerTextId.KEY_GAME6_HISTORY_mSTRF),
+			RenteZo<LocManager>.GetInstance().GetText(SevenPokerTextId.KEY_GAME6_HISTORY_STR),
+			RenteZo<LocManager>.GetInstance().GetText(SevenPokerTextId.KEY_GAME6_HISTORY_STRf),
+			RenteZo<LocManager>.GetInstance().GetText(SevenPokerTextId.KEY_GAME6_HISTORY_m4K),
+			RenteZo<LocManager>.GetInstance().GetText(SevenPokerTextId.KEY_GAME6_HISTORY_m4Kf),
+			RenteZo<LocManager>.GetInstance().GetText(SevenPokerTextId.KEY_GAME6_HISTORY_4K),
+			RenteZo<LocManager>.GetInstance().GetText(SevenPokerTextId.KEY_GAME6_HISTORY_4Kf),
+			RenteZo<LocManager>.GetInstance().GetText(SevenPokerTextId.KEY_GAME6_HISTORY_FUL)
 		};
 		m_ChipsTextH = getShowTextObject("Canvas_h/RootH/PlayerInfo/ImageCoin/FaMa/Value");
 		m_ChipsTextV = getShowTextObject("Canvas_v/RootS/Image/PlayerInfo/ImageCoin/FaMa/Value");
@@ -444,7 +444,7 @@ public class UIRoom25Page : MonoBehaviour
 
 	private void OnClickSortButton(Button v)
 	{
-		RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().bve(br.NostrumGems_GAME_BTN));
+		RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(NostrumGemsSoundId.NostrumGems_GAME_BTN));
 		refreash_rotation(v.name);
 	}
 
@@ -461,7 +461,7 @@ public class UIRoom25Page : MonoBehaviour
 
 	private void OnClickHistory()
 	{
-		RenteZo<SoundManager>.GetInstance().cbb(mt.xs);
+		RenteZo<SoundManager>.GetInstance().Play_SE(CommonSound.CLICK);
 		GameObject gameObject = mn.bax(mn.bag(), false);
 		if (!(gameObject == null))
 		{
@@ -476,7 +476,7 @@ public class UIRoom25Page : MonoBehaviour
 	private void OnClickRoomType(Button v, int roomType)
 	{
 		CurRoomIndex = roomType;
-		RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().bve(br.NostrumGems_GAME_BTN));
+		RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(NostrumGemsSoundId.NostrumGems_GAME_BTN));
 		amendSelect(v.name);
 		RenteZo<LobbyManager>.GetInstance().box(mGameId.ToString(), roomType);
 	}
@@ -492,7 +492,7 @@ public class UIRoom25Page : MonoBehaviour
 				UIMessageBoxPage component = gameObject.GetComponent<UIMessageBoxPage>();
 				if (component != null)
 				{
-					component.ccp(nf.enMessageBoxType_OK, RenteZo<LocManager>.GetInstance().btw(c.KEY_GAME6_LOBBY_BOX_TITLE), word, OnMessageBoxResult_wordGame);
+					component.ccp(nf.enMessageBoxType_OK, RenteZo<LocManager>.GetInstance().GetText(SevenPokerTextId.KEY_GAME6_LOBBY_BOX_TITLE), word, OnMessageBoxResult_wordGame);
 				}
 			}
 		}
@@ -564,7 +564,7 @@ public class UIRoom25Page : MonoBehaviour
 
 	private void OnClickCashierCallback()
 	{
-		RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().bve(br.NostrumGems_GAME_BTN));
+		RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(NostrumGemsSoundId.NostrumGems_GAME_BTN));
 		// Builds other than the normal live identifier, and the Windows player, open the regular
 		// bank page. Everything else opens the Gartaro bank page.
 		if (Application.identifier != LoginManager.NORMAL_APP_LIVE_ID || Application.platform == RuntimePlatform.WindowsPlayer)
@@ -1022,7 +1022,7 @@ public class UIRoom25Page : MonoBehaviour
 		UITipsPage component = gameObject.GetComponent<UITipsPage>();
 		if (component != null)
 		{
-			component.ceo(RenteZo<LocManager>.GetInstance().btw(c.KEY_GAME6_ENTER_LOBBY), 2f);
+			component.ceo(RenteZo<LocManager>.GetInstance().GetText(SevenPokerTextId.KEY_GAME6_ENTER_LOBBY), 2f);
 		}
 	}
 
@@ -1039,7 +1039,7 @@ public class UIRoom25Page : MonoBehaviour
 			string text;
 			if (int.TryParse(pQ.willShowMessage, out result))
 			{
-				text = RenteZo<LocManager>.GetInstance().btu((a)result);
+				text = RenteZo<LocManager>.GetInstance().GetText((GeneralTextId)result);
 			}
 			else
 			{
@@ -1053,7 +1053,7 @@ public class UIRoom25Page : MonoBehaviour
 					UIMessageBoxPage component = gameObject.GetComponent<UIMessageBoxPage>();
 					if (component != null)
 					{
-						component.ccp(nf.enMessageBoxType_OK, RenteZo<LocManager>.GetInstance().btu(a.KEY_NOTICE_TITLE), text, OnMessageBoxResult_notice);
+						component.ccp(nf.enMessageBoxType_OK, RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_NOTICE_TITLE), text, OnMessageBoxResult_notice);
 					}
 				}
 			}
@@ -1085,7 +1085,7 @@ public class UIRoom25Page : MonoBehaviour
 	{
 		if ((bool)UIRoomSlotMachine.lev())
 		{
-			RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().bve(br.NostrumGems_GAME_BTN));
+			RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(NostrumGemsSoundId.NostrumGems_GAME_BTN));
 			UIRoomSlotMachine.lev().lfp();
 		}
 	}

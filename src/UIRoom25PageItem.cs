@@ -76,7 +76,7 @@ public class UIRoom25PageItem : MonoBehaviour
 
     private void OnClick_Join()
     {
-        RenteZo<SoundManager>.GetInstance().PlayFXSound(RenteZo<LocManager>.GetInstance().GetSound(SoundName.NostrumGems_GAME_BTN));
+        RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(NostrumGemsSoundId.NostrumGems_GAME_BTN));
         // The ids go to the lobby as decimal strings, so game 3 and room 12 are sent as "3" and
         // "12".
         RenteZo<LobbyManager>.GetInstance().JoinRoom(this.mGameId.ToString(), this.mRoomId.ToString(), -1L);

@@ -96,7 +96,7 @@ public class UIRoomBanderADQPageItem : MonoBehaviour
 
 	private void OnClick()
 	{
-		RenteZo<SoundManager>.GetInstance().PlaySound(AudioRes.ButtonClick);
+		RenteZo<SoundManager>.GetInstance().Play_SE(AudioRes.ButtonClick);
 		RenteZo<LobbyManager>.GetInstance().EnterGame(mGameID, mRoomID);
 	}
 

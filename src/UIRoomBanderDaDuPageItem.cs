@@ -111,14 +111,14 @@ public class UIRoomBanderDaDuPageItem : MonoBehaviour
 
     void OnClickdakai()
     {
-        RenteZo<SoundManager>.GetInstance().PlayUISound(MusicResources.se_click);
+        RenteZo<SoundManager>.GetInstance().Play_SE(CommonSound.CLICK);
 
         RenteZo<LobbyManager>.GetInstance().SendPlayQuickly(mGameID, mRoomID);
     }
 
     void OnClick()
     {
-        RenteZo<SoundManager>.GetInstance().PlayUISound(MusicResources.se_click);
+        RenteZo<SoundManager>.GetInstance().Play_SE(CommonSound.CLICK);
 
         RenteZo<LobbyManager>.GetInstance().SendPlayQuickly(mGameID, mRoomID);
     }

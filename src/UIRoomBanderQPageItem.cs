@@ -45,13 +45,13 @@ public class UIRoomBanderQPageItem : MonoBehaviour
 
     void PlayButtonCallback()
     {
-        RenteZo<SoundManager>.GetInstance().PlayBtnSound(mt.xs);
+        RenteZo<SoundManager>.GetInstance().Play_SE(CommonSound.CLICK);
         RenteZo<LobbyManager>.GetInstance().ReqBanderQByRoomID(mGameID,mRoomID);
     }
 
     void ChanllengeButtonCallback()
     {
-        RenteZo<SoundManager>.GetInstance().PlayBtnSound(mt.xs);
+        RenteZo<SoundManager>.GetInstance().Play_SE(CommonSound.CLICK);
         RenteZo<LobbyManager>.GetInstance().ReqBanderQByRoomID(mGameID,mRoomID);
     }
     private void OnDestroy()

@@ -127,7 +127,7 @@ public class UIRoomBanderSaKongPageItem : MonoBehaviour
 
     private void PlayItemOnClick()
     {
-        SoundManager.GetInstance().PlayUIAudio(AudioDefine.NN_BUTTONCLICK);
+        SoundManager.GetInstance().Play_SE(CommonSound.CLICK);
         LobbyManager.GetInstance().DoMatch(mGameID, mRoomID);
     }
 }

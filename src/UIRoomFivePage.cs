@@ -172,7 +172,7 @@ public class UIRoomFivePage : MonoBehaviour
 
     void OnClickSortButtonSub(Button btn)
     {
-        RenteZo<SoundManager>.GetInstance().PlayUiSoundEffect(RenteZo<LocManager>.GetInstance().GetClickSound(SoundType.SevenPoker_CLICK));
+        RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(SevenPokerSoundId.SevenPoker_CLICK));
         RefreashAllSortButton(btn.name);
     }
     #endregion
@@ -446,7 +446,7 @@ public class UIRoomFivePage : MonoBehaviour
 
     void OnCashButtonClick()
     {
-        RenteZo<SoundManager>.GetInstance().PlayUiSoundEffect(SoundConst.ButtonClick);
+        RenteZo<SoundManager>.GetInstance().Play_SE(CommonSound.CLICK);
         UnityEngine.Debug.Log("现金兑换");
         // The full bank page opens unless the app identifier equals
         // LoginManager.NORMAL_APP_LIVE_ID. The Windows player always gets it. Everything else gets
@@ -510,7 +510,7 @@ public class UIRoomFivePage : MonoBehaviour
             UITipsPage UITips = uiTipsPage.GetComponent<UITipsPage>();
             if (UITips != null)
             {
-                UITips.ShowUIText(RenteZo<LocManager>.GetInstance().GetLocalizedText(TextKey.KEY_GAME6_ENTER_LOBBY), 2f);
+                UITips.ShowUIText(RenteZo<LocManager>.GetInstance().GetText(SevenPokerTextId.KEY_GAME6_ENTER_LOBBY), 2f);
             }
         }
         RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(EVENT_LOBBY_WORD_GAME, OnSC_CMD_LOBBY_WORD_GAME);
@@ -973,7 +973,7 @@ public class UIRoomFivePage : MonoBehaviour
             Text text = mSortButton[i].transform.GetChild(0).GetComponent<Text>();
             // Sort button i takes the text for TextKey value 1 + i, so the first enum values must
             // line up with the button order.
-            text.text = RenteZo<LocManager>.GetInstance().GetLocalizedText((TextKey)(1 + i));
+            text.text = RenteZo<LocManager>.GetInstance().GetText((SevenPokerTextId)(1 + i));
             // 30 units of padding are added so the sort icon placed after the label fits.
             text.GetComponent<RectTransform>().sizeDelta = new Vector2(text.preferredWidth + 30f, text.GetComponent<RectTransform>().sizeDelta.y);
         }
@@ -1049,21 +1049,21 @@ public class UIRoomFivePage : MonoBehaviour
         LocManager loc = RenteZo<LocManager>.GetInstance();
         historyStrLst = new List<string>()
         {
-            loc.GetLocalizedText(TextKey.KEY_GAME6_HISTORY_MROYAL),
-            loc.GetLocalizedText(TextKey.KEY_GAME6_HISTORY_MROYALF),
-            loc.GetLocalizedText(TextKey.KEY_GAME6_HISTORY_ROYAL),
-            loc.GetLocalizedText(TextKey.KEY_GAME6_HISTORY_ROYALF),
-            loc.GetLocalizedText(TextKey.KEY_GAME6_HISTORY_5K),
-            loc.GetLocalizedText(TextKey.KEY_GAME6_HISTORY_5Kf),
-            loc.GetLocalizedText(TextKey.KEY_GAME6_HISTORY_mSTR),
-            loc.GetLocalizedText(TextKey.KEY_GAME6_HISTORY_mSTRF),
-            loc.GetLocalizedText(TextKey.KEY_GAME6_HISTORY_STR),
-            loc.GetLocalizedText(TextKey.KEY_GAME6_HISTORY_STRf),
-            loc.GetLocalizedText(TextKey.KEY_GAME6_HISTORY_m4K),
-            loc.GetLocalizedText(TextKey.KEY_GAME6_HISTORY_m4Kf),
-            loc.GetLocalizedText(TextKey.KEY_GAME6_HISTORY_4K),
-            loc.GetLocalizedText(TextKey.KEY_GAME6_HISTORY_4Kf),
-            loc.GetLocalizedText(TextKey.KEY_GAME6_HISTORY_FUL)
+            loc.GetText(SevenPokerTextId.KEY_GAME6_HISTORY_MROYAL),
+            loc.GetText(SevenPokerTextId.KEY_GAME6_HISTORY_MROYALF),
+            loc.GetText(SevenPokerTextId.KEY_GAME6_HISTORY_ROYAL),
+            loc.GetText(SevenPokerTextId.KEY_GAME6_HISTORY_ROYALF),
+            loc.GetText(SevenPokerTextId.KEY_GAME6_HISTORY_5K),
+            loc.GetText(SevenPokerTextId.KEY_GAME6_HISTORY_5Kf),
+            loc.GetText(SevenPokerTextId.KEY_GAME6_HISTORY_mSTR),
+            loc.GetText(SevenPokerTextId.KEY_GAME6_HISTORY_mSTRF),
+            loc.GetText(SevenPokerTextId.KEY_GAME6_HISTORY_STR),
+            loc.GetText(SevenPokerTextId.KEY_GAME6_HISTORY_STRf),
+            loc.GetText(SevenPokerTextId.KEY_GAME6_HISTORY_m4K),
+            loc.GetText(SevenPokerTextId.KEY_GAME6_HISTORY_m4Kf),
+            loc.GetText(SevenPokerTextId.KEY_GAME6_HISTORY_4K),
+            loc.GetText(SevenPokerTextId.KEY_GAME6_HISTORY_4Kf),
+            loc.GetText(SevenPokerTextId.KEY_GAME6_HISTORY_FUL)
         };
         // Remove comes before Add so re-enabling never duplicates the jackpot handler.
         RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(EVENT_JACKPOT_REFRESH, OnMessageRefreshJokerpot);
@@ -1181,7 +1181,7 @@ public class UIRoomFivePage : MonoBehaviour
             // 3012.
             index = CurRoomNumIndex * 1000 + CurRoomIDIndex;
 
-            RenteZo<SoundManager>.GetInstance().PlayUiSoundEffect(SoundConst.ButtonClick);
+            RenteZo<SoundManager>.GetInstance().Play_SE(CommonSound.CLICK);
 
             UnityEngine.Debug.Log("当前房间号为：" + CurRoomIDIndex + "房间倍率为：" + CurRoomNumIndex);
             UnityEngine.Debug.Log("当前点击的房间id为:" + index);
@@ -1202,7 +1202,7 @@ public class UIRoomFivePage : MonoBehaviour
             refreshBtnBgTypeS(index);
             index = CurRoomNumIndex * 1000 + CurRoomIDIndex;
 
-            RenteZo<SoundManager>.GetInstance().PlayUiSoundEffect(SoundConst.ButtonClick);
+            RenteZo<SoundManager>.GetInstance().Play_SE(CommonSound.CLICK);
 
             UnityEngine.Debug.Log("当前房间号为：" + CurRoomIDIndex + "房间倍率为：" + CurRoomNumIndex);
             UnityEngine.Debug.Log("当前点击的房间id为:" + index);
@@ -1236,7 +1236,7 @@ public class UIRoomFivePage : MonoBehaviour
     private void BackToLobby()
     {
         UnityEngine.Debug.Log("返回主界面");
-        RenteZo<SoundManager>.GetInstance().PlayUiSoundEffect(SoundConst.ButtonClick);
+        RenteZo<SoundManager>.GetInstance().Play_SE(CommonSound.CLICK);
         if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
         {
             RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(EVENT_ROOM_LIST, RequsetRoomListData);
@@ -1255,7 +1255,7 @@ public class UIRoomFivePage : MonoBehaviour
             // A numeric notice is looked up as a NoticeKey. Any other text is shown as it is.
             if (int.TryParse(data.willShowMessage, out messageId))
             {
-                messageStr = RenteZo<LocManager>.GetInstance().GetLocalizedText((NoticeKey)messageId);
+                messageStr = RenteZo<LocManager>.GetInstance().GetText((GeneralTextId)messageId);
             }
             else
             {
@@ -1269,7 +1269,7 @@ public class UIRoomFivePage : MonoBehaviour
                     UIMessageBoxPage uiMessageBox = uiMessagrBoxPage.GetComponent<UIMessageBoxPage>();
                     if (uiMessageBox != null)
                     {
-                        uiMessageBox.showMessageBox(enMessageBoxType.enMessageBoxType_OK, RenteZo<LocManager>.GetInstance().GetLocalizedText(NoticeKey.KEY_NOTICE_TITLE), messageStr, HomeManager);
+                        uiMessageBox.showMessageBox(enMessageBoxType.enMessageBoxType_OK, RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_NOTICE_TITLE), messageStr, HomeManager);
                     }
                 }
             }
@@ -1522,7 +1522,7 @@ public class UIRoomFivePage : MonoBehaviour
             UIMessageBoxPage uiMessageBox = uiMessagrBoxPage.GetComponent<UIMessageBoxPage>();
             if (uiMessageBox != null)
             {
-                uiMessageBox.showMessageBox(enMessageBoxType.enMessageBoxType_OK, RenteZo<LocManager>.GetInstance().GetLocalizedText(TextKey.KEY_GAME6_LOBBY_BOX_TITLE), message, prompCallBackFunctionSubs ?? (prompCallBackFunctionSubs = PromptPackage));
+                uiMessageBox.showMessageBox(enMessageBoxType.enMessageBoxType_OK, RenteZo<LocManager>.GetInstance().GetText(SevenPokerTextId.KEY_GAME6_LOBBY_BOX_TITLE), message, prompCallBackFunctionSubs ?? (prompCallBackFunctionSubs = PromptPackage));
             }
         }
 

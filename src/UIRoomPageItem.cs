@@ -36,7 +36,7 @@ public class UIRoomPageItem : MonoBehaviour
 
     void OnClick()
     {
-        SoundManager.GetInstance().PlaySoundEffectByKey(SoundTag.SOUND_PUBLIC_CLICK_BUTTON);
+        SoundManager.GetInstance().Play_SE(CommonSound.CLICK);
         // Passes the stored game and room ids, so one of the Init methods must run before the
         // first tap or empty ids are sent.
         LobbyManager.GetInstance().ReqMatchRoom(mGameID, mRoomID, -1);

@@ -232,7 +232,7 @@ public sealed class UIRoomSICBOPage : MonoBehaviour
     /// </summary>
     private void OnBtnTablePress()
     {
-        SoundManager.GetInstance().PlayEffect(LocManager.GetInstance().GetRouletteSound(RouletteSoundKey.ROULETTE_CLICK2));
+        SoundManager.GetInstance().Play_SE(LocManager.GetInstance().GetSoundName(RouletteSoundId.ROULETTE_CLICK2));
         UpdateMsgUI(dataLst);
     }
 
@@ -241,7 +241,7 @@ public sealed class UIRoomSICBOPage : MonoBehaviour
     /// </summary>
     private void OnBkgBtnPress()
     {
-        SoundManager.GetInstance().PlayEffect(LocManager.GetInstance().GetSICBOSound(SICBOSoundKey.SICBO_CLICK));
+        SoundManager.GetInstance().Play_SE(LocManager.GetInstance().GetSoundName(SicboSoundId.SICBO_CLICK));
         mButtonRoot.SetActive(false);
 		mButtonRootV.SetActive(false);
         mBkgBtn.onClick.RemoveAllListeners();
@@ -250,7 +250,7 @@ public sealed class UIRoomSICBOPage : MonoBehaviour
 
     private void OnBkgBtnPressV()
     {
-        SoundManager.GetInstance().PlayEffect(LocManager.GetInstance().GetSICBOSound(SICBOSoundKey.SICBO_CLICK));
+        SoundManager.GetInstance().Play_SE(LocManager.GetInstance().GetSoundName(SicboSoundId.SICBO_CLICK));
         mButtonRoot.SetActive(false);
 		mButtonRootV.SetActive(false);
         mBkgBtn.onClick.RemoveAllListeners();
@@ -273,7 +273,7 @@ public sealed class UIRoomSICBOPage : MonoBehaviour
             // other text is shown exactly as received.
             if(int.TryParse(ret.willShowMessage, out errorCode))
             {
-                messageWord = LocManager.GetInstance().GetErrString((global::MessageCode)errorCode);
+                messageWord = LocManager.GetInstance().GetText((global::GeneralTextId)errorCode);
             }
             else
             {
@@ -289,7 +289,7 @@ public sealed class UIRoomSICBOPage : MonoBehaviour
                     {
                         // The OK callback closes whichever panel is on top when the box is
                         // dismissed.
-                        uIMessageBoxPage.SetMessage(MessageBoxType.OK, (LocManager.GetInstance().GetErrString(global::MessageCode.KEY_NOTICE_TITLE)), (messageWord), result => UIManagerControl.PopOffPanel(UIManagerControl.GetTopPanel()));
+                        uIMessageBoxPage.SetMessage(MessageBoxType.OK, (LocManager.GetInstance().GetText(global::GeneralTextId.KEY_NOTICE_TITLE)), (messageWord), result => UIManagerControl.PopOffPanel(UIManagerControl.GetTopPanel()));
                     }
                 }
             }
@@ -371,7 +371,7 @@ public sealed class UIRoomSICBOPage : MonoBehaviour
         mBkgBtn.onClick.AddListener(OnBkgBtnPress);
 		mBkgBtnV.onClick.AddListener(OnBkgBtnPressV);
 
-        mTitleText.text = LocManager.GetInstance().GetString(LocKey.KEY_GAME13_TITLE);
+        mTitleText.text = LocManager.GetInstance().GetText(SicboTextId.KEY_GAME13_TITLE);
 		mTitleTextV.text = mTitleText.text;
         mPlayerNumText.text = CurTable24AllPlayerCount + string.Empty;
 		mPlayerNumTextV.text = mPlayerNumText.text;
@@ -401,7 +401,7 @@ public sealed class UIRoomSICBOPage : MonoBehaviour
         if (roomindex < dataLst.Count)
         {
             print("enter room : " + this.name);
-            SoundManager.GetInstance().PlayEffect(LocManager.GetInstance().GetSICBOSound(SICBOSoundKey.SICBO_CLICK));
+            SoundManager.GetInstance().Play_SE(LocManager.GetInstance().GetSoundName(SicboSoundId.SICBO_CLICK));
             // The room id is sent as a string. The -1L is passed as given.
             LobbyManager.GetInstance().SICBOQueryRoomListResp(GameID, dataLst[roomindex].roomId.ToString(), -1L);
         }

@@ -86,25 +86,25 @@ public class UIRoomSevenPage : MonoBehaviour
         // 历史中奖信息数组
         historyStrLst = new List<string>()
         {
-            RenteZo<LocManager>.GetInstance().btw(c.KEY_GAME6_HISTORY_MROYAL),
-            RenteZo<LocManager>.GetInstance().btw(c.KEY_GAME6_HISTORY_MROYALF),
+            RenteZo<LocManager>.GetInstance().GetText(SevenPokerTextId.KEY_GAME6_HISTORY_MROYAL),
+            RenteZo<LocManager>.GetInstance().GetText(SevenPokerTextId.KEY_GAME6_HISTORY_MROYALF),
 
-            RenteZo<LocManager>.GetInstance().btw(c.KEY_GAME6_HISTORY_ROYAL),
-            RenteZo<LocManager>.GetInstance().btw(c.KEY_GAME6_HISTORY_ROYALF),
+            RenteZo<LocManager>.GetInstance().GetText(SevenPokerTextId.KEY_GAME6_HISTORY_ROYAL),
+            RenteZo<LocManager>.GetInstance().GetText(SevenPokerTextId.KEY_GAME6_HISTORY_ROYALF),
 
-            RenteZo<LocManager>.GetInstance().btw(c.KEY_GAME6_HISTORY_5K),
-            RenteZo<LocManager>.GetInstance().btw(c.KEY_GAME6_HISTORY_5Kf),
-            RenteZo<LocManager>.GetInstance().btw(c.KEY_GAME6_HISTORY_mSTR),
-            RenteZo<LocManager>.GetInstance().btw(c.KEY_GAME6_HISTORY_mSTRF),
-            RenteZo<LocManager>.GetInstance().btw(c.KEY_GAME6_HISTORY_STR),
-            RenteZo<LocManager>.GetInstance().btw(c.KEY_GAME6_HISTORY_STRf),
+            RenteZo<LocManager>.GetInstance().GetText(SevenPokerTextId.KEY_GAME6_HISTORY_5K),
+            RenteZo<LocManager>.GetInstance().GetText(SevenPokerTextId.KEY_GAME6_HISTORY_5Kf),
+            RenteZo<LocManager>.GetInstance().GetText(SevenPokerTextId.KEY_GAME6_HISTORY_mSTR),
+            RenteZo<LocManager>.GetInstance().GetText(SevenPokerTextId.KEY_GAME6_HISTORY_mSTRF),
+            RenteZo<LocManager>.GetInstance().GetText(SevenPokerTextId.KEY_GAME6_HISTORY_STR),
+            RenteZo<LocManager>.GetInstance().GetText(SevenPokerTextId.KEY_GAME6_HISTORY_STRf),
 
-            RenteZo<LocManager>.GetInstance().btw(c.KEY_GAME6_HISTORY_m4K),
-            RenteZo<LocManager>.GetInstance().btw(c.KEY_GAME6_HISTORY_m4Kf),
-            RenteZo<LocManager>.GetInstance().btw(c.KEY_GAME6_HISTORY_4K),
-            RenteZo<LocManager>.GetInstance().btw(c.KEY_GAME6_HISTORY_4Kf),
+            RenteZo<LocManager>.GetInstance().GetText(SevenPokerTextId.KEY_GAME6_HISTORY_m4K),
+            RenteZo<LocManager>.GetInstance().GetText(SevenPokerTextId.KEY_GAME6_HISTORY_m4Kf),
+            RenteZo<LocManager>.GetInstance().GetText(SevenPokerTextId.KEY_GAME6_HISTORY_4K),
+            RenteZo<LocManager>.GetInstance().GetText(SevenPokerTextId.KEY_GAME6_HISTORY_4Kf),
 
-            RenteZo<LocManager>.GetInstance().btw(c.KEY_GAME6_HISTORY_FUL),
+            RenteZo<LocManager>.GetInstance().GetText(SevenPokerTextId.KEY_GAME6_HISTORY_FUL),
         };
 
         //竖屏暂时隐藏
@@ -209,7 +209,7 @@ public class UIRoomSevenPage : MonoBehaviour
             string tmpWillShowMessage = string.Empty;
             if (int.TryParse(tmpReceiveData.willShowMessage, out tmpLocKey))
             {
-                tmpWillShowMessage = RenteZo<LocManager>.GetInstance().btu((a)tmpLocKey);
+                tmpWillShowMessage = RenteZo<LocManager>.GetInstance().GetText((GeneralTextId)tmpLocKey);
             }
             else tmpWillShowMessage = tmpReceiveData.willShowMessage;
             if (tmpWillShowMessage != null && tmpWillShowMessage != string.Empty)
@@ -220,7 +220,7 @@ public class UIRoomSevenPage : MonoBehaviour
                     UIMessageBoxPage cashierBoxPage = tmpObj.GetComponent<UIMessageBoxPage>();
                     if (cashierBoxPage != null)
                     {
-                        cashierBoxPage.ccp(nf.enMessageBoxType_OK, RenteZo<LocManager>.GetInstance().btu(a.KEY_NOTICE_TITLE), tmpWillShowMessage, CloseMessageBox);
+                        cashierBoxPage.ccp(nf.enMessageBoxType_OK, RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_NOTICE_TITLE), tmpWillShowMessage, CloseMessageBox);
                     }
                 }
             }
@@ -288,7 +288,7 @@ public class UIRoomSevenPage : MonoBehaviour
         for (int i = 0; i < mSortButton.Length; i++)
         {
             Text label = mSortButton[i].transform.GetChild(0).GetComponent<Text>();
-            label.text = RenteZo<LocManager>.GetInstance().btw((c)(1 + i));
+            label.text = RenteZo<LocManager>.GetInstance().GetText((SevenPokerTextId)(1 + i));
             label.GetComponent<RectTransform>().sizeDelta = new Vector2(label.preferredWidth + 30f, label.GetComponent<RectTransform>().sizeDelta.y);
         }
     }
@@ -417,7 +417,7 @@ public class UIRoomSevenPage : MonoBehaviour
     private void OnButton(Button curButton, int roomType)
     {
         CurRoomIndex = roomType;
-        RenteZo<SoundManager>.GetInstance().cbb(mt.xs);
+        RenteZo<SoundManager>.GetInstance().Play_SE(CommonSound.CLICK);
         SelectRoomButtonType(curButton.name);
 
         RenteZo<LobbyManager>.GetInstance().box(mGameId.ToString(), roomType + 2);
@@ -425,7 +425,7 @@ public class UIRoomSevenPage : MonoBehaviour
 
     private void OnCashierButton()
     {
-        RenteZo<SoundManager>.GetInstance().cbb(mt.xs);
+        RenteZo<SoundManager>.GetInstance().Play_SE(CommonSound.CLICK);
         // Builds other than the live app id, and all Windows players, open the bank page. The live
         // app opens the gartaro page.
         if (Application.identifier != LoginManager.NORMAL_APP_LIVE_ID || Application.platform == RuntimePlatform.WindowsPlayer)
@@ -470,7 +470,7 @@ public class UIRoomSevenPage : MonoBehaviour
     private void ReturnLobby()
     {
         Debug.Log("返回主界面");
-        RenteZo<SoundManager>.GetInstance().cbb(mt.xs);
+        RenteZo<SoundManager>.GetInstance().Play_SE(CommonSound.CLICK);
 
         //清除消息回调
         if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
@@ -583,7 +583,7 @@ public class UIRoomSevenPage : MonoBehaviour
 
     void OnSortButton(Button sortButton)
     {
-        RenteZo<SoundManager>.GetInstance().cbb(mt.xs);
+        RenteZo<SoundManager>.GetInstance().Play_SE(CommonSound.CLICK);
         ShowSortButtonState(sortButton.name);
     }
 
@@ -874,7 +874,7 @@ public class UIRoomSevenPage : MonoBehaviour
                 UITipsPage Tips = tmpObj.GetComponent<UITipsPage>();
                 if (Tips != null)
                 {
-                    Tips.ceo(RenteZo<LocManager>.GetInstance().btw(c.KEY_GAME6_ENTER_LOBBY), 2f);
+                    Tips.ceo(RenteZo<LocManager>.GetInstance().GetText(SevenPokerTextId.KEY_GAME6_ENTER_LOBBY), 2f);
                 }
             }
         }
@@ -958,7 +958,7 @@ public class UIRoomSevenPage : MonoBehaviour
             if (messageBoxPage != null)
             {
                 messageBoxPage.ccp(nf.enMessageBoxType_OK,
-                    RenteZo<LocManager>.GetInstance().btw(c.KEY_GAME6_LOBBY_BOX_TITLE), errMsg, delegate (ng result)
+                    RenteZo<LocManager>.GetInstance().GetText(SevenPokerTextId.KEY_GAME6_LOBBY_BOX_TITLE), errMsg, delegate (ng result)
                     {
                         if (result == ng.OK)
                         {

@@ -62,13 +62,13 @@ internal sealed class UIRoomSlotMachine : MonoBehaviour
 
     internal void OpenBankPage()
     {
-        SoundManager.GetInstance().PlayAudio(LocManager.GetInstance().GetAudioName(CyveraAssetBundleCommonGameSound.FIVEDRAGON_CLICK));
+        SoundManager.GetInstance().Play_SE(LocManager.GetInstance().GetSoundName(FiveDragonSoundId.FIVEDRAGON_CLICK));
         UIBankruptcySecondaryPage.OpenBankPage(false);
     }
 
     internal void BackButtonClick()
     {
-        SoundManager.GetInstance().PlayAudio(LocManager.GetInstance().GetAudioName(CyveraAssetBundleCommonGameSound.FIVEDRAGON_CLICK));
+        SoundManager.GetInstance().Play_SE(LocManager.GetInstance().GetSoundName(FiveDragonSoundId.FIVEDRAGON_CLICK));
         if (null != UILobbyForVerticalReal.GetInstance())
             UILobbyForVerticalReal.GetInstance().BackToLobby();
     }
@@ -92,7 +92,7 @@ internal sealed class UIRoomSlotMachine : MonoBehaviour
         // Puts the general background music back in place of the slot lobby music started in
         // Start.
         if (null != SoundManager.GetInstanceWithoutCreate())
-            SoundManager.GetInstanceWithoutCreate().PlayMusic(AudioDefine.BGM_BACKGROUD, true);
+            SoundManager.GetInstanceWithoutCreate().Play_BGM(CommonSound.BGM_LOBBY, true);
     }
 
     #region private method 
@@ -100,8 +100,8 @@ internal sealed class UIRoomSlotMachine : MonoBehaviour
 
     void Start()
     {
-        SoundManager.GetInstance().StopAllAudioExceptBGM();
-        SoundManager.GetInstance().PlayMusic(LocManager.GetInstance().GetAudioName(CyveraAssetBundleCommonGameSound.FIVEDRAGON_BG_LOBBY), true);
+        SoundManager.GetInstance().OtherSEStop_Stop();
+        SoundManager.GetInstance().Play_BGM(LocManager.GetInstance().GetSoundName(FiveDragonSoundId.FIVEDRAGON_BG_LOBBY), true);
         if (null != m_CloseButton)
             m_CloseButton.onClick.AddListener(BackButtonClick);
         if (null != m_CloseButtonV)
@@ -237,7 +237,7 @@ internal sealed class UIRoomSlotMachine : MonoBehaviour
     bool RequestGenerateNostrumGemsPageGameObject()
     {
         const bool bscflag = true;
-        if (CheckDownload(CyveraConst.NostrumGemsGameName, LocManager.GetInstance().GetString(Game17GameData.KEY_EVROLIA_DOWNLOAD_PROMPT_CONTENT), GetGameObjectById(GameNostrumGemsID)))
+        if (CheckDownload(CyveraConst.NostrumGemsGameName, LocManager.GetInstance().GetText(FiveDragonTextId.KEY_EVROLIA_DOWNLOAD_PROMPT_CONTENT), GetGameObjectById(GameNostrumGemsID)))
         {
             return false;
         }
@@ -303,7 +303,7 @@ internal sealed class UIRoomSlotMachine : MonoBehaviour
 
     internal void OpenBankRecorder()
     {
-        SoundManager.GetInstance().PlayAudio(LocManager.GetInstance().GetAudioName(CyveraAssetBundleCommonGameSound.FIVEDRAGON_CLICK));
+        SoundManager.GetInstance().Play_SE(LocManager.GetInstance().GetSoundName(FiveDragonSoundId.FIVEDRAGON_CLICK));
         GameObject mainCanvas = CUIUtility.GetForm(CUIUtility.GetMainCanvasFormName(), false);
         if (null != mainCanvas)
         {
@@ -354,7 +354,7 @@ internal sealed class UIRoomSlotMachine : MonoBehaviour
     bool RequestHandlePageGameObject()
     {
         const bool bscflag = true;
-        if (CheckDownload(CyveraConst.FiveDragonGameName, LocManager.GetInstance().GetString(Game17GameData.KEY_EVROLIA_DOWNLOAD_PROMPT_CONTENT_5DRAGON), GetGameObjectById(GameDragonId)))
+        if (CheckDownload(CyveraConst.FiveDragonGameName, LocManager.GetInstance().GetText(FiveDragonTextId.KEY_EVROLIA_DOWNLOAD_PROMPT_CONTENT_5DRAGON), GetGameObjectById(GameDragonId)))
         {
             return false;
         }
@@ -372,7 +372,7 @@ internal sealed class UIRoomSlotMachine : MonoBehaviour
     bool RequestGeneratePageGameObject()
     {
         const bool bscflag = true;
-        if (CheckDownload(CyveraConst.SlotMachineItemTypes.CashCove.ToString(), LocManager.GetInstance().GetString(Game18GameData.KEY_GAME18_DOWNLOAD_PROMPT_CONTENT), GetGameObjectById(GameCashCoveId)))
+        if (CheckDownload(CyveraConst.SlotMachineItemTypes.CashCove.ToString(), LocManager.GetInstance().GetText(CashCoveTextId.KEY_GAME18_DOWNLOAD_PROMPT_CONTENT), GetGameObjectById(GameCashCoveId)))
         {
             return false;
         }
@@ -390,7 +390,7 @@ internal sealed class UIRoomSlotMachine : MonoBehaviour
     bool RequestGenerateSuperDragonDeluxePageGameObject()
     {
         const bool bscflag = true;
-        if (CheckDownload(CyveraConst.SlotMachineItemTypes.SuperDragonDeluxe.ToString(), LocManager.GetInstance().GetString(GameSuperDragonDeluxeData.KEY_GAME20_DOWNLOAD_PROMPT_CONTENT), GetGameObjectById(GameSuperDragonDeluxeId)))
+        if (CheckDownload(CyveraConst.SlotMachineItemTypes.SuperDragonDeluxe.ToString(), LocManager.GetInstance().GetText(SDDeluxeTextId.KEY_GAME20_DOWNLOAD_PROMPT_CONTENT), GetGameObjectById(GameSuperDragonDeluxeId)))
         {
             return false;
         }
@@ -408,7 +408,7 @@ internal sealed class UIRoomSlotMachine : MonoBehaviour
     bool RequestGenerateSuperDragonPageGameObject()
     {
         const bool bscflag = true;
-        if (CheckDownload(CyveraConst.SlotMachineItemTypes.SuperDragon.ToString(), LocManager.GetInstance().GetString(GameSuperDragonData.KEY_SOLRILOR_DOWNLOAD_PROMPT_CONTENT), GetGameObjectById(GameSuperDragonId)))
+        if (CheckDownload(CyveraConst.SlotMachineItemTypes.SuperDragon.ToString(), LocManager.GetInstance().GetText(SuperDragonTextId.KEY_SOLRILOR_DOWNLOAD_PROMPT_CONTENT), GetGameObjectById(GameSuperDragonId)))
         {
             return false;
         }
@@ -426,7 +426,7 @@ internal sealed class UIRoomSlotMachine : MonoBehaviour
     bool RequestGenerateBirdPartyPageGameObject()
     {
         const bool bscflag = true;
-        if (CheckDownload(CyveraConst.SlotMachineItemTypes.BirdsParty.ToString(), LocManager.GetInstance().GetString(Game17GameData.KEY_EVROLIA_DOWNLOAD_PROMPT_CONTENT), GetGameObjectById("21")))
+        if (CheckDownload(CyveraConst.SlotMachineItemTypes.BirdsParty.ToString(), LocManager.GetInstance().GetText(FiveDragonTextId.KEY_EVROLIA_DOWNLOAD_PROMPT_CONTENT), GetGameObjectById("21")))
         {
             return false;
         }
@@ -726,7 +726,7 @@ internal sealed class UIRoomSlotMachine : MonoBehaviour
                 UITipsPage tips = mainCanvas.GetComponent<UITipsPage>();
                 if (null != tips)
                 {
-                    string msg = string.Format(LocManager.GetInstance().GetString(Game17GameData.KEY_EVROLIA_OPEN_ROOM_TIPS), _showTipsLeft, _showTipsRight);
+                    string msg = string.Format(LocManager.GetInstance().GetText(FiveDragonTextId.KEY_EVROLIA_OPEN_ROOM_TIPS), _showTipsLeft, _showTipsRight);
                     tips.ShowTips(msg, 2f);
                 }
             }
@@ -758,7 +758,7 @@ internal sealed class UIRoomSlotMachine : MonoBehaviour
             }
             // The numeric id is cast straight to SlotMachineItemTypes for the download and
             // instance names, so every id passed here needs a matching enum value.
-            if (CheckDownload(((CyveraConst.SlotMachineItemTypes)kind).ToString(), LocManager.GetInstance().GetString(Game17GameData.KEY_EVROLIA_DOWNLOAD_PROMPT_CONTENT), GetGameObjectById(gameID)))
+            if (CheckDownload(((CyveraConst.SlotMachineItemTypes)kind).ToString(), LocManager.GetInstance().GetText(FiveDragonTextId.KEY_EVROLIA_DOWNLOAD_PROMPT_CONTENT), GetGameObjectById(gameID)))
             {
                 return false;
             }

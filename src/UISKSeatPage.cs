@@ -140,7 +140,7 @@ public class UIBdSKSeatPage : MonoBehaviour
     private void TableTapOnClick(int index)
     {
         Debug.LogError("onClick:" + index);
-        SoundManager.GetInstance().PlayUIAudio(LocManager.GetInstance().GetAudioResource(ELanguageType.BANDERSK_UICLICK));
+        SoundManager.GetInstance().Play_SE(LocManager.GetInstance().GetSoundName(BanderSKSoundId.BANDERSK_UICLICK));
         sTableLimitIndex = index;
         SelectTable();
     }
@@ -191,7 +191,7 @@ public class UIBdSKSeatPage : MonoBehaviour
     private void NewPlayerTapOnClick(int index)
     {
         Debug.LogError("onClick:" + index);
-        SoundManager.GetInstance().PlayUIAudio(LocManager.GetInstance().GetAudioResource(ELanguageType.BANDERSK_UICLICK));
+        SoundManager.GetInstance().Play_SE(LocManager.GetInstance().GetSoundName(BanderSKSoundId.BANDERSK_UICLICK));
         sPlayerLimitIndex = index;
         SelectPlayer();
     }
@@ -228,7 +228,7 @@ public class UIBdSKSeatPage : MonoBehaviour
         mSearchBtn.enabled = false;
         mSearchBtn_v.enabled = false;
         mNextShowSearchButtonTime = Time.realtimeSinceStartup + 1;
-        SoundManager.GetInstance().PlayUIAudio(LocManager.GetInstance().GetAudioResource(ELanguageType.BANDERSK_UICLICK));
+        SoundManager.GetInstance().Play_SE(LocManager.GetInstance().GetSoundName(BanderSKSoundId.BANDERSK_UICLICK));
         // The table filter is offset by 2 when sent, so tab 0 requests 2.
         LobbyManager.GetInstance().DoQuickMatch(mGameId, sTableLimitIndex + 2, people);
     }
@@ -238,7 +238,7 @@ public class UIBdSKSeatPage : MonoBehaviour
     /// </summary>
     private void CloseSeatPageOnclick()
     {
-        SoundManager.GetInstance().PlayUIAudio(LocManager.GetInstance().GetAudioResource(ELanguageType.BANDERSK_UICLOSE));
+        SoundManager.GetInstance().Play_SE(LocManager.GetInstance().GetSoundName(BanderSKSoundId.BANDERSK_UICLOSE));
         PageManager.FinishCurrentPage(EPageType.Interface2D);
     }
 }

@@ -36,16 +36,16 @@ public class UISendMailPage : MonoBehaviour
 
     void OnButtonSend()
     {
-        SoundManager.GetInstance().PlaySoundEffectByKey(SoundTag.SOUND_PUBLIC_CLICK_BUTTON);
+        SoundManager.GetInstance().Play_SE(CommonSound.CLICK);
         string tip_info = null;
         // Title is checked first, so only one tip is shown even when both fields are empty.
         if (!IsCorrectString(mTitleInputField.text))
         {
-            tip_info = LocManager.GetInstance().GetTextValue(KeyString.KEY_MAIL_INSERT_MESSAGE_TITLE_NOT_NULL);
+            tip_info = LocManager.GetInstance().GetText(GeneralTextId.KEY_MAIL_INSERT_MESSAGE_TITLE_NOT_NULL);
         }
         else if (!IsCorrectString(mContentField.text))
         {
-            tip_info = LocManager.GetInstance().GetTextValue(KeyString.KEY_MAIL_INSERT_MESSAGE_MESSAGE_NOT_NULL);
+            tip_info = LocManager.GetInstance().GetText(GeneralTextId.KEY_MAIL_INSERT_MESSAGE_MESSAGE_NOT_NULL);
         }
         if (tip_info == null)
         {
@@ -90,7 +90,7 @@ public class UISendMailPage : MonoBehaviour
     void OnButtonBack()
     {
         Debug.Log("关闭发送邮件");
-        SoundManager.GetInstance().PlaySoundEffectByKey(SoundTag.SOUND_PUBLIC_CLOSE_PAGE);
+        SoundManager.GetInstance().Play_SE(CommonSound.CLOSE);
         PopupPageManager.DestroyPopupPage(PopupPageManager.GetPopupPage);
     }
 

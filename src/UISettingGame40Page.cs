@@ -73,11 +73,11 @@ public class UISettingGame40Page : MonoBehaviour
     /// </summary>
     void DealUW3dGameToUIGame(int even, object param)
     {
-        mTitleText.text = RenteZo<LocManager>.GetInstance().GetString(LocKey.KEY_SETTING_TITLE);
-        mMusicText.text = RenteZo<LocManager>.GetInstance().GetString(LocKey.KEY_SETTING_MUSIC);
-        mSoundText.text = RenteZo<LocManager>.GetInstance().GetString(LocKey.KEY_SETTING_SOUND);
-        mLanguageText.text = RenteZo<LocManager>.GetInstance().GetString(LocKey.KEY_SETTING_LANGUAGE);
-        mLogOutText.text = RenteZo<LocManager>.GetInstance().GetString(LocKey.KEY_SETTING_LOG_OUT);
+        mTitleText.text = RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_SETTING_TITLE);
+        mMusicText.text = RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_SETTING_MUSIC);
+        mSoundText.text = RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_SETTING_SOUND);
+        mLanguageText.text = RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_SETTING_LANGUAGE);
+        mLogOutText.text = RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_SETTING_LOG_OUT);
     }
     #endregion
 
@@ -124,13 +124,13 @@ public class UISettingGame40Page : MonoBehaviour
         }
         // Plays after the setting is written, so switching sound off uses the updated value for
         // this click.
-        RenteZo<SoundManager>.GetInstance().PlayEffect(SceneUrl.AUDIO_UI_SOUND_CLICK);
+        RenteZo<SoundManager>.GetInstance().Play_SE(CommonSound.CLICK);
     }
 
     private void OnClickLogOut()
     {
         Debug.Log("退出登录");
-        RenteZo<SoundManager>.GetInstance().PlayEffect(SceneUrl.AUDIO_UI_SOUND_CLICK);
+        RenteZo<SoundManager>.GetInstance().Play_SE(CommonSound.CLICK);
         // If the message box cannot be opened or has no UIMessageBoxPage, nothing happens and no
         // logout takes place.
         GameObject uiObj = UIManager.GetInstance().OpenUIForms(EnUIPath.UIMessageBoxPage, false);
@@ -139,7 +139,7 @@ public class UISettingGame40Page : MonoBehaviour
             UIMessageBoxPage msgBox = uiObj.GetComponent<UIMessageBoxPage>();
             if (msgBox != null)
             {
-                msgBox.SetMessageBox(EnMessageBoxType.OK_CACNEL, RenteZo<LocManager>.GetInstance().GetString(LocKey.KEY_NOTICE_TITLE), RenteZo<LocManager>.GetInstance().GetString(LocKey.KEY_REGISTER_LOCAL_TIPS_9), DialogCallback);
+                msgBox.SetMessageBox(EnMessageBoxType.OK_CACNEL, RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_NOTICE_TITLE), RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_REGISTER_LOCAL_TIPS_9), DialogCallback);
             }
         }
     }
@@ -147,7 +147,7 @@ public class UISettingGame40Page : MonoBehaviour
     private void ShowLogOutDialog()
     {
         Debug.Log("退出登录");
-        RenteZo<SoundManager>.GetInstance().PlayEffect(SceneUrl.AUDIO_UI_SOUND_CLICK);
+        RenteZo<SoundManager>.GetInstance().Play_SE(CommonSound.CLICK);
         GameObject dialogObj = UIManager.GetInstance().OpenUIForms(EnUIPath.UIMessageBoxPage, false);
         if (dialogObj == null)
         {
@@ -158,8 +158,8 @@ public class UISettingGame40Page : MonoBehaviour
         {
             return;
         }
-        string title = RenteZo<LocManager>.GetInstance().GetString(LocKey.KEY_NOTICE_TITLE);
-        string content = RenteZo<LocManager>.GetInstance().GetString(LocKey.KEY_REGISTER_LOCAL_TIPS_9);
+        string title = RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_NOTICE_TITLE);
+        string content = RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_REGISTER_LOCAL_TIPS_9);
         page.SetMessageBox(EnMessageBoxType.OK_CACNEL, title, content, DialogCallback);
     }
 
@@ -252,7 +252,7 @@ public class UISettingGame40Page : MonoBehaviour
     private void OnBackBtnClick()
     {
         Debug.Log("关闭设置页面");
-        RenteZo<SoundManager>.GetInstance().PlayEffect(SceneUrl.AUDIO_UI_SOUND_SCROLL);
+        RenteZo<SoundManager>.GetInstance().Play_SE(CommonSound.SCROLL);
         // Uses GetInstanceWithoutCreate so that closing the page never creates the event notifier
         // just to remove a handler.
         if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
@@ -266,7 +266,7 @@ public class UISettingGame40Page : MonoBehaviour
     private void OnClickClose()
     {
         Debug.Log("关闭设置页面");
-        RenteZo<SoundManager>.GetInstance().PlayEffect(SceneUrl.AUDIO_UI_SOUND_SCROLL);
+        RenteZo<SoundManager>.GetInstance().Play_SE(CommonSound.SCROLL);
         if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
         {
             RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventHandler((int)EnLobbyEvent.CHANGE_LOCMANAGER, DealUW3dGameToUIGame);
@@ -306,7 +306,7 @@ public class UISettingGame40Page : MonoBehaviour
         // Falls back to "EN" when no language has been saved; if no item matches, the dropdown's
         // current text is left as it was.
         string curLang = PlayerPrefs.GetString(GameSetting.SETTING_LANGUAGE, "EN");
-        List<LocalizationItem> items = RenteZo<LocManager>.GetInstance().GetLoclisationItems();
+        List<LocalizationItem> items = RenteZo<LocManager>.GetInstance().GetLocalizationList();
 
         mSettingDropdown.onItemEvent = SelectLanguageEvent;
 
@@ -421,7 +421,7 @@ public class UISettingGame40Page : MonoBehaviour
         // Falls back to "EN" when nothing is saved; the label is only set when an item's mLanguage
         // matches the saved value exactly.
         string selected = PlayerPrefs.GetString(GameSetting.SETTING_LANGUAGE, "EN");
-        List<LocalizationItem> languages = RenteZo<LocManager>.GetInstance().GetLoclisationItems();
+        List<LocalizationItem> languages = RenteZo<LocManager>.GetInstance().GetLocalizationList();
 
         mSettingDropdown.onItemEvent = SelectLanguageEvent;
 
@@ -442,7 +442,7 @@ public class UISettingGame40Page : MonoBehaviour
     /// </summary>
     void SelectLanguageEvent(int index)
     {
-        string languageStr=RenteZo<LocManager>.GetInstance().GetLoclisationItems()[index].mLanguage;
+        string languageStr=RenteZo<LocManager>.GetInstance().GetLocalizationList()[index].mLanguage;
         PlayerPrefs.SetString(GameSetting.SETTING_LANGUAGE, languageStr);
         // Listeners such as DealUW3dGameToUIGame read the new language from the saved setting, so
         // the save must come before the event.
@@ -459,7 +459,7 @@ public class UISettingGame40Page : MonoBehaviour
 
     private void OnSelectLanguage(int index)
     {
-        LocalizationItem item = RenteZo<LocManager>.GetInstance().GetLoclisationItems()[index];
+        LocalizationItem item = RenteZo<LocManager>.GetInstance().GetLocalizationList()[index];
         PlayerPrefs.SetString(GameSetting.SETTING_LANGUAGE, item.mLanguage);
         RenteZo<GlobalEventNotify>.GetInstance().FireEvent((int)EnLobbyEvent.CHANGE_LOCMANAGER, null);
 
@@ -472,11 +472,11 @@ public class UISettingGame40Page : MonoBehaviour
     private void RefreshLocText(int even, object param)
     {
         LocManager locManager = RenteZo<LocManager>.GetInstance();
-        mTitleText.text = locManager.GetString(LocKey.KEY_SETTING_TITLE);
-        mMusicText.text = locManager.GetString(LocKey.KEY_SETTING_MUSIC);
-        mSoundText.text = locManager.GetString(LocKey.KEY_SETTING_SOUND);
-        mLanguageText.text = locManager.GetString(LocKey.KEY_SETTING_LANGUAGE);
-        mLogOutText.text = locManager.GetString(LocKey.KEY_SETTING_LOG_OUT);
+        mTitleText.text = locManager.GetText(GeneralTextId.KEY_SETTING_TITLE);
+        mMusicText.text = locManager.GetText(GeneralTextId.KEY_SETTING_MUSIC);
+        mSoundText.text = locManager.GetText(GeneralTextId.KEY_SETTING_SOUND);
+        mLanguageText.text = locManager.GetText(GeneralTextId.KEY_SETTING_LANGUAGE);
+        mLogOutText.text = locManager.GetText(GeneralTextId.KEY_SETTING_LOG_OUT);
     }
 
     /// <summary>
@@ -529,7 +529,7 @@ public class UISettingGame40Page : MonoBehaviour
             PlayerPrefs.SetInt(GameSetting.MUSIC_ONOFF, 0);
             mMusicImage.sprite = mOpenSprite;
             //恢复播放大厅背景音乐
-            RenteZo<SoundManager>.GetInstance().ResumeBGMusic(SceneUrl.AUDIO_BG_LOGIN_CHECK,false);
+            RenteZo<SoundManager>.GetInstance().Play_BGM(CommonSound.BGM_LOGIN,false);
         }
         else
         {
@@ -537,11 +537,11 @@ public class UISettingGame40Page : MonoBehaviour
             PlayerPrefs.SetInt(GameSetting.MUSIC_ONOFF, 1);
             mMusicImage.sprite = mCloseSprite;
             //停止播放背景音乐
-            RenteZo<SoundManager>.GetInstance().StopBGMusic();
+            RenteZo<SoundManager>.GetInstance().Stop_BGM();
         }
         // The click effect plays after the toggle, so it follows the new sound setting rather than
         // the old one.
-        RenteZo<SoundManager>.GetInstance().PlayEffect(SceneUrl.AUDIO_UI_SOUND_CLICK);
+        RenteZo<SoundManager>.GetInstance().Play_SE(CommonSound.CLICK);
     }
     private void OnMusicClick()
     {
@@ -553,7 +553,7 @@ public class UISettingGame40Page : MonoBehaviour
             PlayerPrefs.SetInt(GameSetting.MUSIC_ONOFF, 0);
             mMusicImage.sprite = mOpenSprite;
             //恢复播放大厅背景音乐
-            RenteZo<SoundManager>.GetInstance().ResumeBGMusic(SceneUrl.AUDIO_BG_LOGIN_CHECK, false);
+            RenteZo<SoundManager>.GetInstance().Play_BGM(CommonSound.BGM_LOGIN, false);
         }
         else
         {
@@ -561,9 +561,9 @@ public class UISettingGame40Page : MonoBehaviour
             PlayerPrefs.SetInt(GameSetting.MUSIC_ONOFF, 1);
             mMusicImage.sprite = mCloseSprite;
             //停止播放背景音乐
-            RenteZo<SoundManager>.GetInstance().StopBGMusic();
+            RenteZo<SoundManager>.GetInstance().Stop_BGM();
         }
-        RenteZo<SoundManager>.GetInstance().PlayEffect(SceneUrl.AUDIO_UI_SOUND_CLICK);
+        RenteZo<SoundManager>.GetInstance().Play_SE(CommonSound.CLICK);
     }
 
     private void OnSoundClick()
@@ -586,7 +586,7 @@ public class UISettingGame40Page : MonoBehaviour
 
             
         }
-        RenteZo<SoundManager>.GetInstance().PlayEffect(SceneUrl.AUDIO_UI_SOUND_CLICK);
+        RenteZo<SoundManager>.GetInstance().Play_SE(CommonSound.CLICK);
     }
 
     /// <summary>

@@ -114,7 +114,7 @@ public class UISettingPage : MonoBehaviour
     /// </summary>
     public void InitLanguageDropdown()
     {
-        string cur_language = UIDropDown.GetCurLanguage();
+        string cur_language = UIDropDown.GetLanguageString();
         List<LocalizationItem> language_list = LocManager.GetInstance().GetLocalizationList();
         mSettingDropdown.onItemEvent = OndropDownValueChanged;
         // Every call appends items, so calling this again without clearing the dropdown lists each
@@ -134,7 +134,7 @@ public class UISettingPage : MonoBehaviour
     void OnButtonBack()
     {
         Debug.Log("关闭设置页面");
-        SoundManager.GetInstance().PlaySoundEffectByKey(SoundTag.SOUND_PUBLIC_CLOSE_PAGE);
+        SoundManager.GetInstance().Play_SE(CommonSound.CLOSE);
         if (GlobalEventNotify.GetInstanceWithoutCreate() != null)
         {
             GlobalEventNotify.GetInstanceWithoutCreate().UnregisteEvent(EVENT_CHANGE_LANGUAGE, changeLanguage);
@@ -171,7 +171,7 @@ public class UISettingPage : MonoBehaviour
             //关闭音乐
             PlayerPrefs.SetInt(PlayerPrefsKey.KEY_MUSIC_STATE, 0);
             mMusicImage.sprite = mOpenSprite;
-            SoundManager.GetInstance().PlayBackgroundMusicByAbPath(SoundTag.BACKGROUND_GAME_1, false);
+            SoundManager.GetInstance().Play_BGM(CommonSound.BGM_LOBBY, false);
         }
         else
         {
@@ -179,11 +179,11 @@ public class UISettingPage : MonoBehaviour
             PlayerPrefs.SetInt(PlayerPrefsKey.KEY_MUSIC_STATE, 1);
             mMusicImage.sprite = mCloseSprite;
             //开启背景音乐
-            SoundManager.GetInstance().PlayBackgroundMusicByAbPath();
+            SoundManager.GetInstance().Stop_BGM();
         }
 
         // The click sound is played after the state change rather than before it.
-        SoundManager.GetInstance().PlaySoundEffectByKey(SoundTag.SOUND_PUBLIC_CLICK_BUTTON);
+        SoundManager.GetInstance().Play_SE(CommonSound.CLICK);
     }
 
     /// <summary>
@@ -192,14 +192,14 @@ public class UISettingPage : MonoBehaviour
     void OnButtonLogout()
     {
         Debug.Log("退出登录");
-        SoundManager.GetInstance().PlaySoundEffectByKey(SoundTag.SOUND_PUBLIC_CLICK_BUTTON);
+        SoundManager.GetInstance().Play_SE(CommonSound.CLICK);
         GameObject tmp_message_box_obj = PopupPageManager.InstantiatePopupPage(PopupPageManager.GetMessageBox, false);
         if (tmp_message_box_obj != null)
         {
             UIMessageBoxPage tmp_message_box_page = tmp_message_box_obj.GetComponent<UIMessageBoxPage>();
             if (tmp_message_box_page != null)
             {
-                tmp_message_box_page.ShowMessage(enMessageBoxType.enMessageBoxType_OK_CACNEL, LocManager.GetInstance().GetTextValue(KeyString.KEY_NOTICE_TITLE),LocManager.GetInstance().GetTextValue(KeyString.KEY_REGISTER_LOCAL_TIPS_9), HandleLogout);
+                tmp_message_box_page.ShowMessage(enMessageBoxType.enMessageBoxType_OK_CACNEL, LocManager.GetInstance().GetText(GeneralTextId.KEY_NOTICE_TITLE),LocManager.GetInstance().GetText(GeneralTextId.KEY_REGISTER_LOCAL_TIPS_9), HandleLogout);
             }
         }
     }
@@ -264,11 +264,11 @@ public class UISettingPage : MonoBehaviour
     void changeLanguage(int key,object para)
     {
 
-        mTitleText.text = LocManager.GetInstance().GetTextValue(KeyString.KEY_SETTING_TITLE);
-        mMusicText.text = LocManager.GetInstance().GetTextValue(KeyString.KEY_SETTING_MUSIC);
-        mSoundText.text = LocManager.GetInstance().GetTextValue(KeyString.KEY_SETTING_SOUND);
-        mLanguageText.text = LocManager.GetInstance().GetTextValue(KeyString.KEY_SETTING_LANGUAGE);
-        mLogOutText.text = LocManager.GetInstance().GetTextValue(KeyString.KEY_SETTING_LOG_OUT);
+        mTitleText.text = LocManager.GetInstance().GetText(GeneralTextId.KEY_SETTING_TITLE);
+        mMusicText.text = LocManager.GetInstance().GetText(GeneralTextId.KEY_SETTING_MUSIC);
+        mSoundText.text = LocManager.GetInstance().GetText(GeneralTextId.KEY_SETTING_SOUND);
+        mLanguageText.text = LocManager.GetInstance().GetText(GeneralTextId.KEY_SETTING_LANGUAGE);
+        mLogOutText.text = LocManager.GetInstance().GetText(GeneralTextId.KEY_SETTING_LOG_OUT);
 
     }
 
@@ -295,6 +295,6 @@ public class UISettingPage : MonoBehaviour
             mSoundImage.sprite = mCloseSprite;
         }
 
-        SoundManager.GetInstance().PlaySoundEffectByKey(SoundTag.SOUND_PUBLIC_CLICK_BUTTON);
+        SoundManager.GetInstance().Play_SE(CommonSound.CLICK);
     }
 }

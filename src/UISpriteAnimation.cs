@@ -195,7 +195,7 @@ public class UISpriteAnimation : MonoBehaviour
             // shown.
             if (mIndex == eventFrame)
             {
-                SoundManager.GetInstance().PlayEffectAudio(eventAudio);
+                SoundManager.GetInstance().Play_SE(eventAudio);
             }
 
             if (Foward)

@@ -168,7 +168,7 @@ public class UISpriteAnimationPro : MonoBehaviour
 
             if (mIndex == eventFrame)
             {
-                SoundManager.GetInstance().PlayEffectAudio(eventAudio);
+                SoundManager.GetInstance().Play_SE(eventAudio);
             }
 
             if (Foward)

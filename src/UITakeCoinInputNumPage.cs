@@ -25,7 +25,7 @@ public class UITakeCoinInputNumPage : MonoBehaviour {
 
     private void OnNumberButton(GameObject tempObj, UnityEngine.EventSystems.PointerEventData ped)
     {
-        SoundManager.GetInstance().PlayEffect(SoundManager.BUTTON_CLICK);
+        SoundManager.GetInstance().Play_SE(CommonSound.CLICK);
         // The cap is on the formatted text length, not the digit count, so separators added by
         // showGold count toward the 18 characters and the value stays far below long.MaxValue.
         if (mNumText.text.Length < 18)
@@ -71,12 +71,12 @@ public class UITakeCoinInputNumPage : MonoBehaviour {
     }
     #endregion
     private void HandleColsePageEvent() {
-        SoundManager.GetInstance().PlayEffect(SoundManager.CHOOSE_CLICK);
+        SoundManager.GetInstance().Play_SE(CommonSound.CLICK);
         this.gameObject.SetActive(false);
     }
 	private void HandleOkEvent()
     {
-		SoundManager.GetInstance().PlayEffect(SoundManager.BUTTON_CLICK);
+		SoundManager.GetInstance().Play_SE(CommonSound.CLICK);
         // The page is hidden before the callback runs, so the callback may reopen it.
         this.gameObject.SetActive(false);
         if (onInputOk != null) {
@@ -89,7 +89,7 @@ public class UITakeCoinInputNumPage : MonoBehaviour {
     private void Update() {
     }
     private void HandleDeleteEvent() {
-        SoundManager.GetInstance().PlayEffect(SoundManager.BUTTON_CLICK);
+        SoundManager.GetInstance().Play_SE(CommonSound.CLICK);
         // Integer division drops the last digit, e.g. 1234 becomes 123; at 0 it stays 0.
         mNowNum = mNowNum / 10;
         ShowNumberText();

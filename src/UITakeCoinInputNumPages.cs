@@ -37,7 +37,7 @@ public class UITakeCoinInputNumPages : UnityEngine.MonoBehaviour {
     }
     
     private void onClickButton(UnityEngine.GameObject go, UnityEngine.EventSystems.PointerEventData eventData) {
-        RenteZo<SoundManager>.GetInstance().PlaySe(SoundEffect.ButtonClick);
+        RenteZo<SoundManager>.GetInstance().Play_SE(CommonSound.CLICK);
         // The limit counts formatted characters, separators included.
         if(mNumText.text.Length < 18) {
             // Each digit button's GameObject name must be its digit, since the name is parsed as
@@ -50,7 +50,7 @@ public class UITakeCoinInputNumPages : UnityEngine.MonoBehaviour {
     }
     
     private void onClickClose() {
-        RenteZo<SoundManager>.GetInstance().PlaySe(SoundEffect.ButtonClose);
+        RenteZo<SoundManager>.GetInstance().Play_SE(SoundEffect.ButtonClose);
         base.gameObject.SetActive(false);
     }
     
@@ -65,7 +65,7 @@ public class UITakeCoinInputNumPages : UnityEngine.MonoBehaviour {
     }
     
     private void onClickDelete() {
-        RenteZo<SoundManager>.GetInstance().PlaySe(SoundEffect.ButtonClick);
+        RenteZo<SoundManager>.GetInstance().Play_SE(CommonSound.CLICK);
         // Integer division drops the last digit: 123 becomes 12, and 0 stays 0.
         mNowNum = mNowNum / 10;
         UpdateText();
@@ -77,7 +77,7 @@ public class UITakeCoinInputNumPages : UnityEngine.MonoBehaviour {
     }
     
     private void onClickOk() {
-        RenteZo<SoundManager>.GetInstance().PlaySe(SoundEffect.ButtonClick);
+        RenteZo<SoundManager>.GetInstance().Play_SE(CommonSound.CLICK);
         // Hides the panel before the callback, so a handler may show it again.
         base.gameObject.SetActive(false);
         if(onInputOk != null) {

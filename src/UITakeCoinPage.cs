@@ -88,7 +88,7 @@ public class UITakeCoinPage : MonoBehaviour
     }
     //打开数字键盘界面
     private void HandleOpenInputPageEvent() {
-        SoundManager.GetInstance().PlayEffect(SoundManager.BUTTON_CLICK);
+        SoundManager.GetInstance().Play_SE(CommonSound.CLICK);
         mInputNumPage.HandleInitEvent();
         mInputNumPage.gameObject.SetActive(true);
     }
@@ -122,7 +122,7 @@ public class UITakeCoinPage : MonoBehaviour
     }
     private void HandleColsePageEvent()
     {
-        SoundManager.GetInstance().PlayEffect(SoundManager.CHOOSE_CLICK);
+        SoundManager.GetInstance().Play_SE(CommonSound.CLICK);
         mm.Close(ModelManager.UI_COIN_WINDOW);
     }
     #region 打开界面初始化数据
@@ -157,7 +157,7 @@ public class UITakeCoinPage : MonoBehaviour
         // Step is one two-hundredth of the table maximum, e.g. 200000 gives steps of 1000.
         mStepMinMoney = maxMoney / 200;
         // The label shows the limits as passed in, not the adjusted mMinMoney and mMaxMoney.
-        mMinMaxText.text = LocManager.GetInstance().GetValue(LocManager.KEY_TAKEMONEY_MIN_MAX_NOTICE) +MonUtils.showGoldHundredThousand(minMoney,2) + "/" + MonUtils.showGoldHundredThousand(maxMoney,2);
+        mMinMaxText.text = LocManager.GetInstance().GetText(GeneralTextId.KEY_TAKEMONEY_MIN_MAX_NOTICE) +MonUtils.showGoldHundredThousand(minMoney,2) + "/" + MonUtils.showGoldHundredThousand(maxMoney,2);
         // Starts at the smaller of balance and table maximum, raised to the table minimum if
         // lower.
         mTakeMoney = allmoney > maxMoney ? maxMoney : allmoney;
@@ -197,7 +197,7 @@ public class UITakeCoinPage : MonoBehaviour
     {
     }
     private void HandleBuyAndOkEvent() {
-        SoundManager.GetInstance().PlayEffect(SoundManager.BUTTON_CLICK);
+        SoundManager.GetInstance().Play_SE(CommonSound.CLICK);
         // An amount above the balance opens the bank instead of sending a request, and the window
         // stays open.
         if (mIsBuyNow)
@@ -239,13 +239,13 @@ public class UITakeCoinPage : MonoBehaviour
             // sitting down.
             if (UIGame4Root.GetInstance() != null && UIGame4Root.GetInstance().ExPlayer(mChairId))
             {
-                UIGame4Root.GetInstance().OnHaveTipsPage(LocManager.GetInstance().GetValue(LocManager.KEY_SEAT_HAVE_PLAYER));
+                UIGame4Root.GetInstance().OnHaveTipsPage(LocManager.GetInstance().GetText(GeneralTextId.KEY_SEAT_HAVE_PLAYER));
                 mm.Close(ModelManager.UI_COIN_WINDOW);
                 return;
             }
             if (UIGame5Root.GetInstance() != null && UIGame5Root.GetInstance().ExPlayer(mChairId))
             {
-                UIGame5Root.GetInstance().OnHaveTipsPage(LocManager.GetInstance().GetValue(LocManager.KEY_SEAT_HAVE_PLAYER));
+                UIGame5Root.GetInstance().OnHaveTipsPage(LocManager.GetInstance().GetText(GeneralTextId.KEY_SEAT_HAVE_PLAYER));
                 mm.Close(ModelManager.UI_COIN_WINDOW);
                 return;
             }
@@ -315,19 +315,19 @@ public class UITakeCoinPage : MonoBehaviour
             if (!LoginManager.GetInstance().IsLiveLogin && LoginManager.GetInstance().AllowMoney())
             {
                 mBuyBtn.GetComponent<Image>().sprite = mBuySprite;
-                mBuyBtnText.text = LocManager.GetInstance().GetValue(LocManager.KEY_TAKECOIN_BTN_BUY);
+                mBuyBtnText.text = LocManager.GetInstance().GetText(GeneralTextId.KEY_TAKECOIN_BTN_BUY);
             }
             else
             {
                 // Buying is unavailable here, so the button is grey and shows the add label.
                 mBuyBtn.GetComponent<Image>().sprite = mGraySprite;
-                mBuyBtnText.text = LocManager.GetInstance().GetValue(LocManager.KEY_TAKECOIN_BTN_ADD);
+                mBuyBtnText.text = LocManager.GetInstance().GetText(GeneralTextId.KEY_TAKECOIN_BTN_ADD);
             }
         }
         else
         {
             mBuyBtn.GetComponent<Image>().sprite = mAddSprite;
-            mBuyBtnText.text = LocManager.GetInstance().GetValue(LocManager.KEY_TAKECOIN_BTN_ADD);
+            mBuyBtnText.text = LocManager.GetInstance().GetText(GeneralTextId.KEY_TAKECOIN_BTN_ADD);
         }
     }
     #endregion

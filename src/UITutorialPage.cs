@@ -77,13 +77,13 @@ public class UITutorialPage : MonoBehaviour
     private void OnClickCloseButton()
     {
         Debug.Log("关闭邮件");
-        SoundManager.Instance.PlaySFX(Constant.SFX_system_common_button_back);
+        SoundManager.Instance.Play_SE(CommonSound.CLOSE);
         UIManager.instance.CloseUIForms(UIFormName.TutorialPage);
     }
 
     private void OnClickPlayButton()
     {
-        SoundManager.Instance.PlaySFX(Constant.SFX_system_common_button_click);
+        SoundManager.Instance.Play_SE(CommonSound.CLICK);
         Debug.Log("打开教程链接");
 
         // Leaves the game for an external player; the page itself stays open.

@@ -2,7 +2,6 @@ using FenbeNex;
 using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
-using MGCommandLine;
 
 internal static class UObjectUtility
 {
@@ -78,7 +77,7 @@ internal static class UObjectUtility
     {
         int _isopenInt = isOpen ? 1 : 0;
         PlayerPrefs.SetInt(GameDefine.BGM_PLAY_OR_NOT, _isopenInt);
-        RenteZo<SoundManager>.GetInstance().Update_MusicSwitch();
+        RenteZo<SoundManager>.GetInstance().Refresh_BGM_Mute();
     }
 
     internal static void OpenBankPage(bool _isShowCell)

@@ -396,7 +396,7 @@ internal static class UiAnimationHelpers
 		// Stored as 1 or 0, then the SoundManager is told so the change applies at once.
 		int value = (!rop) ? 0 : 1;
 		PlayerPrefs.SetInt(GameSceneId.wt, value);
-		RenteZo<SoundManager>.GetInstance().cbg();
+		RenteZo<SoundManager>.GetInstance().OtherSEStop_Stop();
 	}
 
 	internal static bool IsMusicOffCheck()
@@ -414,7 +414,7 @@ internal static class UiAnimationHelpers
 		int value = (!rop) ? 0 : 1;
 		// Saved first so the SoundManager reads the new value when it is called.
 		PlayerPrefs.SetInt(GameSceneId.wu, value);
-		RenteZo<SoundManager>.GetInstance().cas();
+		RenteZo<SoundManager>.GetInstance().Refresh_BGM_Mute();
 	}
 
 	internal static bool IsSfxOffCheck()
@@ -430,7 +430,7 @@ internal static class UiAnimationHelpers
 	{
 		int value = (!rop) ? 0 : 1;
 		PlayerPrefs.SetInt(GameSceneId.wu, value);
-		RenteZo<SoundManager>.GetInstance().cas();
+		RenteZo<SoundManager>.GetInstance().Refresh_BGM_Mute();
 	}
 
 	internal static bool IsMusicOff()
@@ -446,7 +446,7 @@ internal static class UiAnimationHelpers
 	{
 		int value = (!rop) ? 0 : 1;
 		PlayerPrefs.SetInt(GameSceneId.wt, value);
-		RenteZo<SoundManager>.GetInstance().cbg();
+		RenteZo<SoundManager>.GetInstance().OtherSEStop_Stop();
 	}
 
 	internal static void OpenBankPage(bool rzd)

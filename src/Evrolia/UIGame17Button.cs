@@ -172,7 +172,7 @@ namespace Evrolia
             {
                 // The mute image shows whenever cax() is false, the same mapping OnMusic uses when
                 // it toggles.
-                SetMuteImage(!RenteZo<SoundManager>.GetInstance().cax());
+                SetMuteImage(!RenteZo<SoundManager>.GetInstance().isBGMPlaying());
                 m_MusicButton.onClick.AddListener(OnMusic);
             }
 
@@ -292,7 +292,7 @@ namespace Evrolia
 
         private void OnAutoStop()
         {
-            RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().bux(bf.FIVEDRAGON_CLICK));
+            RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(FiveDragonSoundId.FIVEDRAGON_CLICK));
             UIGame17Root.ids().igp();
         }
 
@@ -361,7 +361,7 @@ namespace Evrolia
 
         private void OnRefresh()
         {
-            RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().bux(bf.FIVEDRAGON_CLICK));
+            RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(FiveDragonSoundId.FIVEDRAGON_CLICK));
             UIGame17Root.ids().igl();
         }
 
@@ -382,7 +382,7 @@ namespace Evrolia
 
         private void OnBetValue(int step)
         {
-            RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().bux(bf.FIVEDRAGON_CLICK));
+            RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(FiveDragonSoundId.FIVEDRAGON_CLICK));
             UIGame17Root.ids().ige(step);
         }
 
@@ -403,7 +403,7 @@ namespace Evrolia
 
         private void OnSetAuto(int count)
         {
-            RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().bux(bf.FIVEDRAGON_CLICK));
+            RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(FiveDragonSoundId.FIVEDRAGON_CLICK));
             UIGame17Root.ids().igi(count);
         }
 
@@ -432,7 +432,7 @@ namespace Evrolia
 
             if (m_MusicButton != null)
             {
-                SetMuteImage(!RenteZo<SoundManager>.GetInstance().cax());
+                SetMuteImage(!RenteZo<SoundManager>.GetInstance().isBGMPlaying());
                 m_MusicButton.onClick.AddListener(OnMusic);
             }
 
@@ -549,7 +549,7 @@ namespace Evrolia
 
         private void OnOpenWebPage()
         {
-            RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().bux(bf.FIVEDRAGON_CLICK));
+            RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(FiveDragonSoundId.FIVEDRAGON_CLICK));
             of.OpenBankPage(true);
         }
 
@@ -568,7 +568,7 @@ namespace Evrolia
 
         private void OnHowToPlay()
         {
-            RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().bux(bf.FIVEDRAGON_CLICK));
+            RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(FiveDragonSoundId.FIVEDRAGON_CLICK));
             UIGame17Root.ids().ihc();
         }
 
@@ -577,7 +577,7 @@ namespace Evrolia
             // The spin sound plays only when the root accepts the spin.
             if (UIGame17Root.ids().ify())
             {
-                RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().bux(bf.FIVEDRAGON_CLICK_SPIN));
+                RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(FiveDragonSoundId.FIVEDRAGON_CLICK_SPIN));
             }
         }
 
@@ -757,7 +757,7 @@ namespace Evrolia
             // does nothing.
             if (UIGame17Root.ids().idc())
             {
-                RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().bux(bf.FIVEDRAGON_CLICK));
+                RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(FiveDragonSoundId.FIVEDRAGON_CLICK));
                 UIGame17Root.ids().igy();
             }
         }
@@ -777,7 +777,7 @@ namespace Evrolia
 
         private void OnLeave()
         {
-            RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().bux(bf.FIVEDRAGON_CLICK));
+            RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(FiveDragonSoundId.FIVEDRAGON_CLICK));
             UIGame17Root.ids().igs();
         }
 
@@ -879,14 +879,14 @@ namespace Evrolia
 
         private void OnMusic()
         {
-            if (RenteZo<SoundManager>.GetInstance().cax())
+            if (RenteZo<SoundManager>.GetInstance().isBGMPlaying())
             {
-                RenteZo<SoundManager>.GetInstance().caw();
+                RenteZo<SoundManager>.GetInstance().Pause_BGM();
                 SetMuteImage(true);
             }
             else
             {
-                RenteZo<SoundManager>.GetInstance().cay();
+                RenteZo<SoundManager>.GetInstance().Resume_BGM();
                 SetMuteImage(false);
             }
         }
@@ -939,7 +939,7 @@ namespace Evrolia
             // game and animation skip.
             if (UIGame17Root.ids().idc())
             {
-                RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().bux(bf.FIVEDRAGON_CLICK));
+                RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(FiveDragonSoundId.FIVEDRAGON_CLICK));
                 UIGame17Root.ids().igj();
             }
         }
@@ -964,7 +964,7 @@ namespace Evrolia
         {
             if (UIGame17Root.ids().idc())
             {
-                RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().bux(bf.FIVEDRAGON_CLICK));
+                RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(FiveDragonSoundId.FIVEDRAGON_CLICK));
                 UIGame17Root.ids().iha();
             }
         }
@@ -981,7 +981,7 @@ namespace Evrolia
                     return;
                 }
 
-                RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().bux(bf.FIVEDRAGON_CLICK));
+                RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(FiveDragonSoundId.FIVEDRAGON_CLICK));
                 if (m_BetRootGo.activeSelf)
                 {
                     m_BetRootGo.SetActive(false);
@@ -1035,7 +1035,7 @@ namespace Evrolia
                 m_AutoStartButton.transform.Find("text_unknow").GetComponent<UnityEngine.UI.Text>().text = "(" + autoCount.ToString() + ")";
                 // The same button reads Stop while auto runs and Auto otherwise. The text comes
                 // from the localization keys.
-                m_AutoButton.GetComponentInChildren<UnityEngine.UI.Text>().text = isAuto ? RenteZo<LocManager>.GetInstance().buf(m.KEY_EVROLIA_BUTTON_STOP) : RenteZo<LocManager>.GetInstance().buf(m.KEY_EVROLIA_BUTTON_AUTO);
+                m_AutoButton.GetComponentInChildren<UnityEngine.UI.Text>().text = isAuto ? RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_EVROLIA_BUTTON_STOP) : RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_EVROLIA_BUTTON_AUTO);
             }
             catch (Exception e)
             {
@@ -1047,13 +1047,13 @@ namespace Evrolia
         {
             // The root decides whether this opens the presets or stops auto. This handler only
             // plays the sound and passes the click on.
-            RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().bux(bf.FIVEDRAGON_CLICK));
+            RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(FiveDragonSoundId.FIVEDRAGON_CLICK));
             UIGame17Root.ids().igq();
         }
 
         private void OnAutoStart()
         {
-            RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().bux(bf.FIVEDRAGON_CLICK));
+            RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(FiveDragonSoundId.FIVEDRAGON_CLICK));
             UIGame17Root.ids().igo();
         }
     }

@@ -416,7 +416,7 @@ namespace Evrolia
                     // play the effect twice.
                     if (isSound)
                     {
-                        RenteZo<SoundManager>.GetInstance().PlaySfx(RenteZo<LocManager>.GetInstance().GetString(SoundNameDefine.FIVEDRAGON_FREEGAME_FIRE));
+                        RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(FiveDragonSoundId.FIVEDRAGON_FREEGAME_FIRE));
                     }
                     fire.gameObject.SetActive(true);
                     fire.Play();

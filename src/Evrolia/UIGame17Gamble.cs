@@ -254,7 +254,7 @@ namespace Evrolia
 
 		private void OnGambleSelect(enCardSelect card)
 		{
-			SoundManager.GetInstance().AudioPlay(LocManager.GetInstance().GetText(StringTable_FiveDragons.FIVEDRAGON_CLICK));
+			SoundManager.GetInstance().Play_SE(LocManager.GetInstance().GetSoundName(FiveDragonSoundId.FIVEDRAGON_CLICK));
 			UIGame17Root.GetInstance().OnGambleSelect(card);
 		}
 
@@ -343,7 +343,7 @@ namespace Evrolia
 			_curShowIndex--;
 			// Each revealed card restarts the auto-leave countdown.
 			_fLastPlayerDoTime = Time.realtimeSinceStartup + ConstantDragon.limitGambleTimeOut;
-			SoundManager.GetInstance().AudioPlay(LocManager.GetInstance().GetText(StringTable_FiveDragons.FIVEDRAGON_GAMBLE_TURN));
+			SoundManager.GetInstance().Play_SE(LocManager.GetInstance().GetSoundName(FiveDragonSoundId.FIVEDRAGON_GAMBLE_TURN));
 		}
 
 		internal void SetGambleHistoryData(int[] data)
@@ -415,7 +415,7 @@ namespace Evrolia
 
 		private void BtClick_GambleLeave()
 		{
-			SoundManager.GetInstance().AudioPlay(LocManager.GetInstance().GetText(StringTable_FiveDragons.FIVEDRAGON_CLICK));
+			SoundManager.GetInstance().Play_SE(LocManager.GetInstance().GetSoundName(FiveDragonSoundId.FIVEDRAGON_CLICK));
 			// The first press only switches to auto; leave is sent only when auto is already on.
 			if (UIGame17Root.GetInstance().IsGambleAuto())
 			{

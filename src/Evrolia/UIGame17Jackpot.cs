@@ -438,11 +438,11 @@ namespace Evrolia
                 m_WinRoot.SetActive(false);
             _bCurIsWinAndCanNotClick = false;
             // The turn sound goes through both the music and the sfx channel.
-            RenteZo<SoundManager>.GetInstance().musicObjectPlay(
-                RenteZo<LocManager>.GetInstance().GetAudios(AudioKey.FIVEDRAGON_GAMBLE_TURN));
+            RenteZo<SoundManager>.GetInstance().Play_BGM(
+                RenteZo<LocManager>.GetInstance().GetSoundName(FiveDragonSoundId.FIVEDRAGON_GAMBLE_TURN));
 
-            RenteZo<SoundManager>.GetInstance().sfxObjectPlay(
-              RenteZo<LocManager>.GetInstance().GetAudios(AudioKey.FIVEDRAGON_GAMBLE_TURN));
+            RenteZo<SoundManager>.GetInstance().Play_SE(
+              RenteZo<LocManager>.GetInstance().GetSoundName(FiveDragonSoundId.FIVEDRAGON_GAMBLE_TURN));
 
             // Any pending delayed highlight is stopped and the highlights already flagged are
             // shown at once before the new card is added.
@@ -697,10 +697,10 @@ namespace Evrolia
             #endregion
             _bCurIsWinAndCanNotClick = false;
             #region UI_EFFECT
-            RenteZo<SoundManager>.GetInstance().musicObjectPlay(
-                        RenteZo<LocManager>.GetInstance().GetAudios(AudioKey.FIVEDRAGON_GAMBLE_TURN));
-            RenteZo<SoundManager>.GetInstance().sfxObjectPlay(
-              RenteZo<LocManager>.GetInstance().GetAudios(AudioKey.FIVEDRAGON_GAMBLE_TURN));
+            RenteZo<SoundManager>.GetInstance().Play_BGM(
+                        RenteZo<LocManager>.GetInstance().GetSoundName(FiveDragonSoundId.FIVEDRAGON_GAMBLE_TURN));
+            RenteZo<SoundManager>.GetInstance().Play_SE(
+              RenteZo<LocManager>.GetInstance().GetSoundName(FiveDragonSoundId.FIVEDRAGON_GAMBLE_TURN));
             _normalCor();
             #endregion
             m_JackpotImgs[pArgElementPosition].sprite = m_JackpotSpts[pArgValue];

@@ -109,7 +109,7 @@ namespace Evrolia
 				UITipsPage component = gameObject.GetComponent<UITipsPage>();
 				if (component != null)
 				{
-					string content = string.Format(RenteZo<LocManager>.GetInstance().GetText(LocKeys.KEY_EVROLIA_OPEN_ROOM_TIPS), 1, this.GetRoomType());
+					string content = string.Format(RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_EVROLIA_OPEN_ROOM_TIPS), 1, this.GetRoomType());
 					component.Show(content, 2f);
 				}
 			}
@@ -493,7 +493,7 @@ namespace Evrolia
 		/// <param name="message"></param>
 		private void OnBroadChangeBet(SC_SUBS_BROAD_CHANGE_BET message)
 		{
-			RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundPath(SoundLanguages.FIVEDRAGON_CREDIT_CHANGE));
+			RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(FiveDragonSoundId.FIVEDRAGON_CREDIT_CHANGE));
 			// This uses the same ÷10 scaling as room entry, so a broadcast bet of 50 becomes 5 per
 			// line.
 			this._iBetCount = message.bet / 10f;
@@ -685,7 +685,7 @@ namespace Evrolia
 
 		internal void Restart()
 		{
-			RenteZo<SoundManager>.GetInstance().PlayBgm(RenteZo<LocManager>.GetInstance().GetSoundPath(SoundLanguages.FIVEDRAGON_BG_DRAGON), true);
+			RenteZo<SoundManager>.GetInstance().Play_BGM(RenteZo<LocManager>.GetInstance().GetSoundName(FiveDragonSoundId.FIVEDRAGON_BG_DRAGON), true);
 			this._bKnickFromServerForGetoutAfterScroll = false;
 			this.m_GameButtonScp.MyStart();
 			if (this.m_GameButtonScpV != null)
@@ -750,7 +750,7 @@ namespace Evrolia
 		/// </summary>
 		internal void MyStart()
 		{
-			RenteZo<SoundManager>.GetInstance().PlayBgm(RenteZo<LocManager>.GetInstance().GetSoundPath(SoundLanguages.FIVEDRAGON_BG_DRAGON), true);
+			RenteZo<SoundManager>.GetInstance().Play_BGM(RenteZo<LocManager>.GetInstance().GetSoundName(FiveDragonSoundId.FIVEDRAGON_BG_DRAGON), true);
 			this._bKnickFromServerForGetoutAfterScroll = false;
 			this.m_GameButtonScp.MyStart();
 			if (this.m_GameButtonScpV != null)
@@ -817,7 +817,7 @@ namespace Evrolia
 			// other value stays silent.
 			if (int.TryParse(cardColor, out num) && 0 <= num && num <= 4)
 			{
-				RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundPath(SoundLanguages.FIVEDRAGON_GAMBLE_WIN));
+				RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(FiveDragonSoundId.FIVEDRAGON_GAMBLE_WIN));
 			}
 		}
 
@@ -979,7 +979,7 @@ namespace Evrolia
 			{
 				this.m_FrameAniScpV.PlayRedBagFly(a);
 			}
-			RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundPath(SoundLanguages.FIVEDRAGON_WIN_REDBAG_FREEGAME));
+			RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(FiveDragonSoundId.FIVEDRAGON_WIN_REDBAG_FREEGAME));
 		}
 
 		/// <summary>

@@ -23,7 +23,7 @@ namespace Evrolia
 
         public delegate bool OnPlayScrollAniEvent(int reelIndex, UIGame17FrameAnimation.en_symbol_type status);
 
-        public delegate void OnPlaySound(PUBLIC_LOC audio, bool isLoop = false);
+        public delegate void OnPlaySound(FiveDragonSoundId audio, bool isLoop = false);
         /// <summary>
         /// 滚动状态变化
         /// </summary>
@@ -299,16 +299,16 @@ namespace Evrolia
             System.Guid.NewGuid().ToByteArray(), 0);
             _rdmNum = new System.Random(guid);
             //获取符号名称列表
-            _symbolSortName = RenteZo<LocManager>.GetInstance().GetSymbolSortName();
+            _symbolSortName = RenteZo<LocManager>.GetInstance().GetDragonSymbolNames();
             //处理符号转icon的数据
             _symbolToIconDataDic = new Dictionary<string, IconDataBase>();
             //处理转盘符号池
             _symbolPoolDataDic = new Dictionary<string, SymbolPoolDataBase>();
             _scrollIconDic = new Dictionary<string, Sprite>();
             _curTweenerList = new List<Tweener>();
-            SYMBOL_LOC refKeystart = SYMBOL_LOC.KEY_Phoenix;  //0th Local语言字典
+            DragonSymbolId refKeystart = DragonSymbolId.KEY_Phoenix;  //0th Local语言字典
 
-            int iSymCount = RenteZo<LocManager>.GetInstance().GetSymbolCount();
+            int iSymCount = RenteZo<LocManager>.GetInstance().GetDragonSymbolCount();
             for (int i = 0; i < iSymCount; i++) 
             {
                 try 
@@ -316,7 +316,7 @@ namespace Evrolia
                     IconDataBase iconDataInfo = new IconDataBase();
                     // Symbol keys are consecutive values from KEY_Phoenix, so the i-th symbol is
                     // KEY_Phoenix + i.
-                    string[] strKeyNames = RenteZo<LocManager>.GetInstance().GetSmblMapSpriteKeyName((SYMBOL_LOC)(refKeystart + i)); //刷新各个序号的Symbol
+                    string[] strKeyNames = RenteZo<LocManager>.GetInstance().GetDragonSymbol((DragonSymbolId)(refKeystart + i)); //刷新各个序号的Symbol
                     iconDataInfo.scrollIconName = strKeyNames[1]; //旋转图标名
                     iconDataInfo.resultIconName = strKeyNames[2]; //结果图标名
                     iconDataInfo.wildPheonix = strKeyNames[3]; //凤凰
@@ -359,7 +359,7 @@ namespace Evrolia
                 m_SkipButton.onClick.AddListener(_PlayWinFlicker);
                 m_SkipButton.gameObject.SetActive(false);
             }
-            _coinSymbolStr = RenteZo<LocManager>.GetInstance().GetSmblMapSpriteKeyName(SYMBOL_LOC.KEY_Scatter)[0];  //得到Scatter的结果图标名
+            _coinSymbolStr = RenteZo<LocManager>.GetInstance().GetDragonSymbol(DragonSymbolId.KEY_Scatter)[0];  //得到Scatter的结果图标名
         }
         void OnEnable()
         {
@@ -425,7 +425,7 @@ namespace Evrolia
             fTimePass = Mathf.Clamp(fTimePass, 0, fTimeNeedRoll);
             if (null != onPlaySound)
             {
-                onPlaySound(PUBLIC_LOC.FIVEDRAGON_WHIRL_START, true);
+                onPlaySound(FiveDragonSoundId.FIVEDRAGON_WHIRL_START, true);
             }
             // The scatter count is reset at the start of each spin.
             _coinSymbolCount = 0; //在转动开始的时候将夺宝个数初始化
@@ -555,7 +555,7 @@ namespace Evrolia
             {
                 if (_curWinPayLineInfo != null)
                 {
-                    string scatter = RenteZo<LocManager>.GetInstance().GetSmblMapSpriteKeyName(SYMBOL_LOC.KEY_Scatter)[0];
+                    string scatter = RenteZo<LocManager>.GetInstance().GetDragonSymbol(DragonSymbolId.KEY_Scatter)[0];
                     for (int i = 0; i < _curWinPayLineInfo.Length; i++)
                     {
                         if (_curWinPayLineInfo[i].WinSymbol.Equals(scatter))
@@ -609,7 +609,7 @@ namespace Evrolia
             _coinHavePS = new int[] { -1, -1 };
             try
             {
-                string scatter = RenteZo<LocManager>.GetInstance().GetSmblMapSpriteKeyName(SYMBOL_LOC.KEY_Scatter)[0];
+                string scatter = RenteZo<LocManager>.GetInstance().GetDragonSymbol(DragonSymbolId.KEY_Scatter)[0];
                 List<int[]> coinList = new List<int[]>();
                 // Only reels 1..3 are searched, which are the middle three.
                 for (int i = 1; i <= 3; i++)
@@ -723,7 +723,7 @@ namespace Evrolia
                         // symbol. After the first miss, isContinue stays false and the line is
                         // capped on the previous cell.
                         isSame = _curWinSymbol[i, 2 - linePoints[i]].Equals(info.WinSymbol);
-                        string wildSymbol = RenteZo<LocManager>.GetInstance().GetSmblMapSpriteKeyName(SYMBOL_LOC.KEY_Wild)[0];
+                        string wildSymbol = RenteZo<LocManager>.GetInstance().GetDragonSymbol(DragonSymbolId.KEY_Wild)[0];
                         if (_curWinSymbol[i, 2 - linePoints[i]].Equals(wildSymbol))
                         {
                             isSame = true;
@@ -831,11 +831,11 @@ namespace Evrolia
         private void _RefreshAllReels()
         {
             _ResetSymbolPool();
-            _RefreshSymbolPoolItem(m_ScrollOne, en_reel.KEY_REEL1);
-            _RefreshSymbolPoolItem(m_ScrollTwo, en_reel.KEY_REEL2);
-            _RefreshSymbolPoolItem(m_ScrollThree, en_reel.KEY_REEL3);
-            _RefreshSymbolPoolItem(m_ScrollFour, en_reel.KEY_REEL4);
-            _RefreshSymbolPoolItem(m_ScrollFive, en_reel.KEY_REEL5);
+            _RefreshSymbolPoolItem(m_ScrollOne, DragonProbabilityId.KEY_REEL1);
+            _RefreshSymbolPoolItem(m_ScrollTwo, DragonProbabilityId.KEY_REEL2);
+            _RefreshSymbolPoolItem(m_ScrollThree, DragonProbabilityId.KEY_REEL3);
+            _RefreshSymbolPoolItem(m_ScrollFour, DragonProbabilityId.KEY_REEL4);
+            _RefreshSymbolPoolItem(m_ScrollFive, DragonProbabilityId.KEY_REEL5);
             _ResetCell();
         }
 
@@ -903,7 +903,7 @@ namespace Evrolia
         /// </summary>
         private void _PlayRedBagFly()
         {
-            string redBagSymbol = RenteZo<LocManager>.GetInstance().GetSmblMapSpriteKeyName(SYMBOL_LOC.KEY_RedEnvelope)[0];
+            string redBagSymbol = RenteZo<LocManager>.GetInstance().GetDragonSymbol(DragonSymbolId.KEY_RedEnvelope)[0];
             List<int[]> positions = new List<int[]>();
             for (int i = 0; i < 5; i++)
             {
@@ -941,7 +941,7 @@ namespace Evrolia
             // 14.
             int cubeIndex = 3 * reelIndex + posIndex;
             string symbol = _curWinSymbol[reelIndex, posIndex];
-            if (symbol.Equals(RenteZo<LocManager>.GetInstance().GetSmblMapSpriteKeyName(SYMBOL_LOC.KEY_Phoenix)[0]))
+            if (symbol.Equals(RenteZo<LocManager>.GetInstance().GetDragonSymbol(DragonSymbolId.KEY_Phoenix)[0]))
             {
                 if (onPlayScrollAniEvent(cubeIndex, UIGame17FrameAnimation.en_symbol_type.Bird))
                 {
@@ -949,7 +949,7 @@ namespace Evrolia
                     status = EnCubeIcon_ScatterHave_Status.Frame;
                 }
             }
-            else if (symbol.Equals(RenteZo<LocManager>.GetInstance().GetSmblMapSpriteKeyName(SYMBOL_LOC.KEY_Fish)[0]))
+            else if (symbol.Equals(RenteZo<LocManager>.GetInstance().GetDragonSymbol(DragonSymbolId.KEY_Fish)[0]))
             {
                 if (onPlayScrollAniEvent(cubeIndex, UIGame17FrameAnimation.en_symbol_type.Fish))
                 {
@@ -957,7 +957,7 @@ namespace Evrolia
                     status = EnCubeIcon_ScatterHave_Status.Frame;
                 }
             }
-            else if (symbol.Equals(RenteZo<LocManager>.GetInstance().GetSmblMapSpriteKeyName(SYMBOL_LOC.KEY_Kirin)[0]))
+            else if (symbol.Equals(RenteZo<LocManager>.GetInstance().GetDragonSymbol(DragonSymbolId.KEY_Kirin)[0]))
             {
                 if (onPlayScrollAniEvent(cubeIndex, UIGame17FrameAnimation.en_symbol_type.Lion))
                 {
@@ -965,7 +965,7 @@ namespace Evrolia
                     status = EnCubeIcon_ScatterHave_Status.Frame;
                 }
             }
-            else if (symbol.Equals(RenteZo<LocManager>.GetInstance().GetSmblMapSpriteKeyName(SYMBOL_LOC.KEY_RedEnvelope)[0]))
+            else if (symbol.Equals(RenteZo<LocManager>.GetInstance().GetDragonSymbol(DragonSymbolId.KEY_RedEnvelope)[0]))
             {
                 if (onPlayScrollAniEvent(cubeIndex, UIGame17FrameAnimation.en_symbol_type.RedBag))
                 {
@@ -974,7 +974,7 @@ namespace Evrolia
                 }
                 status = EnCubeIcon_ScatterHave_Status.Flicker;
             }
-            else if (symbol.Equals(RenteZo<LocManager>.GetInstance().GetSmblMapSpriteKeyName(SYMBOL_LOC.KEY_Turtle)[0]))
+            else if (symbol.Equals(RenteZo<LocManager>.GetInstance().GetDragonSymbol(DragonSymbolId.KEY_Turtle)[0]))
             {
                 if (onPlayScrollAniEvent(cubeIndex, UIGame17FrameAnimation.en_symbol_type.Tortoise))
                 {
@@ -982,7 +982,7 @@ namespace Evrolia
                     status = EnCubeIcon_ScatterHave_Status.Frame;
                 }
             }
-            else if (symbol.Equals(RenteZo<LocManager>.GetInstance().GetSmblMapSpriteKeyName(SYMBOL_LOC.KEY_Scatter)[0]))
+            else if (symbol.Equals(RenteZo<LocManager>.GetInstance().GetDragonSymbol(DragonSymbolId.KEY_Scatter)[0]))
             {
                 if (onPlayScrollAniEvent(cubeIndex, UIGame17FrameAnimation.en_symbol_type.Coin))
                 {
@@ -995,7 +995,7 @@ namespace Evrolia
                     status = EnCubeIcon_ScatterHave_Status.Coin;
                 }
             }
-            else if (symbol.Equals(RenteZo<LocManager>.GetInstance().GetSmblMapSpriteKeyName(SYMBOL_LOC.KEY_Wild)[0]) && onPlayScrollAniEvent(cubeIndex, UIGame17FrameAnimation.en_symbol_type.Dragon))
+            else if (symbol.Equals(RenteZo<LocManager>.GetInstance().GetDragonSymbol(DragonSymbolId.KEY_Wild)[0]) && onPlayScrollAniEvent(cubeIndex, UIGame17FrameAnimation.en_symbol_type.Dragon))
             {
                 _HideSpcialSymbolBySituation(reelIndex, posIndex);
                 // The dragon status, and so the wild free-game sound, applies only in the small
@@ -1017,21 +1017,21 @@ namespace Evrolia
         /// </summary>
         private void _PlayWinSound(EnCubeIcon_ScatterHave_Status status)
         {
-            PUBLIC_LOC audio = PUBLIC_LOC.FIVEDRAGON_NONE;
+            FiveDragonSoundId audio = FiveDragonSoundId.FIVEDRAGON_NONE;
             switch (status)
             {
                 case EnCubeIcon_ScatterHave_Status.None:
                 case EnCubeIcon_ScatterHave_Status.Flicker:
-                    audio = PUBLIC_LOC.FIVEDRAGON_WIN_LINE;
+                    audio = FiveDragonSoundId.FIVEDRAGON_WIN_LINE;
                     break;
                 case EnCubeIcon_ScatterHave_Status.Frame:
-                    audio = PUBLIC_LOC.FIVEDRAGON_WIN_MEDIUM;
+                    audio = FiveDragonSoundId.FIVEDRAGON_WIN_MEDIUM;
                     break;
                 case EnCubeIcon_ScatterHave_Status.Dragon:
-                    audio = PUBLIC_LOC.FIVEDRAGON_WIN_WILD_FREEGAME;
+                    audio = FiveDragonSoundId.FIVEDRAGON_WIN_WILD_FREEGAME;
                     break;
                 case EnCubeIcon_ScatterHave_Status.Coin:
-                    audio = PUBLIC_LOC.FIVEDRAGON_SCATTER_HAVE;
+                    audio = FiveDragonSoundId.FIVEDRAGON_SCATTER_HAVE;
                     break;
                 default:
                     break;
@@ -1056,7 +1056,7 @@ namespace Evrolia
             // The flicker is capped at WIN_REM_LINE_LIMIT lines, even when the server sends more.
             int lineCount = Mathf.Min(_curWinPayLineInfo.Length, MiscTableDataManager.WIN_REM_LINE_LIMIT);
             int[,] lineCells = new int[lineCount, 5];
-            string wildSymbol = RenteZo<LocManager>.GetInstance().GetSmblMapSpriteKeyName(SYMBOL_LOC.KEY_Wild)[0];
+            string wildSymbol = RenteZo<LocManager>.GetInstance().GetDragonSymbol(DragonSymbolId.KEY_Wild)[0];
             string tweenId = gameObject.name;
             DOTween.Kill(tweenId);
             Sequence sequence = DOTween.Sequence();
@@ -1455,7 +1455,7 @@ namespace Evrolia
                             {
                                 // Reel one stopping ends the looped start sound, because it is the
                                 // first reel to stop.
-                                RenteZo<SoundManager>.GetInstance().StopAudio(RenteZo<LocManager>.GetInstance().GetAudioName(PUBLIC_LOC.FIVEDRAGON_WHIRL_START));
+                                RenteZo<SoundManager>.GetInstance().Stop_SE(RenteZo<LocManager>.GetInstance().GetSoundName(FiveDragonSoundId.FIVEDRAGON_WHIRL_START));
                                 //显示scrollone的中间应该出现的图片
                                 _RefreshCurScrollWheelIcon();
                             }
@@ -1471,9 +1471,9 @@ namespace Evrolia
         /// 刷新符号池
         /// </summary>
         /// <param name="target">Target.</param>
-        private void _RefreshSymbolPoolItem(UnityEngine.UI.ScrollRect target, en_reel reelType)
+        private void _RefreshSymbolPoolItem(UnityEngine.UI.ScrollRect target, DragonProbabilityId reelType)
         {
-            FenbeNex.Dragon_ReelProbabilityItem item = RenteZo<LocManager>.GetInstance().GetDragonReelProbability(reelType);
+            FenbeNex.Dragon_ReelProbabilityItem item = RenteZo<LocManager>.GetInstance().GetDragonProbability(reelType);
             if (item != null)
             {
                 UIGame17ScrollWhirlItem[] reelChilds = target.content.GetComponentsInChildren<UIGame17ScrollWhirlItem>(true);
@@ -1550,7 +1550,7 @@ namespace Evrolia
                         // until the count is positive.
                         while (initSymbol <= 0)
                         {
-                            int refSeedN = _rdmNum.Next(0, RenteZo<LocManager>.GetInstance().GetSymbolCount());  //当前符号池数量数范围内刷新随机种子
+                            int refSeedN = _rdmNum.Next(0, RenteZo<LocManager>.GetInstance().GetDragonSymbolCount());  //当前符号池数量数范围内刷新随机种子
                             randomSymbol = _symbolSortName[refSeedN];  //得到识符种子名
                             if (_symbolPoolDataDic.ContainsKey(randomSymbol))
                             {
@@ -1695,7 +1695,7 @@ namespace Evrolia
         {
             if (target == m_ScrollOne && time2 >= 0 && null != onPlaySound)
             {
-                onPlaySound(PUBLIC_LOC.FIVEDRAGON_WHIRL_END, false);
+                onPlaySound(FiveDragonSoundId.FIVEDRAGON_WHIRL_END, false);
             }
             // The status is set to ScrollEnd for each reel's drop, without raising the status
             // event.
@@ -1784,11 +1784,11 @@ namespace Evrolia
         /// </summary>
         public void StopTwelveMove()
         {
-            RenteZo<SoundManager>.GetInstance().StopAudio(RenteZo<LocManager>.GetInstance().GetAudioName(PUBLIC_LOC.FIVEDRAGON_WHIRL_START));
-            RenteZo<SoundManager>.GetInstance().StopAudio(RenteZo<LocManager>.GetInstance().GetAudioName(PUBLIC_LOC.FIVEDRAGON_WHIRL_END));
+            RenteZo<SoundManager>.GetInstance().Stop_SE(RenteZo<LocManager>.GetInstance().GetSoundName(FiveDragonSoundId.FIVEDRAGON_WHIRL_START));
+            RenteZo<SoundManager>.GetInstance().Stop_SE(RenteZo<LocManager>.GetInstance().GetSoundName(FiveDragonSoundId.FIVEDRAGON_WHIRL_END));
             // The looped start sound is stopped along with any other looping audio, so a skip
             // never leaves the spin sound playing.
-            RenteZo<SoundManager>.GetInstance().StopLoop();
+            RenteZo<SoundManager>.GetInstance().Play_SE_second_Stop();
             if (_doForWinCor != null)
             {
                 StopCoroutine(_doForWinCor);

@@ -183,12 +183,12 @@ namespace Evrolia
 			_game17Root = root;
 			// The default English texts stay in place until Setup or Init replaces them with the
 			// localised ones.
-			_spinTopDes = RenteZo<LocManager>.GetInstance().buf(m.KEY_EVROLIA_BUTTON_SPIN);
-			_spinBotSortDes = RenteZo<LocManager>.GetInstance().buf(m.KEY_EVROLIA_BUTTON_SPIN_SORT);
-			_spinBotLongDes = RenteZo<LocManager>.GetInstance().buf(m.KEY_EVROLIA_BUTTON_SPIN_LONG);
-			_stopTopDes = RenteZo<LocManager>.GetInstance().buf(m.KEY_EVROLIA_BUTTON_STOP);
-			_stopBotSortDes = RenteZo<LocManager>.GetInstance().buf(m.KEY_EVROLIA_BUTTON_STOP_SORT);
-			_stopBotLongDes = RenteZo<LocManager>.GetInstance().buf(m.KEY_EVROLIA_BUTTON_STOP_LONG);
+			_spinTopDes = RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_EVROLIA_BUTTON_SPIN);
+			_spinBotSortDes = RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_EVROLIA_BUTTON_SPIN_SORT);
+			_spinBotLongDes = RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_EVROLIA_BUTTON_SPIN_LONG);
+			_stopTopDes = RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_EVROLIA_BUTTON_STOP);
+			_stopBotSortDes = RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_EVROLIA_BUTTON_STOP_SORT);
+			_stopBotLongDes = RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_EVROLIA_BUTTON_STOP_LONG);
 			// The click status is set before the button status, so that the labels drawn by
 			// SetButtonStatus read it.
 			_enClickStatus = UIGame17SpinButton.ClickState.SortStatus;
@@ -214,7 +214,7 @@ namespace Evrolia
 			{
 				return;
 			}
-			RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().bux(bf.FIVEDRAGON_CLICK_SPIN));
+			RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(FiveDragonSoundId.FIVEDRAGON_CLICK_SPIN));
 			if (_game17Root != null)
 			{
 				_game17Root.igy();
@@ -247,12 +247,12 @@ namespace Evrolia
 		internal void Init(UIGame17Root root)
 		{
 			_game17Root = root;
-			_spinTopDes = RenteZo<LocManager>.GetInstance().buf(m.KEY_EVROLIA_BUTTON_SPIN);
-			_spinBotSortDes = RenteZo<LocManager>.GetInstance().buf(m.KEY_EVROLIA_BUTTON_SPIN_SORT);
-			_spinBotLongDes = RenteZo<LocManager>.GetInstance().buf(m.KEY_EVROLIA_BUTTON_SPIN_LONG);
-			_stopTopDes = RenteZo<LocManager>.GetInstance().buf(m.KEY_EVROLIA_BUTTON_STOP);
-			_stopBotSortDes = RenteZo<LocManager>.GetInstance().buf(m.KEY_EVROLIA_BUTTON_STOP_SORT);
-			_stopBotLongDes = RenteZo<LocManager>.GetInstance().buf(m.KEY_EVROLIA_BUTTON_STOP_LONG);
+			_spinTopDes = RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_EVROLIA_BUTTON_SPIN);
+			_spinBotSortDes = RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_EVROLIA_BUTTON_SPIN_SORT);
+			_spinBotLongDes = RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_EVROLIA_BUTTON_SPIN_LONG);
+			_stopTopDes = RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_EVROLIA_BUTTON_STOP);
+			_stopBotSortDes = RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_EVROLIA_BUTTON_STOP_SORT);
+			_stopBotLongDes = RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_EVROLIA_BUTTON_STOP_LONG);
 			_enClickStatus = UIGame17SpinButton.ClickState.SortStatus;
 			SetButtonStatus(UIGame17SpinButton.ButtonState.Defalut);
 		}
@@ -263,7 +263,7 @@ namespace Evrolia
 		/// </summary>
 		private void SwitchClickStatus()
 		{
-			RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().bux(bf.FIVEDRAGON_CLICK_SPIN));
+			RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(FiveDragonSoundId.FIVEDRAGON_CLICK_SPIN));
 			if (_enClickStatus == UIGame17SpinButton.ClickState.SortStatus)
 			{
 				_enClickStatus = UIGame17SpinButton.ClickState.LongStatus;

@@ -724,7 +724,7 @@ namespace Evrolia
             {
                 // The localized room-ID label is followed by a space and the ID. The portrait text
                 // copies this string.
-                m_GameRoomIDText.text = LocManager.GetInstance().GetString(KEY.KEY_EVROLIA_TEXT_ROOMID) + " " + roomId;
+                m_GameRoomIDText.text = LocManager.GetInstance().GetText(FiveDragonTextId.KEY_EVROLIA_TEXT_ROOMID) + " " + roomId;
             }
 
             if (m_GameRoomIDTextV != null)
@@ -1296,7 +1296,7 @@ namespace Evrolia
         {
             if (m_GameRoomIDText != null)
             {
-                m_GameRoomIDText.text = LocManager.GetInstance().GetString(KEY.KEY_EVROLIA_TEXT_ROOMID) + " " + roomId;
+                m_GameRoomIDText.text = LocManager.GetInstance().GetText(FiveDragonTextId.KEY_EVROLIA_TEXT_ROOMID) + " " + roomId;
             }
 
             if (m_GameRoomIDTextV != null)

@@ -275,7 +275,7 @@ namespace Game12
         private void OnClickUndo()
         {
             UIGame12Root.GetInstance().UndoButtonClicked();
-            RenteZo<SoundManager>.GetInstance().PlaySound(RenteZo<LocManager>.GetInstance().GetOves(OvesTag.OGLOK_CLICK));
+            RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(OglokSoundId.OGLOK_CLICK));
         }
         /// <summary>
         /// Called when the input panel closes with no amount confirmed. If the custom slot is
@@ -304,7 +304,7 @@ namespace Game12
         private void OnClickLeaveButton()
         {
             UIGame12Root.GetInstance().LeaveButtonClicked();
-            RenteZo<SoundManager>.GetInstance().PlaySound(RenteZo<LocManager>.GetInstance().GetOves(OvesTag.OGLOK_CLICK));
+            RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(OglokSoundId.OGLOK_CLICK));
         }
         /// <summary>
         /// Moves a button vertically over BetJumpY-time (0.01 s). The completion handler sets the
@@ -364,12 +364,12 @@ namespace Game12
         private void OnClickBet2xButton()
         {
             UIGame12Root.GetInstance().Bet2xButtonClicked();
-            RenteZo<SoundManager>.GetInstance().PlaySound(RenteZo<LocManager>.GetInstance().GetOves(OvesTag.OGLOK_CLICK));
+            RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(OglokSoundId.OGLOK_CLICK));
         }
         private void OnClickConfirm()
         {
             UIGame12Root.GetInstance().SubmitButtonClicked();
-            RenteZo<SoundManager>.GetInstance().PlaySound(RenteZo<LocManager>.GetInstance().GetOves(OvesTag.OGLOK_CLICK));
+            RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(OglokSoundId.OGLOK_CLICK));
         }
 
         /// <summary>
@@ -460,7 +460,7 @@ namespace Game12
         private void OnClickRuleButton()
         {
             UIGame12Root.GetInstance().SwitchRootPanel(RootPanel.Rule, true);
-            RenteZo<SoundManager>.GetInstance().PlaySound(RenteZo<LocManager>.GetInstance().GetOves(OvesTag.OGLOK_CLICK));
+            RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(OglokSoundId.OGLOK_CLICK));
         }
 
         /// <summary>
@@ -587,7 +587,7 @@ namespace Game12
         private void OnClickSameButton()
         {
             UIGame12Root.GetInstance().SameButtonClicked();
-            RenteZo<SoundManager>.GetInstance().PlaySound(RenteZo<LocManager>.GetInstance().GetOves(OvesTag.OGLOK_CLICK));
+            RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(OglokSoundId.OGLOK_CLICK));
         }
         public void EnableSamEButtonClick()
         {
@@ -654,7 +654,7 @@ namespace Game12
         private void OnClickClearButton()
         {
             UIGame12Root.GetInstance().ClearButtonClicked();
-            RenteZo<SoundManager>.GetInstance().PlaySound(RenteZo<LocManager>.GetInstance().GetOves(OvesTag.OGLOK_CLICK));
+            RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(OglokSoundId.OGLOK_CLICK));
         }
 
         /// <summary>
@@ -750,13 +750,13 @@ namespace Game12
                 }
             }
             // Played on both paths, including Init and clicks on the already raised chip.
-            RenteZo<SoundManager>.GetInstance().PlaySound(RenteZo<LocManager>.GetInstance().GetOves(OvesTag.OGLOK_CHIPS));
+            RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(OglokSoundId.OGLOK_CHIPS));
         }
 
         private void OnClickPaymentButton()
         {
             UIGame12Root.GetInstance().SwitchRootPanel(RootPanel.Payment, true);
-            RenteZo<SoundManager>.GetInstance().PlaySound(RenteZo<LocManager>.GetInstance().GetOves(OvesTag.OGLOK_CLICK));
+            RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(OglokSoundId.OGLOK_CLICK));
         }
 
         /// <summary>
@@ -809,7 +809,7 @@ namespace Game12
         private void OnClickHistoryButton()
         {
             UIGame12Root.GetInstance().SwitchRootPanel(RootPanel.History, true);
-            RenteZo<SoundManager>.GetInstance().PlaySound(RenteZo<LocManager>.GetInstance().GetOves(OvesTag.OGLOK_CLICK));
+            RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(OglokSoundId.OGLOK_CLICK));
         }
         /// <summary>
         /// Listeners are removed first because RemoveAllButtonClickEvent reads the fields that are

@@ -131,7 +131,7 @@ namespace Game12
 					// sync only arms IsTick and IsTimer, so the tick begins on the next step.
 					if(1f <= CurTimeCount && CurTimeCount <= 11f && IsTick)
 					{
-						SoundManager.GetInstance().PlaySfxmusic(LocManager.GetInstance().GetSound(Sound.OGLOK_TICK));
+						SoundManager.GetInstance().Play_SE(LocManager.GetInstance().GetSoundName(OglokSoundId.OGLOK_TICK));
 					}
 					else
 					{
@@ -329,16 +329,16 @@ namespace Game12
 		//开始押注倒计时
 		public void StartBetCountdown(int total, int remain)
 		{
-			mDaojishiInfoTextH.text = LocManager.GetInstance().GetText(TextKey.KEY_GAME7_TIME_START);
-			mDaojishiInfoTextV.text = LocManager.GetInstance().GetText(TextKey.KEY_GAME7_TIME_START);
+			mDaojishiInfoTextH.text = LocManager.GetInstance().GetText(RouletteTextId.KEY_GAME7_TIME_START);
+			mDaojishiInfoTextV.text = LocManager.GetInstance().GetText(RouletteTextId.KEY_GAME7_TIME_START);
 			StartCountdown(total, remain);
 		}
 
 		//等待倒计时
 		public void StartWaitCountdown(int total, int remain)
 		{
-			mDaojishiInfoTextH.text = LocManager.GetInstance().GetText(TextKey.KEY_GAME7_TIME_WAITE);
-			mDaojishiInfoTextV.text = LocManager.GetInstance().GetText(TextKey.KEY_GAME7_TIME_WAITE);
+			mDaojishiInfoTextH.text = LocManager.GetInstance().GetText(RouletteTextId.KEY_GAME7_TIME_WAITE);
+			mDaojishiInfoTextV.text = LocManager.GetInstance().GetText(RouletteTextId.KEY_GAME7_TIME_WAITE);
 			StartCountdown(total, remain);
 		}
 
@@ -378,10 +378,10 @@ namespace Game12
 			mDaojishiNumTextH.enabled = false;
 			mDaojishiNumTextV.enabled = false;
 			mDaojishiStopTextH.enabled = true;
-			mDaojishiStopTextH.text = LocManager.GetInstance().GetText(TextKey.KEY_GAME7_TIME_STOP);
+			mDaojishiStopTextH.text = LocManager.GetInstance().GetText(RouletteTextId.KEY_GAME7_TIME_STOP);
 			mDaojishiStopTextH.color = Color.black;
 			mDaojishiStopTextV.enabled = true;
-			mDaojishiStopTextV.text = LocManager.GetInstance().GetText(TextKey.KEY_GAME7_TIME_STOP);
+			mDaojishiStopTextV.text = LocManager.GetInstance().GetText(RouletteTextId.KEY_GAME7_TIME_STOP);
 			mDaojishiStopTextV.color = Color.black;
 			mDaojishiVerticalBKGImg.color = StartDealingBgImgColor;
 			mDaojishiHorizontalBKGImg.color = StartDealingBgImgColor;
@@ -407,10 +407,10 @@ namespace Game12
 			mDaojishiNumTextH.enabled = false;
 			mDaojishiNumTextV.enabled = false;
 			mDaojishiStopTextH.enabled = true;
-			mDaojishiStopTextH.text = LocManager.GetInstance().GetText(TextKey.KEY_GAME7_TIME_DEALING);
+			mDaojishiStopTextH.text = LocManager.GetInstance().GetText(RouletteTextId.KEY_GAME7_TIME_DEALING);
 			mDaojishiStopTextH.color = Color.black;
 			mDaojishiStopTextV.enabled = true;
-			mDaojishiStopTextV.text = LocManager.GetInstance().GetText(TextKey.KEY_GAME7_TIME_DEALING);
+			mDaojishiStopTextV.text = LocManager.GetInstance().GetText(RouletteTextId.KEY_GAME7_TIME_DEALING);
 			mDaojishiStopTextV.color = Color.black;
 			mDaojishiVerticalBKGImg.color = StartDealingBgImgColor;
 			mDaojishiHorizontalBKGImg.color = StartDealingBgImgColor;

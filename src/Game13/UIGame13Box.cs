@@ -82,7 +82,7 @@ namespace Game13
 
             // A background click closes the dialog without running the callback, the same as
             // Cancel or Close.
-            mBkgClick.onClick.AddListener(() => { RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().bup(bt.ROULETTE_CLICK2)); gameObject.SetActive(false); });
+            mBkgClick.onClick.AddListener(() => { RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(RouletteSoundId.ROULETTE_CLICK2)); gameObject.SetActive(false); });
 
             switch (type)
             {
@@ -92,9 +92,9 @@ namespace Game13
                     mButtonClose.gameObject.SetActive(true);
                     // The dialog is hidden before the callback runs, so a callback that opens this
                     // dialog again ends up with it visible.
-                    mButtonOk.onClick.AddListener(() => { RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().bup(bt.ROULETTE_CLICK2)); gameObject.SetActive(false); if (callback != null) callback(); });
-                    mBuutonCancle.onClick.AddListener(() => { RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().bup(bt.ROULETTE_CLICK2)); gameObject.SetActive(false); });
-                    mButtonClose.onClick.AddListener(() => { RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().bup(bt.ROULETTE_CLICK2)); gameObject.SetActive(false); });
+                    mButtonOk.onClick.AddListener(() => { RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(RouletteSoundId.ROULETTE_CLICK2)); gameObject.SetActive(false); if (callback != null) callback(); });
+                    mBuutonCancle.onClick.AddListener(() => { RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(RouletteSoundId.ROULETTE_CLICK2)); gameObject.SetActive(false); });
+                    mButtonClose.onClick.AddListener(() => { RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(RouletteSoundId.ROULETTE_CLICK2)); gameObject.SetActive(false); });
                     break;
 
                 case Type.Button_Ok_Single:
@@ -105,7 +105,7 @@ namespace Game13
                     m_ButtonSingle.gameObject.SetActive(true);
                     mButtonOk.gameObject.SetActive(false);
                     mButtonClose.gameObject.SetActive(false);
-                    m_ButtonSingle.onClick.AddListener(() => { RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().bup(bt.ROULETTE_CLICK2)); gameObject.SetActive(false); if (callback != null) callback(); });
+                    m_ButtonSingle.onClick.AddListener(() => { RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(RouletteSoundId.ROULETTE_CLICK2)); gameObject.SetActive(false); if (callback != null) callback(); });
                     break;
             }
         }
@@ -126,7 +126,7 @@ namespace Game13
             mButtonClose.onClick.RemoveAllListeners();
             m_ButtonSingle.onClick.RemoveAllListeners();
 
-            mBkgClick.onClick.AddListener(() => { RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().bup(bt.ROULETTE_CLICK2)); gameObject.SetActive(false); });
+            mBkgClick.onClick.AddListener(() => { RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(RouletteSoundId.ROULETTE_CLICK2)); gameObject.SetActive(false); });
 
             switch (type)
             {
@@ -134,9 +134,9 @@ namespace Game13
                     m_ButtonSingle.gameObject.SetActive(false);
                     mButtonOk.gameObject.SetActive(true);
                     mButtonClose.gameObject.SetActive(true);
-                    mButtonOk.onClick.AddListener(() => { RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().bup(bt.ROULETTE_CLICK2)); gameObject.SetActive(false); if (callback != null) callback(); });
-                    mBuutonCancle.onClick.AddListener(() => { RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().bup(bt.ROULETTE_CLICK2)); gameObject.SetActive(false); });
-                    mButtonClose.onClick.AddListener(() => { RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().bup(bt.ROULETTE_CLICK2)); gameObject.SetActive(false); });
+                    mButtonOk.onClick.AddListener(() => { RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(RouletteSoundId.ROULETTE_CLICK2)); gameObject.SetActive(false); if (callback != null) callback(); });
+                    mBuutonCancle.onClick.AddListener(() => { RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(RouletteSoundId.ROULETTE_CLICK2)); gameObject.SetActive(false); });
+                    mButtonClose.onClick.AddListener(() => { RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(RouletteSoundId.ROULETTE_CLICK2)); gameObject.SetActive(false); });
                     break;
 
                 case Type.Button_Ok_Single:
@@ -144,7 +144,7 @@ namespace Game13
                     m_ButtonSingle.gameObject.SetActive(true);
                     mButtonOk.gameObject.SetActive(false);
                     mButtonClose.gameObject.SetActive(false);
-                    m_ButtonSingle.onClick.AddListener(() => { RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().bup(bt.ROULETTE_CLICK2)); gameObject.SetActive(false); if (callback != null) callback(); });
+                    m_ButtonSingle.onClick.AddListener(() => { RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(RouletteSoundId.ROULETTE_CLICK2)); gameObject.SetActive(false); if (callback != null) callback(); });
                     break;
             }
         }

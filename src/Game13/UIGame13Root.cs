@@ -207,8 +207,8 @@ namespace Game13
         {
             mTableButtonsScp.MyStart();
             m_LiveStreamScp.MyStart();
-            RenteZo<SoundManager>.GetInstance().PlayMusic(
-                    RenteZo<LocManager>.GetInstance().GetMusicCode(Game_Music_Audio_File.SICBO_BG), true);
+            RenteZo<SoundManager>.GetInstance().Play_BGM(
+                    RenteZo<LocManager>.GetInstance().GetSoundName(SicboSoundId.SICBO_BG), true);
 
             ShowPayHistoryTitle();
 
@@ -321,7 +321,7 @@ namespace Game13
             if (IsFirst)
             {
                 IsFirst = false;
-                mTextInfoScp.SetTextContent(RenteZo<LocManager>.GetInstance().GetUIText(Loc_Key_Game13.KEY_GAME13_TITLE));
+                mTextInfoScp.SetTextContent(RenteZo<LocManager>.GetInstance().GetText(SicboTextId.KEY_GAME13_TITLE));
                 mWhirlMgScp.SetRaceScreen(DirType.HorizontalScreen);
                
                 mTableChipsScp.Init();
@@ -580,7 +580,7 @@ namespace Game13
 
             if (re.ball[0] == 0)
             {
-                ShowComment(RenteZo<LocManager>.GetInstance().GetUIText(Loc_Key_Game7.KEY_GAME7_RESULT_LATER), 2.0f);
+                ShowComment(RenteZo<LocManager>.GetInstance().GetText(RouletteTextId.KEY_GAME7_RESULT_LATER), 2.0f);
                 return;
             }
             CurPlayerInfo.playerNickName = re.nowPlayer.nickName;
@@ -619,16 +619,16 @@ namespace Game13
                     {
                         if (CurTenWinType.Contains(re.winBet[i].betType))
                         {
-                            RenteZo<SoundManager>.GetInstance().PlaySound(
-                                    RenteZo<LocManager>.GetInstance().GetMusicCode(Game_Music_Audio_File.SICBO_WIN_LUCK));
+                            RenteZo<SoundManager>.GetInstance().Play_SE(
+                                    RenteZo<LocManager>.GetInstance().GetSoundName(SicboSoundId.SICBO_WIN_LUCK));
                             isTen = true;
                             break;
                         }
                     }
                     if (!isTen)
                     {
-                        RenteZo<SoundManager>.GetInstance().PlaySound(
-                                    RenteZo<LocManager>.GetInstance().GetMusicCode(Game_Music_Audio_File.SICBO_WIN));
+                        RenteZo<SoundManager>.GetInstance().Play_SE(
+                                    RenteZo<LocManager>.GetInstance().GetSoundName(SicboSoundId.SICBO_WIN));
                     }
                 }
             }
@@ -658,7 +658,7 @@ namespace Game13
         /// </summary>
         internal void ShowBackMessage()
         {
-            mBoxInfoScp.SetText(RenteZo<LocManager>.GetInstance().GetUIText(Loc_Key_Game7.KEY_GAME7_BOX_TITLE_LEAVE), RenteZo<LocManager>.GetInstance().GetUIText(Loc_Key_Game7.KEY_GAME7_BOX_CONTENT_LEAVE), OnMiddleExit, UIGame13Box.BoxType.Button_Ok_Close);
+            mBoxInfoScp.SetText(RenteZo<LocManager>.GetInstance().GetText(RouletteTextId.KEY_GAME7_BOX_TITLE_LEAVE), RenteZo<LocManager>.GetInstance().GetText(RouletteTextId.KEY_GAME7_BOX_CONTENT_LEAVE), OnMiddleExit, UIGame13Box.BoxType.Button_Ok_Close);
         }
 
         /// <summary>
@@ -692,7 +692,7 @@ namespace Game13
                         int iCode = 0;
                         if (int.TryParse(re.reason, out iCode))
                         {
-                            RenteZo<LobbyManager>.GetInstance().NeedShowMessage = RenteZo<LocManager>.GetInstance().GetLobbyNetErrText((LobbyNetErrorCode)iCode);
+                            RenteZo<LobbyManager>.GetInstance().NeedShowMessage = RenteZo<LocManager>.GetInstance().GetText((GeneralTextId)iCode);
                         }
                         else
                         {
@@ -1084,7 +1084,7 @@ namespace Game13
         {
             OddsType type;
             GetTableNumberFromIndex(out type, index);
-            string tip = RenteZo<LocManager>.GetInstance().GetUIText(Loc_Key_Game13.KEY_GAME13_PROMPT_CONFIRM_ERROR);
+            string tip = RenteZo<LocManager>.GetInstance().GetText(SicboTextId.KEY_GAME13_PROMPT_CONFIRM_ERROR);
             tip = string.Format(tip, Kits.FormatValuex(betMinLists[(int)type]), Kits.FormatValuex(betMaxLists[(int)type]));
             ShowComment(tip, 2f);
         }
@@ -1138,7 +1138,7 @@ namespace Game13
             // Blocks confirmation while any area is marked out of limit by ShowOneSelfBet.
             if (mResultShowType != -1)
             {
-                string tip = RenteZo<LocManager>.GetInstance().GetUIText(Loc_Key_Game13.KEY_GAME13_PROMPT_CONFIRM_ERROR);
+                string tip = RenteZo<LocManager>.GetInstance().GetText(SicboTextId.KEY_GAME13_PROMPT_CONFIRM_ERROR);
                 tip = string.Format(tip, Kits.FormatValuex(betMinLists[mResultShowType]), Kits.FormatValuex(betMaxLists[mResultShowType]));
                 ShowComment(tip, 2f);
                 return;
@@ -1223,7 +1223,7 @@ namespace Game13
             if (AllChips - myBeChipsNumber - myBeSendingChipsNum < 0)
             {
                 // 当前金额不够下这么高的注啊，请重新输入
-                ShowComment(RenteZo<LocManager>.GetInstance().GetUIText(Loc_Key_Game13.KEY_GAME13_PROMPT_CHIPS_NOTENOUGT), 2.0f);
+                ShowComment(RenteZo<LocManager>.GetInstance().GetText(SicboTextId.KEY_GAME13_PROMPT_CHIPS_NOTENOUGT), 2.0f);
                 return;
             }
 
@@ -1475,8 +1475,8 @@ namespace Game13
             CurPlayerInfo.jetton = AllChips;
             ShowGameDealingInfo(true, 0f);
 
-            RenteZo<SoundManager>.GetInstance().PlaySound(
-                    RenteZo<LocManager>.GetInstance().GetSoundCode(Game_SFX_File.ROULETTE_BETCONFIRM));
+            RenteZo<SoundManager>.GetInstance().Play_SE(
+                    RenteZo<LocManager>.GetInstance().GetSoundName(RouletteSoundId.ROULETTE_BETCONFIRM));
         }
 
         private void OnMyBetClear(SC_SUBS_SEND_BET_CLEAR nowClear)
@@ -1488,7 +1488,7 @@ namespace Game13
             // With nothing pending there is nothing to clear, and only a notice is shown.
             if (mUnConfirmNumberDic.Count == 0)
             {
-                ShowComment(RenteZo<LocManager>.GetInstance().GetUIText(Loc_Key_Game13.KEY_GAME13_PROMPT_BET_CLEAR), 2f);
+                ShowComment(RenteZo<LocManager>.GetInstance().GetText(SicboTextId.KEY_GAME13_PROMPT_BET_CLEAR), 2f);
             }
             else
             {
@@ -1520,7 +1520,7 @@ namespace Game13
 
             if (nowConfirm.newBetLists == null || nowConfirm.newBetLists.Length == 0)
             {
-                ShowComment(RenteZo<LocManager>.GetInstance().GetUIText(Loc_Key_Game13.KEY_GAME13_PROMPT_BET_SAME), 2f);
+                ShowComment(RenteZo<LocManager>.GetInstance().GetText(SicboTextId.KEY_GAME13_PROMPT_BET_SAME), 2f);
                 return;
             }
 
@@ -1535,8 +1535,8 @@ namespace Game13
                 ShowOneSelfBet(true, nowConfirm.newBetLists[i]);
             }
 
-            RenteZo<SoundManager>.GetInstance().PlaySound(
-                    RenteZo<LocManager>.GetInstance().GetMusicCode(Game_Music_Audio_File.SICBO_CHIPS_ADD));
+            RenteZo<SoundManager>.GetInstance().Play_SE(
+                    RenteZo<LocManager>.GetInstance().GetSoundName(SicboSoundId.SICBO_CHIPS_ADD));
 
             mTableButtonsScp.SetConfrimBtn();
         }
@@ -1551,7 +1551,7 @@ namespace Game13
             // replaces all pending bets.
             if (mUnConfirmNumberDic.Count == 0)
             {
-                ShowComment(RenteZo<LocManager>.GetInstance().GetUIText(Loc_Key_Game13.KEY_GAME13_PROMPT_BET_UNDO), 2f);
+                ShowComment(RenteZo<LocManager>.GetInstance().GetText(SicboTextId.KEY_GAME13_PROMPT_BET_UNDO), 2f);
                 return;
             }
             ClearUnconfirmShow();
@@ -1563,8 +1563,8 @@ namespace Game13
                 ShowOneSelfBet(true, item);
             }
 
-            RenteZo<SoundManager>.GetInstance().PlaySound(
-                    RenteZo<LocManager>.GetInstance().GetMusicCode(Game_Music_Audio_File.SICBO_CHIPS_ADD));
+            RenteZo<SoundManager>.GetInstance().Play_SE(
+                    RenteZo<LocManager>.GetInstance().GetSoundName(SicboSoundId.SICBO_CHIPS_ADD));
 
             if (mUnConfirmNumberDic.Count == 0 && mConfirmBeNumberDic.Count == 0)
             {
@@ -1601,7 +1601,7 @@ namespace Game13
             }
             else if (nowConfirm.newBetLists == null  || nowConfirm.newBetLists.Length==0)
             {
-                ShowComment(RenteZo<LocManager>.GetInstance().GetUIText(Loc_Key_Game13.KEY_GAME13_PROMPT_BET_2XBET), 2f);
+                ShowComment(RenteZo<LocManager>.GetInstance().GetText(SicboTextId.KEY_GAME13_PROMPT_BET_2XBET), 2f);
             }
             else
             {
@@ -1616,8 +1616,8 @@ namespace Game13
                     myBeChipsNumber += item.betCount;
                 }
             }
-            RenteZo<SoundManager>.GetInstance().PlaySound(
-                    RenteZo<LocManager>.GetInstance().GetMusicCode(Game_Music_Audio_File.SICBO_CHIPS_ADD));
+            RenteZo<SoundManager>.GetInstance().Play_SE(
+                    RenteZo<LocManager>.GetInstance().GetSoundName(SicboSoundId.SICBO_CHIPS_ADD));
         }
 
         /// <summary>
@@ -1639,13 +1639,13 @@ namespace Game13
             AllChips = nowBetInfo.totalJetton;
             mTextInfoScp.ShowPlayerInfo(CurPlayerInfo.playerNickName, AllChips, true, 0f);
             mTableButtonsScp.SetConfrimBtn();
-            RenteZo<SoundManager>.GetInstance().PlaySound(
-                    RenteZo<LocManager>.GetInstance().GetMusicCode(Game_Music_Audio_File.SICBO_CHIPS_ADD));
+            RenteZo<SoundManager>.GetInstance().Play_SE(
+                    RenteZo<LocManager>.GetInstance().GetSoundName(SicboSoundId.SICBO_CHIPS_ADD));
 
             // The bet is kept, but the player is warned that the area is now outside its limit.
             if (mResultShowType != -1)
             {
-                string tip = RenteZo<LocManager>.GetInstance().GetUIText(Loc_Key_Game13.KEY_GAME13_PROMPT_CONFIRM_ERROR);
+                string tip = RenteZo<LocManager>.GetInstance().GetText(SicboTextId.KEY_GAME13_PROMPT_CONFIRM_ERROR);
                 tip = string.Format(tip, Kits.FormatValuex(betMinLists[mResultShowType]), Kits.FormatValuex(betMaxLists[mResultShowType]));
                 ShowComment(tip, 2f);
                 return;
@@ -1677,8 +1677,8 @@ namespace Game13
             print("cur waite time is " + re.waitTime);
             ShowGameStatusInfo(GameState.enGameState_bet, re.waitTime, re.waitTime, true);
             ShowComment(mArtFontPlaceBetsSpt, 2f);
-            RenteZo<SoundManager>.GetInstance().PlaySound(
-                    RenteZo<LocManager>.GetInstance().GetSoundCode(Game_SFX_File.ROULETTE_PLACEYOURBETS));
+            RenteZo<SoundManager>.GetInstance().Play_SE(
+                    RenteZo<LocManager>.GetInstance().GetSoundName(RouletteSoundId.ROULETTE_PLACEYOURBETS));
 
             //视频流地址
             if (!string.IsNullOrEmpty(re.vedioAddress))
@@ -1811,8 +1811,8 @@ namespace Game13
                     mResultScp.RemoveTableResult();
                     
                     ShowComment(mArtFontStartdealingSpt, 2f);
-                    RenteZo<SoundManager>.GetInstance().PlaySound(
-                            RenteZo<LocManager>.GetInstance().GetSoundCode(Game_SFX_File.ROULETTE_STARTDEALING));
+                    RenteZo<SoundManager>.GetInstance().Play_SE(
+                            RenteZo<LocManager>.GetInstance().GetSoundName(RouletteSoundId.ROULETTE_STARTDEALING));
                     break;
                 case GameState.enGameState_result:
                     mTableChipsScp.lockMyButton(true, bfAni);
@@ -1882,8 +1882,8 @@ namespace Game13
         internal void ShowNoMoreBet()
         {
             mTableTipsScp.ShowComment(mArtFontChipsBugouSpt, 2f);
-            RenteZo<SoundManager>.GetInstance().PlaySound(
-                    RenteZo<LocManager>.GetInstance().GetSoundCode(Game_SFX_File.ROULETTE_NOMOREBET));
+            RenteZo<SoundManager>.GetInstance().Play_SE(
+                    RenteZo<LocManager>.GetInstance().GetSoundName(RouletteSoundId.ROULETTE_NOMOREBET));
         }
 
         /// <summary>
@@ -1999,7 +1999,7 @@ namespace Game13
                 }
                 else
                 {
-                    mBoxInfoScp.SetText(RenteZo<LocManager>.GetInstance().GetUIText(Loc_Key_Game13.KEY_GAME13_BOX_TITLE_LEAVE), RenteZo<LocManager>.GetInstance().GetUIText(Loc_Key_Game13.KEY_GAME13_BOX_CONTENT_LEAVE), delegate ()
+                    mBoxInfoScp.SetText(RenteZo<LocManager>.GetInstance().GetText(SicboTextId.KEY_GAME13_BOX_TITLE_LEAVE), RenteZo<LocManager>.GetInstance().GetText(SicboTextId.KEY_GAME13_BOX_CONTENT_LEAVE), delegate ()
                     {
                         OnMiddleExit();
                     }, UIGame13Box.BoxType.Button_Ok_Close);

@@ -468,19 +468,19 @@ namespace Game13
         private void OnBet2xClick()
         {
             UIGame13Root.ffy().fip();
-            RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().bur(bv.SICBO_CLICK));
+            RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(SicboSoundId.SICBO_CLICK));
         }
 
         private void OnClearClick()
         {
             UIGame13Root.ffy().fim();
-            RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().bur(bv.SICBO_CLICK));
+            RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(SicboSoundId.SICBO_CLICK));
         }
 
         private void OnSameClick()
         {
             UIGame13Root.ffy().fio();
-            RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().bur(bv.SICBO_CLICK));
+            RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(SicboSoundId.SICBO_CLICK));
         }
 
         private void SetBetActionsGray(bool gray)
@@ -507,7 +507,7 @@ namespace Game13
         private void OnPaymentClick()
         {
             UIGame13Root.ffy().fiq(nq.Payment, true);
-            RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().bur(bv.SICBO_CLICK));
+            RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(SicboSoundId.SICBO_CLICK));
         }
 
         /// <summary>
@@ -527,7 +527,7 @@ namespace Game13
         private void OnRecordClick()
         {
             UIGame13Root.ffy().fiq(nq.Record, true);
-            RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().bur(bv.SICBO_CLICK));
+            RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(SicboSoundId.SICBO_CLICK));
         }
 
         /// <summary>
@@ -633,7 +633,7 @@ namespace Game13
         private void OnLeaveClick()
         {
             UIGame13Root.ffy().fir();
-            RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().bur(bv.SICBO_CLICK));
+            RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(SicboSoundId.SICBO_CLICK));
         }
 
         private void OnShowComplete()
@@ -731,7 +731,7 @@ namespace Game13
         private void OnHistoryClick()
         {
             UIGame13Root.ffy().fiq(nq.History, true);
-            RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().bur(bv.SICBO_CLICK));
+            RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(SicboSoundId.SICBO_CLICK));
         }
 
         /// <summary>
@@ -799,7 +799,7 @@ namespace Game13
         private void OnConfirmClick()
         {
             UIGame13Root.ffy().fil();
-            RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().bur(bv.SICBO_CLICK));
+            RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(SicboSoundId.SICBO_CLICK));
         }
 
         private void OnInputChipsClose(long value)
@@ -825,7 +825,7 @@ namespace Game13
         private void OnRuleClick()
         {
             UIGame13Root.ffy().fiq(nq.Rule, true);
-            RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().bur(bv.SICBO_CLICK));
+            RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(SicboSoundId.SICBO_CLICK));
         }
 
         /// <summary>
@@ -912,13 +912,13 @@ namespace Game13
                     UIGame13Root.ffy().fih(OneChips[index]);
                 }
             }
-            RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().bur(bv.SICBO_CHIPS));
+            RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(SicboSoundId.SICBO_CHIPS));
         }
 
         private void OnUndoClick()
         {
             UIGame13Root.ffy().fin();
-            RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().bur(bv.SICBO_CLICK));
+            RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(SicboSoundId.SICBO_CLICK));
         }
 
         /// <summary>

@@ -78,7 +78,7 @@ namespace Game13
         /// </summary>
         private void OnClickOk()
         {
-            RenteZo<SoundManager>.GetInstance().StopFx(RenteZo<LocManager>.GetInstance().GetMLString(Sound_Key.SICBO_CLICK));
+            RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(SicboSoundId.SICBO_CLICK));
             // Only a positive stake is confirmed; zero keeps the pad open and shows an error
             // prompt.
             if (mNowNum > 0)
@@ -91,7 +91,7 @@ namespace Game13
             }
             else
             {
-                Game13.UIGame13Root.Instance.ShowPrompt(RenteZo<LocManager>.GetInstance().GetMLString(Language_Key.KEY_GAME13_PROMPT_INPUT_ERROR), 2f);
+                Game13.UIGame13Root.Instance.ShowPrompt(RenteZo<LocManager>.GetInstance().GetText(SicboTextId.KEY_GAME13_PROMPT_INPUT_ERROR), 2f);
             }
         }
 
@@ -100,7 +100,7 @@ namespace Game13
         /// </summary>
         private void OnClickClosed()
         {
-            RenteZo<SoundManager>.GetInstance().StopFx(RenteZo<LocManager>.GetInstance().GetMLString(Sound_Key.SICBO_CLICK));
+            RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(SicboSoundId.SICBO_CLICK));
             this.gameObject.SetActive(false);
             if (onInputClose != null)
             {
@@ -114,7 +114,7 @@ namespace Game13
         /// </summary>
         private void OnClickDelete()
         {
-            RenteZo<SoundManager>.GetInstance().StopFx(RenteZo<LocManager>.GetInstance().GetMLString(Sound_Key.SICBO_CLICK));
+            RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(SicboSoundId.SICBO_CLICK));
             // Integer division drops the last digit, e.g. 1234 becomes 123; 0 stays 0.
             mNowNum = mNowNum / 10;
             showNum();
@@ -143,7 +143,7 @@ namespace Game13
         /// <param name="eventData">點擊事件</param>
         private void OnTouchNum(GameObject go, UnityEngine.EventSystems.PointerEventData eventData)
         {
-            RenteZo<SoundManager>.GetInstance().StopFx(RenteZo<LocManager>.GetInstance().GetMLString(Sound_Key.SICBO_CLICK));
+            RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(SicboSoundId.SICBO_CLICK));
             // The limit counts characters of the displayed text, not digits.
             if (mNumText.text.Length < 18)
             {

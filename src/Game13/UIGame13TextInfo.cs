@@ -158,8 +158,8 @@ namespace Game13
 		/// </summary>
 		/// <param name="daojishiNum">Daojishi number..</param>
 		public void SetDaoJishiWaite(int startTime,int daojishiNum){
-			mDaojishiInfoTextH.text = LocManager.GetInstance().GetText(KEY.KEY_GAME7_TIME_WAITE);
-			mDaojishiInfoTextV.text = LocManager.GetInstance().GetText(KEY.KEY_GAME7_TIME_WAITE);
+			mDaojishiInfoTextH.text = LocManager.GetInstance().GetText(RouletteTextId.KEY_GAME7_TIME_WAITE);
+			mDaojishiInfoTextV.text = LocManager.GetInstance().GetText(RouletteTextId.KEY_GAME7_TIME_WAITE);
 
 			SetDaojishiInfoShow (startTime, daojishiNum);
 		}
@@ -169,8 +169,8 @@ namespace Game13
 		/// <param name="daojishiNum">Daojishi number.</param>
 		public void SetDaojishiStart(int startTime,int daojishiNum)
 		{
-			mDaojishiInfoTextH.text = LocManager.GetInstance().GetText(KEY.KEY_GAME7_TIME_START);
-			mDaojishiInfoTextV.text = LocManager.GetInstance().GetText(KEY.KEY_GAME7_TIME_START);
+			mDaojishiInfoTextH.text = LocManager.GetInstance().GetText(RouletteTextId.KEY_GAME7_TIME_START);
+			mDaojishiInfoTextV.text = LocManager.GetInstance().GetText(RouletteTextId.KEY_GAME7_TIME_START);
 
 			SetDaojishiInfoShow (startTime, daojishiNum);
 		}
@@ -244,10 +244,10 @@ namespace Game13
 			mDaojishiNumTextH.enabled = false;
 			mDaojishiNumTextV.enabled = false;
 			mDaojishiStopTextH.enabled = true;
-			mDaojishiStopTextH.text = LocManager.GetInstance().GetText(KEY.KEY_GAME7_TIME_DEALING);
+			mDaojishiStopTextH.text = LocManager.GetInstance().GetText(RouletteTextId.KEY_GAME7_TIME_DEALING);
 			mDaojishiStopTextH.color = Color.black;
 			mDaojishiStopTextV.enabled = true;
-			mDaojishiStopTextV.text = LocManager.GetInstance().GetText(KEY.KEY_GAME7_TIME_DEALING);
+			mDaojishiStopTextV.text = LocManager.GetInstance().GetText(RouletteTextId.KEY_GAME7_TIME_DEALING);
 			mDaojishiStopTextV.color = Color.black;
 			mDaojishiVerticalBKGImg.color = StartDealingBgImgColor;
 			mDaojishiHorizontalBKGImg.color = StartDealingBgImgColor;
@@ -269,10 +269,10 @@ namespace Game13
 			mDaojishiNumTextH.enabled = false;
 			mDaojishiNumTextV.enabled = false;
 			mDaojishiStopTextH.enabled = true;
-			mDaojishiStopTextH.text = LocManager.GetInstance().GetText(KEY.KEY_GAME7_TIME_STOP);
+			mDaojishiStopTextH.text = LocManager.GetInstance().GetText(RouletteTextId.KEY_GAME7_TIME_STOP);
 			mDaojishiStopTextH.color = Color.black;
 			mDaojishiStopTextV.enabled = true;
-			mDaojishiStopTextV.text = LocManager.GetInstance().GetText(KEY.KEY_GAME7_TIME_STOP);
+			mDaojishiStopTextV.text = LocManager.GetInstance().GetText(RouletteTextId.KEY_GAME7_TIME_STOP);
 			mDaojishiStopTextV.color = Color.black;
 			mDaojishiVerticalBKGImg.color = StartDealingBgImgColor;
 			mDaojishiHorizontalBKGImg.color = StartDealingBgImgColor;
@@ -346,7 +346,7 @@ namespace Game13
 					// The tick plays only while the displayed count is 1 to 11. It also needs
 					// IsTick, so the first pass after a stop only arms the tick and stays silent.
 					if (1 <= CurTimeCount && CurTimeCount <= 11 && IsTick) {
-						SoundManager.GetInstance ().PlayAudio (LocManager.GetInstance ().GetAudioClip (Audios.SICBO_TICK)); //设置倒出音效
+						SoundManager.GetInstance ().Play_SE (LocManager.GetInstance ().GetSoundName (SicboSoundId.SICBO_TICK)); //设置倒出音效
 					} else {
 						if (!IsTick) {
 							IsTick = true;

@@ -61,21 +61,21 @@ namespace Game17New
         {
             if (UIGame17NewRoot.Instance().IsBaseState())
             {
-                SoundManager.GetInstance().PlayAudioClip<EffectTypeId>(EffectTypeId.FIVEDRAGON_CLICK);
+                SoundManager.GetInstance().Play_SE_ByEnum<EffectTypeId>(EffectTypeId.FIVEDRAGON_CLICK);
                 UIGame17NewRoot.Instance().OnGamble();
             }
         }
 
         private void OnLeaveClick()
         {
-            SoundManager.GetInstance().PlayAudioClip<EffectTypeId>(EffectTypeId.FIVEDRAGON_CLICK);
+            SoundManager.GetInstance().Play_SE_ByEnum<EffectTypeId>(EffectTypeId.FIVEDRAGON_CLICK);
             ShowMenuTable(false);
             UIGame17NewRoot.Instance().GameOver();
         }
 
         private void OnMenuClick()
         {
-            SoundManager.GetInstance().PlayAudioClip<EffectTypeId>(EffectTypeId.FIVEDRAGON_CLICK);
+            SoundManager.GetInstance().Play_SE_ByEnum<EffectTypeId>(EffectTypeId.FIVEDRAGON_CLICK);
             ShowMenuTable(!m_MenuBtnMaskGoH.activeSelf);
         }
 
@@ -85,28 +85,28 @@ namespace Game17New
         /// </summary>
         private void OnMusicClick()
         {
-            if (SoundManager.GetInstance().IsMute())
+            if (SoundManager.GetInstance().IsBGMMute())
             {
-                SoundManager.GetInstance().OpenMute();
+                SoundManager.GetInstance().SetBGMMute(false);
                 SetMusicIcon(true);
             }
             else
             {
-                SoundManager.GetInstance().CloseMute();
+                SoundManager.GetInstance().SetBGMMute(true);
                 SetMusicIcon(false);
             }
         }
 
         private void OnBankClick()
         {
-            SoundManager.GetInstance().PlayAudioClip<EffectTypeId>(EffectTypeId.FIVEDRAGON_CLICK);
+            SoundManager.GetInstance().Play_SE_ByEnum<EffectTypeId>(EffectTypeId.FIVEDRAGON_CLICK);
             ShowMenuTable(false);
             Utils.OpenBankPage(true);
         }
 
         private void OnRuleClick()
         {
-            SoundManager.GetInstance().PlayAudioClip<EffectTypeId>(EffectTypeId.FIVEDRAGON_CLICK);
+            SoundManager.GetInstance().Play_SE_ByEnum<EffectTypeId>(EffectTypeId.FIVEDRAGON_CLICK);
             ShowMenuTable(false);
             UIGame17NewRoot.Instance().OnShowIntroduce();
         }
@@ -295,13 +295,13 @@ namespace Game17New
 
         private void OnBetAddClick()
         {
-            SoundManager.GetInstance().PlayAudioClip<EffectTypeId>(EffectTypeId.FIVEDRAGON_CLICK);
+            SoundManager.GetInstance().Play_SE_ByEnum<EffectTypeId>(EffectTypeId.FIVEDRAGON_CLICK);
             UIGame17NewRoot.Instance().OnBetChange(1);
         }
 
         private void OnBetCutClick()
         {
-            SoundManager.GetInstance().PlayAudioClip<EffectTypeId>(EffectTypeId.FIVEDRAGON_CLICK);
+            SoundManager.GetInstance().Play_SE_ByEnum<EffectTypeId>(EffectTypeId.FIVEDRAGON_CLICK);
             UIGame17NewRoot.Instance().OnBetChange(-1);
         }
 
@@ -403,7 +403,7 @@ namespace Game17New
 
         private void OnBetMenuInfiClick()
         {
-            SoundManager.GetInstance().PlayAudioClip<EffectTypeId>(EffectTypeId.FIVEDRAGON_CLICK);   // [button control] BetSelect
+            SoundManager.GetInstance().Play_SE_ByEnum<EffectTypeId>(EffectTypeId.FIVEDRAGON_CLICK);   // [button control] BetSelect
             ShowBetMenuH();
         }
 
@@ -549,7 +549,7 @@ namespace Game17New
             {
                 return;
             }
-            SoundManager.GetInstance().PlayAudioClip<EffectTypeId>(EffectTypeId.FIVEDRAGON_CLICK);    // [button control] Auto
+            SoundManager.GetInstance().Play_SE_ByEnum<EffectTypeId>(EffectTypeId.FIVEDRAGON_CLICK);    // [button control] Auto
             if (onAutoClickCheck != null) //做Auto狀態判斷
             {
                 if (!onAutoClickCheck())
@@ -570,7 +570,7 @@ namespace Game17New
         /// </summary>
         private void OnAutoSelectClick(int times)
         {
-            SoundManager.GetInstance().PlayAudioClip<EffectTypeId>(EffectTypeId.FIVEDRAGON_CLICK);   // [button control] AutoSelect
+            SoundManager.GetInstance().Play_SE_ByEnum<EffectTypeId>(EffectTypeId.FIVEDRAGON_CLICK);   // [button control] AutoSelect
             m_AutoSelectRootGoH.SetActive(false);
             m_AutoSelectRootGoV.SetActive(false);
             if (onAutoSelectClick != null)
@@ -645,7 +645,7 @@ namespace Game17New
             {
                 return;
             }
-            SoundManager.GetInstance().PlayAudioClip<EffectTypeId>(EffectTypeId.FIVEDRAGON_CLICK);      // [button control] Turbo
+            SoundManager.GetInstance().Play_SE_ByEnum<EffectTypeId>(EffectTypeId.FIVEDRAGON_CLICK);      // [button control] Turbo
             if (onTurboClick != null)
             {
                 onTurboClick();
@@ -787,7 +787,7 @@ namespace Game17New
         {
             if (UIGame17NewRoot.Instance().IsBaseState())
             {
-                SoundManager.GetInstance().PlayAudioClip<EffectTypeId>(EffectTypeId.FIVEDRAGON_CLICK);    // [button control]  FreeGame
+                SoundManager.GetInstance().Play_SE_ByEnum<EffectTypeId>(EffectTypeId.FIVEDRAGON_CLICK);    // [button control]  FreeGame
                 UIGame17NewRoot.Instance().OnReqStartFreeGame();
             }
         }
@@ -810,7 +810,7 @@ namespace Game17New
         {
             if (UIGame17NewRoot.Instance().IsBaseState())
             {
-                SoundManager.GetInstance().PlayAudioClip<EffectTypeId>(EffectTypeId.FIVEDRAGON_CLICK);
+                SoundManager.GetInstance().Play_SE_ByEnum<EffectTypeId>(EffectTypeId.FIVEDRAGON_CLICK);
                 UIGame17NewRoot.Instance().OnReqStartSpin();
             }
         }
@@ -844,7 +844,7 @@ namespace Game17New
             m_MenuBtnV.onClick.AddListener(OnMenuClick);
             m_LeaveButtonH.onClick.AddListener(OnLeaveClick);
             m_LeaveButtonV.onClick.AddListener(OnLeaveClick);
-            SetMusicIcon(!SoundManager.GetInstance().IsMute());
+            SetMusicIcon(!SoundManager.GetInstance().IsBGMMute());
             m_MusicButtonH.onClick.AddListener(OnMusicClick);
             m_MusicButtonV.onClick.AddListener(OnMusicClick);
             SetBankButtonActive();
@@ -951,7 +951,7 @@ namespace Game17New
         /// </summary>
         private void OnRefreshButtonClick()
         {
-            SoundManager.GetInstance().PlayAudioClip<EffectTypeId>(EffectTypeId.FIVEDRAGON_CLICK);
+            SoundManager.GetInstance().Play_SE_ByEnum<EffectTypeId>(EffectTypeId.FIVEDRAGON_CLICK);
             UIGame17NewRoot.Instance().OnGameOver();
         }
         /// <summary>

@@ -531,7 +531,7 @@ namespace Game17New
 		/// </summary>
 		private void SelectCard(jh selection)
 		{
-			RenteZo<SoundManager>.GetInstance().caz<be>(be.FIVEDRAGON_CLICK);
+			RenteZo<SoundManager>.GetInstance().Play_SE_ByEnum<be>(be.FIVEDRAGON_CLICK);
 			UIGame17NewRoot.ixv().jah(selection);
 		}
 
@@ -655,7 +655,7 @@ namespace Game17New
 			// Restart the idle deadline that Update checks, so the timeout counts from the
 			// player's last card.
 			this._fLastPlayerDoTime = Time.realtimeSinceStartup + og.bwm;
-			RenteZo<SoundManager>.GetInstance().caz<be>(be.FIVEDRAGON_GAMBLE_TURN);
+			RenteZo<SoundManager>.GetInstance().Play_SE_ByEnum<be>(be.FIVEDRAGON_GAMBLE_TURN);
 		}
 
 		internal void ShowOpenedCards(int[] cards)
@@ -713,7 +713,7 @@ namespace Game17New
 		/// </summary>
 		private void OnLeaveClick()
 		{
-			RenteZo<SoundManager>.GetInstance().caz<be>(be.FIVEDRAGON_CLICK);
+			RenteZo<SoundManager>.GetInstance().Play_SE_ByEnum<be>(be.FIVEDRAGON_CLICK);
 			if (UIGame17NewRoot.ixv().ixg())
 			{
 				UIGame17NewRoot.ixv().jai();

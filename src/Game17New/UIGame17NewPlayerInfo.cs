@@ -63,7 +63,7 @@ namespace Game17New
             // RefreshChips, UpdateChips or a later jump updates it.
             if (count > 0)
             {
-                RenteZo<SoundManager>.GetInstance().caz<be>(be.FIVEDRAGON_CREDIT_WIN);
+                RenteZo<SoundManager>.GetInstance().Play_SE_ByEnum<be>(be.FIVEDRAGON_CREDIT_WIN);
                 _curChipsCount += count;
             }
             Debug.Log(mr.bed(2, "after add chips count is " + count + " total is " + _curChipsCount));
@@ -77,7 +77,7 @@ namespace Game17New
             // away.
             if (count > 0)
             {
-                RenteZo<SoundManager>.GetInstance().caz<be>(be.FIVEDRAGON_CREDIT_WIN);
+                RenteZo<SoundManager>.GetInstance().Play_SE_ByEnum<be>(be.FIVEDRAGON_CREDIT_WIN);
                 _curChipsCount += count;
                 PlayChipsJump();
             }
@@ -251,7 +251,7 @@ namespace Game17New
             Debug.Log(mr.bed(1, "before reduce chips count is " + count + " total is " + _curChipsCount));
             if (count > 0)
             {
-                RenteZo<SoundManager>.GetInstance().caz<be>(be.FIVEDRAGON_CREDIT_CHANGE);
+                RenteZo<SoundManager>.GetInstance().Play_SE_ByEnum<be>(be.FIVEDRAGON_CREDIT_CHANGE);
                 // This subtraction is clamped at zero, so a deduction larger than the balance
                 // leaves 0 rather than a negative value.
                 _curChipsCount -= count;
@@ -271,7 +271,7 @@ namespace Game17New
             Debug.Log(mr.bed(1, "before reduce chips count is " + count + " total is " + _curChipsCount));
             if (count > 0)
             {
-                RenteZo<SoundManager>.GetInstance().caz<be>(be.FIVEDRAGON_CREDIT_CHANGE);
+                RenteZo<SoundManager>.GetInstance().Play_SE_ByEnum<be>(be.FIVEDRAGON_CREDIT_CHANGE);
                 _curChipsCount -= count;
                 if (_curChipsCount < 0) // 减到小于0直接设为0
                 {
@@ -361,7 +361,7 @@ namespace Game17New
             Debug.Log(mr.bed(1, "before add chips count is " + count + " total is " + _curChipsCount));
             if (count > 0)
             {
-                RenteZo<SoundManager>.GetInstance().caz<be>(be.FIVEDRAGON_CREDIT_WIN);
+                RenteZo<SoundManager>.GetInstance().Play_SE_ByEnum<be>(be.FIVEDRAGON_CREDIT_WIN);
                 _curChipsCount += count;
                 PlayChipsJump();
             }
@@ -578,7 +578,7 @@ namespace Game17New
             Debug.Log(mr.bed(1, "before add chips count is " + count + " total is " + _curChipsCount));
             if (count > 0)
             {
-                RenteZo<SoundManager>.GetInstance().caz<be>(be.FIVEDRAGON_CREDIT_WIN);
+                RenteZo<SoundManager>.GetInstance().Play_SE_ByEnum<be>(be.FIVEDRAGON_CREDIT_WIN);
                 _curChipsCount += count;
             }
             Debug.Log(mr.bed(2, "after add chips count is " + count + " total is " + _curChipsCount));

@@ -120,7 +120,7 @@ namespace Game17New
         {
             if (m_ScorllIconSprites != null)
             {
-                var symbolKeys = RenteZo<LocManager>.GetInstance().GetTable<TableString>().GetGame17NewKeyList();
+                var symbolKeys = RenteZo<LocManager>.GetInstance().GetLocManager<TableString>().GetGame17NewKeyList();
                 if (symbolKeys != null)
                 {
                     _scrollIconDic = new Dictionary<string, Sprite>();

@@ -342,7 +342,7 @@ namespace Game17New
                 case JsonData_Slot_ThreeReel.enGameState_Init:
                 case JsonData_Slot_ThreeReel.enGameState_In_CommonGame:
                    
-                        RenteZo<SoundManager>.GetInstance().playObjectEffectMono(BetDragonSoundEvent.FIVEDRAGON_BG_DRAGON);
+                        RenteZo<SoundManager>.GetInstance().Play_BGM_ByEnum(BetDragonSoundEvent.FIVEDRAGON_BG_DRAGON);
 
                     m_MainGameRoot.SetActive(true);
                     // The parent is activated as well, because an inactive parent keeps the child
@@ -357,7 +357,7 @@ namespace Game17New
                     break;
                 case JsonData_Slot_ThreeReel.enGameState_In_SmallGame:
                    
-                        RenteZo<SoundManager>.GetInstance().playObjectEffectMono(BetDragonSoundEvent.FIVEDRAGON_BG_FREEGAME);
+                        RenteZo<SoundManager>.GetInstance().Play_BGM_ByEnum(BetDragonSoundEvent.FIVEDRAGON_BG_FREEGAME);
                         m_FreeGameRoot.SetActive(true);
                     m_FreeGameRoot.transform.parent.gameObject.SetActive(true);
                     if (m_FreeGameRootV != null)
@@ -380,7 +380,7 @@ namespace Game17New
                         // be shown.
                         if (showSelectDragonPage() == true)
                         {
-                            RenteZo<SoundManager>.GetInstance().playObjectEffectMono(BetDragonSoundEvent.FIVEDRAGON_BG_CHOOSEDRAGON);
+                            RenteZo<SoundManager>.GetInstance().Play_BGM_ByEnum(BetDragonSoundEvent.FIVEDRAGON_BG_CHOOSEDRAGON);
 
                         }
                     }
@@ -388,7 +388,7 @@ namespace Game17New
 
                 case JsonData_Slot_ThreeReel.enGameState_In_TURNOVER_DRAGON:
                   
-                        RenteZo<SoundManager>.GetInstance().playObjectEffectMono(BetDragonSoundEvent.FIVEDRAGON_BG_GAMBLE);
+                        RenteZo<SoundManager>.GetInstance().Play_BGM_ByEnum(BetDragonSoundEvent.FIVEDRAGON_BG_GAMBLE);
                        // Only the jackpot root is re-enabled here. The main and free roots stay
                        // hidden from the reset above.
                        m_JackpotRoot.SetActive(true);
@@ -398,7 +398,7 @@ namespace Game17New
                 case JsonData_Slot_ThreeReel.enGameState_In_GAMBLE:
                     {
 
-                        RenteZo<SoundManager>.GetInstance().playObjectEffectMono(BetDragonSoundEvent.FIVEDRAGON_BG_DRAGON);
+                        RenteZo<SoundManager>.GetInstance().Play_BGM_ByEnum(BetDragonSoundEvent.FIVEDRAGON_BG_DRAGON);
                         showGambleChoiceDragonPage();
                     }
                     break;
@@ -650,7 +650,7 @@ namespace Game17New
             {
                 if (0 <= index && index <= 4)
                 {
-                        RenteZo<SoundManager>.GetInstance().playObjectEffect(BetDragonSoundEvent.FIVEDRAGON_GAMBLE_WIN);
+                        RenteZo<SoundManager>.GetInstance().Play_SE_ByEnum(BetDragonSoundEvent.FIVEDRAGON_GAMBLE_WIN);
 
                 }
             }
@@ -903,11 +903,11 @@ namespace Game17New
         {
             if (onOff == true)
             {
-                RenteZo<SoundManager>.GetInstance().loopPlaybackEffect(soundEvent);
+                RenteZo<SoundManager>.GetInstance().Play_SE_second_ByEnum(soundEvent);
             }
             else
             {
-                RenteZo<SoundManager>.GetInstance().playObjectEffect(soundEvent);
+                RenteZo<SoundManager>.GetInstance().Play_SE_ByEnum(soundEvent);
             }
         }
 
@@ -954,7 +954,7 @@ namespace Game17New
             
             if (RenteZo<LocManager>.HasInstance())
             {
-                RenteZo<LocManager>.GetInstance().unregisterLocText<Game17NewLocText>();
+                RenteZo<LocManager>.GetInstance().UnInit<Game17NewLocText>();
             }
             if (m_WhrilScp != null)
             {

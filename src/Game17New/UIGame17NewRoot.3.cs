@@ -204,7 +204,7 @@ namespace Game17New
             // No card guess is sent without a positive gamble amount; a tip is shown instead.
             if (this._lGambleAmount <= 0)
             {
-                this.jas(global::RenteZo<global::LocManager>.GetInstance().buf(global::m.KEY_EVROLIA_TIPS_COIN_SHORTAGE));
+                this.jas(global::RenteZo<global::LocManager>.GetInstance().GetText(global::FiveDragonTextId.KEY_EVROLIA_TIPS_COIN_SHORTAGE));
                 return;
             }
             global::Dragons5Proto.CS_SUBS_GAMBLE_SELECT request = new global::Dragons5Proto.CS_SUBS_GAMBLE_SELECT();
@@ -350,7 +350,7 @@ namespace Game17New
                 // Leaving is refused during the free game, with a tip.
                 if (this.ixn() == jj.enGameState_In_SmallGame)
                 {
-                    this.jas(global::RenteZo<global::LocManager>.GetInstance().buf(global::m.KEY_EVROLIA_FREEGAME_LEAVE_LIMIT));
+                    this.jas(global::RenteZo<global::LocManager>.GetInstance().GetText(global::FiveDragonTextId.KEY_EVROLIA_FREEGAME_LEAVE_LIMIT));
                     return;
                 }
             }
@@ -366,7 +366,7 @@ namespace Game17New
             global::UIMessageBoxPage messageBox = this._gTuichuBox.GetComponent<global::UIMessageBoxPage>();
             if ((UnityEngine.Object)messageBox != (UnityEngine.Object)null)
             {
-                messageBox.ccp(global::nf.enMessageBoxType_OK_CACNEL, global::RenteZo<global::LocManager>.GetInstance().btu(global::a.KEY_NOTICE_TITLE), global::RenteZo<global::LocManager>.GetInstance().btu(global::a.KEY_BACKPAGE_BACK_MAKESURE), new global::nh(this.jbs));
+                messageBox.ccp(global::nf.enMessageBoxType_OK_CACNEL, global::RenteZo<global::LocManager>.GetInstance().GetText(global::GeneralTextId.KEY_NOTICE_TITLE), global::RenteZo<global::LocManager>.GetInstance().GetText(global::GeneralTextId.KEY_BACKPAGE_BACK_MAKESURE), new global::nh(this.jbs));
             }
 
         }
@@ -503,7 +503,7 @@ namespace Game17New
             {
                 this.m_FrameAniScpV.itk(positions);
             }
-            global::RenteZo<global::SoundManager>.GetInstance().caz<be>(be.FIVEDRAGON_WIN_REDBAG_FREEGAME);
+            global::RenteZo<global::SoundManager>.GetInstance().Play_SE_ByEnum<be>(be.FIVEDRAGON_WIN_REDBAG_FREEGAME);
         }
 
         private void bgvc(global::Dragons5Proto.SC_SUBS_LEAVE msg)
@@ -575,8 +575,8 @@ namespace Game17New
             global::NetManager.RegisterGetLogicSeq(new System.Func<int>(this.ixw));
             global::RenteZo<global::GameManager>.GetInstance().bfo(global::mw.enFunc_FiveDragonNew);
             global::RenteZo<global::GameManager>.GetInstance().bfm(1017.ToString());
-            global::RenteZo<global::SoundManager>.GetInstance().caq(global::mr.a.FiveDragonNew, typeof(global::be));
-            global::RenteZo<global::SoundManager>.GetInstance().cat<global::be>(global::be.FIVEDRAGON_BG_DRAGON, true);
+            global::RenteZo<global::SoundManager>.GetInstance().AddSoundGroup(global::mr.a.FiveDragonNew, typeof(global::be));
+            global::RenteZo<global::SoundManager>.GetInstance().Play_BGM_ByEnum<global::be>(global::be.FIVEDRAGON_BG_DRAGON, true);
             this._bKnickFromServerForGetoutAfterScroll = false;
             this.m_GameButtonScp.MyStart();
             this.m_GameButtonScp.onAutoClickCheck = new System.Func<bool>(this.jbp);
@@ -766,7 +766,7 @@ namespace Game17New
             {
                 this.m_FrameAniScpV.itk(positions);
             }
-            global::RenteZo<global::SoundManager>.GetInstance().caz<global::be>(global::be.FIVEDRAGON_WIN_REDBAG_FREEGAME);
+            global::RenteZo<global::SoundManager>.GetInstance().Play_SE_ByEnum<global::be>(global::be.FIVEDRAGON_WIN_REDBAG_FREEGAME);
         }
 
         private void iza()
@@ -992,7 +992,7 @@ namespace Game17New
                     // shown.
                     this.jao();
                 }
-                this.jas(global::RenteZo<global::LocManager>.GetInstance().buf(global::m.KEY_EVROLIA_TIPS_COIN_SHORTAGE));
+                this.jas(global::RenteZo<global::LocManager>.GetInstance().GetText(global::FiveDragonTextId.KEY_EVROLIA_TIPS_COIN_SHORTAGE));
                 return false;
             }
             // The buttons are locked as whirling before the request goes out, so a second tap

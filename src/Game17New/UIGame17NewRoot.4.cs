@@ -262,7 +262,7 @@ namespace Game17New
             {
                 case GameState.enGameState_Init:
                 case GameState.enGameState_In_CommonGame:
-                    RenteZo<SoundManager>.GetInstance().cbi<SoundEffect>(SoundEffect.FIVEDRAGON_BG_DRAGON);
+                    RenteZo<SoundManager>.GetInstance().backgroundSoundPlay_ByEnum<SoundEffect>(SoundEffect.FIVEDRAGON_BG_DRAGON);
                     this.m_MainGameRoot.SetActive(true);
                     // The parent is activated as well, because activating a child under an
                     // inactive parent leaves it hidden.
@@ -275,7 +275,7 @@ namespace Game17New
                     this.m_GameButtonScp.iqy(true);
                     break;
                 case GameState.enGameState_In_SmallGame:
-                    RenteZo<SoundManager>.GetInstance().cbi<SoundEffect>(SoundEffect.FIVEDRAGON_BG_FREEGAME);
+                    RenteZo<SoundManager>.GetInstance().backgroundSoundPlay_ByEnum<SoundEffect>(SoundEffect.FIVEDRAGON_BG_FREEGAME);
                     this.m_FreeGameRoot.SetActive(true);
                     this.m_FreeGameRoot.transform.parent.gameObject.SetActive(true);
                     if (this.m_FreeGameRootV != null)
@@ -297,16 +297,16 @@ namespace Game17New
                     }
                     if (this.jbe())
                     {
-                        RenteZo<SoundManager>.GetInstance().cbi<SoundEffect>(SoundEffect.FIVEDRAGON_BG_CHOOSEDRAGON);
+                        RenteZo<SoundManager>.GetInstance().backgroundSoundPlay_ByEnum<SoundEffect>(SoundEffect.FIVEDRAGON_BG_CHOOSEDRAGON);
                     }
                     break;
                 case GameState.enGameState_In_TURNOVER_DRAGON:
-                    RenteZo<SoundManager>.GetInstance().cbi<SoundEffect>(SoundEffect.FIVEDRAGON_BG_GAMBLE);
+                    RenteZo<SoundManager>.GetInstance().backgroundSoundPlay_ByEnum<SoundEffect>(SoundEffect.FIVEDRAGON_BG_GAMBLE);
                     this.m_JackpotRoot.SetActive(true);
                     this.m_JackpotScp.ivw();
                     break;
                 case GameState.enGameState_In_GAMBLE:
-                    RenteZo<SoundManager>.GetInstance().cbi<SoundEffect>(SoundEffect.FIVEDRAGON_BG_DRAGON);
+                    RenteZo<SoundManager>.GetInstance().backgroundSoundPlay_ByEnum<SoundEffect>(SoundEffect.FIVEDRAGON_BG_DRAGON);
                     this.jbg();
                     break;
                 default:
@@ -635,8 +635,8 @@ namespace Game17New
             NetManager.RegisterGetLogicSeq(new Func<int>(this.ixw));
             RenteZo<GameManager>.GetInstance().bfo(GameFunction.enFunc_FiveDragonNew);
             RenteZo<GameManager>.GetInstance().bfm(1017.ToString());
-            RenteZo<SoundManager>.GetInstance().caq(GameSceneId.a.FiveDragonNew, typeof(SoundEffect));
-            RenteZo<SoundManager>.GetInstance().cat<SoundEffect>(SoundEffect.FIVEDRAGON_BG_DRAGON, true);
+            RenteZo<SoundManager>.GetInstance().AddSoundGroup(GameSceneId.a.FiveDragonNew, typeof(SoundEffect));
+            RenteZo<SoundManager>.GetInstance().Play_BGM_ByEnum<SoundEffect>(SoundEffect.FIVEDRAGON_BG_DRAGON, true);
             this._bKnickFromServerForGetoutAfterScroll = false;
             this.m_GameButtonScp.MyStart();
             this.m_GameButtonScp.onAutoClickCheck = new Func<bool>(this.IsAutoOn);
@@ -707,7 +707,7 @@ namespace Game17New
                 {
                     this.jao();
                 }
-                this.jas(RenteZo<LocManager>.GetInstance().buf(LocKeys2.KEY_EVROLIA_TIPS_COIN_SHORTAGE));
+                this.jas(RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_EVROLIA_TIPS_COIN_SHORTAGE));
                 return false;
             }
             this.m_GameButtonScp.iqt(false, true, this._bIsTurbo, this._bIsAuto, this._iAutoTimes, false);
@@ -1013,7 +1013,7 @@ namespace Game17New
 
         private void OnChangeBet(SC_SUBS_BROAD_CHANGE_BET changeBet)
         {
-            RenteZo<SoundManager>.GetInstance().caz<SoundEffect>(SoundEffect.FIVEDRAGON_CREDIT_CHANGE);
+            RenteZo<SoundManager>.GetInstance().Play_SE_ByEnum<SoundEffect>(SoundEffect.FIVEDRAGON_CREDIT_CHANGE);
             // The server sends the bet scaled by ten, the same unit as the bet table, so 25
             // becomes 2.5 here.
             this._iBetCount = changeBet.bet / 10f;

@@ -227,7 +227,7 @@ namespace Game17New
             NetManager.UnregisterGetLogicSeq(_ProcessGetGameSeqId);
             if(RenteZo<LocManager>.HasInstance())
             {
-                RenteZo<LocManager>.GetInstance()._RemoveLocData<UIGame17NewLocManager>();
+                RenteZo<LocManager>.GetInstance().UnInit<UIGame17NewLocManager>();
             }
             if(m_WhrilScp != null)
             {
@@ -648,7 +648,7 @@ namespace Game17New
             // Leaving is blocked during one's own free game.
             if(IsMyPlayNow && _ProcessGetCurGameStage() == EmGame17InGameStage.enGameState_In_SmallGame)
             {
-                _AddPlayerAttentionTest(RenteZo<LocManager>.GetInstance()._GetLocText(LocKey.KEY_EVROLIA_FREEGAME_LEAVE_LIMIT));
+                _AddPlayerAttentionTest(RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_EVROLIA_FREEGAME_LEAVE_LIMIT));
                 return;
             }
             // The back button toggles the exit confirmation, and a second press closes it.
@@ -665,7 +665,7 @@ namespace Game17New
                 UIMessageBoxPage gMessageBoxPage = _gTuichuBox.GetComponent<UIMessageBoxPage>();
                 if(gMessageBoxPage != null)
                 {
-                    gMessageBoxPage._SetMessageBoxInfoByStandard(MessageBoxType.enMessageBoxType_OK_CACNEL, RenteZo<LocManager>.GetInstance()._GetGameText(EmGame17TextEnum.KEY_NOTICE_TITLE), RenteZo<LocManager>.GetInstance()._GetGameText(EmGame17TextEnum.KEY_BACKPAGE_BACK_MAKESURE), _ProcessBackMakesureEvent);
+                    gMessageBoxPage._SetMessageBoxInfoByStandard(MessageBoxType.enMessageBoxType_OK_CACNEL, RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_NOTICE_TITLE), RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_BACKPAGE_BACK_MAKESURE), _ProcessBackMakesureEvent);
                 }
             }
         }
@@ -874,7 +874,7 @@ namespace Game17New
             // A gamble choice is refused locally when there is nothing to gamble.
             if(_lGambleAmount <= 0)
             {
-                _AddPlayerAttentionTest(RenteZo<LocManager>.GetInstance()._GetLocText(LocKey.KEY_EVROLIA_TIPS_COIN_SHORTAGE));
+                _AddPlayerAttentionTest(RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_EVROLIA_TIPS_COIN_SHORTAGE));
                 return;
             }
             CS_SUBS_GAMBLE_SELECT gMessageStruct = new CS_SUBS_GAMBLE_SELECT()

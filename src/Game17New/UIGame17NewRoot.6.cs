@@ -152,7 +152,7 @@ namespace Game17New {
                         this.Root.ize(GameState.enGameState_In_Select_Dragons);
                         this.Root.m_GameTextScp.jfn(1);
                         this.Root._iFreeTimes = 1;
-                        RenteZo<SoundManager>.GetInstance().caz<SoundEffect>(SoundEffect.FIVEDRAGON_CHOOSE_OVER);
+                        RenteZo<SoundManager>.GetInstance().Play_SE_ByEnum<SoundEffect>(SoundEffect.FIVEDRAGON_CHOOSE_OVER);
                     }
                     this.Root._bIsFreeGameWill = false;
                     this.State = -1;
@@ -230,7 +230,7 @@ namespace Game17New {
                         // The total shown is _lFreeGameTotalWin divided by ixs(), formatted by
                         // BetMath.isv.
                         this.Root.m_GameTextScp.jfp(BetMath.isv(this.Root._lFreeGameTotalWin / this.Root.ixs()));
-                        RenteZo<SoundManager>.GetInstance().caz<SoundEffect>(SoundEffect.FIVEDRAGON_FREEGAME_OVER);
+                        RenteZo<SoundManager>.GetInstance().Play_SE_ByEnum<SoundEffect>(SoundEffect.FIVEDRAGON_FREEGAME_OVER);
                         this.CurrentValue = new WaitForSeconds(BetMath.bwb);
                         if (!this.IsDisposed) {
                             this.State = 2;
@@ -348,7 +348,7 @@ namespace Game17New {
                     return true;
                 }
                 if (state == 2) {
-                    RenteZo<SoundManager>.GetInstance().caz<SoundEffect>(SoundEffect.FIVEDRAGON_GAMBLE_TRIGGER);
+                    RenteZo<SoundManager>.GetInstance().Play_SE_ByEnum<SoundEffect>(SoundEffect.FIVEDRAGON_GAMBLE_TRIGGER);
                     this.ReelPositions = this.Root.m_ScrollWhirlScp.jdb();
                     if (this.Root.m_FrameAniScp != null) {
                         // jdb must return at least two entries; the first two go to iti on each
@@ -459,7 +459,7 @@ namespace Game17New {
                     }
                     return true;
                 case 2:
-                    RenteZo<SoundManager>.GetInstance().caz<SoundEffect>(SoundEffect.FIVEDRAGON_GAMBLE_WIN);
+                    RenteZo<SoundManager>.GetInstance().Play_SE_ByEnum<SoundEffect>(SoundEffect.FIVEDRAGON_GAMBLE_WIN);
                     this.Root.m_JackpotScp.iwe();
                     if (this.Root.m_FrameAniScp != null) {
                         this.Root.m_FrameAniScp.itn();

@@ -711,7 +711,7 @@ namespace Game17New
                 UITipsPage tipsPage = _roomInfoTipsGo.GetComponent<UITipsPage>();
                 if (tipsPage != null)
                 {
-                    string tipsTxt = string.Format(RenteZo<LocManager>.GetInstance().buf(m.KEY_EVROLIA_OPEN_ROOM_TIPS), 1, RoomType);
+                    string tipsTxt = string.Format(RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_EVROLIA_OPEN_ROOM_TIPS), 1, RoomType);
                     tipsPage.ceo(tipsTxt, 2f);
                 }
             }
@@ -836,7 +836,7 @@ namespace Game17New
 
         private void OnBroadcastChangeBet(Dragons5Proto.SC_SUBS_BROAD_CHANGE_BET a)
         {
-            RenteZo<SoundManager>.GetInstance().caz<be>(be.FIVEDRAGON_CREDIT_CHANGE);
+            RenteZo<SoundManager>.GetInstance().Play_SE_ByEnum<be>(be.FIVEDRAGON_CREDIT_CHANGE);
             _iBetCount = a.bet / 10f;
             m_GameTextScp.jfq(_iBetCount,this._iLineCount);
             m_GameTextScp.jfe(Convert.ToInt64(_iBetCount * _iLineCount));
@@ -895,7 +895,7 @@ namespace Game17New
             // ignored.
             if (int.TryParse(a, out state) && state >= 0 && state <= 4)
             {
-                RenteZo<SoundManager>.GetInstance().caz<be>(be.FIVEDRAGON_GAMBLE_WIN);
+                RenteZo<SoundManager>.GetInstance().Play_SE_ByEnum<be>(be.FIVEDRAGON_GAMBLE_WIN);
             }
         }
 

@@ -48,13 +48,13 @@ namespace Game17New
         /// </summary>
         private void OnRuleCloseClicked()
         {
-            SoundManager.GetInstance().caz<SoundEffect>(SoundEffect.FIVEDRAGON_CLICK);
+            SoundManager.GetInstance().Play_SE_ByEnum<SoundEffect>(SoundEffect.FIVEDRAGON_CLICK);
             UIGame17NewRoot.ixv().jbd();
         }
 
         private void OnRuleCloseClickedAlt()
         {
-            SoundManager.GetInstance().caz<SoundEffect>(SoundEffect.FIVEDRAGON_CLICK);
+            SoundManager.GetInstance().Play_SE_ByEnum<SoundEffect>(SoundEffect.FIVEDRAGON_CLICK);
             UIGame17NewRoot.ixv().jbd();
         }
 

@@ -317,11 +317,11 @@ namespace Game17New
 
         internal void StopFrameAnimationAndSilince()
         {
-            RenteZo<SoundManager>.GetInstance().StopPlay<SoundEnum>(SoundEnum.FIVEDRAGON_WHIRL_START);
-            RenteZo<SoundManager>.GetInstance().StopPlay<SoundEnum>(SoundEnum.FIVEDRAGON_WHIRL_END);
-            RenteZo<SoundManager>.GetInstance().StopPlay<SoundEnum>(SoundEnum.WHIRL_START_FREE);
-            RenteZo<SoundManager>.GetInstance().StopPlay<SoundEnum>(SoundEnum.WHIRL_END_FREE);
-            RenteZo<SoundManager>.GetInstance().StopAllSilince();
+            RenteZo<SoundManager>.GetInstance().Stop_SE_By_Enum<SoundEnum>(SoundEnum.FIVEDRAGON_WHIRL_START);
+            RenteZo<SoundManager>.GetInstance().Stop_SE_By_Enum<SoundEnum>(SoundEnum.FIVEDRAGON_WHIRL_END);
+            RenteZo<SoundManager>.GetInstance().Stop_SE_By_Enum<SoundEnum>(SoundEnum.WHIRL_START_FREE);
+            RenteZo<SoundManager>.GetInstance().Stop_SE_By_Enum<SoundEnum>(SoundEnum.WHIRL_END_FREE);
+            RenteZo<SoundManager>.GetInstance().OtherSEStop_Stop();
             if (this._doForWinCor != null)
             {
                 base.StopCoroutine(this._doForWinCor);
@@ -444,7 +444,7 @@ namespace Game17New
 
         private void ShowNormalSoundSymbol(ScrollRect whirlTarget, ReelProbabilityKey reelKey)
         {
-            FenbeNex.Dragon_ReelProbabilityNewItem probability = RenteZo<LocManager>.GetInstance().GetReader<FiveDragonJsonReader>().Get_ReelByEnKey(reelKey);
+            FenbeNex.Dragon_ReelProbabilityNewItem probability = RenteZo<LocManager>.GetInstance().GetLocManager<FiveDragonJsonReader>().Get_ReelByEnKey(reelKey);
             if (probability != null)
             {
                 UIGame17NewScrollWhirlItem[] array = whirlTarget.content.GetComponentsInChildren<UIGame17NewScrollWhirlItem>(true);
@@ -523,7 +523,7 @@ namespace Game17New
                         // every count at -1.
                         while (num6 <= 0)
                         {
-                            int num8 = this._rdmNum.Next(0, RenteZo<LocManager>.GetInstance().GetReader<FiveDragonJsonReader>().Get_ReelProbabilityItemCount());
+                            int num8 = this._rdmNum.Next(0, RenteZo<LocManager>.GetInstance().GetLocManager<FiveDragonJsonReader>().Get_ReelProbabilityItemCount());
                             text = this._symbolSortName[num8];
                             if (this._symbolPoolDataDic.ContainsKey(text))
                             {
@@ -603,7 +603,7 @@ namespace Game17New
         private void SetScrollWhirlData()
         {
             this._symbolPoolDataDic.Clear();
-            Dragon_SymbolPoolNewItem[] array = RenteZo<LocManager>.GetInstance().GetReader<FiveDragonJsonReader>().Get_SymbolPoolArray();
+            Dragon_SymbolPoolNewItem[] array = RenteZo<LocManager>.GetInstance().GetLocManager<FiveDragonJsonReader>().Get_SymbolPoolArray();
             if (array != null)
             {
                 for (int i = 0; i < array.Length; i++)
@@ -872,7 +872,7 @@ namespace Game17New
             // together do not share the same filler sequence.
             int seed = BitConverter.ToInt32(Guid.NewGuid().ToByteArray(), 0);
             this._rdmNum = new System.Random(seed);
-            FiveDragonJsonReader jsonSystem = RenteZo<LocManager>.GetInstance().GetReader<FiveDragonJsonReader>();
+            FiveDragonJsonReader jsonSystem = RenteZo<LocManager>.GetInstance().GetLocManager<FiveDragonJsonReader>();
             this._symbolSortName = jsonSystem.Get_SymbolName();
             this._symbolToIconDataDic = new Dictionary<string, UIGame17NewScrollWhirlScp.SymbolData>();
             this._symbolPoolDataDic = new Dictionary<string, UIGame17NewScrollWhirlScp.SymbolData2>();
@@ -1200,7 +1200,7 @@ namespace Game17New
                     // the swap is not seen.
                     if (target == this.m_ScrollOne)
                     {
-                        RenteZo<SoundManager>.GetInstance().StopPlay<SoundEnum>(SoundEnum.FIVEDRAGON_WHIRL_START);
+                        RenteZo<SoundManager>.GetInstance().Stop_SE_By_Enum<SoundEnum>(SoundEnum.FIVEDRAGON_WHIRL_START);
                         this.ShowNormalSymbol();
                     }
                     // Resets to the bottom so the final symbols are in view before the

@@ -175,7 +175,7 @@ namespace Game17New
         void OnPlayButtonClick()
         {
             Debug.Log("enter room : " + this.name);
-            RenteZo<SoundManager>.GetInstance().ButtonClick(RenteZo<LocManager>.GetInstance().GetLanguageID(SoundKey.SevenPoker_CLICK));
+            RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(SevenPokerSoundId.SevenPoker_CLICK));
             // The join request uses the room id from the last UpdateData call, not the row's
             // index.
             RenteZo<LobbyManager>.GetInstance().TryJoinRoom_TargetRoomID(UIRoomSlotMachine.GameDragonId, _roomId.ToString());

@@ -10,7 +10,7 @@ namespace Game18
         /// locType.
         /// </summary>
         public int locID;
-        public LocTextId locType;
+        public CashCoveTextId locType;
 
         void OnEnable()
         {
@@ -23,7 +23,7 @@ namespace Game18
         /// Sets locID rather than locType. This takes effect only when the id is greater than 0,
         /// because 0 or below falls back to locType.
         /// </summary>
-        public void SetLocType(LocTextId type)
+        public void SetLocType(CashCoveTextId type)
         {
             locID = (int)type;
             UpdateComponent();
@@ -34,11 +34,11 @@ namespace Game18
             string text = string.Empty;
             if (locID > 0)
             {
-                text = RenteZo<LocManager>.GetInstance().Get((LocTextId)locID);
+                text = RenteZo<LocManager>.GetInstance().GetText((CashCoveTextId)locID);
             }
             else
             {
-                text = RenteZo<LocManager>.GetInstance().Get(locType);
+                text = RenteZo<LocManager>.GetInstance().GetText(locType);
             }
 
             if (text != null && text.Length > 0)
@@ -72,7 +72,7 @@ namespace Game18
 
         }
 
-        public void SetStringID(LocTextId localID)
+        public void SetStringID(CashCoveTextId localID)
         {
             locID = (int)localID;
             UpdateComponent();
@@ -104,11 +104,11 @@ namespace Game18
             string text = string.Empty;
             if (locID > 0)
             {
-                text = RenteZo<LocManager>.GetInstance().Get((LocTextId)locID);
+                text = RenteZo<LocManager>.GetInstance().GetText((CashCoveTextId)locID);
             }
             else
             {
-                text = RenteZo<LocManager>.GetInstance().Get(locType);
+                text = RenteZo<LocManager>.GetInstance().GetText(locType);
             }
 
             if (text != null && text.Length > 0)

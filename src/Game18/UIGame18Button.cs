@@ -47,7 +47,7 @@ namespace Game18
             {
                 // The argument is true when sound is not muted. That hides child 0 and shows child
                 // 1 of the music button.
-                _SetMusicButtonImage(!RenteZo<SoundManager>.GetInstance().IsSoundMute);
+                _SetMusicButtonImage(!RenteZo<SoundManager>.GetInstance().IsBGMMute());
                 m_MusicButton.onClick.AddListener(_onMusicButtonClick);
             }
             if (m_BankButton != null)
@@ -96,7 +96,7 @@ namespace Game18
 
         private void _onBankButtonClick()
         {
-            RenteZo<SoundManager>.GetInstance().PlayButtonSound(RenteZo<LocManager>.GetInstance().GetText(LocalizationManager.CASHCOVE_CLICK));
+            RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(CashCoveSoundId.CASHCOVE_CLICK));
             LobbyManager.OpenBankPage(true);
         }
 
@@ -107,14 +107,14 @@ namespace Game18
 
         private void _onMusicButtonClick()
         {
-            if (RenteZo<SoundManager>.GetInstance().IsSoundMute)
+            if (RenteZo<SoundManager>.GetInstance().IsBGMMute())
             {
-                RenteZo<SoundManager>.GetInstance().UnmuteSound();
+                RenteZo<SoundManager>.GetInstance().SetBGMMute(false);
                 _SetMusicButtonImage(true);
             }
             else
             {
-                RenteZo<SoundManager>.GetInstance().MuteSound();
+                RenteZo<SoundManager>.GetInstance().SetBGMMute(true);
                 _SetMusicButtonImage(false);
             }
         }
@@ -126,13 +126,13 @@ namespace Game18
 
         private void _onLeaveButtonClick()
         {
-            RenteZo<SoundManager>.GetInstance().PlayButtonSound(RenteZo<LocManager>.GetInstance().GetText(LocalizationManager.CASHCOVE_CLICK));
+            RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(CashCoveSoundId.CASHCOVE_CLICK));
             UIGame18Root.Instance.RequestBackToLobby();
         }      
 
         private void _onRefreshButtonClick()
         {
-            RenteZo<SoundManager>.GetInstance().PlayButtonSound(RenteZo<LocManager>.GetInstance().GetText(LocalizationManager.CASHCOVE_CLICK));
+            RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(CashCoveSoundId.CASHCOVE_CLICK));
             UIGame18Root.Instance.RequestRefresh();
         }
 
@@ -147,7 +147,7 @@ namespace Game18
                     m_BetRootGo.SetActive(false);
                     return;
                 }
-                RenteZo<SoundManager>.GetInstance().PlayButtonSound(RenteZo<LocManager>.GetInstance().GetText(LocalizationManager.CASHCOVE_CLICK));
+                RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(CashCoveSoundId.CASHCOVE_CLICK));
                 if (m_BetRootGo.activeSelf)
                 {
                     m_BetRootGo.SetActive(false);
@@ -222,7 +222,7 @@ namespace Game18
             // stay silent.
             if (UIGame18Root.Instance.UIGameRequestSpin() == true)
             {
-                RenteZo<SoundManager>.GetInstance().PlayButtonSound(RenteZo<LocManager>.GetInstance().GetText(LocalizationManager.CASHCOVE_CLICK_SPIN));
+                RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(CashCoveSoundId.CASHCOVE_CLICK_SPIN));
             }      
         }
 
@@ -298,7 +298,7 @@ namespace Game18
         /// </summary>
         private void _ChangeBetLevel(int indexChange = 1)
         {
-            RenteZo<SoundManager>.GetInstance().PlayButtonSound(RenteZo<LocManager>.GetInstance().GetText(LocalizationManager.CASHCOVE_CLICK));
+            RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(CashCoveSoundId.CASHCOVE_CLICK));
             UIGame18Root.Instance.ChangeBetLevelRequest(indexChange);
         }
 
@@ -316,7 +316,7 @@ namespace Game18
             // is silently ignored.
             if(UIGame18Root.Instance.UIGameCantNextSpin() == true)
             {
-                RenteZo<SoundManager>.GetInstance().PlayButtonSound(RenteZo<LocManager>.GetInstance().GetText(LocalizationManager.CASHCOVE_CLICK));
+                RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(CashCoveSoundId.CASHCOVE_CLICK));
                 UIGame18Root.Instance.UIGameOpenFreeGameRule();
             }         
         }
@@ -371,7 +371,7 @@ namespace Game18
 
         private void _onRuleOpenButtonClick()
         {
-            RenteZo<SoundManager>.GetInstance().PlayButtonSound(RenteZo<LocManager>.GetInstance().GetText(LocalizationManager.CASHCOVE_CLICK));
+            RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(CashCoveSoundId.CASHCOVE_CLICK));
             UIGame18Root.Instance.UIGameOpenRulePage();
         }
 
@@ -381,7 +381,7 @@ namespace Game18
             // clicks under the same conditions.
             if (UIGame18Root.Instance.UIGameCantNextSpin())
             {
-                RenteZo<SoundManager>.GetInstance().PlayButtonSound(RenteZo<LocManager>.GetInstance().GetText(LocalizationManager.CASHCOVE_CLICK));
+                RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(CashCoveSoundId.CASHCOVE_CLICK));
                 UIGame18Root.Instance.UIGameRequestSkipAni();
             }
         }

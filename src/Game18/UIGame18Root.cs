@@ -264,7 +264,7 @@ namespace Game18
 		internal void MyStart()
 		{
 			// the audio of the scene
-            RenteZo<SoundManager>.GetInstance().PlayBackgroundMusic(RenteZo<LocManager>.GetInstance().GetAudioByKey(AudioKey.CASHCOVE_BG_DRAGON), true);
+            RenteZo<SoundManager>.GetInstance().PlayBackgroundMusic(RenteZo<LocManager>.GetInstance().GetSoundName(CashCoveSoundId.CASHCOVE_BG_DRAGON), true);
 
 			this._bKnickFromServerForGetoutAfterScroll = false;
 
@@ -397,11 +397,11 @@ namespace Game18
 		{
 			if (orientation == UIWhirlScp.Orientation.Horizontal)
 			{
-				if (null != m_GameButtonScp) m_GameButtonScp.SetSoundBtnState(!RenteZo<SoundManager>.GetInstance().IsMute());
+				if (null != m_GameButtonScp) m_GameButtonScp.SetSoundBtnState(!RenteZo<SoundManager>.GetInstance().IsBGMMute());
 			}
 			else if (orientation == UIWhirlScp.Orientation.Vertical && null != m_GameButtonScpV)
 			{
-				m_GameButtonScpV.SetSoundBtnState(!RenteZo<SoundManager>.GetInstance().IsMute());
+				m_GameButtonScpV.SetSoundBtnState(!RenteZo<SoundManager>.GetInstance().IsBGMMute());
 			}
 		}
 
@@ -780,7 +780,7 @@ namespace Game18
             //免费游戏中禁止退出
             if (bIsMyPlayNow && curGameStatus == GameStatus.enGameState_In_SmallGame)
             {
-				ShowTips(RenteZo<LocManager>.GetInstance().GetGameTextByKey(GameTextKey.KEY_EVROLIA_FREEGAME_LEAVE_LIMIT));
+				ShowTips(RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_EVROLIA_FREEGAME_LEAVE_LIMIT));
                 return;
             }
 
@@ -796,8 +796,8 @@ namespace Game18
 				var messageBox = _gTuichuBox.GetComponent<UIMessageBoxPage>();
 				if (messageBox != null)
 				{
-					messageBox.InitMessageBox(MessageBoxType.enMessageBoxType_OK_CACNEL, RenteZo<LocManager>.GetInstance().GetTextByKey(CommonTextKey.KEY_NOTICE_TITLE),
-					RenteZo<LocManager>.GetInstance().GetTextByKey(CommonTextKey.KEY_BACKPAGE_BACK_MAKESURE), BackClick);
+					messageBox.InitMessageBox(MessageBoxType.enMessageBoxType_OK_CACNEL, RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_NOTICE_TITLE),
+					RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_BACKPAGE_BACK_MAKESURE), BackClick);
 				}
 			}
         }
@@ -961,7 +961,7 @@ namespace Game18
 				UITipsPage tipsPage = tipsGo.GetComponent<UITipsPage>();
 				if (tipsPage != null)
 				{
-					string tips = string.Format(RenteZo<LocManager>.GetInstance().GetGameTextByKey(GameTextKey.KEY_EVROLIA_OPEN_ROOM_TIPS), 1, RoomType);
+					string tips = string.Format(RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_EVROLIA_OPEN_ROOM_TIPS), 1, RoomType);
 					tipsPage.ShowTips(tips, 2f);
 				}
 			}
@@ -1106,7 +1106,7 @@ namespace Game18
 
 		private void OnPlayerChangeBet(CashCoveProto.SC_SUBS_BROAD_CHANGE_BET pData)
 		{
-			RenteZo<SoundManager>.GetInstance().PlayAudio(RenteZo<LocManager>.GetInstance().GetAudioByKey(AudioKey.CASHCOVE_BET_CHANGE));
+			RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(CashCoveSoundId.CASHCOVE_BET_CHANGE));
 
 			_iBetCount = (float)pData.bet / _betMultiple;
 			m_GameTextScp.SetBetText(_iBetCount, _iLineCount);
@@ -1269,7 +1269,7 @@ namespace Game18
 				}
 				else
 				{
-					ShowTips(RenteZo<LocManager>.GetInstance().GetGameTextByKey(GameTextKey.KEY_EVROLIA_TIPS_COIN_SHORTAGE));
+					ShowTips(RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_EVROLIA_TIPS_COIN_SHORTAGE));
 				}
 				return false;
 			}
@@ -1471,7 +1471,7 @@ namespace Game18
             {
                 case GameStatus.enGameState_Init:
                 case GameStatus.enGameState_In_CommonGame:
-					RenteZo<SoundManager>.GetInstance().ChangeBackgroundMusic(RenteZo<LocManager>.GetInstance().GetAudioByKey(AudioKey.CASHCOVE_BG_DRAGON));
+					RenteZo<SoundManager>.GetInstance().backgroundSoundPlay(RenteZo<LocManager>.GetInstance().GetSoundName(CashCoveSoundId.CASHCOVE_BG_DRAGON));
 					m_MainGameRoot.SetActive(true);
                     m_MainGameRoot.transform.parent.gameObject.SetActive(true);
                     if (null != m_MainGameRootV)
@@ -1498,7 +1498,7 @@ namespace Game18
                     if (null != m_MainGameBGImgV) m_MainGameBGImgV.color = _showColor;
                     break;
                 case GameStatus.enGameState_In_SmallGame:
-					RenteZo<SoundManager>.GetInstance().ChangeBackgroundMusic(RenteZo<LocManager>.GetInstance().GetAudioByKey(AudioKey.CASHCOVE_BG_FREEGAME));
+					RenteZo<SoundManager>.GetInstance().backgroundSoundPlay(RenteZo<LocManager>.GetInstance().GetSoundName(CashCoveSoundId.CASHCOVE_BG_FREEGAME));
 
 					m_FreeGameRoot.SetActive(true);
                     m_FreeGameRoot.transform.parent.gameObject.SetActive(true);
@@ -1888,7 +1888,7 @@ namespace Game18
         {
             if (m_FreeGameTriggerRoot != null)
             {
-				RenteZo<SoundManager>.GetInstance().PlayAudio(RenteZo<LocManager>.GetInstance().GetAudioByKey(AudioKey.CASHCOVE_FREE_TRIGER));
+				RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(CashCoveSoundId.CASHCOVE_FREE_TRIGER));
 
 				//播放免费游戏触发场景
 				if (m_FreeGameTriggerRoot != null) m_FreeGameTriggerRoot.SetActive(true);
@@ -1990,7 +1990,7 @@ namespace Game18
                     m_ScrollWhirlScp.AddEndSettleResult();
                 }
 
-                RenteZo<SoundManager>.GetInstance().PlayAudio(RenteZo<LocManager>.GetInstance().GetAudioByKey(AudioKey.CASHCOVE_FREE_OVER));
+                RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(CashCoveSoundId.CASHCOVE_FREE_OVER));
 
                 if (null == _freeGameLst) _freeGameLst = new List<Tweener>();
                 foreach (var item in _freeGameLst)
@@ -2085,7 +2085,7 @@ namespace Game18
             // Only frame numbers 0 to 4 play the big-win sound.
             if (int.TryParse(rount, out count) && count >= 0 && count <= 4)
             {
-                RenteZo<SoundManager>.GetInstance().PlayAudio(RenteZo<LocManager>.GetInstance().GetAudioByKey(AudioKey.CASHCOVE_WIN_MASSIVE));
+                RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(CashCoveSoundId.CASHCOVE_WIN_MASSIVE));
             }
         }
 
@@ -2125,21 +2125,21 @@ namespace Game18
 			}
 		}
 
-		internal void PlaySound(AudioKey audio, bool isOverWrite)
+		internal void PlaySound(CashCoveSoundId audio, bool isOverWrite)
 		{
 			if (isOverWrite)
 			{
-				RenteZo<SoundManager>.GetInstance().PlayAudioForceOverWrite(RenteZo<LocManager>.GetInstance().GetAudioByKey(audio));
+				RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(audio));
 			}
 			else
 			{
-				RenteZo<SoundManager>.GetInstance().PlayAudio(RenteZo<LocManager>.GetInstance().GetAudioByKey(audio));
+				RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(audio));
 			}
 		}
 
-		internal void StopPlaySound(AudioKey audio, bool isOverWrite)
+		internal void StopPlaySound(CashCoveSoundId audio, bool isOverWrite)
         {
-            RenteZo<SoundManager>.GetInstance().StopAudio(RenteZo<LocManager>.GetInstance().GetAudioByKey(audio));
+            RenteZo<SoundManager>.GetInstance().Stop_SE(RenteZo<LocManager>.GetInstance().GetSoundName(audio));
 		}
         #endregion
     }

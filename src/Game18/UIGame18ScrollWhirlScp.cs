@@ -252,14 +252,14 @@ namespace Game18
             // share one filler sequence.
             int seed = BitConverter.ToInt32(Guid.NewGuid().ToByteArray(), 0);
             _rdmNum = new System.Random(seed);
-            _symbolSortName = RenteZo<LocManager>.GetInstance().bvl();
+            _symbolSortName = RenteZo<LocManager>.GetInstance().GetCashCoveSymbolNames();
             _symbolToIconDataDic = new Dictionary<string, SymbolIconData>();
             _symbolPoolDataDic = new Dictionary<string, SymbolPoolData>();
             _scrollIconDic = new Dictionary<string, Sprite>();
             _curTweenerList = new List<Tweener>();
             _massiveWinTwLst = new List<Tweener>();
-            w wIndex = w.KEY_GOLDENFISH;
-            for (int i1 = RenteZo<LocManager>.GetInstance().bvj(), i = 0; i < i1; i++)
+            CashCoveSymbolId wIndex = CashCoveSymbolId.KEY_GOLDENFISH;
+            for (int i1 = RenteZo<LocManager>.GetInstance().GetCashCoveSymbolCount(), i = 0; i < i1; i++)
             {
                 // A config row that fails, for example through a short array or a duplicate key,
                 // is logged and skipped, so the remaining symbols still load.
@@ -267,7 +267,7 @@ namespace Game18
                 {
                     SymbolIconData cVar;
                     cVar = new SymbolIconData();
-                    string[] sList = RenteZo<LocManager>.GetInstance().bvk(wIndex + i);
+                    string[] sList = RenteZo<LocManager>.GetInstance().GetCashCoveSymbol(wIndex + i);
                     cVar.iconName = sList[1];
                     cVar.scrollSpriteName = sList[2];
                     _symbolToIconDataDic.Add(sList[0], cVar);
@@ -315,12 +315,12 @@ namespace Game18
             SetScrollTailSprites(m_ScrollV[4], GetSymbolSprite(_symbolSortName[symbolIndex[12]]),
                 GetSymbolSprite(_symbolSortName[symbolIndex[13]]), GetSymbolSprite(_symbolSortName[symbolIndex[14]]));
 
-            _sGoldenFish = RenteZo<LocManager>.GetInstance().bvk(w.KEY_GOLDENFISH)[0];
-            _sGreenFish = RenteZo<LocManager>.GetInstance().bvk(w.KEY_GREENFISH)[0];
-            _sBlueFish = RenteZo<LocManager>.GetInstance().bvk(w.KEY_BLUEFISH)[0];
-            _sPurpleFish = RenteZo<LocManager>.GetInstance().bvk(w.KEY_PURPLEFISH)[0];
-            _sScatter = RenteZo<LocManager>.GetInstance().bvk(w.KEY_SCATTER)[0];
-            _sWind = RenteZo<LocManager>.GetInstance().bvk(w.KEY_WIND)[0];
+            _sGoldenFish = RenteZo<LocManager>.GetInstance().GetCashCoveSymbol(CashCoveSymbolId.KEY_GOLDENFISH)[0];
+            _sGreenFish = RenteZo<LocManager>.GetInstance().GetCashCoveSymbol(CashCoveSymbolId.KEY_GREENFISH)[0];
+            _sBlueFish = RenteZo<LocManager>.GetInstance().GetCashCoveSymbol(CashCoveSymbolId.KEY_BLUEFISH)[0];
+            _sPurpleFish = RenteZo<LocManager>.GetInstance().GetCashCoveSymbol(CashCoveSymbolId.KEY_PURPLEFISH)[0];
+            _sScatter = RenteZo<LocManager>.GetInstance().GetCashCoveSymbol(CashCoveSymbolId.KEY_SCATTER)[0];
+            _sWind = RenteZo<LocManager>.GetInstance().GetCashCoveSymbol(CashCoveSymbolId.KEY_WIND)[0];
 
             if (m_MassiveOverButton != null)
             {
@@ -332,15 +332,15 @@ namespace Game18
                 m_MassiveOverButtonV.onClick.AddListener(kaq);
             }
 
-            _whrilingStatusText = RenteZo<LocManager>.GetInstance().bug(j.KEY_GAME18_TEXT_WHIRL_STATUS);
-            _whrilingOverText = RenteZo<LocManager>.GetInstance().bug(j.KEY_GAME18_TEXT_WHIRL_OVER);
-            _whrilingLuckText = RenteZo<LocManager>.GetInstance().bug(j.KEY_GAME18_TEXT_WHIRL_LUCK);
+            _whrilingStatusText = RenteZo<LocManager>.GetInstance().GetText(CashCoveTextId.KEY_GAME18_TEXT_WHIRL_STATUS);
+            _whrilingOverText = RenteZo<LocManager>.GetInstance().GetText(CashCoveTextId.KEY_GAME18_TEXT_WHIRL_OVER);
+            _whrilingLuckText = RenteZo<LocManager>.GetInstance().GetText(CashCoveTextId.KEY_GAME18_TEXT_WHIRL_LUCK);
             _whrilingSymbolThreeText =
-                RenteZo<LocManager>.GetInstance().bug(j.KEY_GAME18_TEXT_WHIRL_SYMBOL_THREE);
-            _whrilingSymbolTwoText = RenteZo<LocManager>.GetInstance().bug(j.KEY_GAME18_TEXT_WHIRL_SYMBOL_TWO);
-            _whrilingSpinText = RenteZo<LocManager>.GetInstance().bug(j.KEY_GAME18_TEXT_WHIRL_SPINE);
-            _whrilingStartText = RenteZo<LocManager>.GetInstance().bug(j.KEY_GAME18_TEXT_WHIRL_START);
-            _whrilingStartFreeText = RenteZo<LocManager>.GetInstance().bug(j.KEY_GAME18_TEXT_WHIRL_START_FREE);
+                RenteZo<LocManager>.GetInstance().GetText(CashCoveTextId.KEY_GAME18_TEXT_WHIRL_SYMBOL_THREE);
+            _whrilingSymbolTwoText = RenteZo<LocManager>.GetInstance().GetText(CashCoveTextId.KEY_GAME18_TEXT_WHIRL_SYMBOL_TWO);
+            _whrilingSpinText = RenteZo<LocManager>.GetInstance().GetText(CashCoveTextId.KEY_GAME18_TEXT_WHIRL_SPINE);
+            _whrilingStartText = RenteZo<LocManager>.GetInstance().GetText(CashCoveTextId.KEY_GAME18_TEXT_WHIRL_START);
+            _whrilingStartFreeText = RenteZo<LocManager>.GetInstance().GetText(CashCoveTextId.KEY_GAME18_TEXT_WHIRL_START_FREE);
         }
 
         private void OnEnable()
@@ -980,11 +980,11 @@ namespace Game18
         private void PrepareReels()
         {
             LoadSymbolPool();
-            SetupReel(0, u.KEY_REEL1);
-            SetupReel(1, u.KEY_REEL2);
-            SetupReel(2, u.KEY_REEL3);
-            SetupReel(3, u.KEY_REEL4);
-            SetupReel(4, u.KEY_REEL5);
+            SetupReel(0, CashCoveProbabilityId.KEY_REEL1);
+            SetupReel(1, CashCoveProbabilityId.KEY_REEL2);
+            SetupReel(2, CashCoveProbabilityId.KEY_REEL3);
+            SetupReel(3, CashCoveProbabilityId.KEY_REEL4);
+            SetupReel(4, CashCoveProbabilityId.KEY_REEL5);
             ResetScrolls();
         }
 
@@ -995,7 +995,7 @@ namespace Game18
         private void LoadSymbolPool()
         {
             _symbolPoolDataDic.Clear();
-            FenbeNex.Dragon_SymbolPoolItem[] poolItems = RenteZo<LocManager>.GetInstance().bvo();
+            FenbeNex.Dragon_SymbolPoolItem[] poolItems = RenteZo<LocManager>.GetInstance().GetDragonSymbolPool();
 
             if (poolItems != null)
             {
@@ -1029,9 +1029,9 @@ namespace Game18
         /// filler items, then the last 3 result cells set by SetScrollTailSprites. childCount + 6
         /// makes room for both groups of three around the filler.
         /// </summary>
-        private void SetupReel(int rhu, u rhv)
+        private void SetupReel(int rhu, CashCoveProbabilityId rhv)
         {
-            FenbeNex.CashCove_ReelProbabilityItem probability = RenteZo<LocManager>.GetInstance().bvm(rhv);
+            FenbeNex.CashCove_ReelProbabilityItem probability = RenteZo<LocManager>.GetInstance().GetCashCoveProbability(rhv);
 
             if (probability != null)
             {
@@ -1143,7 +1143,7 @@ namespace Game18
         /// that symbol's count for this reel.
         /// </summary>
         private void FillReelItems(UIGame18ScrollWhirlItem[] items, UIGame18ScrollWhirlItem[] itemsV, int count,
-            FenbeNex.CashCove_ReelProbabilityItem probability, u reel)
+            FenbeNex.CashCove_ReelProbabilityItem probability, CashCoveProbabilityId reel)
         {
             for (int index = 3; index < count; index++)
             {
@@ -1162,7 +1162,7 @@ namespace Game18
                     // states, no symbol qualifies.
                     for (int pickTimes = 0; pickTimes < oj.cbz && poolCount <= 0; pickTimes++)
                     {
-                        int symbolIndex = _rdmNum.Next(0, RenteZo<LocManager>.GetInstance().bvj());
+                        int symbolIndex = _rdmNum.Next(0, RenteZo<LocManager>.GetInstance().GetCashCoveSymbolCount());
                         symbol = _symbolSortName[symbolIndex];
 
                         if (_symbolPoolDataDic.ContainsKey(symbol))
@@ -1580,42 +1580,42 @@ namespace Game18
             // DoThingsForWin.
             int index = 3 * column + row;
 
-            if (_curWinSymbol[column, row].Equals(RenteZo<LocManager>.GetInstance().bvk(w.KEY_GOLDENFISH)[0]))
+            if (_curWinSymbol[column, row].Equals(RenteZo<LocManager>.GetInstance().GetCashCoveSymbol(CashCoveSymbolId.KEY_GOLDENFISH)[0]))
             {
                 if (onPlayScrollAniEvent.Invoke(index, UIGame18FrameAnimation.a.GoldnFish))
                 {
                     HideSpecialCount(column, row);
                 }
             }
-            else if (_curWinSymbol[column, row].Equals(RenteZo<LocManager>.GetInstance().bvk(w.KEY_PURPLEFISH)[0]))
+            else if (_curWinSymbol[column, row].Equals(RenteZo<LocManager>.GetInstance().GetCashCoveSymbol(CashCoveSymbolId.KEY_PURPLEFISH)[0]))
             {
                 if (onPlayScrollAniEvent.Invoke(index, UIGame18FrameAnimation.a.GreenFish))
                 {
                     HideSpecialCount(column, row);
                 }
             }
-            else if (_curWinSymbol[column, row].Equals(RenteZo<LocManager>.GetInstance().bvk(w.KEY_BLUEFISH)[0]))
+            else if (_curWinSymbol[column, row].Equals(RenteZo<LocManager>.GetInstance().GetCashCoveSymbol(CashCoveSymbolId.KEY_BLUEFISH)[0]))
             {
                 if (onPlayScrollAniEvent.Invoke(index, UIGame18FrameAnimation.a.BlueFish))
                 {
                     HideSpecialCount(column, row);
                 }
             }
-            else if (_curWinSymbol[column, row].Equals(RenteZo<LocManager>.GetInstance().bvk(w.KEY_GREENFISH)[0]))
+            else if (_curWinSymbol[column, row].Equals(RenteZo<LocManager>.GetInstance().GetCashCoveSymbol(CashCoveSymbolId.KEY_GREENFISH)[0]))
             {
                 if (onPlayScrollAniEvent.Invoke(index, UIGame18FrameAnimation.a.PurpleFish))
                 {
                     HideSpecialCount(column, row);
                 }
             }
-            else if (_curWinSymbol[column, row].Equals(RenteZo<LocManager>.GetInstance().bvk(w.KEY_SCATTER)[0]))
+            else if (_curWinSymbol[column, row].Equals(RenteZo<LocManager>.GetInstance().GetCashCoveSymbol(CashCoveSymbolId.KEY_SCATTER)[0]))
             {
                 if (onPlayScrollAniEvent.Invoke(index, UIGame18FrameAnimation.a.Television))
                 {
                     HideSpecialCount(column, row);
                 }
             }
-            else if (_curWinSymbol[column, row].Equals(RenteZo<LocManager>.GetInstance().bvk(w.KEY_WIND)[0]) &&
+            else if (_curWinSymbol[column, row].Equals(RenteZo<LocManager>.GetInstance().GetCashCoveSymbol(CashCoveSymbolId.KEY_WIND)[0]) &&
                      onPlayScrollAniEvent.Invoke(index, UIGame18FrameAnimation.a.MoveText))
             {
                 HideSpecialCount(column, row);

@@ -72,16 +72,16 @@ namespace Game18
             }
 
             RenteZo<SoundManager>.GetInstance()
-                .cbb(RenteZo<LocManager>.GetInstance()
-                    .buy(bo.CASHCOVE_CLICK_SPIN));
+                .Play_SE(RenteZo<LocManager>.GetInstance()
+                    .GetSoundName(CashCoveSoundId.CASHCOVE_CLICK_SPIN));
             if (_game17Root != null) _game17Root.jxt();
         }
 
         private void BtnClickAuto()
         {
             RenteZo<SoundManager>.GetInstance()
-                .cbb(RenteZo<LocManager>.GetInstance()
-                    .buy(bo.CASHCOVE_CLICK_SPIN));
+                .Play_SE(RenteZo<LocManager>.GetInstance()
+                    .GetSoundName(CashCoveSoundId.CASHCOVE_CLICK_SPIN));
             // Each completed hold flips between short and long click status and reports the new
             // value to the root.
             if (_enClickStatus == EnClickStatus.SortStatus)
@@ -118,17 +118,17 @@ namespace Game18
         {
             _game17Root = uiGameRoot;
             _spinTopDes = RenteZo<LocManager>.GetInstance()
-                .buf(LocKeys2.KEY_EVROLIA_BUTTON_SPIN);
+                .GetText(FiveDragonTextId.KEY_EVROLIA_BUTTON_SPIN);
             _spinBotSortDes = RenteZo<LocManager>.GetInstance()
-                .buf(LocKeys2.KEY_EVROLIA_BUTTON_SPIN_SORT);
+                .GetText(FiveDragonTextId.KEY_EVROLIA_BUTTON_SPIN_SORT);
             _spinBotLongDes = RenteZo<LocManager>.GetInstance()
-                .buf(LocKeys2.KEY_EVROLIA_BUTTON_SPIN_LONG);
+                .GetText(FiveDragonTextId.KEY_EVROLIA_BUTTON_SPIN_LONG);
             _stopTopDes = RenteZo<LocManager>.GetInstance()
-                .buf(LocKeys2.KEY_EVROLIA_BUTTON_STOP);
+                .GetText(FiveDragonTextId.KEY_EVROLIA_BUTTON_STOP);
             _stopBotSortDes = RenteZo<LocManager>.GetInstance()
-                .buf(LocKeys2.KEY_EVROLIA_BUTTON_STOP_SORT);
+                .GetText(FiveDragonTextId.KEY_EVROLIA_BUTTON_STOP_SORT);
             _stopBotLongDes = RenteZo<LocManager>.GetInstance()
-                .buf(LocKeys2.KEY_EVROLIA_BUTTON_STOP_LONG);
+                .GetText(FiveDragonTextId.KEY_EVROLIA_BUTTON_STOP_LONG);
             _enClickStatus = EnClickStatus.SortStatus;
             // The button status starts as None, so this call gets past the same-status guard and
             // draws the first captions and images.

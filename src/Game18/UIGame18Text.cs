@@ -135,11 +135,11 @@ namespace Game18
         /// <summary>
         /// The room label is the localized room caption, a space, then the id as given.
         /// </summary>
-        internal void SetRoomIdText(string roomId) { if (m_GameRoomIDText != null) m_GameRoomIDText.text = RenteZo<LocManager>.GetInstance().buf(LocKeys2.KEY_EVROLIA_TEXT_ROOMID) + " " + roomId; if (m_GameRoomIDTextV != null) m_GameRoomIDTextV.text = m_GameRoomIDText.text; }
+        internal void SetRoomIdText(string roomId) { if (m_GameRoomIDText != null) m_GameRoomIDText.text = RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_EVROLIA_TEXT_ROOMID) + " " + roomId; if (m_GameRoomIDTextV != null) m_GameRoomIDTextV.text = m_GameRoomIDText.text; }
         /// <summary>
         /// This sets the room label exactly as SetRoomIdText does.
         /// </summary>
-        internal void SetRoomIdValue(string roomId) { if (m_GameRoomIDText != null) m_GameRoomIDText.text = RenteZo<LocManager>.GetInstance().buf(LocKeys2.KEY_EVROLIA_TEXT_ROOMID) + " " + roomId; if (m_GameRoomIDTextV != null) m_GameRoomIDTextV.text = m_GameRoomIDText.text; }
+        internal void SetRoomIdValue(string roomId) { if (m_GameRoomIDText != null) m_GameRoomIDText.text = RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_EVROLIA_TEXT_ROOMID) + " " + roomId; if (m_GameRoomIDTextV != null) m_GameRoomIDTextV.text = m_GameRoomIDText.text; }
         /// <summary>
         /// 设置玩家的唯一ID
         /// </summary>

@@ -88,7 +88,7 @@ namespace Game18
 
             // The click sound is looked up through the localization manager, so the clip key can
             // vary by locale.
-            RenteZo<SoundManager>.GetInstance().PlayEffectSound(RenteZo<LocManager>.GetInstance().Get(LocKey.SevenPoker_CLICK));
+            RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(SevenPokerSoundId.SevenPoker_CLICK));
             // The room id is sent as a string, with -1L as the last argument. _roomId is whatever
             // the last successful SetItem/SetRoomItem stored, and it stays 0 if neither has run.
             RenteZo<LobbyManager>.GetInstance().SendJoinRoomMsg(UIRoomSlotMachine.GameCashCoveId, _roomId.ToString(), -1L);
@@ -269,7 +269,7 @@ namespace Game18
         {
             print("enter room : " + name);
 
-            RenteZo<SoundManager>.GetInstance().PlayEffectSound(RenteZo<LocManager>.GetInstance().Get(LocKey.SevenPoker_CLICK));
+            RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(SevenPokerSoundId.SevenPoker_CLICK));
             RenteZo<LobbyManager>.GetInstance().SendJoinRoomMsg(UIRoomSlotMachine.GameCashCoveId, _roomId.ToString(), -1L);
         }
 

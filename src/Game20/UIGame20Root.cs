@@ -90,7 +90,7 @@ namespace Game20
 
 		internal void MyStart()
 		{
-			RenteZo<SoundManager>.GetInstance().PlayBg(RenteZo<LocManager>.GetInstance().GetAudioClipName(enAudioClip.SDDELUXE_BG_GAME), true);
+			RenteZo<SoundManager>.GetInstance().Play_BGM(RenteZo<LocManager>.GetInstance().GetSoundName(SDDeluxeSoundId.SDDELUXE_BG_GAME), true);
 			this._bKnickFromServerForGetoutAfterScroll = false;
 			this.m_GameButtonScp.MyStart();
 			if (this.m_GameButtonScpV != null)
@@ -377,7 +377,7 @@ namespace Game20
 				if (component != null)
 				{
 					// The room tip shows a ratio of 1 to the room type.
-					string msg = string.Format(RenteZo<LocManager>.GetInstance().GetText(GameTextKey.KEY_EVROLIA_OPEN_ROOM_TIPS), 1, this.mRoomtype);
+					string msg = string.Format(RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_EVROLIA_OPEN_ROOM_TIPS), 1, this.mRoomtype);
 					component.ShowTips2(msg, 2f);
 				}
 			}
@@ -409,7 +409,7 @@ namespace Game20
 			UIMessageBoxPage component = this._gTuichuBox.GetComponent<UIMessageBoxPage>();
 			if (component != null)
 			{
-				component.SetMessageBoxInfo(enMessageBoxType.enMessageBoxType_OK_CACNEL, RenteZo<LocManager>.GetInstance().GetText(CommonTextKey.KEY_NOTICE_TITLE), RenteZo<LocManager>.GetInstance().GetText(CommonTextKey.KEY_BACKPAGE_BACK_MAKESURE), new MessageBoxEventHandler(this.onClientExit2Lobby));
+				component.SetMessageBoxInfo(enMessageBoxType.enMessageBoxType_OK_CACNEL, RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_NOTICE_TITLE), RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_BACKPAGE_BACK_MAKESURE), new MessageBoxEventHandler(this.onClientExit2Lobby));
 			}
 		}
 
@@ -525,7 +525,7 @@ namespace Game20
 				}
 				else
 				{
-					this.ActionShowTipsPanel(RenteZo<LocManager>.GetInstance().GetText(GameTextKey.KEY_EVROLIA_TIPS_COIN_SHORTAGE));
+					this.ActionShowTipsPanel(RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_EVROLIA_TIPS_COIN_SHORTAGE));
 				}
 				return false;
 			}
@@ -912,7 +912,7 @@ namespace Game20
 
 		private void ActionChangeBet(SuperDragonDeluxeProto.SC_SUBS_BROAD_CHANGE_BET _message)
 		{
-			RenteZo<SoundManager>.GetInstance().PlaySe(RenteZo<LocManager>.GetInstance().GetAudioClipName(enAudioClip.SDDELUXE_BET_CHANGE));
+			RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(SDDeluxeSoundId.SDDELUXE_BET_CHANGE));
 			this._iBetCount = (float)_message.bet / 10f;
 			this.m_GameTextScp.ActionSetBetInfo(this._iBetCount, this._iLineCount);
 			this.m_GameTextScp.ActionSetWinBalance(Convert.ToInt64(this._iBetCount * (float)this._iLineCount));
@@ -1225,7 +1225,7 @@ namespace Game20
 			}
 			if (lWinScore > 0L)
 			{
-				RenteZo<SoundManager>.GetInstance().PlaySe(RenteZo<LocManager>.GetInstance().GetAudioClipName(enAudioClip.SDDELUXE_BET_WIN));
+				RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(SDDeluxeSoundId.SDDELUXE_BET_WIN));
 			}
 			// The win is shown divided by room type. Example: 500 in room type 2 shows 250.
 			this.m_GameTextScp.ActionShowWinScore(GameConst.FormatScore(lWinScore / this.mRoomtype), 0f, false);
@@ -1465,7 +1465,7 @@ namespace Game20
 			// Only parsed indexes from 0 to 4 play the wild sound; anything else is ignored.
 			if (int.TryParse(sIndex, out nIndex) && 0 <= nIndex && nIndex <= 4)
 			{
-				RenteZo<SoundManager>.GetInstance().PlaySe(RenteZo<LocManager>.GetInstance().GetAudioClipName(enAudioClip.SDDELUXE_WIN_WILD));
+				RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(SDDeluxeSoundId.SDDELUXE_WIN_WILD));
 			}
 		}
 
@@ -1489,21 +1489,21 @@ namespace Game20
 			return result;
 		}
 
-		internal void onPlayScrollAniSound_Game20(enAudioClip clip, bool bLoop)
+		internal void onPlayScrollAniSound_Game20(SDDeluxeSoundId clip, bool bLoop)
 		{
 			if (bLoop)
 			{
-				RenteZo<SoundManager>.GetInstance().PlaySeLoop(RenteZo<LocManager>.GetInstance().GetAudioClipName(clip));
+				RenteZo<SoundManager>.GetInstance().Play_SE_second(RenteZo<LocManager>.GetInstance().GetSoundName(clip));
 			}
 			else
 			{
-				RenteZo<SoundManager>.GetInstance().PlaySe(RenteZo<LocManager>.GetInstance().GetAudioClipName(clip));
+				RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(clip));
 			}
 		}
 
-		internal void onStopScrollAniSound_Game20(enAudioClip clip, bool bLoop)
+		internal void onStopScrollAniSound_Game20(SDDeluxeSoundId clip, bool bLoop)
 		{
-			RenteZo<SoundManager>.GetInstance().StopSe(RenteZo<LocManager>.GetInstance().GetAudioClipName(clip));
+			RenteZo<SoundManager>.GetInstance().Stop_SE(RenteZo<LocManager>.GetInstance().GetSoundName(clip));
 		}
 
 		internal void onStopScrollUpEndAniEvent()
@@ -1544,7 +1544,7 @@ namespace Game20
 
 		private void OnPlayCoinFly()
 		{
-			RenteZo<SoundManager>.GetInstance().StopSe(RenteZo<LocManager>.GetInstance().GetAudioClipName(enAudioClip.SDDELUXE_WIN_COIN_FLY));
+			RenteZo<SoundManager>.GetInstance().Stop_SE(RenteZo<LocManager>.GetInstance().GetSoundName(SDDeluxeSoundId.SDDELUXE_WIN_COIN_FLY));
 			if (this.m_FrameAniScp != null)
 			{
 				this.m_FrameAniScp.PlayCoinFlyAni();
@@ -1603,7 +1603,7 @@ namespace Game20
 
 		private IEnumerator CoinFlyCoroutine()
 		{
-			RenteZo<SoundManager>.GetInstance().PlaySe(RenteZo<LocManager>.GetInstance().GetAudioClipName(enAudioClip.SDDELUXE_WIN_COIN_FLY));
+			RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(SDDeluxeSoundId.SDDELUXE_WIN_COIN_FLY));
 			yield return new WaitForSeconds(0.5f);
 			if (this.m_FrameAniScp != null)
 			{

@@ -68,7 +68,7 @@ namespace Game20
             // array, leaves every odds text showing "-1" rather than a partial table.
             try
             {
-                string stringOdds = RenteZo<LocManager>.GetInstance ().buh (q.KEY_GAME20_RULE_ODDS);
+                string stringOdds = RenteZo<LocManager>.GetInstance ().GetText (SDDeluxeTextId.KEY_GAME20_RULE_ODDS);
                 for (int index = 0; index < oddsUnits.Length; index++)
                 {
                     // type is used directly as an index into both arrays, so each array must be at
@@ -126,7 +126,7 @@ namespace Game20
         {
             try
             {
-                string format = RenteZo<LocManager>.GetInstance ().buh (q.KEY_GAME20_RULE_ODDS);
+                string format = RenteZo<LocManager>.GetInstance ().GetText (SDDeluxeTextId.KEY_GAME20_RULE_ODDS);
                 for (int unitIndex = 0; unitIndex < units.Length; unitIndex++)
                 {
                     int winType = units[unitIndex].type;
@@ -176,7 +176,7 @@ namespace Game20
 		// On click of close button of rule
         private void OnRuleCloseClicked ()
         {
-            RenteZo<SoundManager>.GetInstance ().cbb (RenteZo<LocManager>.GetInstance ().buz (bu.SDDELUXE_CLICK));
+            RenteZo<SoundManager>.GetInstance ().Play_SE (RenteZo<LocManager>.GetInstance ().GetSoundName (SDDeluxeSoundId.SDDELUXE_CLICK));
             UIGame20Root.kvc().kxn();
         }
 
@@ -184,7 +184,7 @@ namespace Game20
         private void OnCloseClicked ()
         {
             // Plays the click sound before the page is closed.
-            RenteZo<SoundManager>.GetInstance ().cbb (RenteZo<LocManager>.GetInstance ().buz (bu.SDDELUXE_CLICK));
+            RenteZo<SoundManager>.GetInstance ().Play_SE (RenteZo<LocManager>.GetInstance ().GetSoundName (SDDeluxeSoundId.SDDELUXE_CLICK));
             UIGame20Root.kvc().kxn();
         }
 

@@ -76,13 +76,13 @@ namespace Game20
 
             // These localized texts replace the English defaults above; Init has to run before the
             // first status change for them to appear.
-            _spinTopDes = RenteZo<LocManager>.GetInstance().GetText(KEY.KEY_EVROLIA_BUTTON_SPIN);
-            _spinBotSortDes = RenteZo<LocManager>.GetInstance().GetText(KEY.KEY_EVROLIA_BUTTON_SPIN_SORT);
-            _spinBotLongDes = RenteZo<LocManager>.GetInstance().GetText(KEY.KEY_EVROLIA_BUTTON_SPIN_LONG);
+            _spinTopDes = RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_EVROLIA_BUTTON_SPIN);
+            _spinBotSortDes = RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_EVROLIA_BUTTON_SPIN_SORT);
+            _spinBotLongDes = RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_EVROLIA_BUTTON_SPIN_LONG);
 
-            _stopTopDes = RenteZo<LocManager>.GetInstance().GetText(KEY.KEY_EVROLIA_BUTTON_STOP);
-            _stopBotSortDes = RenteZo<LocManager>.GetInstance().GetText(KEY.KEY_EVROLIA_BUTTON_STOP_SORT);
-            _stopBotLongDes = RenteZo<LocManager>.GetInstance().GetText(KEY.KEY_EVROLIA_BUTTON_STOP_LONG);
+            _stopTopDes = RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_EVROLIA_BUTTON_STOP);
+            _stopBotSortDes = RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_EVROLIA_BUTTON_STOP_SORT);
+            _stopBotLongDes = RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_EVROLIA_BUTTON_STOP_LONG);
 
 
             // Set before the status change so the hint text is chosen for single-spin mode.
@@ -308,7 +308,7 @@ namespace Game20
             if (_enClickStatus == ClickStatus.LongStatus && _enButtonStatus == ButtonStatus.Defalut)
                 return;
 
-            RenteZo<SoundManager>.GetInstance().Play(RenteZo<LocManager>.GetInstance().GetSFX(bu.SDDELUXE_CLICK_SPIN));
+            RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(SDDeluxeSoundId.SDDELUXE_CLICK_SPIN));
           
             if(_game17Root!=null)
                 _game17Root.SpinButtonClickCallBack();
@@ -319,7 +319,7 @@ namespace Game20
         void AutoSpin()
         {
             //切換 長按或是短按事件
-            RenteZo<SoundManager>.GetInstance().Play(RenteZo<LocManager>.GetInstance().GetSFX(bu.SDDELUXE_CLICK_SPIN));
+            RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(SDDeluxeSoundId.SDDELUXE_CLICK_SPIN));
 
             // Each completed hold flips between single spins and auto-spin; the new mode is what
             // gets passed to the root.

@@ -549,7 +549,7 @@ namespace Game20
         }
         private void OnSortNoButtonClick()
         {
-            RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().buz(bu.SDDELUXE_CLICK));
+            RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(SDDeluxeSoundId.SDDELUXE_CLICK));
             // The arrow's quaternion x reaches 1 only after the 180-degree x rotation, so this
             // test tells which direction is current. Each click flips between ascending and
             // descending.
@@ -575,7 +575,7 @@ namespace Game20
 
         private void OnSortNameButtonClick()
         {
-            RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().buz(bu.SDDELUXE_CLICK));
+            RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(SDDeluxeSoundId.SDDELUXE_CLICK));
             Transform t = m_SortNameButton.transform.GetChild(0).GetChild(0);
             if (t.localRotation.x != 1f)
             {
@@ -610,7 +610,7 @@ namespace Game20
         }
         private void OnRefreshButtonClick()
         {
-            RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().buz(bu.SDDELUXE_CLICK));
+            RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(SDDeluxeSoundId.SDDELUXE_CLICK));
             ClearRoomInfos();
             if (m_TableIdSearchInputField != null)
             {
@@ -625,7 +625,7 @@ namespace Game20
         }
         private void OnBankButtonClick()
         {
-            RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().buz(bu.SDDELUXE_CLICK));
+            RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(SDDeluxeSoundId.SDDELUXE_CLICK));
             ol.OpenBankPage(false);
         }
 
@@ -659,7 +659,7 @@ namespace Game20
         {
             if (UIRoomSlotMachine.lev())
             {
-                RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().buz(bu.SDDELUXE_CLICK));
+                RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(SDDeluxeSoundId.SDDELUXE_CLICK));
                 UIRoomSlotMachine.lev().lfp();
             }
         }
@@ -669,7 +669,7 @@ namespace Game20
         /// </summary>
         private void OnRoomTypeButtonClick(int roomType)
         {
-            RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().buz(bu.SDDELUXE_CLICK));
+            RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(SDDeluxeSoundId.SDDELUXE_CLICK));
             _iRoomTypeIndex = roomType;
             RefreshRoomTypeButtons();
             ClearRoomInfos();

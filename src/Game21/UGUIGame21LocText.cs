@@ -10,7 +10,7 @@ namespace Game21
 	{
 		public int locID;
 
-		public LocWordType locType;
+		public BirdsPartyTextId locType;
 
 		public UGUIGame21LocText()
 		{
@@ -25,11 +25,11 @@ namespace Game21
 			// A positive locID overrides locType; zero or negative falls back to locType.
 			if (locID > 0)
 			{
-				str = RenteZo<LocManager>.GetInstance().GetWord((LocWordType)locID);
+				str = RenteZo<LocManager>.GetInstance().GetText((BirdsPartyTextId)locID);
 			}
 			else
 			{
-				str = RenteZo<LocManager>.GetInstance().GetWord(locType);
+				str = RenteZo<LocManager>.GetInstance().GetText(locType);
 			}
 			if (str != null && str.Length > 0)
 			{
@@ -66,7 +66,7 @@ namespace Game21
 		/// <summary>
 		/// ChangeType, SetLocType and SetLocId all write locID and refresh at once.
 		/// </summary>
-		public void ChangeType(LocWordType id)
+		public void ChangeType(BirdsPartyTextId id)
 		{
 			locID = (int)id;
 			UpdateText();
@@ -80,11 +80,11 @@ namespace Game21
 			string str = string.Empty;
 			if (locID > 0)
 			{
-				str = RenteZo<LocManager>.GetInstance().GetWord((LocWordType)locID);
+				str = RenteZo<LocManager>.GetInstance().GetText((BirdsPartyTextId)locID);
 			}
 			else
 			{
-				str = RenteZo<LocManager>.GetInstance().GetWord(locType);
+				str = RenteZo<LocManager>.GetInstance().GetText(locType);
 			}
 			if (str != null && str.Length > 0)
 			{
@@ -105,7 +105,7 @@ namespace Game21
 			}
 		}
 
-		public void SetLocType(LocWordType id)
+		public void SetLocType(BirdsPartyTextId id)
 		{
 			locID = (int)id;
 			UpdateText();

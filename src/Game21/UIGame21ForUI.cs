@@ -330,7 +330,7 @@ namespace Game21
         }
         private void _ruleClick()
         {
-            RenteZo<SoundManager>.GetInstance().PlaySound(RenteZo<LocManager>.GetInstance().GetSoundPath(SoundName.BIRDSPARTY_BUTTON_CLICL));
+            RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(BirdsPartySoundId.BIRDSPARTY_BUTTON_CLICL));
             StatisticsHelper.UpdateNoParameterCount(StatisticsHelper.Player_Operationg, LM.GameName.BirdsParty.ToString());
         }
         private void _soundClick()

@@ -685,7 +685,7 @@ namespace Game21 {
                         }
                     }
 
-                    RenteZo<SoundManager>.GetInstance().PlaySe(RenteZo<LocManager>.GetInstance().GetSoundName(SoundDefine.BIRDSPARTY_ELIMINATE));
+                    RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(BirdsPartySoundId.BIRDSPARTY_ELIMINATE));
                     _curRoundWin += _curDelDataCache[i].winScore;
                     // Integer division: a 1500 win on a 100 bet gives 15. A bet count of 0 throws
                     // here.
@@ -923,7 +923,7 @@ namespace Game21 {
         IEnumerator leavesDropShowRunwayAndBigwin()
         {
             // Play bigwin sound.
-            RenteZo<SoundManager>.GetInstance().PlaySe(RenteZo<LocManager>.GetInstance().GetSoundName(SoundDefine.BIRDSPARTY_WIN_BIG));
+            RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(BirdsPartySoundId.BIRDSPARTY_WIN_BIG));
             m_BigWinRootGo.SetActive(true);
             m_BigWinRootGoV.SetActive(true);
             m_BigWinTitleRT.localScale = Vector3.zero;

@@ -176,7 +176,7 @@ namespace Game21
             // The active player cannot leave during the free game. Others may leave.
             if (_bIsPlayByMyself && _curGameStatus == GameState.enGameState_In_SmallGame)
             {
-                ShowTipsInRoom(RenteZo<LocManager>.GetInstance().GetStringValue(GameLocKey.KEY_EVROLIA_FREEGAME_LEAVE_LIMIT));
+                ShowTipsInRoom(RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_EVROLIA_FREEGAME_LEAVE_LIMIT));
                 return;
             }
 
@@ -193,7 +193,7 @@ namespace Game21
                 UIMessageBoxPage msgBox = _gTuichuBox.GetComponent<UIMessageBoxPage>();
                 if (msgBox != null)
                 {
-                    msgBox.ShowMessageBox(enMessageBoxType.enMessageBoxType_OK_CACNEL, RenteZo<LocManager>.GetInstance().GetStringValue(LocKey.KEY_NOTICE_TITLE), RenteZo<LocManager>.GetInstance().GetStringValue(LocKey.KEY_BACKPAGE_BACK_MAKESURE), OnConfirmQuitResult);
+                    msgBox.ShowMessageBox(enMessageBoxType.enMessageBoxType_OK_CACNEL, RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_NOTICE_TITLE), RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_BACKPAGE_BACK_MAKESURE), OnConfirmQuitResult);
                 }
             }
         }
@@ -280,7 +280,7 @@ namespace Game21
             m_SpinButtonScp.SetSpinEnable(UIGame21SpinButton.IsCanBeClick.CanNotClick);
             m_SpinButtonScpV.SetSpinEnable(UIGame21SpinButton.IsCanBeClick.CanNotClick);
             yield return new WaitForSeconds(BirdsPartyDataManager.WaitTimeBeforeEffect);
-            RenteZo<SoundManager>.GetInstance().PlayEff(RenteZo<LocManager>.GetInstance().GetAudioByKey(BirdsPartyAudio.BIRDSPARTY_LEVEL_CHANGE));
+            RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(BirdsPartySoundId.BIRDSPARTY_LEVEL_CHANGE));
             float curGameSymbolCount = m_MidSpriteScp.GetNotCurGameLevelSymbolCount();
             curGameSymbolCount = BirdsPartyDataManager.GetSymbolColumn(_curGameLevel) * curGameSymbolCount;
             yield return m_UIScp.Play_EffLevelChange(_curGameLevel, curGameSymbolCount);
@@ -453,7 +453,7 @@ namespace Game21
                 UITipsPage tipPage = roomTip.GetComponent<UITipsPage>();
                 if (tipPage != null)
                 {
-                    string tip = string.Format(RenteZo<LocManager>.GetInstance().GetStringValue(GameLocKey.KEY_EVROLIA_OPEN_ROOM_TIPS), 1, PlayType);
+                    string tip = string.Format(RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_EVROLIA_OPEN_ROOM_TIPS), 1, PlayType);
                     tipPage.ShowMyToast(tip, 2f);
                 }
             }
@@ -817,7 +817,7 @@ namespace Game21
             m_SpinButtonScp.gameObject.SetActive(false);
             m_SpinButtonScpV.gameObject.SetActive(false);
             yield return new WaitForSeconds(BirdsPartyDataManager.WaitTimeBeforeEffect);
-            RenteZo<SoundManager>.GetInstance().PlayEff(RenteZo<LocManager>.GetInstance().GetAudioByKey(BirdsPartyAudio.BIRDSPARTY_WIN_FREE));
+            RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(BirdsPartySoundId.BIRDSPARTY_WIN_FREE));
             var pos = m_MidSpriteScp.GetDownAndCenterRectPos();
             yield return m_UIScp.Play_MovePos(_freeGameOverride, pos.Item1, pos.Item2);
             m_MidSpriteScp.StopAllEffect();
@@ -838,7 +838,7 @@ namespace Game21
         private IEnumerator PlayCoroutineForFreeGameOver()
         {
             yield return new WaitForSeconds(BirdsPartyDataManager.WaitTimeBeforeEffect);
-            RenteZo<SoundManager>.GetInstance().PlayEff(RenteZo<LocManager>.GetInstance().GetAudioByKey(BirdsPartyAudio.BIRDSPARTY_COIN_RAINING));
+            RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(BirdsPartySoundId.BIRDSPARTY_COIN_RAINING));
 
             // ShowRedWithAnimate
             yield return m_UIScp.ScoreAddWithAnimation(_curTotalWin);
@@ -854,7 +854,7 @@ namespace Game21
             m_PlayerInfoScp.UpdatePlayerJettonLockState(true);
             if (_curTotalWin > 0)
             {
-                RenteZo<SoundManager>.GetInstance().PlayEff(RenteZo<LocManager>.GetInstance().GetAudioByKey(BirdsPartyAudio.BIRDSPARTY_BET_ADD));
+                RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(BirdsPartySoundId.BIRDSPARTY_BET_ADD));
             }
 
             FormatLevelAndCount(ref _willGameLevel, ref _willGameSymbolCount, _willGameSymbolTotal);
@@ -1025,7 +1025,7 @@ namespace Game21
                 m_PlayerInfoScp.UpdatePlayerJettonLockState(true);
                 if (_curTotalWin > 0)
                 {
-                    RenteZo<SoundManager>.GetInstance().PlayEff(RenteZo<LocManager>.GetInstance().GetAudioByKey(BirdsPartyAudio.BIRDSPARTY_BET_ADD));
+                    RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(BirdsPartySoundId.BIRDSPARTY_BET_ADD));
                 }
 
                 // A leave that arrived mid-drop is carried out here, once the board has settled.
@@ -1143,7 +1143,7 @@ namespace Game21
             {
                 if (OnClickSpin())
                 {
-                    RenteZo<SoundManager>.GetInstance().PlayEff(RenteZo<LocManager>.GetInstance().GetAudioByKey(BirdsPartyAudio.BIRDSPARTY_BUTTON_SPIN));
+                    RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(BirdsPartySoundId.BIRDSPARTY_BUTTON_SPIN));
                     m_SpinButtonScp.SetSpinEnable(UIGame21SpinButton.IsCanBeClick.CanNotClick);
                     m_SpinButtonScpV.SetSpinEnable(UIGame21SpinButton.IsCanBeClick.CanNotClick);
                 }
@@ -1160,7 +1160,7 @@ namespace Game21
             {
                 m_SpinButtonScp.gameObject.SetActive(false);
                 m_SpinButtonScpV.gameObject.SetActive(false);
-                RenteZo<SoundManager>.GetInstance().PlayBGM(RenteZo<LocManager>.GetInstance().GetAudioByKey(BirdsPartyAudio.BIRDSPARTY_BG_FREE), true);
+                RenteZo<SoundManager>.GetInstance().Play_BGM(RenteZo<LocManager>.GetInstance().GetSoundName(BirdsPartySoundId.BIRDSPARTY_BG_FREE), true);
             }
             else
             {
@@ -1168,7 +1168,7 @@ namespace Game21
                 m_SpinButtonScpV.gameObject.SetActive(_bIsPlayByMyself);
                 // The background music key is the level value cast to BirdsPartyAudio, so the
                 // audio enum must line up with the level numbers.
-                RenteZo<SoundManager>.GetInstance().PlayBGM(RenteZo<LocManager>.GetInstance().GetAudioByKey((BirdsPartyAudio)_curGameLevel), true);
+                RenteZo<SoundManager>.GetInstance().Play_BGM(RenteZo<LocManager>.GetInstance().GetSoundName((BirdsPartySoundId)_curGameLevel), true);
             }
         }
 
@@ -1378,7 +1378,7 @@ namespace Game21
 
         private void ShowBetAmount(BirdsPartyProto.SC_SUBS_BROAD_CHANGE_BET mesg)
         {
-            RenteZo<SoundManager>.GetInstance().PlayEff(RenteZo<LocManager>.GetInstance().GetAudioByKey(BirdsPartyAudio.BIRDSPARTY_BET));
+            RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(BirdsPartySoundId.BIRDSPARTY_BET));
             _curBetCount = mesg.bet;
             m_UIScp.SetCurRoomBet(_curBetCount);
             m_UIScp.ChangeBetBackground();

@@ -104,7 +104,7 @@ namespace Game5
 
 		private void HanldeAddBackPageEvent(int _eventID, object _data)
 		{
-			SoundManager.GetInstance().PlayCommonSoundByType(LocManager.GetInstance().GetEffSoundByType(EffectSoundType.DOMINO_CLOSE));
+			SoundManager.GetInstance().Play_SE(LocManager.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLOSE));
 			HideBackPage();
 		}
 
@@ -158,13 +158,13 @@ namespace Game5
             {
             	mStandOprUpImage.gameObject.SetActive(true);
             	mStandOprDownImage.gameObject.SetActive(false);
-            	mStandOprText.text = RenteZo<LocManager>.GetInstance().GetStringValueByKey(KEY.KEY_GAME5_STAND_UP);
+            	mStandOprText.text = RenteZo<LocManager>.GetInstance().GetText(DominoTextId.KEY_GAME5_STAND_UP);
             }
             else
             {
             	mStandOprUpImage.gameObject.SetActive(false);
             	mStandOprDownImage.gameObject.SetActive(true);
-            	mStandOprText.text = RenteZo<LocManager>.GetInstance().GetStringValueByKey(KEY.KEY_GAME5_SIT_DOWN);
+            	mStandOprText.text = RenteZo<LocManager>.GetInstance().GetText(DominoTextId.KEY_GAME5_SIT_DOWN);
             }
 
             // The open positions (-418 on X, 0 on Y) are the reverse of the hidden positions in
@@ -177,7 +177,7 @@ namespace Game5
 
 		private void OnCloseEvent()
 		{
-			SoundManager.GetInstance().PlayCommonSoundByType(LocManager.GetInstance().GetEffSoundByType(EffectSoundType.DOMINO_CLOSE));
+			SoundManager.GetInstance().Play_SE(LocManager.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLOSE));
 			HideBackPage();
 		}
 
@@ -217,7 +217,7 @@ namespace Game5
 		private void HandleBackLobbyEvent()
 		{
 			UnityEngine.Debug.LogError("BackLobbyEvent");
-			SoundManager.GetInstance().PlayCommonSoundByType(LocManager.GetInstance().GetEffSoundByType(EffectSoundType.DOMINO_CLICK));
+			SoundManager.GetInstance().Play_SE(LocManager.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
 			RenteZo<GameManager>.GetInstance().SetCurrentFunc(GameManager.EnFunc.enFunc_Default);
 			RenteZo<GameManager>.GetInstance().SetCurID(string.Empty);
 			//打开 确认是否 返回大厅 的提示框。
@@ -232,8 +232,8 @@ namespace Game5
 			{
 				script_handle.ShowMessage(
 					eMessageBoxType.OK_CACNEL,
-					RenteZo<LocManager>.GetInstance().GetStringValueByKey(KEY.KEY_GAME5_NOTICE_TITLE),
-					RenteZo<LocManager>.GetInstance().GetStringValueByKey(KEY.KEY_GAME5_BACKPAGE_BACK_MAKESURE),
+					RenteZo<LocManager>.GetInstance().GetText(DominoTextId.KEY_GAME5_NOTICE_TITLE),
+					RenteZo<LocManager>.GetInstance().GetText(DominoTextId.KEY_GAME5_BACKPAGE_BACK_MAKESURE),
 					BackLobby
 					);
 			}
@@ -261,7 +261,7 @@ namespace Game5
 		private void BackLobbyEventHandleBackRoomEvent()
 		{
 			UnityEngine.Debug.LogError("BackLobbyEventHandleBackRoomEvent");
-			SoundManager.GetInstance().PlayCommonSoundByType(LocManager.GetInstance().GetEffSoundByType(EffectSoundType.DOMINO_CLICK));
+			SoundManager.GetInstance().Play_SE(LocManager.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
 			RenteZo<GameManager>.GetInstance().SetCurrentFunc(GameManager.EnFunc.enFunc_DominoPage);
 			RenteZo<GameManager>.GetInstance().SetCurID(UIGame5Root.Get().mGameID);
 			//打开 确认是否 返回房间 的提示框。
@@ -270,12 +270,12 @@ namespace Game5
 
 		private void RulesButtonHandle()
 		{
-			SoundManager.GetInstance().PlayCommonSoundByType(LocManager.GetInstance().GetEffSoundByType(EffectSoundType.DOMINO_CLICK));
+			SoundManager.GetInstance().Play_SE(LocManager.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
 			UIManager.GetInstance().OpenUI(UIInfo.UIGame5Rules3Page);
 		}
 
 		private void StandUpOrSitDown(){
-			SoundManager.GetInstance().PlayCommonSoundByType(LocManager.GetInstance().GetEffSoundByType(EffectSoundType.DOMINO_CLICK));
+			SoundManager.GetInstance().Play_SE(LocManager.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
 			bool selfInGame = false;
 			bool roomIsFull = false;
 		    string roomid = "";
@@ -328,7 +328,7 @@ namespace Game5
 					UITipsPage script_page = tips_page.GetComponent<UITipsPage>();
 					if (script_page != null)
 					{
-						string text = RenteZo<LocManager>.GetInstance().GetStringValueByKey(KEY.KEY_GAME5_SITDOWN_FAIL_FULL);
+						string text = RenteZo<LocManager>.GetInstance().GetText(DominoTextId.KEY_GAME5_SITDOWN_FAIL_FULL);
 						script_page.ShowContent(text, 1f);
 					}
 				}
@@ -347,7 +347,7 @@ namespace Game5
 				// error and leaves the panel open.
 				if (RenteZo<LoginManager>.GetInstance().GetSelfAccountInfo().coin < fixRoomInfo.minGold)
 				{
-					UIGame5Root.Get().OnError(RenteZo<LocManager>.GetInstance().GetStringValueByKey(KEY.KEY_GAME5_SITDOWN_MONEY_NOT_ENOUGH));
+					UIGame5Root.Get().OnError(RenteZo<LocManager>.GetInstance().GetText(DominoTextId.KEY_GAME5_SITDOWN_MONEY_NOT_ENOUGH));
 					return;
 				}
                 

@@ -83,7 +83,7 @@ namespace Game5
         /// </summary>
         private void On500ButtonClick()
         {
-            RenteZo<SoundManager>.GetInstance().PlaySoundEffect(RenteZo<LocManager>.GetInstance().GetAudioByKey(DominoEffectId.DOMINO_CLICK));
+            RenteZo<SoundManager>.GetInstance().PlaySoundEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
             var tAccountBaseInfo = RenteZo<LoginManager>.GetInstance().GetLocalPlayer();
             if (tAccountBaseInfo != null)
             {
@@ -93,7 +93,7 @@ namespace Game5
                 if (tPlayerMoney < mBuyJackpotMoney1 && !m500CheckImg.gameObject.activeSelf)
                 {
                     //提示金币不足
-                    String tTip = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_BUY_JACKPOT_TIPS_0);
+                    String tTip = RenteZo<LocManager>.GetInstance().GetText(DominoTextId.KEY_GAME5_BUY_JACKPOT_TIPS_0);
                     ShowTipsUI(tTip);
                     return;
                 }
@@ -105,7 +105,7 @@ namespace Game5
         
         private void On2000ButtonClick()
         {
-            RenteZo<SoundManager>.GetInstance().PlaySoundEffect(RenteZo<LocManager>.GetInstance().GetAudioByKey(DominoEffectId.DOMINO_CLICK));
+            RenteZo<SoundManager>.GetInstance().PlaySoundEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
             var tAccountBaseInfo = RenteZo<LoginManager>.GetInstance().GetLocalPlayer();
             if (tAccountBaseInfo != null)
             {
@@ -115,7 +115,7 @@ namespace Game5
                 if (tPlayerMoney < mBuyJackpotMoney3 && !m2000CheckImg.gameObject.activeSelf)
                 {
                     //提示金币不足
-                    String tTip = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_BUY_JACKPOT_TIPS_0);
+                    String tTip = RenteZo<LocManager>.GetInstance().GetText(DominoTextId.KEY_GAME5_BUY_JACKPOT_TIPS_0);
                     ShowTipsUI(tTip);
                     return;
                 }
@@ -168,11 +168,11 @@ namespace Game5
                     // then clears every mark.
                     if (buyorscb.jackpotVal == 0)
                     {
-                        toptip = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_BUY_JACKPOT_TIPS_4);
+                        toptip = RenteZo<LocManager>.GetInstance().GetText(DominoTextId.KEY_GAME5_BUY_JACKPOT_TIPS_4);
                     }
                     else
                     {
-                        toptip = String.Format(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_BUY_JACKPOT_TIPS_1),
+                        toptip = String.Format(RenteZo<LocManager>.GetInstance().GetText(DominoTextId.KEY_GAME5_BUY_JACKPOT_TIPS_1),
                             buyorscb.jackpotVal);  
                     }
                     //更新UI
@@ -189,7 +189,7 @@ namespace Game5
                 {
                     // On failure the marks stay unchanged, and the tip is formatted with the value
                     // the server returned.
-                    toptip = String.Format(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_BUY_JACKPOT_TIPS_2),
+                    toptip = String.Format(RenteZo<LocManager>.GetInstance().GetText(DominoTextId.KEY_GAME5_BUY_JACKPOT_TIPS_2),
                         buyorscb.jackpotVal);
                 }
 
@@ -199,7 +199,7 @@ namespace Game5
 
         private void On1000ButtonClick()
         {
-            RenteZo<SoundManager>.GetInstance().PlaySoundEffect(RenteZo<LocManager>.GetInstance().GetAudioByKey(DominoEffectId.DOMINO_CLICK));
+            RenteZo<SoundManager>.GetInstance().PlaySoundEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
             var tAccountBaseInfo = RenteZo<LoginManager>.GetInstance().GetLocalPlayer();
             if (tAccountBaseInfo != null)
             {
@@ -209,7 +209,7 @@ namespace Game5
                 if (tPlayerMoney < mBuyJackpotMoney2 && !m1000CheckImg.gameObject.activeSelf)
                 {
                     //提示金币不足
-                    String tTip = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_BUY_JACKPOT_TIPS_0);
+                    String tTip = RenteZo<LocManager>.GetInstance().GetText(DominoTextId.KEY_GAME5_BUY_JACKPOT_TIPS_0);
                     ShowTipsUI(tTip);
                     return;
                 }

@@ -186,7 +186,7 @@ namespace Game5
 
 		private void OnCloseButtonClick()
 		{
-			RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().bun(bp.DOMINO_CLOSE));
+			RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLOSE));
 			// Objects whose name ends in "v" slide vertically; others slide horizontally. The page
 			// is closed only after the slide finishes.
 			if (base.gameObject.name.ToLower().EndsWith("v"))
@@ -209,7 +209,7 @@ namespace Game5
 
 		public void OnHelpClick(GameObject bgObj, string url)
 		{
-			RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().bun(bp.DOMINO_CLOSE));
+			RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLOSE));
 			mn.bas(mn.bai());
 			RenteZo<LobbyManager>.GetInstance().bpr(true, url);
 		}
@@ -453,7 +453,7 @@ namespace Game5
 
 		public void AboutUsClick(GameObject bgObj, string url)
 		{
-			RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().bun(bp.DOMINO_CLOSE));
+			RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLOSE));
 			mn.bas(mn.bai());
 			RenteZo<LobbyManager>.GetInstance().bpr(true, url);
 		}

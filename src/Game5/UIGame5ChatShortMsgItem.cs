@@ -21,7 +21,7 @@ namespace Game5
 		public void SetItem(ChatCommonItem item)
 		{
 			this.mChatCommonItem = item;
-			string text = RenteZo<LocManager>.GetInstance().btu(this.mChatCommonItem.mLocID);
+			string text = RenteZo<LocManager>.GetInstance().GetText((GeneralTextId)this.mChatCommonItem.mLocID);
 			this.mItemText.text = text;
 		}
 
@@ -41,7 +41,7 @@ namespace Game5
 		public void SetData(ChatCommonItem item)
 		{
 			this.mChatCommonItem = item;
-			string text = RenteZo<LocManager>.GetInstance().btu(this.mChatCommonItem.mLocID);
+			string text = RenteZo<LocManager>.GetInstance().GetText((GeneralTextId)this.mChatCommonItem.mLocID);
 			this.mItemText.text = text;
 		}
 

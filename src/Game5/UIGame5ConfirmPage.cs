@@ -151,7 +151,7 @@ namespace Game5
 
         private void HandleFoldButton()
         {
-            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetAudioClip(AudioEnum.DOMINO_CLICK));
+            RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
             RenteZo<LobbyManager>.GetInstance().AddJetton((int)OP_TYPE_NUM.FOLD, 0);
             Hide();
         }
@@ -188,19 +188,19 @@ namespace Game5
         }
         private void HandleOnePotButton()
         {
-            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetAudioClip(AudioEnum.DOMINO_CLICK));
+            RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
             if (mConfirmValue != mNoticeBet.iPot * 1)
             {
-                RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetAudioClip(AudioEnum.DOMINO_DRAGE_CHIPS));
+                RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_DRAGE_CHIPS));
             }
             OnSlider(mNoticeBet.iPot * 1);
         }
         private void HandleThreePotButton()
         {
-            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetAudioClip(AudioEnum.DOMINO_CLICK));
+            RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
             if (mConfirmValue != mNoticeBet.iPot * 3)
             {
-                RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetAudioClip(AudioEnum.DOMINO_DRAGE_CHIPS));
+                RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_DRAGE_CHIPS));
             }
             OnSlider(mNoticeBet.iPot * 3);
         }
@@ -210,21 +210,21 @@ namespace Game5
         /// </summary>
         private void HandleReduceEvent()
         {
-            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetAudioClip(AudioEnum.DOMINO_CLICK));
+            RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
             if (mConfirmValue > mLessRaiseValue)
             {
-                RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetAudioClip(AudioEnum.DOMINO_DRAGE_CHIPS));
+                RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_DRAGE_CHIPS));
             }
             mConfirmValue -= (mSmallBlind * 2);
             OnSlider(mConfirmValue);
         }
         private void HandleAddEvent()
         {
-            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetAudioClip(AudioEnum.DOMINO_CLICK));
+            RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
             Debug.LogError("HandleAddEvent");
             if (mConfirmValue < mMaxRaiseValue)
             {
-                RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetAudioClip(AudioEnum.DOMINO_DRAGE_CHIPS));
+                RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_DRAGE_CHIPS));
             }
             mConfirmValue += (mSmallBlind * 2);
             OnSlider(mConfirmValue);
@@ -274,23 +274,23 @@ namespace Game5
             // step stays silent.
             if (mConfirmValue != num)
             {
-                RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetAudioClip(AudioEnum.DOMINO_DRAGE_CHIPS));
+                RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_DRAGE_CHIPS));
             }
             mConfirmValue = num;
             CheckAllInEffective(num);
         }
         private void HandleFivePotButton()
         {
-            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetAudioClip(AudioEnum.DOMINO_CLICK));
+            RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
             if (mConfirmValue != mNoticeBet.iPot * 5)
             {
-                RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetAudioClip(AudioEnum.DOMINO_DRAGE_CHIPS));
+                RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_DRAGE_CHIPS));
             }
             OnSlider(mNoticeBet.iPot * 5);
         }
         private void HandleAllInButton()
         {
-            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetAudioClip(AudioEnum.DOMINO_CLICK));
+            RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
             OnSlider(mMaxRaiseValue);
         }
         private void ChangeRendererModelOrder(GameObject go, int newOrder)
@@ -388,20 +388,20 @@ namespace Game5
 
         void HandleCheckButton()
         {
-            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetAudioClip(AudioEnum.DOMINO_CLICK));
+            RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
             RenteZo<LobbyManager>.GetInstance().AddJetton((int)OP_TYPE_NUM.CHECK, 0);
             Hide();
         }
         void HandleCallButton()
         {
-            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetAudioClip(AudioEnum.DOMINO_CLICK));
+            RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
             RenteZo<LobbyManager>.GetInstance().AddJetton((int)OP_TYPE_NUM.CALL, mCallValue);
             Hide();
         }
 
         private void HandleConfirmButton()
         {
-            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetAudioClip(AudioEnum.DOMINO_CLICK));
+            RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
             int optypeNum = 0;
             // The operation type depends on whether the server flagged this bet as shown; the
             // amount sent is the same either way.

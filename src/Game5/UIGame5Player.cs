@@ -323,7 +323,7 @@ namespace Game5
         #region 界面按钮事件
         private void ClickInviteButton()
         {
-            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetAudioClip(Game5Const.DOMINO_CLICK));
+            RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
             Debug.Log("邀请好友");
         }
 
@@ -1391,11 +1391,11 @@ namespace Game5
             DominoProto.FixRoomTexasInfo fixRoomTexasInfo = JsonUtility.FromJson<DominoProto.FixRoomTexasInfo>(body.roomInfo.fixRoomPrivate);
             if (RenteZo<LoginManager>.GetInstance().GetUserInfo().coin < fixRoomTexasInfo.minGold)
             {
-                UIGame5Root.GetInstance().ShowSitWinit(RenteZo<LocManager>.GetInstance().GetString(LocalString.KEY_GAME5_SITDOWN_MONEY_NOT_ENOUGH));
+                UIGame5Root.GetInstance().ShowSitWinit(RenteZo<LocManager>.GetInstance().GetText(DominoTextId.KEY_GAME5_SITDOWN_MONEY_NOT_ENOUGH));
                 return;
             }
             Debug.Log("坐下:" + mChairID);
-            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetAudioClip(Game5Const.DOMINO_CLICK));
+            RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
             // The player's full coin balance is passed as the first buy-in argument.
             long smallguess = RenteZo<LoginManager>.GetInstance().GetUserInfo().coin;
             GameObject go = UIManager.OpenUIViewWithScript(UIManager.GetBuyCoinPagePath(), false);
@@ -1423,11 +1423,11 @@ namespace Game5
             DominoProto.FixRoomTexasInfo fixRoomTexasInfo = JsonUtility.FromJson<DominoProto.FixRoomTexasInfo>(body.roomInfo.fixRoomPrivate);
             if (RenteZo<LoginManager>.GetInstance().GetUserInfo().coin < fixRoomTexasInfo.minGold)
             {
-                UIGame5Root.GetInstance().ShowSitWinit(RenteZo<LocManager>.GetInstance().GetString(LocalString.KEY_GAME5_SITDOWN_MONEY_NOT_ENOUGH));
+                UIGame5Root.GetInstance().ShowSitWinit(RenteZo<LocManager>.GetInstance().GetText(DominoTextId.KEY_GAME5_SITDOWN_MONEY_NOT_ENOUGH));
                 return;
             }
             Debug.Log("坐下:" + mChairID);
-            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetAudioClip(Game5Const.DOMINO_CLICK));
+            RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
             long smallguess = RenteZo<LoginManager>.GetInstance().GetUserInfo().coin;
             GameObject go = UIManager.OpenUIViewWithScript(UIManager.GetBuyCoinPagePath(), false);
             if (go != null)
@@ -1841,7 +1841,7 @@ namespace Game5
         /// </summary>
         private void ClickInviteButton1()
         {
-            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetAudioClip(Game5Const.DOMINO_CLICK));
+            RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
             Debug.Log("邀请好友");
         }
 

@@ -360,7 +360,7 @@ namespace Game5
         /// </summary>
         private void OnClickHead()
         {
-            RenteZo<SoundManager>.GetInstance().PlaySound(RenteZo<LocManager>.GetInstance().GetSoundPath(MusicPath.DOMINO_CLICK));
+            RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
             if (GameGlobal.GetCurrentPageName().Equals(GameGlobal.GetProfilePageName()))
             {
                 GameObject page = GameGlobal.GetCurrentPage();
@@ -986,7 +986,7 @@ namespace Game5
         //拍桌子动画
         IEnumerator _Co_PaizhuoziAnimation(bool iscuopai, int showType = 0)
         {
-            RenteZo<SoundManager>.GetInstance().PlaySound(RenteZo<LocManager>.GetInstance().GetSoundPath(MusicPath.DOMINO_THROW_CARD));
+            RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_THROW_CARD));
             if (mPsRootGo != null)
             {
                 mPsRootGo.SetActive(false);
@@ -1572,7 +1572,7 @@ namespace Game5
                 ShowCardType(string.Empty, -1);
                 if (memberInfo.feeJetton > 0)
                 {
-                    ShowCardType(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_FEE).Replace("{MONEY}", memberInfo.feeJetton.ToString()), -1);
+                    ShowCardType(RenteZo<LocManager>.GetInstance().GetText(DominoTextId.KEY_GAME5_FEE).Replace("{MONEY}", memberInfo.feeJetton.ToString()), -1);
                 }
                 if (isSync)
                 {
@@ -1749,7 +1749,7 @@ namespace Game5
 
                 if (is_all_in  && cost == 0)
                 {
-                    mChipsText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_USER_GOLD_ALLIN);
+                    mChipsText.text = RenteZo<LocManager>.GetInstance().GetText(DominoTextId.KEY_GAME5_USER_GOLD_ALLIN);
                     FitChipsText();
                     mHeadImage.transform.Find("touxiang").gameObject.SetActive(true);
                 }
@@ -1775,7 +1775,7 @@ namespace Game5
             }
             else
             {
-                mChipsText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_USER_GOLD_ALLIN);
+                mChipsText.text = RenteZo<LocManager>.GetInstance().GetText(DominoTextId.KEY_GAME5_USER_GOLD_ALLIN);
             }
         }
 
@@ -1853,7 +1853,7 @@ namespace Game5
                         SetValueText(end, true);
                     },true);
             }
-            ShowCardType(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_FEE).Replace("{MONEY}", fee.ToString()), 1.5f);
+            ShowCardType(RenteZo<LocManager>.GetInstance().GetText(DominoTextId.KEY_GAME5_FEE).Replace("{MONEY}", fee.ToString()), 1.5f);
         }
 
         public void ResetChip(UIGame5PlayerChip.ChipCallback callback, bool value)

@@ -57,25 +57,25 @@ namespace Game5
 
                     // Images are by index: 0 QIUQIU, 1 big series, 2 small series, 3 twin series,
                     // 4 six god. A match needs that index to exist in mWinTextImg.
-                    if (type == RenteZo<LocManager>.GetInstance().getLocalized(LocKey.KEY_GAME5_WIN_TYPE_QIUQIU))
+                    if (type == RenteZo<LocManager>.GetInstance().GetText(DominoTextId.KEY_GAME5_WIN_TYPE_QIUQIU))
                     {
                         mWinTextImg[0].gameObject.SetActive(true);
 
                     }
-                    else if (type == RenteZo<LocManager>.GetInstance().getLocalized(LocKey.KEY_GAME5_WIN_TYPE_BIG_SERIES))
+                    else if (type == RenteZo<LocManager>.GetInstance().GetText(DominoTextId.KEY_GAME5_WIN_TYPE_BIG_SERIES))
                     {
                         mWinTextImg[1].gameObject.SetActive(true);
 
                     }
-                    else if (type == RenteZo<LocManager>.GetInstance().getLocalized(LocKey.KEY_GAME5_WIN_TYPE_SMALL_SERIES))
+                    else if (type == RenteZo<LocManager>.GetInstance().GetText(DominoTextId.KEY_GAME5_WIN_TYPE_SMALL_SERIES))
                     {
                         mWinTextImg[2].gameObject.SetActive(true);
                     }
-                    else if (type == RenteZo<LocManager>.GetInstance().getLocalized(LocKey.KEY_GAME5_WIN_TYPE_TWIN_SERIES))
+                    else if (type == RenteZo<LocManager>.GetInstance().GetText(DominoTextId.KEY_GAME5_WIN_TYPE_TWIN_SERIES))
                     {
                         mWinTextImg[3].gameObject.SetActive(true);
                     }
-                else if (type == RenteZo<LocManager>.GetInstance().getLocalized(LocKey.KEY_GAME5_WIN_TYPE_SIX_GOD))
+                else if (type == RenteZo<LocManager>.GetInstance().GetText(DominoTextId.KEY_GAME5_WIN_TYPE_SIX_GOD))
                     {
                         mWinTextImg[4].gameObject.SetActive(true);
                     }
@@ -203,19 +203,19 @@ namespace Game5
             {
                 case 2:
                     //大系列
-                    text = RenteZo<LocManager>.GetInstance().getLocalized(LocKey.KEY_GAME5_WIN_TYPE_BIG_SERIES);
+                    text = RenteZo<LocManager>.GetInstance().GetText(DominoTextId.KEY_GAME5_WIN_TYPE_BIG_SERIES);
                     break;
                 case 3:
                     //小系列
-                    text = RenteZo<LocManager>.GetInstance().getLocalized(LocKey.KEY_GAME5_WIN_TYPE_SMALL_SERIES);
+                    text = RenteZo<LocManager>.GetInstance().GetText(DominoTextId.KEY_GAME5_WIN_TYPE_SMALL_SERIES);
                     break;
                 case 4:
                     //双系列
-                    text = RenteZo<LocManager>.GetInstance().getLocalized(LocKey.KEY_GAME5_WIN_TYPE_TWIN_SERIES);
+                    text = RenteZo<LocManager>.GetInstance().GetText(DominoTextId.KEY_GAME5_WIN_TYPE_TWIN_SERIES);
                     break;
                 case 5:
                     //至尊六边
-                    text = RenteZo<LocManager>.GetInstance().getLocalized(LocKey.KEY_GAME5_WIN_TYPE_SIX_GOD);
+                    text = RenteZo<LocManager>.GetInstance().GetText(DominoTextId.KEY_GAME5_WIN_TYPE_SIX_GOD);
                     break;
                 default:
                     text = string.Empty;
@@ -324,21 +324,21 @@ namespace Game5
         /// </summary>
         private void PlayWinSound(string type)
         {
-            if (type == RenteZo<LocManager>.GetInstance().getLocalized(LocKey.KEY_GAME5_WIN_TYPE_SMALL_SERIES))
+            if (type == RenteZo<LocManager>.GetInstance().GetText(DominoTextId.KEY_GAME5_WIN_TYPE_SMALL_SERIES))
             {
-                RenteZo<SoundManager>.GetInstance().playSound(RenteZo<LocManager>.GetInstance().getSoundByKey(DominoEffectId.DOMINO_SMALL_SERIES));
+                RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_SMALL_SERIES));
             }
-            else if (type == RenteZo<LocManager>.GetInstance().getLocalized(LocKey.KEY_GAME5_WIN_TYPE_BIG_SERIES))
+            else if (type == RenteZo<LocManager>.GetInstance().GetText(DominoTextId.KEY_GAME5_WIN_TYPE_BIG_SERIES))
             {
-                RenteZo<SoundManager>.GetInstance().playSound(RenteZo<LocManager>.GetInstance().getSoundByKey(DominoEffectId.DOMINO_BI_SERIES));
+                RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_BI_SERIES));
             }
-            else if (type == RenteZo<LocManager>.GetInstance().getLocalized(LocKey.KEY_GAME5_WIN_TYPE_TWIN_SERIES))
+            else if (type == RenteZo<LocManager>.GetInstance().GetText(DominoTextId.KEY_GAME5_WIN_TYPE_TWIN_SERIES))
             {
-                RenteZo<SoundManager>.GetInstance().playSound(RenteZo<LocManager>.GetInstance().getSoundByKey(DominoEffectId.DOMINO_TWIN_SERIES));
+                RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_TWIN_SERIES));
             }
-            else if (type == RenteZo<LocManager>.GetInstance().getLocalized(LocKey.KEY_GAME5_WIN_TYPE_SIX_GOD))
+            else if (type == RenteZo<LocManager>.GetInstance().GetText(DominoTextId.KEY_GAME5_WIN_TYPE_SIX_GOD))
             {
-                RenteZo<SoundManager>.GetInstance().playSound(RenteZo<LocManager>.GetInstance().getSoundByKey(DominoEffectId.DOMINO_SIX_GOD));
+                RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_SIX_GOD));
             }
         }
 
@@ -370,19 +370,19 @@ namespace Game5
             {
                 case 2:
                     //大系列
-                    text = RenteZo<LocManager>.GetInstance().getLocalized(LocKey.KEY_GAME5_WIN_TYPE_BIG_SERIES);
+                    text = RenteZo<LocManager>.GetInstance().GetText(DominoTextId.KEY_GAME5_WIN_TYPE_BIG_SERIES);
                     break;
                 case 3:
                     //小系列
-                    text = RenteZo<LocManager>.GetInstance().getLocalized(LocKey.KEY_GAME5_WIN_TYPE_SMALL_SERIES);
+                    text = RenteZo<LocManager>.GetInstance().GetText(DominoTextId.KEY_GAME5_WIN_TYPE_SMALL_SERIES);
                     break;
                 case 4:
                     //双系列
-                    text = RenteZo<LocManager>.GetInstance().getLocalized(LocKey.KEY_GAME5_WIN_TYPE_TWIN_SERIES);
+                    text = RenteZo<LocManager>.GetInstance().GetText(DominoTextId.KEY_GAME5_WIN_TYPE_TWIN_SERIES);
                     break;
                 case 5:
                     //至尊六边
-                    text = RenteZo<LocManager>.GetInstance().getLocalized(LocKey.KEY_GAME5_WIN_TYPE_SIX_GOD);
+                    text = RenteZo<LocManager>.GetInstance().GetText(DominoTextId.KEY_GAME5_WIN_TYPE_SIX_GOD);
                    break;
                 default:
                     text = string.Empty;

@@ -48,7 +48,7 @@ namespace Game5
                     if (!mIsPlayrLastThreeSound
                         && (mTotalTime - (Time.realtimeSinceStartup - mStartChangeTime)) <= 3f)
                     {
-                        RenteZo<SoundManager>.GetInstance().playSound(RenteZo<LocManager>.GetInstance().getSoundByKey(DominoEffectId.DOMINO_TIME_OUT));
+                        RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_TIME_OUT));
                         mIsPlayrLastThreeSound = true;
 						UIGame5Root.GetInstance().PlayServerNoticeClockOut();
                     }

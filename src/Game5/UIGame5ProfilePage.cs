@@ -108,7 +108,7 @@ namespace Game5
 
         void ClosePanel()
         {
-            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundPath(SoundPath.DOMINO_CLOSE));
+            RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLOSE));
             HidePanel();
         }
 

@@ -208,12 +208,12 @@ namespace Game5
             {
                 //如果自己赢奖池播放大赢
                 SoundManager.GetInstance()
-                    .PlayEffect(LocManager.GetInstance().GetAssetPath(AssetPath.DOMINO_BIG_WIN));
+                    .Play_SE(LocManager.GetInstance().GetSoundName(DominoSoundId.DOMINO_BIG_WIN));
             }
             else
             {
                 //如果自己没有赢奖池播放普通的音乐
-                SoundManager.GetInstance().PlayEffect(LocManager.GetInstance().GetAssetPath(AssetPath.DOMINO_WIN));
+                SoundManager.GetInstance().Play_SE(LocManager.GetInstance().GetSoundName(DominoSoundId.DOMINO_WIN));
             }
         }
 

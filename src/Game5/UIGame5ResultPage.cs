@@ -67,19 +67,19 @@ namespace Game5
 
             if (cmpPlayerList[0].cardType == 2)
             {
-                SoundManager.GetInstance().PlayEffect(LocManager.GetInstance().GetAssetPath(AssetPath.DOMINO_BI_SERIES));
+                SoundManager.GetInstance().Play_SE(LocManager.GetInstance().GetSoundName(DominoSoundId.DOMINO_BI_SERIES));
             }
             else if (cmpPlayerList[0].cardType == 3)
             {
-                SoundManager.GetInstance().PlayEffect(LocManager.GetInstance().GetAssetPath(AssetPath.DOMINO_SMALL_SERIES));
+                SoundManager.GetInstance().Play_SE(LocManager.GetInstance().GetSoundName(DominoSoundId.DOMINO_SMALL_SERIES));
             }
             else if (cmpPlayerList[0].cardType == 4)
             {
-                SoundManager.GetInstance().PlayEffect(LocManager.GetInstance().GetAssetPath(AssetPath.DOMINO_TWIN_SERIES));
+                SoundManager.GetInstance().Play_SE(LocManager.GetInstance().GetSoundName(DominoSoundId.DOMINO_TWIN_SERIES));
             }
             else if (cmpPlayerList[0].cardType == 5)
             {
-                SoundManager.GetInstance().PlayEffect(LocManager.GetInstance().GetAssetPath(AssetPath.DOMINO_SIX_GOD));
+                SoundManager.GetInstance().Play_SE(LocManager.GetInstance().GetSoundName(DominoSoundId.DOMINO_SIX_GOD));
             }
 
             // cardType maps to array index cardType - 1. With 4 items, cardTypes 1 to 4 are shown

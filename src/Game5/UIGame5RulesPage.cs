@@ -42,7 +42,7 @@ namespace Game5
 
         private void OnPage3Btn()
         {
-            SoundManager.GetInstance().PlaysoundEffectCommon(LocManager.GetInstance().GetSound(SoundName.DOMINO_CLICK));
+            SoundManager.GetInstance().Play_SE(LocManager.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
             SetPageActive(false, false, true, false);
             
             if (mAnotherRulePageForVertical != null)
@@ -68,7 +68,7 @@ namespace Game5
 
         private void OnPage1Btn()
         {
-            SoundManager.GetInstance().PlaysoundEffectCommon(LocManager.GetInstance().GetSound(SoundName.DOMINO_CLICK));
+            SoundManager.GetInstance().Play_SE(LocManager.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
             SetPageActive(true,false,false,false);
             if (mAnotherRulePageForVertical != null)
             {
@@ -78,7 +78,7 @@ namespace Game5
 
         private void OnPage4Btn()
         {
-            SoundManager.GetInstance().PlaysoundEffectCommon(LocManager.GetInstance().GetSound(SoundName.DOMINO_CLICK));
+            SoundManager.GetInstance().Play_SE(LocManager.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
             SetPageActive(false, false, false,true);
             if (mAnotherRulePageForVertical != null)
             {
@@ -88,7 +88,7 @@ namespace Game5
 
         private void OnPage2Btn()
         {
-            SoundManager.GetInstance().PlaysoundEffectCommon(LocManager.GetInstance().GetSound(SoundName.DOMINO_CLICK));
+            SoundManager.GetInstance().Play_SE(LocManager.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
             SetPageActive(false, true, false, false);
             if (mAnotherRulePageForVertical != null)
             {
@@ -98,7 +98,7 @@ namespace Game5
 
         private void OnCloseButton()
         {
-            SoundManager.GetInstance().PlaysoundEffectCommon(LocManager.GetInstance().GetSound(SoundName.DOMINO_CLICK));
+            SoundManager.GetInstance().Play_SE(LocManager.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
             // Closes whatever page key is current at click time, not a fixed key for this screen.
             PageAssetUtils.Close(PageAssetUtils.GetCurrentRunningPageKey());
         }

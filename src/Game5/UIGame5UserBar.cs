@@ -192,7 +192,7 @@ namespace Game5
 
 		private void OnItemClick(GameObject aInfo, PointerEventData eventData)
 		{
-			RenteZo<SoundManager>.GetInstance().PlayEffects(RenteZo<LocManager>.GetInstance().GetString(DominoEffectId.DOMINO_CLICK));
+			RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
 			UIGame5UserBarItem component = aInfo.GetComponent<UIGame5UserBarItem>();
 			if (component != null)
 			{

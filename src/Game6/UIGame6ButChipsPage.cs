@@ -92,7 +92,7 @@ namespace Game6
         {
             UIGame6Root.GetInstance().HidePage(UIGame6Config.S_GAME6_CHIPSPAGE);
 
-            RenteZo<SoundManager>.GetInstance().PlayAudio(RenteZo<LocManager>.GetInstance().GetAudioValue(SoundKeys.SevenPoker_CLOSE));
+            RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(SevenPokerSoundId.SevenPoker_CLOSE));
         }
 
         /// <summary>
@@ -115,19 +115,19 @@ namespace Game6
             // Only CoinOut uses the coin texts. Default uses the same title and label as CoinIn.
             if (enCurType == ENCurType.CoinOut)
             {
-                mTitleText.text = RenteZo<LocManager>.GetInstance().GetTextValue(LocKeys.KEY_GAME6_BUYCHIPS_TITLE_COINOUT);
-                countText = RenteZo<LocManager>.GetInstance().GetTextValue(LocKeys.KEY_GAME6_BUYCHIPS_COIN);
+                mTitleText.text = RenteZo<LocManager>.GetInstance().GetText(SevenPokerTextId.KEY_GAME6_BUYCHIPS_TITLE_COINOUT);
+                countText = RenteZo<LocManager>.GetInstance().GetText(SevenPokerTextId.KEY_GAME6_BUYCHIPS_COIN);
             }
                 
             else {
-                mTitleText.text = RenteZo<LocManager>.GetInstance().GetTextValue(LocKeys.KEY_GAME6_BUYCHIPS_TITLE_COININ);
-                countText = RenteZo<LocManager>.GetInstance().GetTextValue(LocKeys.KEY_GAME6_BUYCHIPS_CASH);
+                mTitleText.text = RenteZo<LocManager>.GetInstance().GetText(SevenPokerTextId.KEY_GAME6_BUYCHIPS_TITLE_COININ);
+                countText = RenteZo<LocManager>.GetInstance().GetText(SevenPokerTextId.KEY_GAME6_BUYCHIPS_CASH);
 
             }
 
             SetCashText(CashCoin);
             mBuyCountText.text = string.Empty + 0;
-            mRatioText.text = RenteZo<LocManager>.GetInstance().GetTextValue(LocKeys.KEY_GAME6_BUYCHIPS_COIN) + " = " + bili + ": 1";
+            mRatioText.text = RenteZo<LocManager>.GetInstance().GetText(SevenPokerTextId.KEY_GAME6_BUYCHIPS_COIN) + " = " + bili + ": 1";
             mCurChips = 0;
             // AllValue keeps the opening balance so that a step below zero can restore it.
             // mAllChips is the balance that the steps change.

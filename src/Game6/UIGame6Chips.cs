@@ -189,7 +189,7 @@ namespace Game6
         /// 设置当前筹码大小对应得牌值(中间奖励)
         /// </summary>
         /// <param name="fulValue"></param>
-        public void SetTFFulValue(string fulValue) { if (!string.IsNullOrEmpty(fulValue)) mTFFULText.text = RenteZo<LocManager>.GetInstance().GetText(c.KEY_GAME6_TEXT_FUL) + " " + fulValue; else mTFFULText.text = "error"; }
+        public void SetTFFulValue(string fulValue) { if (!string.IsNullOrEmpty(fulValue)) mTFFULText.text = RenteZo<LocManager>.GetInstance().GetText(SevenPokerTextId.KEY_GAME6_TEXT_FUL) + " " + fulValue; else mTFFULText.text = "error"; }
         /// <summary>
         /// 大厅重连同步等发送牌型后的Chips
         /// </summary>
@@ -284,7 +284,7 @@ namespace Game6
             // minus winValue, clamped at 0, back up to the displayed value.
             long value = long.Parse(mChipsCountTexts[index].text.Replace(",", ""));
             value = (value - winValue) < 0 ? 0 : (value - winValue);
-            mTFCrditText.text = RenteZo<LocManager>.GetInstance().GetText(c.KEY_GAME6_TEXT_CRDIT);
+            mTFCrditText.text = RenteZo<LocManager>.GetInstance().GetText(SevenPokerTextId.KEY_GAME6_TEXT_CRDIT);
             return OnlyWinTextJump(value, mChipsCountTexts[index], true);
         }
         /// <summary>
@@ -296,7 +296,7 @@ namespace Game6
         public float SetJappyWin(long winValue, int index) {
             long value = long.Parse(mJappyValueTexts[index].text.Replace(",", ""));
             value = (value - winValue) < 0 ? 0 : (value - winValue);
-            mTFCrditText.text = RenteZo<LocManager>.GetInstance().GetText(c.KEY_GAME6_TEXT_CRDIT);
+            mTFCrditText.text = RenteZo<LocManager>.GetInstance().GetText(SevenPokerTextId.KEY_GAME6_TEXT_CRDIT);
             mJappyValueTexts[index].color = Color.red;
             return OnlyWinTextJump(value, mJappyValueTexts[index], true);
         }
@@ -463,7 +463,7 @@ namespace Game6
                 value += Int64.Parse(mTFCrditText.GetComponentsInChildren<Text>()[1].text.Replace(",", ""));
             }
             // Rewrites only the label; the number lives in the child Text.
-            mTFCrditText.text = RenteZo<LocManager>.GetInstance().GetText(c.KEY_GAME6_TEXT_CRDIT);
+            mTFCrditText.text = RenteZo<LocManager>.GetInstance().GetText(SevenPokerTextId.KEY_GAME6_TEXT_CRDIT);
             if (isShow) {
                 if (isJump) {
                     if (isOnlyWin) {
@@ -482,7 +482,7 @@ namespace Game6
         ///         设置押注TF-押注值 
         /// </summary>
         /// <param name="betValue"></param>
-        public void SetTFBetValue(string betValue) { mTFBetText.text = RenteZo<LocManager>.GetInstance().GetText(c.KET_GAME6_TEXT_BET); mTFBetText.GetComponentsInChildren<Text>()[1].text = string.IsNullOrEmpty(betValue) ? "error" : betValue + "X"; }
+        public void SetTFBetValue(string betValue) { mTFBetText.text = RenteZo<LocManager>.GetInstance().GetText(SevenPokerTextId.KET_GAME6_TEXT_BET); mTFBetText.GetComponentsInChildren<Text>()[1].text = string.IsNullOrEmpty(betValue) ? "error" : betValue + "X"; }
         private void ResetColor() {
             for (int i = 0; i < mChipsCountTexts.Length; i++) {
                 mChipsCountTexts[i].color = new Color(0f, 0.93333334f, 0f, 1f);
@@ -568,7 +568,7 @@ namespace Game6
         {
             // Plays the chip-move sound when the count starts. The OnComplete handler stops it
             // with StopSE, so a tween that is killed before it completes leaves the sound running.
-            RenteZo<SoundManager>.GetInstance().PlaySEOneShot(RenteZo<LocManager>.GetInstance().GetAudioClip(bh.SevenPoker_CHIPS_MOVETO_TABLE));
+            RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(SevenPokerSoundId.SevenPoker_CHIPS_MOVETO_TABLE));
             float totalTime = 0;
             long curCount = -1;           
             // Splits on ':' so that a text like "CRDIT: 1,234" keeps its label. Only the last
@@ -680,7 +680,7 @@ namespace Game6
                {
                    SetTextFormat(targetCount, targetText, isAddComma, isAddLeftZero, strs);
 
-                   RenteZo<SoundManager>.GetInstance().StopSE();
+                   RenteZo<SoundManager>.GetInstance().OtherSEStop_Stop();
                }
                 );
                 mCountJumpTweenLst.Add(tempTween);
@@ -917,7 +917,7 @@ namespace Game6
             mJappyTween[3] = null;
             mJappyTween[4] = null;
 
-            RenteZo<SoundManager>.GetInstance().PlaySELoop(RenteZo<LocManager>.GetInstance().GetAudioClip(bh.SevenPoker_JIPPY_LOOP));
+            RenteZo<SoundManager>.GetInstance().Play_SE_second(RenteZo<LocManager>.GetInstance().GetSoundName(SevenPokerSoundId.SevenPoker_JIPPY_LOOP));
 
             bool isBreak = false;
             // Runs TWEEN_JAPPY_COUNT full laps and then one final lap. The final lap stops on
@@ -994,7 +994,7 @@ namespace Game6
                 jappytext.color = Color.red;
 
                 LetNumberJump(jappyCount, jappytext, true);
-                RenteZo<SoundManager>.GetInstance().PlaySELoop(RenteZo<LocManager>.GetInstance().GetAudioClip(bh.SevenPoker_JIPPY_WIN));
+                RenteZo<SoundManager>.GetInstance().Play_SE_second(RenteZo<LocManager>.GetInstance().GetSoundName(SevenPokerSoundId.SevenPoker_JIPPY_WIN));
 
                 if (soundAction != null)
                 {

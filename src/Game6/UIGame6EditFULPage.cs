@@ -88,7 +88,7 @@ namespace Game6
 
         private void HandleConfirmEvent()
         {
-            RenteZo<SoundManager>.GetInstance().PlayUISound(RenteZo<LocManager>.GetInstance().getString(LocDefines.SevenPoker_CLICK));
+            RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(SevenPokerSoundId.SevenPoker_CLICK));
 
             HandleCloseEvent();
 
@@ -114,13 +114,13 @@ namespace Game6
 
         private void HandleCloseEvent()
         {
-            RenteZo<SoundManager>.GetInstance().PlayUISound(RenteZo<LocManager>.GetInstance().getString(LocDefines.SevenPoker_CLOSE));
+            RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(SevenPokerSoundId.SevenPoker_CLOSE));
             UIGame6Root.Instance().CloseDialog(UIGame6Config.S_GAME6_EDITFULPAGE);
         }
 
         private void HandleSelectEvent(Button a)
         {
-            RenteZo<SoundManager>.GetInstance().PlayUISound(RenteZo<LocManager>.GetInstance().getString(LocDefines.SevenPoker_CLICK));
+            RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(SevenPokerSoundId.SevenPoker_CLICK));
             // Toggle the old choice off before toggling the new one on. Clicking the already
             // chosen button toggles it twice, so it stays selected.
             ChangeButtonSelect(mSelectBtn);

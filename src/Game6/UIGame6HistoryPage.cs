@@ -95,14 +95,14 @@ namespace Game6
                 mPeriodeText.text = UIGame6Config.GetPeriodeStr(a.Periode);
             }
             mPlayerText.text = a.PlayerName;
-            mBetText.text = RenteZo<LocManager>.GetInstance().getString(
-                LocDefines.KEY_GAME6_HISTORYPAGE_BET)
+            mBetText.text = RenteZo<LocManager>.GetInstance().GetText(
+                SevenPokerTextId.KEY_GAME6_HISTORYPAGE_BET)
                 + UIGame6Config.ChangeValueSizeIntString2(a.Bet);
-            mScoreText.text = RenteZo<LocManager>.GetInstance().getString(
-                LocDefines.KEY_GAME6_HISTORYPAGE_SCORE)
+            mScoreText.text = RenteZo<LocManager>.GetInstance().GetText(
+                SevenPokerTextId.KEY_GAME6_HISTORYPAGE_SCORE)
                 + UIGame6Config.ChangeValueSizeIntString2(a.Score);
-            mDateText.text = RenteZo<LocManager>.GetInstance().getString(
-                LocDefines.KEY_GAME6_HISTORYPAGE_DATE) + a.Date;
+            mDateText.text = RenteZo<LocManager>.GetInstance().GetText(
+                SevenPokerTextId.KEY_GAME6_HISTORYPAGE_DATE) + a.Date;
 
             mPlayerText.GetComponent<RectTransform>().sizeDelta = new Vector2(mPlayerText.preferredWidth,
                 mPlayerText.GetComponent<RectTransform>().sizeDelta.y);
@@ -118,13 +118,13 @@ namespace Game6
                 && a.Tipe.CompareTo("JP4Kf") != 0
                 )
             {
-                mTypeText.text = RenteZo<LocManager>.GetInstance().getString(
-                LocDefines.KEY_GAME6_HISTORYPAGE_TIPE) + "<color=#FF0000FF>" + a.Tipe + "</color>";
+                mTypeText.text = RenteZo<LocManager>.GetInstance().GetText(
+                SevenPokerTextId.KEY_GAME6_HISTORYPAGE_TIPE) + "<color=#FF0000FF>" + a.Tipe + "</color>";
             }
             else
             {
-                mTypeText.text = RenteZo<LocManager>.GetInstance().getString(
-                LocDefines.KEY_GAME6_HISTORYPAGE_TIPE) +a.Tipe;
+                mTypeText.text = RenteZo<LocManager>.GetInstance().GetText(
+                SevenPokerTextId.KEY_GAME6_HISTORYPAGE_TIPE) +a.Tipe;
             }
 
            
@@ -198,7 +198,7 @@ namespace Game6
 
         private void HandleCloseEvent()
         {
-            RenteZo<SoundManager>.GetInstance().PlayUISound(LocDefines.SevenPoker_CLOSE);
+            RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(SevenPokerSoundId.SevenPoker_CLOSE));
             UIGame6Root.Instance().CloseDialog(UIGame6Config.S_GAME6_HISTORYPAGE);
         }
 

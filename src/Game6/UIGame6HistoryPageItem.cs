@@ -33,10 +33,10 @@ namespace Game6
         private void SetInfo()
         {
             this.mPlayerText.text = "我dsankdjlsndjksahcxznnfosia";
-            this.mTypeText.text = RenteZo<LocManager>.GetInstance().btw(c.KEY_GAME6_HISTORYPAGE_TIPE) + RenteZo<LocManager>.GetInstance().btw(c.KEY_GAME6_HISTORY_4Kf);
-            this.mBetText.text = RenteZo<LocManager>.GetInstance().btw(c.KEY_GAME6_HISTORYPAGE_BET) + mp.bdr(20181123);
-            this.mScoreText.text = RenteZo<LocManager>.GetInstance().btw(c.KEY_GAME6_HISTORYPAGE_SCORE) + mp.bdr(0x898);
-            this.mDateText.text = RenteZo<LocManager>.GetInstance().btw(c.KEY_GAME6_HISTORYPAGE_DATE) + "8102/9/28";
+            this.mTypeText.text = RenteZo<LocManager>.GetInstance().GetText(SevenPokerTextId.KEY_GAME6_HISTORYPAGE_TIPE) + RenteZo<LocManager>.GetInstance().GetText(SevenPokerTextId.KEY_GAME6_HISTORY_4Kf);
+            this.mBetText.text = RenteZo<LocManager>.GetInstance().GetText(SevenPokerTextId.KEY_GAME6_HISTORYPAGE_BET) + mp.bdr(20181123);
+            this.mScoreText.text = RenteZo<LocManager>.GetInstance().GetText(SevenPokerTextId.KEY_GAME6_HISTORYPAGE_SCORE) + mp.bdr(0x898);
+            this.mDateText.text = RenteZo<LocManager>.GetInstance().GetText(SevenPokerTextId.KEY_GAME6_HISTORYPAGE_DATE) + "8102/9/28";
             // This runs after the text is assigned, so preferredWidth measures the new string.
             // Only the width changes; the height is kept.
             this.mPlayerText.GetComponent<RectTransform>().sizeDelta = new Vector2(this.mPlayerText.preferredWidth, this.mPlayerText.GetComponent<RectTransform>().sizeDelta.y);

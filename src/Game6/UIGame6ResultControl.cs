@@ -187,7 +187,7 @@ namespace Game6
                         }
                     }else
                     {
-                        SoundManager.GetInstance().PlayOneShot(LocManager.GetInstance().GetValue(LanKey.SevenPoker_GAME_LOSE));
+                        SoundManager.GetInstance().Play_SE(LocManager.GetInstance().GetSoundName(SevenPokerSoundId.SevenPoker_GAME_LOSE));
                     }
                     print("not win");
                     mIsDoTing = false;

@@ -66,7 +66,7 @@ namespace Game6
         //设置页面显示
         void SetPgAct(bool a, bool b, bool c, bool d)
         {
-            RenteZo<SoundManager>.GetInstance().PlaySound(RenteZo<LocManager>.GetInstance().GetAudioClip(AudioNameDefine.SevenPoker_CLICK));
+            RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(SevenPokerSoundId.SevenPoker_CLICK));
             mPg1.SetActive(a);
             mPg2.SetActive(b);
             mPg3.SetActive(c);
@@ -75,7 +75,7 @@ namespace Game6
         //关闭页面
         void Close()
         {
-            RenteZo<SoundManager>.GetInstance().PlaySound(RenteZo<LocManager>.GetInstance().GetAudioClip(AudioNameDefine.SevenPoker_CLICK));
+            RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(SevenPokerSoundId.SevenPoker_CLICK));
             // The same page id opens or closes this page, so clicking here closes a page that is
             // open.
             UIGame6PageMgr.OpenOrClosePage(UIGame6Config.S_GAME6_RULERPAGE);

@@ -60,7 +60,7 @@ namespace Game6
         
         private void HandleSingleOkEvent()
         {
-            RenteZo<SoundManager>.GetInstance().PlaySound(UIGame6AudioRes.ClickClip);
+            RenteZo<SoundManager>.GetInstance().Play_SE(CommonSound.CLICK);
             // With no callback, the button only plays the click sound. The box does not close
             // here, so closing is left to the callback.
             if (mCallback != null)
@@ -75,7 +75,7 @@ namespace Game6
         /// </summary>
         private void HandleCloseEvent()
         {
-            RenteZo<SoundManager>.GetInstance().PlaySound(UIGame6AudioRes.ClickClip);
+            RenteZo<SoundManager>.GetInstance().Play_SE(CommonSound.CLICK);
             UIGame6PageMgr.OpenOrClosePage(UIGame6Config.S_GAME6_TISHIPAGE);
         }
         
@@ -89,7 +89,7 @@ namespace Game6
         
         private void HandleCancelEvent()
         {
-            RenteZo<SoundManager>.GetInstance().PlaySound(UIGame6AudioRes.ClickClip);
+            RenteZo<SoundManager>.GetInstance().Play_SE(CommonSound.CLICK);
             if (mCallback != null)
             {
                 mCallback(MessagerResponse.CANCEL);
@@ -142,7 +142,7 @@ namespace Game6
 
         private void HandleOkEvent()
         {
-            RenteZo<SoundManager>.GetInstance().PlaySound(UIGame6AudioRes.ClickClip);
+            RenteZo<SoundManager>.GetInstance().Play_SE(CommonSound.CLICK);
             if (mCallback != null)
             {
                 mCallback(MessagerResponse.OK);

@@ -203,14 +203,14 @@ namespace Game6
             // watcher.
             if (pIsShowCoin)
                 mCashText.gameObject.SetActive(pEntertainMode != UIGame6Root.a.Watcher);
-            mBetButton.GetComponentInChildren<Text>().text = RenteZo<LocManager>.GetInstance().GetText(KEY.KEY_GAME6_BUTTON_BET);
+            mBetButton.GetComponentInChildren<Text>().text = RenteZo<LocManager>.GetInstance().GetText(SevenPokerTextId.KEY_GAME6_BUTTON_BET);
         }
         /// <summary>
         /// SHOW BET BUTTON
         /// </summary>
         public void ShowBFButton()
         {
-            mBetButton.GetComponentInChildren<Text>().text = RenteZo<LocManager>.GetInstance().GetText(KEY.KEY_GAME6_BUTTON_BET);
+            mBetButton.GetComponentInChildren<Text>().text = RenteZo<LocManager>.GetInstance().GetText(SevenPokerTextId.KEY_GAME6_BUTTON_BET);
             // The fold visibility keeps its last stored value. Bet is always enabled here.
             ShowBetFoldButton(false, true, true, IsShowFold);
             // This rebinds the bet button and card-as-bet buttons after ShowBetFoldButton has just
@@ -226,7 +226,7 @@ namespace Game6
 
         public void ShowSaveButton()
         {
-            mBetButton.GetComponentInChildren<Text>().text = RenteZo<LocManager>.GetInstance().GetText(KEY.KEY_GAME6_BUTTON_SAVE);
+            mBetButton.GetComponentInChildren<Text>().text = RenteZo<LocManager>.GetInstance().GetText(SevenPokerTextId.KEY_GAME6_BUTTON_SAVE);
             // The bet button is reused as the save button, with save text and HandleSaveEvent;
             // fold is disabled.
             ShowBetFoldButton(false, false, true, false);
@@ -489,7 +489,7 @@ namespace Game6
         #region HANDLE
         private void HandleFullHouseOpenEvent()
         {
-            RenteZo<SoundManager>.GetInstance().PlaySFX(RenteZo<LocManager>.GetInstance().GetLanguage(SFX.SevenPoker_CLICK));
+            RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(SevenPokerSoundId.SevenPoker_CLICK));
             UIGame6Root.GetInstance().ShowFullHouseLightBG();
         }
 
@@ -499,11 +499,11 @@ namespace Game6
             // sends the bet itself.
             if (UIGame6Root.GetInstance().CheckDelay())
             {
-                RenteZo<SoundManager>.GetInstance().PlaySFX(RenteZo<LocManager>.GetInstance().GetLanguage(SFX.SevenPoker_GAME_BET));
+                RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(SevenPokerSoundId.SevenPoker_GAME_BET));
             }
             else
             {
-                UIGame6Root.GetInstance().ShowMessageBox(RenteZo<LocManager>.GetInstance().GetText(KEY.KEY_GAME6_INFO_NOCHIPS));
+                UIGame6Root.GetInstance().ShowMessageBox(RenteZo<LocManager>.GetInstance().GetText(SevenPokerTextId.KEY_GAME6_INFO_NOCHIPS));
                 return;
             }
         }
@@ -513,31 +513,31 @@ namespace Game6
             // Fold is gated by the card-open check, and failure reuses the no-chips message.
             if (UIGame6Root.GetInstance().CheckCardCanOpen(true))
             {
-                RenteZo<SoundManager>.GetInstance().PlaySFX(RenteZo<LocManager>.GetInstance().GetLanguage(SFX.SevenPoker_GAME_FOLD));
+                RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(SevenPokerSoundId.SevenPoker_GAME_FOLD));
             }
             else
             {
-                UIGame6Root.GetInstance().ShowMessageBox(RenteZo<LocManager>.GetInstance().GetText(KEY.KEY_GAME6_INFO_NOCHIPS));
+                UIGame6Root.GetInstance().ShowMessageBox(RenteZo<LocManager>.GetInstance().GetText(SevenPokerTextId.KEY_GAME6_INFO_NOCHIPS));
                 return;
             }
         }
 
         private void HandleConvertEvent()
         {
-            RenteZo<SoundManager>.GetInstance().PlaySFX(RenteZo<LocManager>.GetInstance().GetLanguage(SFX.SevenPoker_CHIPS_REDEEM));
+            RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(SevenPokerSoundId.SevenPoker_CHIPS_REDEEM));
             UIGame6Root.GetInstance().ConverCoinsOpenEvent(SITE_TYPE.CONVERT);
 
         }
 
         private void HandleCoinOutEvent()
         {
-            RenteZo<SoundManager>.GetInstance().PlaySFX(RenteZo<LocManager>.GetInstance().GetLanguage(SFX.SevenPoker_CLICK));
+            RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(SevenPokerSoundId.SevenPoker_CLICK));
             UIGame6Root.GetInstance().ConverCoinsOpenEvent(SITE_TYPE.COIN_OUT);
         }
 
         private void HandleSaveEvent()
         {
-            RenteZo<SoundManager>.GetInstance().PlaySFX(RenteZo<LocManager>.GetInstance().GetLanguage(SFX.SevenPoker_CLICK));
+            RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(SevenPokerSoundId.SevenPoker_CLICK));
             UIGame6Root.GetInstance().OnClickSave();
         }
 

@@ -66,7 +66,7 @@ namespace Game7 {
             // hidden straight after; a null okevent just closes.
             mButtonOk.onClick.AddListener(() =>
             {
-                SoundManager.GetInstance().StopEffect(LocManager.GetInstance().GetText(LocManager.PhraseID.ROULETTE_CLICK2));
+                SoundManager.GetInstance().Play_SE(LocManager.GetInstance().GetSoundName(RouletteSoundId.ROULETTE_CLICK2));
                 gameObject.SetActive(false);
                 if (okevent != null)
                 {
@@ -77,17 +77,17 @@ namespace Game7 {
             mBuutonCancle.onClick.AddListener(() =>
             {
 				// Cancel, background and close never call okevent.
-				SoundManager.GetInstance().StopEffect(LocManager.GetInstance().GetText(LocManager.PhraseID.ROULETTE_CLICK2));
+				SoundManager.GetInstance().Play_SE(LocManager.GetInstance().GetSoundName(RouletteSoundId.ROULETTE_CLICK2));
                 gameObject.SetActive(false);
             });
             mBkgClick.onClick.AddListener(() =>
             {
-				SoundManager.GetInstance().StopEffect(LocManager.GetInstance().GetText(LocManager.PhraseID.ROULETTE_CLICK2));
+				SoundManager.GetInstance().Play_SE(LocManager.GetInstance().GetSoundName(RouletteSoundId.ROULETTE_CLICK2));
                 gameObject.SetActive(false);
             });
             mButtonClose.onClick.AddListener(() =>
             {
-				SoundManager.GetInstance().StopEffect(LocManager.GetInstance().GetText(LocManager.PhraseID.ROULETTE_CLICK2));
+				SoundManager.GetInstance().Play_SE(LocManager.GetInstance().GetSoundName(RouletteSoundId.ROULETTE_CLICK2));
                 gameObject.SetActive(false);
             });
         }
@@ -103,7 +103,7 @@ namespace Game7 {
             mButtonClose.onClick.RemoveAllListeners();
             mButtonOk.onClick.AddListener(() =>
             {
-				SoundManager.GetInstance().StopEffect(LocManager.GetInstance().GetText(LocManager.PhraseID.ROULETTE_CLICK2));
+				SoundManager.GetInstance().Play_SE(LocManager.GetInstance().GetSoundName(RouletteSoundId.ROULETTE_CLICK2));
                 gameObject.SetActive(false);
                 if (okevent != null)
                 {
@@ -113,17 +113,17 @@ namespace Game7 {
 
             mBuutonCancle.onClick.AddListener(() =>
             {
-				SoundManager.GetInstance().StopEffect(LocManager.GetInstance().GetText(LocManager.PhraseID.ROULETTE_CLICK2));
+				SoundManager.GetInstance().Play_SE(LocManager.GetInstance().GetSoundName(RouletteSoundId.ROULETTE_CLICK2));
                 gameObject.SetActive(false);
             });
             mBkgClick.onClick.AddListener(() =>
             {
-				SoundManager.GetInstance().StopEffect(LocManager.GetInstance().GetText(LocManager.PhraseID.ROULETTE_CLICK2));
+				SoundManager.GetInstance().Play_SE(LocManager.GetInstance().GetSoundName(RouletteSoundId.ROULETTE_CLICK2));
                 gameObject.SetActive(false);
             });
             mButtonClose.onClick.AddListener(() =>
             {
-				SoundManager.GetInstance().StopEffect(LocManager.GetInstance().GetText(LocManager.PhraseID.ROULETTE_CLICK2));
+				SoundManager.GetInstance().Play_SE(LocManager.GetInstance().GetSoundName(RouletteSoundId.ROULETTE_CLICK2));
                 gameObject.SetActive(false);
             });
         }

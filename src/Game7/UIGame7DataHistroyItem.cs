@@ -62,109 +62,109 @@ namespace Game7
 			case 1:
 				if( oneOneBet.betStart == UIGame7Config.BET_START_RED )
 				{
-					result = RenteZo<LocManager>.GetInstance().GetString(k.KEY_GAME7_HISTORY_DETAIL_BET_TYPE_RED);
+					result = RenteZo<LocManager>.GetInstance().GetText(RouletteTextId.KEY_GAME7_HISTORY_DETAIL_BET_TYPE_RED);
 				}
 				else if( oneOneBet.betStart == UIGame7Config.BET_START_BLACK )
 				{
-					result = RenteZo<LocManager>.GetInstance().GetString(k.KEY_GAME7_HISTORY_DETAIL_BET_TYPE_BLACK);
+					result = RenteZo<LocManager>.GetInstance().GetText(RouletteTextId.KEY_GAME7_HISTORY_DETAIL_BET_TYPE_BLACK);
 				}
 				break;
 			case 2:
 				if( oneOneBet.betStart == UIGame7Config.BET_START_SMALL )
 				{
-					result = RenteZo<LocManager>.GetInstance().GetString(k.KEY_GAME7_HISTORY_DETAIL_BET_TYPE_SMALL);
+					result = RenteZo<LocManager>.GetInstance().GetText(RouletteTextId.KEY_GAME7_HISTORY_DETAIL_BET_TYPE_SMALL);
 				}
 				else if( oneOneBet.betStart == UIGame7Config.BET_START_BIG_50 
 				        || oneOneBet.betStart == UIGame7Config.BET_START_BIG_2436 )
 				{
-					result = RenteZo<LocManager>.GetInstance().GetString(k.KEY_GAME7_HISTORY_DETAIL_BET_TYPE_BIG);
+					result = RenteZo<LocManager>.GetInstance().GetText(RouletteTextId.KEY_GAME7_HISTORY_DETAIL_BET_TYPE_BIG);
 				}
 				break;
 			case 3:
 				if( oneOneBet.betStart == UIGame7Config.BET_START_ODD )
 				{
-					result = RenteZo<LocManager>.GetInstance().GetString(k.KEY_GAME7_HISTORY_DETAIL_BET_TYPE_ODD);
+					result = RenteZo<LocManager>.GetInstance().GetText(RouletteTextId.KEY_GAME7_HISTORY_DETAIL_BET_TYPE_ODD);
 				}
 				else if( oneOneBet.betStart == UIGame7Config.BET_START_EVEN )
 				{
-					result = RenteZo<LocManager>.GetInstance().GetString(k.KEY_GAME7_HISTORY_DETAIL_BET_TYPE_EVEN);
+					result = RenteZo<LocManager>.GetInstance().GetText(RouletteTextId.KEY_GAME7_HISTORY_DETAIL_BET_TYPE_EVEN);
 
 				}
 				break;
 			case 5:
 				if( oneOneBet.betStart == UIGame7Config.BET_START_TWOTOONE1 )
 				{
-					result = RenteZo<LocManager>.GetInstance().GetString(k.KEY_GAME7_HISTORY_DETAIL_BET_TYPE_TWOTOONE1);
+					result = RenteZo<LocManager>.GetInstance().GetText(RouletteTextId.KEY_GAME7_HISTORY_DETAIL_BET_TYPE_TWOTOONE1);
 					
 				}
 				else if( oneOneBet.betStart == UIGame7Config.BET_START_TWOTOONE2 )
 				{
-					result = RenteZo<LocManager>.GetInstance().GetString(k.KEY_GAME7_HISTORY_DETAIL_BET_TYPE_TWOTOONE2);
+					result = RenteZo<LocManager>.GetInstance().GetText(RouletteTextId.KEY_GAME7_HISTORY_DETAIL_BET_TYPE_TWOTOONE2);
 					
 				}
 				else if( oneOneBet.betStart == UIGame7Config.BET_START_TWOTOONE3 )
 				{
-					result = RenteZo<LocManager>.GetInstance().GetString(k.KEY_GAME7_HISTORY_DETAIL_BET_TYPE_TWOTOONE3);
+					result = RenteZo<LocManager>.GetInstance().GetText(RouletteTextId.KEY_GAME7_HISTORY_DETAIL_BET_TYPE_TWOTOONE3);
 				}
 				break;
 			case 7:
 				if( oneOneBet.betStart == UIGame7Config.BET_START_BIGEVEN_2436
 				   || oneOneBet.betStart == UIGame7Config.BET_START_BIGEVEN_50  )
 				{
-					result = RenteZo<LocManager>.GetInstance().GetString(k.KEY_GAME7_HISTORY_DETAIL_BET_TYPE_BIGEVEN);
+					result = RenteZo<LocManager>.GetInstance().GetText(RouletteTextId.KEY_GAME7_HISTORY_DETAIL_BET_TYPE_BIGEVEN);
 				}
 				else if( oneOneBet.betStart == UIGame7Config.BET_START_BIGODD_2436 
 				        || oneOneBet.betStart == UIGame7Config.BET_START_BIGODD_50 )
 				{
-					result = RenteZo<LocManager>.GetInstance().GetString(k.KEY_GAME7_HISTORY_DETAIL_BET_TYPE_BIGODD);
+					result = RenteZo<LocManager>.GetInstance().GetText(RouletteTextId.KEY_GAME7_HISTORY_DETAIL_BET_TYPE_BIGODD);
 				}
 				break;
 			case 8:
 				if( oneOneBet.betStart == UIGame7Config.BET_START_SMALLODD )
 				{
-					result = RenteZo<LocManager>.GetInstance().GetString(k.KEY_GAME7_HISTORY_DETAIL_BET_TYPE_SMALLODD);
+					result = RenteZo<LocManager>.GetInstance().GetText(RouletteTextId.KEY_GAME7_HISTORY_DETAIL_BET_TYPE_SMALLODD);
 				}
 				else if( oneOneBet.betStart == UIGame7Config.BET_START_SMALLEVEN )
 				{
-					result = RenteZo<LocManager>.GetInstance().GetString(k.KEY_GAME7_HISTORY_DETAIL_BET_TYPE_SMALLEVEN);
+					result = RenteZo<LocManager>.GetInstance().GetText(RouletteTextId.KEY_GAME7_HISTORY_DETAIL_BET_TYPE_SMALLEVEN);
 				}
 				break;
 			case 6:
 				if( oneOneBet.betStart == UIGame7Config.BET_START_HEAD0 )
 				{
-					result = RenteZo<LocManager>.GetInstance().GetString(k.KEY_GAME7_HISTORY_DETAIL_BET_TYPE_HEAD0);
+					result = RenteZo<LocManager>.GetInstance().GetText(RouletteTextId.KEY_GAME7_HISTORY_DETAIL_BET_TYPE_HEAD0);
 				}
 				else if( oneOneBet.betStart == UIGame7Config.BET_START_HEAD1 )
 				{
-					result = RenteZo<LocManager>.GetInstance().GetString(k.KEY_GAME7_HISTORY_DETAIL_BET_TYPE_HEAD1);
+					result = RenteZo<LocManager>.GetInstance().GetText(RouletteTextId.KEY_GAME7_HISTORY_DETAIL_BET_TYPE_HEAD1);
 				}
 				else if( oneOneBet.betStart == UIGame7Config.BET_START_HEAD2 )
 				{
-					result = RenteZo<LocManager>.GetInstance().GetString(k.KEY_GAME7_HISTORY_DETAIL_BET_TYPE_HEAD2);
+					result = RenteZo<LocManager>.GetInstance().GetText(RouletteTextId.KEY_GAME7_HISTORY_DETAIL_BET_TYPE_HEAD2);
 				}
 				else if( oneOneBet.betStart == UIGame7Config.BET_START_HEAD3 )
 				{
-					result = RenteZo<LocManager>.GetInstance().GetString(k.KEY_GAME7_HISTORY_DETAIL_BET_TYPE_HEAD3);
+					result = RenteZo<LocManager>.GetInstance().GetText(RouletteTextId.KEY_GAME7_HISTORY_DETAIL_BET_TYPE_HEAD3);
 				}
 				else if( oneOneBet.betStart == UIGame7Config.BET_START_HEAD4 )
 				{
-					result = RenteZo<LocManager>.GetInstance().GetString(k.KEY_GAME7_HISTORY_DETAIL_BET_TYPE_HEAD4);
+					result = RenteZo<LocManager>.GetInstance().GetText(RouletteTextId.KEY_GAME7_HISTORY_DETAIL_BET_TYPE_HEAD4);
 				}
 				break;
 			case 4:
 				if( oneOneBet.betStart == UIGame7Config.BET_START_FIRSTTWELVE )
 				{
-					result = RenteZo<LocManager>.GetInstance().GetString(k.KEY_GAME7_HISTORY_DETAIL_BET_TYPE_FIRSTTWELVE);
+					result = RenteZo<LocManager>.GetInstance().GetText(RouletteTextId.KEY_GAME7_HISTORY_DETAIL_BET_TYPE_FIRSTTWELVE);
 					
 				}
 				else if( oneOneBet.betStart == UIGame7Config.BET_START_SECONDTWELVE )
 				{
-					result = RenteZo<LocManager>.GetInstance().GetString(k.KEY_GAME7_HISTORY_DETAIL_BET_TYPE_SECONDTWELVE);
+					result = RenteZo<LocManager>.GetInstance().GetText(RouletteTextId.KEY_GAME7_HISTORY_DETAIL_BET_TYPE_SECONDTWELVE);
 					
 				}
 				else if( oneOneBet.betStart == UIGame7Config.BET_START_THIRDTWELVE )
 				{
-					result = RenteZo<LocManager>.GetInstance().GetString(k.KEY_GAME7_HISTORY_DETAIL_BET_TYPE_THIRDTWELVE);
+					result = RenteZo<LocManager>.GetInstance().GetText(RouletteTextId.KEY_GAME7_HISTORY_DETAIL_BET_TYPE_THIRDTWELVE);
 				}
 				break;
 			}
@@ -183,11 +183,11 @@ namespace Game7
 			// removed from both templates, so only the amount is substituted.
 			if (  winloseMoney < 0 )
 			{
-				resultStr = RenteZo<LocManager>.GetInstance().GetString(k.KEY_GAME7_HISTORY_STR_LOSE).Replace("{WIN}",mp.FormatMoneyDian(winloseMoney)).Replace("<color=#f5e100>({NUM})</color>",string.Empty);
+				resultStr = RenteZo<LocManager>.GetInstance().GetText(RouletteTextId.KEY_GAME7_HISTORY_STR_LOSE).Replace("{WIN}",mp.FormatMoneyDian(winloseMoney)).Replace("<color=#f5e100>({NUM})</color>",string.Empty);
 			}
 			else 
 			{
-				 resultStr = RenteZo<LocManager>.GetInstance().GetString(k.KEY_GAME7_HISTORY_STR_WIN).Replace("{WIN}",mp.FormatMoneyDian(winloseMoney)).Replace("<color=#f5e100>({NUM})</color>",string.Empty);
+				 resultStr = RenteZo<LocManager>.GetInstance().GetText(RouletteTextId.KEY_GAME7_HISTORY_STR_WIN).Replace("{WIN}",mp.FormatMoneyDian(winloseMoney)).Replace("<color=#f5e100>({NUM})</color>",string.Empty);
 			}
 
 			return resultStr;
@@ -346,11 +346,11 @@ namespace Game7
 				{
 					// The array is passed as a single format argument, so the title template can
 					// only use index {0}.
-					mTitleText.text = string.Format(RenteZo<LocManager>.GetInstance().GetString(k.KEY_GAME7_HISTORY_DETAIL_WINTITLE), shaizi);
+					mTitleText.text = string.Format(RenteZo<LocManager>.GetInstance().GetText(RouletteTextId.KEY_GAME7_HISTORY_DETAIL_WINTITLE), shaizi);
 				}
 				else
 				{
-					mTitleText.text = RenteZo<LocManager>.GetInstance().GetString(k.KEY_GAME7_HISTORY_DETAIL_BETTITLE);
+					mTitleText.text = RenteZo<LocManager>.GetInstance().GetText(RouletteTextId.KEY_GAME7_HISTORY_DETAIL_BETTITLE);
 				}
 			}
 			

@@ -90,7 +90,7 @@ namespace Game7
 			switch (this.CurType)
 			{
 			case UIGame7DataPayout.PayoutOrLimit.Payout:
-				text = RenteZo<LocManager>.GetInstance().GetLocalizedKey(k.KEY_GAME7_PAYOUT_TYPE_VALUE);
+				text = RenteZo<LocManager>.GetInstance().GetText(RouletteTextId.KEY_GAME7_PAYOUT_TYPE_VALUE);
 				text = text.Replace(this.STR_TYPE_LEFT, a[0] + string.Empty);
 				text = text.Replace(this.STR_TYPE_RIGHT, a[1] + string.Empty);
 				break;
@@ -109,35 +109,35 @@ namespace Game7
 			// null, other lengths or a zero second value hide it. Rows follow this fixed order.
 			if (a.straight != null && a.straight.Length == 2 && a.straight[1] != 0f)
 			{
-				CreateItem(a.straight, b, c, RenteZo<LocManager>.GetInstance().GetLocalizedKey(k.KEY_GAME7_PAYOUT_TYPE_STRAIGHTSINGLE));
+				CreateItem(a.straight, b, c, RenteZo<LocManager>.GetInstance().GetText(RouletteTextId.KEY_GAME7_PAYOUT_TYPE_STRAIGHTSINGLE));
 			}
 			if (a.redblack != null && a.redblack.Length == 2 && a.redblack[1] != 0f)
 			{
-				CreateItem(a.redblack, b, c, RenteZo<LocManager>.GetInstance().GetLocalizedKey(k.KEY_GAME7_PAYOUT_TYPE_REDBLACK));
+				CreateItem(a.redblack, b, c, RenteZo<LocManager>.GetInstance().GetText(RouletteTextId.KEY_GAME7_PAYOUT_TYPE_REDBLACK));
 			}
 			if (a.smallbig != null && a.smallbig.Length == 2 && a.smallbig[1] != 0f)
 			{
-				CreateItem(a.smallbig, b, c, RenteZo<LocManager>.GetInstance().GetLocalizedKey(k.KEY_GAME7_PAYOUT_TYPE_SMALLBIG));
+				CreateItem(a.smallbig, b, c, RenteZo<LocManager>.GetInstance().GetText(RouletteTextId.KEY_GAME7_PAYOUT_TYPE_SMALLBIG));
 			}
 			if (a.evenodd != null && a.evenodd.Length == 2 && a.evenodd[1] != 0f)
 			{
-				CreateItem(a.evenodd, b, c, RenteZo<LocManager>.GetInstance().GetLocalizedKey(k.KEY_GAME7_PAYOUT_TYPE_EVENODD));
+				CreateItem(a.evenodd, b, c, RenteZo<LocManager>.GetInstance().GetText(RouletteTextId.KEY_GAME7_PAYOUT_TYPE_EVENODD));
 			}
 			if (a.dozen != null && a.dozen.Length == 2 && a.dozen[1] != 0f)
 			{
-				CreateItem(a.dozen, b, c, RenteZo<LocManager>.GetInstance().GetLocalizedKey(k.KEY_GAME7_PAYOUT_TYPE_DOZEN));
+				CreateItem(a.dozen, b, c, RenteZo<LocManager>.GetInstance().GetText(RouletteTextId.KEY_GAME7_PAYOUT_TYPE_DOZEN));
 			}
 			if (a.head != null && a.head.Length == 2 && a.head[1] != 0f)
 			{
-				CreateItem(a.head, b, c, RenteZo<LocManager>.GetInstance().GetLocalizedKey(k.KEY_GAME7_PAYOUT_TYPE_HEAD));
+				CreateItem(a.head, b, c, RenteZo<LocManager>.GetInstance().GetText(RouletteTextId.KEY_GAME7_PAYOUT_TYPE_HEAD));
 			}
 			if (a.evenoddbig != null && a.evenoddbig.Length == 2 && a.evenoddbig[1] != 0f)
 			{
-				CreateItem(a.evenoddbig, b, c, RenteZo<LocManager>.GetInstance().GetLocalizedKey(k.KEY_GAME7_PAYOUT_TYPE_BIGEVENODD));
+				CreateItem(a.evenoddbig, b, c, RenteZo<LocManager>.GetInstance().GetText(RouletteTextId.KEY_GAME7_PAYOUT_TYPE_BIGEVENODD));
 			}
 			if (a.evenoddsmall != null && a.evenoddsmall.Length == 2 && a.evenoddsmall[1] != 0f)
 			{
-				CreateItem(a.evenoddsmall, b, c, RenteZo<LocManager>.GetInstance().GetLocalizedKey(k.KEY_GAME7_PAYOUT_TYPE_SMALLEVENODD));
+				CreateItem(a.evenoddsmall, b, c, RenteZo<LocManager>.GetInstance().GetText(RouletteTextId.KEY_GAME7_PAYOUT_TYPE_SMALLEVENODD));
 			}
 		}
 	}

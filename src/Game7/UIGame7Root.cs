@@ -146,7 +146,7 @@ namespace Game7
             mTableButtonsScp.MyStart();
             m_LiveStream.MyStart();
             //背影音乐
-            RenteZo<SoundManager>.GetInstance().PlayBgSound(RenteZo<LocManager>.GetInstance().GetSoundType(enSoundType.ROULETTE_BG), true);
+            RenteZo<SoundManager>.GetInstance().Play_BGM(RenteZo<LocManager>.GetInstance().GetSoundName(RouletteSoundId.ROULETTE_BG), true);
             if (RenteZo<GameManager>.GetInstance().enableVertical)
             {
                 HandleSpecialOpen();
@@ -183,7 +183,7 @@ namespace Game7
             }
             if (mUnConfirmNumberDic.Count == 0)
             {
-                ShowTips(RenteZo<LocManager>.GetInstance().GetText(LocalString.KEY_GAME7_PROMPT_BET_UNDO));
+                ShowTips(RenteZo<LocManager>.GetInstance().GetText(RouletteTextId.KEY_GAME7_PROMPT_BET_UNDO));
                 return;
             }
             // Undo replaces the whole unconfirmed pool with the server's list instead of removing
@@ -196,7 +196,7 @@ namespace Game7
                 SaveBetDicFormOneBet(true, oneBet);
             }
             mTextInfoScp.SetTotalBetText(CurUnConfirmChips, true);
-            RenteZo<SoundManager>.GetInstance().PlaySingleSound(RenteZo<LocManager>.GetInstance().GetSoundType(enSoundType.ROULETTE_CHIPADDON));
+            RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(RouletteSoundId.ROULETTE_CHIPADDON));
             // Button state follows the pools. With nothing staked the start button shows. With
             // only confirmed stakes left the end button shows.
             if (mUnConfirmNumberDic.Count == 0 && mConfirmBeNumberDic.Count == 0)
@@ -235,7 +235,7 @@ namespace Game7
             }
             else if (a.newBetLists == null || a.newBetLists.Length == 0)
             {
-                ShowTips(RenteZo<LocManager>.GetInstance().GetText(LocalString.KEY_GAME7_PROMPT_BET_2XBET));
+                ShowTips(RenteZo<LocManager>.GetInstance().GetText(RouletteTextId.KEY_GAME7_PROMPT_BET_2XBET));
             }
             else
             {
@@ -250,7 +250,7 @@ namespace Game7
                 }
                 mTextInfoScp.SetTotalBetText(CurUnConfirmChips, true);
             }
-            RenteZo<SoundManager>.GetInstance().PlaySingleSound(RenteZo<LocManager>.GetInstance().GetSoundType(enSoundType.ROULETTE_CHIPADDON));
+            RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(RouletteSoundId.ROULETTE_CHIPADDON));
         }
         /// <summary>
         /// Applies the round result. It is also called from UpdateRoom with the snapshot's last
@@ -267,7 +267,7 @@ namespace Game7
             // is left as it was.
             if (a.ball == 0)
             {
-                ShowTips(RenteZo<LocManager>.GetInstance().GetText(LocalString.KEY_GAME7_RESULT_LATER));
+                ShowTips(RenteZo<LocManager>.GetInstance().GetText(RouletteTextId.KEY_GAME7_RESULT_LATER));
                 return;
             }
             #region 总数据结算
@@ -296,7 +296,7 @@ namespace Game7
             // Ball sounds are contiguous from BALL_SOUND_START. Example: ball 7 gives 11 + 7 - 1 =
             // 17. The 0-to-50 mapping cannot apply here, because ball 0 returned earlier.
             int ballsound = BALL_SOUND_START + (a.ball == 0 ? 50 : a.ball) - 1;
-            RenteZo<SoundManager>.GetInstance().PlaySingleSound(RenteZo<LocManager>.GetInstance().GetSoundType((enSoundType)ballsound));
+            RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName((RouletteSoundId)ballsound));
             #endregion
 
             if (a.nowPlayer.confirmBet != 0)
@@ -326,14 +326,14 @@ namespace Game7
                     {
                         if (CurTenWinType.Contains(a.winBet[i].betType))
                         {
-                            RenteZo<SoundManager>.GetInstance().PlaySingleSound(RenteZo<LocManager>.GetInstance().GetSoundType(enSoundType.ROULETTE_LUCKYWIN));
+                            RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(RouletteSoundId.ROULETTE_LUCKYWIN));
                             isShow2xSound = true;
                             break;
                         }
                     }
                     if (!isShow2xSound)
                     {
-                        RenteZo<SoundManager>.GetInstance().PlaySingleSound(RenteZo<LocManager>.GetInstance().GetSoundType(enSoundType.ROULETTE_BETWIN));
+                        RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(RouletteSoundId.ROULETTE_BETWIN));
                     }
                 }
                 #endregion
@@ -367,7 +367,7 @@ namespace Game7
             }
             if (mUnConfirmNumberDic.Count == 0)
             {
-                ShowTips(RenteZo<LocManager>.GetInstance().GetText(LocalString.KEY_GAME7_PROMPT_BET_CLEAR));
+                ShowTips(RenteZo<LocManager>.GetInstance().GetText(RouletteTextId.KEY_GAME7_PROMPT_BET_CLEAR));
             }
             else
             {
@@ -399,12 +399,12 @@ namespace Game7
             mTextInfoScp.SetTotalBetText(CurUnConfirmChips, true);
             mTextInfoScp.SetPlayerInfoText(CurPlayerInfo.playerNickName, CurTotalJotten, true);
             mTableButtonsScp.SetMidBetButtonShow();
-            RenteZo<SoundManager>.GetInstance().PlaySingleSound(RenteZo<LocManager>.GetInstance().GetSoundType(enSoundType.ROULETTE_CHIPADDON));
+            RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(RouletteSoundId.ROULETTE_CHIPADDON));
             // CurErrorOddsIndex was just set by SaveBetDicFormOneBet, so the warning reflects the
             // slot this bet landed on.
             if (CurErrorOddsIndex != -1)
             {
-                string tempNotice = RenteZo<LocManager>.GetInstance().GetText(LocalString.KEY_GAME7_CONFIRM_ERROR);
+                string tempNotice = RenteZo<LocManager>.GetInstance().GetText(RouletteTextId.KEY_GAME7_CONFIRM_ERROR);
                 tempNotice = string.Format(tempNotice, UIGame7Config.GetKg(CurAllMinBlind[CurErrorOddsIndex]), UIGame7Config.GetKg(CurAllMaxBlind[CurErrorOddsIndex]));
                 ShowTips(tempNotice);
             }
@@ -439,7 +439,7 @@ namespace Game7
 
                         if (Int32.TryParse(a.reason, out a1))
                         {
-                            RenteZo<LobbyManager>.GetInstance().backReason = RenteZo<LocManager>.GetInstance().GetErrorText((ErrorCode)a1);
+                            RenteZo<LobbyManager>.GetInstance().backReason = RenteZo<LocManager>.GetInstance().GetText((GeneralTextId)a1);
                         }
                         else
                         {
@@ -512,7 +512,7 @@ namespace Game7
             CurPlayerInfo.jetton = CurTotalJotten;
             ResetPlayerInfoText();
             ShowTips(mArtFontBetConfirmSpt);
-            RenteZo<SoundManager>.GetInstance().PlaySingleSound(RenteZo<LocManager>.GetInstance().GetSoundType(enSoundType.ROULETTE_BETCONFIRM));
+            RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(RouletteSoundId.ROULETTE_BETCONFIRM));
 
             if (mDataBaseScp.CurPageIsHistory)
             {
@@ -532,7 +532,7 @@ namespace Game7
             print("cur waite time is " + a.waitTime);
             SetGameStatus(enGameState.enGameState_bet, a.waitTime, a.waitTime, true);
             ShowTips(mArtFontPlaceBetsSpt);
-            RenteZo<SoundManager>.GetInstance().PlaySingleSound(RenteZo<LocManager>.GetInstance().GetSoundType(enSoundType.ROULETTE_PLACEYOURBETS));
+            RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(RouletteSoundId.ROULETTE_PLACEYOURBETS));
             m_LiveStream.StartLive(a.vedioAddress, true);
         }
         private void ProcessGameStopBet(SC_SUBS_GAME_STOP_BET a)
@@ -585,7 +585,7 @@ namespace Game7
             }
             else if (a.newBetLists == null || a.newBetLists.Length == 0)
             {
-                ShowTips(RenteZo<LocManager>.GetInstance().GetText(LocalString.KEY_GAME7_PROMPT_BET_SAME));
+                ShowTips(RenteZo<LocManager>.GetInstance().GetText(RouletteTextId.KEY_GAME7_PROMPT_BET_SAME));
             }
             else
             {
@@ -596,7 +596,7 @@ namespace Game7
                     CurUnConfirmChips += a.newBetLists[i].betCount;
                     SaveBetDicFormOneBet(true, a.newBetLists[i]);
                 }
-                RenteZo<SoundManager>.GetInstance().PlaySingleSound(RenteZo<LocManager>.GetInstance().GetSoundType(enSoundType.ROULETTE_CHIPADDON));
+                RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(RouletteSoundId.ROULETTE_CHIPADDON));
                 mTableButtonsScp.SetMidBetButtonShow();
             }
             mTextInfoScp.SetTotalBetText(CurUnConfirmChips, true);
@@ -626,11 +626,11 @@ namespace Game7
                 }
                 else if (a.his[t].gameId.Equals("12"))
                 {
-                    hData.game = RenteZo<LocManager>.GetInstance().GetText(LocalStringGame12.KEY_GAME12_TITLE);
+                    hData.game = RenteZo<LocManager>.GetInstance().GetText(OglokTextId.KEY_GAME12_TITLE);
                 }
                 else if (a.his[t].gameId.Equals("13"))
                 {
-                    hData.game = RenteZo<LocManager>.GetInstance().GetText(LocalStringGame13.KEY_GAME13_TITLE);
+                    hData.game = RenteZo<LocManager>.GetInstance().GetText(SicboTextId.KEY_GAME13_TITLE);
                 }
                 mDataBaseScp.SetData(UIGame7DataBase.enDataPageType.History, hData);
                 t = a.his.Length - 2;
@@ -651,11 +651,11 @@ namespace Game7
                     }
                     else if (a.his[t].gameId.Equals("12"))
                     {
-                        _hData.game = RenteZo<LocManager>.GetInstance().GetText(LocalStringGame12.KEY_GAME12_TITLE);
+                        _hData.game = RenteZo<LocManager>.GetInstance().GetText(OglokTextId.KEY_GAME12_TITLE);
                     }
                     else if (a.his[t].gameId.Equals("13"))
                     {
-                        _hData.game = RenteZo<LocManager>.GetInstance().GetText(LocalStringGame13.KEY_GAME13_TITLE);
+                        _hData.game = RenteZo<LocManager>.GetInstance().GetText(SicboTextId.KEY_GAME13_TITLE);
                     }
                     mDataBaseScp.SetData(UIGame7DataBase.enDataPageType.History, _hData);
                 }
@@ -1005,7 +1005,7 @@ namespace Game7
                     mResultScp.Hide();
                     mTableChipsScp.HideTableMask();
                     ShowTips(mArtFontStartdealingSpt);
-                    RenteZo<SoundManager>.GetInstance().PlaySingleSound(RenteZo<LocManager>.GetInstance().GetSoundType(enSoundType.ROULETTE_STARTDEALING));
+                    RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(RouletteSoundId.ROULETTE_STARTDEALING));
                     break;
                 case enGameState.enGameState_result:
                     mTableChipsScp.TableTo3D(true, needClick);
@@ -1059,7 +1059,7 @@ namespace Game7
                 }
                 else
                 {
-                    mBoxInfoScp.OpenBox(RenteZo<LocManager>.GetInstance().GetText(LocalString.KEY_GAME7_BOX_TITLE_LEAVE), RenteZo<LocManager>.GetInstance().GetText(LocalString.KEY_GAME7_BOX_CONTENT_LEAVE), HandleLeaveRequest);
+                    mBoxInfoScp.OpenBox(RenteZo<LocManager>.GetInstance().GetText(RouletteTextId.KEY_GAME7_BOX_TITLE_LEAVE), RenteZo<LocManager>.GetInstance().GetText(RouletteTextId.KEY_GAME7_BOX_CONTENT_LEAVE), HandleLeaveRequest);
                 }
             }
             #region ------------------ Vertical screen test ------------------
@@ -1443,19 +1443,19 @@ namespace Game7
                 switch (binfo.roomtype)
                 {
                     case (int)enRoomType.enRoomType_24ball:
-                        mTextInfoScp.SetTitle(RenteZo<LocManager>.GetInstance().GetText(LocalString.KEY_GAME7_LOBBY_TABLE_TITLE_24));
+                        mTextInfoScp.SetTitle(RenteZo<LocManager>.GetInstance().GetText(RouletteTextId.KEY_GAME7_LOBBY_TABLE_TITLE_24));
                         mWhirlMgScp.InitWhirl(enTableType.T24, rStatus);
                         mTableChipsScp.Init(enTableType.T24);
                         CurTableType = enTableType.T24;
                         break;
                     case (int)enRoomType.enRoomType_36ball:
-                        mTextInfoScp.SetTitle(RenteZo<LocManager>.GetInstance().GetText(LocalString.KEY_GAME7_LOBBY_TABLE_TITLE_36));
+                        mTextInfoScp.SetTitle(RenteZo<LocManager>.GetInstance().GetText(RouletteTextId.KEY_GAME7_LOBBY_TABLE_TITLE_36));
                         mWhirlMgScp.InitWhirl(enTableType.T36, rStatus);
                         mTableChipsScp.Init(enTableType.T36);
                         CurTableType = enTableType.T36;
                         break;
                     case (int)enRoomType.enRoomType_50ball:
-                        mTextInfoScp.SetTitle(RenteZo<LocManager>.GetInstance().GetText(LocalString.KEY_GAME7_LOBBY_TABLE_TITLE_50));
+                        mTextInfoScp.SetTitle(RenteZo<LocManager>.GetInstance().GetText(RouletteTextId.KEY_GAME7_LOBBY_TABLE_TITLE_50));
                         mWhirlMgScp.InitWhirl(enTableType.T50, rStatus);
                         mTableChipsScp.Init(enTableType.T50);
                         CurTableType = enTableType.T50;
@@ -1660,7 +1660,7 @@ namespace Game7
         public void ShowTipsWithTime0()
         {
             mTableTipsScp.Show(mArtFontChipsBugouSpt);
-            RenteZo<SoundManager>.GetInstance().PlaySingleSound(RenteZo<LocManager>.GetInstance().GetSoundType(enSoundType.ROULETTE_NOMOREBET));
+            RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(RouletteSoundId.ROULETTE_NOMOREBET));
         }
 
         public void ShowTips(string a, float b = 2f)
@@ -1677,7 +1677,7 @@ namespace Game7
         {
             enOddsType temptype;
             TransformTypeFromIndexType(out temptype, a);
-            string tempNotice = RenteZo<LocManager>.GetInstance().GetText(LocalString.KEY_GAME7_CONFIRM_ERROR);
+            string tempNotice = RenteZo<LocManager>.GetInstance().GetText(RouletteTextId.KEY_GAME7_CONFIRM_ERROR);
             tempNotice = string.Format(tempNotice, UIGame7Config.GetKg(CurAllMinBlind[(int)temptype]), UIGame7Config.GetKg(CurAllMaxBlind[(int)temptype]));
             ShowTips(tempNotice);
         }
@@ -1714,7 +1714,7 @@ namespace Game7
             // 5000 balance with 4500 pending cannot place a 1000 chip.
             if (CurTotalJotten - CurUnConfirmChips - CurOneChips < 0)
             {
-                ShowTips(RenteZo<LocManager>.GetInstance().GetText(LocalString.KEY_GAME7_PROMPT_CHIPS_NOTENOUGT));
+                ShowTips(RenteZo<LocManager>.GetInstance().GetText(RouletteTextId.KEY_GAME7_PROMPT_CHIPS_NOTENOUGT));
                 return;
             }
             enOddsType tType = enOddsType.enOdds_straightSingle;
@@ -1752,7 +1752,7 @@ namespace Game7
             Debug.LogError("CurOneChipsNow:" + CurOneChips);
             if (CurTotalJotten - CurUnConfirmChips - CurOneChips < 0)
             {
-                ShowTips(RenteZo<LocManager>.GetInstance().GetText(LocalString.KEY_GAME7_PROMPT_CHIPS_NOTENOUGT));
+                ShowTips(RenteZo<LocManager>.GetInstance().GetText(RouletteTextId.KEY_GAME7_PROMPT_CHIPS_NOTENOUGT));
                 return;
             }
 
@@ -1802,7 +1802,7 @@ namespace Game7
             }
             else
             {
-                string tempNotice = RenteZo<LocManager>.GetInstance().GetText(LocalString.KEY_GAME7_CONFIRM_ERROR);
+                string tempNotice = RenteZo<LocManager>.GetInstance().GetText(RouletteTextId.KEY_GAME7_CONFIRM_ERROR);
                 tempNotice = string.Format(tempNotice, UIGame7Config.GetKg(CurAllMinBlind[CurErrorOddsIndex]), UIGame7Config.GetKg(CurAllMaxBlind[CurErrorOddsIndex]));
                 ShowTips(tempNotice);
             }
@@ -1904,7 +1904,7 @@ namespace Game7
         }
         public void SendLeaveRequest()
         {
-            mBoxInfoScp.OpenBox(RenteZo<LocManager>.GetInstance().GetText(LocalString.KEY_GAME7_BOX_TITLE_LEAVE), RenteZo<LocManager>.GetInstance().GetText(LocalString.KEY_GAME7_BOX_CONTENT_LEAVE), HandleLeaveRequest);
+            mBoxInfoScp.OpenBox(RenteZo<LocManager>.GetInstance().GetText(RouletteTextId.KEY_GAME7_BOX_TITLE_LEAVE), RenteZo<LocManager>.GetInstance().GetText(RouletteTextId.KEY_GAME7_BOX_CONTENT_LEAVE), HandleLeaveRequest);
         }
         #endregion
 
@@ -1948,13 +1948,13 @@ namespace Game7
             switch (a)
             {
                 case enRoomType.enRoomType_24ball:
-                    result = RenteZo<LocManager>.GetInstance().GetText(LocalString.KEY_GAME7_LOBBY_TABLE_TITLE_24);
+                    result = RenteZo<LocManager>.GetInstance().GetText(RouletteTextId.KEY_GAME7_LOBBY_TABLE_TITLE_24);
                     break;
                 case enRoomType.enRoomType_36ball:
-                    result = RenteZo<LocManager>.GetInstance().GetText(LocalString.KEY_GAME7_LOBBY_TABLE_TITLE_36);
+                    result = RenteZo<LocManager>.GetInstance().GetText(RouletteTextId.KEY_GAME7_LOBBY_TABLE_TITLE_36);
                     break;
                 case enRoomType.enRoomType_50ball:
-                    result = RenteZo<LocManager>.GetInstance().GetText(LocalString.KEY_GAME7_LOBBY_TABLE_TITLE_50);
+                    result = RenteZo<LocManager>.GetInstance().GetText(RouletteTextId.KEY_GAME7_LOBBY_TABLE_TITLE_50);
                     break;
                 default:
                     break;

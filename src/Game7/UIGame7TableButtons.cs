@@ -375,7 +375,7 @@ namespace Game7
                     }
                 }
             }
-            SoundManager.GetInstance().PlayAudio(LocManager.GetInstance().GetTableComfig(TableCommen.ROULETTE_CHIPS));
+            SoundManager.GetInstance().Play_SE(LocManager.GetInstance().GetSoundName(RouletteSoundId.ROULETTE_CHIPS));
         }
 
 
@@ -464,61 +464,61 @@ namespace Game7
         private void HandleClearButtonClick()
         {
             UIGame7Root.Instance.SendClearBet();
-            SoundManager.GetInstance().PlayAudio(LocManager.GetInstance().GetTableComfig(TableCommen.ROULETTE_CLICK2));
+            SoundManager.GetInstance().Play_SE(LocManager.GetInstance().GetSoundName(RouletteSoundId.ROULETTE_CLICK2));
         }
 
         private void HandleUndoButtonClick()
         {
             UIGame7Root.Instance.SendUndoBet();
-            SoundManager.GetInstance().PlayAudio(LocManager.GetInstance().GetTableComfig(TableCommen.ROULETTE_CLICK2));
+            SoundManager.GetInstance().Play_SE(LocManager.GetInstance().GetSoundName(RouletteSoundId.ROULETTE_CLICK2));
         }
 
         private void HandleConfirmButtonClick()
         {
             UIGame7Root.Instance.SendConfirmBet();
-            SoundManager.GetInstance().PlayAudio(LocManager.GetInstance().GetTableComfig(TableCommen.ROULETTE_CLICK2));
+            SoundManager.GetInstance().Play_SE(LocManager.GetInstance().GetSoundName(RouletteSoundId.ROULETTE_CLICK2));
         }
 
         private void HandleLeaveButtonClick()
         {
             UIGame7Root.Instance.SendLeaveRequest();
-            SoundManager.GetInstance().PlayAudio(LocManager.GetInstance().GetTableComfig(TableCommen.ROULETTE_CLICK2));
+            SoundManager.GetInstance().Play_SE(LocManager.GetInstance().GetSoundName(RouletteSoundId.ROULETTE_CLICK2));
         }
 
         private void Handle2XButtonClick()
         {
             UIGame7Root.Instance.Send2XBet();
-            SoundManager.GetInstance().PlayAudio(LocManager.GetInstance().GetTableComfig(TableCommen.ROULETTE_CLICK2));
+            SoundManager.GetInstance().Play_SE(LocManager.GetInstance().GetSoundName(RouletteSoundId.ROULETTE_CLICK2));
         }
 
         private void HanldleSameButtonClick()
         {
             UIGame7Root.Instance.SendSameBet();
-            SoundManager.GetInstance().PlayAudio(LocManager.GetInstance().GetTableComfig(TableCommen.ROULETTE_CLICK2));
+            SoundManager.GetInstance().Play_SE(LocManager.GetInstance().GetSoundName(RouletteSoundId.ROULETTE_CLICK2));
         }
 
         private void HandleLimitButtonClick()
         {
             UIGame7Root.Instance.HandleLimitClick();
-            SoundManager.GetInstance().PlayAudio(LocManager.GetInstance().GetTableComfig(TableCommen.ROULETTE_CLICK2));
+            SoundManager.GetInstance().Play_SE(LocManager.GetInstance().GetSoundName(RouletteSoundId.ROULETTE_CLICK2));
         }
 
         private void HandlePayoutButtonClick()
         {
             UIGame7Root.Instance.HandlePayoutClick();
-            SoundManager.GetInstance().PlayAudio(LocManager.GetInstance().GetTableComfig(TableCommen.ROULETTE_CLICK2));
+            SoundManager.GetInstance().Play_SE(LocManager.GetInstance().GetSoundName(RouletteSoundId.ROULETTE_CLICK2));
         }
 
         private void HandleStatisticButtonClick()
         {
             UIGame7Root.Instance.SendDataRequest("统计", true);
-            SoundManager.GetInstance().PlayAudio(LocManager.GetInstance().GetTableComfig(TableCommen.ROULETTE_CLICK2));
+            SoundManager.GetInstance().Play_SE(LocManager.GetInstance().GetSoundName(RouletteSoundId.ROULETTE_CLICK2));
         }
 
         private void HanldeHistoryButtonClick()
         {
             UIGame7Root.Instance.SendDataRequest("历史", true);
-            SoundManager.GetInstance().PlayAudio(LocManager.GetInstance().GetTableComfig(TableCommen.ROULETTE_CLICK2));
+            SoundManager.GetInstance().Play_SE(LocManager.GetInstance().GetSoundName(RouletteSoundId.ROULETTE_CLICK2));
         }
         #endregion
         #region Animation

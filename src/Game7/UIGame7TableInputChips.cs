@@ -79,7 +79,7 @@ namespace Game7
 
 		private void HandNumberEvent(GameObject num, PointerEventData pd)
 		{
-			RenteZo<SoundManager>.GetInstance().PlaySeBgName(RenteZo<LocManager>.GetInstance().GetMasterData(SoundKeys.ROULETTE_CLICK2));
+			RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(RouletteSoundId.ROULETTE_CLICK2));
 			// Length counts formatted text, separators included, so the digit limit is below 18;
 			// this keeps mNowNum * 10 within long range.
 			if (mNumText.text.Length < 18)
@@ -93,7 +93,7 @@ namespace Game7
 
 		private void HandOKEvent()
 		{
-			RenteZo<SoundManager>.GetInstance().PlaySeBgName(RenteZo<LocManager>.GetInstance().GetMasterData(SoundKeys.ROULETTE_CLICK2));
+			RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(RouletteSoundId.ROULETTE_CLICK2));
 			// Zero or empty input is rejected with a tip and the panel stays open.
 			if (mNowNum > 0)
 			{
@@ -106,13 +106,13 @@ namespace Game7
 			}
 			else
 			{
-				UIGame7Root.Instance.ShowTips(RenteZo<LocManager>.GetInstance().GetText(TextKeys.KEY_GAME7_INPUT_ERROR), 2f);
+				UIGame7Root.Instance.ShowTips(RenteZo<LocManager>.GetInstance().GetText(RouletteTextId.KEY_GAME7_INPUT_ERROR), 2f);
 			}
 		}
 
 		private void HandCloseEvent()
 		{
-			RenteZo<SoundManager>.GetInstance().PlaySeBgName(RenteZo<LocManager>.GetInstance().GetMasterData(SoundKeys.ROULETTE_CLICK2));
+			RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(RouletteSoundId.ROULETTE_CLICK2));
 			base.gameObject.SetActive(false);
 			if (onInputClose != null)
 			{
@@ -122,7 +122,7 @@ namespace Game7
 
 		private void HandDeleteEvent()
 		{
-			RenteZo<SoundManager>.GetInstance().PlaySeBgName(RenteZo<LocManager>.GetInstance().GetMasterData(SoundKeys.ROULETTE_CLICK2));
+			RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(RouletteSoundId.ROULETTE_CLICK2));
 			// Integer division drops the last digit, e.g. 1234 becomes 123; at 0 it stays 0.
 			mNowNum /= 10;
 			SetNumShow();

@@ -158,10 +158,10 @@ namespace Game7
 			mDaojishiNumTextH.enabled = false;
 			mDaojishiNumTextV.enabled = false;
 			mDaojishiStopTextH.enabled = true;
-			mDaojishiStopTextH.text = RenteZo<LocManager>.GetInstance().GetTextByID(k.KEY_GAME7_TIME_STOP);
+			mDaojishiStopTextH.text = RenteZo<LocManager>.GetInstance().GetText(RouletteTextId.KEY_GAME7_TIME_STOP);
 			mDaojishiStopTextH.color = Color.black;
 			mDaojishiStopTextV.enabled = true;
-			mDaojishiStopTextV.text = RenteZo<LocManager>.GetInstance().GetTextByID(k.KEY_GAME7_TIME_STOP);
+			mDaojishiStopTextV.text = RenteZo<LocManager>.GetInstance().GetText(RouletteTextId.KEY_GAME7_TIME_STOP);
 			mDaojishiStopTextV.color = Color.black;
 			mDaojishiVerticalBKGImg.color = StartDealingBgImgColor;
 			mBuzhidaoshishaRoot.gameObject.SetActive(value: true);
@@ -206,7 +206,7 @@ namespace Game7
 			}
 			if ((bool)mPeriodeLiveText)
 			{
-				mPeriodeLiveText.text = RenteZo<LocManager>.GetInstance().GetTextByID(k.KEY_GAME7_TEXT_PERIODE) + periode;
+				mPeriodeLiveText.text = RenteZo<LocManager>.GetInstance().GetText(RouletteTextId.KEY_GAME7_TEXT_PERIODE) + periode;
 			}
 		}
 
@@ -222,7 +222,7 @@ namespace Game7
 			}
 			if ((bool)mPeriodeLiveText)
 			{
-				mPeriodeLiveText.text = RenteZo<LocManager>.GetInstance().GetTextByID(k.KEY_GAME7_TEXT_PERIODE) + periode;
+				mPeriodeLiveText.text = RenteZo<LocManager>.GetInstance().GetText(RouletteTextId.KEY_GAME7_TEXT_PERIODE) + periode;
 			}
 		}
 
@@ -271,15 +271,15 @@ namespace Game7
 
 		public void CountForWaiting(int startTime, int countTime)
 		{
-			mDaojishiInfoTextH.text = RenteZo<LocManager>.GetInstance().GetTextByID(k.KEY_GAME7_TIME_WAITE);
-			mDaojishiInfoTextV.text = RenteZo<LocManager>.GetInstance().GetTextByID(k.KEY_GAME7_TIME_WAITE);
+			mDaojishiInfoTextH.text = RenteZo<LocManager>.GetInstance().GetText(RouletteTextId.KEY_GAME7_TIME_WAITE);
+			mDaojishiInfoTextV.text = RenteZo<LocManager>.GetInstance().GetText(RouletteTextId.KEY_GAME7_TIME_WAITE);
 			StartCount(startTime, countTime);
 		}
 
 		public void CountForWaite(int startTime, int countTime)
 		{
-			mDaojishiInfoTextH.text = RenteZo<LocManager>.GetInstance().GetTextByID(k.KEY_GAME7_TIME_WAITE);
-			mDaojishiInfoTextV.text = RenteZo<LocManager>.GetInstance().GetTextByID(k.KEY_GAME7_TIME_WAITE);
+			mDaojishiInfoTextH.text = RenteZo<LocManager>.GetInstance().GetText(RouletteTextId.KEY_GAME7_TIME_WAITE);
+			mDaojishiInfoTextV.text = RenteZo<LocManager>.GetInstance().GetText(RouletteTextId.KEY_GAME7_TIME_WAITE);
 			StartCount(startTime, countTime);
 		}
 
@@ -355,10 +355,10 @@ namespace Game7
 			mDaojishiNumTextH.enabled = false;
 			mDaojishiNumTextV.enabled = false;
 			mDaojishiStopTextH.enabled = true;
-			mDaojishiStopTextH.text = RenteZo<LocManager>.GetInstance().GetTextByID(k.KEY_GAME7_TIME_DEALING);
+			mDaojishiStopTextH.text = RenteZo<LocManager>.GetInstance().GetText(RouletteTextId.KEY_GAME7_TIME_DEALING);
 			mDaojishiStopTextH.color = Color.black;
 			mDaojishiStopTextV.enabled = true;
-			mDaojishiStopTextV.text = RenteZo<LocManager>.GetInstance().GetTextByID(k.KEY_GAME7_TIME_DEALING);
+			mDaojishiStopTextV.text = RenteZo<LocManager>.GetInstance().GetText(RouletteTextId.KEY_GAME7_TIME_DEALING);
 			mDaojishiStopTextV.color = Color.black;
 			mDaojishiVerticalBKGImg.color = StartDealingBgImgColor;
 			mBuzhidaoshishaRoot.gameObject.SetActive(value: true);
@@ -574,7 +574,7 @@ namespace Game7
 				// silent.
 				if (1f <= CurTimeCount && CurTimeCount <= 11f && IsTick)
 				{
-					RenteZo<SoundManager>.GetInstance().PlayEffectSoundForIOS(RenteZo<LocManager>.GetInstance().GetSoundNameByType(SoundType.ROULETTE_TICK));
+					RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(RouletteSoundId.ROULETTE_TICK));
 				}
 				else
 				{
@@ -779,10 +779,10 @@ namespace Game7
 			mDaojishiNumTextH.enabled = false;
 			mDaojishiNumTextV.enabled = false;
 			mDaojishiStopTextH.enabled = true;
-			mDaojishiStopTextH.text = RenteZo<LocManager>.GetInstance().GetTextByID(k.KEY_GAME7_TIME_DEALING);
+			mDaojishiStopTextH.text = RenteZo<LocManager>.GetInstance().GetText(RouletteTextId.KEY_GAME7_TIME_DEALING);
 			mDaojishiStopTextH.color = Color.black;
 			mDaojishiStopTextV.enabled = true;
-			mDaojishiStopTextV.text = RenteZo<LocManager>.GetInstance().GetTextByID(k.KEY_GAME7_TIME_DEALING);
+			mDaojishiStopTextV.text = RenteZo<LocManager>.GetInstance().GetText(RouletteTextId.KEY_GAME7_TIME_DEALING);
 			mDaojishiStopTextV.color = Color.black;
 			mDaojishiVerticalBKGImg.color = StartDealingBgImgColor;
 			mBuzhidaoshishaRoot.gameObject.SetActive(value: true);
@@ -790,8 +790,8 @@ namespace Game7
 
 		public void CountForStart(int startTime, int countTime)
 		{
-			mDaojishiInfoTextH.text = RenteZo<LocManager>.GetInstance().GetTextByID(k.KEY_GAME7_TIME_START);
-			mDaojishiInfoTextV.text = RenteZo<LocManager>.GetInstance().GetTextByID(k.KEY_GAME7_TIME_START);
+			mDaojishiInfoTextH.text = RenteZo<LocManager>.GetInstance().GetText(RouletteTextId.KEY_GAME7_TIME_START);
+			mDaojishiInfoTextV.text = RenteZo<LocManager>.GetInstance().GetText(RouletteTextId.KEY_GAME7_TIME_START);
 			StartCount(startTime, countTime);
 		}
 
@@ -888,10 +888,10 @@ namespace Game7
 			mDaojishiNumTextH.enabled = false;
 			mDaojishiNumTextV.enabled = false;
 			mDaojishiStopTextH.enabled = true;
-			mDaojishiStopTextH.text = RenteZo<LocManager>.GetInstance().GetTextByID(k.KEY_GAME7_TIME_STOP);
+			mDaojishiStopTextH.text = RenteZo<LocManager>.GetInstance().GetText(RouletteTextId.KEY_GAME7_TIME_STOP);
 			mDaojishiStopTextH.color = Color.black;
 			mDaojishiStopTextV.enabled = true;
-			mDaojishiStopTextV.text = RenteZo<LocManager>.GetInstance().GetTextByID(k.KEY_GAME7_TIME_STOP);
+			mDaojishiStopTextV.text = RenteZo<LocManager>.GetInstance().GetText(RouletteTextId.KEY_GAME7_TIME_STOP);
 			mDaojishiStopTextV.color = Color.black;
 			mDaojishiVerticalBKGImg.color = StartDealingBgImgColor;
 			mBuzhidaoshishaRoot.gameObject.SetActive(value: true);
@@ -927,7 +927,7 @@ namespace Game7
 				IsRecetCount = false;
 				if (1f <= CurTimeCount && CurTimeCount <= 11f && IsTick)
 				{
-					RenteZo<SoundManager>.GetInstance().PlayEffectSoundForIOS(RenteZo<LocManager>.GetInstance().GetSoundNameByType(SoundType.ROULETTE_TICK));
+					RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(RouletteSoundId.ROULETTE_TICK));
 				}
 				else
 				{
@@ -1116,8 +1116,8 @@ namespace Game7
 
 		public void CountForStarting(int startTime, int countTime)
 		{
-			mDaojishiInfoTextH.text = RenteZo<LocManager>.GetInstance().GetTextByID(k.KEY_GAME7_TIME_START);
-			mDaojishiInfoTextV.text = RenteZo<LocManager>.GetInstance().GetTextByID(k.KEY_GAME7_TIME_START);
+			mDaojishiInfoTextH.text = RenteZo<LocManager>.GetInstance().GetText(RouletteTextId.KEY_GAME7_TIME_START);
+			mDaojishiInfoTextV.text = RenteZo<LocManager>.GetInstance().GetText(RouletteTextId.KEY_GAME7_TIME_START);
 			StartCount(startTime, countTime);
 		}
 

@@ -204,7 +204,7 @@ namespace PointGame
                     }
                     //真正播转动和移动动画的函数
                     float turnCardDelayTime = _CARD_TURN_DELAYTIME_ * i;
-                    tween = _addCardTransformDOAni(i, true, curArc, curPos, targetOrignalAngle, _CARD_FLY_TIME_, turnCardDelayTime, DominoEffectId.DOMINO_NONE);
+                    tween = _addCardTransformDOAni(i, true, curArc, curPos, targetOrignalAngle, _CARD_FLY_TIME_, turnCardDelayTime, DominoSoundId.DOMINO_NONE);
                     if (tweenLast == null)
                     {
                         tweenLast = tween;
@@ -307,7 +307,7 @@ namespace PointGame
                     // The delay uses the absolute card index, not the position within the range.
                     // Flipping card 3 alone still waits 3 * 0.2 = 0.6s.
                     float turnCardDelayTime = _CARD_TURN_DELAYTIME_ * i;
-                    tw = _addCardTransformDOAni(i, true, curArc, _cardOriginPosition[i], m_CardClosRotation, _CARD_TURN_TIME_, turnCardDelayTime, DominoEffectId.DOMINO_NONE);
+                    tw = _addCardTransformDOAni(i, true, curArc, _cardOriginPosition[i], m_CardClosRotation, _CARD_TURN_TIME_, turnCardDelayTime, DominoSoundId.DOMINO_NONE);
                 }
                 tw.OnComplete(()=> 
                 {
@@ -342,14 +342,14 @@ namespace PointGame
                 // sequence.
                 if (sd == 0 || !bShowEffect)
                 {
-                    RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().bun(DominoEffectId.DOMINO_FLIPPING_CARDS));
+                    RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_FLIPPING_CARDS));
                 
                     Tweener tw = null;
                     for (int i = sd; i < sd + count; i++)
                     {
                         Vector3 curArc = new Vector3(_cardOriginPosition[i].x + _CARD_TURN_AXIS_X_, _CARD_TURN_AXIS_Y_, _CARD_TURN_AXIS_Z_);
                         float turnCardDelayTime = _CARD_TURN_DELAYTIME_ * i;
-                        tw = _addCardTransformDOAni(i, true, curArc, _cardOriginPosition[i], m_CardOpenRotation, _CARD_TURN_TIME_, turnCardDelayTime, DominoEffectId.DOMINO_NONE);
+                        tw = _addCardTransformDOAni(i, true, curArc, _cardOriginPosition[i], m_CardOpenRotation, _CARD_TURN_TIME_, turnCardDelayTime, DominoSoundId.DOMINO_NONE);
                     }
                     // The final state is snapped once the last flip ends. This also refreshes the
                     // point display, then the cards slide into hand order.
@@ -390,7 +390,7 @@ namespace PointGame
                 // position, stepped -0.02 per slot on z to avoid overlap.
                 curPos = _cardOriginPosition[_cardFakeIndex[i]];
                 curPos.z += _CARD_SORT_OFFSET_AXIS_Z_ * i;
-                tw = _addCardTransformDOAni(i, true, curPos, curPos, m_CardOpenRotation, _CARD_FLY_TIME_, 0f, DominoEffectId.DOMINO_NONE);
+                tw = _addCardTransformDOAni(i, true, curPos, curPos, m_CardOpenRotation, _CARD_FLY_TIME_, 0f, DominoSoundId.DOMINO_NONE);
             }
             tw.OnComplete(_addCardSort);
         }
@@ -441,7 +441,7 @@ namespace PointGame
             // 1s, then it flies home.
             yield return new WaitForSeconds(_CARD_FOURTH_CLICK_FLY_TO_TABLE_TIME_);
 
-            RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().bun(DominoEffectId.DOMINO_THROW_CARD));
+            RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_THROW_CARD));
 
             Vector3 curPos = (m_CardFourthFlyBackTf.localPosition + m_Cards[3].transform.localPosition) / 2;
             _addCardTransformDOAni(3, true, curPos, m_CardFourthFlyBackTf.localPosition, m_CardFourthFlyBackTf.localRotation.eulerAngles, _CARD_FOURTH_CLICK_FLY_TO_TABLE_TIME_);
@@ -687,13 +687,13 @@ namespace PointGame
         /// <summary>
         /// 将单张牌的动画效果加入Tween序列
         /// </summary>
-        Tweener _addCardTransformDOAni(int count, bool ani, Vector3 curArc, Vector3 toPos, Vector3 toRot, float useTime, float delayTime = 0f, DominoEffectId effectType = DominoEffectId.DOMINO_NONE)
+        Tweener _addCardTransformDOAni(int count, bool ani, Vector3 curArc, Vector3 toPos, Vector3 toRot, float useTime, float delayTime = 0f, DominoSoundId effectType = DominoSoundId.DOMINO_NONE)
         {
             // The lambda below captures these locals. The card index, scale flag and sound id are
             // fixed at call time.
             bool bWho = ani;
             int i = count;
-            DominoEffectId ty = effectType;
+            DominoSoundId ty = effectType;
 
             // Rotation runs over the full useTime. The move goes to curArc in the first half and
             // to toPos in the second half, so 0.5s gives 0.25s up and 0.25s down. When curArc
@@ -720,8 +720,8 @@ namespace PointGame
                         m_Cards[i].transform.localScale = new Vector3(1.3f, 1.3f, 1.3f);
                     }
                 }
-                if (ty!=DominoEffectId.DOMINO_NONE)
-                    RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().bun(ty));
+                if (ty!=DominoSoundId.DOMINO_NONE)
+                    RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(ty));
 
             });
 
@@ -978,7 +978,7 @@ namespace PointGame
                     // 0.1 and an interval of 0.15, the third card starts at 0.4s.
                     float curTurnCardDelayTime = intervalTime * cardOrder + delayTime;
                     _3Dctr.oto(1);
-                    tw = _addCardTransformDOAni(i, true, curArc, _cardOriginPosition[i], m_CardClosRotation, _CARD_TURN_TIME_, curTurnCardDelayTime, DominoEffectId.DOMINO_SEND_CARD);
+                    tw = _addCardTransformDOAni(i, true, curArc, _cardOriginPosition[i], m_CardClosRotation, _CARD_TURN_TIME_, curTurnCardDelayTime, DominoSoundId.DOMINO_SEND_CARD);
                     cardOrder += 1f;
                 }
 

@@ -39,7 +39,7 @@ namespace PointGame
                         // repeating on later frames until FillAmount resets it.
                         if (mTotalTime - (Time.realtimeSinceStartup - mStartChangeTime) <= 3)
                         {
-                            SoundManager.GetInstance().PlayUISound(LocManager.GetInstance().GetAudioClipByKey(LocalAudioKey.DOMINO_TIME_OUT));
+                            SoundManager.GetInstance().Play_SE(LocManager.GetInstance().GetSoundName(DominoSoundId.DOMINO_TIME_OUT));
                             mIsPlayrLastThreeSound = true;
                         }
                     }

@@ -125,7 +125,7 @@ namespace PointGame
 
         void OnHeadClickShowDetailHis()
         {
-            SoundManager.GetInstance().PlayUISound(LocManager.GetInstance().GetAudioClipByKey(LocalAudioKey.DOMINO_CLICK));
+            SoundManager.GetInstance().Play_SE(LocManager.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
 
             // When the details page is already the top page, it is shown again and set up for the
             // limitless view. Otherwise every details component under the current top page is set
@@ -248,7 +248,7 @@ namespace PointGame
                     if (p.feeJetton > 0)
                     {
                         sb.Append("\n");
-                        sb.Append(RenteZo<LocManager>.GetInstance().GetString(LocalizationKey.KEY_GAME5_FEE)
+                        sb.Append(RenteZo<LocManager>.GetInstance().GetText(DominoTextId.KEY_GAME5_FEE)
                             .Replace("{MONEY}", p.feeJetton.ToString()));
                     }
 
@@ -342,7 +342,7 @@ namespace PointGame
                 sb.Append(MoneyFormatter.Format(curMoney));
                 sb.Append("\n");
                 string sFee = MoneyFormatter.Format(fee);
-                sb.Append(RenteZo<LocManager>.GetInstance().GetString(LocalizationKey.KEY_GAME5_FEE).Replace("{MONEY}", sFee));
+                sb.Append(RenteZo<LocManager>.GetInstance().GetText(DominoTextId.KEY_GAME5_FEE).Replace("{MONEY}", sFee));
                 m_ChipText.text = sb.ToString();
             }
         }
@@ -357,7 +357,7 @@ namespace PointGame
                 sb.Append(MoneyFormatter.Format(winjetton));
                 sb.Append("\n");
                 string sFee = MoneyFormatter.Format(fee);
-                sb.Append(RenteZo<LocManager>.GetInstance().GetString(LocalizationKey.KEY_GAME5_FEE).Replace("{MONEY}", sFee));
+                sb.Append(RenteZo<LocManager>.GetInstance().GetText(DominoTextId.KEY_GAME5_FEE).Replace("{MONEY}", sFee));
                 m_ChipText.text = sb.ToString();
             }
         }
@@ -451,7 +451,7 @@ namespace PointGame
         }
         void OnHeadClickInome()
         {
-            SoundManager.GetInstance().PlayUISound(LocManager.GetInstance().GetAudioClipByKey(LocalAudioKey.DOMINO_CLICK));
+            SoundManager.GetInstance().Play_SE(LocManager.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
             //缺少好友系统,重邀
             Debug.Log("邀请好友");
         }
@@ -623,12 +623,12 @@ namespace PointGame
             if (RenteZo<LoginManager>.GetInstance().GetSelfPlayerData().coin <
                 FixRoomInfo.minGold)
             {
-                RootForPointGame.GetInstance().ShowInfo(RenteZo<LocManager>.GetInstance().GetString(LocalizationKey.KEY_GAME5_SITDOWN_MONEY_NOT_ENOUGH));
+                RootForPointGame.GetInstance().ShowInfo(RenteZo<LocManager>.GetInstance().GetText(DominoTextId.KEY_GAME5_SITDOWN_MONEY_NOT_ENOUGH));
                 return;
             }
 
             Debug.Log("坐下:" + _chairId);
-            SoundManager.GetInstance().PlayUISound(LocManager.GetInstance().GetAudioClipByKey(LocalAudioKey.DOMINO_CLICK));
+            SoundManager.GetInstance().Play_SE(LocManager.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
 
             long currentCoin = RenteZo<LoginManager>.GetInstance().GetSelfPlayerData().coin;
             GameObject take_coin_page_go = UIPageHelper.ShowPage(UIPageHelper.GetTakeCoinPageName(), false);

@@ -76,11 +76,11 @@ namespace PointGame
                 {
                     if (jsonData.jackpotVal == 0)
                     {
-                        str = RenteZo<LocManager>.GetInstance().GetText(LOC_KEY.KEY_GAME5_BUY_JACKPOT_TIPS_4);
+                        str = RenteZo<LocManager>.GetInstance().GetText(DominoTextId.KEY_GAME5_BUY_JACKPOT_TIPS_4);
                     }
                     else
                     {
-                        str = string.Format(RenteZo<LocManager>.GetInstance().GetText(LOC_KEY.KEY_GAME5_BUY_JACKPOT_TIPS_1), jsonData.jackpotVal);
+                        str = string.Format(RenteZo<LocManager>.GetInstance().GetText(DominoTextId.KEY_GAME5_BUY_JACKPOT_TIPS_1), jsonData.jackpotVal);
                     }
 
                     //更新界面勾选
@@ -94,7 +94,7 @@ namespace PointGame
                 }
                 else
                 {
-                    str = string.Format(RenteZo<LocManager>.GetInstance().GetText(LOC_KEY.KEY_GAME5_BUY_JACKPOT_TIPS_2), jsonData.jackpotVal);
+                    str = string.Format(RenteZo<LocManager>.GetInstance().GetText(DominoTextId.KEY_GAME5_BUY_JACKPOT_TIPS_2), jsonData.jackpotVal);
                 }
 
                 ShowTips(str);
@@ -104,7 +104,7 @@ namespace PointGame
         //500快捷按钮
         void Click500Button()
         {
-            RenteZo<SoundManager>.GetInstance().PlayEx(RenteZo<LocManager>.GetInstance().GetAudio(AUDIO_NAME.DOMINO_CLICK));
+            RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
 
             ClientProto.AccountBaseInfo myInfo = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
             if (myInfo != null)
@@ -115,7 +115,7 @@ namespace PointGame
                 // current choice be sent again.
                 if (milHandGoldNum < mBuyJackpotMoney1 && (m500CheckImg.gameObject.activeSelf == false))
                 {
-                    ShowTips(RenteZo<LocManager>.GetInstance().GetText(LOC_KEY.KEY_GAME5_BUY_JACKPOT_TIPS_0));
+                    ShowTips(RenteZo<LocManager>.GetInstance().GetText(DominoTextId.KEY_GAME5_BUY_JACKPOT_TIPS_0));
                 }
                 else
                 {
@@ -127,7 +127,7 @@ namespace PointGame
         //1000快捷按钮
         void Click1000Button()
         {
-            RenteZo<SoundManager>.GetInstance().PlayEx(RenteZo<LocManager>.GetInstance().GetAudio(AUDIO_NAME.DOMINO_CLICK));
+            RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
 
             ClientProto.AccountBaseInfo myInfo = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
             if (myInfo != null)
@@ -135,7 +135,7 @@ namespace PointGame
                 long milHandGoldNum = myInfo.coin;
                 if (milHandGoldNum < mBuyJackpotMoney2 && (m1000CheckImg.gameObject.activeSelf == false))
                 {
-                    ShowTips(RenteZo<LocManager>.GetInstance().GetText(LOC_KEY.KEY_GAME5_BUY_JACKPOT_TIPS_0));
+                    ShowTips(RenteZo<LocManager>.GetInstance().GetText(DominoTextId.KEY_GAME5_BUY_JACKPOT_TIPS_0));
                 }
                 else
                 {
@@ -147,7 +147,7 @@ namespace PointGame
         //2000快捷按钮
         void Click2000Button()
         {
-            RenteZo<SoundManager>.GetInstance().PlayEx(RenteZo<LocManager>.GetInstance().GetAudio(AUDIO_NAME.DOMINO_CLICK));
+            RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
 
             ClientProto.AccountBaseInfo myInfo = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
             if (myInfo != null)
@@ -155,7 +155,7 @@ namespace PointGame
                 long milHandGoldNum = myInfo.coin;
                 if (milHandGoldNum < mBuyJackpotMoney3 && (m2000CheckImg.gameObject.activeSelf == false))
                 {
-                    ShowTips(RenteZo<LocManager>.GetInstance().GetText(LOC_KEY.KEY_GAME5_BUY_JACKPOT_TIPS_0));
+                    ShowTips(RenteZo<LocManager>.GetInstance().GetText(DominoTextId.KEY_GAME5_BUY_JACKPOT_TIPS_0));
                 }
                 else
                 {

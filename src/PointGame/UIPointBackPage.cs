@@ -41,7 +41,7 @@ namespace PointGame
         #region private methods
         private void BackLobbyEvent (int eventId, object param)
         {
-            RenteZo<SoundManager>.GetInstance().PlaySound(RenteZo<LocManager>.GetInstance().GetFileName(DominoEffectId.DOMINO_CLOSE));
+            RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLOSE));
             ReceiveSelectPlayerInfo();
         }
 
@@ -50,7 +50,7 @@ namespace PointGame
         }
         private void OnCloseRulesClick ()
         {
-            RenteZo<SoundManager>.GetInstance().PlaySound(RenteZo<LocManager>.GetInstance().GetFileName(DominoEffectId.DOMINO_CLOSE));
+            RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLOSE));
             // Slides the "Root" image beside the second close button to x = -777 over 0.3 s, then
             // destroys the popup root.
             mRulesColseButton2.transform.parent.transform.Find("Root").GetComponent<Image>().rectTransform.DOLocalMoveX(-777f, 0.3f).SetEase(Ease.OutQuad).OnComplete(() =>
@@ -66,7 +66,7 @@ namespace PointGame
         }
         private void OnRulesClick ()
         {
-            RenteZo<SoundManager>.GetInstance().PlaySound(RenteZo<LocManager>.GetInstance().GetFileName(DominoEffectId.DOMINO_CLICK));
+            RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
             UGUIHelper.ShowPopupUGUI(RenteZo<UGUIHelper>.GetInstance().GetPopupRootUGUI());
         }
         
@@ -227,13 +227,13 @@ namespace PointGame
             {
                 mStandOprUpImage.gameObject.SetActive(true);
                 mStandOprDownImage.gameObject.SetActive(false);
-                mStandOprText.text = RenteZo<LocManager>.GetInstance().GetString(LocKey.KEY_GAME5_STAND_UP);
+                mStandOprText.text = RenteZo<LocManager>.GetInstance().GetText(DominoTextId.KEY_GAME5_STAND_UP);
             }
             else
             {
                 mStandOprUpImage.gameObject.SetActive(false);
                 mStandOprDownImage.gameObject.SetActive(true);
-                mStandOprText.text = RenteZo<LocManager>.GetInstance().GetString(LocKey.KEY_GAME5_SIT_DOWN);
+                mStandOprText.text = RenteZo<LocManager>.GetInstance().GetText(DominoTextId.KEY_GAME5_SIT_DOWN);
             }
 
             if (gameObject.name.ToLower().EndsWith("v"))
@@ -257,14 +257,14 @@ namespace PointGame
         #region UI event handle
         private void HandleCloseButtonClick()
         {
-            RenteZo<SoundManager>.GetInstance().PlaySound(RenteZo<LocManager>.GetInstance().GetFileName(DominoEffectId.DOMINO_CLOSE));
+            RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLOSE));
             ReceiveSelectPlayerInfo();
         }
         private void HandleSwitchRoomButtonClick()
         {
             Debug.LogError("BackLobbyEvent");
 
-            RenteZo<SoundManager>.GetInstance().PlaySound(RenteZo<LocManager>.GetInstance().GetFileName(DominoEffectId.DOMINO_CLICK));
+            RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
             RenteZo<GameManager>.GetInstance().EnterFuncPage(GameFunction.enFunc_Default);
             RenteZo<GameManager>.GetInstance().SetCurGameId(string.Empty);
             ShowNoticeMessage();
@@ -273,7 +273,7 @@ namespace PointGame
         {
             Debug.LogError("BackLobbyEventHandleBackRoomEvent");
 
-            RenteZo<SoundManager>.GetInstance().PlaySound(RenteZo<LocManager>.GetInstance().GetFileName(DominoEffectId.DOMINO_CLICK));
+            RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
             RenteZo<GameManager>.GetInstance().EnterFuncPage(GameFunction.enFunc_DominoPage);
             // The function page and game id are set before the confirmation box appears; choosing
             // cancel does not undo them.
@@ -289,8 +289,8 @@ namespace PointGame
             UIMessageBoxPage uiMsgBoxPage = goMessageBox.GetComponent<UIMessageBoxPage>();
             if (uiMsgBoxPage != null)
             {
-                uiMsgBoxPage.ModifyNotifyInfo(MessageBoxType.enMessageBoxType_OK_CACNEL, RenteZo<LocManager>.GetInstance().GetString(LocKey.KEY_GAME5_NOTICE_TITLE), 
-                    RenteZo<LocManager>.GetInstance().GetString(LocKey.KEY_GAME5_BACKPAGE_BACK_MAKESURE), MessageBoxBtnClick);
+                uiMsgBoxPage.ModifyNotifyInfo(MessageBoxType.enMessageBoxType_OK_CACNEL, RenteZo<LocManager>.GetInstance().GetText(DominoTextId.KEY_GAME5_NOTICE_TITLE), 
+                    RenteZo<LocManager>.GetInstance().GetText(DominoTextId.KEY_GAME5_BACKPAGE_BACK_MAKESURE), MessageBoxBtnClick);
             }
         }
 
@@ -314,7 +314,7 @@ namespace PointGame
 
         private void HandleStandOprButtonClick()
         {
-            RenteZo<SoundManager>.GetInstance().PlaySound(RenteZo<LocManager>.GetInstance().GetFileName(DominoEffectId.DOMINO_CLICK));
+            RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
             bool bHave = false;
             bool bIsFull = false;
             string mRoomId = String.Empty;
@@ -368,7 +368,7 @@ namespace PointGame
                         UITipsPage uiTipsPage = goTips.GetComponent<UITipsPage>();
                         if (uiTipsPage != null)
                         {
-                            string mSitDownFailTip = RenteZo<LocManager>.GetInstance().GetString(LocKey.KEY_GAME5_SITDOWN_FAIL_FULL);
+                            string mSitDownFailTip = RenteZo<LocManager>.GetInstance().GetText(DominoTextId.KEY_GAME5_SITDOWN_FAIL_FULL);
                             uiTipsPage.ShowTipText(mSitDownFailTip, 1f);
                         }
                     }
@@ -382,7 +382,7 @@ namespace PointGame
                     // coin 999 shows the tip and coin 1000 goes on to the take-coin page.
                     if (RenteZo<LoginManager>.GetInstance().GetAccountInfo().coin < info.minGold)
                     {
-                        RootForPointGame.GetInstance().ShowTips(RenteZo<LocManager>.GetInstance().GetString(LocKey.KEY_GAME5_SITDOWN_MONEY_NOT_ENOUGH));
+                        RootForPointGame.GetInstance().ShowTips(RenteZo<LocManager>.GetInstance().GetText(DominoTextId.KEY_GAME5_SITDOWN_MONEY_NOT_ENOUGH));
                         return;
                     }
 
@@ -473,13 +473,13 @@ namespace PointGame
             {
                 mStandOprUpImage.gameObject.SetActive(true);
                 mStandOprDownImage.gameObject.SetActive(false);
-                mStandOprText.text = RenteZo<LocManager>.GetInstance().GetString(LocKey.KEY_GAME5_STAND_UP);
+                mStandOprText.text = RenteZo<LocManager>.GetInstance().GetText(DominoTextId.KEY_GAME5_STAND_UP);
             }
             else
             {
                 mStandOprUpImage.gameObject.SetActive(false);
                 mStandOprDownImage.gameObject.SetActive(true);
-                mStandOprText.text = RenteZo<LocManager>.GetInstance().GetString(LocKey.KEY_GAME5_SIT_DOWN);
+                mStandOprText.text = RenteZo<LocManager>.GetInstance().GetText(DominoTextId.KEY_GAME5_SIT_DOWN);
             }
             #endregion
 

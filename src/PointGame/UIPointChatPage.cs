@@ -205,7 +205,7 @@ namespace PointGame
 
         private void ClickClose()
 		{
-			RenteZo<SoundManager>.GetInstance().PlayGlobalEffectAudio(RenteZo<LocManager>.GetInstance().GetAudio(FenbeNex.GPAUTIOPROSIES.DOMINO_CLOSE));
+			RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLOSE));
 			float x = mRootImage.rectTransform.sizeDelta.x;
 			float y = mRootImage.rectTransform.sizeDelta.y;
 			if (base.gameObject.name.ToLower().EndsWith("v"))
@@ -228,7 +228,7 @@ namespace PointGame
 
 		public void ClickedEmotion(GameObject gameObject, string s)
 		{
-			RenteZo<SoundManager>.GetInstance().PlayGlobalEffectAudio(RenteZo<LocManager>.GetInstance().GetAudio(FenbeNex.GPAUTIOPROSIES.DOMINO_CLOSE));
+			RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLOSE));
             UGUIHelper.SetSelectable(RenteZo<UGUIHelper>.GetInstance().IsGameTouch);
             RenteZo<LobbyManager>.GetInstance().BroadcastRoomChatMsg(true, s);
 		}
@@ -315,7 +315,7 @@ namespace PointGame
 
 		public void ClickedBqs(GameObject gameObject, string s)
 		{
-			RenteZo<SoundManager>.GetInstance().PlayGlobalEffectAudio(RenteZo<LocManager>.GetInstance().GetAudio(FenbeNex.GPAUTIOPROSIES.DOMINO_CLOSE));
+			RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLOSE));
             UGUIHelper.SetSelectable(RenteZo<UGUIHelper>.GetInstance().IsGameTouch);
             RenteZo<LobbyManager>.GetInstance().BroadcastRoomChatMsg(true, s);
 		}

@@ -120,7 +120,7 @@ namespace PointGame
         //点击跟注快捷按钮
         private void OnCallClick()
         {
-            RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().bun(bp.DOMINO_CLICK));
+            RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
             RenteZo<LobbyManager>.GetInstance().bpq(ActionCall, mCallValue);
             Hide();
         }
@@ -238,7 +238,7 @@ namespace PointGame
         //确认加注
         private void OnConfirmClick()
         {
-            RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().bun(bp.DOMINO_CLICK));
+            RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
             int optype = 0;
             // The server's show-bet flag chooses between the bet and raise action codes,
             // independently of which layout was opened.
@@ -261,7 +261,7 @@ namespace PointGame
         //点击弃牌
         private void OnFoldClick()
         {
-            RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().bun(bp.DOMINO_CLICK));
+            RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
             RenteZo<LobbyManager>.GetInstance().bpq(ActionFold, 0);
             Hide();
         }
@@ -298,13 +298,13 @@ namespace PointGame
         //点击PotButton
         private void OnOnePotClick()
         {
-            RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().bun(bp.DOMINO_CLICK));
+            RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
             // The chip-drag sound plays only when the pot shortcut actually changes the value. The
             // value is still clamped by SetConfirmValue, so the final amount can differ from the
             // pot multiple.
             if (mConfirmValue != mNoticeBet.iPot)
             {
-                RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().bun(bp.DOMINO_DRAGE_CHIPS));
+                RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_DRAGE_CHIPS));
             }
 
             SetConfirmValue(mNoticeBet.iPot);
@@ -351,7 +351,7 @@ namespace PointGame
             ResizeTotalText();
             if (mConfirmValue != value)
             {
-                RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().bun(bp.DOMINO_DRAGE_CHIPS));
+                RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_DRAGE_CHIPS));
             }
 
             mConfirmValue = value;
@@ -468,7 +468,7 @@ namespace PointGame
         //点击看牌
         private void OnCheckClick()
         {
-            RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().bun(bp.DOMINO_CLICK));
+            RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
             RenteZo<LobbyManager>.GetInstance().bpq(ActionCheck, 0);
             Hide();
         }
@@ -564,10 +564,10 @@ namespace PointGame
         //三倍奖池按钮
         private void OnThreePotClick()
         {
-            RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().bun(bp.DOMINO_CLICK));
+            RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
             if (mConfirmValue != mNoticeBet.iPot * 3)
             {
-                RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().bun(bp.DOMINO_DRAGE_CHIPS));
+                RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_DRAGE_CHIPS));
             }
 
             SetConfirmValue(mNoticeBet.iPot * 3);
@@ -576,7 +576,7 @@ namespace PointGame
         //点击Allin
         private void OnAllInClick()
         {
-            RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().bun(bp.DOMINO_CLICK));
+            RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
             SetConfirmValue(mMaxRaiseValue);
         }
 
@@ -627,10 +627,10 @@ namespace PointGame
         //五倍奖池按钮
         private void OnFivePotClick()
         {
-            RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().bun(bp.DOMINO_CLICK));
+            RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
             if (mConfirmValue != mNoticeBet.iPot * 5)
             {
-                RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().bun(bp.DOMINO_DRAGE_CHIPS));
+                RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_DRAGE_CHIPS));
             }
 
             SetConfirmValue(mNoticeBet.iPot * 5);

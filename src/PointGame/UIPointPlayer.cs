@@ -740,11 +740,11 @@ namespace PointGame
             if (RenteZo<LoginManager>.GetInstance().getUserData().coin < textasInfo.minGold)
             {
                 // 当前金额未达最小带入金额，请先充值
-                 RootForPointGame.getInstance().showCoinNotenoughPanel(RenteZo<LocManager>.GetInstance().getString(LocKey.KEY_GAME5_SITDOWN_MONEY_NOT_ENOUGH));
+                 RootForPointGame.getInstance().showCoinNotenoughPanel(RenteZo<LocManager>.GetInstance().GetText(DominoTextId.KEY_GAME5_SITDOWN_MONEY_NOT_ENOUGH));
                  return;
             }
             Debug.Log("坐下:" + mChairID);
-            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().getSoundPath(SoundKey.DOMINO_CLICK));
+            RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
             long userCoin = RenteZo<LoginManager>.GetInstance().getUserData().coin;
             GameObject dlg_framelayer = UIMgr.LoadPanelDlg(UIMgr.GetMainCanvasTransform(), false);
             if (dlg_framelayer != null)
@@ -766,7 +766,7 @@ namespace PointGame
         /// </summary>
         void Invite()
         {
-            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().getSoundPath(SoundKey.DOMINO_CLICK));
+            RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
             Debug.Log("邀请好友");
         }
 

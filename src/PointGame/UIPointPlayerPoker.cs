@@ -358,7 +358,7 @@ namespace PointGame
                 }
                 else
                 {
-                    mChipsText.text = RenteZo<LocManager>.GetInstance().btv(l.KEY_GAME5_USER_GOLD_ALLIN);
+                    mChipsText.text = RenteZo<LocManager>.GetInstance().GetText(DominoTextId.KEY_GAME5_USER_GOLD_ALLIN);
                 }
             }
         }
@@ -437,7 +437,7 @@ namespace PointGame
                 SetCardTypeAndFee(string.Empty);
                 if(member.feeJetton> 0)
                 {
-                    SetCardTypeAndFee(RenteZo<LocManager>.GetInstance().btv(l.KEY_GAME5_FEE).Replace("{MONEY}",member.feeJetton.ToString()));
+                    SetCardTypeAndFee(RenteZo<LocManager>.GetInstance().GetText(DominoTextId.KEY_GAME5_FEE).Replace("{MONEY}",member.feeJetton.ToString()));
                 }
                 if (showResult)
                 {
@@ -681,7 +681,7 @@ namespace PointGame
                 SetChips(chips, animate);
                 if (showAllIn && chips == 0)
                 {
-                    mChipsText.text = RenteZo<LocManager>.GetInstance().btv(l.KEY_GAME5_USER_GOLD_ALLIN);
+                    mChipsText.text = RenteZo<LocManager>.GetInstance().GetText(DominoTextId.KEY_GAME5_USER_GOLD_ALLIN);
                     ResizeChipsText();
                     mHeadImage.transform.Find("touxiang").gameObject.SetActive(true);
                 }
@@ -1612,7 +1612,7 @@ namespace PointGame
         /// </summary>
         private IEnumerator SlapTableRoutine(bool flyCard, int card = 0)
         {
-            RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().bun(bp.DOMINO_THROW_CARD));
+            RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_THROW_CARD));
             if (mPsRootGo != null) mPsRootGo.SetActive(false);
             if (mSurpriseCardImg != null)
             {
@@ -1888,7 +1888,7 @@ namespace PointGame
                 print("--------------------------游戏结束--------------");
                 mPlayerChip.oip(true, winChips, callback, true);
             }
-            SetCardTypeAndFee(RenteZo<LocManager>.GetInstance().btv(l.KEY_GAME5_FEE).Replace("{MONEY}", fee.ToString()),1.5f);
+            SetCardTypeAndFee(RenteZo<LocManager>.GetInstance().GetText(DominoTextId.KEY_GAME5_FEE).Replace("{MONEY}", fee.ToString()),1.5f);
         }
         /// <summary>
         /// Rebuilds the seat from a history record. The chip label shows winJetton, not a balance.
@@ -1916,7 +1916,7 @@ namespace PointGame
                 SetCardTypeAndFee(string.Empty);
                 if (member.feeJetton > 0)
                 {
-                    SetCardTypeAndFee(RenteZo<LocManager>.GetInstance().btv(l.KEY_GAME5_FEE).Replace("{MONEY}", member.feeJetton.ToString()));
+                    SetCardTypeAndFee(RenteZo<LocManager>.GetInstance().GetText(DominoTextId.KEY_GAME5_FEE).Replace("{MONEY}", member.feeJetton.ToString()));
                 }
                 if (showResult)
                 {
@@ -2071,7 +2071,7 @@ namespace PointGame
                 }
                 else
                 {
-                    mChipsText.text = RenteZo<LocManager>.GetInstance().btv(l.KEY_GAME5_USER_GOLD_ALLIN);
+                    mChipsText.text = RenteZo<LocManager>.GetInstance().GetText(DominoTextId.KEY_GAME5_USER_GOLD_ALLIN);
                 }
             }
         }
@@ -2254,7 +2254,7 @@ namespace PointGame
                 SetChips(chips, animate);
                 if (showAllIn && chips == 0)
                 {
-                    mChipsText.text = RenteZo<LocManager>.GetInstance().btv(l.KEY_GAME5_USER_GOLD_ALLIN);
+                    mChipsText.text = RenteZo<LocManager>.GetInstance().GetText(DominoTextId.KEY_GAME5_USER_GOLD_ALLIN);
                     ResizeChipsText();
                     // The head image must have a child named "touxiang".
                     mHeadImage.transform.Find("touxiang").gameObject.SetActive(true);
@@ -2320,7 +2320,7 @@ namespace PointGame
         /// </summary>
         private void OnHeadButtonClick()
         {
-            RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().bun(bp.DOMINO_CLICK));
+            RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
             if (mn.bau().Equals(RenteZo<UGUIHelper>.GetInstance().pbh().name))
             {
                 GameObject trans = mn.bav();
@@ -2359,7 +2359,7 @@ namespace PointGame
         /// </summary>
         private void OnHeadClick()
         {
-            RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().bun(bp.DOMINO_CLICK));
+            RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
             if (mn.bau().Equals(RenteZo<UGUIHelper>.GetInstance().pbh().name))
             {
                 GameObject trans = mn.bav();
@@ -2517,7 +2517,7 @@ namespace PointGame
         /// </summary>
         private IEnumerator ThrowCardRoutine(bool flyCard, int card = 0)
         {
-            RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().bun(bp.DOMINO_THROW_CARD));
+            RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_THROW_CARD));
             if (mPsRootGo != null) mPsRootGo.SetActive(false);
             if (mSurpriseCardImg != null)
             {
@@ -2628,7 +2628,7 @@ namespace PointGame
                 print("--------------------------游戏结束--------------");
                 mPlayerChip.oip(true, winChips, callback, true);
             }
-            SetCardTypeAndFee(RenteZo<LocManager>.GetInstance().btv(l.KEY_GAME5_FEE).Replace("{MONEY}", fee.ToString()), 1.5f);
+            SetCardTypeAndFee(RenteZo<LocManager>.GetInstance().GetText(DominoTextId.KEY_GAME5_FEE).Replace("{MONEY}", fee.ToString()), 1.5f);
         }
         public void SetBet(ja bet,long chips,bool flag = false) 
         {

@@ -141,11 +141,11 @@ namespace PointGame
 
             if (isAmount)
             {
-                RenteZo<SoundManager>.GetInstance().PlayOnShotFx(RenteZo<LocManager>.GetInstance().GetAudio(AC.DOMINO_BIG_WIN));
+                RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_BIG_WIN));
             }
             else
             {
-                RenteZo<SoundManager>.GetInstance().PlayOnShotFx(RenteZo<LocManager>.GetInstance().GetAudio(AC.DOMINO_WIN));
+                RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_WIN));
             }
         }
 

@@ -52,19 +52,19 @@ namespace PointGame
             // Types 2 to 5 have their own sound; type 1 and other values play none.
             if (cmpPlayerRes[0].cardType == 2)
             {
-                RenteZo<SoundManager>.GetInstance().PlayOnShotFx(RenteZo<LocManager>.GetInstance().GetAudio(AC.DOMINO_BI_SERIES));
+                RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_BI_SERIES));
             }
             else if (cmpPlayerRes[0].cardType == 3)
             {
-                RenteZo<SoundManager>.GetInstance().PlayOnShotFx(RenteZo<LocManager>.GetInstance().GetAudio(AC.DOMINO_SMALL_SERIES));
+                RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_SMALL_SERIES));
             }
             else if (cmpPlayerRes[0].cardType == 4)
             {
-                RenteZo<SoundManager>.GetInstance().PlayOnShotFx(RenteZo<LocManager>.GetInstance().GetAudio(AC.DOMINO_TWIN_SERIES));
+                RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_TWIN_SERIES));
             }
             else if (cmpPlayerRes[0].cardType == 5)
             {
-                RenteZo<SoundManager>.GetInstance().PlayOnShotFx(RenteZo<LocManager>.GetInstance().GetAudio(AC.DOMINO_SIX_GOD));
+                RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_SIX_GOD));
             }
 
             //展示对应的项

@@ -24,7 +24,7 @@ namespace PointGame
 		/// </summary>
 		void Page1RightBtn()
 		{
-			SoundManager.GetInstance().ChoicreChipSound(LocManager.GetInstance().GetSoundPath(SoundPath.DOMINO_CLICK));
+			SoundManager.GetInstance().Play_SE(LocManager.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
 			CanvasController(false, true, false, false);
 			if (mAnotherRulePageForVertical != null)
 			{
@@ -39,7 +39,7 @@ namespace PointGame
 		/// </summary>
 		private void Page3RightBtnCallBack()
 		{
-			SoundManager.GetInstance().ChoicreChipSound(LocManager.GetInstance().GetSoundPath(SoundPath.DOMINO_CLICK));
+			SoundManager.GetInstance().Play_SE(LocManager.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
 			CanvasController(false, false, false, true);
 			if (mAnotherRulePageForVertical != null)
 			{
@@ -64,7 +64,7 @@ namespace PointGame
 		/// </summary>
 		private void Page2LeftBtnCallBack()
 		{
-			SoundManager.GetInstance().ChoicreChipSound(LocManager.GetInstance().GetSoundPath(SoundPath.DOMINO_CLICK));
+			SoundManager.GetInstance().Play_SE(LocManager.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
 			CanvasController(true, false, false, false);
 			if (mAnotherRulePageForVertical != null)
 			{
@@ -104,7 +104,7 @@ namespace PointGame
 		/// </summary>
 		void Page3LeftBtnCallBack()
 		{
-			SoundManager.GetInstance().ChoicreChipSound(LocManager.GetInstance().GetSoundPath(SoundPath.DOMINO_CLICK));
+			SoundManager.GetInstance().Play_SE(LocManager.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
 			CanvasController(false, true, false, false);
 			if (mAnotherRulePageForVertical != null)
 			{
@@ -113,7 +113,7 @@ namespace PointGame
 		}
 		void CloseButtonCallBack()
 		{
-			SoundManager.GetInstance().ChoicreChipSound(LocManager.GetInstance().GetSoundPath(SoundPath.DOMINO_CLICK));
+			SoundManager.GetInstance().Play_SE(LocManager.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
 			UGUIHelper.DisableSprite(UGUIHelper.GetInstance().mEmpty512Sprite);
 		}
 		/// <summary>
@@ -121,7 +121,7 @@ namespace PointGame
 		/// </summary>
 		void Page4LeftBtnCallback()
 		{
-			SoundManager.GetInstance().ChoicreChipSound(LocManager.GetInstance().GetSoundPath(SoundPath.DOMINO_CLICK));
+			SoundManager.GetInstance().Play_SE(LocManager.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
 			CanvasController(false, false, true, false);
 			if (mAnotherRulePageForVertical != null)
 			{
@@ -134,7 +134,7 @@ namespace PointGame
 		/// </summary>
 		void Page2RightBtnCallBack()
 		{
-			SoundManager.GetInstance().ChoicreChipSound(LocManager.GetInstance().GetSoundPath(SoundPath.DOMINO_CLICK));
+			SoundManager.GetInstance().Play_SE(LocManager.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
 			CanvasController(false, false, true, false);
 			if (mAnotherRulePageForVertical != null)
 			{

@@ -52,7 +52,7 @@ namespace PointGame
 
         private void OnClickTableButton()
         {
-            RenteZo<SoundManager>.GetInstance().PlayOneShot(RenteZo<LocManager>.GetInstance().GetAudioClip_ui_byValue(UIAudioType.DOMINO_CLOSE));
+            RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLOSE));
             // Leaving waits for the banner to slide up to y 368 before cancelling the game.
             mRootImage.rectTransform.DOLocalMoveY(368, 0.4f).SetDelay(0.1f).SetEase(Ease.OutQuad).OnComplete(() =>
             {
@@ -68,7 +68,7 @@ namespace PointGame
         }
         private void OnClose()
         {
-            RenteZo<SoundManager>.GetInstance().PlayOneShot(RenteZo<LocManager>.GetInstance().GetAudioClip_ui_byValue(UIAudioType.DOMINO_CLOSE));
+            RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLOSE));
             mRootImage.rectTransform.DOLocalMoveY(368, 0.4f).SetDelay(0.1f).SetEase(Ease.OutQuad).OnComplete(() =>
             {
                 UGUIHelper.ShowExitAlert(RenteZo<UGUIHelper>.GetInstance().GetAlertRounterId());

@@ -169,7 +169,7 @@ public class UIPointProfilePage : MonoBehaviour
 
 	private void OnClosePanelClick()
 	{
-		RenteZo<SoundManager>.GetInstance().PlaySfx(RenteZo<LocManager>.GetInstance().GetSoundPath(SoundKey.DOMINO_CLOSE));
+		RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLOSE));
 		CloseAni();
 	}
 }

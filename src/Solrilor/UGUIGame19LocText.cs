@@ -7,7 +7,7 @@ namespace Solrilor
     {
         public int locID;
 
-        public s locType;
+        public SuperDragonTextId locType;
 
         private void OnEnable()
         {
@@ -42,11 +42,11 @@ namespace Solrilor
             string text = string.Empty;
             if (locID > 0)
             {
-                text = RenteZo<LocManager>.GetInstance().GetLocByEnum((s)locID);
+                text = RenteZo<LocManager>.GetInstance().GetText((SuperDragonTextId)locID);
             }
             else
             {
-                text = RenteZo<LocManager>.GetInstance().GetLocByEnum(locType);
+                text = RenteZo<LocManager>.GetInstance().GetText(locType);
             }
 
             // A null or empty lookup clears the label rather than leaving the previous language's
@@ -84,11 +84,11 @@ namespace Solrilor
             string text = string.Empty;
             if (locID > 0)
             {
-                text = RenteZo<LocManager>.GetInstance().GetLocByEnum((s)locID);
+                text = RenteZo<LocManager>.GetInstance().GetText((SuperDragonTextId)locID);
             }
             else
             {
-                text = RenteZo<LocManager>.GetInstance().GetLocByEnum(locType);
+                text = RenteZo<LocManager>.GetInstance().GetText(locType);
             }
 
             if (text != null && text.Length > 0)
@@ -110,14 +110,14 @@ namespace Solrilor
                 GetComponent<Text>().text = string.Empty;
             }
         }
-        public void SetText(s locEnum)
+        public void SetText(SuperDragonTextId locEnum)
         {
             // Setting locID here means a later locType change has no effect unless the value is 0
             // or below.
             locID = (int)locEnum;
             UpdateLoc();
         }
-        public void SetLocEnum(s d)
+        public void SetLocEnum(SuperDragonTextId d)
         {
             locID = (int)d;
             UpdateLoc();

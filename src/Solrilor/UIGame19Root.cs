@@ -599,7 +599,7 @@ namespace Solrilor
         #region 进入游戏
         internal void MyStart()
         {
-            SoundManager.GetInstance().cau(LocManager.GetInstance().bva(bw.SUPERDRAGON_BGINGAME), true);
+            SoundManager.GetInstance().Play_BGM(LocManager.GetInstance().GetSoundName(SuperDragonSoundId.SUPERDRAGON_BGINGAME), true);
             _bKnickFromServerForGetoutAfterScroll = false;
 
             m_GameButtonScp.MyStart();
@@ -777,7 +777,7 @@ namespace Solrilor
                 if (tipsPage != null)
                 {
                     // The open-room tip takes two format arguments: 1 and the room type.
-                    string tips = string.Format(LocManager.GetInstance().buf(m.KEY_EVROLIA_OPEN_ROOM_TIPS), 1, RoomType);
+                    string tips = string.Format(LocManager.GetInstance().GetText(FiveDragonTextId.KEY_EVROLIA_OPEN_ROOM_TIPS), 1, RoomType);
                     tipsPage.ceo(tips, 2f);
                 }
             }
@@ -920,7 +920,7 @@ namespace Solrilor
 
         private void OnBetChanged(SC_SUBS_BROAD_CHANGE_BET info)
         {
-            SoundManager.GetInstance().cbb(LocManager.GetInstance().bva(bw.SUPERDRAGON_BETCHANGE));
+            SoundManager.GetInstance().Play_SE(LocManager.GetInstance().GetSoundName(SuperDragonSoundId.SUPERDRAGON_BETCHANGE));
             _iBetCount = info.bet / 10f;
 
             //金币显示改变
@@ -1024,7 +1024,7 @@ namespace Solrilor
                 }
                 else
                 {
-                    ShowTips(LocManager.GetInstance().buf(m.KEY_EVROLIA_TIPS_COIN_SHORTAGE));
+                    ShowTips(LocManager.GetInstance().GetText(FiveDragonTextId.KEY_EVROLIA_TIPS_COIN_SHORTAGE));
                 }
                 return false;
             }
@@ -1137,7 +1137,7 @@ namespace Solrilor
                 if (messageBox != null)
                 {
                     messageBox.ccp(nf.enMessageBoxType_OK_CACNEL,
-                        LocManager.GetInstance().btu(global::a.KEY_NOTICE_TITLE), LocManager.GetInstance().btu(global::a.KEY_BACKPAGE_BACK_MAKESURE), OnExitConfirm);
+                        LocManager.GetInstance().GetText(global::GeneralTextId.KEY_NOTICE_TITLE), LocManager.GetInstance().GetText(global::GeneralTextId.KEY_BACKPAGE_BACK_MAKESURE), OnExitConfirm);
                 }
             }
         }
@@ -1400,20 +1400,20 @@ namespace Solrilor
 
             return hasInAni;
         }
-        internal void OnPlaySound(bw sound, bool bLoop)
+        internal void OnPlaySound(SuperDragonSoundId sound, bool bLoop)
         {
             if (bLoop)
             {
-                SoundManager.GetInstance().cbe(LocManager.GetInstance().bva(sound));
+                SoundManager.GetInstance().Play_SE_second(LocManager.GetInstance().GetSoundName(sound));
             }
             else
             {
-             	SoundManager.GetInstance().cbb(LocManager.GetInstance().bva(sound));
+             	SoundManager.GetInstance().Play_SE(LocManager.GetInstance().GetSoundName(sound));
             }
         }
-        internal void OnStopSound(bw sound, bool bLoop)
+        internal void OnStopSound(SuperDragonSoundId sound, bool bLoop)
         {
-            SoundManager.GetInstance().cbc(LocManager.GetInstance().bva(sound));
+            SoundManager.GetInstance().Stop_SE(LocManager.GetInstance().GetSoundName(sound));
         }
 
         internal void PlayCoinFlyAni()
@@ -1576,7 +1576,7 @@ namespace Solrilor
 
             if (winScore > 0L)
             {
-                SoundManager.GetInstance().cbb(LocManager.GetInstance().bva(bw.SUPERDRAGON_WINCHANGE));
+                SoundManager.GetInstance().Play_SE(LocManager.GetInstance().GetSoundName(SuperDragonSoundId.SUPERDRAGON_WINCHANGE));
             }
 
             // Wins are shown divided by the room type, the same scale used for the bet display.
@@ -1700,7 +1700,7 @@ namespace Solrilor
                 // other values, play nothing.
                 if (0 <= nWinType && nWinType <= 4)//玩家赢了
                 {
-                    SoundManager.GetInstance().cbb(LocManager.GetInstance().bva(bw.SUPERDRAGON_WINBIG));
+                    SoundManager.GetInstance().Play_SE(LocManager.GetInstance().GetSoundName(SuperDragonSoundId.SUPERDRAGON_WINBIG));
                 }
             }
         }

@@ -28,7 +28,7 @@ namespace Solrilor
 		private void OnRuleCloseClicked()
 		{
 			// Both close buttons share this handler, so the two layouts always behave the same.
-			RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().bva(bw.SUPERDRAGON_CLICK));
+			RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(SuperDragonSoundId.SUPERDRAGON_CLICK));
 			UIGame19Root.kje().klp();
 		}
 

@@ -1,0 +1,15 @@
+/// <summary>
+/// Rows of the sound table Resources/Tables/CashCoveSound, read by LocManager.GetSoundName: the value is
+/// the row's position, so the table holds one row per value in this order.
+/// </summary>
+public enum CashCoveSoundId
+{
+	CASHCOVE_BET_CHANGE = 0,
+	CASHCOVE_BG_DRAGON = 1,
+	CASHCOVE_BG_FREEGAME = 2,
+	CASHCOVE_CLICK = 3,
+	CASHCOVE_CLICK_SPIN = 4,
+	CASHCOVE_FREE_OVER = 5,
+	CASHCOVE_FREE_TRIGER = 6,
+	CASHCOVE_WIN_MASSIVE = 7,
+}

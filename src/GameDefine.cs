@@ -1,0 +1,29 @@
+/// <summary>
+/// Keys of the sound settings kept in PlayerPrefs, and the games that own a sound and text
+/// provider (LocManagerBase.GetGameName).
+/// </summary>
+public static class GameDefine
+{
+	/// <summary>
+	/// 0 (or never saved) means music on; any other value mutes it (SoundManager.Play_BGM).
+	/// </summary>
+	public const string BGM_SETTING_KEY = "BGM_SETTING_KEY";
+
+	/// <summary>
+	/// 0 (or never saved) means sound effects on; any other value plays none (SoundManager.Play_SE).
+	/// </summary>
+	public const string SE_SETTING_KEY = "SE_SETTING_KEY";
+
+	/// <summary>
+	/// 1 after UObjectUtility.SetBGMOff(true); 0 or never saved counts as sound on.
+	/// </summary>
+	public const string BGM_PLAY_OR_NOT = "BGM_PLAY_OR_NOT";
+
+	public enum GameEnum
+	{
+		无 = 0,
+		FiveDragonNew,
+		SuperDragon,
+		End,
+	}
+}
