@@ -19,10 +19,13 @@ public static class GameDefine
 	/// </summary>
 	public const string BGM_PLAY_OR_NOT = "BGM_PLAY_OR_NOT";
 
+	/// <summary>
+	/// A game by its type number (UIManager's scratch page table keys the pages by it).
+	/// </summary>
 	public enum GameEnum
 	{
 		无 = 0,
-		FiveDragonNew,
+		FiveDragonNew = 1017,
 		SuperDragon,
 		End,
 	}
