@@ -34,6 +34,12 @@ public class Boot : RenteZo<Boot>
 		{
 			Object.DontDestroyOnLoad(camera);
 		}
+		// The sound manager plays music on the first source and effects on the other two.
+		for (int i = 0; i < 3; i++)
+		{
+			base.gameObject.AddComponent<AudioSource>();
+		}
+		base.gameObject.AddComponent<SoundManager>().Init();
 		RenteZo<GameManager>.GetInstance().Init();
 		NetManager.Init();
 		StateManager.RegisterState("CStateLaunch", new CStateLaunch());

@@ -10,6 +10,14 @@ public partial class GameManager
     /// </summary>
     public bool enableVertical;
 
+    /// <summary>
+    /// The sound assets of the games this build carries.
+    /// </summary>
+    internal string[] GetSoundNameList()
+    {
+        return mHaveGameAssets;
+    }
+
     public void SetCurrentFunc(FuncType func)
     {
         mCurrentFunc = func;

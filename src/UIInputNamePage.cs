@@ -140,9 +140,9 @@ public class UIInputNamePage : MonoBehaviour
 		{
 			// Every child of the root is expected to carry UIProfilePageItem; a child without it
 			// throws here.
-			mRootObject.transform.GetChild(i).GetComponent<UIProfilePageItem>().SetUnSelected();
+			mRootObject.transform.GetChild(i).GetComponent<UIProfilePageItem>().UnSelect();
 		}
-		page.SetSelected();
+		page.Select();
 		LobbyManager.GetInstance().SetPlayerIcon(page.GetID().ToString());
 	}
 	/// <summary>
@@ -229,16 +229,16 @@ public class UIInputNamePage : MonoBehaviour
 				UIProfilePageItem page = go.GetComponent<UIProfilePageItem>();
 				if (page != null)
 				{
-					page.SetData(sprites[i], i, onClickAvatar);
+					page.Initialize(sprites[i], i, onClickAvatar);
 					// Grid index i is used as the avatar id, so the profile icon id must match the
 					// sprite order from GetAllSprites.
 					if (iconID == i)
 					{
-						page.SetSelected();
+						page.Select();
 					}
 					else
 					{
-						page.SetUnSelected();
+						page.UnSelect();
 					}
 				}
 			}

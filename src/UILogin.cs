@@ -25,7 +25,7 @@ public class UILogin : MonoBehaviour
 
 
         // 0 means music is on, and is also the default when the setting has never been saved.
-        int musicOpen = PlayerPrefs.GetInt(NormalConst.MusicState, 0);
+        int musicOpen = PlayerPrefs.GetInt(GameDefine.BGM_SETTING_KEY, 0);
         if(musicOpen == 0)
         {
             SoundManager.Instance.Play_BGM(CommonSound.BGM_LOGIN, false);

@@ -69,7 +69,7 @@ public class UINetPing : MonoBehaviour
 
     void OnEnable()
     {
-        JosnConfigData configData = GameManager.GetInstance().GetGameJosnConfigData();
+        JosnConfigData configData = GameManager.GetInstance().ConfigData;
         if (configData != null)
         {
             List<IPData> ipList = configData.ip_data;
