@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Shows the lobby for the current orientation mode: the vertical lobby or the horizontal one.
+/// Shows the lobby for the current orientation mode: the vertical lobby or the horizontal one. A
+/// player without a name picks one first on the input-name page over the lobby.
 /// </summary>
 public class CStateHome : ml
 {
@@ -17,6 +18,15 @@ public class CStateHome : ml
 			else
 			{
 				page.GetComponent<UILobby>();
+			}
+		}
+		ClientProto.AccountBaseInfo info = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
+		if (info != null && string.IsNullOrEmpty(info.name))
+		{
+			GameObject namePage = UIManager.ShowPage(UIManager.INPUT_NAME_PAGE_PATH, false);
+			if (namePage != null)
+			{
+				namePage.GetComponent<UIInputNamePage>().OnCreate();
 			}
 		}
 	}
