@@ -21,10 +21,9 @@ namespace UnityEngine
 		internal static readonly List<GameObject> s_Roots = new List<GameObject>();
 		internal static float s_Time, s_RealTime;
 		internal static int s_FrameCount;
-		internal static bool s_InEndOfFrame;
 		static readonly List<(Object obj, float due)> s_Destroys = new List<(Object, float)>();
 		internal static string s_PendingScene;
-		internal static SceneManagement.AsyncOperationScene s_PendingLoad;
+		internal static AsyncOperation s_PendingLoad;
 
 		public static void Step(int frames) { for (int i = 0; i < frames; i++) Step(); }
 		public static void Step()
@@ -35,9 +34,7 @@ namespace UnityEngine
 			Life.InvokePhase();
 			Guard(Tick);
 			Life.UpdatePhase("LateUpdate");
-			s_InEndOfFrame = true;
 			Coroutines.Resume(true);
-			s_InEndOfFrame = false;
 			DestroyDue();
 			if (s_PendingScene != null) SceneManagement.SceneManager.Load();
 			s_Time += FrameTime * Time.timeScale;

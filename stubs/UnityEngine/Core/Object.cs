@@ -26,8 +26,7 @@ namespace UnityEngine
 		public static bool operator ==(Object a, Object b)
 		{
 			if ((object)a == null || (object)b == null) return !Alive(a) && !Alive(b);
-			if (ReferenceEquals(a, b)) return true;
-			return false;
+			return ReferenceEquals(a, b);
 		}
 		public static bool operator !=(Object a, Object b) { return !(a == b); }
 		public static implicit operator bool(Object o) { return Alive(o); }

@@ -9,8 +9,6 @@ namespace UnityEngine.SceneManagement
 		public string name { get { return m_Name ?? ""; } }
 	}
 
-	internal sealed class AsyncOperationScene : AsyncOperation { }
-
 	public static class SceneManager
 	{
 		internal static string s_Active = "";
@@ -20,14 +18,14 @@ namespace UnityEngine.SceneManagement
 		public static AsyncOperation LoadSceneAsync(string sceneName)
 		{
 			Engine.s_PendingScene = sceneName;
-			return Engine.s_PendingLoad = new AsyncOperationScene();
+			return Engine.s_PendingLoad = new AsyncOperation();
 		}
 
 		// At the end of the frame: every root not kept by DontDestroyOnLoad goes, and the scene's root scripts come.
 		internal static void Load()
 		{
 			string name = Engine.s_PendingScene;
-			AsyncOperationScene op = Engine.s_PendingLoad;
+			AsyncOperation op = Engine.s_PendingLoad;
 			Engine.s_PendingScene = null;
 			Engine.s_PendingLoad = null;
 			foreach (GameObject root in Engine.s_Roots.ToArray())
