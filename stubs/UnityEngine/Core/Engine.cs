@@ -14,17 +14,16 @@ namespace UnityEngine
 		public static Dictionary<string, Type[]> SceneRoots = new Dictionary<string, Type[]>();
 		public static List<GameObject> Roots { get { return s_Roots; } }
 		public static int PlaceholderCount = 13;
-		public static DeviceOrientation DeviceOrientation = DeviceOrientation.LandscapeLeft;
+		public static DeviceOrientation DeviceOrientation = DeviceOrientation.Unknown;
 		public static HashSet<KeyCode> KeysDown = new HashSet<KeyCode>();
 		public static bool Verbose;     // LogError and LogException also go to stderr
 
 		internal static readonly List<GameObject> s_Roots = new List<GameObject>();
 		internal static float s_Time, s_RealTime;
 		internal static int s_FrameCount;
-		internal static bool s_InEndOfFrame;
 		static readonly List<(Object obj, float due)> s_Destroys = new List<(Object, float)>();
 		internal static string s_PendingScene;
-		internal static SceneManagement.AsyncOperationScene s_PendingLoad;
+		internal static AsyncOperation s_PendingLoad;
 
 		public static void Step(int frames) { for (int i = 0; i < frames; i++) Step(); }
 		public static void Step()
@@ -35,9 +34,7 @@ namespace UnityEngine
 			Life.InvokePhase();
 			Guard(Tick);
 			Life.UpdatePhase("LateUpdate");
-			s_InEndOfFrame = true;
 			Coroutines.Resume(true);
-			s_InEndOfFrame = false;
 			DestroyDue();
 			if (s_PendingScene != null) SceneManagement.SceneManager.Load();
 			s_Time += FrameTime * Time.timeScale;
@@ -116,12 +113,8 @@ namespace UnityEngine
 	{
 		public static float time { get { return Engine.s_Time; } }
 		public static float deltaTime { get { return Engine.FrameTime * timeScale; } }
-		public static float unscaledTime { get { return Engine.s_RealTime; } }
-		public static float unscaledDeltaTime { get { return Engine.FrameTime; } }
 		public static float realtimeSinceStartup { get { return Engine.s_RealTime; } }
-		public static float timeSinceLevelLoad { get { return Engine.s_Time - SceneManagement.SceneManager.s_LoadedAt; } }
 		public static int frameCount { get { return Engine.s_FrameCount; } }
 		public static float timeScale { get; set; } = 1f;
-		public static float fixedDeltaTime { get; set; } = 0.02f;
 	}
 }
