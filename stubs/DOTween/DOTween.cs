@@ -25,7 +25,7 @@ namespace DG.Tweening
 		static DOTween()
 		{
 			Engine.Tick += Update;
-			Engine.Resetting += () => { foreach (Tween t in tweens) t.active = false; tweens.Clear(); };
+			Engine.Resetting += () => { foreach (Tween t in tweens) t.Deactivate(); tweens.Clear(); };
 		}
 
 		internal static void Add(Tween t) => tweens.Add(t);

@@ -53,13 +53,15 @@ namespace DG.Tweening
 			Kill();
 		}
 
-		internal virtual void Kill()
+		internal void Kill()
 		{
 			if (!active) return;
-			active = false;
+			Deactivate();
 			DOTween.Remove(this);
 			DOTween.Fire(onKill);
 		}
+
+		internal virtual void Deactivate() => active = false;
 	}
 
 	public abstract class Tweener : Tween { }
@@ -119,11 +121,10 @@ namespace DG.Tweening
 				if (p.Value.active && !p.Value.complete && position >= p.Key) p.Value.Goto(position - p.Key);
 		}
 
-		internal override void Kill()
+		internal override void Deactivate()
 		{
-			if (!active) return;
-			foreach (var p in items) p.Value.active = false;
-			base.Kill();
+			foreach (var p in items) p.Value.Deactivate();
+			active = false;
 		}
 	}
 }
