@@ -1,8 +1,58 @@
-// The start: does the Unity player's part for the project's scripts.
+// The start: `dotnet run --project example`. Frames run at 30 a second while typed lines are read
+// as the user's input; with its input redirected, frames run only on `wait N`, as fast as they go.
+using System;
+using System.Collections.Concurrent;
+using System.Threading;
+
 public static class Program
 {
 	public static int Main(string[] args)
 	{
+		Player player = new Player();
+		player.Start();
+		if (Console.IsInputRedirected)
+		{
+			string line;
+			while ((line = Console.ReadLine()) != null)
+			{
+				Print(player.Execute(line));
+			}
+			return 0;
+		}
+		Console.WriteLine("commands: click PATH | type PATH TEXT | show | wait N | rotate | restart | quit");
+		BlockingCollection<string> lines = new BlockingCollection<string>();
+		Thread reader = new Thread(() =>
+		{
+			string typed;
+			while ((typed = Console.ReadLine()) != null)
+			{
+				lines.Add(typed);
+			}
+			lines.CompleteAdding();
+		});
+		reader.IsBackground = true;
+		reader.Start();
+		player.FrameSleepMs = 33;
+		while (!lines.IsCompleted)
+		{
+			while (lines.TryTake(out string typed))
+			{
+				if (typed.Trim() == "quit")
+				{
+					return 0;
+				}
+				Print(player.Execute(typed));
+			}
+			player.Wait(1);
+		}
 		return 0;
+	}
+
+	private static void Print(string text)
+	{
+		if (!string.IsNullOrEmpty(text))
+		{
+			Console.WriteLine(text.TrimEnd('\n'));
+		}
 	}
 }

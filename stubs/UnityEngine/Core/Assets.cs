@@ -52,6 +52,8 @@ namespace UnityEngine
 		{
 			if (s_Cache.TryGetValue((path, type), out Object cached) && cached) return cached;
 			string file = FindFile(path);
+			// The project keeps its sprite atlases under SpriteAtlas/ and loads them untyped.
+			if (type == typeof(Object) && file == null && path.StartsWith("SpriteAtlas/")) type = typeof(UnityEngine.U2D.SpriteAtlas);
 			string last = path.Substring(path.LastIndexOf('/') + 1);
 			Object result;
 			if (type == typeof(TextAsset) || (type == typeof(Object) && file != null))
