@@ -352,7 +352,7 @@ public static partial class NetManager
 			// Skipped in the login state so that an idle login screen never triggers a reconnect.
 			if (lastGetHeartBeatTime > 0f && Time.realtimeSinceStartup > lastGetHeartBeatTime + fHeartBeatTimeout && StateManager.GetCurStateName() != "CStateLogin")
 			{
-				if (UIManager.GetTopPageName() != UIManager.NetTipsPage_PATH)
+				if (UIManager.GetTopPageName() != System.IO.Path.GetFileName(UIManager.NetTipsPage_PATH))
 				{
 					UIManager.ShowPage(UIManager.NetTipsPage_PATH, false);
 				}
