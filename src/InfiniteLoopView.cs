@@ -312,11 +312,11 @@ class InfiniteLoopView : MonoBehaviour {
              a.SetNewStatus(false);
              });
         
-        if (RenteZo<LoginManager>.GetInstance().GetServerGameType() != null)
-            for (int i = 0; i < RenteZo<LoginManager>.GetInstance().GetServerGameType().Length; i++)
+        if (RenteZo<LoginManager>.GetInstance().GetNewIconGameIds() != null)
+            for (int i = 0; i < RenteZo<LoginManager>.GetInstance().GetNewIconGameIds().Length; i++)
             {
                 string svrIndex = RenteZo<LoginManager>.GetInstance()
-                    .GetServerGameType()[i].ToString();
+                    .GetNewIconGameIds()[i].ToString();
                 InfiniteLoopViewItem clickItem = m_ItemLst.Find(delegate (InfiniteLoopViewItem a)
                 {
                     // Items are matched by GameObject name, so each item's name has to be the game
@@ -330,7 +330,7 @@ class InfiniteLoopView : MonoBehaviour {
                 }
             }
         string svrReqIndex= RenteZo<LoginManager>.GetInstance()
-                    .GetReqGameType().ToString();
+                    .GetCenterGameId().ToString();
         m_iStartIndex = m_ItemLst.FindIndex(delegate (InfiniteLoopViewItem a)
         {
             return a.gameObject.name.CompareTo(svrReqIndex) == 0;
@@ -516,7 +516,7 @@ class InfiniteLoopView : MonoBehaviour {
     //Destroy the items whose game type isn't open on the server
     private void ClearBadItem()
     {
-        var openTypes = RenteZo<LoginManager>.GetInstance().GetOpenGameType();
+        var openTypes = RenteZo<LoginManager>.GetInstance().GetGameIds();
         // With no open-type list at all, every item is kept.
         if (openTypes == null || openTypes.Length == 0)
         {
@@ -616,7 +616,7 @@ class InfiniteLoopView : MonoBehaviour {
         {
             string strMsg = RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_STILL_AT_GAME);
             strMsg = strMsg.Replace("{GAMENAME}", GameTypeUtil.GetLabelByGameType(RenteZo<LobbyManager>.GetInstance().GetAtGameType()));
-            GameManager.ShowPluginTips(strMsg, GameManager.TipsType.enType_Box, String.Empty);
+            GameManager.ProcessUserBox(strMsg, GameManager.ProcessEvent.enType_Box, String.Empty);
             bCanEnter = false;
         }
 

@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Linq;
 using UnityEngine;
+using UMP;
 
 public class MediaPlayerNative : IPlayer, IPlayerAudio, IPlayerSpu
 {

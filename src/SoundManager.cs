@@ -239,7 +239,7 @@ public partial class SoundManager : RenteZo<SoundManager> {
 		if (eventBgmState == -1)
 		{
 			eventBgmState = 1;
-			if (RenteZo<LoginManager>.GetInstance().HasEventBgm())
+			if (RenteZo<LoginManager>.GetInstance().GetSceneBackMusic() != null)
 			{
 				eventBgmState = 0;
 			}
@@ -247,7 +247,7 @@ public partial class SoundManager : RenteZo<SoundManager> {
 		// In the Windows editor the event clip is always requested, whatever the cached state.
 		if (eventBgmState == 0 || Application.platform == RuntimePlatform.WindowsEditor)
 		{
-			eventClip = _skipEventBgm ? null : RenteZo<LoginManager>.GetInstance().GetEventBgmClip();
+			eventClip = _skipEventBgm ? null : RenteZo<LoginManager>.GetInstance().GetSceneBackMusic();
 		}
 		// 0 means music on. Any other value still plays the clip but muted, so playback keeps
 		// advancing and unmuting resumes mid-track.
@@ -285,14 +285,14 @@ public partial class SoundManager : RenteZo<SoundManager> {
 		if (eventBgmState == -1)
 		{
 			eventBgmState = 1;
-			if (RenteZo<LoginManager>.GetInstance().HasEventBgm())
+			if (RenteZo<LoginManager>.GetInstance().GetSceneBackMusic() != null)
 			{
 				eventBgmState = 0;
 			}
 		}
 		if (eventBgmState == 0 || Application.platform == RuntimePlatform.WindowsEditor)
 		{
-			eventClip = _skipEventBgm ? null : RenteZo<LoginManager>.GetInstance().GetEventBgmClip();
+			eventClip = _skipEventBgm ? null : RenteZo<LoginManager>.GetInstance().GetSceneBackMusic();
 		}
 		int musicSwitch = PlayerPrefs.GetInt(GameDefine.BGM_SETTING_KEY, 0);
 		if (eventClip != null)
