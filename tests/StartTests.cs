@@ -1,10 +1,14 @@
 using Xunit;
 
+// Issue 2: the program starts and shows the login page.
 public class StartTests
 {
 	[Fact]
-	public void Builds()
+	public void StartShowsTheLoginPage()
 	{
-		Assert.Equal(0, Program.Main(new string[0]));
+		string screen = Harness.Play("wait 60", "show");
+		Assert.Contains("DyUIRoot/LoginPage/mUserNameInputField", screen);
+		Assert.Contains("DyUIRoot/LoginPage/mPasswordInputField", screen);
+		Assert.Contains("DyUIRoot/LoginPage/mLoginButton", screen);
 	}
 }

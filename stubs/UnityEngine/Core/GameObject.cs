@@ -72,6 +72,7 @@ namespace UnityEngine
 		}
 
 		public T GetComponent<T>() { return (T)(object)GetOrAdd(typeof(T)); }
+		public T[] GetComponents<T>() { return m_Components.Where(c => c is T && !c.m_Destroyed).Cast<T>().ToArray(); }
 
 		public T GetComponentInChildren<T>() { return (T)(object)GetComponentInChildren(typeof(T), false); }
 		internal Component GetComponentInChildren(Type type, bool includeInactive)

@@ -1,0 +1,223 @@
+// The start: does the Unity player's part for the project's scripts. It creates the first scene
+// (Boot, DyUIRoot, Camera), runs frames on the engine stand-in, and takes typed lines as the user's
+// input. The tests drive the program through it too.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text;
+using System.Threading;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+
+public class Player
+{
+	// The scenes the code loads by name, each with the root scripts it holds (one line a scene).
+	public static readonly Dictionary<string, Type[]> Scenes = new Dictionary<string, Type[]>
+	{
+	};
+
+	// Wall time given to each frame, so that the server's replies arrive while frames run.
+	public int FrameSleepMs = 1;
+
+	public void Start()
+	{
+		Engine.Reset();
+		Engine.SceneRoots.Clear();
+		foreach (KeyValuePair<string, Type[]> scene in Scenes)
+		{
+			Engine.SceneRoots[scene.Key] = scene.Value;
+		}
+		new GameObject("Camera").AddComponent<Camera>();
+		new GameObject("DyUIRoot").AddComponent<Canvas>();
+		new GameObject("Boot").AddComponent<Boot>();
+	}
+
+	public void Wait(int frames)
+	{
+		for (int i = 0; i < frames; i++)
+		{
+			Engine.Step();
+			if (FrameSleepMs > 0)
+			{
+				Thread.Sleep(FrameSleepMs);
+			}
+		}
+	}
+
+	// Runs one typed line and answers what the user is shown.
+	public string Execute(string line)
+	{
+		string[] words = line.Trim().Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
+		if (words.Length == 0)
+		{
+			return string.Empty;
+		}
+		switch (words[0])
+		{
+			case "show":
+				return Show();
+			case "wait":
+				Wait(words.Length > 1 ? int.Parse(words[1]) : 1);
+				return string.Empty;
+			case "click":
+				return Click(line.Trim().Substring(6).Trim());
+			case "type":
+				return Type(words.Length > 1 ? words[1] : string.Empty, words.Length > 2 ? words[2] : string.Empty);
+			case "rotate":
+				return Rotate();
+			case "restart":
+				Start();
+				return string.Empty;
+			default:
+				return "unknown command: " + words[0];
+		}
+	}
+
+	// The active object at PATH (its root's name, then the names below it, joined by '/').
+	public GameObject Find(string path)
+	{
+		string[] names = path.Split(new[] { '/' }, 2);
+		for (int i = Engine.Roots.Count - 1; i >= 0; i--)
+		{
+			GameObject root = Engine.Roots[i];
+			if (root == null || root.name != names[0] || !root.activeInHierarchy)
+			{
+				continue;
+			}
+			if (names.Length == 1)
+			{
+				return root;
+			}
+			GameObject found = FindActive(root.transform, names[1].Split('/'), 0);
+			if (found != null)
+			{
+				return found;
+			}
+		}
+		return null;
+	}
+
+	private static GameObject FindActive(Transform parent, string[] names, int index)
+	{
+		for (int i = 0; i < parent.childCount; i++)
+		{
+			Transform child = parent.GetChild(i);
+			if (child.name != names[index] || !child.gameObject.activeInHierarchy)
+			{
+				continue;
+			}
+			if (index == names.Length - 1)
+			{
+				return child.gameObject;
+			}
+			GameObject found = FindActive(child, names, index + 1);
+			if (found != null)
+			{
+				return found;
+			}
+		}
+		return null;
+	}
+
+	// A component the object holds; unlike GetComponent, it never adds one to a placeholder.
+	private static T Get<T>(GameObject go) where T : Component
+	{
+		return go.GetComponents<Component>().OfType<T>().FirstOrDefault();
+	}
+
+	private string Click(string path)
+	{
+		GameObject go = Find(path);
+		if (go == null)
+		{
+			return "no active object " + path;
+		}
+		Button button = Get<Button>(go);
+		Toggle toggle = Get<Toggle>(go);
+		if (button != null)
+		{
+			if (!button.interactable)
+			{
+				return "not interactable " + path;
+			}
+			button.onClick.Invoke();
+		}
+		else if (toggle != null)
+		{
+			toggle.isOn = toggle.group != null || !toggle.isOn;
+		}
+		else
+		{
+			PointerEventData data = new PointerEventData(EventSystem.current);
+			data.pointerPress = go;
+			foreach (MonoBehaviour behaviour in go.GetComponents<MonoBehaviour>())
+			{
+				(behaviour as IPointerDownHandler)?.OnPointerDown(data);
+				(behaviour as IPointerUpHandler)?.OnPointerUp(data);
+				(behaviour as IPointerClickHandler)?.OnPointerClick(data);
+			}
+		}
+		return string.Empty;
+	}
+
+	private string Type(string path, string text)
+	{
+		GameObject go = Find(path);
+		InputField input = go != null ? Get<InputField>(go) : null;
+		if (input == null)
+		{
+			return "no input field " + path;
+		}
+		input.text = text;
+		input.onEndEdit.Invoke(text);
+		return string.Empty;
+	}
+
+	// Turns the device: landscape becomes portrait and back.
+	private string Rotate()
+	{
+		bool portrait = Screen.width > Screen.height;
+		Screen.SetResolution(Screen.height, Screen.width, true);
+		Engine.DeviceOrientation = portrait ? DeviceOrientation.Portrait : DeviceOrientation.LandscapeLeft;
+		return portrait ? "portrait" : "landscape";
+	}
+
+	// Each active object's path, with its text where it shows one.
+	public string Show()
+	{
+		StringBuilder sb = new StringBuilder();
+		foreach (GameObject root in Engine.Roots.ToList())
+		{
+			if (root != null && root.activeInHierarchy)
+			{
+				Show(root.transform, root.name, sb);
+			}
+		}
+		return sb.ToString();
+	}
+
+	private static void Show(Transform t, string path, StringBuilder sb)
+	{
+		sb.Append(path);
+		Text text = Get<Text>(t.gameObject);
+		InputField input = Get<InputField>(t.gameObject);
+		if (input != null)
+		{
+			sb.Append(" [").Append(input.text).Append(']');
+		}
+		else if (text != null && !string.IsNullOrEmpty(text.text))
+		{
+			sb.Append(" \"").Append(text.text.Replace("\n", "\\n")).Append('"');
+		}
+		sb.Append('\n');
+		for (int i = 0; i < t.childCount; i++)
+		{
+			Transform child = t.GetChild(i);
+			if (child.gameObject.activeSelf)
+			{
+				Show(child, path + "/" + child.name, sb);
+			}
+		}
+	}
+}

@@ -1,0 +1,71 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Text;
+using System.Threading;
+
+// Runs the program as a user would: the server stand-in in this process, the example (the start)
+// as its own process, fed typed lines.
+public static class Harness
+{
+	private static readonly object sync = new object();
+	private static bool serverStarted;
+
+	// Starts the server stand-in once, at the port the client's config names.
+	public static void StartServer()
+	{
+		lock (sync)
+		{
+			if (!serverStarted)
+			{
+				GameServer.Server.Start(GameServer.Config.Port());
+				serverStarted = true;
+			}
+		}
+	}
+
+	// Starts the program, types the lines and answers all it printed; `show` prints what is on screen.
+	public static string Play(params string[] lines)
+	{
+		StartServer();
+		ProcessStartInfo info = new ProcessStartInfo("dotnet", "Example.dll")
+		{
+			WorkingDirectory = AppContext.BaseDirectory,
+			RedirectStandardInput = true,
+			RedirectStandardOutput = true,
+			RedirectStandardError = true,
+			UseShellExecute = false,
+		};
+		using (Process process = Process.Start(info))
+		{
+			StringBuilder output = new StringBuilder();
+			process.OutputDataReceived += (s, e) => { if (e.Data != null) lock (output) output.AppendLine(e.Data); };
+			process.ErrorDataReceived += (s, e) => { };
+			process.BeginOutputReadLine();
+			process.BeginErrorReadLine();
+			foreach (string line in lines)
+			{
+				process.StandardInput.WriteLine(line);
+			}
+			process.StandardInput.Close();
+			if (!process.WaitForExit(180000))
+			{
+				process.Kill(true);
+				throw new TimeoutException("the program did not finish its lines");
+			}
+			process.WaitForExit();
+			lock (output)
+			{
+				return output.ToString();
+			}
+		}
+	}
+
+	// A name no earlier run has used, for accounts made by a test.
+	public static string NewName(string prefix)
+	{
+		return prefix + DateTime.UtcNow.Ticks % 100000000 + Interlocked.Increment(ref count);
+	}
+
+	private static int count;
+}
