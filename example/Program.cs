@@ -8,6 +8,12 @@ public static class Program
 {
 	public static int Main(string[] args)
 	{
+		// --resources DIR: read the resources (and the config's server address) from DIR.
+		int at = Array.IndexOf(args, "--resources");
+		if (at >= 0 && at + 1 < args.Length)
+		{
+			UnityEngine.Engine.ResourcesPath = args[at + 1];
+		}
 		Player player = new Player();
 		player.Start();
 		if (Console.IsInputRedirected)

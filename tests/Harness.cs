@@ -2,24 +2,36 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Threading;
 
 // Runs the program as a user would: the server stand-in in this process, the example (the start)
-// as its own process, fed typed lines.
+// as its own process, fed typed lines. The server takes a free port, and the program reads a copy of
+// its resources whose config names that port, so that several runs don't collide.
 public static class Harness
 {
 	private static readonly object sync = new object();
-	private static bool serverStarted;
+	private static string resources;
 
-	// Starts the server stand-in once, at the port the client's config names.
+	// Starts the server stand-in once and makes the program's resources point at it.
 	public static void StartServer()
 	{
 		lock (sync)
 		{
-			if (!serverStarted)
+			if (resources == null)
 			{
-				GameServer.Server.Start(GameServer.Config.Port());
-				serverStarted = true;
+				GameServer.Server.Start(0);
+				string dir = Path.Combine(Path.GetTempPath(), "game-tests-" + Environment.ProcessId, "Resources");
+				string from = Path.Combine(AppContext.BaseDirectory, "Resources");
+				foreach (string file in Directory.GetFiles(from, "*", SearchOption.AllDirectories))
+				{
+					string to = Path.Combine(dir, Path.GetRelativePath(from, file));
+					Directory.CreateDirectory(Path.GetDirectoryName(to));
+					File.Copy(file, to, true);
+				}
+				string config = Path.Combine(dir, "LocalConfig.json");
+				File.WriteAllText(config, Regex.Replace(File.ReadAllText(config), "\"port\":\\d+", "\"port\":" + GameServer.Server.Port));
+				resources = dir;
 			}
 		}
 	}
@@ -28,7 +40,7 @@ public static class Harness
 	public static string Play(params string[] lines)
 	{
 		StartServer();
-		ProcessStartInfo info = new ProcessStartInfo("dotnet", "Example.dll")
+		ProcessStartInfo info = new ProcessStartInfo("dotnet", "Example.dll --resources \"" + resources + "\"")
 		{
 			WorkingDirectory = AppContext.BaseDirectory,
 			RedirectStandardInput = true,
