@@ -30,7 +30,7 @@ public static class Harness
 					File.Copy(file, to, true);
 				}
 				string config = Path.Combine(dir, "LocalConfig.json");
-				File.WriteAllText(config, Regex.Replace(File.ReadAllText(config), "\"port\":\\d+", "\"port\":" + GameServer.Server.Port));
+				File.WriteAllText(config, Regex.Replace(File.ReadAllText(config), "(\"port\":|127\\.0\\.0\\.1:)\\d+", "${1}" + GameServer.Server.Port));
 				resources = dir;
 			}
 		}
