@@ -18,7 +18,7 @@ public class Player
 	};
 
 	// Wall time given to each frame, so that the server's replies arrive while frames run.
-	public int FrameSleepMs = 1;
+	public int FrameSleepMs = 2;
 
 	public void Start()
 	{
@@ -45,6 +45,20 @@ public class Player
 		}
 	}
 
+	// Runs frames until the screen shows TEXT, for at most 600 frames; a user waiting for a reply.
+	public string Until(string text)
+	{
+		for (int i = 0; i < 600; i += 5)
+		{
+			if (Show().Contains(text))
+			{
+				return string.Empty;
+			}
+			Wait(5);
+		}
+		return "not shown: " + text;
+	}
+
 	// Runs one typed line and answers what the user is shown.
 	public string Execute(string line)
 	{
@@ -60,6 +74,8 @@ public class Player
 			case "wait":
 				Wait(words.Length > 1 ? int.Parse(words[1]) : 1);
 				return string.Empty;
+			case "until":
+				return Until(line.Trim().Substring(6).Trim());
 			case "click":
 				return Click(line.Trim().Substring(6).Trim());
 			case "type":

@@ -6,11 +6,11 @@ public class LoginTests
 	[Fact]
 	public void RightPasswordShowsTheLobbyWithNameAndCoins()
 	{
-		string screen = Harness.Play("wait 60",
+		string screen = Harness.Play("until LoginPage/mLoginButton", "wait 30",
 			"type DyUIRoot/LoginPage/mUserNameInputField alice",
 			"type DyUIRoot/LoginPage/mPasswordInputField alice123",
 			"click DyUIRoot/LoginPage/mLoginButton",
-			"wait 60", "show");
+			"until LobbyPageVertical/mNameText", "show");
 		Assert.Contains("DyUIRoot/LobbyPageVertical/mNameText \"alice\"", screen);
 		Assert.Contains("DyUIRoot/LobbyPageVertical/mCoinText", screen);
 	}

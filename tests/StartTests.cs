@@ -6,7 +6,7 @@ public class StartTests
 	[Fact]
 	public void StartShowsTheLoginPage()
 	{
-		string screen = Harness.Play("wait 60", "show");
+		string screen = Harness.Play("until LoginPage/mLoginButton", "show");
 		Assert.Contains("DyUIRoot/LoginPage/mUserNameInputField", screen);
 		Assert.Contains("DyUIRoot/LoginPage/mPasswordInputField", screen);
 		Assert.Contains("DyUIRoot/LoginPage/mLoginButton", screen);
