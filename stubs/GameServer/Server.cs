@@ -180,7 +180,9 @@ namespace GameServer
 			client.Close();
 		}
 
-		/// <summary>Reads the HTTP upgrade request and answers 101 with the key's accept value.</summary>
+		/// <summary>Reads the HTTP request: a WebSocket upgrade is answered 101 with the key's accept value; a plain
+		/// GET of /bundles/&lt;gameid&gt; (the config's assetbundle_url) gets that game's package, blank as the
+		/// missing art is, or 404 for a game the server does not list.</summary>
 		static async Task<bool> Handshake(NetworkStream stream)
 		{
 			StringBuilder head = new StringBuilder();
@@ -193,15 +195,24 @@ namespace GameServer
 				}
 				head.Append((char)one[0]);
 			}
-			string key = head.ToString().Split("\r\n").Where(l => l.StartsWith("Sec-WebSocket-Key:", StringComparison.OrdinalIgnoreCase)).Select(l => l.Substring(18).Trim()).FirstOrDefault();
-			if (key == null)
+			string[] lines = head.ToString().Split("\r\n");
+			string key = lines.Where(l => l.StartsWith("Sec-WebSocket-Key:", StringComparison.OrdinalIgnoreCase)).Select(l => l.Substring(18).Trim()).FirstOrDefault();
+			string reply;
+			if (key != null)
 			{
-				return false;
+				string accept = Convert.ToBase64String(SHA1.HashData(Encoding.ASCII.GetBytes(key + "258EAFA5-E914-47DA-95CA-C5AB0DC85B11")));
+				reply = "HTTP/1.1 101 Switching Protocols\r\nUpgrade: websocket\r\nConnection: Upgrade\r\nSec-WebSocket-Accept: " + accept + "\r\n\r\n";
 			}
-			string accept = Convert.ToBase64String(SHA1.HashData(Encoding.ASCII.GetBytes(key + "258EAFA5-E914-47DA-95CA-C5AB0DC85B11")));
-			byte[] reply = Encoding.ASCII.GetBytes("HTTP/1.1 101 Switching Protocols\r\nUpgrade: websocket\r\nConnection: Upgrade\r\nSec-WebSocket-Accept: " + accept + "\r\n\r\n");
-			await stream.WriteAsync(reply, 0, reply.Length);
-			return true;
+			else
+			{
+				string[] request = lines[0].Split(' ');
+				bool found = request.Length > 1 && request[0] == "GET" && request[1].StartsWith("/bundles/")
+					&& State.Data.games.Any(g => g.gameid == request[1].Substring(9));
+				reply = (found ? "HTTP/1.1 200 OK" : "HTTP/1.1 404 Not Found") + "\r\nContent-Length: 0\r\nConnection: close\r\n\r\n";
+			}
+			byte[] bytes = Encoding.ASCII.GetBytes(reply);
+			await stream.WriteAsync(bytes, 0, bytes.Length);
+			return key != null;
 		}
 
 		static void Run(Action action)
