@@ -6,4 +6,5 @@ public enum BanderSKSoundId
 {
 	BANDERSK_UICLICK = 0,
 	BANDERSK_UICLOSE = 1,
+	BANDERSK_SENDCHIP = 2,
 }

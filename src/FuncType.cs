@@ -3,5 +3,9 @@
 /// </summary>
 public enum FuncType
 {
-	enFunc_Default
+	enFunc_Default,
+	enFunc_BanderDaDu,
+	enFunc_BanderQ,
+	enFunc_BanderADuQ,
+	enFunc_BanderSK
 }

@@ -22,4 +22,15 @@ public partial class GameManager
     {
         mCurrentFunc = func;
     }
+
+    // P07
+    private int mLastRoomType;
+
+    /// <summary>
+    /// The room type of the table the player leaves, to come back to.
+    /// </summary>
+    public void SetLastRoomType(int roomType)
+    {
+        mLastRoomType = roomType;
+    }
 }

@@ -19,6 +19,7 @@ public class LobbyManager : RenteZo<LobbyManager>
 		mRoomEnterBody = null;
 		mPlayerIcon = null;
 		NetManager.AddCmdHandler(ServerCmd.CMD_SET_PLAYER_INFO, new NetManager.EventHandlerNetPkgMsg(OnSetPlayerInfoRES));
+		NetManager.AddCmdHandler(ServerCmd.CMD_ROOM_ENTER, new NetManager.EventHandlerNetPkgMsg(OnRoomEnterRES));
 	}
 
 	/// <summary>
@@ -108,5 +109,136 @@ public class LobbyManager : RenteZo<LobbyManager>
 		}
 		RenteZo<LoginManager>.GetInstance().mAccountBaseInfo = res.body.data;
 		RenteZo<GlobalEventNotify>.GetInstance().FireEvent(ObSystemEventType.ChangeMasterHead, null);
+	}
+
+	// P07: the room entered, the quick match, the tables of the game a room page shows
+
+	/// <summary>
+	/// Event fired with the room list of the current game when it arrives.
+	/// </summary>
+	public const int EVENT_ROOM_LIST = 1;
+
+	/// <summary>
+	/// Event fired when the server sends the room again to a player already at its table (after a
+	/// revert or a reconnect).
+	/// </summary>
+	public const int EVENT_ROOM_ENTER = 14;
+
+	/// <summary>
+	/// The sub-command a room page asks its game's tables with, and the reply carries.
+	/// </summary>
+	public const int SUBCMD_ROOM_LIST = 20;
+
+	private string mCurGameID = string.Empty;
+
+	private FixRoomInfo[] mCurRoomList;
+
+	/// <summary>
+	/// The room-enter reply: a refusal shows its reason; the first entry starts the game state, and
+	/// a repeat at the table tells the game to rebuild.
+	/// </summary>
+	private void OnRoomEnterRES(NetPkgMsg aHandle)
+	{
+		SC_CMD_ROOM_ENTER res = aHandle.Parse<SC_CMD_ROOM_ENTER>();
+		if (!res.body.result)
+		{
+			GameManager.ProcessUserBox(res.body.errmsg, GameManager.ProcessEvent.enType_Tip, string.Empty);
+			return;
+		}
+		mRoomEnterBody = res.body;
+		if (StateManager.GetCurStateName() == "CStateGame")
+		{
+			RenteZo<GlobalEventNotify>.GetInstance().FireEvent(EVENT_ROOM_ENTER, null);
+		}
+		else
+		{
+			StateManager.ChangeState("CStateGame", false);
+		}
+	}
+
+	/// <summary>
+	/// The player's chair in the room entered, or -1 when not seated.
+	/// </summary>
+	public int GetSelfChair()
+	{
+		AccountBaseInfo info = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
+		if (mRoomEnterBody == null || mRoomEnterBody.memberlist == null || info == null)
+		{
+			return -1;
+		}
+		for (int i = 0; i < mRoomEnterBody.memberlist.Length; i++)
+		{
+			if (mRoomEnterBody.memberlist[i].id == info.id)
+			{
+				return mRoomEnterBody.memberlist[i].chair;
+			}
+		}
+		return -1;
+	}
+
+	/// <summary>
+	/// Asks for a seat at any table of the game with the stake level and the seat count; -1 takes
+	/// any count or speed.
+	/// </summary>
+	public void StartQuickMatch(string gameId, int roomType, int playerCount, int speed)
+	{
+		CS_CMD_QUICK_MATCH request = new CS_CMD_QUICK_MATCH
+		{
+			cmd = (int)ServerCmd.CMD_QUICK_MATCH,
+			body = new CS_CMD_QUICK_MATCH_body
+			{
+				gameid = gameId,
+				roomType = roomType,
+				playerCount = playerCount,
+				speed = speed
+			}
+		};
+		NetManager.Send(JsonUtility.ToJson(request), false);
+	}
+
+	public string GetCurGameID()
+	{
+		return mCurGameID;
+	}
+
+	/// <summary>
+	/// Another game's tables are dropped until its own list arrives.
+	/// </summary>
+	public void SetCurGameID(string gameId)
+	{
+		if (mCurGameID != gameId)
+		{
+			mCurRoomList = null;
+		}
+		mCurGameID = gameId;
+	}
+
+	/// <summary>
+	/// The tables of the current game, null until they arrive.
+	/// </summary>
+	public FixRoomInfo[] GetCurRoomList()
+	{
+		return mCurRoomList;
+	}
+
+	/// <summary>
+	/// Asks the game for its tables; the reply is kept and fired as EVENT_ROOM_LIST.
+	/// </summary>
+	public void SendRoomListReq(string gameId)
+	{
+		SetCurGameID(gameId);
+		NetManager.AddSubCmdHandler(gameId, SUBCMD_ROOM_LIST, new NetManager.EventHandlerNetPkgMsg(OnRoomListRES));
+		UIManager.SendGameMessage(ServerCmd.CMD_GAME_MESSAGE, gameId, SUBCMD_ROOM_LIST, "{}");
+	}
+
+	private void OnRoomListRES(NetPkgMsg aHandle)
+	{
+		SC_CMD_GAME_MESSAGE msg = aHandle.Parse<SC_CMD_GAME_MESSAGE>();
+		if (msg.gameid != mCurGameID)
+		{
+			return;
+		}
+		mCurRoomList = JsonUtility.FromJson<SC_SUBS_BANDAR_ROOMLIST>(msg.body.privatedata).roomList;
+		RenteZo<GlobalEventNotify>.GetInstance().FireEvent(EVENT_ROOM_LIST, mCurRoomList);
 	}
 }

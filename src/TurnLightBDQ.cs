@@ -1,10 +1,4 @@
-using Google.Protobuf;
-using logic_lobby_business;
 using DG.Tweening;
-using log;
-using logic_game_mmtly;
-using nio;
-using sys_room_mmtly;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -30,8 +30,8 @@ public class UIBandarLiveStream : UnityEngine.MonoBehaviour {
 
     // Methods
     internal void SetVideoType(string mediaPlayerPath, bool isOnline) {
-        if(0 != m_UMPPlayer.path.CompareTo(mediaPlayerPath)) {
-            m_UMPPlayer.Load(mediaPlayerPath, isOnline);
+        if(0 != m_UMPPlayer.Path.CompareTo(mediaPlayerPath)) {
+            m_UMPPlayer.Path = mediaPlayerPath;
         }
     }
     
@@ -59,11 +59,11 @@ public class UIBandarLiveStream : UnityEngine.MonoBehaviour {
             // The live-off notice is hidden while playing or while the wait texture stands in, and
             // shown again only when neither holds; the flag stops SetActive from running every
             // frame.
-            if((m_UMPPlayer.playing_status && IsShowLiveOffText) || (IsShowLiveOffText && IsShowWaiteTexture)) {
+            if((m_UMPPlayer.IsPlaying && IsShowLiveOffText) || (IsShowLiveOffText && IsShowWaiteTexture)) {
                 m_LiveOffInfoGo.SetActive(false);
                 IsShowLiveOffText = false;
             }
-            else if(m_UMPPlayer.playing_status == false && false == IsShowLiveOffText && false == IsShowWaiteTexture) {
+            else if(m_UMPPlayer.IsPlaying == false && false == IsShowLiveOffText && false == IsShowWaiteTexture) {
                 m_LiveOffInfoGo.SetActive(true);
                 IsShowLiveOffText = true;
             }
@@ -145,7 +145,7 @@ public class UIBandarLiveStream : UnityEngine.MonoBehaviour {
     private void ClickStopPlayVedio() {
         // Acts as a toggle: stop and hide the image when playing, otherwise show the network tip
         // and start playback behind the wait texture.
-        if(m_UMPPlayer.playing_status) {
+        if(m_UMPPlayer.IsPlaying) {
             m_UMPPlayer.Stop();
             m_RawImage.texture = null;
             m_RawImage.enabled = false;

@@ -150,9 +150,9 @@ public class UIBdADQSeatPage : MonoBehaviour
 		RefreshPlayerLimitTapBarStatus();
 		// Room config and the room list are requested only when no limit config exists yet or it
 		// belongs to a different game.
-		if (RenteZo<LobbyManager>.GetInstance().GetLimitConfig() == null || RenteZo<LobbyManager>.GetInstance().GetCurGameID().CompareTo(gameId) != 0)
+		if (RenteZo<LobbyManager>.GetInstance().GetCurRoomList() == null || RenteZo<LobbyManager>.GetInstance().GetCurGameID().CompareTo(gameId) != 0)
 		{
-			RenteZo<LobbyManager>.GetInstance().mGetServerRoomConfig(gameId);
+			RenteZo<LobbyManager>.GetInstance().SetCurGameID(gameId);
 			RenteZo<LobbyManager>.GetInstance().SendRoomListReq(mGameId);
 		}
 	}
@@ -173,7 +173,7 @@ public class UIBdADQSeatPage : MonoBehaviour
 		mNextShowSearchButtonTime = Time.realtimeSinceStartup + 1f;
 		RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(BanderADuQSoundId.BANDERADuQ_UICLICK));
 		// The table limit index is offset by 2 before it is sent. For example, tab 0 sends 2.
-		RenteZo<LobbyManager>.GetInstance().EnterGame(mGameId, sTableLimitIndex + 2, people);
+		RenteZo<LobbyManager>.GetInstance().StartQuickMatch(mGameId, sTableLimitIndex + 2, people, -1);
 	}
 
 	private void RefreshPlayerLimitTapBarStatus()
@@ -242,7 +242,7 @@ public class UIBdADQSeatPage : MonoBehaviour
 	private void OnCloseButtonclk()
 	{
 		RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(BanderADuQSoundId.BANDERADuQ_UICLOSE));
-		Utils.FindResAndInst(Utils.ObjPath_BanderaDuQ_MainPage);
+		UIManager.HidePage(UIManager.DA_DU_ZHUANG_A_DU_Q_SEAT_PAGE_PATH);
 	}
 
 	private void Update()

@@ -83,11 +83,11 @@ public class UIBdDaDuSeatPage : MonoBehaviour
 
         // The lobby's current game is switched only when it is unset or differs from this gameId,
         // which avoids resetting the same game.
-        if (RenteZo<LobbyManager>.GetInstance().getCurrentGame() == null ||
-            RenteZo<LobbyManager>.GetInstance().getCurrentGameID().CompareTo(gameId) != 0)
+        if (RenteZo<LobbyManager>.GetInstance().GetCurRoomList() == null ||
+            RenteZo<LobbyManager>.GetInstance().GetCurGameID().CompareTo(gameId) != 0)
         {
-            RenteZo<LobbyManager>.GetInstance().SetCurrentGameID(gameId);
-            RenteZo<LobbyManager>.GetInstance().SetCurrentGame(mGameId);
+            RenteZo<LobbyManager>.GetInstance().SetCurGameID(gameId);
+            RenteZo<LobbyManager>.GetInstance().SendRoomListReq(mGameId);
         }
     }
 
@@ -113,7 +113,7 @@ public class UIBdDaDuSeatPage : MonoBehaviour
     {
         RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(BanderDaDuSoundId.BANDERDADU_UICLOSE));
 
-        UIManagerControl.ClosePage(UIManagerControl.sCurrentPageType);
+        UIManager.HidePage(UIManager.DA_DU_ZHUANG_SEAT_PAGE_PATH);
     }
 
     public void OpenSeatPage(string gameId)
@@ -257,7 +257,7 @@ public class UIBdDaDuSeatPage : MonoBehaviour
         RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(BanderDaDuSoundId.BANDERDADU_UICLICK));
 
         // The stake level sent to the server is the tab index plus 2, so tab 0 requests level 2.
-        RenteZo<LobbyManager>.GetInstance().SendQuickSeat(mGameId, sTableLimitIndex + 2, people);
+        RenteZo<LobbyManager>.GetInstance().StartQuickMatch(mGameId, sTableLimitIndex + 2, people, -1);
 
     }
 
@@ -319,14 +319,14 @@ public class UIBdDaDuSeatPage : MonoBehaviour
 
         // The stake level sent is the tab index plus 2, so tab 1 sends level 3. people is 5 or 8
         // depending on the player tab.
-        RenteZo<LobbyManager>.GetInstance().SendQuickSeat(mGameId, sTableLimitIndex + 2, people);
+        RenteZo<LobbyManager>.GetInstance().StartQuickMatch(mGameId, sTableLimitIndex + 2, people, -1);
     }
 
     void OnCloseClick()
     {
         RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(BanderDaDuSoundId.BANDERDADU_UICLOSE));
 
-        UIManagerControl.ClosePage(UIManagerControl.sCurrentPageType);
+        UIManager.HidePage(UIManager.DA_DU_ZHUANG_SEAT_PAGE_PATH);
     }
 
     void OnNullRes()

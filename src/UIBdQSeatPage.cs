@@ -1,17 +1,7 @@
-using Google.Protobuf;
-using Google.Protobuf.Collections;
-using Google.Protobuf.WellKnownTypes;
-using logic_lobby_business;
 using UnityEngine;
 using UnityEngine.UI;
-using game_mmtly;
 using DG.Tweening;
-using nio;
 using UnityEngine.Events;
-using log;
-using logic_game_mmtly;
-using sys_hsv_service;
-using sys_room_mmtly;
 using Object = UnityEngine.Object;
 
 /// <summary>
@@ -242,13 +232,13 @@ public class UIBdQSeatPage : MonoBehaviour
         RefreshPlayerLimitTapInfo();
         // The page re-requests game data only when no sub-game message exists yet or the current
         // game ID differs from gameId.
-        if (RenteZo<LobbyManager>.GetInstance().GetCurSubGameMsg() == null ||
-            RenteZo<LobbyManager>.GetInstance().GetGameIDToString().CompareTo(gameId) != 0)
+        if (RenteZo<LobbyManager>.GetInstance().GetCurRoomList() == null ||
+            RenteZo<LobbyManager>.GetInstance().GetCurGameID().CompareTo(gameId) != 0)
         {
 
             //刚进来我需要把自己的上次设置状态改变了。
-            RenteZo<LobbyManager>.GetInstance().ResetGameId(gameId);
-            RenteZo<LobbyManager>.GetInstance().ComGameRequestMsg(mGameId);
+            RenteZo<LobbyManager>.GetInstance().SetCurGameID(gameId);
+            RenteZo<LobbyManager>.GetInstance().SendRoomListReq(mGameId);
         }
     }
 
@@ -313,14 +303,14 @@ public class UIBdQSeatPage : MonoBehaviour
     {
         RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(BanderQSoundId.BANDERQ_UICLOSE));
 
-        mn.bas(mn.tw);
+        UIManager.HidePage(UIManager.DA_DU_ZHUANG_Q_SEAT_PAGE_PATH);
     }
     //竖屏
     void CloseBtn_vCallback()
     {
         RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(BanderQSoundId.BANDERQ_UICLOSE));
 
-         mn.bas(mn.tw);
+         UIManager.HidePage(UIManager.DA_DU_ZHUANG_Q_SEAT_PAGE_PATH);
     }
     // Start is called before the first frame update
     void Start()
@@ -345,7 +335,7 @@ public class UIBdQSeatPage : MonoBehaviour
         mNextShowSearchButtonTime = Time.realtimeSinceStartup + 1.0f;
         RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(BanderQSoundId.BANDERQ_UICLICK));
         // Tier index 0 is sent as 2, so the server value is always the index plus 2.
-        RenteZo<LobbyManager>.GetInstance().ReqBanderQCreateRoom(mGameId,sTableLimitIndex + 2,people);
+        RenteZo<LobbyManager>.GetInstance().StartQuickMatch(mGameId, sTableLimitIndex + 2, people, -1);
     }
 
     void CreateRoomBtnCallback()

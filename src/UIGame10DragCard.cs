@@ -85,12 +85,12 @@ public class UIGame10DragCard : MonoBehaviour, IDragHandler, IEndDragHandler, IB
         // cardFont true means mCard shows [0], so mCard2 gets [1], and the other way round.
         if (cardFont)
         {
-            UIGame10Root.GetInstance().SetCardImage(mCard2.GetComponent<Image>(), cardNum[1]);
+            UIGame10Root.GetInstance().SetCardPoint(mCard2.GetComponent<Image>(), cardNum[1]);
             Debug.Log("当横版前第二场卡牌的数字为:" + cardNum[1]);
         }
         else
         {
-            UIGame10Root.GetInstance().SetCardImage(mCard2.GetComponent<Image>(), cardNum[0]);
+            UIGame10Root.GetInstance().SetCardPoint(mCard2.GetComponent<Image>(), cardNum[0]);
             Debug.Log("当横版前第二场卡牌的数字为:" + cardNum[0]);
         }
         mCard2.SetActive(true);
@@ -180,7 +180,7 @@ public class UIGame10DragCard : MonoBehaviour, IDragHandler, IEndDragHandler, IB
     {
         cardNum = cards;
         Debug.Log("进入 横版 卡牌偷看拼接 当前数字为" + cardNum[0] + " :" + cardNum[1]);
-        UIGame10Root.GetInstance().SetCardImage(mCard.GetComponent<Image>(), cards[0]);
+        UIGame10Root.GetInstance().SetCardPoint(mCard.GetComponent<Image>(), cards[0]);
         // Makes the flip button available again after the card opens and hides it.
         rotateCard.gameObject.SetActive(true);
     }
@@ -225,12 +225,12 @@ public class UIGame10DragCard : MonoBehaviour, IDragHandler, IEndDragHandler, IB
         this.mCardGo.transform.transform.GetComponent<RectTransform>().localPosition = this.mDragBackPtn;
         if (cardFont)
         {
-            UIGame10Root.GetInstance().SetCardImage(mCard2.GetComponent<Image>(), cardNum[1]);
+            UIGame10Root.GetInstance().SetCardPoint(mCard2.GetComponent<Image>(), cardNum[1]);
             Debug.Log("当横版前第二场卡牌的数字为:" + cardNum[1]);
         }
         else
         {
-            UIGame10Root.GetInstance().SetCardImage(mCard2.GetComponent<Image>(), cardNum[0]);
+            UIGame10Root.GetInstance().SetCardPoint(mCard2.GetComponent<Image>(), cardNum[0]);
             Debug.Log("当横版前第二场卡牌的数字为:" + cardNum[0]);
         }
         mCard2.SetActive(true);
@@ -307,7 +307,7 @@ public class UIGame10DragCard : MonoBehaviour, IDragHandler, IEndDragHandler, IB
             this.mCardGo.SetActive(false);
             this.mCard2.transform.localRotation = Quaternion.Euler(new Vector3(0, 90, 0));
             // The image is set while mCard2 is edge-on, so the swap is not seen.
-            UIGame10Root.GetInstance().SetCardImage(this.mCard2.GetComponent<Image>(), cards[index]);
+            UIGame10Root.GetInstance().SetCardPoint(this.mCard2.GetComponent<Image>(), cards[index]);
             this.mCard2.SetActive(true);
         }));
         sequence.Append(this.mCard2.transform.DORotate(new Vector3(0, 180, 0), 0.3f, RotateMode.Fast));
@@ -404,12 +404,12 @@ public class UIGame10DragCard : MonoBehaviour, IDragHandler, IEndDragHandler, IB
     {
         cardNum = cards;
         Debug.Log("进入 横版 卡牌偷看拼接 当前数字为" + cardNum[0] + " :" + cardNum[1]);
-        UIGame10Root.GetInstance().SetCardImage(mCard.GetComponent<Image>(), cards[0]);
+        UIGame10Root.GetInstance().SetCardPoint(mCard.GetComponent<Image>(), cards[0]);
         rotateCard.gameObject.SetActive(true);
     }
     private void ShowSecondNumber()
     {
-        UIGame10Root.GetInstance().SetCardImage(this.mCard.GetComponent<Image>(), this.cardNum[1]);
+        UIGame10Root.GetInstance().SetCardPoint(this.mCard.GetComponent<Image>(), this.cardNum[1]);
     }
 
     private void OnDestroy()
@@ -525,7 +525,7 @@ public class UIGame10DragCard : MonoBehaviour, IDragHandler, IEndDragHandler, IB
 
     private void ShowFirstNumber()
     {
-        UIGame10Root.GetInstance().SetCardImage(this.mCard.GetComponent<Image>(), this.cardNum[0]);
+        UIGame10Root.GetInstance().SetCardPoint(this.mCard.GetComponent<Image>(), this.cardNum[0]);
     }
 
     public delegate void ClickHandler();

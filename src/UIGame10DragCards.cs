@@ -110,14 +110,14 @@ public class UIGame10DragCards : MonoBehaviour,IDragHandler, IEndDragHandler, IB
         Debug.Log("当前及旋转按钮 偷看牌  cardFont" + cardFont);
         if (cardFont)
         {
-           UIGame10Root.GetInstance().SetImage(mCard.GetComponent<Image>(), cardNum[1]);
+           UIGame10Root.GetInstance().SetCardPoint(mCard.GetComponent<Image>(), cardNum[1]);
             seq.Append(mCard.transform.DORotate(new Vector3(90, 0, 90), 0.15f)).Append(mCard.transform.DORotate(new Vector3(0, 0, 90), 0).OnComplete(KiHuoDeX));
             Debug.Log("-----1111111---现在底牌为" + cardNum[1]);
             cardFont = false;
         }
         else
         {
-            UIGame10Root.GetInstance().SetImage(mCard.GetComponent<Image>(), cardNum[0]);
+            UIGame10Root.GetInstance().SetCardPoint(mCard.GetComponent<Image>(), cardNum[0]);
             seq.Append(mCard.transform.DORotate(new Vector3(90, 0, 90), 0.15f)).Append(mCard.transform.DORotate(new Vector3(0, 0, 90), 0).OnComplete(KiHuoDe));
             Debug.Log("--------222222现在底牌为" + cardNum[0]);
             cardFont = true;
@@ -203,7 +203,7 @@ public class UIGame10DragCards : MonoBehaviour,IDragHandler, IEndDragHandler, IB
         // The array is kept by reference, and it needs at least two entries, since indices 0 and 1
         // are read elsewhere.
         cardNum = a;
-        UIGame10Root.GetInstance().SetImage(mCard.GetComponent<Image>(), a[0]);
+        UIGame10Root.GetInstance().SetCardPoint(mCard.GetComponent<Image>(), a[0]);
         rotateCard.gameObject.SetActive(true);
     }
 
@@ -357,7 +357,7 @@ public class UIGame10DragCards : MonoBehaviour,IDragHandler, IEndDragHandler, IB
 
             mCard2.transform.localRotation = Quaternion.Euler(new Vector3(0, 90, -90));
 
-            UIGame10Root.GetInstance().SetImage(mCard2.GetComponent<Image>(), num[a]);
+            UIGame10Root.GetInstance().SetCardPoint(mCard2.GetComponent<Image>(), num[a]);
 
             mCard2.SetActive(true);
         })).Append(mCard2.transform.DORotate(new Vector3(0, 180, -90), 0));
@@ -524,11 +524,11 @@ public class UIGame10DragCards : MonoBehaviour,IDragHandler, IEndDragHandler, IB
 
         if (cardFont == true)
         {
-            UIGame10Root.GetInstance().SetImage(mCard2.GetComponent<Image>(), cardNum[1]);
+            UIGame10Root.GetInstance().SetCardPoint(mCard2.GetComponent<Image>(), cardNum[1]);
         }
         else
         {
-            UIGame10Root.GetInstance().SetImage(mCard2.GetComponent<Image>(), cardNum[0]);
+            UIGame10Root.GetInstance().SetCardPoint(mCard2.GetComponent<Image>(), cardNum[0]);
         }
         mCard2.SetActive(true);
         Debug.Log(mDragBackPtn + "    ");

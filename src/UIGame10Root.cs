@@ -6,7 +6,7 @@ using DG.Tweening;
 using System;
 using UnityEngine.EventSystems;
 using System.Linq;
-using GameBD;
+using RoomType = ClientProto.RoomType;
 using AduQProto;
 
 /// <summary>
@@ -65,7 +65,7 @@ public class UIGame10Root : MonoBehaviour
     private Sprite[] times;
 
     [SerializeField]
-    private UIGame10Player[] tab9;
+    private UIGame10Player[] tab9 = new UIGame10Player[9];
 
     //下注提示
     [SerializeField]
@@ -208,7 +208,7 @@ public class UIGame10Root : MonoBehaviour
         temp
     }
 
-    GameState gameState;
+    AduQProto.GameStatus gameState;
     private static UIGame10Root _instance = null;
     //当前砸牌操作类型
     DragHandleType enCurHandleType;
@@ -229,13 +229,13 @@ public class UIGame10Root : MonoBehaviour
         StopAllCoroutines();
         TipsTime.SetActive(false);
         tipsCD = false;
-        ClientProto.SC_CMD_ROOM_ENTER_body packet = RenteZo<LobbyManager>.GetInstance().GetRoomEnterInfo();
+        ClientProto.SC_CMD_ROOM_ENTER_body packet = RenteZo<LobbyManager>.GetInstance().GetRoomEnterBody();
         // With no cached packet the loading page stays open and nothing is reset.
         if (packet == null)
         {
             return;
         }
-        UIManager.ClosePage(UIManager.LoadingPage);
+        UIManager.HidePage(UIManager.WaitTipsPage_PATH);
         if (packet.isReconnect)
         {
             //弹出恢复完成提示
@@ -262,10 +262,10 @@ public class UIGame10Root : MonoBehaviour
         }
         roomNum.text = "<color=#FFDE00>" + GetNameOfRoomType((RoomType)roomInfo.roomtype) + "</color>    " + roomInfo.roomId;
         roomNum_v.text = "<color=#FFDE00>" + GetNameOfRoomType((RoomType)roomInfo.roomtype) + "</color>    " + roomInfo.roomId;
-        minStakes.text = Tools.numerical2(fixRoomTexasInfo.minGold);
-        minStakes_v.text = Tools.numerical2(fixRoomTexasInfo.minGold);
+        minStakes.text = ClientPurchaseContent.GetGoldFormat(fixRoomTexasInfo.minGold);
+        minStakes_v.text = ClientPurchaseContent.GetGoldFormat(fixRoomTexasInfo.minGold);
         minCoin = fixRoomTexasInfo.minGold;
-        maxStakes.text = Tools.numerical2(fixRoomTexasInfo.maxGold);
+        maxStakes.text = ClientPurchaseContent.GetGoldFormat(fixRoomTexasInfo.maxGold);
         maxCoin = fixRoomTexasInfo.maxGold;
         // The amount that counts as a full buy-in is taken from the room minimum; UpdateWaitTips
         // and AuQPlayerSeat compare against it.
@@ -278,7 +278,7 @@ public class UIGame10Root : MonoBehaviour
         // which send milliseconds.
         index = packet.countDownTime;
         gameStar = packet.isCountDownStart;
-        m_LiveStream.HandleGameStream(fixRoomTexasInfo.gameStatus.vedioAddress, true);
+        m_LiveStream.SetVideoType(fixRoomTexasInfo.gameStatus.vedioAddress, true);
         // Seats must be assigned to curTableS before clearThings, which iterates curTableS.
         HandleReadyForUpdateSit(packet);
         clearThings();
@@ -302,11 +302,11 @@ public class UIGame10Root : MonoBehaviour
         m_LiveStream = null;
         if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
         {
-            RenteZo<GlobalEventNotify>.GetInstance().Unbind(CGameEvent.Ev_EnterRoom, this.OnEnterRoomEvent);
-            RenteZo<GlobalEventNotify>.GetInstance().Unbind(CGameEvent.Event_LogicCmd, this.OnGameUpdateEvent);
-            RenteZo<GlobalEventNotify>.GetInstance().Unbind(CGameEvent.Ev_SitDown, this.OnSitDownEvent);
-            RenteZo<GlobalEventNotify>.GetInstance().Unbind(CGameEvent.Ev_StandUp, this.OnStandUpEvent);
-            RenteZo<GlobalEventNotify>.GetInstance().Unbind(CGameEvent.Ev_SceneResume, this.OnGameReconnectStart);
+            RenteZo<GlobalEventNotify>.GetInstance().RemoveListener(CGameEvent.Ev_EnterRoom, this.OnEnterRoomEvent);
+            RenteZo<GlobalEventNotify>.GetInstance().RemoveListener(CGameEvent.Event_LogicCmd, this.OnGameUpdateEvent);
+            RenteZo<GlobalEventNotify>.GetInstance().RemoveListener(CGameEvent.Ev_SitDown, this.OnSitDownEvent);
+            RenteZo<GlobalEventNotify>.GetInstance().RemoveListener(CGameEvent.Ev_StandUp, this.OnStandUpEvent);
+            RenteZo<GlobalEventNotify>.GetInstance().RemoveListener(CGameEvent.Ev_SceneResume, this.OnGameReconnectStart);
         }
     }
 
@@ -410,7 +410,7 @@ public class UIGame10Root : MonoBehaviour
     {
         if (kMessage.iCharId == myChair)
         {
-            UIManager.ClosePage(UIManager.WaitingPage);
+            UIManager.HidePage(UIManager.WaitTipsPage_PATH);
 
             if (kMessage.willLobby)
             {
@@ -432,7 +432,7 @@ public class UIGame10Root : MonoBehaviour
     {
         if (kMessage.iCharId == myChair)
         {
-            UIManager.ClosePage(UIManager.WaitingPage);
+            UIManager.HidePage(UIManager.WaitTipsPage_PATH);
             if (kMessage.willStandUp)
             {
                 standUp.transform.GetComponent<Image>().sprite = btnDelay[2];
@@ -453,7 +453,7 @@ public class UIGame10Root : MonoBehaviour
     {
         if (kMessage.iCharId == myChair)
         {
-            UIManager.ClosePage(UIManager.WaitingPage);
+            UIManager.HidePage(UIManager.WaitTipsPage_PATH);
             if (kMessage.willSameGame)
             {
                 sameGame.transform.GetComponent<Image>().sprite = btnDelay[2];
@@ -508,7 +508,7 @@ public class UIGame10Root : MonoBehaviour
         }
         else
         {
-            gameState = GameState.enGameState_bet;
+            gameState = AduQProto.GameStatus.enGameState_bet;
             Debug.Log("游戏开始++++++++++++++玩家下注");
             Debug.Log("当前Bander的座位号为" + gameStart.button);
             Debug.Log("当前的座位有" + gameStart.playerIdList.Length);
@@ -576,7 +576,7 @@ public class UIGame10Root : MonoBehaviour
 
     void OnGameReconnectStart(int iEvtID, System.Object oParams)
     {
-        ClientProto.SC_CMD_ROOM_ENTER_body packet = RenteZo<LobbyManager>.GetInstance().GetRoomEnterInfo();
+        ClientProto.SC_CMD_ROOM_ENTER_body packet = RenteZo<LobbyManager>.GetInstance().GetRoomEnterBody();
         if (packet == null)
         {
             return;
@@ -702,8 +702,8 @@ public class UIGame10Root : MonoBehaviour
             mLogicSeq = -1;
             // The next restore is scheduled two real-time seconds ahead, which keeps it
             // independent of Time.timeScale.
-            GameRevertManager.SetNextRevertTime(Time.realtimeSinceStartup + 2f);
-            GameRevertManager.RevertGame();
+            NetManager.SetLastSendHeartBeatTime(Time.realtimeSinceStartup + 2f);
+            NetManager.SendRevertGame();
             return true;
         }
         // Only an accepted message advances the stored seq; a rejected one returns before this
@@ -726,13 +726,13 @@ public class UIGame10Root : MonoBehaviour
         // changes.
         if (chair < 0)
         {
-            GameObject page = UIManager.OpenPage(UIManager.MessageBoxPage(), false);
+            GameObject page = UIManager.ShowPage(UIManager.MessageBoxPagePath, false);
             if (page != null)
             {
                 UIMessageBoxPage messageBox = page.GetComponent<UIMessageBoxPage>();
                 if (messageBox != null)
                 {
-                    messageBox.ShowMessageBox(MessageBoxType.enMessageBoxType_OK, RenteZo<LocManager>.GetInstance().GetText(DominoTextId.KEY_GAME5_SITDOWN_FAIL_TITLE), RenteZo<LocManager>.GetInstance().GetText(DominoTextId.KEY_GAME5_SITDOWN_FAIL_CONTENT), OnSitDownFailConfirm);
+                    messageBox.SetMsgBox(enMessageBoxType.enMessageBoxType_OK, RenteZo<LocManager>.GetInstance().GetText(DominoTextId.KEY_GAME5_SITDOWN_FAIL_TITLE), RenteZo<LocManager>.GetInstance().GetText(DominoTextId.KEY_GAME5_SITDOWN_FAIL_CONTENT), OnSitDownFailConfirm);
                 }
             }
             return;
@@ -751,14 +751,14 @@ public class UIGame10Root : MonoBehaviour
         }
         else
         {
-            UIManager.ClosePage(UIManager.LoadingPage);
+            UIManager.HidePage(UIManager.WaitTipsPage_PATH);
             myChair = chair;
             isPlay = data.sitDown.isPlaying;
             Debug.Log("当前坐下时是否可以加入游戏" + isPlay);
             curTableS[data.chair].ShowWaitIcon(!isPlay);
             curTableS[data.chair].ShowRoomType(!isPlay);
             // The wallet shown is the account coin minus the chips brought to the table.
-            myStakes.text = Tools.numerical(accountInfo.coin - tableMoney);
+            myStakes.text = ClientPurchaseContent.GetGoldFormat(accountInfo.coin - tableMoney);
             Debug.Log("我坐下了++++++++++++++++++++");
             SetSitButtons(true);
             isSite = true;
@@ -777,9 +777,9 @@ public class UIGame10Root : MonoBehaviour
         UpdateWaitTips();
     }
 
-    private void OnSitDownFailConfirm(MessageBoxResult result)
+    private void OnSitDownFailConfirm(enMessageBoxCallBackEvent result)
     {
-        UIManager.ClosePage(UIManager.MessageBoxPage());
+        UIManager.HidePage(UIManager.MessageBoxPagePath);
     }
 
     // 玩家站起
@@ -809,7 +809,7 @@ public class UIGame10Root : MonoBehaviour
             myChair = -1;
             Debug.Log("当前我的钱为" + accountInfo.coin);
             Debug.Log("当前桌子上的钱为" + tableMoney);
-            myStakes.text = Tools.numerical(accountInfo.coin);
+            myStakes.text = ClientPurchaseContent.GetGoldFormat(accountInfo.coin);
             SetSitButtons(false);
             isSite = false;
         }
@@ -914,7 +914,7 @@ public class UIGame10Root : MonoBehaviour
                 }
             }
         }
-        AllStakes.text = Tools.numerical2(playerNum * AllBet).ToString();
+        AllStakes.text = ClientPurchaseContent.GetGoldFormat(playerNum * AllBet).ToString();
     }
 
     void clearThings()
@@ -1014,8 +1014,8 @@ public class UIGame10Root : MonoBehaviour
                 {
                     if (dealer[i].charId == myChair && dealer[i].isPlaying && dealer[i].cardList.Length > 0)
                     {
-                        HandCard.transform.Find("BigCardBkg").GetComponent<UIGame10DragCard>().InputCardPoint(dealer[i].cardList);
-                        HandCard_v.transform.Find("BigCardBkg").GetComponent<UIGame10DragCards>().InputCardPoint(dealer[i].cardList);
+                        HandCard.transform.Find("BigCardBkg").GetComponent<UIGame10DragCard>().SetCards(dealer[i].cardList);
+                        HandCard_v.transform.Find("BigCardBkg").GetComponent<UIGame10DragCards>().SetCardData(dealer[i].cardList);
                         break;
                     }
                 }
@@ -1056,8 +1056,8 @@ public class UIGame10Root : MonoBehaviour
                 {
                     if (dealer[i].charId == myChair && dealer[i].isPlaying && dealer[i].cardList.Length > 0)
                     {
-                        HandCard.transform.Find("BigCardBkg").GetComponent<UIGame10DragCard>().InputCardPoint(dealer[i].cardList);
-                        HandCard_v.transform.Find("BigCardBkg").GetComponent<UIGame10DragCards>().InputCardPoint(dealer[i].cardList);
+                        HandCard.transform.Find("BigCardBkg").GetComponent<UIGame10DragCard>().SetCards(dealer[i].cardList);
+                        HandCard_v.transform.Find("BigCardBkg").GetComponent<UIGame10DragCards>().SetCardData(dealer[i].cardList);
                         break;
                     }
                 }
@@ -1121,8 +1121,8 @@ public class UIGame10Root : MonoBehaviour
         {
             Debug.Log("当前我的座位号为" + myChair + "出现偷看界面");
             TipsTime.SetActive(true);
-            HandCard.transform.Find("BigCardBkg").GetComponent<UIGame10DragCard>().InputCardPoint(kMessage.cardList);
-            HandCard_v.transform.Find("BigCardBkg").GetComponent<UIGame10DragCards>().InputCardPoint(kMessage.cardList);
+            HandCard.transform.Find("BigCardBkg").GetComponent<UIGame10DragCard>().SetCards(kMessage.cardList);
+            HandCard_v.transform.Find("BigCardBkg").GetComponent<UIGame10DragCards>().SetCardData(kMessage.cardList);
             if (cardDis)
             {
                 HandleListenToBangDanObjectCastSelfForHeCardGame(kMessage.cardList);
@@ -1147,7 +1147,7 @@ public class UIGame10Root : MonoBehaviour
     void OnGameUpdateEvent_HandleStopBet(AduQProto.SC_SUBS_GAME_STOP_BET kMessage)
     {
         Debug.Log("接收所有人的赌注成功");
-        UIManager.ClosePage(UIManager.StopBetPage);
+        UIManager.HidePage(UIManager.DA_DU_ZHUANG_A_DU_Q_STAKES_PAGE_PATH);
         if (bandarId != -1)
         {
             ShowTipsTime(true, 2);
@@ -1189,23 +1189,23 @@ public class UIGame10Root : MonoBehaviour
                     // which opens it.
                     if (betList[i].totalJetton - betList[i].bet < minCoin)
                     {
-                        GameObject page = UIManager.OpenPage(UIManager.BuyInTipPage, PageLayer.Top);
+                        GameObject page = UIManager.ShowPage(UIManager.DA_DU_ZHUANG_A_DU_Q_TIP_PAGE_PATH, false);
                         if (page != null)
                         {
-                            UIBandarADQTip tip = page.GetComponent<UIBandarADQTip>();
+                            UIBandarTip tip = page.GetComponent<UIBandarTip>();
                             if (tip != null)
                             {
-                                tip.ShowBuyInTip(betList[i].allPacketJetton - betList[i].totalJetton, minCoin, banderBuy, roomId1, myChair);
+                                tip.initShow(betList[i].allPacketJetton - betList[i].totalJetton, minCoin, banderBuy, roomId1, myChair);
                             }
                         }
                     }
                     Debug.Log("我的座位是" + myChair + "当前下发的座位是" + betList[i].charId + "我拿上桌子的赌注" + betList[i].totalJetton + "我的押注" + betList[i].bet);
                     Debug.Log("接收自己的赌注成功");
-                    RenteZo<LoginManager>.GetInstance().SetUserCoin(betList[i].allPacketJetton);
+                    RenteZo<LoginManager>.GetInstance().SetAllCoin(betList[i].allPacketJetton);
                 }
             }
         }
-        AllStakes.text = Tools.numerical2(allBet).ToString();
+        AllStakes.text = ClientPurchaseContent.GetGoldFormat(allBet).ToString();
         // betPeople is cleared so the next round starts empty.
         betPeople.Clear();
     }
@@ -1245,7 +1245,7 @@ public class UIGame10Root : MonoBehaviour
             if (mOnclickTimeSecond - mOnclickTimeFirst <= 2 && mOnclickTimeSecond - mOnclickTimeFirst > 0)
             {
                 Debug.Log("我要砸牌+++++++++++++");
-                HandCard.transform.Find("BigCardBkg").GetComponent<UIGame10DragCard>().inryicon();
+                HandCard.transform.Find("BigCardBkg").GetComponent<UIGame10DragCard>().ClearClickListeners();
                 SendHitCardIcon();
             }
             else
@@ -1255,7 +1255,7 @@ public class UIGame10Root : MonoBehaviour
         }
         else if (DragHandleType.paizhuozi == enCurHandleType)
         {
-            HandCard.transform.Find("BigCardBkg").GetComponent<UIGame10DragCard>().inryicon();
+            HandCard.transform.Find("BigCardBkg").GetComponent<UIGame10DragCard>().ClearClickListeners();
             SendHitCardIcon();
         }
         // Each click becomes the first of the next pair, so three quick clicks send two hits.
@@ -1283,20 +1283,20 @@ public class UIGame10Root : MonoBehaviour
         // shows the cards.
         yield return new WaitForSeconds(6f);
 
-        HandCard.transform.Find("BigCardBkg").GetComponent<UIGame10DragCard>().IniTurnCard(UIGame10DragCard.card2);
-        HandCard.transform.Find("BigCardBkg").GetComponent<UIGame10DragCard>().inryicon();
-        HandCard_v.transform.Find("BigCardBkg").GetComponent<UIGame10DragCards>().IniTurnCard(UIGame10DragCards.card2);
-        HandCard_v.transform.Find("BigCardBkg").GetComponent<UIGame10DragCards>().inryicon();
+        HandCard.transform.Find("BigCardBkg").GetComponent<UIGame10DragCard>().OpenCard(UIGame10DragCard.card2);
+        HandCard.transform.Find("BigCardBkg").GetComponent<UIGame10DragCard>().ClearClickListeners();
+        HandCard_v.transform.Find("BigCardBkg").GetComponent<UIGame10DragCards>().EndDrag(UIGame10DragCards.card2);
+        HandCard_v.transform.Find("BigCardBkg").GetComponent<UIGame10DragCards>().ClearClick();
 
         yield return new WaitForSeconds(0.5f);
 
         if (!UIGame10DragCard.card2)
         {
-            HandCard.transform.Find("BigCardBkg").GetComponent<UIGame10DragCard>().SetIniCurPlayingAnimPokerList(_cardNumber);
+            HandCard.transform.Find("BigCardBkg").GetComponent<UIGame10DragCard>().ShowResult(_cardNumber);
         }
         if (!UIGame10DragCards.card2)
         {
-            HandCard_v.transform.Find("BigCardBkg").GetComponent<UIGame10DragCards>().SetIniCurPlayingAnimPokerList(_cardNumber);
+            HandCard_v.transform.Find("BigCardBkg").GetComponent<UIGame10DragCards>().BeginDrag(_cardNumber);
         }
 
         yield return new WaitForSeconds(1.5f);
@@ -1323,10 +1323,10 @@ public class UIGame10Root : MonoBehaviour
         }
         curTableS[myChair].ShowGerenalyBandar(false, false, false);
         //传值到DragCard
-        HandCard.transform.Find("BigCardBkg").GetComponent<UIGame10DragCard>().SetStartPos();
-        HandCard.transform.Find("BigCardBkg").GetComponent<UIGame10DragCard>().IniDragable(OnDragCardAction);
-        HandCard_v.transform.Find("BigCardBkg").GetComponent<UIGame10DragCards>().SetStartPos();
-        HandCard_v.transform.Find("BigCardBkg").GetComponent<UIGame10DragCards>().IniDragable(OnDragCardAction);
+        HandCard.transform.Find("BigCardBkg").GetComponent<UIGame10DragCard>().ResetCard();
+        HandCard.transform.Find("BigCardBkg").GetComponent<UIGame10DragCard>().SetClickHandler(OnDragCardAction);
+        HandCard_v.transform.Find("BigCardBkg").GetComponent<UIGame10DragCards>().BackDrag();
+        HandCard_v.transform.Find("BigCardBkg").GetComponent<UIGame10DragCards>().Init(OnDragCardAction);
         enCurHandleType = DragHandleType.cuopai;
         //显示发牌
         coroutine = StartCoroutine(OnDrawHandCardAnim(cardnumber));
@@ -1336,7 +1336,7 @@ public class UIGame10Root : MonoBehaviour
     // 更新桌子上的玩家信息
     void UpdateSit(int countTab, ClientProto.RoomMember[] memberlist, string roomId)
     {
-        ClientProto.SC_CMD_ROOM_ENTER_body rsp = RenteZo<LobbyManager>.GetInstance().GetRoomEnterInfo();
+        ClientProto.SC_CMD_ROOM_ENTER_body rsp = RenteZo<LobbyManager>.GetInstance().GetRoomEnterBody();
         AduQProto.FixRoomTexasInfo fixRoomTexasInfo = JsonUtility.FromJson<AduQProto.FixRoomTexasInfo>(rsp.roomInfo.fixRoomPrivate);
         AduQProto.ChairStatus[] gameChairStatus = fixRoomTexasInfo.gameStatus.chairStatusList;
         tablePeople.Clear();
@@ -1368,7 +1368,7 @@ public class UIGame10Root : MonoBehaviour
         }
         Debug.Log("当前座位上的人数为" + tablePeople.Count);
         UpdateWaitTips();
-        myStakes.text = Tools.numerical(accountInfo.coin);
+        myStakes.text = ClientPurchaseContent.GetGoldFormat(accountInfo.coin);
         // HandleUpdateSit returns true when we are not seated; the stand-up and same-game buttons
         // are then disabled and seat buttons are offered.
         if (HandleUpdateSit())
@@ -1403,7 +1403,7 @@ public class UIGame10Root : MonoBehaviour
     {
         bool notSit = true;
         ClientProto.AccountBaseInfo accountInfo = RenteZo<LoginManager>.GetInstance().GetAccountInfo();
-        ClientProto.SC_CMD_ROOM_ENTER_body rsp = RenteZo<LobbyManager>.GetInstance().GetRoomEnterInfo();
+        ClientProto.SC_CMD_ROOM_ENTER_body rsp = RenteZo<LobbyManager>.GetInstance().GetRoomEnterBody();
         AduQProto.FixRoomTexasInfo fixRoomTexasInfo = JsonUtility.FromJson<AduQProto.FixRoomTexasInfo>(rsp.roomInfo.fixRoomPrivate);
         AduQProto.ChairStatus[] chairStatus = fixRoomTexasInfo.gameStatus.chairStatusList;
         // The null checks come after rsp and accountInfo are already dereferenced above.
@@ -1423,9 +1423,9 @@ public class UIGame10Root : MonoBehaviour
                     Debug.Log("当前我的筹码为" + member.jetton);
                     Debug.Log("当前我钱包的钱为" + chairStatus[member.chair].allPacketJetton);
                     // Wallet shown is the whole packet total minus the chips at the table.
-                    myStakes.text = Tools.numerical(chairStatus[member.chair].allPacketJetton - member.jetton);
+                    myStakes.text = ClientPurchaseContent.GetGoldFormat(chairStatus[member.chair].allPacketJetton - member.jetton);
                     tableMoney = member.jetton;
-                    RenteZo<LoginManager>.GetInstance().SetUserCoin(chairStatus[member.chair].allPacketJetton);
+                    RenteZo<LoginManager>.GetInstance().SetAllCoin(chairStatus[member.chair].allPacketJetton);
                     bool willStandUp = chairStatus[member.chair].willStandUp;
                     breakRoom = chairStatus[member.chair].willLobby;
                     isPlay = chairStatus[member.chair].isPlaying;
@@ -1593,18 +1593,18 @@ public class UIGame10Root : MonoBehaviour
     {
         RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(BanderADuQSoundId.BANDERADuQ_UICLICK));
         Debug.LogError("BackLobbyEventHandleBackRoomEvent");
-        RenteZo<SoundManager>.GetInstance().Play_SE(SoundEvent.StopGameSound);
+        RenteZo<SoundManager>.GetInstance().Play_SE(CommonSound.CLOSE);
         // Stopping by name only affects coroutines started by name.
         StopCoroutine("BackLobby");
-        ClientProto.SC_CMD_ROOM_ENTER_body entermessag = RenteZo<LobbyManager>.GetInstance().GetRoomEnterInfo();
+        ClientProto.SC_CMD_ROOM_ENTER_body entermessag = RenteZo<LobbyManager>.GetInstance().GetRoomEnterBody();
         if (entermessag != null)
         {
-            RenteZo<GameManager>.GetInstance().CustomSaveRoomType(entermessag.roomInfo.roomtype);
+            RenteZo<GameManager>.GetInstance().SetLastRoomType(entermessag.roomInfo.roomtype);
         }
         breakRoom = true;
-        RenteZo<SoundManager>.GetInstance().Play_SE(SoundEvent.PlayLobbySound);
+        RenteZo<SoundManager>.GetInstance().Play_SE(CommonSound.ENTER_LOBBY);
         string refstr = JsonUtility.ToJson(new AduQProto.CS_SUBS_SEND_BET { betCount = 0 });
-        UIManager.OpenPage(UIManager.WaitingPage, false);
+        UIManager.ShowPage(UIManager.WaitTipsPage_PATH, false);
         // Sub-command 4 requests the lobby return; the reply arrives as command 4 and closes the
         // waiting page.
         UIManager.SendGameMessage(ServerCmd.CMD_GAME_MESSAGE, "10", 4, refstr);
@@ -1638,10 +1638,10 @@ public class UIGame10Root : MonoBehaviour
             Debug.Log("当前我接收的筹码为" + kMessage.addToJetton + "添加前我所有的筹码" + kMessage.allPacketJetton + "当前我的押注为" + kMessage.bet);
             // Wallet after a top-up is the packet total minus the chips just added.
             int stakes = kMessage.allPacketJetton - kMessage.addToJetton;
-            myStakes.text = Tools.numerical2(stakes);
-            RenteZo<LoginManager>.GetInstance().SetUserCoin(stakes);  //自己中途加钱，个人账户金额 
+            myStakes.text = ClientPurchaseContent.GetGoldFormat(stakes);
+            RenteZo<LoginManager>.GetInstance().SetAllCoin(stakes);  //自己中途加钱，个人账户金额 
         }
-        UIManager.ClosePage(UIManager.LoadingPage);
+        UIManager.HidePage(UIManager.WaitTipsPage_PATH);
     }
     /// <summary>
     /// 其他人点击下注后接收协议
@@ -1693,7 +1693,7 @@ public class UIGame10Root : MonoBehaviour
                         ImgWin.SetActive(true);
                         RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(BanderADuQSoundId.BANDERADuQ_WIN));
                         tableMoney = playerResys[i].totalJetton;
-                        RenteZo<LoginManager>.GetInstance().SetUserCoin(playerResys[i].allPacketJetton);
+                        RenteZo<LoginManager>.GetInstance().SetAllCoin(playerResys[i].allPacketJetton);
                         Debug.Log("玩家当前的钱数为" + playerResys[i].allPacketJetton);
                         // Our win skips the seat win sound, as ImgWin and the win audio play
                         // instead.
@@ -1707,7 +1707,7 @@ public class UIGame10Root : MonoBehaviour
                     if (playerResys[i].playerid == RenteZo<LoginManager>.GetInstance().GetAccountInfo().id)
                     {
                         tableMoney = playerResys[i].totalJetton;
-                        RenteZo<LoginManager>.GetInstance().SetUserCoin(playerResys[i].allPacketJetton);
+                        RenteZo<LoginManager>.GetInstance().SetAllCoin(playerResys[i].allPacketJetton);
                         Debug.Log("玩家当前的钱数为" + playerResys[i].allPacketJetton);
                     }
                 }
@@ -1888,7 +1888,7 @@ public class UIGame10Root : MonoBehaviour
     {
         RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(BanderADuQSoundId.BANDERADuQ_UICLICK));
         mHistoryObj.SetActive(true);
-        mHistoryObj.GetComponent<UIGame10History>().GetHistory();
+        mHistoryObj.GetComponent<UIGame8History>().request_get_record();
     }
 
     /// <summary>
@@ -1897,7 +1897,7 @@ public class UIGame10Root : MonoBehaviour
     private void OnRulesClicked()
     {
         RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(BanderADuQSoundId.BANDERADuQ_UICLICK));
-        UIManager.OpenPage(UIManager.RulesPage, PageLayer.Top);
+        UIManager.ShowPage(UIManager.DA_DU_ZHUANG_A_DU_Q_RULE_PAGE_PATH, false).GetComponent<UIGame10Rule>();
     }
 
     /// <summary>
@@ -1925,12 +1925,12 @@ public class UIGame10Root : MonoBehaviour
         if (isShu)
         {
             isShu = false;
-            mWhirlMgScp.ChangeScreenHorizontal(ScreenType.HorizontalScreen);
+            mWhirlMgScp.SetSceneStatus(ESceneState.ST_Main_View);
         }
         else
         {
             isShu = true;
-            mWhirlMgScp.ChangeScreenHorizontal(ScreenType.VerticalScreen);
+            mWhirlMgScp.SetSceneStatus(ESceneState.ST_Sm_Game);
         }
     }
 
@@ -1942,7 +1942,7 @@ public class UIGame10Root : MonoBehaviour
         RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(BanderADuQSoundId.BANDERADuQ_UICLICK));
 
         string message = JsonUtility.ToJson(new AduQProto.CS_SUBS_SEND_BET { betCount = 0 });
-        UIManager.OpenPage(UIManager.WaitingPage, false);
+        UIManager.ShowPage(UIManager.WaitTipsPage_PATH, false);
         UIManager.SendGameMessage(ServerCmd.CMD_GAME_MESSAGE, "10", 3, message);
     }
 
@@ -1955,7 +1955,7 @@ public class UIGame10Root : MonoBehaviour
         RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(BanderADuQSoundId.BANDERADuQ_UICLICK));
 
         string message = JsonUtility.ToJson(new AduQProto.CS_SUBS_SEND_BET { betCount = 0 });
-        UIManager.OpenPage(UIManager.WaitingPage, false);
+        UIManager.ShowPage(UIManager.WaitTipsPage_PATH, false);
         UIManager.SendGameMessage(ServerCmd.CMD_GAME_MESSAGE, "10", 5, message);
 
     }
@@ -2043,12 +2043,12 @@ public class UIGame10Root : MonoBehaviour
         }
         if (Input.GetKeyDown(KeyCode.Q))
         {
-            mWhirlMgScp.ChangeScreenHorizontal(ScreenType.VerticalScreen);
+            mWhirlMgScp.SetSceneStatus(ESceneState.ST_Sm_Game);
             ImgChip.GetComponent<Image>().enabled = false;
         }
         if (Input.GetKeyDown(KeyCode.W))
         {
-            mWhirlMgScp.ChangeScreenHorizontal(ScreenType.HorizontalScreen);
+            mWhirlMgScp.SetSceneStatus(ESceneState.ST_Main_View);
             ImgChip.GetComponent<Image>().enabled = true;
         }
         if (HandCard.activeSelf || HandCard_v.activeSelf)
@@ -2115,14 +2115,14 @@ public class UIGame10Root : MonoBehaviour
         AllStakes.text = " ";
         RenteZo<SoundManager>.GetInstance().Play_BGM(RenteZo<LocManager>.GetInstance().GetSoundName(BanderADuQSoundId.BANDERADuQ_BG), true);
 
-        RenteZo<GameManager>.GetInstance().SetCurStage(CFunctionSwitchCheck.eSwitchFunc.enFunc_BanderADuQ);
+        RenteZo<GameManager>.GetInstance().SetCurrentFunc(FuncType.enFunc_BanderADuQ);
 
         // Handlers are bound before the first table load so no event is lost during setup.
-        RenteZo<GlobalEventNotify>.GetInstance().Bind(CGameEvent.Ev_EnterRoom, this.OnEnterRoomEvent);
-        RenteZo<GlobalEventNotify>.GetInstance().Bind(CGameEvent.Event_LogicCmd, this.OnGameUpdateEvent);
-        RenteZo<GlobalEventNotify>.GetInstance().Bind(CGameEvent.Ev_SitDown, this.OnSitDownEvent);
-        RenteZo<GlobalEventNotify>.GetInstance().Bind(CGameEvent.Ev_StandUp, this.OnStandUpEvent);
-        RenteZo<GlobalEventNotify>.GetInstance().Bind(CGameEvent.Ev_SceneResume, this.OnGameReconnectStart);
+        RenteZo<GlobalEventNotify>.GetInstance().AddListener(CGameEvent.Ev_EnterRoom, this.OnEnterRoomEvent);
+        RenteZo<GlobalEventNotify>.GetInstance().AddListener(CGameEvent.Event_LogicCmd, this.OnGameUpdateEvent);
+        RenteZo<GlobalEventNotify>.GetInstance().AddListener(CGameEvent.Ev_SitDown, this.OnSitDownEvent);
+        RenteZo<GlobalEventNotify>.GetInstance().AddListener(CGameEvent.Ev_StandUp, this.OnStandUpEvent);
+        RenteZo<GlobalEventNotify>.GetInstance().AddListener(CGameEvent.Ev_SceneResume, this.OnGameReconnectStart);
 
         m_LiveStream.MyStart();
 

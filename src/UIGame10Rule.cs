@@ -33,7 +33,7 @@ public class UIGame10Rule : MonoBehaviour
     {
         RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(BanderADuQSoundId.BANDERADuQ_UICLOSE));
         // Closing is queued through GameManager rather than deactivating this panel directly.
-        GameManager.AddAction(GameManager.close10);
+        UIManager.HidePage(UIManager.DA_DU_ZHUANG_A_DU_Q_RULE_PAGE_PATH);
     }
 
     // Use this for initialization

@@ -180,7 +180,7 @@ public class UIGame11Player : MonoBehaviour
 
     public void ShowStakesPage(int minBet, int maxBet, long jetton, int chairIndex)
     {
-        GameObject obj = UIHelper.GetPopUIByName(UIHelper.BandarSaKongStakes, UILayer.Pop);
+        GameObject obj = UIManager.ShowPage(UIManager.SA_KONG_STAKES_PAGE_PATH, false);
         if (obj != null)
         {
             UIBandarSaKongStakesPage page = obj.GetComponent<UIBandarSaKongStakesPage>();
@@ -197,7 +197,7 @@ public class UIGame11Player : MonoBehaviour
         StopAllCoroutines();
         // Redraws the seat balance from the stored value, dropping any partial value left by a
         // coroutine stopped on the line above.
-        playerJetton.text = CommonUtil.ConverCoin(curChairJeeton);
+        playerJetton.text = ClientPurchaseContent.GetGoldFormat(curChairJeeton);
         greyMask.SetActive(false);
         mCoin.SetActive(false);
         win.SetActive(false);
@@ -260,13 +260,13 @@ public class UIGame11Player : MonoBehaviour
             iconId = int.Parse(iconStr);
         }
 
-        grey.GetComponent<Image>().sprite = UIHelper.GetSitdownSprite(iconId);
+        grey.GetComponent<Image>().sprite = UIManager.GetHeadIconSprite(iconId);
         playerName.text = user.name;
         myName = user.name;//用于扑克牌和计时器
 
         HideSild();
         curChairJeeton = user.jetton;
-        playerJetton.text = CommonUtil.ConverCoin(user.jetton);//传的number
+        playerJetton.text = ClientPurchaseContent.GetGoldFormat(user.jetton);//传的number
 
         if (isMy)
         {
@@ -300,7 +300,7 @@ public class UIGame11Player : MonoBehaviour
     /// </summary>
     private void OnClickBanderRequest()
     {
-        SC_CMD_ROOM_ENTER_body playerInfo = RenteZo<LobbyManager>.GetInstance().GetCurrentRoomInfo();
+        SC_CMD_ROOM_ENTER_body playerInfo = RenteZo<LobbyManager>.GetInstance().GetRoomEnterBody();
         CS_OPEN_INPUT_MONEY openInputRequest = new CS_OPEN_INPUT_MONEY()
         {
             cmd = 87,
@@ -310,27 +310,27 @@ public class UIGame11Player : MonoBehaviour
         string openInputRequestStr = JsonUtility.ToJson(openInputRequest);
 		// The open-input request is sent before the balance check below, so it goes out even when
 		// the user cannot afford to sit down.
-		CSMsg.SendCold(openInputRequestStr, false);
+		NetManager.Send(openInputRequestStr, false);
         //当点击上庄按钮时播发音效
         RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(BanderQSoundId.BANDERQ_UICLICK));
         DaduProto.FixRoomTexasInfo fixRoomTexasInfo = JsonUtility.FromJson<DaduProto.FixRoomTexasInfo>(playerInfo.roomInfo.fixRoomPrivate);
 
         // Compares the account coin balance, not the seat balance, against the room's minGold.
-        if (RenteZo<LoginManager>.GetInstance().GetLocalProfile().coin < fixRoomTexasInfo.minGold)
+        if (RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin < fixRoomTexasInfo.minGold)
         {
             Debug.Log("钱数太少坐不下去");
-            UIGame8Root.GetInstance().ShowBtips(RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_GAME4_SITDOWN_MONEY_NOT_ENOUGH));
+            UIGame8Root.GetInstance().ShowTips(RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_GAME4_SITDOWN_MONEY_NOT_ENOUGH));
             return;
         }
         Debug.Log("坐下:" + this.mChairID);
-        RenteZo<SoundManager>.GetInstance().Play_SE(SoundDefine.sendChip);
-        GameObject obj = UIHelper.GetPopUIByName(UIHelper.BandarSaKongBuyNumber, UILayer.Pop);
+        RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(BanderSKSoundId.BANDERSK_SENDCHIP));
+        GameObject obj = UIManager.ShowPage(UIManager.SA_KONG_BUY_PAGE_PATH, false);
         if (obj != null)
         {
             UIBandarSaKongBuyPage page = obj.GetComponent<UIBandarSaKongBuyPage>();
             if (page != null)
             {
-                AccountBaseInfo info = RenteZo<LoginManager>.GetInstance().GetLocalProfile();
+                AccountBaseInfo info = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
                 page.ShowBuyIn(info.coin, fixRoomTexasInfo.minGold, fixRoomTexasInfo.bandarBuyIn, mRoomID, this.mChairID,false);
             }
         }
@@ -387,8 +387,8 @@ public class UIGame11Player : MonoBehaviour
         }
         else
         {
-            playerJetton.text = CommonUtil.ConverCoin(final);
-            addCoinNum.text = CommonUtil.ConverCoin(number);
+            playerJetton.text = ClientPurchaseContent.GetGoldFormat(final);
+            addCoinNum.text = ClientPurchaseContent.GetGoldFormat(number);
         }
     }    
     private void AddCoinChange()
@@ -553,7 +553,7 @@ public class UIGame11Player : MonoBehaviour
     public void ShowPlayerMoney(long jetton)
     {
         curChairJeeton = jetton;
-        playerJetton.text = CommonUtil.ConverCoin(jetton);
+        playerJetton.text = ClientPurchaseContent.GetGoldFormat(jetton);
     }
 
     /// <summary>
@@ -586,7 +586,7 @@ public class UIGame11Player : MonoBehaviour
         win.SetActive(false);
         winOrLoss.SetActive(isWin);
         winOrLoss1.SetActive(isWin);
-        winOrLoss.transform.Find("Text").GetComponent<Text>().text = CommonUtil.ConverCoin(num);
+        winOrLoss.transform.Find("Text").GetComponent<Text>().text = ClientPurchaseContent.GetGoldFormat(num);
         float preferredWidth = winOrLoss.transform.Find("Text").GetComponent<Text>().preferredWidth;
         winOrLoss.transform.Find("ImageBg").GetComponent<RectTransform>().sizeDelta = new Vector2(preferredWidth + 50, 26);
         winOrLoss.transform.Find("Image").localPosition = new Vector3(-(preferredWidth + 50) / 2+5, 0, 0);
@@ -630,7 +630,7 @@ public class UIGame11Player : MonoBehaviour
                 if (isChipNumPad == true)
                     tempStr = tempStr.PadLeft(9, '0');
                 else if (isCoinConver)
-                    tempStr = CommonUtil.ConverCoin(seat);
+                    tempStr = ClientPurchaseContent.GetGoldFormat(seat);
                 jetText.text = tempStr;
                 // Runs on every tween step, not only at the end, so the callback can resize a
                 // background to match the text width as the number grows.
@@ -647,9 +647,9 @@ public class UIGame11Player : MonoBehaviour
                 else if (isCoinConver)
                 {
                     if (isShowPlus && jetton > 0)
-                        jetText.text = "+" + CommonUtil.ConverCoin(jetton);
+                        jetText.text = "+" + ClientPurchaseContent.GetGoldFormat(jetton);
                     else
-                        jetText.text = CommonUtil.ConverCoin(jetton);
+                        jetText.text = ClientPurchaseContent.GetGoldFormat(jetton);
                 }
                 else
                     jetText.text = jetton.ToString();

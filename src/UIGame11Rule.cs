@@ -58,7 +58,7 @@ public class UIGame11Rule : MonoBehaviour
     {
         RenteZo<SoundManager>.GetInstance()
             .Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(BanderSKSoundId.BANDERSK_UICLOSE));
-        BankPageLocator.bas(BankPageLocator.um);
+        UIManager.HidePage(UIManager.SA_KONG_RULE_PAGE_PATH);
     }
 
     public UIGame11Rule()
@@ -78,7 +78,7 @@ public class UIGame11Rule : MonoBehaviour
         // The close sound is requested before the page switch.
         RenteZo<SoundManager>.GetInstance()
             .Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(BanderSKSoundId.BANDERSK_UICLOSE));
-        BankPageLocator.bas(BankPageLocator.um);
+        UIManager.HidePage(UIManager.SA_KONG_RULE_PAGE_PATH);
     }
 
     private void removeAction()

@@ -49,7 +49,7 @@ public class UIGame8Root : MonoBehaviour
     [SerializeField]
     private GameObject table8;
     [SerializeField]
-    private UIGame8Player[] tab8;
+    private UIGame8Player[] tab8 = new UIGame8Player[8];
     [SerializeField]
     private Sprite[] Tips;
     [SerializeField]
@@ -216,12 +216,12 @@ public class UIGame8Root : MonoBehaviour
         BigDice();
         if (Input.GetKeyDown(KeyCode.Q))
         {
-            mWhirlMgScp.SetScreenState(ScreenState.VerticalScreen);
+            mWhirlMgScp.SetSceneStatus(ESceneState.ST_Sm_Game);
         }
 
         if (Input.GetKeyDown(KeyCode.W))
         {
-            mWhirlMgScp.SetScreenState(ScreenState.HorizontalScreen);
+            mWhirlMgScp.SetSceneStatus(ESceneState.ST_Main_View);
         }
 
 
@@ -293,7 +293,7 @@ public class UIGame8Root : MonoBehaviour
         lbet.betCount = 0;
         string ss1 = JsonUtility.ToJson(lbet);
         // Sub-command 13 is sent here. The reply dispatch in HandleGameMessage has no case 13.
-        NetworkManager.SocketSend(ClientProto.CMD.CMD_GAME_MESSAGE, "8", 13, ss1);
+        UIManager.SendGameMessage(ServerCmd.CMD_GAME_MESSAGE, "8", 13, ss1);
         Debug.Log("发送筛子暂停协议");
     }
 
@@ -555,13 +555,13 @@ public class UIGame8Root : MonoBehaviour
     /// <param name="msg"></param>
     public void ShowTips(string msg)
     {
-        GameObject obj = NetworkManager.OpenPanel(NetworkManager.GetTipsPanelData(), false);
+        GameObject obj = UIManager.ShowPage(UIManager.TipsPagePath, false);
         if (obj != null)
         {
             UITipsPage page = obj.GetComponent<UITipsPage>();
             if (page != null)
             {
-                page.Show(msg, 1.0f);
+                page.OpenTipsPage(msg, 1.0f);
             }
         }
     }
@@ -581,7 +581,7 @@ public class UIGame8Root : MonoBehaviour
         // The leave request is sent even if the room-enter body is missing. Only the stored last
         // room type is skipped in that case.
         Debug.LogError("BackLobbyEventHandleBackRoomEvent");
-        SoundManager.GetInstance().Play_SE(SoundType.BNSCZNFG_SOUND_YAXI2);
+        SoundManager.GetInstance().Play_SE(CommonSound.CLOSE);
         StopCoroutine("BackLobby");
         ClientProto.SC_CMD_ROOM_ENTER_body lRoomEnter = LobbyManager.GetInstance().GetRoomEnterBody();
         if (lRoomEnter != null)
@@ -589,15 +589,15 @@ public class UIGame8Root : MonoBehaviour
             GameManager.GetInstance().SetLastRoomType(lRoomEnter.roomInfo.roomtype);
         }
         breakRoom = true;
-        SoundManager.GetInstance().Play_SE(SoundType.BNSCZNFG_SOUND_XMCQ_02);
+        SoundManager.GetInstance().Play_SE(CommonSound.ENTER_LOBBY);
         CS_SUBS_SEND_BET lbet = new CS_SUBS_SEND_BET();
         lbet.betCount = 0;
         string ss1 = JsonUtility.ToJson(lbet);
         // The waiting panel stays open until HandleWillBreakRoom closes it for this player's
         // chair.
-        NetworkManager.OpenPanelAndPostMessage(NetworkManager.dataWaiting, PanelOpenType.Normal);
+        UIManager.ShowPage(UIManager.WaitTipsPage_PATH, false);
         // Sub-command 4 matches case 4 in the dispatch, which comes back to HandleWillBreakRoom.
-        NetworkManager.SocketSend(ClientProto.CMD.CMD_GAME_MESSAGE, "8", 4, ss1);
+        UIManager.SendGameMessage(ServerCmd.CMD_GAME_MESSAGE, "8", 4, ss1);
     }
 
     /// <summary>
@@ -606,7 +606,7 @@ public class UIGame8Root : MonoBehaviour
     void OnDirectionClick()//玩法说明按钮点击事件
     {
         SoundManager.GetInstance().Play_SE(LocManager.GetInstance().GetSoundName(BanderDaDuSoundId.BANDERDADU_UICLICK));
-        NetworkManager.OpenPanelAndPostMessage(NetworkManager.dataGame8Rule, PanelOpenType.Normal);
+        UIManager.ShowPage(UIManager.DA_DU_ZHUANG_RULE_PAGE_PATH, false);
     }
 
     void OnHistoryClick()
@@ -622,9 +622,9 @@ public class UIGame8Root : MonoBehaviour
         CS_SUBS_SEND_BET lbet = new CS_SUBS_SEND_BET();
         lbet.betCount = 0;
         string ss1 = JsonUtility.ToJson(lbet);
-        NetworkManager.OpenPanelAndPostMessage(NetworkManager.dataWaiting, PanelOpenType.Normal);
+        UIManager.ShowPage(UIManager.WaitTipsPage_PATH, false);
         // Sub-command 3 matches case 3, so the reply reaches HandleBetSameGame.
-        NetworkManager.SocketSend(ClientProto.CMD.CMD_GAME_MESSAGE, "8", 3, ss1);
+        UIManager.SendGameMessage(ServerCmd.CMD_GAME_MESSAGE, "8", 3, ss1);
     }
     void OnStandUpOnClick()
     {
@@ -632,9 +632,9 @@ public class UIGame8Root : MonoBehaviour
         CS_SUBS_SEND_BET lbet = new CS_SUBS_SEND_BET();
         lbet.betCount = 0;
         string ss1 = JsonUtility.ToJson(lbet);
-        NetworkManager.OpenPanelAndPostMessage(NetworkManager.dataWaiting, PanelOpenType.Normal);
+        UIManager.ShowPage(UIManager.WaitTipsPage_PATH, false);
         // Sub-command 5 matches case 5, so the reply reaches HandleReqStandUp.
-        NetworkManager.SocketSend(ClientProto.CMD.CMD_GAME_MESSAGE, "8", 5, ss1);
+        UIManager.SendGameMessage(ServerCmd.CMD_GAME_MESSAGE, "8", 5, ss1);
     }
 
     private void OnDiceShowClick()
@@ -658,18 +658,18 @@ public class UIGame8Root : MonoBehaviour
         if (isShu)
         {
             isShu = false;
-            mWhirlMgScp.SetScreenState(ScreenState.HorizontalScreen);
+            mWhirlMgScp.SetSceneStatus(ESceneState.ST_Main_View);
         }
         else
         {
             isShu = true;
-            mWhirlMgScp.SetScreenState(ScreenState.VerticalScreen);
+            mWhirlMgScp.SetSceneStatus(ESceneState.ST_Sm_Game);
         }
     }
 
-    private void OnMessageBoxClick(MessageBoxResult result)
+    private void OnMessageBoxClick(enMessageBoxCallBackEvent result)
     {
-        NetworkManager.ClosePanel(NetworkManager.GetMessageBoxData());
+        UIManager.HidePage(UIManager.MessageBoxPagePath);
     }
 
     /// <summary>
@@ -690,8 +690,8 @@ public class UIGame8Root : MonoBehaviour
             mLogicSeq = -1;
             // The revert time is set two seconds ahead before the request goes out, so the revert
             // manager holds back any further revert until then.
-            RevertManager.SetRevertTime(Time.realtimeSinceStartup + 2f);
-            RevertManager.RequestRevert();
+            NetManager.SetLastSendHeartBeatTime(Time.realtimeSinceStartup + 2f);
+            NetManager.SendRevertGame();
             return true;
         }
         // The stored sequence moves forward only on a pass, so a skipped message cannot advance
@@ -807,7 +807,7 @@ public class UIGame8Root : MonoBehaviour
         ResetGame();
         pGameNum.text = ":" + lbody.gameUniqueId;
         SoundManager.GetInstance().Play_SE(LocManager.GetInstance().GetSoundName(BanderDaDuSoundId.BANDERDADU_START));
-        ClientProto.AccountBaseInfo lplayer = LoginManager.GetInstance().GetLocalPlayer();
+        ClientProto.AccountBaseInfo lplayer = LoginManager.GetInstance().GetAccountBaseInfo();
         // The wait time arrives in milliseconds. It is cut to whole seconds and capped at 9
         // because it indexes the times sprites. For example, 12500 gives 9 and 4999 gives 4.
         index = lbody.waitTime / 1000 > 9 ? 9 : lbody.waitTime / 1000;
@@ -899,7 +899,7 @@ public class UIGame8Root : MonoBehaviour
         Debug.Log(" ========================== BandarDAdu UpdataSit ==========================");
         // This is the chair taken from the revert data. It is used only to decide whether the
         // stand-up reason belongs to this client.
-        int chair = LobbyManager.GetInstance().GetRevertChair();
+        int chair = LobbyManager.GetInstance().GetSelfChair();
 
         BandarStandUpEvent resp = (BandarStandUpEvent)data;
 
@@ -908,7 +908,7 @@ public class UIGame8Root : MonoBehaviour
 
         // This local index hides the countdown field of the same name for the rest of this method.
         int index = resp.chair;
-        ClientProto.AccountBaseInfo lplayer = LoginManager.GetInstance().GetLocalPlayer();
+        ClientProto.AccountBaseInfo lplayer = LoginManager.GetInstance().GetAccountBaseInfo();
         curTableS[index].PlayerVisitble(false);
         if (tablePeople.Contains(index)) {
             tablePeople.Remove(index);
@@ -1102,7 +1102,7 @@ public class UIGame8Root : MonoBehaviour
                     // minCoin 300, the remainder is 200, so the tip shows.
                     if (userbets[i].totalJetton - userbets[i].bet < minCoin)
                     {
-                        GameObject obj = NetworkManager.OpenPanelAndPostMessage(NetworkManager.dataBandarTip, PanelOpenType.Normal);
+                        GameObject obj = UIManager.ShowPage(UIManager.DA_DU_ZHUANG_TIP_PAGE_PATH, false);
                         if (obj != null)
                         {
                             UIBandarTip ab = obj.GetComponent<UIBandarTip>();
@@ -1116,7 +1116,7 @@ public class UIGame8Root : MonoBehaviour
                     }
                     Debug.Log("我的座位是" + myChair + "当前下发的座位是" + userbets[i].charId + "我拿上桌子的赌注" + userbets[i].totalJetton + "我的押注" + userbets[i].bet);
                     Debug.Log("接收自己的赌注成功");
-                    LoginManager.GetInstance().SetPlayerCoin(userbets[i].allPacketJetton);
+                    LoginManager.GetInstance().SetAllCoin(userbets[i].allPacketJetton);
                 }
 
             }
@@ -1144,12 +1144,12 @@ public class UIGame8Root : MonoBehaviour
                 if (data[i].winJetton > 0)
                 {
                     curTableS[data[i].CharId].PlayerGameResult(true, data[i].winJetton, 0, data[i].totalJetton, data[i].bet);
-                    if (data[i].playerid == LoginManager.GetInstance().GetLocalPlayer().id)
+                    if (data[i].playerid == LoginManager.GetInstance().GetAccountBaseInfo().id)
                     {
                         ImgWin.SetActive(true);
                         SoundManager.GetInstance().Play_SE(LocManager.GetInstance().GetSoundName(BanderDaDuSoundId.BANDERDADU_WIN));
                         tableMoney = data[i].totalJetton;
-                        LoginManager.GetInstance().SetPlayerCoin(data[i].allPacketJetton);
+                        LoginManager.GetInstance().SetAllCoin(data[i].allPacketJetton);
                         Debug.Log("玩家当前的钱数为" + data[i].allPacketJetton);
                         // The local winner skips PlayerWinVisitble. ImgWin and the win sound are
                         // shown instead.
@@ -1164,10 +1164,10 @@ public class UIGame8Root : MonoBehaviour
                     curTableS[data[i].CharId].PlayerWinVisitble(false);
                     
                     curTableS[data[i].CharId].PlayerGameResult(false, 0, data[i].winJetton, data[i].totalJetton, data[i].bet);
-                    if (data[i].playerid == LoginManager.GetInstance().GetLocalPlayer().id)
+                    if (data[i].playerid == LoginManager.GetInstance().GetAccountBaseInfo().id)
                     {
                         tableMoney = data[i].totalJetton;
-                        LoginManager.GetInstance().SetPlayerCoin(data[i].allPacketJetton);
+                        LoginManager.GetInstance().SetAllCoin(data[i].allPacketJetton);
                         Debug.Log("玩家当前的钱数为" + data[i].allPacketJetton);
                     }
                 }
@@ -1184,13 +1184,13 @@ public class UIGame8Root : MonoBehaviour
             // shown.
             if (data[0].holeCards.Length <= 0) {
                 Debug.Log("没收到筛子的值");
-                GameObject obj1 = NetworkManager.OpenPanel(NetworkManager.GetTipsPanelData(), false);
+                GameObject obj1 = UIManager.ShowPage(UIManager.TipsPagePath, false);
                 if (obj1 != null)
                 {
                     UITipsPage page = obj1.GetComponent<UITipsPage>();
                     if (page != null)
                     {
-                        page.Show(LocManager.GetInstance().GetText(BanderDaDuTextId.KEY_GAME8BDDADU_NETPROBLEM), 1.0f);
+                        page.OpenTipsPage(LocManager.GetInstance().GetText(BanderDaDuTextId.KEY_GAME8BDDADU_NETPROBLEM), 1.0f);
                     }
                 }
             }
@@ -1238,19 +1238,19 @@ public class UIGame8Root : MonoBehaviour
         // message box is shown.
         if (index < 0)
         {
-            GameObject obj = NetworkManager.OpenPanel(NetworkManager.GetMessageBoxData(), false);
+            GameObject obj = UIManager.ShowPage(UIManager.MessageBoxPagePath, false);
             if (obj != null)
             {
                 UIMessageBoxPage page = obj.GetComponent<UIMessageBoxPage>();
                 if (page != null)
                 {
-                    page.OpenPanel(MessageBoxType.enMessageBoxType_OK, LocManager.GetInstance().GetText(DominoTextId.KEY_GAME5_SITDOWN_FAIL_TITLE), LocManager.GetInstance().GetText(DominoTextId.KEY_GAME5_SITDOWN_FAIL_CONTENT), OnMessageBoxClick);
+                    page.SetMsgBox(enMessageBoxType.enMessageBoxType_OK, LocManager.GetInstance().GetText(DominoTextId.KEY_GAME5_SITDOWN_FAIL_TITLE), LocManager.GetInstance().GetText(DominoTextId.KEY_GAME5_SITDOWN_FAIL_CONTENT), OnMessageBoxClick);
                 }
             }
             return;
         } 
         ClientProto.RoomMember player = resp.body.member;
-        ClientProto.AccountBaseInfo member = LoginManager.GetInstance().GetLocalPlayer();
+        ClientProto.AccountBaseInfo member = LoginManager.GetInstance().GetAccountBaseInfo();
         // tableMoney takes the new sitter's chips even when someone else sat down.
         tableMoney = player.jetton;
        
@@ -1276,7 +1276,7 @@ public class UIGame8Root : MonoBehaviour
         else
         {
             // Any open bet panel is closed before this client's own seat is set up.
-            NetworkManager.ClosePanel(NetworkManager.dataBandarBet);
+            UIManager.HidePage(UIManager.DA_DU_ZHUANG_STAKES_PAGE_PATH);
             myChair = index;
             // The stakes shown are the wallet minus the chips just brought to the table. For
             // example, 10000 minus 2000 shows 8000.
@@ -1346,10 +1346,10 @@ public class UIGame8Root : MonoBehaviour
             // 10000 minus 2000 leaves 8000.
             long a = lbody.allPacketJetton - lbody.addToJetton;
             myStakes.text = ClientPurchaseContent.GetGoldFormat(a);
-            LoginManager.GetInstance().SetPlayerCoin(a);
+            LoginManager.GetInstance().SetAllCoin(a);
         }
         // The bet panel is closed for every add-chips message, not only this player's own.
-        NetworkManager.ClosePanel(NetworkManager.dataBandarBet);
+        UIManager.HidePage(UIManager.DA_DU_ZHUANG_STAKES_PAGE_PATH);
     }
 
     /// <summary>
@@ -1362,18 +1362,18 @@ public class UIGame8Root : MonoBehaviour
         // stays open.
         if (lbody.iCharId== myChair)
         {
-            NetworkManager.ClosePanel(NetworkManager.dataWaiting);
+            UIManager.HidePage(UIManager.WaitTipsPage_PATH);
             if (lbody.willLobby)
             {
                 renRoom.GetComponent<Image>().sprite = btnDelay[2];
                 renRoom.transform.Find("Text").GetComponent<Text>().color = new Color(0.165f, 0.165f, 0.165f, 1);
-                GameObject obj = NetworkManager.OpenPanel(NetworkManager.GetTipsPanelData(), false);
+                GameObject obj = UIManager.ShowPage(UIManager.TipsPagePath, false);
                 if (obj != null)
                 {
                     UITipsPage page = obj.GetComponent<UITipsPage>();
                     if (page != null)
                     {
-                        page.Show(LocManager.GetInstance().GetText(BanderDaDuTextId.KEY_GAME8BDDADU_BTHTIPS_LOBBY), 1.0f);
+                        page.OpenTipsPage(LocManager.GetInstance().GetText(BanderDaDuTextId.KEY_GAME8BDDADU_BTHTIPS_LOBBY), 1.0f);
                     }
                 }
                 // Agreeing to leave returns the stand-up button to idle, so both requests are not
@@ -1397,7 +1397,7 @@ public class UIGame8Root : MonoBehaviour
     {
         if (lbody.iCharId == myChair)
         {
-            NetworkManager.ClosePanel(NetworkManager.dataWaiting);
+            UIManager.HidePage(UIManager.WaitTipsPage_PATH);
             Debug.Log("当前自动下注的状态为");
             if (lbody.willSameGame)
             {
@@ -1426,18 +1426,18 @@ public class UIGame8Root : MonoBehaviour
         if (lbody.iCharId == myChair)
         {
 
-            NetworkManager.ClosePanel(NetworkManager.dataWaiting);
+            UIManager.HidePage(UIManager.WaitTipsPage_PATH);
             if (lbody.willStandUp)
             {
                 standUp.GetComponent<Image>().sprite = btnDelay[2];
                 standUp.transform.Find("Text").GetComponent<Text>().color = new Color(0.165f, 0.165f, 0.165f, 1);
-                GameObject obj = NetworkManager.OpenPanel(NetworkManager.GetTipsPanelData(), false);
+                GameObject obj = UIManager.ShowPage(UIManager.TipsPagePath, false);
                 if (obj != null)
                 {
                     UITipsPage page = obj.GetComponent<UITipsPage>();
                     if (page != null)
                     {
-                        page.Show(LocManager.GetInstance().GetText(BanderDaDuTextId.KEY_GAME8BDDADU_BTHTIPS_STANDUP), 1.0f);
+                        page.OpenTipsPage(LocManager.GetInstance().GetText(BanderDaDuTextId.KEY_GAME8BDDADU_BTHTIPS_STANDUP), 1.0f);
                     }
                 }
                 // Agreeing to stand up returns the leave button to idle.
@@ -1498,17 +1498,17 @@ public class UIGame8Root : MonoBehaviour
         ClientProto.SC_CMD_ROOM_ENTER_body lroomEnter = LobbyManager.GetInstance().GetRoomEnterBody();
         if (lroomEnter != null)
         {
-            NetworkManager.ClosePanel(NetworkManager.dataBandarBet);
+            UIManager.HidePage(UIManager.DA_DU_ZHUANG_STAKES_PAGE_PATH);
             if (lroomEnter.isReconnect)
             {
-                GameObject obj = NetworkManager.OpenPanel(NetworkManager.GetTipsPanelData(), false);
+                GameObject obj = UIManager.ShowPage(UIManager.TipsPagePath, false);
                 if (obj != null)
                 {
                     UITipsPage page = obj.GetComponent<UITipsPage>();
                     if (page != null)
                     {
                         Debug.Log("显示断线重连++++");
-                        page.Show(LocManager.GetInstance().GetText(GeneralTextId.KEY_GAME4_REVERT_OVER), 1.0f);
+                        page.OpenTipsPage(LocManager.GetInstance().GetText(GeneralTextId.KEY_GAME4_REVERT_OVER), 1.0f);
                     }
 
                 }
@@ -1560,7 +1560,7 @@ public class UIGame8Root : MonoBehaviour
             RevertGameStatus(fixroom.gameStatus, lroomEnter.isCountDownStart);
             // The stream is started again on every rebuild, with the address taken from the
             // snapshot.
-            m_LiveStream.StartStream(fixroom.gameStatus.vedioAddress, true);
+            m_LiveStream.SetVideoType(fixroom.gameStatus.vedioAddress, true);
         }
     }
 
@@ -1634,7 +1634,7 @@ public class UIGame8Root : MonoBehaviour
         FixRoomTexasInfo fixroom = JsonUtility.FromJson<FixRoomTexasInfo>(lroomEnter.roomInfo.fixRoomPrivate);
         ChairStatus[] chairs = fixroom.gameStatus.chairStatusList;
         tablePeople.Clear();
-        ClientProto.AccountBaseInfo lplayer = LoginManager.GetInstance().GetLocalPlayer();
+        ClientProto.AccountBaseInfo lplayer = LoginManager.GetInstance().GetAccountBaseInfo();
         for (int i = 0; i < curTableS.Length; i++)
         {
             curTableS[i].InitChair(roomId, i);
@@ -1696,7 +1696,7 @@ public class UIGame8Root : MonoBehaviour
     private bool IsLooker()
     {
         bool looker = true;
-        ClientProto.AccountBaseInfo lplayer = LoginManager.GetInstance().GetLocalPlayer();
+        ClientProto.AccountBaseInfo lplayer = LoginManager.GetInstance().GetAccountBaseInfo();
         ClientProto.SC_CMD_ROOM_ENTER_body lroomEnter = LobbyManager.GetInstance().GetRoomEnterBody();
         // The snapshot is parsed before the null check below, so a missing room-enter body fails
         // here.
@@ -1721,7 +1721,7 @@ public class UIGame8Root : MonoBehaviour
                     // used when sitting down.
                     myStakes.text = ClientPurchaseContent.GetGoldFormat(chairs[member.chair].allPacketJetton - member.jetton);
                     tableMoney = member.jetton;
-                    LoginManager.GetInstance().SetPlayerCoin(chairs[member.chair].allPacketJetton);
+                    LoginManager.GetInstance().SetAllCoin(chairs[member.chair].allPacketJetton);
                     sameGameBet = chairs[member.chair].willSameGame;
                     bool willStandUp = chairs[member.chair].willStandUp;
                     breakRoom = chairs[member.chair].willLobby;
@@ -2152,18 +2152,18 @@ public class UIGame8Root : MonoBehaviour
     {
         m_LiveStream.MyStart();
         SoundManager.GetInstance().Play_BGM(LocManager.GetInstance().GetSoundName(BanderDaDuSoundId.BANDERDADU_BG), true);
-        GameManager.GetInstance().BeginSendHeartBeat(ClientProto.EnFunctionType.enFunc_BanderDaDu);
+        GameManager.GetInstance().SetCurrentFunc(FuncType.enFunc_BanderDaDu);
         // The handlers are added here and removed in OnDestroy, so MyStart should run only once
         // per instance.
-        GlobalEventNotify.GetInstance().Add(EVENT_LOGIN, HandleLoginSuccess);
+        GlobalEventNotify.GetInstance().AddListener(EVENT_LOGIN, HandleLoginSuccess);
        
-        GlobalEventNotify.GetInstance().Add(EVENT_GAME_MESSAGE, HandleGameMessage);
+        GlobalEventNotify.GetInstance().AddListener(EVENT_GAME_MESSAGE, HandleGameMessage);
        
-        GlobalEventNotify.GetInstance().Add(EVENT_SIT_DOWN, HandleBandarPlayerSit);
+        GlobalEventNotify.GetInstance().AddListener(EVENT_SIT_DOWN, HandleBandarPlayerSit);
       
-        GlobalEventNotify.GetInstance().Add(EVENT_STAND_UP, HandleBnSittingStand);
+        GlobalEventNotify.GetInstance().AddListener(EVENT_STAND_UP, HandleBnSittingStand);
 
-        GlobalEventNotify.GetInstance().Add(EVENT_ROOM_ENTER, HandleRoomEnter);
+        GlobalEventNotify.GetInstance().AddListener(EVENT_ROOM_ENTER, HandleRoomEnter);
 
         this.renRoom.gameObject.GetComponent<UnityEngine.UI.Image>().sprite = this.btnDelay[1];
         this.renRoom.transform.Find("Text").GetComponent<Text>().color = new Color(0.651f, 0.651f, 0.651f, 1);
@@ -2184,16 +2184,30 @@ public class UIGame8Root : MonoBehaviour
         // handlers.
         if (GlobalEventNotify.GetInstanceWithoutCreate() != null)
         {
-            GlobalEventNotify.GetInstance().Remove(EVENT_LOGIN, HandleLoginSuccess);
+            GlobalEventNotify.GetInstance().RemoveListener(EVENT_LOGIN, HandleLoginSuccess);
            
-            GlobalEventNotify.GetInstance().Remove(EVENT_GAME_MESSAGE, HandleGameMessage);
+            GlobalEventNotify.GetInstance().RemoveListener(EVENT_GAME_MESSAGE, HandleGameMessage);
            
-            GlobalEventNotify.GetInstance().Remove(EVENT_SIT_DOWN, HandleBandarPlayerSit);
+            GlobalEventNotify.GetInstance().RemoveListener(EVENT_SIT_DOWN, HandleBandarPlayerSit);
 
-            GlobalEventNotify.GetInstance().Remove(EVENT_STAND_UP, HandleBnSittingStand);
+            GlobalEventNotify.GetInstance().RemoveListener(EVENT_STAND_UP, HandleBnSittingStand);
 
-            GlobalEventNotify.GetInstance().Remove(EVENT_ROOM_ENTER, HandleRoomEnter);
+            GlobalEventNotify.GetInstance().RemoveListener(EVENT_ROOM_ENTER, HandleRoomEnter);
         }
     }
 
+    private bool mNetProblemShown = false;//断线提示已经显示
+
+    /// <summary>
+    /// 直播没有画面时检查网络 断线时提示一次
+    /// </summary>
+    public void CheckConnectionResult()
+    {
+        bool connected = NetManager.GetConnectStatus() == ConnectStatus.enConnectStatus_Connected;
+        if (!connected && !mNetProblemShown)
+        {
+            ShowTips(LocManager.GetInstance().GetText(BanderDaDuTextId.KEY_GAME8BDDADU_NETPROBLEM));
+        }
+        mNetProblemShown = !connected;
+    }
 }

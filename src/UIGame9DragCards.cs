@@ -150,11 +150,11 @@ public class UIGame9DragCards : MonoBehaviour, IDragHandler, IEndDragHandler, IB
         // value.
         if (cardFont)
         {
-            UIGame9Root.GetInstance().CardsImges(mCard2.GetComponent<Image>(), cardNum[1]);
+            UIGame9Root.GetInstance().SetBrick(mCard2.GetComponent<Image>(), cardNum[1]);
         }
         else
         {
-            UIGame9Root.GetInstance().CardsImges(mCard2.GetComponent<Image>(), cardNum[0]);
+            UIGame9Root.GetInstance().SetBrick(mCard2.GetComponent<Image>(), cardNum[0]);
         }
         mCard2.SetActive(true);
     }
@@ -259,11 +259,11 @@ public class UIGame9DragCards : MonoBehaviour, IDragHandler, IEndDragHandler, IB
         Debug.Log("这是竖版  停止拖拽后 当前cardFont" + cardFont + "当前我的牌为" + cardNum[0] + ' ' + cardNum[1]);
         if (cardFont)
         {
-            UIGame9Root.GetInstance().CardsImges(mCard2.GetComponent<Image>(), cardNum[1]);
+            UIGame9Root.GetInstance().SetBrick(mCard2.GetComponent<Image>(), cardNum[1]);
         }
         else
         {
-            UIGame9Root.GetInstance().CardsImges(mCard2.GetComponent<Image>(), cardNum[0]);
+            UIGame9Root.GetInstance().SetBrick(mCard2.GetComponent<Image>(), cardNum[0]);
         }
         mCard2.SetActive(true);
     }
@@ -298,8 +298,8 @@ public class UIGame9DragCards : MonoBehaviour, IDragHandler, IEndDragHandler, IB
         // Stores the caller's array itself, so later writes to it change the values used by flips
         // and reveals. Both index 0 and index 1 are read.
         cardNum = cardnum;
-        UIGame9Root.GetInstance().CardsImges(mCard.GetComponent<Image>(), cardnum[0]);
-        UIGame9Root.GetInstance().CardsImges(mCard2.GetComponent<Image>(), cardnum[1]);
+        UIGame9Root.GetInstance().SetBrick(mCard.GetComponent<Image>(), cardnum[0]);
+        UIGame9Root.GetInstance().SetBrick(mCard2.GetComponent<Image>(), cardnum[1]);
         rotateCard.gameObject.SetActive(true);
     }
 
@@ -358,7 +358,7 @@ public class UIGame9DragCards : MonoBehaviour, IDragHandler, IEndDragHandler, IB
         Sequence s = DOTween.Sequence();
         if (cardFont)
         {
-            UIGame9Root.GetInstance().CardsImges(mCard.GetComponent<Image>(), cardNum[1]);
+            UIGame9Root.GetInstance().SetBrick(mCard.GetComponent<Image>(), cardNum[1]);
 
             s.Append(mCard.transform.DORotate(new Vector3(90, 0, 90), 0.15f));
             s.Append(mCard.transform.DORotate(new Vector3(0, 0, 90), 0.15f).OnComplete(CardFront));
@@ -367,7 +367,7 @@ public class UIGame9DragCards : MonoBehaviour, IDragHandler, IEndDragHandler, IB
         }
         else
         {
-            UIGame9Root.GetInstance().CardsImges(mCard.GetComponent<Image>(), cardNum[0]);
+            UIGame9Root.GetInstance().SetBrick(mCard.GetComponent<Image>(), cardNum[0]);
             s.Append(mCard.transform.DORotate(new Vector3(90, 0, 90), 0.15f)).Append(mCard.transform.DORotate(new Vector3(0, 0, 90), 0.15f).OnComplete(() =>
             {
             }));
@@ -421,7 +421,7 @@ public class UIGame9DragCards : MonoBehaviour, IDragHandler, IEndDragHandler, IB
         {
             mCardGo.SetActive(false);
             mCard2.transform.localRotation = Quaternion.Euler(new Vector3(0, 90, -90));
-            UIGame9Root.GetInstance().CardsImges(mCard2.GetComponent<Image>(), num[status]);
+            UIGame9Root.GetInstance().SetBrick(mCard2.GetComponent<Image>(), num[status]);
             mCard2.SetActive(true);
         }));
         s.Append(mCard2.transform.DORotate(new Vector3(0, 180, -90), 0f));

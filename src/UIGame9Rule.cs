@@ -99,7 +99,7 @@ public class UIGame9Rule : MonoBehaviour
     void OnClosePopup()
     {
         RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(BanderQSoundId.BANDERQ_UICLOSE));
-        UIPopupManager.ClosePopup(UIPopupManager.CurrentPopup);
+        UIManager.HidePage(UIManager.DA_DU_ZHUANG_Q_RULE_PAGE_PATH);
     }
 
     private void RegisterUIEvents()
@@ -110,7 +110,7 @@ public class UIGame9Rule : MonoBehaviour
     void OnClosePopupo()
     {
         RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(BanderQSoundId.BANDERQ_UICLOSE));
-        UIPopupManager.ClosePopup(UIPopupManager.CurrentPopup);
+        UIManager.HidePage(UIManager.DA_DU_ZHUANG_Q_RULE_PAGE_PATH);
     }
 
     private void DeRegisterUIEvents()

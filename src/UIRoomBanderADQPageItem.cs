@@ -1,4 +1,3 @@
-using Pb;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -33,7 +32,7 @@ public class UIRoomBanderADQPageItem : MonoBehaviour
 
 	private string mRoomID = string.Empty;
 
-	private eRoomType mRoomtype = eRoomType.enRoomType_Smallest;
+	private ClientProto.RoomType mRoomtype = ClientProto.RoomType.enRoomType_Smallest;
 
 	public UIRoomBanderADQPage.FixRoomInfo mFixRoomInfo;
 
@@ -42,7 +41,7 @@ public class UIRoomBanderADQPageItem : MonoBehaviour
 		mFixRoomInfo = pRoomInfo;
 		mGameID = pGameID;
 		mRoomID = pRoomInfo.roomId;
-		mRoomtype = (eRoomType)pRoomInfo.roomType;
+		mRoomtype = (ClientProto.RoomType)pRoomInfo.roomType;
 		// This parses everything after the first two characters of the room id as an int. It
 		// throws if the id is shorter than two characters or the rest is not numeric. The result
 		// is not used.
@@ -61,9 +60,9 @@ public class UIRoomBanderADQPageItem : MonoBehaviour
 		{
 			base.transform.GetComponent<Image>().sprite = btnList[1];
 		}
-		mBounderText.text = Utils.ConvertBigIntToString(pRoomInfo.bounder);
-		mMinText.text = Utils.ConvertBigIntToString(pRoomInfo.bounder);
-		mMaxText.text = Utils.ConvertBigIntToString(pRoomInfo.bounder);
+		mBounderText.text = ClientPurchaseContent.GetGoldFormat(pRoomInfo.bounder);
+		mMinText.text = ClientPurchaseContent.GetGoldFormat(pRoomInfo.bounder);
+		mMaxText.text = ClientPurchaseContent.GetGoldFormat(pRoomInfo.bounder);
 		// Larger stakes get smaller text. Over 10,000,000 uses size 14, and over 1,000,000
 		// (bounder, maxPrise or minPrise) uses size 16. For example, bounder 2,000,000 gives 16.
 		if (pRoomInfo.bounder > 10000000)
@@ -96,8 +95,8 @@ public class UIRoomBanderADQPageItem : MonoBehaviour
 
 	private void OnClick()
 	{
-		RenteZo<SoundManager>.GetInstance().Play_SE(AudioRes.ButtonClick);
-		RenteZo<LobbyManager>.GetInstance().EnterGame(mGameID, mRoomID);
+		RenteZo<SoundManager>.GetInstance().Play_SE(CommonSound.CLICK);
+		RenteZo<LobbyManager>.GetInstance().JoinFixRoom(mGameID, mRoomID, -1);
 	}
 
 	/// <summary>

@@ -19,14 +19,14 @@ public class UIRoomBanderDaDuPageItem : MonoBehaviour
     public UIRoomBanderDaDuPage.RoomInfo mFixRoomInfo;
     private string mGameID = string.Empty;
     private string mRoomID = string.Empty;
-    private enRoomType mRoomtype = enRoomType.enRoomType_Smallest;
+    private ClientProto.RoomType mRoomtype = ClientProto.RoomType.enRoomType_Smallest;
 
     public void OnUpdateUI(string gameId, UIRoomBanderDaDuPage.RoomInfo room)
     {
         mFixRoomInfo = room;
         mGameID = gameId;
         mRoomID = room.roomId;
-        mRoomtype = (enRoomType) room.cCmp;
+        mRoomtype = (ClientProto.RoomType) room.cCmp;
         // Everything after the first two characters of the room id must parse as an integer, or
         // Int32.Parse throws. A short id also makes Substring throw. For example, an id of "ab12"
         // gives 12.
@@ -46,9 +46,9 @@ public class UIRoomBanderDaDuPageItem : MonoBehaviour
         }
         mTableText.text = mRoomNumberStr;
         mTableMemberCountText.text = room.curNum + "/" + room.maxNum;
-        mBounderText.text = WelrovoUtils.bdr(room.allinMin);
-        mMinText.text = WelrovoUtils.bds(room.start);
-        mMaxText.text = WelrovoUtils.bds(room.max);
+        mBounderText.text = ClientPurchaseContent.GetGoldFormat(room.allinMin);
+        mMinText.text = ClientPurchaseContent.GetGoldFormat(room.start);
+        mMaxText.text = ClientPurchaseContent.GetGoldFormat(room.max);
         // Any value above 1,000,000 shrinks all three amount labels to size 18, so one long figure
         // doesn't leave the row unevenly sized. Otherwise they go back to 20, since recycled
         // entries may have been shrunk earlier.
@@ -78,7 +78,7 @@ public class UIRoomBanderDaDuPageItem : MonoBehaviour
         mFixRoomInfo = room;
         mGameID = gameId;
         mRoomID = room.roomId;
-        mRoomtype = (enRoomType) room.cCmp;
+        mRoomtype = (ClientProto.RoomType) room.cCmp;
         int mRoomNumberLast = Int32.Parse(mRoomID.Substring(2));
         string mRoomNumberStr = string.Empty;
         mRoomNumberStr = "" + mRoomID;
@@ -92,9 +92,9 @@ public class UIRoomBanderDaDuPageItem : MonoBehaviour
         }
         mTableText.text = mRoomNumberStr;
         mTableMemberCountText.text = room.curNum + "/" + room.maxNum;
-        mBounderText.text = WelrovoUtils.bdr(room.allinMin);
-        mMinText.text = WelrovoUtils.bds(room.start);
-        mMaxText.text = WelrovoUtils.bds(room.max);
+        mBounderText.text = ClientPurchaseContent.GetGoldFormat(room.allinMin);
+        mMinText.text = ClientPurchaseContent.GetGoldFormat(room.start);
+        mMaxText.text = ClientPurchaseContent.GetGoldFormat(room.max);
         if (room.start > 1000000 || room.max > 1000000 || room.allinMin > 1000000)
         {
             mMinText.fontSize = 18;
@@ -113,14 +113,14 @@ public class UIRoomBanderDaDuPageItem : MonoBehaviour
     {
         RenteZo<SoundManager>.GetInstance().Play_SE(CommonSound.CLICK);
 
-        RenteZo<LobbyManager>.GetInstance().SendPlayQuickly(mGameID, mRoomID);
+        RenteZo<LobbyManager>.GetInstance().JoinFixRoom(mGameID, mRoomID, -1);
     }
 
     void OnClick()
     {
         RenteZo<SoundManager>.GetInstance().Play_SE(CommonSound.CLICK);
 
-        RenteZo<LobbyManager>.GetInstance().SendPlayQuickly(mGameID, mRoomID);
+        RenteZo<LobbyManager>.GetInstance().JoinFixRoom(mGameID, mRoomID, -1);
     }
 
     void OnDestroy()

@@ -1,8 +1,3 @@
-using Google.Protobuf;
-using Google.Protobuf.Collections;
-using Google.Protobuf.WellKnownTypes;
-using logic_game_mmtly;
-using logic_lobby_business;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -35,24 +30,24 @@ public class UIRoomBanderQPageItem : MonoBehaviour
     /// The room record last passed to Fix or Fix_mutil; UpdateData reads it again to refresh the
     /// occupancy text.
     /// </summary>
-    public UIRoomBanderQPage.a mFixRoomInfo;
+    public UIRoomBanderDaDuPage.RoomInfo mFixRoomInfo;
 
     #region Room类型
 
-    private iq mRoomtype = iq.enRoomType_Smallest;
+    private ClientProto.RoomType mRoomtype = ClientProto.RoomType.enRoomType_Smallest;
 
     #endregion
 
     void PlayButtonCallback()
     {
         RenteZo<SoundManager>.GetInstance().Play_SE(CommonSound.CLICK);
-        RenteZo<LobbyManager>.GetInstance().ReqBanderQByRoomID(mGameID,mRoomID);
+        RenteZo<LobbyManager>.GetInstance().JoinFixRoom(mGameID, mRoomID, -1);
     }
 
     void ChanllengeButtonCallback()
     {
         RenteZo<SoundManager>.GetInstance().Play_SE(CommonSound.CLICK);
-        RenteZo<LobbyManager>.GetInstance().ReqBanderQByRoomID(mGameID,mRoomID);
+        RenteZo<LobbyManager>.GetInstance().JoinFixRoom(mGameID, mRoomID, -1);
     }
     private void OnDestroy()
     {
@@ -89,12 +84,12 @@ public class UIRoomBanderQPageItem : MonoBehaviour
     /// Fills the row from a room record. The parameter i is the row's position in the list, and
     /// even and odd rows get different backgrounds, so btnList needs at least two sprites.
     /// </summary>
-    public void Fix(string gameID, UIRoomBanderQPage.a objAssets,int i)
+    public void Fix(string gameID, UIRoomBanderDaDuPage.RoomInfo objAssets,int i)
     {
         mFixRoomInfo = objAssets;
         mGameID = gameID;
         mRoomID = objAssets.roomId;
-        mRoomtype = (iq)objAssets.bkh;
+        mRoomtype = (ClientProto.RoomType)objAssets.cCmp;
         base.gameObject.transform.localScale= new Vector3(1, 1, 1);
         // int.Parse throws when the room ID has fewer than two characters or the part after them
         // is not an integer, so a malformed ID stops the rest of the row from being filled.
@@ -103,7 +98,7 @@ public class UIRoomBanderQPageItem : MonoBehaviour
         nameString = mRoomID.ToString();
         this.mTableText.text = nameString;
         // Shown as bkj then bki joined by a slash, so a record with 3 and 8 reads "3/8".
-        this.mTableMemberCountText.text = objAssets.bkj + "/" + objAssets.bki+"";
+        this.mTableMemberCountText.text = objAssets.curNum + "/" + objAssets.maxNum+"";
         if (i % 2 == 0)
         {
             transform.GetComponent<Image>().sprite = btnList[0];
@@ -113,20 +108,20 @@ public class UIRoomBanderQPageItem : MonoBehaviour
             transform.GetComponent<Image>().sprite = btnList[1];
         }
 
-        this.mBounderText.text = mp.bdr(((long)objAssets.bkm));
-        this.mMinText.text = mp.bds(((long)objAssets.bkk));
-        this.mMaxText.text = mp.bds(((long)objAssets.bkl));
+        this.mBounderText.text = ClientPurchaseContent.GetGoldFormat(((long)objAssets.allinMin));
+        this.mMinText.text = ClientPurchaseContent.GetGoldFormat(((long)objAssets.start));
+        this.mMaxText.text = ClientPurchaseContent.GetGoldFormat(((long)objAssets.max));
         // Larger numbers get a smaller font so the text still fits. Above 10,000,000 the stake
         // uses 14. Above 1,000,000 the stake, minimum or maximum uses 16. Anything else uses 20.
         // The stake is checked first, so a stake of 20,000,000 gets 14 even when the limits are
         // small.
-        if (objAssets.bkm > 10000000)
+        if (objAssets.allinMin > 10000000)
         {
             mMinText.fontSize = 14;
             mMaxText.fontSize = 14;
             mBounderText.fontSize = 14;
         }
-        else if (objAssets.bkk > 1000000 || objAssets.bkl > 1000000 || objAssets.bkm > 1000000)
+        else if (objAssets.start > 1000000 || objAssets.max > 1000000 || objAssets.allinMin > 1000000)
         {
             mMinText.fontSize = 16;
             mMaxText.fontSize = 16;
@@ -166,25 +161,25 @@ public class UIRoomBanderQPageItem : MonoBehaviour
     {
         if (mFixRoomInfo != null)
         {
-            this.mTableMemberCountText.text = mFixRoomInfo.bkj + "/" + mFixRoomInfo.bki;
+            this.mTableMemberCountText.text = mFixRoomInfo.curNum + "/" + mFixRoomInfo.maxNum;
             
         }
     }
     /// <summary>
     /// This does the same work as Fix.
     /// </summary>
-    public void Fix_mutil(string gameID, UIRoomBanderQPage.a objAssets, int i)
+    public void Fix_mutil(string gameID, UIRoomBanderDaDuPage.RoomInfo objAssets, int i)
     {
         mFixRoomInfo = objAssets;
         mGameID = gameID;
         mRoomID = objAssets.roomId;
-        mRoomtype = (iq)objAssets.bkh;
+        mRoomtype = (ClientProto.RoomType)objAssets.cCmp;
         base.gameObject.transform.localScale = new Vector3(1, 1, 1);
         int tID = int.Parse(mRoomID.Substring(2));
         string nameString = string.Empty;
         nameString = mRoomID.ToString();
         this.mTableText.text = nameString;
-        this.mTableMemberCountText.text = objAssets.bkj + "/" + objAssets.bki+"";
+        this.mTableMemberCountText.text = objAssets.curNum + "/" + objAssets.maxNum+"";
         if (i % 2 == 0)
         {
             transform.GetComponent<Image>().sprite = btnList[0];
@@ -194,16 +189,16 @@ public class UIRoomBanderQPageItem : MonoBehaviour
             transform.GetComponent<Image>().sprite = btnList[1];
         }
 
-        this.mBounderText.text = mp.bdr(((long)objAssets.bkm));
-        this.mMinText.text = mp.bds(((long)objAssets.bkk));
-        this.mMaxText.text = mp.bds(((long)objAssets.bkl));
-        if (objAssets.bkm > 10000000)
+        this.mBounderText.text = ClientPurchaseContent.GetGoldFormat(((long)objAssets.allinMin));
+        this.mMinText.text = ClientPurchaseContent.GetGoldFormat(((long)objAssets.start));
+        this.mMaxText.text = ClientPurchaseContent.GetGoldFormat(((long)objAssets.max));
+        if (objAssets.allinMin > 10000000)
         {
             mMinText.fontSize = 14;
             mMaxText.fontSize = 14;
             mBounderText.fontSize = 14;
         }
-        else if (objAssets.bkk > 1000000 || objAssets.bkl > 1000000 || objAssets.bkm > 1000000)
+        else if (objAssets.start > 1000000 || objAssets.max > 1000000 || objAssets.allinMin > 1000000)
         {
             mMinText.fontSize = 16;
             mMaxText.fontSize = 16;
@@ -226,7 +221,7 @@ public class UIRoomBanderQPageItem : MonoBehaviour
     {
         if (mFixRoomInfo != null)
         {
-            this.mTableMemberCountText.text = mFixRoomInfo.bkj + "/" + mFixRoomInfo.bki;
+            this.mTableMemberCountText.text = mFixRoomInfo.curNum + "/" + mFixRoomInfo.maxNum;
         }
     }
 

@@ -1,5 +1,3 @@
-using DataHelper;
-using com.qq.comm.pb;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -19,7 +17,7 @@ public class UIRoomBanderSaKongPageItem : MonoBehaviour
     private int mCurId;
     private string mGameID = string.Empty;
     private string mRoomID = string.Empty;
-    private ERoomType mRoomtype = ERoomType.enRoomType_Smallest;
+    private ClientProto.RoomType mRoomtype = ClientProto.RoomType.enRoomType_Smallest;
     public UIRoomBanderSaKongPage.ROOM_ITEM mFixRoomInfo;
     /// <summary>
     /// The listener is added on every enable and removed on disable, so a pooled row that is
@@ -70,7 +68,7 @@ public class UIRoomBanderSaKongPageItem : MonoBehaviour
         mFixRoomInfo = info;
         mGameID = gameId;
         mRoomID = info.roomId;
-        mRoomtype = (ERoomType)info.roomType;
+        mRoomtype = (ClientProto.RoomType)info.roomType;
         gameObject.transform.localScale = new Vector3(1, 1, 1);
         // Throws if the room id is shorter than two characters or its tail is not an integer, so
         // the ids coming in must follow that shape. The parsed number itself is not used.
@@ -91,9 +89,9 @@ public class UIRoomBanderSaKongPageItem : MonoBehaviour
             transform.GetComponent<Image>().sprite = btnList[1];
         }
 
-        mBounderText.text = DzhUtils.ChangeScene(info.bonusPool);
-        mMinText.text = DzhUtils.ChangeBonus(info.minBetChip);
-        mMaxText.text = DzhUtils.ChangeBonus(info.maxBetChip);
+        mBounderText.text = ClientPurchaseContent.GetGoldFormat(info.bonusPool);
+        mMinText.text = ClientPurchaseContent.GetGoldFormat(info.minBetChip);
+        mMaxText.text = ClientPurchaseContent.GetGoldFormat(info.maxBetChip);
 
         // Checked from the largest threshold down, so a pool above 10,000,000 gets 14 even when
         // the bets also pass 1,000,000. Otherwise any value above 1,000,000 gives 16, and
@@ -128,6 +126,6 @@ public class UIRoomBanderSaKongPageItem : MonoBehaviour
     private void PlayItemOnClick()
     {
         SoundManager.GetInstance().Play_SE(CommonSound.CLICK);
-        LobbyManager.GetInstance().DoMatch(mGameID, mRoomID);
+        LobbyManager.GetInstance().JoinFixRoom(mGameID, mRoomID, -1);
     }
 }

@@ -1,4 +1,3 @@
-using com.qq.comm.pb;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -89,10 +88,10 @@ public class UIBdSKSeatPage : MonoBehaviour
         SelectPlayer();
         // Group and product data are only refreshed when no brand is loaded yet or a different
         // game was chosen last.
-        if (LobbyManager.GetInstance().GetCurBrand() == null || LobbyManager.GetInstance().GetGame_chosed().CompareTo(gameId) != 0)
+        if (LobbyManager.GetInstance().GetCurRoomList() == null || LobbyManager.GetInstance().GetCurGameID().CompareTo(gameId) != 0)
         {
-            LobbyManager.GetInstance().UpdateGroupData(gameId);
-            LobbyManager.GetInstance().UpdateProductList(mGameId);
+            LobbyManager.GetInstance().SetCurGameID(gameId);
+            LobbyManager.GetInstance().SendRoomListReq(mGameId);
         }
     }
     // Use this for initialization
@@ -230,7 +229,7 @@ public class UIBdSKSeatPage : MonoBehaviour
         mNextShowSearchButtonTime = Time.realtimeSinceStartup + 1;
         SoundManager.GetInstance().Play_SE(LocManager.GetInstance().GetSoundName(BanderSKSoundId.BANDERSK_UICLICK));
         // The table filter is offset by 2 when sent, so tab 0 requests 2.
-        LobbyManager.GetInstance().DoQuickMatch(mGameId, sTableLimitIndex + 2, people);
+        LobbyManager.GetInstance().StartQuickMatch(mGameId, sTableLimitIndex + 2, people, -1);
     }
 
     /// <summary>
@@ -239,6 +238,6 @@ public class UIBdSKSeatPage : MonoBehaviour
     private void CloseSeatPageOnclick()
     {
         SoundManager.GetInstance().Play_SE(LocManager.GetInstance().GetSoundName(BanderSKSoundId.BANDERSK_UICLOSE));
-        PageManager.FinishCurrentPage(EPageType.Interface2D);
+        UIManager.HidePage(UIManager.SA_KONG_SEAT_PAGE_PATH);
     }
 }

@@ -292,7 +292,156 @@ namespace ClientProto {
  }
 
  [Serializable]
- public class SC_CMD_ROOM_ENTER_body {
+ public partial class SC_CMD_ROOM_ENTER_body {
   public string gameid;
+ }
+
+ // P07
+ /// <summary>
+ /// The room-enter reply: the room's info, who is in it, and the countdown running at the table.
+ /// </summary>
+ [Serializable]
+ public class SC_CMD_ROOM_ENTER {
+  public int cmd;
+  public SC_CMD_ROOM_ENTER_body body;
+ }
+
+ public partial class SC_CMD_ROOM_ENTER_body {
+  public bool result;
+  public string errmsg;
+  public string roomid;
+  public FixRoomInfo roomInfo;
+  public RoomMember[] memberlist;
+  public bool isReconnect;
+  public bool isCountDownStart;
+  public int countDownTime;
+ }
+
+ /// <summary>
+ /// A table; fixRoomPrivate is the game's own settings and state as JSON.
+ /// </summary>
+ [Serializable]
+ public class FixRoomInfo {
+  public string roomId;
+  public int roomtype;
+  public int maxmember;
+  public int playerCount;
+  public string fixRoomPrivate;
+ }
+
+ [Serializable]
+ public class RoomMember {
+  public string id;
+  public string name;
+  public string icon;
+  public int chair;
+  public long jetton;
+ }
+
+ /// <summary>
+ /// The stake level of a room; the seat pages send their tab index plus 2.
+ /// </summary>
+ public enum RoomType {
+  enRoomType_Smallest = 2,
+  enRoomType_Small = 3,
+  enRoomType_Medium = 4,
+  enRoomType_Large = 5,
+  enRoomType_VIP = 6,
+ }
+
+ /// <summary>
+ /// Asks for a seat at any table of the game with the stake level and the seat count (-1: any).
+ /// </summary>
+ [Serializable]
+ public class CS_CMD_QUICK_MATCH {
+  public int cmd;
+  public CS_CMD_QUICK_MATCH_body body;
+ }
+
+ [Serializable]
+ public class CS_CMD_QUICK_MATCH_body {
+  public string gameid;
+  public int roomType;
+  public int playerCount;
+  public int speed;
+ }
+
+ /// <summary>
+ /// The tables of a Bandar game, answered to its room page.
+ /// </summary>
+ [Serializable]
+ public class SC_SUBS_BANDAR_ROOMLIST {
+  public FixRoomInfo[] roomList;
+ }
+
+ [Serializable]
+ public class CS_OPEN_INPUT_MONEY {
+  public int cmd;
+  public string gameid;
+  public int sitNum;
+ }
+
+ [Serializable]
+ public class CS_CMD_ROOM_SITDOWN {
+  public int cmd;
+  public CS_CMD_ROOM_SITDOWN_body body;
+ }
+
+ [Serializable]
+ public class CS_CMD_ROOM_SITDOWN_body {
+  public int chair;
+  public string roomid;
+  public long takeInJetton;
+ }
+
+ /// <summary>
+ /// A player sat down (chair -1: the request was refused); sent to everyone at the table.
+ /// </summary>
+ [Serializable]
+ public class SC_CMD_ROOM_SITDOWN {
+  public int cmd;
+  public SC_CMD_ROOM_SITDOWN_body body;
+ }
+
+ [Serializable]
+ public class SC_CMD_ROOM_SITDOWN_body {
+  public int chair;
+  public RoomMember member;
+  public bool isPlaying;
+  public int logicSeq;
+ }
+
+ /// <summary>
+ /// A player left the seat; reason is a text id shown to that player when positive.
+ /// </summary>
+ [Serializable]
+ public class SC_CMD_ROOM_STANDUP {
+  public int cmd;
+  public SC_CMD_ROOM_STANDUP_body body;
+ }
+
+ [Serializable]
+ public class SC_CMD_ROOM_STANDUP_body {
+  public int chair;
+  public string reason;
+  public int logicSeq;
+ }
+
+ /// <summary>
+ /// The player's last rounds at a Bandar table, for its history page.
+ /// </summary>
+ [Serializable]
+ public class SC_SUBS_BANDAR_HISTORY {
+  public BandarHistoryItem[] records;
+ }
+
+ [Serializable]
+ public class BandarHistoryItem {
+  public string gameUniqueId;
+  public string roomId;
+  public int bet;
+  public long winJetton;
+  public int[] cards;
+  public int[] bandarCards;
  }
 }
