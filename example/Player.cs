@@ -15,6 +15,10 @@ public class Player
 	// The scenes the code loads by name, each with the root scripts it holds (one line a scene).
 	public static readonly Dictionary<string, Type[]> Scenes = new Dictionary<string, Type[]>
 	{
+		{ "8", new[] { typeof(UIGame8Root), typeof(BandarGameScene) } },
+		{ "9", new[] { typeof(UIGame9Root), typeof(BandarGameScene) } },
+		{ "10", new[] { typeof(UIGame10Root), typeof(BandarGameScene) } },
+		{ "11", new[] { typeof(UIGame11Root), typeof(BandarGameScene) } },
 	};
 
 	// Wall time given to each frame, so that the server's replies arrive while frames run.

@@ -73,7 +73,12 @@ public class UILobby : MonoBehaviour
         string path = UIManager.GetRoomPagePath(gameType);
         if (!string.IsNullOrEmpty(path))
         {
-            UIManager.ShowPage(path, false);
+            GameObject page = UIManager.ShowPage(path, false);
+            System.Type script = UIManager.GetRoomPageScript(gameType);
+            if (page != null && script != null)
+            {
+                page.AddComponent(script);
+            }
         }
     }
 }

@@ -90,4 +90,24 @@ public partial class UIManager
         }
         return string.Empty;
     }
+
+    /// <summary>
+    /// The script of the room page GetRoomPagePath gives for a game type, or null; the lobby adds
+    /// it to the page it opens.
+    /// </summary>
+    public static System.Type GetRoomPageScript(string gameType)
+    {
+        switch (gameType)
+        {
+            case "8":
+                return typeof(UIRoomBanderDaDuPage);
+            case "9":
+                return typeof(UIRoomBanderQPage);
+            case "10":
+                return typeof(UIRoomBanderADQPage);
+            case "11":
+                return typeof(UIRoomBanderSaKongPage);
+        }
+        return null;
+    }
 }

@@ -444,4 +444,19 @@ namespace ClientProto {
   public int[] cards;
   public int[] bandarCards;
  }
+
+ /// <summary>
+ /// The player left the table for the lobby, with the coins the server holds.
+ /// </summary>
+ [Serializable]
+ public class SC_CMD_ROOM_BACKLOBBY {
+  public int cmd;
+  public SC_CMD_ROOM_BACKLOBBY_body body;
+ }
+
+ [Serializable]
+ public class SC_CMD_ROOM_BACKLOBBY_body {
+  public long coin;
+  public string reason;
+ }
 }
