@@ -22,4 +22,15 @@ public partial class GameManager
     {
         mCurrentFunc = func;
     }
+
+    // P06
+    private string mInMyGameID;
+
+    /// <summary>
+    /// The game whose page the lobby runs when the player comes back from a table.
+    /// </summary>
+    public void Set_InMyGameID(string gameId)
+    {
+        mInMyGameID = gameId;
+    }
 }

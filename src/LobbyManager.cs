@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using ClientProto;
 using UnityEngine;
 
@@ -19,6 +20,8 @@ public class LobbyManager : RenteZo<LobbyManager>
 		mRoomEnterBody = null;
 		mPlayerIcon = null;
 		NetManager.AddCmdHandler(ServerCmd.CMD_SET_PLAYER_INFO, new NetManager.EventHandlerNetPkgMsg(OnSetPlayerInfoRES));
+		NetManager.AddCmdHandler(ServerCmd.CMD_ROOM_ENTER, new NetManager.EventHandlerNetPkgMsg(OnRoomEnterRES));
+		AddNumberGameHandlers();
 	}
 
 	/// <summary>
@@ -108,5 +111,109 @@ public class LobbyManager : RenteZo<LobbyManager>
 		}
 		RenteZo<LoginManager>.GetInstance().mAccountBaseInfo = res.body.data;
 		RenteZo<GlobalEventNotify>.GetInstance().FireEvent(ObSystemEventType.ChangeMasterHead, null);
+	}
+
+	// P06
+	/// <summary>
+	/// Why the last game sent the player back to the lobby, empty when it was the player's choice.
+	/// </summary>
+	public string backReason = string.Empty;
+
+	/// <summary>
+	/// The bets a number game keeps to continue with; a table starts it empty.
+	/// </summary>
+	public List<string> ContinueDatas = new List<string>();
+
+	/// <summary>
+	/// The number games' messages received and not yet handed to the table (GlobalEventNotify,
+	/// enGlobalEvents.GAME_MESSAGE_NOTIFY); a table starting clears what came before it.
+	/// </summary>
+	public List<object> mGameMessageList = new List<object>();
+
+	private static readonly string[] NumberGameIds = { "7", "12", "13" };
+
+	private const int SUB_QUERY_ROOMLIST = 11;
+
+	private const int SICBO_QUERY_ROOMLIST_EVENT = 32;
+
+	/// <summary>
+	/// The room the player asked for took them in: its game's scene comes up, or, already at that
+	/// table (a revert), the table reads the room again.
+	/// </summary>
+	private void OnRoomEnterRES(NetPkgMsg aHandle)
+	{
+		SC_CMD_ROOM_ENTER res = aHandle.Parse<SC_CMD_ROOM_ENTER>();
+		if (!res.body.result)
+		{
+			GameManager.ProcessUserBox(res.body.errmsg, GameManager.ProcessEvent.enType_Tip, string.Empty);
+			return;
+		}
+		bool atTable = StateManager.GetCurStateName() == "CStateGame" && GetAtGameType() == res.body.gameid;
+		mRoomEnterBody = res.body;
+		if (atTable)
+		{
+			RenteZo<GlobalEventNotify>.GetInstance().FireEvent((int)enGlobalEvents.ROOM_REVERT, null);
+			return;
+		}
+		UIManager.HidePage(UIManager.GetRoomPagePath(res.body.gameid));
+		StateManager.ChangeState("CStateGame", false);
+	}
+
+	private void AddNumberGameHandlers()
+	{
+		foreach (string gameId in NumberGameIds)
+		{
+			for (int sub = (int)Game7.subSub.enSubBet; sub <= (int)Game7.subSub.enSubBetError; sub++)
+			{
+				if (sub != SUB_QUERY_ROOMLIST)
+				{
+					NetManager.AddSubCmdHandler(gameId, sub, new NetManager.EventHandlerNetPkgMsg(OnNumberGameMessage));
+				}
+			}
+		}
+		NetManager.AddSubCmdHandler("13", SUB_QUERY_ROOMLIST, new NetManager.EventHandlerNetPkgMsg(OnSICBOQueryRoomListRES));
+	}
+
+	/// <summary>
+	/// A roulette message is read for the roulette root, an oglok or sicbo one for theirs.
+	/// </summary>
+	private void OnNumberGameMessage(NetPkgMsg aHandle)
+	{
+		SC_CMD_GAME_MESSAGE msg = aHandle.Parse<SC_CMD_GAME_MESSAGE>();
+		if (msg.gameid == "7")
+		{
+			mGameMessageList.Add(new Game7.CSSubsGameMessageResBase(msg.subcmd, msg.body.privatedata));
+		}
+		else
+		{
+			mGameMessageList.Add(new Game13.GameMessage(msg.subcmd, msg.body.privatedata));
+		}
+	}
+
+	private void Update()
+	{
+		while (mGameMessageList.Count > 0)
+		{
+			object msg = mGameMessageList[0];
+			mGameMessageList.RemoveAt(0);
+			RenteZo<GlobalEventNotify>.GetInstance().FireEvent((int)enGlobalEvents.GAME_MESSAGE_NOTIFY, msg);
+		}
+	}
+
+	/// <summary>
+	/// Asks for the rooms of a number game; the wait page shows until they come.
+	/// </summary>
+	public void SICBOQueryRoomListReq(string gameId, int roomType)
+	{
+		UIManager.ShowPage(UIManager.WaitTipsPage_PATH, false);
+		SICBOProto.CS_SUBS_QUERY_ROOMLIST request = new SICBOProto.CS_SUBS_QUERY_ROOMLIST { roomType = roomType };
+		UIManager.SendGameMessage(ServerCmd.CMD_GAME_MESSAGE, gameId, SUB_QUERY_ROOMLIST, JsonUtility.ToJson(request));
+	}
+
+	private void OnSICBOQueryRoomListRES(NetPkgMsg aHandle)
+	{
+		SC_CMD_GAME_MESSAGE msg = aHandle.Parse<SC_CMD_GAME_MESSAGE>();
+		SICBOMsg data = new SICBOMsg { QueryRoomListRep = JsonUtility.FromJson<SICBOProto.SC_SUBS_QUERY_ROOMLIST>(msg.body.privatedata) };
+		RenteZo<GlobalEventNotify>.GetInstance().FireEvent(SICBO_QUERY_ROOMLIST_EVENT, data);
 	}
 }

@@ -955,4 +955,12 @@ public sealed class LoginManager : RenteZo<LoginManager>
 		Huanpi_24 = 25,
 		End = 26
 	}
+
+	/// <summary>
+	/// The balance the server holds for the player after a table.
+	/// </summary>
+	public void RefreshPlayerGlobalJetton(long jetton)
+	{
+		mAccountBaseInfo.coin = jetton;
+	}
 }

@@ -55,7 +55,7 @@ public class UIGame13TableChipsPress : MonoBehaviour, IPointerDownHandler,IPoint
             if (RectTransformUtility.ScreenPointToWorldPointInRectangle(transform.parent.gameObject.GetComponent<RectTransform>(),
                 ped.position, ped.enterEventCamera, out vp))
             {
-                Game13.UIGame13Root.Instance.OnBetClick(GetChipIndex(), false, IsHeld(), vp);
+                Game13.UIGame13Root.Instance.ShowFloatingBox(GetChipIndex(), false, IsHeld(), vp);
             }
         }
     }
@@ -70,7 +70,7 @@ public class UIGame13TableChipsPress : MonoBehaviour, IPointerDownHandler,IPoint
         }
         if (Game13.UIGame13Root.Instance)
         {
-            Game13.UIGame13Root.Instance.OnBetReset();
+            Game13.UIGame13Root.Instance.CloseFloatingBox();
         }
     }
 }

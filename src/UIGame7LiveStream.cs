@@ -111,12 +111,12 @@ public class UIGame7LiveStream : MonoBehaviour
         {
             // The notice is hidden while playing, and also while the waiting image stands in for
             // the stream, so a connecting player never shows "offline".
-            if ((m_UMPPlayer.IsPlaying() && IsShowLiveOffText) || (IsShowLiveOffText && IsShowWaiteTexture))
+            if ((m_UMPPlayer.IsPlaying && IsShowLiveOffText) || (IsShowLiveOffText && IsShowWaiteTexture))
             {
                 m_LiveOffInfoGo.SetActive(false);
                 IsShowLiveOffText = false;
             }
-            else if (!m_UMPPlayer.IsPlaying() && !IsShowLiveOffText && !IsShowWaiteTexture)
+            else if (!m_UMPPlayer.IsPlaying && !IsShowLiveOffText && !IsShowWaiteTexture)
             {
                 m_LiveOffInfoGo.SetActive(true);
                 IsShowLiveOffText = true;
@@ -173,7 +173,7 @@ public class UIGame7LiveStream : MonoBehaviour
     {
         SoundManager.GetInstance().Play_SE(LocManager.GetInstance().GetSoundName(RouletteSoundId.ROULETTE_CLICK2));
 
-        if (m_UMPPlayer.IsPlaying())
+        if (m_UMPPlayer.IsPlaying)
         {
             //暂停
             m_UMPPlayer.Stop(false);
@@ -228,10 +228,10 @@ public class UIGame7LiveStream : MonoBehaviour
     /// </summary>
     internal void SetVedioUrl(string vurl, bool isplay)
     {
-        if (m_UMPPlayer.GetCurProPath().CompareTo(vurl) != 0)
+        if (m_UMPPlayer.Path.CompareTo(vurl) != 0)
         {
-            m_UMPPlayer.SetVedioUrl(vurl);
-            m_UMPPlayer.CreatePlayer(vurl, isplay);
+            m_UMPPlayer.Path = vurl;
+            if (isplay) m_UMPPlayer.Play();
         }
     }
 

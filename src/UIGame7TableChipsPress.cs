@@ -26,7 +26,7 @@ public class UIGame7TableChipsPress : MonoBehaviour, IPointerDownHandler, IPoint
 
 	public ChipsEventHandler onTableChipsExit;
 
-	public void SetChipsIndex(int value)
+	public void SetType(int value)
 	{
 		chipsIndex = value;
 	}
@@ -36,7 +36,7 @@ public class UIGame7TableChipsPress : MonoBehaviour, IPointerDownHandler, IPoint
 		return chipsIndex;
 	}
 
-	internal void SetPrimaryFlag(bool value)
+	internal void SetExtern(bool value)
 	{
 		primaryFlag = value;
 	}
@@ -46,7 +46,7 @@ public class UIGame7TableChipsPress : MonoBehaviour, IPointerDownHandler, IPoint
 		return primaryFlag;
 	}
 
-	internal void SetSecondaryFlag(bool value)
+	internal void SetVertical(bool value)
 	{
 		secondaryFlag = value;
 	}

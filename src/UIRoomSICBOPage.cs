@@ -154,7 +154,7 @@ public sealed class UIRoomSICBOPage : MonoBehaviour
 
         if (GlobalEventNotify.GetInstanceWithoutCreate() != null)
         {
-            GlobalEventNotify.GetInstance().RemoveObserver(SICBO_QUERY_ROOMLIST_EVENT, this.OnQueryRoomListRepMsg);
+            GlobalEventNotify.GetInstance().RemoveListener(SICBO_QUERY_ROOMLIST_EVENT, this.OnQueryRoomListRepMsg);
         }
     }
 
@@ -180,8 +180,8 @@ public sealed class UIRoomSICBOPage : MonoBehaviour
 		mTableBtnV.onClick.AddListener(OnBtnTablePress);
         // The observer is removed before it is added so that this page holds exactly one
         // subscription, even if Start's observer was not cleared.
-        GlobalEventNotify.GetInstance().RemoveObserver(SICBO_QUERY_ROOMLIST_EVENT, this.OnQueryRoomListRepMsg);
-        GlobalEventNotify.GetInstance().AddObserver(SICBO_QUERY_ROOMLIST_EVENT, this.OnQueryRoomListRepMsg);
+        GlobalEventNotify.GetInstance().RemoveListener(SICBO_QUERY_ROOMLIST_EVENT, this.OnQueryRoomListRepMsg);
+        GlobalEventNotify.GetInstance().AddListener(SICBO_QUERY_ROOMLIST_EVENT, this.OnQueryRoomListRepMsg);
         // The room list is requested only once, in Start; re-enabling the page does not request it
         // again.
         LobbyManager.GetInstance().SICBOQueryRoomListReq(GameID, -10);
@@ -281,7 +281,7 @@ public sealed class UIRoomSICBOPage : MonoBehaviour
             }
             if(messageWord != null && messageWord != string.Empty)
             {
-                GameObject messageBoxPanel = UIManagerControl.PopReadyPanel(UIManagerControl.GetTopPanel(), false);
+                GameObject messageBoxPanel = UIManager.ShowPage(UIManager.MessageBoxPagePath, false);
                 if (null != messageBoxPanel)
                 {		
                     UIMessageBoxPage uIMessageBoxPage = messageBoxPanel.GetComponent<UIMessageBoxPage>();
@@ -289,13 +289,13 @@ public sealed class UIRoomSICBOPage : MonoBehaviour
                     {
                         // The OK callback closes whichever panel is on top when the box is
                         // dismissed.
-                        uIMessageBoxPage.SetMessage(MessageBoxType.OK, (LocManager.GetInstance().GetText(global::GeneralTextId.KEY_NOTICE_TITLE)), (messageWord), result => UIManagerControl.PopOffPanel(UIManagerControl.GetTopPanel()));
+                        uIMessageBoxPage.SetMsgBox(enMessageBoxType.enMessageBoxType_OK, (LocManager.GetInstance().GetText(global::GeneralTextId.KEY_NOTICE_TITLE)), (messageWord), result => UIManager.HidePage(UIManager.MessageBoxPagePath));
                     }
                 }
             }
         }
         // This closes whatever panel is active, even when no message box was opened above.
-        UIManagerControl.PopOffPanel(UIManagerControl.GetActivedPanel());
+        UIManager.HidePage(UIManager.WaitTipsPage_PATH);
         // On an empty list, dataLst and the totals from the previous reply stay in place, and the
         // table root is not shown.
         if (ret.roomList == null || ret.roomList.Length == 0)
@@ -403,7 +403,7 @@ public sealed class UIRoomSICBOPage : MonoBehaviour
             print("enter room : " + this.name);
             SoundManager.GetInstance().Play_SE(LocManager.GetInstance().GetSoundName(SicboSoundId.SICBO_CLICK));
             // The room id is sent as a string. The -1L is passed as given.
-            LobbyManager.GetInstance().SICBOQueryRoomListResp(GameID, dataLst[roomindex].roomId.ToString(), -1L);
+            LobbyManager.GetInstance().JoinFixRoom(GameID, dataLst[roomindex].roomId.ToString(), -1L);
         }
     }
 

@@ -1,14 +1,14 @@
 using UnityEngine.UI;
 using UnityEngine;
 
-internal class nr
+internal partial class Utils
 {
 	/// <summary>
 	/// Shrinks the font 2 points at a time while the preferred width exceeds the rect width, never
 	/// stepping down from 10 or less. Example: size 16 with overflow goes 16, 14, 12, 10 and stops
 	/// at 10 even if it still overflows.
 	/// </summary>
-	internal static void fcs(Text text, int size) {
+	internal static void SetTextFont(Text text, int size) {
 		text.fontSize = size;
 		int i = size;
 		while ( i > 10){
@@ -41,12 +41,12 @@ internal class nr
 	internal static readonly int[] bmd = new int[] { 123, 1345, 2345, 3124 }; //3꾼
 	internal static readonly int[] bmf = new int[] { 1, 2, 3, 4, 5, 12, 13, 14, 15, 23, 24, 25, 34, 35, 45 }; //5fix
 
-	internal static readonly float bmh = -100f;
-	internal static readonly float bmi = -100f; //충전중 재로딩 알림발동조절
-	internal static readonly float bmj = -100f; //충전중 재로딩 알림발동조절
+	internal static readonly float video_btn_pos_y_for_cfy = -100f;
+	internal static readonly float vc_history_btn_pos_y = -100f; //충전중 재로딩 알림발동조절
+	internal static readonly float cfy_btn_pos_y = -100f; //충전중 재로딩 알림발동조절
 
-	internal static readonly float bmk = 150f;
-	internal static readonly float bml = -100f;
+	internal static readonly float vc_cfy_btn_pos_x = 150f;
+	internal static readonly float chips_btn_pos_y_for_cfy = -100f;
 
 
 	internal static readonly Vector2 bmm = new Vector2(0, 17);
@@ -89,7 +89,7 @@ internal class nr
 	internal static readonly string bnt = "VOID";
 	internal static readonly string bnu = "PENDING";
 
-	internal static readonly float bnv = 0.5f;
+	internal static readonly float FastPanel = 0.5f;
 	internal static readonly float bnw = 0.5f;
 
 	/// <summary>
@@ -102,7 +102,7 @@ internal class nr
 			result = value.ToString();
 		} else {
 			value /= 1000;
-			result = mp.bds(value) + "k";
+			result = WelrovoUtils.CountByDot(value) + "k";
 		}
 		return result;
 	}
@@ -135,13 +135,13 @@ internal class nr
 	/// <summary>
 	/// Same formatting as batn.
 	/// </summary>
-	internal static string fcr(long value) {
+	internal static string FormatK(long value) {
 		string result = string.Empty;
 		if (value < 1000) {
 			result = value.ToString();
 		} else {
 			value /= 1000;
-			result = mp.bds(value) + "k";
+			result = WelrovoUtils.CountByDot(value) + "k";
 		}
 		return result;
 	}

@@ -294,5 +294,28 @@ namespace ClientProto {
  [Serializable]
  public class SC_CMD_ROOM_ENTER_body {
   public string gameid;
+  public bool result;
+  public string errmsg;
+  public string roomid;
+  public bool isReconnect;
+  public FixRoomInfo roomInfo;
+ }
+
+ // P06
+ [Serializable]
+ public class SC_CMD_ROOM_ENTER {
+  public int cmd;
+  public SC_CMD_ROOM_ENTER_body body;
+ }
+
+ [Serializable]
+ public class FixRoomInfo {
+  public int roomtype;
+  public string fixRoomPrivate;
+ }
+
+ [Serializable]
+ public class CS_CMD_ROOM_BACKLOBBY {
+  public int cmd;
  }
 }

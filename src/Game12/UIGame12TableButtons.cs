@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using DG.Tweening;
-using VALNORO;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -240,13 +239,13 @@ namespace Game12
         /// </summary>
         internal void changeButtonColor(RootPanel rp)
         {
-            if (UIGame12Root.GetInstance().GetScreenOrientation() == ScreenOrientation.Portrait && rp == RootPanel.Rule)
+            if (UIGame12Root.GetInstance().GetScreenOrientation() == ScreenType.NumberGamePortrait && rp == RootPanel.Rule)
             {
                 return;
             }
             Sprite OnClickSprite = mOnClickSprite;
             Sprite NoClickSprite = mNoClickSprite;
-            if (UIGame12Root.GetInstance().GetScreenOrientation() == ScreenOrientation.VerticalScreen)
+            if (UIGame12Root.GetInstance().GetScreenOrientation() == ScreenType.VerticalScreen)
             {
                 OnClickSprite = m_OnClickSpriteV;
                 NoClickSprite = m_NoClickSpriteV;

@@ -89,7 +89,7 @@ namespace Game12
 			if (mPlayerHeadImage)
 			{
 				int iconid = 0;
-				ClientProto.AccountBaseInfo baseInfo = LoginManager.GetInstance().GetAccountInfo();
+				ClientProto.AccountBaseInfo baseInfo = LoginManager.GetInstance().GetAccountBaseInfo();
 				if (baseInfo != null)
 				{
 					string icon = baseInfo.icon;
@@ -104,7 +104,7 @@ namespace Game12
 						iconid = int.Parse(icon);
 					}
 				}
-				Sprite headSprite = UIManager.GetHeadSprite(iconid);
+				Sprite headSprite = UIManager.GetHeadIconSprite(iconid);
 				mPlayerHeadImage.sprite = headSprite;
 			}
 
@@ -149,7 +149,7 @@ namespace Game12
 						{
 							IsCount = false;
 							IsTick = false;
-							UIGame12Root.Instance().ShowIsWinAni();
+							UIGame12Root.Instance.ShowIsWinAni();
 						}
 						IsChangeColor = true;
 						CurCount = Time.realtimeSinceStartup + 1f;
@@ -242,7 +242,7 @@ namespace Game12
 					if (isTween)
 						MovPlayerConfirmBetText(mPlayerNumbTextH, amount, delay, -1f);
 					else
-						mPlayerNumbTextH.text = NumberUtil.FormatMoney(amount);
+						mPlayerNumbTextH.text = WelrovoUtils.CountByDot(amount);
 				}
 			}
 			if (mPlayerInfoTextV)
@@ -253,7 +253,7 @@ namespace Game12
 					if (isTween)
 						MovPlayerConfirmBetText(mPlayerNumbTextV, amount, delay, -1f);
 					else
-						mPlayerNumbTextV.text = NumberUtil.FormatMoney(amount);
+						mPlayerNumbTextV.text = WelrovoUtils.CountByDot(amount);
 				}
 			}
 		}
@@ -271,8 +271,8 @@ namespace Game12
 				}
 				else
 				{
-					mConfirmBetTextH.text = NumberUtil.FormatMoney(amount);
-					mConfirmBetTextV.text = NumberUtil.FormatMoney(amount);
+					mConfirmBetTextH.text = WelrovoUtils.CountByDot(amount);
+					mConfirmBetTextV.text = WelrovoUtils.CountByDot(amount);
 				}
 			}
 		}
@@ -281,9 +281,9 @@ namespace Game12
 		public void SetLimitInfo(long min, long max)
 		{
 			if (mLimitInfoTextH)
-				mLimitInfoTextH.text = BallDuber.Global.ConvertLimit(min) + "-" + BallDuber.Global.ConvertLimit(max);
+				mLimitInfoTextH.text = Game7.UIGame7Config.GetKg(min) + "-" + Game7.UIGame7Config.GetKg(max);
 			if (mLimitInfoTextV)
-				mLimitInfoTextV.text = BallDuber.Global.ConvertLimit(min) + "-" + BallDuber.Global.ConvertLimit(max);
+				mLimitInfoTextV.text = Game7.UIGame7Config.GetKg(min) + "-" + Game7.UIGame7Config.GetKg(max);
 		}
 
 		//期数信息
@@ -298,7 +298,7 @@ namespace Game12
 		//赢得多少分
 		public void UpdateWinLose(long score = 0L)
 		{
-			mWinLoseText.text = NumberUtil.FormatMoney(score);
+			mWinLoseText.text = WelrovoUtils.CountByDot(score);
 			// Zero counts as a win and is shown in green.
 			if (score >= 0L)
 				mWinLoseText.color = Color.green;
@@ -458,7 +458,7 @@ namespace Game12
 			var bol    = l;		//目标数字
 
 			// -1 is the marker for using the shared default duration.
-			if (f2 == -1) f2 = BallDuber.Global.MOV_NUM_Time;
+			if (f2 == -1) f2 = Game7.UIGame7Config.TWEEN_TIME_TEXTJUMP;
 
 			long it = 0;
 			// The current value is read back from the label: the part after the last ':' with
@@ -477,8 +477,8 @@ namespace Game12
 				// The value runs as a float, so large amounts can show rounded steps. OnComplete
 				// writes the exact long at the end.
 				tw = DOTween.To((x) =>
-					{ target.text = NumberUtil.FormatMoney((long) x); }, (float)it, (float)bol, f2).SetDelay(f).OnComplete(() =>
-					{ target.text = NumberUtil.FormatMoney(bol); });
+					{ target.text = WelrovoUtils.CountByDot((long) x); }, (float)it, (float)bol, f2).SetDelay(f).OnComplete(() =>
+					{ target.text = WelrovoUtils.CountByDot(bol); });
 				// The tween is kept so that StopAllTweens can kill it. Finished tweens stay in the
 				// list until that call clears it.
 				TweenerLst.Add(tw);

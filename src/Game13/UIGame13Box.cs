@@ -47,12 +47,12 @@ namespace Game13
             mButtonClose.onClick.RemoveAllListeners();
         }
 
-        public bool fcn()
+        public bool CurShow()
         {
             return gameObject.activeSelf;
         }
 
-        public void fcp()
+        public void isShow()
         {
             gameObject.SetActive(false);
 
@@ -66,7 +66,7 @@ namespace Game13
         /// Shows the dialog and rewires every button, so each call replaces the previous callback
         /// instead of stacking a second one.
         /// </summary>
-        public void fco(string title, string content, OnSureCallback callback, Type type)
+        public void SetText(string title, string content, OnSureCallback callback, Type type)
         {
             gameObject.SetActive(true);
             mTitleText.text = title;

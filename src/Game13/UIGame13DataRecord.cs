@@ -104,7 +104,7 @@ namespace Game13
         /// <summary>
 		/// 如果已激活则返回false，否则打开界面并绑定关闭按钮
 		/// </summary>
-        internal bool Show(bool checkActive)
+        internal bool IsShowRecord(bool checkActive)
         {
             if (checkActive && this.gameObject.activeSelf)
             {
@@ -118,7 +118,7 @@ namespace Game13
             this.gameObject.SetActive(true);
             m_close.onClick.AddListener(() =>
             {
-                UIGame13Root.ffy().fie(nq.CloseAll);
+                UIGame13Root.Instance.isShowDataHistory(DataPanelType.CloseAll);
             });
             return true;
         }
@@ -201,7 +201,7 @@ namespace Game13
         {              
             // Every time the panel is enabled, both grids are emptied. Content only comes from a
             // later SetHistory call with data.
-            SetHistory(null);
+            SetData(null);
         }
 
         /// <summary>
@@ -416,17 +416,17 @@ namespace Game13
         /// from each historyBall and are used directly as indexes, so they must lie within 0..5 and
         /// 0..15.
         /// </summary>
-        public void SetHistory(object data)
+        public void SetData(object data)
         {
             ClearKuangKuang();
             ClearQuanQuan();
-            nt ntx = new nt();
+            BoardRoadData ntx = new BoardRoadData();
             if (data == null)
             {
                 return;
             }
-            ntx =  (nt)data;
-            foreach ( SICBOProto.historyBall item in ntx.bow)
+            ntx =  (BoardRoadData)data;
+            foreach ( SICBOProto.historyBall item in ntx.evenLists)
             {
                 mKuangKuang[item.row, item.column].SetActive(true);
                 mKuangKuangV[item.row, item.column].SetActive(true);
@@ -445,7 +445,7 @@ namespace Game13
                 mKuangKuang[item.row, item.column].GetComponentInChildren<Text>().text = item.ball + string.Empty;
                 mKuangKuangV[item.row, item.column].GetComponentInChildren<Text>().text = item.ball + string.Empty;
             }
-            foreach (SICBOProto.historyBall ball in ntx.box)
+            foreach (SICBOProto.historyBall ball in ntx.bigLists)
             {
                 mQuanQuan[ball.row, ball.column].SetActive(true);
                 mQuanQuanV[ball.row, ball.column].SetActive(true);
@@ -568,7 +568,7 @@ namespace Game13
             CurDataQuanQuanLst.Clear();
         }
 
-        internal void Hide()
+        internal void IsHideRecord()
         {
             // All click listeners are removed, including any that Show added more than once.
             m_close.onClick.RemoveAllListeners();

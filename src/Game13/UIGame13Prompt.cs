@@ -79,7 +79,7 @@ namespace Game13
         /// Shows a sprite at native size and scales it and its frame down until the frame is no
         /// wider than this object's rect.
         /// </summary>
-        public void fcy(Sprite sprite, float duration = 2f)
+        public void ShowComment(Sprite sprite, float duration = 2f)
         {
             gameObject.SetActive(true);
             // Index 1 is the first parent of the text, since GetComponentsInParent includes the
@@ -184,7 +184,7 @@ namespace Game13
         /*
          * 인자: 스트링값, 이미지가 나오는 시간.
          */
-        public void fcx(string message, float duration = 2f)
+        public void ShowComment(string message, float duration = 2f)
         {
             gameObject.SetActive(true);
 			Debug.Log(mInfoText.transform.parent.gameObject);

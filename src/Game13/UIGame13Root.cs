@@ -7,6 +7,7 @@ using UnityEngine.UI;
 using UnityEngine.EventSystems;
 using SICBOProto;
 using Game7;
+using DirType = ScreenType;
 
 namespace Game13
 {
@@ -83,7 +84,7 @@ namespace Game13
         [SerializeField]
         private UIGame7FloatingBox m_FloatingBox;
         [SerializeField]
-        private UIGame13PayHistroyItem mHistoryDetail;
+        private UIGame7DataHistroyItem mHistoryDetail;
         [SerializeField]
         private UIGame13Payment m_DataHishtorysScp;
         [SerializeField]
@@ -223,7 +224,7 @@ namespace Game13
             SC_SUBS_QUERY_BALL_HISTORY nullBallHistory = new SC_SUBS_QUERY_BALL_HISTORY();
             var jsons = JsonUtility.ToJson(nullBallHistory);
             //发送获取下注记录
-            LgNetManager.RequestGameMessage(CmdDefine.CMD_GAME_MESSAGE, GameId, 16, jsons);
+            UIManager.SendGameMessage(ServerCmd.CMD_GAME_MESSAGE, GameId, 16, jsons);
 
             // Drops game messages queued before this screen started listening.
             RenteZo<LobbyManager>.GetInstance().mGameMessageList.Clear();
@@ -299,7 +300,7 @@ namespace Game13
         /// </summary>
         private void ShowRoomInfo()
         {
-            ClientProto.SC_CMD_ROOM_ENTER_body lastMsg = RenteZo<LobbyManager>.GetInstance().PlayerSelfAfterEnterRoomMsg;
+            ClientProto.SC_CMD_ROOM_ENTER_body lastMsg = RenteZo<LobbyManager>.GetInstance().GetRoomEnterBody();
             if (lastMsg == null)
             {
                 return;
@@ -322,7 +323,7 @@ namespace Game13
             {
                 IsFirst = false;
                 mTextInfoScp.SetTextContent(RenteZo<LocManager>.GetInstance().GetText(SicboTextId.KEY_GAME13_TITLE));
-                mWhirlMgScp.SetRaceScreen(DirType.HorizontalScreen);
+                mWhirlMgScp.WhirlSelf(DirType.HorizontalScreen);
                
                 mTableChipsScp.Init();
             }
@@ -455,7 +456,7 @@ namespace Game13
             // The local table wins over the server odds for the floating limit box. Server odds
             // only decide CurTenWinType.
             mOdds = _localOdds;
-            if (!RenteZo<GameManager>.GetInstance().GetCurPageViewState())
+            if (!RenteZo<GameManager>.GetInstance().enableVertical)
             {
                 m_DataHishtoryScp.IsHideHistory();
                 mTableButtonsScp.isShowHistoryRule(DataPanelType.CloseAll);
@@ -464,7 +465,7 @@ namespace Game13
             //视频流地址
             if (!string.IsNullOrEmpty(CurPVEData.gameStatus.vedioAddress))
             {
-                m_LiveStreamScp.SetPlayURI(CurPVEData.gameStatus.vedioAddress, true);
+                m_LiveStreamScp.SetVedioUrl(CurPVEData.gameStatus.vedioAddress, true);
             }
         }
 
@@ -482,7 +483,7 @@ namespace Game13
         internal bool isShowDataHistory(DataPanelType ntype)
         {
             bool isShow = false;
-            bool isvertical = mWhirlMgScp.GetCurRaceScreen() == DirType.VerticalScreen;
+            bool isvertical = mWhirlMgScp.GetScreenState() == DirType.VerticalScreen;
             if (ntype == DataPanelType.Rule)
             {
                 isShow = m_DataRuleScp.IsShow(isvertical);
@@ -537,13 +538,13 @@ namespace Game13
             {
                 SC_SUBS_QUERY_BALL_HISTORY ballHistory = new SC_SUBS_QUERY_BALL_HISTORY();
                 string jsons = JsonUtility.ToJson(ballHistory);
-                LgNetManager.RequestGameMessage(CmdDefine.CMD_GAME_MESSAGE, GameId, 16, jsons);
+                UIManager.SendGameMessage(ServerCmd.CMD_GAME_MESSAGE, GameId, 16, jsons);
             }
             else if (ntype == DataPanelType.Record)
             {
                 SC_SUBS_QUERY_HISTORY history = new SC_SUBS_QUERY_HISTORY();
                 string jsons = JsonUtility.ToJson(history);
-                LgNetManager.RequestGameMessage(CmdDefine.CMD_GAME_MESSAGE, GameId, 13, jsons);
+                UIManager.SendGameMessage(ServerCmd.CMD_GAME_MESSAGE, GameId, 13, jsons);
             }
             // Uses a separate if rather than else if. Behaviour is the same because ntype can
             // match only one branch.
@@ -551,7 +552,7 @@ namespace Game13
             {
                 SC_SUBS_QUERY_ROW_HISTORY rowHistory = new SC_SUBS_QUERY_ROW_HISTORY();
                 string jsons = JsonUtility.ToJson(rowHistory);
-                LgNetManager.RequestGameMessage(CmdDefine.CMD_GAME_MESSAGE, GameId, 14, jsons);
+                UIManager.SendGameMessage(ServerCmd.CMD_GAME_MESSAGE, GameId, 14, jsons);
             }
         }
 
@@ -560,13 +561,13 @@ namespace Game13
         /// </summary>
         internal void RequestHistoryDetail(int index, string title, int historyUniqueId)
         {
-            mHistoryDetail.ShowDetailTitle(index, title);
+            mHistoryDetail.OpenHistroyItem(index, title);
             OGLOKProto.CS_SUBS_QUERY_HISTORY_Detail query = new OGLOKProto.CS_SUBS_QUERY_HISTORY_Detail
             {
                 historyUniqueId = historyUniqueId
             };
             string jsons = JsonUtility.ToJson(query);
-            LgNetManager.RequestGameMessage(CmdDefine.CMD_GAME_MESSAGE, GameId, 15, jsons);
+            UIManager.SendGameMessage(ServerCmd.CMD_GAME_MESSAGE, GameId, 15, jsons);
         }
 
         //显示游戏结果
@@ -658,7 +659,7 @@ namespace Game13
         /// </summary>
         internal void ShowBackMessage()
         {
-            mBoxInfoScp.SetText(RenteZo<LocManager>.GetInstance().GetText(RouletteTextId.KEY_GAME7_BOX_TITLE_LEAVE), RenteZo<LocManager>.GetInstance().GetText(RouletteTextId.KEY_GAME7_BOX_CONTENT_LEAVE), OnMiddleExit, UIGame13Box.BoxType.Button_Ok_Close);
+            mBoxInfoScp.SetText(RenteZo<LocManager>.GetInstance().GetText(RouletteTextId.KEY_GAME7_BOX_TITLE_LEAVE), RenteZo<LocManager>.GetInstance().GetText(RouletteTextId.KEY_GAME7_BOX_CONTENT_LEAVE), OnMiddleExit, UIGame13Box.Type.Button_Ok_Close);
         }
 
         /// <summary>
@@ -676,15 +677,15 @@ namespace Game13
                 // 如果玩家当前金额大于0，那么更新一下数值
                 if (re.jetton > -999999999L)
                 {
-                    RenteZo<LoginManager>.GetInstance().SetMoney(re.jetton);
+                    RenteZo<LoginManager>.GetInstance().RefreshPlayerGlobalJetton(re.jetton);
                 }
 
                 // Switches to the home state only while the game state is on top, so a repeated
                 // reply does not push home twice.
-                if (StateManager.Peek() == "CStateGame")
+                if (StateManager.GetCurStateName() == "CStateGame")
                 {
-                    StateManager.PushState("CStateHome", false);
-                    RenteZo<LobbyManager>.GetInstance().NeedShowMessage = string.Empty;
+                    StateManager.ChangeState("CStateHome", false);
+                    RenteZo<LobbyManager>.GetInstance().backReason = string.Empty;
                     // A reason of "0" or empty shows nothing. A numeric reason is looked up as a
                     // lobby error code; any other text is shown as is.
                     if (!string.IsNullOrEmpty(re.reason) && "0" != re.reason)
@@ -692,14 +693,14 @@ namespace Game13
                         int iCode = 0;
                         if (int.TryParse(re.reason, out iCode))
                         {
-                            RenteZo<LobbyManager>.GetInstance().NeedShowMessage = RenteZo<LocManager>.GetInstance().GetText((GeneralTextId)iCode);
+                            RenteZo<LobbyManager>.GetInstance().backReason = RenteZo<LocManager>.GetInstance().GetText((GeneralTextId)iCode);
                         }
                         else
                         {
-                            RenteZo<LobbyManager>.GetInstance().NeedShowMessage = re.reason;
+                            RenteZo<LobbyManager>.GetInstance().backReason = re.reason;
                         }
                     }
-                    Debug.LogError("backReason444:"+ RenteZo<LobbyManager>.GetInstance().NeedShowMessage+":");
+                    Debug.LogError("backReason444:"+ RenteZo<LobbyManager>.GetInstance().backReason+":");
                 }
             }
             else
@@ -1085,7 +1086,7 @@ namespace Game13
             OddsType type;
             GetTableNumberFromIndex(out type, index);
             string tip = RenteZo<LocManager>.GetInstance().GetText(SicboTextId.KEY_GAME13_PROMPT_CONFIRM_ERROR);
-            tip = string.Format(tip, Kits.FormatValuex(betMinLists[(int)type]), Kits.FormatValuex(betMaxLists[(int)type]));
+            tip = string.Format(tip, UIGame7Config.GetKg(betMinLists[(int)type]), UIGame7Config.GetKg(betMaxLists[(int)type]));
             ShowComment(tip, 2f);
         }
 
@@ -1139,14 +1140,14 @@ namespace Game13
             if (mResultShowType != -1)
             {
                 string tip = RenteZo<LocManager>.GetInstance().GetText(SicboTextId.KEY_GAME13_PROMPT_CONFIRM_ERROR);
-                tip = string.Format(tip, Kits.FormatValuex(betMinLists[mResultShowType]), Kits.FormatValuex(betMaxLists[mResultShowType]));
+                tip = string.Format(tip, UIGame7Config.GetKg(betMinLists[mResultShowType]), UIGame7Config.GetKg(betMaxLists[mResultShowType]));
                 ShowComment(tip, 2f);
                 return;
             }
 
             SC_SUBS_SEND_BET_CONFIRM nowConfirm = new SC_SUBS_SEND_BET_CONFIRM();
             string jsons = JsonUtility.ToJson(nowConfirm);
-            LgNetManager.RequestGameMessage(CmdDefine.CMD_GAME_MESSAGE, GameId, 2, jsons);
+            UIManager.SendGameMessage(ServerCmd.CMD_GAME_MESSAGE, GameId, 2, jsons);
         }
 
         // 清空当前显示数据
@@ -1163,7 +1164,7 @@ namespace Game13
 
             SC_SUBS_SEND_BET_CLEAR nowConfirm = new SC_SUBS_SEND_BET_CLEAR();
             string jsons = JsonUtility.ToJson(nowConfirm);
-            LgNetManager.RequestGameMessage(CmdDefine.CMD_GAME_MESSAGE, GameId, 4, jsons);
+            UIManager.SendGameMessage(ServerCmd.CMD_GAME_MESSAGE, GameId, 4, jsons);
         }
 
         /// <summary>
@@ -1173,7 +1174,7 @@ namespace Game13
         {
             SC_SUBS_SEND_SAME_GAME nowConfirm = new SC_SUBS_SEND_SAME_GAME();
             string jsons = JsonUtility.ToJson(nowConfirm);
-            LgNetManager.RequestGameMessage(CmdDefine.CMD_GAME_MESSAGE, GameId, 5, jsons);
+            UIManager.SendGameMessage(ServerCmd.CMD_GAME_MESSAGE, GameId, 5, jsons);
         }
 
         /// <summary>
@@ -1183,7 +1184,7 @@ namespace Game13
         {
             SC_SUBS_SEND_BET_UNDO nowConfirm = new SC_SUBS_SEND_BET_UNDO();
             string jsons = JsonUtility.ToJson(nowConfirm);
-            LgNetManager.RequestGameMessage(CmdDefine.CMD_GAME_MESSAGE, GameId, 3, jsons);
+            UIManager.SendGameMessage(ServerCmd.CMD_GAME_MESSAGE, GameId, 3, jsons);
         }
 
 
@@ -1209,7 +1210,7 @@ namespace Game13
 
             SC_SUBS_SEND_BET_2X nowConfirm = new SC_SUBS_SEND_BET_2X();
             string jsons = JsonUtility.ToJson(nowConfirm);
-            LgNetManager.RequestGameMessage(CmdDefine.CMD_GAME_MESSAGE, GameId, 6, jsons);
+            UIManager.SendGameMessage(ServerCmd.CMD_GAME_MESSAGE, GameId, 6, jsons);
         }
 
         /// <summary>
@@ -1259,7 +1260,7 @@ namespace Game13
             nowBet.betStart = betStart;
             nowBet.betCount = myBeSendingChipsNum;
             string jsons = JsonUtility.ToJson(nowBet);
-            LgNetManager.RequestGameMessage(CmdDefine.CMD_GAME_MESSAGE, GameId, 1, jsons);
+            UIManager.SendGameMessage(ServerCmd.CMD_GAME_MESSAGE, GameId, 1, jsons);
         }
 
         #region  收到网络回调
@@ -1268,7 +1269,7 @@ namespace Game13
         /// </summary>
         private void _cbNrtNetWorkReconnect(int ncode, object refreshState)
         {
-            ClientProto.SC_CMD_ROOM_ENTER_body lastMsg = RenteZo<LobbyManager>.GetInstance().PlayerSelfAfterEnterRoomMsg;
+            ClientProto.SC_CMD_ROOM_ENTER_body lastMsg = RenteZo<LobbyManager>.GetInstance().GetRoomEnterBody();
             if (lastMsg == null)
             {
                 return;
@@ -1413,8 +1414,8 @@ namespace Game13
                 Debug.LogError("ProcessNeedRevertGame:" + iSeq + ":" + curLogicSeq);
                 curLogicSeq = -1;
 
-                GameRoomHelper.SetRevertGameStateTime(Time.realtimeSinceStartup + 2f);
-                GameRoomHelper.RequestRevertGameState();
+                NetManager.SetLastSendHeartBeatTime(Time.realtimeSinceStartup + 2f);
+                NetManager.SendRevertGame();
                 return true;
             }
             curLogicSeq = iSeq;
@@ -1433,8 +1434,8 @@ namespace Game13
                 Debug.LogError("ProcessNeedRevertGame:" + iSeq + ":" + curLogicSeq);
                 curLogicSeq = -1;
 
-                GameRoomHelper.SetRevertGameStateTime(Time.realtimeSinceStartup + 2f);
-                GameRoomHelper.RequestRevertGameState();
+                NetManager.SetLastSendHeartBeatTime(Time.realtimeSinceStartup + 2f);
+                NetManager.SendRevertGame();
                 return true;
             }
             curLogicSeq = iSeq;
@@ -1646,7 +1647,7 @@ namespace Game13
             if (mResultShowType != -1)
             {
                 string tip = RenteZo<LocManager>.GetInstance().GetText(SicboTextId.KEY_GAME13_PROMPT_CONFIRM_ERROR);
-                tip = string.Format(tip, Kits.FormatValuex(betMinLists[mResultShowType]), Kits.FormatValuex(betMaxLists[mResultShowType]));
+                tip = string.Format(tip, UIGame7Config.GetKg(betMinLists[mResultShowType]), UIGame7Config.GetKg(betMaxLists[mResultShowType]));
                 ShowComment(tip, 2f);
                 return;
             }
@@ -1683,7 +1684,7 @@ namespace Game13
             //视频流地址
             if (!string.IsNullOrEmpty(re.vedioAddress))
             {
-                m_LiveStreamScp.SetPlayURI(re.vedioAddress, true);
+                m_LiveStreamScp.SetVedioUrl(re.vedioAddress, true);
             }
         }
 
@@ -1768,7 +1769,7 @@ namespace Game13
             {
                 return;
             }
-            mHistoryDetail.SetData(re.betLists, re.ball, re.gameId);
+            mHistoryDetail.SetData(re.betLists, re.ball);
         }
 
         #endregion
@@ -1896,7 +1897,7 @@ namespace Game13
 
         internal DirType GetCurRaceScreen()
         {
-            return mWhirlMgScp.GetCurRaceScreen();
+            return mWhirlMgScp.GetScreenState();
         }
 
         // 文字下划线与文字等宽
@@ -1972,8 +1973,8 @@ namespace Game13
         /// </summary>
         void OnMiddleExit()
         {
-            RenteZo<GameManager>.GetInstance().SetFuncType(FuncType.enFunc_NumbergamePage);
-            RenteZo<GameManager>.GetInstance().SetGameInfoType(GameId);
+            RenteZo<GameManager>.GetInstance().SetCurrentFunc(FuncType.enFunc_NumbergamePage);
+            RenteZo<GameManager>.GetInstance().Set_InMyGameID(GameId);
             LgNetManager.SetMessageServerTypeBySendMessageType(LgNetManager.MSG_NEED_SERVER, false);
             
 
@@ -1982,7 +1983,7 @@ namespace Game13
                 cmd = CMD_HUMAN_BACK_LOBBY
             };
             string sJs = JsonUtility.ToJson(nowBackRoom);
-            GameRoomHelper.NotifyForMiddleExit(sJs, false);
+            NetManager.Send(sJs, false);
         }
 
         // 主面板上的一些东西不停刷新;
@@ -1993,7 +1994,7 @@ namespace Game13
             // leaving.
             if (Input.GetKeyDown(KeyCode.Escape))
             {
-                if (mBoxInfoScp.CurShow)
+                if (mBoxInfoScp.CurShow())
                 {
                     mBoxInfoScp.isShow();
                 }
@@ -2002,7 +2003,7 @@ namespace Game13
                     mBoxInfoScp.SetText(RenteZo<LocManager>.GetInstance().GetText(SicboTextId.KEY_GAME13_BOX_TITLE_LEAVE), RenteZo<LocManager>.GetInstance().GetText(SicboTextId.KEY_GAME13_BOX_CONTENT_LEAVE), delegate ()
                     {
                         OnMiddleExit();
-                    }, UIGame13Box.BoxType.Button_Ok_Close);
+                    }, UIGame13Box.Type.Button_Ok_Close);
                 }
             }
 
@@ -2013,13 +2014,13 @@ namespace Game13
             {
                 if (Input.acceleration.x >= 0.8f || Input.acceleration.x <= -0.8f)
                 {
-                    if (mWhirlMgScp.ChangeRaceScreen(DirType.VerticalScreen))
+                    if (mWhirlMgScp.ChangeScreen(DirType.VerticalScreen))
                     {
                         if (m_FloatingBox)
                         {
                             m_FloatingBox.Close();
                         }
-                        RenteZo<GameManager>.GetInstance().SetCurPageViewState(false);
+                        RenteZo<GameManager>.GetInstance().enableVertical = false;
                         m_DataHishtoryScp.IsHideHistory();
                         m_DataHishtorysScp.IsHidePayment();
 
@@ -2028,13 +2029,13 @@ namespace Game13
                 }
                 if (Input.acceleration.y >= 0.8f || Input.acceleration.y <= -0.8f)
                 {
-                    if (mWhirlMgScp.ChangeRaceScreen(DirType.HorizontalScreen))
+                    if (mWhirlMgScp.ChangeScreen(DirType.HorizontalScreen))
                     {
                         if (m_FloatingBox)
                         {
                             m_FloatingBox.Close();
                         }
-                        RenteZo<GameManager>.GetInstance().SetCurPageViewState(true);
+                        RenteZo<GameManager>.GetInstance().enableVertical = true;
                         ShowPayHistoryTitle();
                     }
                 }

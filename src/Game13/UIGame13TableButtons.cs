@@ -2,6 +2,7 @@ using DG.Tweening;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
+using nq = Game13.DataPanelType;
 
 namespace Game13
 {
@@ -119,7 +120,7 @@ namespace Game13
         /// Every tab starts unselected, then the requested one gets mOnClickSprite. An nq value not
         /// listed leaves all four unselected.
         /// </summary>
-        internal void bbcx(nq tab)
+        internal void isShowHistoryRule(nq tab)
         {
             m_RecordButton.GetComponent<Image>().sprite = mNoClickSprite;
             m_HistoryButton.GetComponent<Image>().sprite = mNoClickSprite;
@@ -246,7 +247,7 @@ namespace Game13
             }
         }
 
-        public void bbdc(bool animate = true)
+        public void setButtonLock(bool animate = true)
         {
             IsHideButton = false;
             KillButtonTweens();
@@ -277,7 +278,7 @@ namespace Game13
         /// <summary>
         /// Disables all bet actions, including repeat-bet.
         /// </summary>
-        public void bbda()
+        public void SetBetclear()
         {
             SetBetActionsEnabled(false);
             SetSameButtonEnabled(false);
@@ -367,14 +368,14 @@ namespace Game13
         {
             if (!shown)
             {
-                mMoveTfBgH.localPosition = new Vector2(0f, nr.bmh);
-                mMoveTfBgV.localPosition = new Vector2(0f, nr.bmi);
-                mMoveTfBtnBetH.localPosition = new Vector2(0f, nr.bmj);
-                mMoveTfBtnTextH.localPosition = new Vector2(0f, nr.bmj);
-                mMoveTfBtnBetV.localPosition = new Vector2(nr.bmk, 0f);
-                mMoveTfBtnTextV.localPosition = new Vector2(nr.bmk, 0f);
-                mMoveTfBtnChip.localPosition = new Vector2(0f, nr.bml);
-                mMoveTfBtnChipText.localPosition = new Vector2(0f, nr.bml);
+                mMoveTfBgH.localPosition = new Vector2(0f, Utils.video_btn_pos_y_for_cfy);
+                mMoveTfBgV.localPosition = new Vector2(0f, Utils.vc_history_btn_pos_y);
+                mMoveTfBtnBetH.localPosition = new Vector2(0f, Utils.cfy_btn_pos_y);
+                mMoveTfBtnTextH.localPosition = new Vector2(0f, Utils.cfy_btn_pos_y);
+                mMoveTfBtnBetV.localPosition = new Vector2(Utils.vc_cfy_btn_pos_x, 0f);
+                mMoveTfBtnTextV.localPosition = new Vector2(Utils.vc_cfy_btn_pos_x, 0f);
+                mMoveTfBtnChip.localPosition = new Vector2(0f, Utils.chips_btn_pos_y_for_cfy);
+                mMoveTfBtnChipText.localPosition = new Vector2(0f, Utils.chips_btn_pos_y_for_cfy);
             }
             else
             {
@@ -410,7 +411,7 @@ namespace Game13
             // The custom label is reset to "?" before the loop, so a previous custom amount is not
             // left on screen.
             mBetChipsButtonsTextK[mBetChipsButtonsK.Length - 1].text = "?";
-            nr.fcs(mBetChipsButtonsTextK[mBetChipsButtonsK.Length - 1], 18);
+            Utils.SetTextFont(mBetChipsButtonsTextK[mBetChipsButtonsK.Length - 1], 18);
             SetBetActionsEnabled(false);
             SetSameButtonEnabled(false);
             int num = 0;
@@ -425,21 +426,21 @@ namespace Game13
                     // digits, and this branch does not re-enable the button or reset its colour.
                     if (OneChips[i] >= 1000)
                     {
-                        mBetChipsButtonsTextK[i].text = nr.fcr(OneChips[i]);
+                        mBetChipsButtonsTextK[i].text = Utils.FormatK(OneChips[i]);
                         mBetChipsButtonsK[i].GetComponentInChildren<Image>().color = Color.white;
                         mBetChipsButtonsK[i].enabled = true;
-                        nr.fcs(mBetChipsButtonsTextK[i], 18);
+                        Utils.SetTextFont(mBetChipsButtonsTextK[i], 18);
                     }
                     else
                     {
                         Text text = mBetChipsButtonsTextK[i];
                         text.text = OneChips[i] + string.Empty;
-                        nr.fcs(mBetChipsButtonsTextK[i], 18);
+                        Utils.SetTextFont(mBetChipsButtonsTextK[i], 18);
                     }
                     // Chips below the value from fgm() are tinted grey (about 116/255 per channel)
                     // and disabled. This runs after the branch above, so it overrides the white
                     // colour and enabled state set there.
-                    if (OneChips[i] < UIGame13Root.ffy().fgm())
+                    if (OneChips[i] < UIGame13Root.Instance.MinBaseCoin)
                     {
                         mBetChipsButtonsK[i].GetComponentInChildren<Image>().color = new Color(0.45490196f, 0.45490196f, 0.45490196f);
                         mBetChipsButtonsK[i].enabled = false;
@@ -450,7 +451,7 @@ namespace Game13
                 {
                     mBetChipsButtonsTextK[i].text = "?";
                     mBetChipsButtonsK[i].enabled = true;
-                    nr.fcs(mBetChipsButtonsTextK[i], 18);
+                    Utils.SetTextFont(mBetChipsButtonsTextK[i], 18);
                 }
             }
             // num counts the chips greyed out above. The selection assumes those are the leading
@@ -467,19 +468,19 @@ namespace Game13
 
         private void OnBet2xClick()
         {
-            UIGame13Root.ffy().fip();
+            UIGame13Root.Instance.SendAll2XConfirm();
             RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(SicboSoundId.SICBO_CLICK));
         }
 
         private void OnClearClick()
         {
-            UIGame13Root.ffy().fim();
+            UIGame13Root.Instance.SendAllClear();
             RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(SicboSoundId.SICBO_CLICK));
         }
 
         private void OnSameClick()
         {
-            UIGame13Root.ffy().fio();
+            UIGame13Root.Instance.SendAllSame();
             RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(SicboSoundId.SICBO_CLICK));
         }
 
@@ -506,7 +507,7 @@ namespace Game13
 
         private void OnPaymentClick()
         {
-            UIGame13Root.ffy().fiq(nq.Payment, true);
+            UIGame13Root.Instance.RequestPanelData(nq.Payment, true);
             RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(SicboSoundId.SICBO_CLICK));
         }
 
@@ -526,7 +527,7 @@ namespace Game13
 
         private void OnRecordClick()
         {
-            UIGame13Root.ffy().fiq(nq.Record, true);
+            UIGame13Root.Instance.RequestPanelData(nq.Record, true);
             RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(SicboSoundId.SICBO_CLICK));
         }
 
@@ -548,7 +549,7 @@ namespace Game13
                 mBetChipsButtonsTextK[i].transform.parent.GetComponent<RectTransform>().localPosition = new Vector3(localPosition.x, 0f);
             }
             mBetChipsButtonsTextK[mBetChipsButtonsK.Length - 1].text = "?";
-            nr.fcs(mBetChipsButtonsTextK[mBetChipsButtonsK.Length - 1], 18);
+            Utils.SetTextFont(mBetChipsButtonsTextK[mBetChipsButtonsK.Length - 1], 18);
             SetBetActionsEnabled(false);
             SetSameButtonEnabled(false);
             int num = 0;
@@ -558,18 +559,18 @@ namespace Game13
                 {
                     if (OneChips[i] >= 1000)
                     {
-                        mBetChipsButtonsTextK[i].text = nr.fcr(OneChips[i]);
+                        mBetChipsButtonsTextK[i].text = Utils.FormatK(OneChips[i]);
                         mBetChipsButtonsK[i].GetComponentInChildren<Image>().color = Color.white;
                         mBetChipsButtonsK[i].enabled = true;
-                        nr.fcs(mBetChipsButtonsTextK[i], 18);
+                        Utils.SetTextFont(mBetChipsButtonsTextK[i], 18);
                     }
                     else
                     {
                         Text text = mBetChipsButtonsTextK[i];
                         text.text = OneChips[i] + string.Empty;
-                        nr.fcs(mBetChipsButtonsTextK[i], 18);
+                        Utils.SetTextFont(mBetChipsButtonsTextK[i], 18);
                     }
-                    if (OneChips[i] < UIGame13Root.ffy().fgm())
+                    if (OneChips[i] < UIGame13Root.Instance.MinBaseCoin)
                     {
                         mBetChipsButtonsK[i].GetComponentInChildren<Image>().color = new Color(0.45490196f, 0.45490196f, 0.45490196f);
                         mBetChipsButtonsK[i].enabled = false;
@@ -580,7 +581,7 @@ namespace Game13
                 {
                     mBetChipsButtonsTextK[i].text = "?";
                     mBetChipsButtonsK[i].enabled = true;
-                    nr.fcs(mBetChipsButtonsTextK[i], 18);
+                    Utils.SetTextFont(mBetChipsButtonsTextK[i], 18);
                 }
             }
             SelectChip(false, mBetChipsButtonsK[num], OneChips[num], num);
@@ -601,7 +602,7 @@ namespace Game13
             mSameButtonTextV.color = color;
         }
 
-        public void bbdb(bool animate = true)
+        public void setButtonBet(bool animate = true)
         {
             // The custom-amount panel is closed whenever the buttons hide.
             mInputChips.gameObject.SetActive(false);
@@ -613,14 +614,14 @@ namespace Game13
                 SetMoveObjectsHidden(false);
                 // Hiding starts from the shown positions with the objects active. OnHideComplete
                 // moves them off-screen and deactivates them after the tween.
-                TweenLocalMove(mMoveTfBgH, new Vector2(0f, nr.bmh)).OnComplete(OnHideComplete);
-                TweenLocalMove(mMoveTfBgV, new Vector2(0f, nr.bmi));
-                TweenLocalMove(mMoveTfBtnBetV, new Vector2(nr.bmk, 0f));
-                TweenLocalMove(mMoveTfBtnTextV, new Vector2(nr.bmk, 0f));
-                TweenLocalMove(mMoveTfBtnBetH, new Vector2(0f, nr.bmh));
-                TweenLocalMove(mMoveTfBtnTextH, new Vector2(0f, nr.bmh));
-                TweenLocalMove(mMoveTfBtnChip, new Vector2(0f, nr.bml));
-                TweenLocalMove(mMoveTfBtnChipText, new Vector2(0f, nr.bml));
+                TweenLocalMove(mMoveTfBgH, new Vector2(0f, Utils.video_btn_pos_y_for_cfy)).OnComplete(OnHideComplete);
+                TweenLocalMove(mMoveTfBgV, new Vector2(0f, Utils.vc_history_btn_pos_y));
+                TweenLocalMove(mMoveTfBtnBetV, new Vector2(Utils.vc_cfy_btn_pos_x, 0f));
+                TweenLocalMove(mMoveTfBtnTextV, new Vector2(Utils.vc_cfy_btn_pos_x, 0f));
+                TweenLocalMove(mMoveTfBtnBetH, new Vector2(0f, Utils.video_btn_pos_y_for_cfy));
+                TweenLocalMove(mMoveTfBtnTextH, new Vector2(0f, Utils.video_btn_pos_y_for_cfy));
+                TweenLocalMove(mMoveTfBtnChip, new Vector2(0f, Utils.chips_btn_pos_y_for_cfy));
+                TweenLocalMove(mMoveTfBtnChipText, new Vector2(0f, Utils.chips_btn_pos_y_for_cfy));
             }
             else
             {
@@ -632,7 +633,7 @@ namespace Game13
 
         private void OnLeaveClick()
         {
-            UIGame13Root.ffy().fir();
+            UIGame13Root.Instance.ShowBackMessage();
             RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(SicboSoundId.SICBO_CLICK));
         }
 
@@ -697,16 +698,16 @@ namespace Game13
         /// </summary>
         private void OnInputChipsOk(long value)
         {
-            UIGame13Root.ffy().fih(value);
+            UIGame13Root.Instance.SetOneChip(value);
             if (value >= 1000)
             {
-                mBetChipsButtonsTextK[mBetChipsButtonsK.Length - 1].text = nr.fcr(value);
-                nr.fcs(mBetChipsButtonsTextK[mBetChipsButtonsK.Length - 1], 18);
+                mBetChipsButtonsTextK[mBetChipsButtonsK.Length - 1].text = Utils.FormatK(value);
+                Utils.SetTextFont(mBetChipsButtonsTextK[mBetChipsButtonsK.Length - 1], 18);
             }
             else
             {
                 mBetChipsButtonsTextK[mBetChipsButtonsK.Length - 1].text = value + string.Empty;
-                nr.fcs(mBetChipsButtonsTextK[mBetChipsButtonsK.Length - 1], 18);
+                Utils.SetTextFont(mBetChipsButtonsTextK[mBetChipsButtonsK.Length - 1], 18);
             }
         }
 
@@ -730,7 +731,7 @@ namespace Game13
 
         private void OnHistoryClick()
         {
-            UIGame13Root.ffy().fiq(nq.History, true);
+            UIGame13Root.Instance.RequestPanelData(nq.History, true);
             RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(SicboSoundId.SICBO_CLICK));
         }
 
@@ -798,7 +799,7 @@ namespace Game13
 
         private void OnConfirmClick()
         {
-            UIGame13Root.ffy().fil();
+            UIGame13Root.Instance.SendClickConfirm();
             RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(SicboSoundId.SICBO_CLICK));
         }
 
@@ -824,7 +825,7 @@ namespace Game13
 
         private void OnRuleClick()
         {
-            UIGame13Root.ffy().fiq(nq.Rule, true);
+            UIGame13Root.Instance.RequestPanelData(nq.Rule, true);
             RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(SicboSoundId.SICBO_CLICK));
         }
 
@@ -845,7 +846,7 @@ namespace Game13
                 {
                     if (index == mBetChipsButtonsK.Length - 1)
                     {
-                        mInputChips.fmu();
+                        mInputChips.ResetNumber();
                         mInputChips.gameObject.SetActive(true);
                     }
                 }
@@ -874,7 +875,7 @@ namespace Game13
                             {
                                 mBetChipsButtonsTextK[mBetChipsButtonsK.Length - 1].text = "?";
                             }
-                            nr.fcs(mBetChipsButtonsTextK[mBetChipsButtonsK.Length - 1], 18);
+                            Utils.SetTextFont(mBetChipsButtonsTextK[mBetChipsButtonsK.Length - 1], 18);
                             PreJumpedChipsBtnIndex = CurJumpedChipsBtnIndex;
                             CurJumpedChipsBtnIndex = index;
                         });
@@ -883,12 +884,12 @@ namespace Game13
                     // only through OnInputChipsOk.
                     if (index == mBetChipsButtonsK.Length - 1)
                     {
-                        mInputChips.fmu();
+                        mInputChips.ResetNumber();
                         mInputChips.gameObject.SetActive(true);
                     }
                     else
                     {
-                        UIGame13Root.ffy().fih(OneChips[index]);
+                        UIGame13Root.Instance.SetOneChip(OneChips[index]);
                     }
                 }
             }
@@ -909,7 +910,7 @@ namespace Game13
                 CurJumpedChipsBtnIndex = index;
                 if (index != mBetChipsButtonsK.Length - 1)
                 {
-                    UIGame13Root.ffy().fih(OneChips[index]);
+                    UIGame13Root.Instance.SetOneChip(OneChips[index]);
                 }
             }
             RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(SicboSoundId.SICBO_CHIPS));
@@ -917,14 +918,14 @@ namespace Game13
 
         private void OnUndoClick()
         {
-            UIGame13Root.ffy().fin();
+            UIGame13Root.Instance.OnAllUndo();
             RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(SicboSoundId.SICBO_CLICK));
         }
 
         /// <summary>
         /// Only repeat-bet is available.
         /// </summary>
-        public void bbcy()
+        public void SetLaseIt()
         {
             SetBetActionsEnabled(false);
             SetSameButtonEnabled(true);
@@ -933,7 +934,7 @@ namespace Game13
         /// <summary>
         /// All bet actions are available except repeat-bet.
         /// </summary>
-        public void bbcz()
+        public void SetConfrimBtn()
         {
             SetBetActionsEnabled(true);
             SetSameButtonEnabled(false);
@@ -951,14 +952,14 @@ namespace Game13
             {
                 SetMovePositions(true);
                 SetMoveObjectsHidden(false);
-                TweenLocalMove(mMoveTfBgH, new Vector2(0f, nr.bmh)).OnComplete(OnHideComplete);
-                TweenLocalMove(mMoveTfBgV, new Vector2(0f, nr.bmi));
-                TweenLocalMove(mMoveTfBtnBetV, new Vector2(nr.bmk, 0f));
-                TweenLocalMove(mMoveTfBtnTextV, new Vector2(nr.bmk, 0f));
-                TweenLocalMove(mMoveTfBtnBetH, new Vector2(0f, nr.bmh));
-                TweenLocalMove(mMoveTfBtnTextH, new Vector2(0f, nr.bmh));
-                TweenLocalMove(mMoveTfBtnChip, new Vector2(0f, nr.bml));
-                TweenLocalMove(mMoveTfBtnChipText, new Vector2(0f, nr.bml));
+                TweenLocalMove(mMoveTfBgH, new Vector2(0f, Utils.video_btn_pos_y_for_cfy)).OnComplete(OnHideComplete);
+                TweenLocalMove(mMoveTfBgV, new Vector2(0f, Utils.vc_history_btn_pos_y));
+                TweenLocalMove(mMoveTfBtnBetV, new Vector2(Utils.vc_cfy_btn_pos_x, 0f));
+                TweenLocalMove(mMoveTfBtnTextV, new Vector2(Utils.vc_cfy_btn_pos_x, 0f));
+                TweenLocalMove(mMoveTfBtnBetH, new Vector2(0f, Utils.video_btn_pos_y_for_cfy));
+                TweenLocalMove(mMoveTfBtnTextH, new Vector2(0f, Utils.video_btn_pos_y_for_cfy));
+                TweenLocalMove(mMoveTfBtnChip, new Vector2(0f, Utils.chips_btn_pos_y_for_cfy));
+                TweenLocalMove(mMoveTfBtnChipText, new Vector2(0f, Utils.chips_btn_pos_y_for_cfy));
             }
             else
             {
@@ -974,13 +975,13 @@ namespace Game13
         }
 
         /// <summary>
-        /// All panel parts move over the same duration, nr.bnv. That is why only the first tween in
+        /// All panel parts move over the same duration, Utils.FastPanel. That is why only the first tween in
         /// show and hide gets the completion callback.
         /// </summary>
         private Tweener TweenLocalMove(RectTransform target, Vector2 position)
         {
             Tweener tweener = null;
-            tweener = (target.DOLocalMove(position, nr.bnv)).OnComplete(delegate
+            tweener = (target.DOLocalMove(position, Utils.FastPanel)).OnComplete(delegate
             {
                 BtnTweenerLst.Remove(tweener);
             });

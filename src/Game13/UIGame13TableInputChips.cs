@@ -91,7 +91,7 @@ namespace Game13
             }
             else
             {
-                Game13.UIGame13Root.Instance.ShowPrompt(RenteZo<LocManager>.GetInstance().GetText(SicboTextId.KEY_GAME13_PROMPT_INPUT_ERROR), 2f);
+                Game13.UIGame13Root.Instance.ShowComment(RenteZo<LocManager>.GetInstance().GetText(SicboTextId.KEY_GAME13_PROMPT_INPUT_ERROR), 2f);
             }
         }
 
@@ -132,7 +132,7 @@ namespace Game13
             }
             else
             {
-                mNumText.text = NumberFormatter.Format(mNowNum);
+                mNumText.text = WelrovoUtils.CountByDot(mNowNum);
             }
         }
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using ClientProto;
-using Net;
 using DG.Tweening;
 using DG;
 namespace Game13
@@ -61,14 +60,14 @@ namespace Game13
 		Color StartDealingBgImgColor = new Color (0.023529412f, 0.7254902f, 0.7490196f, 1);
 		List<Tweener> TweenerLst = new List<Tweener>();
 
-		public void SetPeriodText(string text){
+		public void ShowGameID(string text){
 			if(mPeriodeTextH)
 				mPeriodeTextH.text = text;
 			if(mPeriodeTextV)
 				mPeriodeTextV.text = text;
 		}
 
-		public void SetTitleTxt(string text)
+		public void SetTextContent(string text)
 		{
 			mTitleText.text = text;
 		}
@@ -76,7 +75,7 @@ namespace Game13
 		/// <summary>
 		/// 玩家信息资料;
 		/// </summary>
-		public void SetPlayerInfo(string playerName,long money,bool isTween,float startDelay){
+		public void ShowPlayerInfo(string playerName,long money,bool isTween,float startDelay){
 			// The balance is updated only for a layout whose name text is assigned.
 			if (mPlayerInfoTextH) {
 				mPlayerInfoTextH.text = playerName;
@@ -84,7 +83,7 @@ namespace Game13
 					if (isTween) {
 						SetNumAsyn (mPlayerNumbTextH, money, startDelay);
 					} else {
-						mPlayerNumbTextH.text = FormatU4DNum.GetDecimalString (money);
+						mPlayerNumbTextH.text = WelrovoUtils.CountByDot (money);
 					}
 				}
 			}
@@ -95,7 +94,7 @@ namespace Game13
 					if (isTween) {
 						SetNumAsyn (mPlayerNumbTextV, money, startDelay);
 					} else {
-						mPlayerNumbTextV.text = FormatU4DNum.GetDecimalString (money);
+						mPlayerNumbTextV.text = WelrovoUtils.CountByDot (money);
 					}
 				}
 			}
@@ -120,35 +119,35 @@ namespace Game13
 						id = int.Parse(headGateID);
 					}
 				}
-				var image = HeadSpriteUtils.GetHeadSprite (id);
+				var image = UIManager.GetHeadIconSprite (id);
 				mPlayerHeadImage.sprite = image;
 			}
 			// Only the label is set to black here. The number text keeps its own colour.
 			mDaojishiInfoTextH.color = Color.black;//倒计时全部都是猎者是黑色 颜色变化在mDaojishiNumText/mDaojishiNumText
 		}
 
-		public void SetConfirBetNum(long money,bool isTween,float startDelay = 0){
+		public void ShowBetCoin(long money,bool isTween,float startDelay = 0){
 			// Both layouts must be assigned, or neither bet text is updated.
 			if (mConfirmBetTextH && mConfirmBetTextV) {
 				if (isTween) {
 					SetNumAsyn (mConfirmBetTextH, money, startDelay);
 					SetNumAsyn (mConfirmBetTextV, money, startDelay);
 				} else {
-					mConfirmBetTextH.text = FormatU4DNum.GetDecimalString (money);
-					mConfirmBetTextV.text = FormatU4DNum.GetDecimalString (money);
+					mConfirmBetTextH.text = WelrovoUtils.CountByDot (money);
+					mConfirmBetTextV.text = WelrovoUtils.CountByDot (money);
 				}
 			}
 		}
 
-		public void SetLimintInfoText(long minimumLimit, long maximumLimit)
+		public void ShowLimitMinMax(long minimumLimit, long maximumLimit)
 		{
 			if(mLimitInfoTextH)
 			{
-				mLimitInfoTextH.text = StringUtils.DoubleToStr(minimumLimit) + "-" + StringUtils.DoubleToStr(maximumLimit);
+				mLimitInfoTextH.text = Game7.UIGame7Config.GetKg(minimumLimit) + "-" + Game7.UIGame7Config.GetKg(maximumLimit);
 			}
 			if(mLimitInfoTextV)
 			{
-				mLimitInfoTextV.text = StringUtils.DoubleToStr(minimumLimit) + "-" + StringUtils.DoubleToStr(maximumLimit);
+				mLimitInfoTextV.text = Game7.UIGame7Config.GetKg(minimumLimit) + "-" + Game7.UIGame7Config.GetKg(maximumLimit);
 			}
 		}
 
@@ -157,7 +156,7 @@ namespace Game13
 		/// 等待时间倒计时
 		/// </summary>
 		/// <param name="daojishiNum">Daojishi number..</param>
-		public void SetDaoJishiWaite(int startTime,int daojishiNum){
+		public void ShowTitleGameTime(int startTime,int daojishiNum){
 			mDaojishiInfoTextH.text = LocManager.GetInstance().GetText(RouletteTextId.KEY_GAME7_TIME_WAITE);
 			mDaojishiInfoTextV.text = LocManager.GetInstance().GetText(RouletteTextId.KEY_GAME7_TIME_WAITE);
 
@@ -167,7 +166,7 @@ namespace Game13
 		/// 倒计时开始
 		/// </summary>
 		/// <param name="daojishiNum">Daojishi number.</param>
-		public void SetDaojishiStart(int startTime,int daojishiNum)
+		public void ShowTableGameTime(int startTime,int daojishiNum)
 		{
 			mDaojishiInfoTextH.text = LocManager.GetInstance().GetText(RouletteTextId.KEY_GAME7_TIME_START);
 			mDaojishiInfoTextV.text = LocManager.GetInstance().GetText(RouletteTextId.KEY_GAME7_TIME_START);
@@ -209,7 +208,7 @@ namespace Game13
 		/// <summary>
 		/// 设置倒计时停止 倒计时显示为-1
 		/// </summary>
-		public void SetDaojishiStop()
+		public void ShowGameResult()
 		{
 			mDaojishiVerticalBKGImg.enabled = true;
 			mDaojishiHorizontalBKGImg.enabled = true;
@@ -231,7 +230,7 @@ namespace Game13
 		/// <summary>
 		/// region等开始显示等待阶段
 		/// </summary>
-		public void StartDealingShow(){
+		public void ShowGameCountDown(){
 			mDaojishiVerticalBKGImg.enabled = true;
 			mDaojishiHorizontalBKGImg.enabled = true;
 			IsRecetCount = false;
@@ -256,7 +255,7 @@ namespace Game13
 		/// <summary>
 		/// 结果阶段显示
 		/// </summary>
-		public void ResultStatusShow(){
+		public void ShowGameResultTime(){
 			mDaojishiVerticalBKGImg.enabled = true;
 			mDaojishiHorizontalBKGImg.enabled = true;
 			CurTimeCount = 0;
@@ -284,9 +283,9 @@ namespace Game13
 		/// 玩家赢钱结果
 		/// </summary>
 		/// <param name="winLoseMoney">Win lose money.</param>
-		public void SetWinLoseText(long winLoseMoney = 0)
+		public void ShowWinCoin(long winLoseMoney = 0)
 		{
-			mWinLoseText.text = FormatU4DNum.GetDecimalString (winLoseMoney);
+			mWinLoseText.text = WelrovoUtils.CountByDot (winLoseMoney);
 
 			// Zero counts as a win and is shown in green.
 			if (winLoseMoney >= 0) {
@@ -299,12 +298,12 @@ namespace Game13
 
 
 		/// <summary>
-		/// A duration of -1 means the shared StringUtils.NumTweenDuration is used.
+		/// A duration of -1 means the shared Game7.UIGame7Config.TWEEN_TIME_TEXTJUMP is used.
 		/// </summary>
 		private Tweener SetNumAsyn(Text target, long bol, float startDelay = 0, float duration = -1)
 		{
 			if(duration == -1)
-				duration = StringUtils.NumTweenDuration;
+				duration = Game7.UIGame7Config.TWEEN_TIME_TEXTJUMP;
 			long curBol= 0;
 			// Reads the current number from the text after the last ':' with thousands commas
 			// removed. If that does not parse, no tween is made and the text is left unchanged.
@@ -320,12 +319,12 @@ namespace Game13
 				tempTween = DOTween.To (delegate(float obj) {
 					long PreBet = (long)obj;
 					long Awards = PreBet;
-					target.text = FormatU4DNum.GetDecimalString(Awards);
+					target.text = WelrovoUtils.CountByDot(Awards);
 				}, curBol, bol, duration).SetDelay(startDelay)
 					.OnComplete (() => {
-						target.text = FormatU4DNum.GetDecimalString (bol);});
+						target.text = WelrovoUtils.CountByDot (bol);});
 				
-				// Kept so PlayerStopTweenNow can kill the tween before it finishes.
+				// Kept so HideAnimations can kill the tween before it finishes.
 				TweenerLst.Add (tempTween);
 				
 				return tempTween;
@@ -367,7 +366,7 @@ namespace Game13
 						{
 							IsCount = false;
 							IsTick = false;
-							UIGame13Root.Instance ().RunAgain ();
+							UIGame13Root.Instance.ShowNoMoreBet();
 						}
 
 						IsChangeColor = true;
@@ -402,7 +401,7 @@ namespace Game13
 							targetColor = Color.red;
 						}
 
-						// After ResultStatusShow, one pass keeps the dealing colour instead of the
+						// After ShowGameResultTime, one pass keeps the dealing colour instead of the
 						// countdown colour. The flag is then cleared, so later passes use the
 						// gradient.
 						mDaojishiVerticalBKGImg.color = IsResultBgImgColor ? StartDealingBgImgColor : targetColor;
@@ -433,7 +432,7 @@ namespace Game13
 			}
 		}
 
-		public void PlayerStopTweenNow()
+		public void HideAnimations()
 		{
 			print ("text info stop tween now");
 			// Null entries come from calls to SetNumAsyn that made no tween.

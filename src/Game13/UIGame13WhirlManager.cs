@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
+using ScreenState = ScreenType;
 
 namespace Game13
 {
@@ -37,7 +38,7 @@ namespace Game13
             //旋转前清除旋转的对象身上的所有使用缓动组建
             OnClearTweener();
             // Landscape uses slot 0 and portrait uses slot 1, matching the order in TFData.
-            int index = CurSceneStaus == ScreenState.Heng ? 0 : 1;
+            int index = CurSceneStaus == ScreenState.HorizontalScreen ? 0 : 1;
             for (int i = 0; i < mTargetWhirl.Count; i++)
             {
                 if (mTargetWhirl[i].TargetTf)
@@ -93,7 +94,7 @@ namespace Game13
         public void WhirlSelf(ScreenState nff)
         {
             CurSceneStaus = nff;
-            int index = CurSceneStaus == ScreenState.Heng ? 0 : 1;
+            int index = CurSceneStaus == ScreenState.HorizontalScreen ? 0 : 1;
             for (int i = 0; i < mTargetWhirl.Count; i++)
             {
                 if (mTargetWhirl[i].TargetTf)
@@ -158,7 +159,7 @@ namespace Game13
         void OnClick()
         {
             // The button toggles between landscape and portrait.
-            CurSceneStaus = CurSceneStaus == ScreenState.Heng ? ScreenState.Shu : ScreenState.Heng;
+            CurSceneStaus = CurSceneStaus == ScreenState.HorizontalScreen ? ScreenState.VerticalScreen : ScreenState.HorizontalScreen;
 
             Whirl();
 

@@ -105,7 +105,7 @@ namespace Game7
             else
             {
                 kg = kg / 1000;
-                src = GameCommon.GetNumString(kg) + "k";
+                src = WelrovoUtils.CountByDot(kg) + "k";
             }
             return src;
         }
@@ -143,7 +143,7 @@ namespace Game7
             else
             {
                 value /= 1000L;
-                src = GameCommon.GetNumString(value) + "k";
+                src = WelrovoUtils.CountByDot(value) + "k";
             }
             return src;
         }

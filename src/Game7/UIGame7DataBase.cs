@@ -64,7 +64,7 @@ namespace Game7
         {
             // Only fills an empty slot, and only while the scene is running, so a page the user
             // opened is never replaced.
-            if (CurShowingPage == null && UIGame7Root.Instance.GetCurScenceStatus() == UIGame7Root.SceneStatus.Running)
+            if (CurShowingPage == null && UIGame7Root.Instance.GetCurScenceStatus() == ScreenType.HorizontalScreen)
             {
                 CurShowingPage = mDataPayout;
                 CurShowingPage.Show();
@@ -200,6 +200,13 @@ namespace Game7
         private void Close()
         {
             gameObject.SetActive(false);
+        }
+
+        /// <summary>
+        /// A page's own data; each page reads the object it is given.
+        /// </summary>
+        public virtual void SetData(object a)
+        {
         }
         #endregion
         #endregion

@@ -114,10 +114,10 @@ namespace Game7
 
                     item.GetComponentsInChildren<Text>()[2].text = data.type;
 
-                    item.GetComponentsInChildren<Text>()[3].text = CurrencyUtil.FormatCurrency(data.amount);
+                    item.GetComponentsInChildren<Text>()[3].text = WelrovoUtils.CountByDot(data.amount);
 
 
-                    item.GetComponentsInChildren<Text>()[4].text = CurrencyUtil.FormatCurrency(data.balance);
+                    item.GetComponentsInChildren<Text>()[4].text = WelrovoUtils.CountByDot(data.balance);
 
                     UIGame7Config.AutoFixTextSize(item.GetComponentsInChildren<Text>()[3], 18);
                     UIGame7Config.AutoFixTextSize(item.GetComponentsInChildren<Text>()[4], 18);

@@ -183,11 +183,11 @@ namespace Game7
 			// removed from both templates, so only the amount is substituted.
 			if (  winloseMoney < 0 )
 			{
-				resultStr = RenteZo<LocManager>.GetInstance().GetText(RouletteTextId.KEY_GAME7_HISTORY_STR_LOSE).Replace("{WIN}",mp.FormatMoneyDian(winloseMoney)).Replace("<color=#f5e100>({NUM})</color>",string.Empty);
+				resultStr = RenteZo<LocManager>.GetInstance().GetText(RouletteTextId.KEY_GAME7_HISTORY_STR_LOSE).Replace("{WIN}",WelrovoUtils.CountByDot(winloseMoney)).Replace("<color=#f5e100>({NUM})</color>",string.Empty);
 			}
 			else 
 			{
-				 resultStr = RenteZo<LocManager>.GetInstance().GetText(RouletteTextId.KEY_GAME7_HISTORY_STR_WIN).Replace("{WIN}",mp.FormatMoneyDian(winloseMoney)).Replace("<color=#f5e100>({NUM})</color>",string.Empty);
+				 resultStr = RenteZo<LocManager>.GetInstance().GetText(RouletteTextId.KEY_GAME7_HISTORY_STR_WIN).Replace("{WIN}",WelrovoUtils.CountByDot(winloseMoney)).Replace("<color=#f5e100>({NUM})</color>",string.Empty);
 			}
 
 			return resultStr;
@@ -410,7 +410,7 @@ namespace Game7
 
 				WriteTextValue(go.transform.Find("text_odds").GetComponent<Text>(), oneData.odds+string.Empty);
 
-				WriteTextValue(go.transform.Find("text_amount").GetComponent<Text>(), mp.FormatMoneyDian(oneData.bet.betCount));
+				WriteTextValue(go.transform.Find("text_amount").GetComponent<Text>(), WelrovoUtils.CountByDot(oneData.bet.betCount));
 
 				WriteTextValue(go.transform.Find("text_winlose").GetComponent<Text>(),GetWinLoseStr(oneData.win));
 

@@ -68,9 +68,9 @@ namespace Game7
             _rectTF.localRotation = Quaternion.Euler(0f, 0f, bHorizontal ? 90f : 0f);
 
             if (m_MinbetValue)
-                m_MinbetValue.text = GameCommon.GetNumString(minbetValue);
+                m_MinbetValue.text = WelrovoUtils.CountByDot(minbetValue);
             if (m_MaxbetValue)
-                m_MaxbetValue.text = GameCommon.GetNumString(maxbetValue);
+                m_MaxbetValue.text = WelrovoUtils.CountByDot(maxbetValue);
             if (m_ODDSValue)
                 m_ODDSValue.text = "x " + odds.ToString();
 
@@ -103,10 +103,10 @@ namespace Game7
             this._rectTF.position = new Vector3(posX, posY, base.transform.parent.position.z);
             this._rectTF.localRotation = Quaternion.Euler(0f, 0f, bHorizontal ? 90f : 0f);
             if (this.m_MinbetValue) {
-                this.m_MinbetValue.text = GameCommon.GetNumString(minbetValue);
+                this.m_MinbetValue.text = WelrovoUtils.CountByDot(minbetValue);
             }
             if (this.m_MaxbetValue) {
-                this.m_MaxbetValue.text = GameCommon.GetNumString(maxbetValue);
+                this.m_MaxbetValue.text = WelrovoUtils.CountByDot(maxbetValue);
             }
             if (this.m_ODDSValue) {
                 this.m_ODDSValue.text = "x " + odds.ToString();

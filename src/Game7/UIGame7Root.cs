@@ -6,7 +6,8 @@ using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using ClientProto;
 using RouletteProto;
-using Poker7Proto;
+using PveRoomPoker7Info = Poker7Proto.PveRoomPoker7Info;
+using enSceneStatus = ScreenType;
 using DG.Tweening;
 
 namespace Game7
@@ -39,7 +40,7 @@ namespace Game7
         [SerializeField]
         private UIGame7FloatingBox m_FloatingBox;
         [SerializeField]
-        private Game12.UIGame12DataHistroyItem mHistoryDetail;
+        private UIGame7DataHistroyItem mHistoryDetail;
         [SerializeField]
         private Sprite mArtFontBetConfirmSpt;
         [SerializeField]
@@ -49,7 +50,7 @@ namespace Game7
         [SerializeField]
         private Sprite mArtFontStartdealingSpt;
         [SerializeField]
-        private bool m_NeedLocalStart = false;
+        private bool m_NeedLocalStart = true;
         public enTableType CurTableType = enTableType.T50;//当前桌子
         private static UIGame7Root _instance = null;
 
@@ -152,8 +153,8 @@ namespace Game7
                 HandleSpecialOpen();
             }
 
-            RenteZo<GlobalEventNotify>.GetInstance().Subscribe((int)enGlobalEvents.GAME_MESSAGE_NOTIFY, HandleGameMessageEvent);
-            RenteZo<GlobalEventNotify>.GetInstance().Subscribe((int)enGlobalEvents.ROOM_REVERT, HandleRoomRevertEvent);
+            RenteZo<GlobalEventNotify>.GetInstance().AddListener((int)enGlobalEvents.GAME_MESSAGE_NOTIFY, HandleGameMessageEvent);
+            RenteZo<GlobalEventNotify>.GetInstance().AddListener((int)enGlobalEvents.ROOM_REVERT, HandleRoomRevertEvent);
             CurErrorOddsIndex = -1;
             IsFirst = true;
 
@@ -162,7 +163,7 @@ namespace Game7
             #region For Contine
             RenteZo<LobbyManager>.GetInstance().ContinueDatas.Clear();
             #endregion
-            mHistoryDetail.ResetPage();
+            mHistoryDetail.CloseHistoryItem();
         }
         /// <summary>
         /// 清楚赌池，保留确认赌池
@@ -429,9 +430,9 @@ namespace Game7
                 {
                     RenteZo<LoginManager>.GetInstance().RefreshPlayerGlobalJetton(a.jetton);
                 }
-                if (CommonStateCtrl.GetCurState() == "CStateGame")
+                if (StateManager.GetCurStateName() == "CStateGame")
                 {
-                    CommonStateCtrl.SetState("CStateHome", false);
+                    StateManager.ChangeState("CStateHome", false);
                     RenteZo<LobbyManager>.GetInstance().backReason = string.Empty;
                     if (!string.IsNullOrEmpty(a.reason) && a.reason != "0")
                     {
@@ -456,7 +457,7 @@ namespace Game7
                     {
                         if (mWhirlMgScp.GetCurScenceStatus() == enSceneStatus.HorizontalScreen)
                         {
-                            RenteZo<GameManager>.GetInstance().Set_enableVertical(true);
+                            RenteZo<GameManager>.GetInstance().enableVertical = true;
                             if (Input.deviceOrientation != DeviceOrientation.Portrait || Input.deviceOrientation != DeviceOrientation.PortraitUpsideDown)
                             {
                                 Screen.orientation = ScreenOrientation.LandscapeLeft;
@@ -464,7 +465,7 @@ namespace Game7
                         }
                         else
                         {
-                            RenteZo<GameManager>.GetInstance().Set_enableVertical(false);
+                            RenteZo<GameManager>.GetInstance().enableVertical = false;
                             Screen.orientation = ScreenOrientation.Portrait;
                         }
                     }
@@ -533,7 +534,7 @@ namespace Game7
             SetGameStatus(enGameState.enGameState_bet, a.waitTime, a.waitTime, true);
             ShowTips(mArtFontPlaceBetsSpt);
             RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(RouletteSoundId.ROULETTE_PLACEYOURBETS));
-            m_LiveStream.StartLive(a.vedioAddress, true);
+            m_LiveStream.SetVedioUrl(a.vedioAddress, true);
         }
         private void ProcessGameStopBet(SC_SUBS_GAME_STOP_BET a)
         {
@@ -667,7 +668,7 @@ namespace Game7
             {
                 return;
             }
-            mHistoryDetail.OpenPage(a.betLists, a.ball, a.gameId);
+            mHistoryDetail.SetData(a.betLists, a.ball);
         }
         #endregion
 
@@ -952,7 +953,7 @@ namespace Game7
         }
         private void HandleLeaveRequest()
         {
-            RenteZo<GameManager>.GetInstance().SetReloadFunc(enReloadFunc.enFunc_NumbergamePage);
+            RenteZo<GameManager>.GetInstance().SetCurrentFunc(FuncType.enFunc_NumbergamePage);
             RenteZo<GameManager>.GetInstance().Set_InMyGameID(CurGameId);
             LuaBridge.SetState(LuaBridge.sNumberGamePage, false);
             CS_CMD_ROOM_BACKLOBBY leaveRoom = new CS_CMD_ROOM_BACKLOBBY()
@@ -1075,7 +1076,7 @@ namespace Game7
                         {
                             m_FloatingBox.Close();
                         }
-                        RenteZo<GameManager>.GetInstance().Set_enableVertical(false);
+                        RenteZo<GameManager>.GetInstance().enableVertical = false;
                         mDataBaseScp.CloseAllPage();
                         mTableButtonsScp.ShowDataClickImg(string.Empty);
                     }
@@ -1088,7 +1089,7 @@ namespace Game7
                         {
                             m_FloatingBox.Close();
                         }
-                        RenteZo<GameManager>.GetInstance().Set_enableVertical(true);
+                        RenteZo<GameManager>.GetInstance().enableVertical = true;
                         HandleSpecialOpen();
                     }
                 }
@@ -1236,7 +1237,7 @@ namespace Game7
 
         void HandleRoomRevertEvent(int eventNo, object indata)
         {
-            ClientProto.SC_CMD_ROOM_ENTER_body mEnterData = RenteZo<LobbyManager>.GetInstance().outMsgData;
+            ClientProto.SC_CMD_ROOM_ENTER_body mEnterData = RenteZo<LobbyManager>.GetInstance().GetRoomEnterBody();
             if (mEnterData == null)
             {
                 return;
@@ -1418,7 +1419,7 @@ namespace Game7
         /// </summary>
         private void UpdateRoom()
         {
-            ClientProto.SC_CMD_ROOM_ENTER_body binData = RenteZo<LobbyManager>.GetInstance().outMsgData;
+            ClientProto.SC_CMD_ROOM_ENTER_body binData = RenteZo<LobbyManager>.GetInstance().GetRoomEnterBody();
             if (binData == null)
             {
                 return;
@@ -1642,7 +1643,7 @@ namespace Game7
                 SetGameStatus(tA, mRouletteInfo.gameStatus.curOpAllSce, mRouletteInfo.gameStatus.curOpRemainSec, false);
             }
             /*直播地址*/
-            m_LiveStream.StartLive(mRouletteInfo.gameStatus.vedioAddress, true);
+            m_LiveStream.SetVedioUrl(mRouletteInfo.gameStatus.vedioAddress, true);
         }
 
         /// <summary>
@@ -1700,13 +1701,13 @@ namespace Game7
         {
             SC_SUBS_SEND_BET_CLEAR numberBet = new SC_SUBS_SEND_BET_CLEAR();
             string json = JsonUtility.ToJson(numberBet);
-            LuaBridge.sendLuaMsg(sub.CMD_GAME_MESSAGE, CurGameId, (int)subSub.enSubBetClear, json);
+            UIManager.SendGameMessage(ServerCmd.CMD_GAME_MESSAGE, CurGameId, (int)subSub.enSubBetClear, json);
         }
         public void SendUndoBet()
         {
             SC_SUBS_SEND_BET_UNDO oneBet = new SC_SUBS_SEND_BET_UNDO();
             string json = JsonUtility.ToJson(oneBet);
-            LuaBridge.sendLuaMsg(sub.CMD_GAME_MESSAGE, CurGameId, (int)subSub.enSubBetUndo, json);
+            UIManager.SendGameMessage(ServerCmd.CMD_GAME_MESSAGE, CurGameId, (int)subSub.enSubBetUndo, json);
         }
         public void SendExternClickBet(int a)
         {
@@ -1745,7 +1746,7 @@ namespace Game7
                 betCount = CurOneChips
             };
             string json = JsonUtility.ToJson(sendBet);
-            LuaBridge.sendLuaMsg(sub.CMD_GAME_MESSAGE, CurGameId, (int)subSub.enSubBet, json);
+            UIManager.SendGameMessage(ServerCmd.CMD_GAME_MESSAGE, CurGameId, (int)subSub.enSubBet, json);
         }
         public void SendNumberClickBet(int a)
         {
@@ -1789,7 +1790,7 @@ namespace Game7
                 betCount = CurOneChips
             };
             string json = JsonUtility.ToJson(sendBet);
-            LuaBridge.sendLuaMsg(sub.CMD_GAME_MESSAGE, CurGameId, (int)subSub.enSubBet, json);
+            UIManager.SendGameMessage(ServerCmd.CMD_GAME_MESSAGE, CurGameId, (int)subSub.enSubBet, json);
         }
         public void SendConfirmBet()
         {
@@ -1798,7 +1799,7 @@ namespace Game7
             {
                 SC_SUBS_SEND_BET_CONFIRM bet = new SC_SUBS_SEND_BET_CONFIRM();
                 string json = JsonUtility.ToJson(bet);
-                LuaBridge.sendLuaMsg(sub.CMD_GAME_MESSAGE, CurGameId, (int)subSub.enSubBetConfirm, json);
+                UIManager.SendGameMessage(ServerCmd.CMD_GAME_MESSAGE, CurGameId, (int)subSub.enSubBetConfirm, json);
             }
             else
             {
@@ -1812,7 +1813,7 @@ namespace Game7
         {
             SC_SUBS_SEND_SAME_GAME mBet = new SC_SUBS_SEND_SAME_GAME();
             string json = JsonUtility.ToJson(mBet);
-            LuaBridge.sendLuaMsg(sub.CMD_GAME_MESSAGE, CurGameId, (int)subSub.enSubBetSameGame, json);
+            UIManager.SendGameMessage(ServerCmd.CMD_GAME_MESSAGE, CurGameId, (int)subSub.enSubBetSameGame, json);
         }
         public void Send2XBet()
         {
@@ -1830,17 +1831,17 @@ namespace Game7
             }
             SC_SUBS_SEND_BET_2X mBet = new SC_SUBS_SEND_BET_2X();
             string json = JsonUtility.ToJson(mBet);
-            LuaBridge.sendLuaMsg(sub.CMD_GAME_MESSAGE, CurGameId, (int)subSub.enSubBet2X, json);
+            UIManager.SendGameMessage(ServerCmd.CMD_GAME_MESSAGE, CurGameId, (int)subSub.enSubBet2X, json);
         }
         public void SendHistoryDetail(int con, string sT, int id)
         {
-            mHistoryDetail.SetDataShow(con, sT);
+            mHistoryDetail.OpenHistroyItem(con, sT);
             CS_SUBS_QUERY_HISTORY_DETAIL tempData = new CS_SUBS_QUERY_HISTORY_DETAIL()
             {
                 historyUniqueId = id
             };
             string json = JsonUtility.ToJson(tempData);
-            LuaBridge.sendLuaMsg(sub.CMD_GAME_MESSAGE, CurGameId, (int)subSub.enSubHistoryDetail, json);
+            UIManager.SendGameMessage(ServerCmd.CMD_GAME_MESSAGE, CurGameId, (int)subSub.enSubHistoryDetail, json);
         }
         public void SendDataRequest(string str, bool showPage = true)
         {
@@ -1852,7 +1853,7 @@ namespace Game7
             {
                 SC_SUBS_QUERY_ROW_HISTORY history = new SC_SUBS_QUERY_ROW_HISTORY();
                 string json = JsonUtility.ToJson(history);
-                LuaBridge.sendLuaMsg(sub.CMD_GAME_MESSAGE, CurGameId, (int)subSub.enSubRowHistory, json);
+                UIManager.SendGameMessage(ServerCmd.CMD_GAME_MESSAGE, CurGameId, (int)subSub.enSubRowHistory, json);
             }
             if (showPage)
             {
@@ -1915,8 +1916,8 @@ namespace Game7
         {
             if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate())
             {
-                RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe((int)enGlobalEvents.GAME_MESSAGE_NOTIFY, HandleGameMessageEvent);
-                RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe((int)enGlobalEvents.ROOM_REVERT, HandleRoomRevertEvent);
+                RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveListener((int)enGlobalEvents.GAME_MESSAGE_NOTIFY, HandleGameMessageEvent);
+                RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveListener((int)enGlobalEvents.ROOM_REVERT, HandleRoomRevertEvent);
             }
             _instance = null;
             mTextInfoScp = null;

@@ -137,7 +137,7 @@ namespace Game7
 			}
 			else
 			{
-				mNumText.text = NumberUtils.FormatNumber(mNowNum);
+				mNumText.text = WelrovoUtils.CountByDot(mNowNum);
 			}
 		}
 	}

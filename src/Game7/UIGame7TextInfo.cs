@@ -185,8 +185,8 @@ namespace Game7
 				}
 				else
 				{
-					mConfirmBetTextH.text = mp.CountByDot(a);
-					mConfirmBetTextV.text = mp.CountByDot(a);
+					mConfirmBetTextH.text = WelrovoUtils.CountByDot(a);
+					mConfirmBetTextV.text = WelrovoUtils.CountByDot(a);
 				}
 			}
 		}
@@ -249,13 +249,13 @@ namespace Game7
 			if ((bool)mPlayerHeadImage)
 			{
 				int num = 0;
-				ClientProto.AccountBaseInfo accountBaseInfo = RenteZo<LoginManager>.GetInstance().GetCurAccount();
+				ClientProto.AccountBaseInfo accountBaseInfo = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
 				if (accountBaseInfo != null)
 				{
 					string icon = accountBaseInfo.icon;
 					num = ((icon != null && (icon == null || icon.Length != 0)) ? int.Parse(icon) : 0);
 				}
-				Sprite setIconSprite = Util.GetSetIconSprite(num);
+				Sprite setIconSprite = UIManager.GetHeadIconSprite(num);
 				mPlayerHeadImage.sprite = setIconSprite;
 			}
 			// After these are cleared, Update skips their colour and size steps.
@@ -300,7 +300,7 @@ namespace Game7
 					}
 					else
 					{
-						mPlayerNumbTextH.text = mp.CountByDot(chips);
+						mPlayerNumbTextH.text = WelrovoUtils.CountByDot(chips);
 					}
 				}
 			}
@@ -315,7 +315,7 @@ namespace Game7
 					}
 					else
 					{
-						mPlayerNumbTextV.text = mp.CountByDot(chips);
+						mPlayerNumbTextV.text = WelrovoUtils.CountByDot(chips);
 					}
 				}
 			}
@@ -393,7 +393,7 @@ namespace Game7
 			TweenerLst = null;
 		}
 
-		public void SetPlayerInfoText(string playerName, long chips, bool jump, float delay)
+		public void SetPlayerInfoText(string playerName, long chips, bool jump = false, float delay = 0f)
 		{
 			if ((bool)mPlayerInfoTextH)
 			{
@@ -406,7 +406,7 @@ namespace Game7
 					}
 					else
 					{
-						mPlayerNumbTextH.text = mp.CountByDot(chips);
+						mPlayerNumbTextH.text = WelrovoUtils.CountByDot(chips);
 					}
 				}
 			}
@@ -421,7 +421,7 @@ namespace Game7
 					}
 					else
 					{
-						mPlayerNumbTextV.text = mp.CountByDot(chips);
+						mPlayerNumbTextV.text = WelrovoUtils.CountByDot(chips);
 					}
 				}
 			}
@@ -457,7 +457,7 @@ namespace Game7
 		/// </summary>
 		public void ShowWinLose(long winLose = 0L)
 		{
-			mWinLoseText.text = mp.CountByDot(winLose);
+			mWinLoseText.text = WelrovoUtils.CountByDot(winLose);
 			if (winLose >= 0)
 			{
 				mWinLoseText.color = Color.green;
@@ -470,7 +470,7 @@ namespace Game7
 
 		public void SetWinLose(long a = 0L)
 		{
-			mWinLoseText.text = mp.CountByDot(a);
+			mWinLoseText.text = WelrovoUtils.CountByDot(a);
 			if (a >= 0)
 			{
 				mWinLoseText.color = Color.green;
@@ -484,7 +484,7 @@ namespace Game7
 		/// <summary>
 		/// The delay argument c is not passed on, so the jump starts at once.
 		/// </summary>
-		public void SetTotalBetText(long a, bool b, float c)
+		public void SetTotalBetText(long a, bool b, float c = 0f)
 		{
 			if ((bool)mTotalChipsTextH && (bool)mTotalChipsTextV)
 			{
@@ -495,8 +495,8 @@ namespace Game7
 				}
 				else
 				{
-					mTotalChipsTextH.text = mp.CountByDot(a);
-					mTotalChipsTextV.text = mp.CountByDot(a);
+					mTotalChipsTextH.text = WelrovoUtils.CountByDot(a);
+					mTotalChipsTextV.text = WelrovoUtils.CountByDot(a);
 				}
 			}
 		}
@@ -700,13 +700,13 @@ namespace Game7
 			if ((bool)mPlayerHeadImage)
 			{
 				int num = 0;
-				ClientProto.AccountBaseInfo accountBaseInfo = RenteZo<LoginManager>.GetInstance().GetCurAccount();
+				ClientProto.AccountBaseInfo accountBaseInfo = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
 				if (accountBaseInfo != null)
 				{
 					string icon = accountBaseInfo.icon;
 					num = ((icon != null && (icon == null || icon.Length != 0)) ? int.Parse(icon) : 0);
 				}
-				Sprite setIconSprite = Util.GetSetIconSprite(num);
+				Sprite setIconSprite = UIManager.GetHeadIconSprite(num);
 				mPlayerHeadImage.sprite = setIconSprite;
 			}
 			if ((bool)mDaojishiRightImg)
@@ -823,10 +823,10 @@ namespace Game7
 			// rounded for very large amounts. OnComplete writes the exact end value.
 			Tweener tweener = DOTween.To(delegate(float t)
 			{
-				target.text = mp.CountByDot((long)t);
+				target.text = WelrovoUtils.CountByDot((long)t);
 			}, startCount, endCount, duration).SetDelay(delay).OnComplete(delegate
 			{
-				target.text = mp.CountByDot(endCount);
+				target.text = WelrovoUtils.CountByDot(endCount);
 			});
 			// Kept so KillTweens and StopTween can stop it if the panel is reset mid-animation.
 			TweenerLst.Add(tweener);
@@ -858,10 +858,10 @@ namespace Game7
 				{
 					long num = (long)t;
 					long num2 = num;
-					target.text = mp.CountByDot(num2);
+					target.text = WelrovoUtils.CountByDot(num2);
 				}, result, endCount, d).SetDelay(c).OnComplete(delegate
 				{
-					target.text = mp.CountByDot(endCount);
+					target.text = WelrovoUtils.CountByDot(endCount);
 				});
 				TweenerLst.Add(tweener);
 				return tweener;
@@ -1026,8 +1026,8 @@ namespace Game7
 				}
 				else
 				{
-					mConfirmBetTextH.text = mp.CountByDot(amount);
-					mConfirmBetTextV.text = mp.CountByDot(amount);
+					mConfirmBetTextH.text = WelrovoUtils.CountByDot(amount);
+					mConfirmBetTextV.text = WelrovoUtils.CountByDot(amount);
 				}
 			}
 		}
@@ -1046,8 +1046,8 @@ namespace Game7
 				}
 				else
 				{
-					mTotalChipsTextH.text = mp.CountByDot(amount);
-					mTotalChipsTextV.text = mp.CountByDot(amount);
+					mTotalChipsTextH.text = WelrovoUtils.CountByDot(amount);
+					mTotalChipsTextV.text = WelrovoUtils.CountByDot(amount);
 				}
 			}
 		}

@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 using DG.Tweening;
 using UnityEngine.UI;
+using enSceneStatus = ScreenType;
 namespace Game7
 {
     [System.Serializable]
@@ -42,7 +43,7 @@ namespace Game7
             mTargetWhirl[11].hengShuImg[1] = mTableImg[(int)type+1];
             this.CurSceneStaus = sen;
             // Any status other than HengBan counts as portrait.
-            var index = CurSceneStaus == enSceneStatus.HengBan ? 0 : 1;
+            var index = CurSceneStaus == enSceneStatus.HorizontalScreen ? 0 : 1;
             for (int i = 0; i < mTargetWhirl.Count; i++)
             {
                 // Entries without a target are skipped, so the list may hold placeholders.
@@ -121,7 +122,7 @@ namespace Game7
             // holds.
             a = a == -1 ? WhirlTime : a;
             StopAllTween();
-            var index = CurSceneStaus == enSceneStatus.HengBan ? 0 : 1;
+            var index = CurSceneStaus == enSceneStatus.HorizontalScreen ? 0 : 1;
             for (int i = 0; i < mTargetWhirl.Count; i++)
             {
                 if (mTargetWhirl[i].TargetTf) {
@@ -154,7 +155,7 @@ namespace Game7
         private void TestClick()
         {
             // The test button flips between the two statuses without going through ChangeWhirl.
-            CurSceneStaus = CurSceneStaus == enSceneStatus.HengBan ? enSceneStatus.ShuBan : enSceneStatus.HengBan;
+            CurSceneStaus = CurSceneStaus == enSceneStatus.HorizontalScreen ? enSceneStatus.VerticalScreen : enSceneStatus.HorizontalScreen;
             DoWhirl();
         }
 
