@@ -4,6 +4,7 @@
 public enum FuncType
 {
 	enFunc_Default,
+	enFunc_NumbergamePage,
 	enFunc_BanderDaDu,
 	enFunc_BanderQ,
 	enFunc_BanderADuQ,

@@ -56,7 +56,7 @@ public class UIBandarSaKongBuyPage : MonoBehaviour
         mBandarBuyIn = bandarBuyIn;
         mRoomID = roomId;
         mChairID = chairId;
-        mRangeText.text = ClientPurchaseContent.GetGoldFormat(minGold) + " - " + ClientPurchaseContent.GetGoldFormat(coin);
+        mRangeText.text = WelrovoUtils.CountByDot(minGold) + " - " + WelrovoUtils.CountByDot(coin);
         mTakeInput.text = minGold.ToString();
         mMinButton.onClick.AddListener(() => mTakeInput.text = mMinGold.ToString());
         mBandarButton.onClick.AddListener(() => mTakeInput.text = (mBandarBuyIn + 1).ToString());

@@ -49,7 +49,7 @@ public class UIBandarSaKongStakesPage : MonoBehaviour
         mMinBet = minBet;
         mMaxBet = maxBet;
         mJetton = jetton;
-        mRangeText.text = ClientPurchaseContent.GetGoldFormat(minBet) + " - " + ClientPurchaseContent.GetGoldFormat(maxBet);
+        mRangeText.text = WelrovoUtils.CountByDot(minBet) + " - " + WelrovoUtils.CountByDot(maxBet);
         mBetInput.text = minBet.ToString();
         mMinButton.onClick.AddListener(() => mBetInput.text = mMinBet.ToString());
         mMaxButton.onClick.AddListener(() => mBetInput.text = System.Math.Min(mMaxBet, mJetton).ToString());

@@ -32,7 +32,7 @@ public class UIBandarTip : MonoBehaviour
     {
         mPath = RenteZo<LobbyManager>.GetInstance().GetAtGameType() == "10" ? UIManager.DA_DU_ZHUANG_A_DU_Q_TIP_PAGE_PATH : UIManager.DA_DU_ZHUANG_TIP_PAGE_PATH;
         mCoin = coin;
-        mContentText.text = ClientPurchaseContent.GetGoldFormat(minCoin) + " / " + ClientPurchaseContent.GetGoldFormat(coin);
+        mContentText.text = WelrovoUtils.CountByDot(minCoin) + " / " + WelrovoUtils.CountByDot(coin);
         mAddInput.text = System.Math.Min(coin, minCoin).ToString();
         mOkButton.onClick.AddListener(OnOkClick);
         mCloseButton.onClick.AddListener(() => UIManager.HidePage(mPath));

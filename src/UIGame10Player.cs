@@ -108,7 +108,7 @@ public class UIGame10Player : MonoBehaviour
         mPlayer.SetActive(true);
         mNameText.text = member.name;
         mNameText.color = isMe ? Color.yellow : Color.white;
-        mJettonText.text = ClientPurchaseContent.GetGoldFormat(member.jetton);
+        mJettonText.text = WelrovoUtils.CountByDot(member.jetton);
         mSitButton.gameObject.SetActive(false);
     }
 
@@ -138,9 +138,9 @@ public class UIGame10Player : MonoBehaviour
     public void ShowGerenalCoin(bool show, long bet, long jetton, bool isNew)
     {
         mJetton = jetton;
-        mJettonText.text = ClientPurchaseContent.GetGoldFormat(jetton);
+        mJettonText.text = WelrovoUtils.CountByDot(jetton);
         mBetText.gameObject.SetActive(show && bet > 0);
-        mBetText.text = ClientPurchaseContent.GetGoldFormat(bet);
+        mBetText.text = WelrovoUtils.CountByDot(bet);
         if (isNew && show && bet > 0)
         {
             mBetText.transform.localScale = Vector3.zero;
@@ -151,7 +151,7 @@ public class UIGame10Player : MonoBehaviour
     public void ShowSelfCoin(long jetton)
     {
         mJetton = jetton;
-        mJettonText.text = ClientPurchaseContent.GetGoldFormat(jetton);
+        mJettonText.text = WelrovoUtils.CountByDot(jetton);
     }
 
     /// <summary>
@@ -224,9 +224,9 @@ public class UIGame10Player : MonoBehaviour
     public void GerenlaAnimation(bool win, long winJetton, long lostJetton, long totalJetton, long bet)
     {
         mJetton = totalJetton;
-        mJettonText.text = ClientPurchaseContent.GetGoldFormat(totalJetton);
+        mJettonText.text = WelrovoUtils.CountByDot(totalJetton);
         mResultText.gameObject.SetActive(true);
-        mResultText.text = win ? "+" + ClientPurchaseContent.GetGoldFormat(winJetton) : ClientPurchaseContent.GetGoldFormat(lostJetton);
+        mResultText.text = win ? "+" + WelrovoUtils.CountByDot(winJetton) : WelrovoUtils.CountByDot(lostJetton);
         mResultText.color = win ? Color.green : Color.red;
         OnGerenalyHitCrad(null);
     }

@@ -262,10 +262,10 @@ public class UIGame10Root : MonoBehaviour
         }
         roomNum.text = "<color=#FFDE00>" + GetNameOfRoomType((RoomType)roomInfo.roomtype) + "</color>    " + roomInfo.roomId;
         roomNum_v.text = "<color=#FFDE00>" + GetNameOfRoomType((RoomType)roomInfo.roomtype) + "</color>    " + roomInfo.roomId;
-        minStakes.text = ClientPurchaseContent.GetGoldFormat(fixRoomTexasInfo.minGold);
-        minStakes_v.text = ClientPurchaseContent.GetGoldFormat(fixRoomTexasInfo.minGold);
+        minStakes.text = WelrovoUtils.CountByDot(fixRoomTexasInfo.minGold);
+        minStakes_v.text = WelrovoUtils.CountByDot(fixRoomTexasInfo.minGold);
         minCoin = fixRoomTexasInfo.minGold;
-        maxStakes.text = ClientPurchaseContent.GetGoldFormat(fixRoomTexasInfo.maxGold);
+        maxStakes.text = WelrovoUtils.CountByDot(fixRoomTexasInfo.maxGold);
         maxCoin = fixRoomTexasInfo.maxGold;
         // The amount that counts as a full buy-in is taken from the room minimum; UpdateWaitTips
         // and AuQPlayerSeat compare against it.
@@ -758,7 +758,7 @@ public class UIGame10Root : MonoBehaviour
             curTableS[data.chair].ShowWaitIcon(!isPlay);
             curTableS[data.chair].ShowRoomType(!isPlay);
             // The wallet shown is the account coin minus the chips brought to the table.
-            myStakes.text = ClientPurchaseContent.GetGoldFormat(accountInfo.coin - tableMoney);
+            myStakes.text = WelrovoUtils.CountByDot(accountInfo.coin - tableMoney);
             Debug.Log("我坐下了++++++++++++++++++++");
             SetSitButtons(true);
             isSite = true;
@@ -809,7 +809,7 @@ public class UIGame10Root : MonoBehaviour
             myChair = -1;
             Debug.Log("当前我的钱为" + accountInfo.coin);
             Debug.Log("当前桌子上的钱为" + tableMoney);
-            myStakes.text = ClientPurchaseContent.GetGoldFormat(accountInfo.coin);
+            myStakes.text = WelrovoUtils.CountByDot(accountInfo.coin);
             SetSitButtons(false);
             isSite = false;
         }
@@ -914,7 +914,7 @@ public class UIGame10Root : MonoBehaviour
                 }
             }
         }
-        AllStakes.text = ClientPurchaseContent.GetGoldFormat(playerNum * AllBet).ToString();
+        AllStakes.text = WelrovoUtils.CountByDot(playerNum * AllBet).ToString();
     }
 
     void clearThings()
@@ -1205,7 +1205,7 @@ public class UIGame10Root : MonoBehaviour
                 }
             }
         }
-        AllStakes.text = ClientPurchaseContent.GetGoldFormat(allBet).ToString();
+        AllStakes.text = WelrovoUtils.CountByDot(allBet).ToString();
         // betPeople is cleared so the next round starts empty.
         betPeople.Clear();
     }
@@ -1368,7 +1368,7 @@ public class UIGame10Root : MonoBehaviour
         }
         Debug.Log("当前座位上的人数为" + tablePeople.Count);
         UpdateWaitTips();
-        myStakes.text = ClientPurchaseContent.GetGoldFormat(accountInfo.coin);
+        myStakes.text = WelrovoUtils.CountByDot(accountInfo.coin);
         // HandleUpdateSit returns true when we are not seated; the stand-up and same-game buttons
         // are then disabled and seat buttons are offered.
         if (HandleUpdateSit())
@@ -1423,7 +1423,7 @@ public class UIGame10Root : MonoBehaviour
                     Debug.Log("当前我的筹码为" + member.jetton);
                     Debug.Log("当前我钱包的钱为" + chairStatus[member.chair].allPacketJetton);
                     // Wallet shown is the whole packet total minus the chips at the table.
-                    myStakes.text = ClientPurchaseContent.GetGoldFormat(chairStatus[member.chair].allPacketJetton - member.jetton);
+                    myStakes.text = WelrovoUtils.CountByDot(chairStatus[member.chair].allPacketJetton - member.jetton);
                     tableMoney = member.jetton;
                     RenteZo<LoginManager>.GetInstance().SetAllCoin(chairStatus[member.chair].allPacketJetton);
                     bool willStandUp = chairStatus[member.chair].willStandUp;
@@ -1638,7 +1638,7 @@ public class UIGame10Root : MonoBehaviour
             Debug.Log("当前我接收的筹码为" + kMessage.addToJetton + "添加前我所有的筹码" + kMessage.allPacketJetton + "当前我的押注为" + kMessage.bet);
             // Wallet after a top-up is the packet total minus the chips just added.
             int stakes = kMessage.allPacketJetton - kMessage.addToJetton;
-            myStakes.text = ClientPurchaseContent.GetGoldFormat(stakes);
+            myStakes.text = WelrovoUtils.CountByDot(stakes);
             RenteZo<LoginManager>.GetInstance().SetAllCoin(stakes);  //自己中途加钱，个人账户金额 
         }
         UIManager.HidePage(UIManager.WaitTipsPage_PATH);

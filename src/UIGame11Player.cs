@@ -197,7 +197,7 @@ public class UIGame11Player : MonoBehaviour
         StopAllCoroutines();
         // Redraws the seat balance from the stored value, dropping any partial value left by a
         // coroutine stopped on the line above.
-        playerJetton.text = ClientPurchaseContent.GetGoldFormat(curChairJeeton);
+        playerJetton.text = WelrovoUtils.CountByDot(curChairJeeton);
         greyMask.SetActive(false);
         mCoin.SetActive(false);
         win.SetActive(false);
@@ -266,7 +266,7 @@ public class UIGame11Player : MonoBehaviour
 
         HideSild();
         curChairJeeton = user.jetton;
-        playerJetton.text = ClientPurchaseContent.GetGoldFormat(user.jetton);//传的number
+        playerJetton.text = WelrovoUtils.CountByDot(user.jetton);//传的number
 
         if (isMy)
         {
@@ -387,8 +387,8 @@ public class UIGame11Player : MonoBehaviour
         }
         else
         {
-            playerJetton.text = ClientPurchaseContent.GetGoldFormat(final);
-            addCoinNum.text = ClientPurchaseContent.GetGoldFormat(number);
+            playerJetton.text = WelrovoUtils.CountByDot(final);
+            addCoinNum.text = WelrovoUtils.CountByDot(number);
         }
     }    
     private void AddCoinChange()
@@ -553,7 +553,7 @@ public class UIGame11Player : MonoBehaviour
     public void ShowPlayerMoney(long jetton)
     {
         curChairJeeton = jetton;
-        playerJetton.text = ClientPurchaseContent.GetGoldFormat(jetton);
+        playerJetton.text = WelrovoUtils.CountByDot(jetton);
     }
 
     /// <summary>
@@ -586,7 +586,7 @@ public class UIGame11Player : MonoBehaviour
         win.SetActive(false);
         winOrLoss.SetActive(isWin);
         winOrLoss1.SetActive(isWin);
-        winOrLoss.transform.Find("Text").GetComponent<Text>().text = ClientPurchaseContent.GetGoldFormat(num);
+        winOrLoss.transform.Find("Text").GetComponent<Text>().text = WelrovoUtils.CountByDot(num);
         float preferredWidth = winOrLoss.transform.Find("Text").GetComponent<Text>().preferredWidth;
         winOrLoss.transform.Find("ImageBg").GetComponent<RectTransform>().sizeDelta = new Vector2(preferredWidth + 50, 26);
         winOrLoss.transform.Find("Image").localPosition = new Vector3(-(preferredWidth + 50) / 2+5, 0, 0);
@@ -630,7 +630,7 @@ public class UIGame11Player : MonoBehaviour
                 if (isChipNumPad == true)
                     tempStr = tempStr.PadLeft(9, '0');
                 else if (isCoinConver)
-                    tempStr = ClientPurchaseContent.GetGoldFormat(seat);
+                    tempStr = WelrovoUtils.CountByDot(seat);
                 jetText.text = tempStr;
                 // Runs on every tween step, not only at the end, so the callback can resize a
                 // background to match the text width as the number grows.
@@ -647,9 +647,9 @@ public class UIGame11Player : MonoBehaviour
                 else if (isCoinConver)
                 {
                     if (isShowPlus && jetton > 0)
-                        jetText.text = "+" + ClientPurchaseContent.GetGoldFormat(jetton);
+                        jetText.text = "+" + WelrovoUtils.CountByDot(jetton);
                     else
-                        jetText.text = ClientPurchaseContent.GetGoldFormat(jetton);
+                        jetText.text = WelrovoUtils.CountByDot(jetton);
                 }
                 else
                     jetText.text = jetton.ToString();

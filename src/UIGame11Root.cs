@@ -72,8 +72,8 @@ public class UIGame11Root : UIBandarTableRoot
         roomNum.text = mRoomID;
         minCoin = info.minGold;
         maxCoin = info.maxGold;
-        minStakes.text = ClientPurchaseContent.GetGoldFormat(info.minGold);
-        maxStakes.text = ClientPurchaseContent.GetGoldFormat(info.maxGold);
+        minStakes.text = WelrovoUtils.CountByDot(info.minGold);
+        maxStakes.text = WelrovoUtils.CountByDot(info.maxGold);
         pGameNum.text = ":" + status.gameUniqueId;
         mLogicSeq = status.logicSeq;
         bandarId = status.button;
@@ -82,7 +82,7 @@ public class UIGame11Root : UIBandarTableRoot
         mCountDown = packet.isCountDownStart ? packet.countDownTime : 0;
         m_LiveStream.SetVideoType(status.vedioAddress, true);
         ImgWin.SetActive(false);
-        myStakes.text = ClientPurchaseContent.GetGoldFormat(account.coin);
+        myStakes.text = WelrovoUtils.CountByDot(account.coin);
         for (int i = 0; i < tab6.Length; i++)
         {
             tab6[i].InitChair(mRoomID, i);
@@ -105,7 +105,7 @@ public class UIGame11Root : UIBandarTableRoot
             if (i == myChair)
             {
                 isPlay = chair.isPlaying;
-                myStakes.text = ClientPurchaseContent.GetGoldFormat(chair.allPacketJetton - chair.jetton);
+                myStakes.text = WelrovoUtils.CountByDot(chair.allPacketJetton - chair.jetton);
             }
         }
         RefreshSeats();
@@ -188,7 +188,7 @@ public class UIGame11Root : UIBandarTableRoot
                 if (!ProcessNeedRevertGame(evt.addChips.logicSeq) && evt.addChips.iCharId == myChair)
                 {
                     tab6[myChair].ShowPlayerMoney(evt.addChips.addToJetton);
-                    myStakes.text = ClientPurchaseContent.GetGoldFormat(evt.addChips.allPacketJetton - evt.addChips.addToJetton);
+                    myStakes.text = WelrovoUtils.CountByDot(evt.addChips.allPacketJetton - evt.addChips.addToJetton);
                 }
                 break;
         }
@@ -240,7 +240,7 @@ public class UIGame11Root : UIBandarTableRoot
                 RenteZo<LoginManager>.GetInstance().SetAllCoin(bet.allPacketJetton);
             }
         }
-        AllStakes.text = ClientPurchaseContent.GetGoldFormat(allBet);
+        AllStakes.text = WelrovoUtils.CountByDot(allBet);
     }
 
     private void HandleResult(SC_SUBS_COMP_CARDS_RES result)
@@ -264,7 +264,7 @@ public class UIGame11Root : UIBandarTableRoot
             {
                 ImgWin.SetActive(player.winJetton > 0);
                 RenteZo<LoginManager>.GetInstance().SetAllCoin(player.allPacketJetton);
-                myStakes.text = ClientPurchaseContent.GetGoldFormat(player.allPacketJetton - player.totalJetton);
+                myStakes.text = WelrovoUtils.CountByDot(player.allPacketJetton - player.totalJetton);
             }
         }
         StartCoroutine(ClearResult(6f));
@@ -300,7 +300,7 @@ public class UIGame11Root : UIBandarTableRoot
         {
             myChair = sit.chair;
             isPlay = sit.body.isPlaying;
-            myStakes.text = ClientPurchaseContent.GetGoldFormat(account.coin - sit.body.member.jetton);
+            myStakes.text = WelrovoUtils.CountByDot(account.coin - sit.body.member.jetton);
         }
         RefreshSeats();
     }
@@ -316,7 +316,7 @@ public class UIGame11Root : UIBandarTableRoot
         {
             myChair = -1;
             isPlay = false;
-            myStakes.text = ClientPurchaseContent.GetGoldFormat(RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin);
+            myStakes.text = WelrovoUtils.CountByDot(RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin);
             int reason;
             if (int.TryParse(stand.body.reason, out reason) && reason > 0)
             {

@@ -55,8 +55,8 @@ public class UIGame8History : MonoBehaviour
         {
             BandarHistoryItem item = history.records[i];
             text.Append(item.gameUniqueId).Append(' ').Append(item.roomId)
-                .Append(' ').Append(ClientPurchaseContent.GetGoldFormat(item.bet))
-                .Append(' ').Append(item.winJetton > 0 ? "+" : string.Empty).Append(ClientPurchaseContent.GetGoldFormat(item.winJetton))
+                .Append(' ').Append(WelrovoUtils.CountByDot(item.bet))
+                .Append(' ').Append(item.winJetton > 0 ? "+" : string.Empty).Append(WelrovoUtils.CountByDot(item.winJetton))
                 .Append(" [").Append(string.Join(",", item.cards)).Append("] [").Append(string.Join(",", item.bandarCards)).Append("]\n");
         }
         mRecordText.text = text.ToString();

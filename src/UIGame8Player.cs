@@ -95,7 +95,7 @@ public class UIGame8Player : MonoBehaviour
         mPlayer.SetActive(true);
         mNameText.text = member.name;
         mNameText.color = isMe ? Color.yellow : Color.white;
-        mJettonText.text = ClientPurchaseContent.GetGoldFormat(member.jetton);
+        mJettonText.text = WelrovoUtils.CountByDot(member.jetton);
         mSitButton.gameObject.SetActive(false);
     }
 
@@ -162,9 +162,9 @@ public class UIGame8Player : MonoBehaviour
     public void PlayerBetStakes(bool show, long bet, long jetton, bool isNew, bool result)
     {
         mJetton = jetton;
-        mJettonText.text = ClientPurchaseContent.GetGoldFormat(jetton);
+        mJettonText.text = WelrovoUtils.CountByDot(jetton);
         mBetText.gameObject.SetActive(show && bet > 0);
-        mBetText.text = ClientPurchaseContent.GetGoldFormat(bet);
+        mBetText.text = WelrovoUtils.CountByDot(bet);
         if (isNew && show && bet > 0)
         {
             mBetText.transform.localScale = Vector3.zero;
@@ -178,7 +178,7 @@ public class UIGame8Player : MonoBehaviour
     public void PlayerBet(long jetton)
     {
         mJetton = jetton;
-        mJettonText.text = ClientPurchaseContent.GetGoldFormat(jetton);
+        mJettonText.text = WelrovoUtils.CountByDot(jetton);
     }
 
     /// <summary>
@@ -193,9 +193,9 @@ public class UIGame8Player : MonoBehaviour
     public void PlayerGameResult(bool win, long winJetton, long lostJetton, long totalJetton, long bet)
     {
         mJetton = totalJetton;
-        mJettonText.text = ClientPurchaseContent.GetGoldFormat(totalJetton);
+        mJettonText.text = WelrovoUtils.CountByDot(totalJetton);
         mResultText.gameObject.SetActive(true);
-        mResultText.text = win ? "+" + ClientPurchaseContent.GetGoldFormat(winJetton) : ClientPurchaseContent.GetGoldFormat(lostJetton);
+        mResultText.text = win ? "+" + WelrovoUtils.CountByDot(winJetton) : WelrovoUtils.CountByDot(lostJetton);
         mResultText.color = win ? Color.green : Color.red;
     }
 

@@ -921,7 +921,7 @@ public class UIGame8Root : MonoBehaviour
             myChair = -1;
             Debug.Log("当前我的钱为" + lplayer.coin);
             Debug.Log("当前桌子上的钱为" + tableMoney);
-            myStakes.text = ClientPurchaseContent.GetGoldFormat(lplayer.coin);
+            myStakes.text = WelrovoUtils.CountByDot(lplayer.coin);
             MySitPlace(false);
 
 
@@ -1280,7 +1280,7 @@ public class UIGame8Root : MonoBehaviour
             myChair = index;
             // The stakes shown are the wallet minus the chips just brought to the table. For
             // example, 10000 minus 2000 shows 8000.
-            myStakes.text = ClientPurchaseContent.GetGoldFormat(member.coin - tableMoney);
+            myStakes.text = WelrovoUtils.CountByDot(member.coin - tableMoney);
             Debug.Log("我坐下了++++++++++++++++++++");
             isPlay = resp.body.isPlaying;
             MySitPlace(true);
@@ -1345,7 +1345,7 @@ public class UIGame8Root : MonoBehaviour
             // The wallet left is the total before the top-up minus the amount added. For example,
             // 10000 minus 2000 leaves 8000.
             long a = lbody.allPacketJetton - lbody.addToJetton;
-            myStakes.text = ClientPurchaseContent.GetGoldFormat(a);
+            myStakes.text = WelrovoUtils.CountByDot(a);
             LoginManager.GetInstance().SetAllCoin(a);
         }
         // The bet panel is closed for every add-chips message, not only this player's own.
@@ -1533,11 +1533,11 @@ public class UIGame8Root : MonoBehaviour
 
             tableNum.text = "<color=#FFDE00>" + this.GetRoomTypeStr((ClientProto.RoomType)fixroom1.roomtype) + "</color>    " + fixroom1.roomId;
             tableNum_v.text = "<color=#FFDE00>" + this.GetRoomTypeStr((ClientProto.RoomType)fixroom1.roomtype) + "</color>    " + fixroom1.roomId;
-            this.minStakes.text = ClientPurchaseContent.GetGoldFormat(fixroom.minGold);
-            this.minStakes_v.text = ClientPurchaseContent.GetGoldFormat(fixroom.minGold);
+            this.minStakes.text = WelrovoUtils.CountByDot(fixroom.minGold);
+            this.minStakes_v.text = WelrovoUtils.CountByDot(fixroom.minGold);
             minCoin = fixroom.minGold;
-            this.maxStakes.text = ClientPurchaseContent.GetGoldFormat(fixroom.maxGold);
-            this.maxStakes_v.text = ClientPurchaseContent.GetGoldFormat(fixroom.maxGold);
+            this.maxStakes.text = WelrovoUtils.CountByDot(fixroom.maxGold);
+            this.maxStakes_v.text = WelrovoUtils.CountByDot(fixroom.maxGold);
             maxCoin = fixroom.maxGold;
             banderBuy = fixroom.bandarBuyIn;
             this.timePg.SetActive(false);
@@ -1664,7 +1664,7 @@ public class UIGame8Root : MonoBehaviour
         }
         Debug.Log("当前座位上的人数为" + tablePeople.Count);
         TableJudge();
-        myStakes.text = ClientPurchaseContent.GetGoldFormat(lplayer.coin);
+        myStakes.text = WelrovoUtils.CountByDot(lplayer.coin);
         // IsLooker also sets myChair, isPlay, tableMoney, sameGameBet, breakRoom and the three
         // button states. It must run before isPlayer.
         if (IsLooker())
@@ -1719,7 +1719,7 @@ public class UIGame8Root : MonoBehaviour
                     Debug.Log("当前我钱包的钱为" + chairs[member.chair].allPacketJetton);
                     // The stakes shown are the wallet minus the chips on the table, the same rule
                     // used when sitting down.
-                    myStakes.text = ClientPurchaseContent.GetGoldFormat(chairs[member.chair].allPacketJetton - member.jetton);
+                    myStakes.text = WelrovoUtils.CountByDot(chairs[member.chair].allPacketJetton - member.jetton);
                     tableMoney = member.jetton;
                     LoginManager.GetInstance().SetAllCoin(chairs[member.chair].allPacketJetton);
                     sameGameBet = chairs[member.chair].willSameGame;

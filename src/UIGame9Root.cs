@@ -70,8 +70,8 @@ public class UIGame9Root : UIBandarTableRoot
         roomNum.text = mRoomID;
         minCoin = info.minGold;
         maxCoin = info.maxGold;
-        minStakes.text = ClientPurchaseContent.GetGoldFormat(info.minGold);
-        maxStakes.text = ClientPurchaseContent.GetGoldFormat(info.maxGold);
+        minStakes.text = WelrovoUtils.CountByDot(info.minGold);
+        maxStakes.text = WelrovoUtils.CountByDot(info.maxGold);
         pGameNum.text = ":" + status.gameUniqueId;
         mLogicSeq = status.logicSeq;
         bandarId = status.button;
@@ -81,7 +81,7 @@ public class UIGame9Root : UIBandarTableRoot
         m_LiveStream.SetVideoType(status.vedioAddress, true);
         HandCard.SetActive(false);
         ImgWin.SetActive(false);
-        myStakes.text = ClientPurchaseContent.GetGoldFormat(account.coin);
+        myStakes.text = WelrovoUtils.CountByDot(account.coin);
         for (int i = 0; i < tab8.Length; i++)
         {
             tab8[i].ShowRoomType(mRoomID, i);
@@ -106,7 +106,7 @@ public class UIGame9Root : UIBandarTableRoot
             if (i == myChair)
             {
                 isPlay = chair.isPlaying;
-                myStakes.text = ClientPurchaseContent.GetGoldFormat(chair.allPacketJetton - chair.jetton);
+                myStakes.text = WelrovoUtils.CountByDot(chair.allPacketJetton - chair.jetton);
             }
         }
         RefreshSeats();
@@ -166,7 +166,7 @@ public class UIGame9Root : UIBandarTableRoot
                 if (!ProcessNeedRevertGame(message.addChips.logicSeq) && message.addChips.iCharId == myChair)
                 {
                     tab8[myChair].ShowSelfCoin(message.addChips.addToJetton - message.addChips.bet);
-                    myStakes.text = ClientPurchaseContent.GetGoldFormat(message.addChips.allPacketJetton - message.addChips.addToJetton);
+                    myStakes.text = WelrovoUtils.CountByDot(message.addChips.allPacketJetton - message.addChips.addToJetton);
                 }
                 break;
             case 13:
@@ -226,7 +226,7 @@ public class UIGame9Root : UIBandarTableRoot
                 RenteZo<LoginManager>.GetInstance().SetAllCoin(bet.allPacketJetton);
             }
         }
-        AllStakes.text = ClientPurchaseContent.GetGoldFormat(allBet);
+        AllStakes.text = WelrovoUtils.CountByDot(allBet);
         for (int i = 0; i < tab8.Length; i++)
         {
             tab8[i].ShowGerenalyBandar(false, true, true);
@@ -293,7 +293,7 @@ public class UIGame9Root : UIBandarTableRoot
             {
                 ImgWin.SetActive(player.winJetton > 0);
                 RenteZo<LoginManager>.GetInstance().SetAllCoin(player.allPacketJetton);
-                myStakes.text = ClientPurchaseContent.GetGoldFormat(player.allPacketJetton - player.totalJetton);
+                myStakes.text = WelrovoUtils.CountByDot(player.allPacketJetton - player.totalJetton);
             }
         }
         StartCoroutine(ClearResult(6f));
@@ -329,7 +329,7 @@ public class UIGame9Root : UIBandarTableRoot
         {
             myChair = sit.chair;
             isPlay = sit.sitDown.isPlaying;
-            myStakes.text = ClientPurchaseContent.GetGoldFormat(account.coin - sit.sitDown.member.jetton);
+            myStakes.text = WelrovoUtils.CountByDot(account.coin - sit.sitDown.member.jetton);
         }
         RefreshSeats();
     }
@@ -345,7 +345,7 @@ public class UIGame9Root : UIBandarTableRoot
         {
             myChair = -1;
             isPlay = false;
-            myStakes.text = ClientPurchaseContent.GetGoldFormat(RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin);
+            myStakes.text = WelrovoUtils.CountByDot(RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin);
             int reason;
             if (int.TryParse(stand.standUp.reason, out reason) && reason > 0)
             {

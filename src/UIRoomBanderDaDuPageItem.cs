@@ -46,9 +46,9 @@ public class UIRoomBanderDaDuPageItem : MonoBehaviour
         }
         mTableText.text = mRoomNumberStr;
         mTableMemberCountText.text = room.curNum + "/" + room.maxNum;
-        mBounderText.text = ClientPurchaseContent.GetGoldFormat(room.allinMin);
-        mMinText.text = ClientPurchaseContent.GetGoldFormat(room.start);
-        mMaxText.text = ClientPurchaseContent.GetGoldFormat(room.max);
+        mBounderText.text = WelrovoUtils.CountByDot(room.allinMin);
+        mMinText.text = WelrovoUtils.CountByDot(room.start);
+        mMaxText.text = WelrovoUtils.CountByDot(room.max);
         // Any value above 1,000,000 shrinks all three amount labels to size 18, so one long figure
         // doesn't leave the row unevenly sized. Otherwise they go back to 20, since recycled
         // entries may have been shrunk earlier.
@@ -92,9 +92,9 @@ public class UIRoomBanderDaDuPageItem : MonoBehaviour
         }
         mTableText.text = mRoomNumberStr;
         mTableMemberCountText.text = room.curNum + "/" + room.maxNum;
-        mBounderText.text = ClientPurchaseContent.GetGoldFormat(room.allinMin);
-        mMinText.text = ClientPurchaseContent.GetGoldFormat(room.start);
-        mMaxText.text = ClientPurchaseContent.GetGoldFormat(room.max);
+        mBounderText.text = WelrovoUtils.CountByDot(room.allinMin);
+        mMinText.text = WelrovoUtils.CountByDot(room.start);
+        mMaxText.text = WelrovoUtils.CountByDot(room.max);
         if (room.start > 1000000 || room.max > 1000000 || room.allinMin > 1000000)
         {
             mMinText.fontSize = 18;

@@ -108,9 +108,9 @@ public class UIRoomBanderQPageItem : MonoBehaviour
             transform.GetComponent<Image>().sprite = btnList[1];
         }
 
-        this.mBounderText.text = ClientPurchaseContent.GetGoldFormat(((long)objAssets.allinMin));
-        this.mMinText.text = ClientPurchaseContent.GetGoldFormat(((long)objAssets.start));
-        this.mMaxText.text = ClientPurchaseContent.GetGoldFormat(((long)objAssets.max));
+        this.mBounderText.text = WelrovoUtils.CountByDot(((long)objAssets.allinMin));
+        this.mMinText.text = WelrovoUtils.CountByDot(((long)objAssets.start));
+        this.mMaxText.text = WelrovoUtils.CountByDot(((long)objAssets.max));
         // Larger numbers get a smaller font so the text still fits. Above 10,000,000 the stake
         // uses 14. Above 1,000,000 the stake, minimum or maximum uses 16. Anything else uses 20.
         // The stake is checked first, so a stake of 20,000,000 gets 14 even when the limits are
@@ -189,9 +189,9 @@ public class UIRoomBanderQPageItem : MonoBehaviour
             transform.GetComponent<Image>().sprite = btnList[1];
         }
 
-        this.mBounderText.text = ClientPurchaseContent.GetGoldFormat(((long)objAssets.allinMin));
-        this.mMinText.text = ClientPurchaseContent.GetGoldFormat(((long)objAssets.start));
-        this.mMaxText.text = ClientPurchaseContent.GetGoldFormat(((long)objAssets.max));
+        this.mBounderText.text = WelrovoUtils.CountByDot(((long)objAssets.allinMin));
+        this.mMinText.text = WelrovoUtils.CountByDot(((long)objAssets.start));
+        this.mMaxText.text = WelrovoUtils.CountByDot(((long)objAssets.max));
         if (objAssets.allinMin > 10000000)
         {
             mMinText.fontSize = 14;

@@ -89,9 +89,9 @@ public class UIRoomBanderSaKongPageItem : MonoBehaviour
             transform.GetComponent<Image>().sprite = btnList[1];
         }
 
-        mBounderText.text = ClientPurchaseContent.GetGoldFormat(info.bonusPool);
-        mMinText.text = ClientPurchaseContent.GetGoldFormat(info.minBetChip);
-        mMaxText.text = ClientPurchaseContent.GetGoldFormat(info.maxBetChip);
+        mBounderText.text = WelrovoUtils.CountByDot(info.bonusPool);
+        mMinText.text = WelrovoUtils.CountByDot(info.minBetChip);
+        mMaxText.text = WelrovoUtils.CountByDot(info.maxBetChip);
 
         // Checked from the largest threshold down, so a pool above 10,000,000 gets 14 even when
         // the bets also pass 1,000,000. Otherwise any value above 1,000,000 gives 16, and

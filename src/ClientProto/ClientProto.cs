@@ -294,39 +294,48 @@ namespace ClientProto {
  [Serializable]
  public partial class SC_CMD_ROOM_ENTER_body {
   public string gameid;
+  public bool result;
+  public string errmsg;
+  public string roomid;
+  public bool isReconnect;
+  public FixRoomInfo roomInfo;
  }
 
- // P07
- /// <summary>
- /// The room-enter reply: the room's info, who is in it, and the countdown running at the table.
- /// </summary>
+ // P06
  [Serializable]
  public class SC_CMD_ROOM_ENTER {
   public int cmd;
   public SC_CMD_ROOM_ENTER_body body;
  }
 
+ [Serializable]
+ public partial class FixRoomInfo {
+  public int roomtype;
+  public string fixRoomPrivate;
+ }
+
+ [Serializable]
+ public class CS_CMD_ROOM_BACKLOBBY {
+  public int cmd;
+ }
+
+ // P07
+ /// <summary>
+ /// The room entered: who is in it, and the countdown running at the table.
+ /// </summary>
  public partial class SC_CMD_ROOM_ENTER_body {
-  public bool result;
-  public string errmsg;
-  public string roomid;
-  public FixRoomInfo roomInfo;
   public RoomMember[] memberlist;
-  public bool isReconnect;
   public bool isCountDownStart;
   public int countDownTime;
  }
 
  /// <summary>
- /// A table; fixRoomPrivate is the game's own settings and state as JSON.
+ /// A table: its id, its seats and the players sitting there.
  /// </summary>
- [Serializable]
- public class FixRoomInfo {
+ public partial class FixRoomInfo {
   public string roomId;
-  public int roomtype;
   public int maxmember;
   public int playerCount;
-  public string fixRoomPrivate;
  }
 
  [Serializable]
