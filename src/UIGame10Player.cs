@@ -80,6 +80,7 @@ public class UIGame10Player : MonoBehaviour
         mGrey.SetActive(false);
         mWaitIcon.SetActive(false);
         mBanderIcon.SetActive(false);
+        mChipIcon.SetActive(false);
         ResetSeat();
     }
 

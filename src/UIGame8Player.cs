@@ -84,6 +84,7 @@ public class UIGame8Player : MonoBehaviour
         mGrey.SetActive(false);
         mWaitTips.SetActive(false);
         mBanderIcon.SetActive(false);
+        mDownIcon.SetActive(false);
         ResetPlayer();
     }
 
@@ -182,12 +183,12 @@ public class UIGame8Player : MonoBehaviour
     }
 
     /// <summary>
-    /// 骰子 转动中或者停下的点数
+    /// 骰子 转动时点数为0 停下后显示点数
     /// </summary>
-    public void TurnDice(bool turning, int dice1, int dice2)
+    public void TurnDice(bool turn, int dice1, int dice2)
     {
         mDiceText.gameObject.SetActive(mName.Length > 0);
-        mDiceText.text = turning ? "? ?" : dice1 + " " + dice2;
+        mDiceText.text = dice1 > 0 ? dice1 + " " + dice2 : "? ?";
     }
 
     public void PlayerGameResult(bool win, long winJetton, long lostJetton, long totalJetton, long bet)
