@@ -71,6 +71,33 @@ public class BandarGameScene : MonoBehaviour
         NetManager.RemoveCmdHandler(ServerCmd.CMD_ROOM_SITDOWN, OnSitDownRES);
         NetManager.RemoveCmdHandler(ServerCmd.CMD_ROOM_STANDUP, OnStandUpRES);
         NetManager.RemoveCmdHandler(ServerCmd.CMD_ROOM_BACKLOBBY, OnBackLobbyRES);
+        // The table's own pages go with the table.
+        foreach (string path in GamePages)
+        {
+            UIManager.HidePage(path);
+        }
+    }
+
+    /// <summary>
+    /// The pages the table of this game opens over itself: rules, buy-in, bets, the chips tip.
+    /// </summary>
+    private string[] GamePages
+    {
+        get
+        {
+            switch (mGameID)
+            {
+                case "8":
+                    return new[] { UIManager.DA_DU_ZHUANG_RULE_PAGE_PATH, UIManager.DA_DU_ZHUANG_BUY_PAGE_PATH, UIManager.DA_DU_ZHUANG_STAKES_PAGE_PATH, UIManager.DA_DU_ZHUANG_TIP_PAGE_PATH };
+                case "9":
+                    return new[] { UIManager.DA_DU_ZHUANG_Q_RULE_PAGE_PATH, UIManager.DA_DU_ZHUANG_Q_BUY_PAGE_PATH, UIManager.DA_DU_ZHUANG_Q_STAKES_PAGE_PATH, UIManager.DA_DU_ZHUANG_Q_TIP_PAGE_PATH };
+                case "10":
+                    return new[] { UIManager.DA_DU_ZHUANG_A_DU_Q_RULE_PAGE_PATH, UIManager.DA_DU_ZHUANG_A_DU_Q_BUY_PAGE_PATH, UIManager.DA_DU_ZHUANG_A_DU_Q_STAKES_PAGE_PATH, UIManager.DA_DU_ZHUANG_A_DU_Q_TIP_PAGE_PATH };
+                case "11":
+                    return new[] { UIManager.SA_KONG_RULE_PAGE_PATH, UIManager.SA_KONG_BUY_PAGE_PATH, UIManager.SA_KONG_STAKES_PAGE_PATH, UIManager.SA_KONG_TIP_PAGE_PATH };
+            }
+            return new string[0];
+        }
     }
 
     private void OnGameMessage(NetPkgMsg msg)

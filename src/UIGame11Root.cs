@@ -46,6 +46,15 @@ public class UIGame11Root : UIBandarTableRoot
         }
     }
 
+    /// <summary>
+    /// Clears the seat; Clear hides the add-coin label's holder, and the seat itself stays shown.
+    /// </summary>
+    private void ClearSeat(int chair)
+    {
+        tab6[chair].Clear();
+        tab6[chair].gameObject.SetActive(true);
+    }
+
     public Sprite GetGamePokerBigSprite(int card)
     {
         return card >= 0 && card < mPokerBig.Length ? mPokerBig[card] : null;
@@ -86,7 +95,7 @@ public class UIGame11Root : UIBandarTableRoot
         for (int i = 0; i < tab6.Length; i++)
         {
             tab6[i].InitChair(mRoomID, i);
-            tab6[i].Clear();
+            ClearSeat(i);
             tab6[i].SetBanderState(false);
             ChairStatus chair = i < status.chairStatusList.Length ? status.chairStatusList[i] : null;
             RoomMember member = FindMember(packet.memberlist, i);
@@ -206,7 +215,7 @@ public class UIGame11Root : UIBandarTableRoot
         isPlay = false;
         for (int i = 0; i < tab6.Length; i++)
         {
-            tab6[i].Clear();
+            ClearSeat(i);
             tab6[i].SetBanderState(i == bandarId);
         }
         for (int i = 0; i < start.playerIdList.Length; i++)
@@ -276,7 +285,7 @@ public class UIGame11Root : UIBandarTableRoot
         ImgWin.SetActive(false);
         for (int i = 0; i < tab6.Length; i++)
         {
-            tab6[i].Clear();
+            ClearSeat(i);
         }
     }
 
@@ -324,7 +333,7 @@ public class UIGame11Root : UIBandarTableRoot
             }
         }
         tab6[stand.chair].InitChair(mRoomID, stand.chair);
-        tab6[stand.chair].Clear();
+        ClearSeat(stand.chair);
         tab6[stand.chair].SetBanderState(false);
         RefreshSeats();
     }

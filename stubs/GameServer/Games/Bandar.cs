@@ -3,8 +3,9 @@
 // sum wins), 9 Q and 10 ADuQ (two domino tiles, the pips added, last digit), 11 Sakong (three cards,
 // ranks added with pictures as 10, last digit; three pictures beat three aces beat any point). A tie
 // goes to the bandar. A round: start (bets), stop bet, dealing (dice stopped or tiles shown by the
-// players), result, then who asked leaves. A table with one human gets a player of the server's own,
-// which bets the minimum and shows at once.
+// players), result, then who asked leaves. At an ADuQ table every player stakes the table's minimum
+// (its client has no bet page). A table with one human gets a player of the server's own, which bets
+// the minimum and shows at once.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -474,9 +475,9 @@ namespace GameServer
 				for (int i = 0; i < t.Seats.Length; i++)
 				{
 					Seat s = t.Seats[i];
-					if (t.Phase == Betting && s != null && (s.IsBot || (s.SameGame && s.LastBet > 0)))
+					if (t.Phase == Betting && s != null && (s.IsBot || t.GameId == "10" || (s.SameGame && s.LastBet > 0)))
 					{
-						PlaceBet(t, i, s.IsBot ? t.MinGold : s.LastBet);
+						PlaceBet(t, i, s.IsBot || t.GameId == "10" ? t.MinGold : s.LastBet);
 					}
 				}
 			});
