@@ -1,3 +1,5 @@
+using System.Collections;
+using ClientProto;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -66,9 +68,26 @@ public abstract class UIBandarTableRoot : MonoBehaviour
 
     protected abstract void OnGameMessage(object data);
 
-    protected abstract void OnSitDown(object data);
+    protected abstract int SeatCount { get; }
 
-    protected abstract void OnStandUp(object data);
+    protected abstract bool IsSeatTaken(int chair);
+
+    protected abstract void ShowSitButton(int chair, bool show);
+
+    /// <summary>
+    /// Shows the player who sat down on the chair.
+    /// </summary>
+    protected abstract void SeatPlayer(int chair, RoomMember member, bool isMe, bool isPlaying);
+
+    /// <summary>
+    /// Empties the chair a player left.
+    /// </summary>
+    protected abstract void ClearChair(int chair);
+
+    /// <summary>
+    /// Clears the bets, cards and results of every seat.
+    /// </summary>
+    protected abstract void ResetSeats();
 
     /// <summary>
     /// Adds the rule page's script to the page just opened.
@@ -142,12 +161,117 @@ public abstract class UIBandarTableRoot : MonoBehaviour
 
     private void OnSitDownEvent(int eventId, object data)
     {
-        OnSitDown(data);
+        SC_CMD_ROOM_SITDOWN_body sit = data is BandarSitDownEvent ? ((BandarSitDownEvent)data).body : ((SitDownEventData)data).sitDown;
+        if (ProcessNeedRevertGame(sit.logicSeq))
+        {
+            return;
+        }
+        if (sit.chair < 0)
+        {
+            ShowTips(RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_GAME4_SITDOWN_FAIL_FULL));
+            return;
+        }
+        AccountBaseInfo account = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
+        bool isMe = sit.member.id == account.id;
+        SeatPlayer(sit.chair, sit.member, isMe, sit.isPlaying);
+        if (isMe)
+        {
+            myChair = sit.chair;
+            isPlay = sit.isPlaying;
+            myStakes.text = WelrovoUtils.CountByDot(account.coin - sit.member.jetton);
+        }
+        RefreshSeats();
     }
 
     private void OnStandUpEvent(int eventId, object data)
     {
-        OnStandUp(data);
+        SC_CMD_ROOM_STANDUP_body stand = data is BandarStandUpEvent ? ((BandarStandUpEvent)data).body : ((StandUpEventData)data).standUp;
+        if (ProcessNeedRevertGame(stand.logicSeq))
+        {
+            return;
+        }
+        if (stand.chair == myChair)
+        {
+            myChair = -1;
+            isPlay = false;
+            myStakes.text = WelrovoUtils.CountByDot(RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin);
+            int reason;
+            if (int.TryParse(stand.reason, out reason) && reason > 0)
+            {
+                ShowTips(RenteZo<LocManager>.GetInstance().GetText((GeneralTextId)reason));
+            }
+        }
+        ClearChair(stand.chair);
+        RefreshSeats();
+    }
+
+    /// <summary>
+    /// The table's own texts from the room-enter body; the seats come after.
+    /// </summary>
+    protected void ShowRoom(SC_CMD_ROOM_ENTER_body packet, int minGold, int maxGold, object uniqueId, int logicSeq, int button, string vedioAddress)
+    {
+        StopAllCoroutines();
+        mRoomID = packet.roomInfo.roomId;
+        roomNum.text = mRoomID;
+        minCoin = minGold;
+        maxCoin = maxGold;
+        minStakes.text = WelrovoUtils.CountByDot(minGold);
+        maxStakes.text = WelrovoUtils.CountByDot(maxGold);
+        pGameNum.text = ":" + uniqueId;
+        mLogicSeq = logicSeq;
+        bandarId = button;
+        myChair = RenteZo<LobbyManager>.GetInstance().GetSelfChair();
+        isPlay = false;
+        mCountDown = packet.isCountDownStart ? packet.countDownTime : 0;
+        m_LiveStream.SetVideoType(vedioAddress, true);
+        ImgWin.SetActive(false);
+        myStakes.text = WelrovoUtils.CountByDot(RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin);
+    }
+
+    /// <summary>
+    /// A round starts: its number, the bet countdown (milliseconds) and the bandar's chair.
+    /// </summary>
+    protected void ShowRoundStart(object uniqueId, int waitTime, int button)
+    {
+        StopAllCoroutines();
+        ImgWin.SetActive(false);
+        pGameNum.text = ":" + uniqueId;
+        AllStakes.text = string.Empty;
+        mCountDown = waitTime / 1000f;
+        bandarId = button;
+        isPlay = false;
+        ResetSeats();
+    }
+
+    /// <summary>
+    /// This player's bet was taken: the coins held (the table's chips with them).
+    /// </summary>
+    protected void ShowBetTaken(int chair, long allPacketJetton)
+    {
+        if (chair == myChair)
+        {
+            RenteZo<LoginManager>.GetInstance().SetAllCoin(allPacketJetton);
+        }
+    }
+
+    /// <summary>
+    /// This player's result: the win mark and the coins the server holds now.
+    /// </summary>
+    protected void ShowSelfResult(string playerId, long winJetton, long allPacketJetton, long totalJetton)
+    {
+        if (playerId == RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id)
+        {
+            ImgWin.SetActive(winJetton > 0);
+            RenteZo<LoginManager>.GetInstance().SetAllCoin(allPacketJetton);
+            myStakes.text = WelrovoUtils.CountByDot(allPacketJetton - totalJetton);
+        }
+    }
+
+    protected IEnumerator ClearResult(float time)
+    {
+        yield return new WaitForSeconds(time);
+        ImgWin.SetActive(false);
+        ResetSeats();
     }
 
     /// <summary>
@@ -182,10 +306,18 @@ public abstract class UIBandarTableRoot : MonoBehaviour
     }
 
     /// <summary>
-    /// Seated players get the stand-up and same-bet buttons; fewer than two players wait.
+    /// Without a seat the empty chairs offer to sit; seated players get the stand-up and same-bet
+    /// buttons; fewer than two players wait.
     /// </summary>
-    protected void RefreshButtons(int players)
+    protected void RefreshSeats()
     {
+        int players = 0;
+        for (int i = 0; i < SeatCount; i++)
+        {
+            bool taken = IsSeatTaken(i);
+            ShowSitButton(i, myChair < 0 && !taken);
+            players += taken ? 1 : 0;
+        }
         TipsImg.SetActive(players < 2);
         standUp.interactable = myChair >= 0;
         sameGame.interactable = myChair >= 0;
@@ -240,7 +372,7 @@ public abstract class UIBandarTableRoot : MonoBehaviour
         mHistoryObj.GetComponent<UIGame8History>().request_get_record();
     }
 
-    protected static ClientProto.RoomMember FindMember(ClientProto.RoomMember[] members, int chair)
+    protected static RoomMember FindMember(RoomMember[] members, int chair)
     {
         for (int i = 0; i < members.Length; i++)
         {

@@ -5,66 +5,33 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// One seat of a Bandar domino table (ADuQ, and Bandar Q): the player sitting there (name, chips on
-/// the table), the bet, the two tiles face down or open with their point, and the result; for a
-/// looker the "sit here" button, which asks for the buy-in of this chair.
+/// One seat of a Bandar domino table (ADuQ, and Bandar Q): the player sitting there, the bet, the
+/// two tiles face down or open with their point, and the result (see UIBandarSeat).
 /// </summary>
-public class UIGame10Player : MonoBehaviour
+public class UIGame10Player : UIBandarSeat
 {
-    [SerializeField]
-    private Button mSitButton;
-    [SerializeField]
-    private GameObject mPlayer;
-    [SerializeField]
-    private Text mNameText;
-    [SerializeField]
-    private Text mJettonText;
-    [SerializeField]
-    private Text mBetText;
-    [SerializeField]
-    private Text mResultText;
     [SerializeField]
     private Text mCardText;//亮开的牌和点数
     [SerializeField]
     private GameObject mCardBack;//扣着的两张牌
     [SerializeField]
-    private GameObject mBanderIcon;
-    [SerializeField]
     private GameObject mChipIcon;//Bander的筹码 在座位间移动
     [SerializeField]
     private GameObject mWaitIcon;
-    [SerializeField]
-    private GameObject mGrey;//本局没有参加
-    [SerializeField]
-    private GameObject mWin;
 
-    private string mRoomID = string.Empty;
-    private int mChairID = -1;
-    private string mName = string.Empty;
-    private long mJetton;
     private int[] mCards;
     private Vector3 mChipPos;
+
+    protected override string BuyPagePath
+    {
+        get { return RenteZo<LobbyManager>.GetInstance().GetAtGameType() == "9" ? UIManager.DA_DU_ZHUANG_Q_BUY_PAGE_PATH : UIManager.DA_DU_ZHUANG_A_DU_Q_BUY_PAGE_PATH; }
+    }
+
+    protected override string ClickSound { get { return CommonSound.CLICK; } }
 
     private void Awake()
     {
         mChipPos = mChipIcon.transform.position;
-    }
-
-    private void OnEnable()
-    {
-        mSitButton.onClick.AddListener(OnSitClick);
-    }
-
-    private void OnDisable()
-    {
-        mSitButton.onClick.RemoveListener(OnSitClick);
-    }
-
-    private void OnSitClick()
-    {
-        RenteZo<SoundManager>.GetInstance().Play_SE(CommonSound.CLICK);
-        string path = RenteZo<LobbyManager>.GetInstance().GetAtGameType() == "9" ? UIManager.DA_DU_ZHUANG_Q_BUY_PAGE_PATH : UIManager.DA_DU_ZHUANG_A_DU_Q_BUY_PAGE_PATH;
-        UIBandarSaKongBuyPage.OpenBuyIn(path, mRoomID, mChairID + 1);
     }
 
     /// <summary>
@@ -72,16 +39,9 @@ public class UIGame10Player : MonoBehaviour
     /// </summary>
     public void ShowRoomType(string roomId, int chair)
     {
-        mRoomID = roomId;
-        mChairID = chair;
-        mName = string.Empty;
-        mJetton = 0;
-        mPlayer.SetActive(false);
-        mGrey.SetActive(false);
+        InitSeat(roomId, chair);
         mWaitIcon.SetActive(false);
-        mBanderIcon.SetActive(false);
         mChipIcon.SetActive(false);
-        ResetSeat();
     }
 
     /// <summary>
@@ -89,28 +49,17 @@ public class UIGame10Player : MonoBehaviour
     /// </summary>
     public void ShowRoomType(bool waiting)
     {
-        mGrey.SetActive(waiting && mName.Length > 0);
+        mGrey.SetActive(waiting && Seated);
     }
 
     public void ShowWaitIcon(bool show)
     {
-        mWaitIcon.SetActive(show && mName.Length > 0);
-    }
-
-    public void ShowSitButton(bool show)
-    {
-        mSitButton.gameObject.SetActive(show);
+        mWaitIcon.SetActive(show && Seated);
     }
 
     public void SitDownTable(RoomMember member, bool isMe)
     {
-        mName = member.name;
-        mJetton = member.jetton;
-        mPlayer.SetActive(true);
-        mNameText.text = member.name;
-        mNameText.color = isMe ? Color.yellow : Color.white;
-        mJettonText.text = WelrovoUtils.CountByDot(member.jetton);
-        mSitButton.gameObject.SetActive(false);
+        SeatPlayer(member, isMe);
     }
 
     public string GetPlayerName()
@@ -133,35 +82,19 @@ public class UIGame10Player : MonoBehaviour
         mBanderIcon.SetActive(false);
     }
 
-    /// <summary>
-    /// 下注 显示赌注和桌上的筹码
-    /// </summary>
     public void ShowGerenalCoin(bool show, long bet, long jetton, bool isNew)
     {
-        mJetton = jetton;
-        mJettonText.text = WelrovoUtils.CountByDot(jetton);
-        mBetText.gameObject.SetActive(show && bet > 0);
-        mBetText.text = WelrovoUtils.CountByDot(bet);
-        if (isNew && show && bet > 0)
-        {
-            mBetText.transform.localScale = Vector3.zero;
-            mBetText.transform.DOScale(Vector3.one, 0.3f);
-        }
+        ShowStakes(show, bet, jetton, isNew);
     }
 
     public void ShowSelfCoin(long jetton)
     {
-        mJetton = jetton;
-        mJettonText.text = WelrovoUtils.CountByDot(jetton);
+        SetJetton(jetton);
     }
 
-    /// <summary>
-    /// 座位上的文字在桌子转动后保持正向
-    /// </summary>
     public void SetChipsMoneyRotation()
     {
-        mJettonText.transform.rotation = Quaternion.identity;
-        mBetText.transform.rotation = Quaternion.identity;
+        KeepTextsUpright();
     }
 
     /// <summary>
@@ -169,9 +102,8 @@ public class UIGame10Player : MonoBehaviour
     /// </summary>
     public void ShowGerenalyBandar(bool open, bool show, bool anim)
     {
-        bool seated = mName.Length > 0;
-        mCardBack.SetActive(seated && show && !open);
-        mCardText.gameObject.SetActive(seated && open && mCards != null);
+        mCardBack.SetActive(Seated && show && !open);
+        mCardText.gameObject.SetActive(Seated && open && mCards != null);
         if (anim && mCardBack.activeSelf)
         {
             mCardBack.transform.localScale = Vector3.zero;
@@ -185,7 +117,7 @@ public class UIGame10Player : MonoBehaviour
     public void OnDrawOnturnTableCrad(int[] cards)
     {
         mCards = cards;
-        mCardBack.SetActive(mName.Length > 0 && !mCardText.gameObject.activeSelf);
+        mCardBack.SetActive(Seated && !mCardText.gameObject.activeSelf);
     }
 
     /// <summary>
@@ -224,11 +156,7 @@ public class UIGame10Player : MonoBehaviour
 
     public void GerenlaAnimation(bool win, long winJetton, long lostJetton, long totalJetton, long bet)
     {
-        mJetton = totalJetton;
-        mJettonText.text = WelrovoUtils.CountByDot(totalJetton);
-        mResultText.gameObject.SetActive(true);
-        mResultText.text = win ? "+" + WelrovoUtils.CountByDot(winJetton) : WelrovoUtils.CountByDot(lostJetton);
-        mResultText.color = win ? Color.green : Color.red;
+        ShowResult(win, winJetton, lostJetton, totalJetton);
         OnGerenalyHitCrad(null);
     }
 
@@ -242,13 +170,7 @@ public class UIGame10Player : MonoBehaviour
     /// </summary>
     public Tween MoveChip(bool show, Transform from, bool anim)
     {
-        mChipIcon.SetActive(show);
-        if (!show)
-        {
-            return null;
-        }
-        mChipIcon.transform.position = from != null ? from.position : mChipPos;
-        return mChipIcon.transform.DOMove(mChipPos, from != null ? 0.5f : 0f);
+        return MoveMark(mChipIcon, mChipPos, show, from);
     }
 
     public Transform GetChipTransform()
@@ -258,12 +180,15 @@ public class UIGame10Player : MonoBehaviour
 
     public void ResetSeat()
     {
+        HideRound();
+    }
+
+    protected override void HideRound()
+    {
+        base.HideRound();
         mCards = null;
-        mBetText.gameObject.SetActive(false);
-        mResultText.gameObject.SetActive(false);
         mCardText.gameObject.SetActive(false);
         mCardBack.SetActive(false);
-        mWin.SetActive(false);
     }
 
     /// <summary>

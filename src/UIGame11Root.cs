@@ -1,4 +1,3 @@
-using System.Collections;
 using ClientProto;
 using DaduProto;
 using UnityEngine;
@@ -67,7 +66,6 @@ public class UIGame11Root : UIBandarTableRoot
 
     protected override void BuildTable()
     {
-        StopAllCoroutines();
         SC_CMD_ROOM_ENTER_body packet = RenteZo<LobbyManager>.GetInstance().GetRoomEnterBody();
         if (packet == null)
         {
@@ -76,34 +74,18 @@ public class UIGame11Root : UIBandarTableRoot
         RenteZo<GameManager>.GetInstance().SetCurrentFunc(FuncType.enFunc_BanderSK);
         FixRoomTexasInfo info = JsonUtility.FromJson<FixRoomTexasInfo>(packet.roomInfo.fixRoomPrivate);
         SC_SUBS_GAME_STATUS status = info.gameStatus;
-        AccountBaseInfo account = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
-        mRoomID = packet.roomInfo.roomId;
-        roomNum.text = mRoomID;
-        minCoin = info.minGold;
-        maxCoin = info.maxGold;
-        minStakes.text = WelrovoUtils.CountByDot(info.minGold);
-        maxStakes.text = WelrovoUtils.CountByDot(info.maxGold);
-        pGameNum.text = ":" + status.gameUniqueId;
-        mLogicSeq = status.logicSeq;
-        bandarId = status.button;
-        myChair = RenteZo<LobbyManager>.GetInstance().GetSelfChair();
-        isPlay = false;
-        mCountDown = packet.isCountDownStart ? packet.countDownTime : 0;
-        m_LiveStream.SetVideoType(status.vedioAddress, true);
-        ImgWin.SetActive(false);
-        myStakes.text = WelrovoUtils.CountByDot(account.coin);
+        string myId = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id;
+        ShowRoom(packet, info.minGold, info.maxGold, status.gameUniqueId, status.logicSeq, status.button, status.vedioAddress);
         for (int i = 0; i < tab6.Length; i++)
         {
-            tab6[i].InitChair(mRoomID, i);
-            ClearSeat(i);
-            tab6[i].SetBanderState(false);
+            ClearChair(i);
             ChairStatus chair = i < status.chairStatusList.Length ? status.chairStatusList[i] : null;
             RoomMember member = FindMember(packet.memberlist, i);
             if (chair == null || !chair.bIsSet || member == null)
             {
                 continue;
             }
-            tab6[i].GetUserInfo(member, member.id == account.id);
+            tab6[i].GetUserInfo(member, member.id == myId);
             tab6[i].SetBanderState(i == status.button && status.gameStatus != GS.enGameState_wait);
             tab6[i].SetWaitState(!chair.isPlaying);
             tab6[i].AddCoin(chair.bet > 0, chair.bet, chair.jetton, false);
@@ -120,19 +102,37 @@ public class UIGame11Root : UIBandarTableRoot
         RefreshSeats();
     }
 
-    /// <summary>
-    /// 没有坐下时空座位显示坐下按钮
-    /// </summary>
-    private void RefreshSeats()
+    protected override int SeatCount { get { return tab6.Length; } }
+
+    protected override bool IsSeatTaken(int chair)
     {
-        int players = 0;
+        return tab6[chair].PlayerName.Length > 0;
+    }
+
+    protected override void ShowSitButton(int chair, bool show)
+    {
+        tab6[chair].SetSitState(show);
+    }
+
+    protected override void SeatPlayer(int chair, RoomMember member, bool isMe, bool isPlaying)
+    {
+        tab6[chair].GetUserInfo(member, isMe);
+        tab6[chair].SetWaitState(!isPlaying);
+    }
+
+    protected override void ClearChair(int chair)
+    {
+        tab6[chair].InitChair(mRoomID, chair);
+        ClearSeat(chair);
+        tab6[chair].SetBanderState(false);
+    }
+
+    protected override void ResetSeats()
+    {
         for (int i = 0; i < tab6.Length; i++)
         {
-            bool taken = tab6[i].PlayerName.Length > 0;
-            tab6[i].SetSitState(myChair < 0 && !taken);
-            players += taken ? 1 : 0;
+            ClearSeat(i);
         }
-        RefreshButtons(players);
     }
 
     /// <summary>
@@ -205,17 +205,10 @@ public class UIGame11Root : UIBandarTableRoot
 
     private void HandleGameStart(SC_SUBS_GAME_START start)
     {
-        StopAllCoroutines();
         string myId = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id;
-        ImgWin.SetActive(false);
-        pGameNum.text = ":" + start.gameUniqueId;
-        AllStakes.text = string.Empty;
-        mCountDown = start.waitTime / 1000f;
-        bandarId = start.button;
-        isPlay = false;
+        ShowRoundStart(start.gameUniqueId, start.waitTime, start.button);
         for (int i = 0; i < tab6.Length; i++)
         {
-            ClearSeat(i);
             tab6[i].SetBanderState(i == bandarId);
         }
         for (int i = 0; i < start.playerIdList.Length; i++)
@@ -244,17 +237,13 @@ public class UIGame11Root : UIBandarTableRoot
             betSure bet = stop.chairBetSure[i];
             tab6[bet.charId].AddCoin(bet.bet > 0, bet.bet, bet.totalJetton, false);
             allBet += bet.bet;
-            if (bet.charId == myChair)
-            {
-                RenteZo<LoginManager>.GetInstance().SetAllCoin(bet.allPacketJetton);
-            }
+            ShowBetTaken(bet.charId, bet.allPacketJetton);
         }
         AllStakes.text = WelrovoUtils.CountByDot(allBet);
     }
 
     private void HandleResult(SC_SUBS_COMP_CARDS_RES result)
     {
-        string myId = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id;
         for (int i = 0; i < result.AllPlayerCmpRes.Length; i++)
         {
             CmpPlayer player = result.AllPlayerCmpRes[i];
@@ -269,72 +258,8 @@ public class UIGame11Root : UIBandarTableRoot
             }
             seat.SetWinState(player.winJetton > 0);
             seat.GameOver(player.winJetton > 0, player.winJetton, -player.winJetton, player.totalJetton, player.totalJetton);
-            if (player.playerid == myId)
-            {
-                ImgWin.SetActive(player.winJetton > 0);
-                RenteZo<LoginManager>.GetInstance().SetAllCoin(player.allPacketJetton);
-                myStakes.text = WelrovoUtils.CountByDot(player.allPacketJetton - player.totalJetton);
-            }
+            ShowSelfResult(player.playerid, player.winJetton, player.allPacketJetton, player.totalJetton);
         }
         StartCoroutine(ClearResult(6f));
-    }
-
-    private IEnumerator ClearResult(float time)
-    {
-        yield return new WaitForSeconds(time);
-        ImgWin.SetActive(false);
-        for (int i = 0; i < tab6.Length; i++)
-        {
-            ClearSeat(i);
-        }
-    }
-
-    protected override void OnSitDown(object data)
-    {
-        BandarSitDownEvent sit = (BandarSitDownEvent)data;
-        if (ProcessNeedRevertGame(sit.body.logicSeq))
-        {
-            return;
-        }
-        if (sit.chair < 0)
-        {
-            ShowTips(RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_GAME4_SITDOWN_FAIL_FULL));
-            return;
-        }
-        AccountBaseInfo account = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
-        bool isMe = sit.body.member.id == account.id;
-        tab6[sit.chair].GetUserInfo(sit.body.member, isMe);
-        tab6[sit.chair].SetWaitState(!sit.body.isPlaying);
-        if (isMe)
-        {
-            myChair = sit.chair;
-            isPlay = sit.body.isPlaying;
-            myStakes.text = WelrovoUtils.CountByDot(account.coin - sit.body.member.jetton);
-        }
-        RefreshSeats();
-    }
-
-    protected override void OnStandUp(object data)
-    {
-        BandarStandUpEvent stand = (BandarStandUpEvent)data;
-        if (ProcessNeedRevertGame(stand.body.logicSeq))
-        {
-            return;
-        }
-        if (stand.chair == myChair)
-        {
-            myChair = -1;
-            isPlay = false;
-            myStakes.text = WelrovoUtils.CountByDot(RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin);
-            int reason;
-            if (int.TryParse(stand.body.reason, out reason) && reason > 0)
-            {
-                ShowTips(RenteZo<LocManager>.GetInstance().GetText((GeneralTextId)reason));
-            }
-        }
-        tab6[stand.chair].InitChair(mRoomID, stand.chair);
-        ClearSeat(stand.chair);
-        tab6[stand.chair].SetBanderState(false);
-        RefreshSeats();
     }
 }

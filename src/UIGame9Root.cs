@@ -56,7 +56,6 @@ public class UIGame9Root : UIBandarTableRoot
 
     protected override void BuildTable()
     {
-        StopAllCoroutines();
         SC_CMD_ROOM_ENTER_body packet = RenteZo<LobbyManager>.GetInstance().GetRoomEnterBody();
         if (packet == null)
         {
@@ -65,23 +64,9 @@ public class UIGame9Root : UIBandarTableRoot
         RenteZo<GameManager>.GetInstance().SetCurrentFunc(FuncType.enFunc_BanderQ);
         FixRoomTexasInfo info = JsonUtility.FromJson<FixRoomTexasInfo>(packet.roomInfo.fixRoomPrivate);
         SC_SUBS_GAME_STATUS status = info.gameStatus;
-        AccountBaseInfo account = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
-        mRoomID = packet.roomInfo.roomId;
-        roomNum.text = mRoomID;
-        minCoin = info.minGold;
-        maxCoin = info.maxGold;
-        minStakes.text = WelrovoUtils.CountByDot(info.minGold);
-        maxStakes.text = WelrovoUtils.CountByDot(info.maxGold);
-        pGameNum.text = ":" + status.gameUniqueId;
-        mLogicSeq = status.logicSeq;
-        bandarId = status.button;
-        myChair = RenteZo<LobbyManager>.GetInstance().GetSelfChair();
-        isPlay = false;
-        mCountDown = packet.isCountDownStart ? packet.countDownTime : 0;
-        m_LiveStream.SetVideoType(status.vedioAddress, true);
+        string myId = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id;
+        ShowRoom(packet, info.minGold, info.maxGold, status.gameUniqueId, status.logicSeq, status.button, status.vedioAddress);
         HandCard.SetActive(false);
-        ImgWin.SetActive(false);
-        myStakes.text = WelrovoUtils.CountByDot(account.coin);
         for (int i = 0; i < tab8.Length; i++)
         {
             tab8[i].ShowRoomType(mRoomID, i);
@@ -91,7 +76,7 @@ public class UIGame9Root : UIBandarTableRoot
             {
                 continue;
             }
-            tab8[i].SitDownTable(member, member.id == account.id);
+            tab8[i].SitDownTable(member, member.id == myId);
             tab8[i].ShowGerenalCoin(chair.bet > 0, chair.bet, chair.jetton, false);
             tab8[i].ShowBander(i == status.button && status.gameStatus > 0);
             tab8[i].ShowWaitIcon(!chair.isPlaying);
@@ -112,19 +97,35 @@ public class UIGame9Root : UIBandarTableRoot
         RefreshSeats();
     }
 
-    /// <summary>
-    /// 没有坐下时空座位显示坐下按钮
-    /// </summary>
-    private void RefreshSeats()
+    protected override int SeatCount { get { return tab8.Length; } }
+
+    protected override bool IsSeatTaken(int chair)
     {
-        int players = 0;
+        return tab8[chair].GetPlayerName().Length > 0;
+    }
+
+    protected override void ShowSitButton(int chair, bool show)
+    {
+        tab8[chair].ShowSitButton(show);
+    }
+
+    protected override void SeatPlayer(int chair, RoomMember member, bool isMe, bool isPlaying)
+    {
+        tab8[chair].SitDownTable(member, isMe);
+        tab8[chair].ShowWaitIcon(!isPlaying);
+    }
+
+    protected override void ClearChair(int chair)
+    {
+        tab8[chair].ShowRoomType(mRoomID, chair);
+    }
+
+    protected override void ResetSeats()
+    {
         for (int i = 0; i < tab8.Length; i++)
         {
-            bool taken = tab8[i].GetPlayerName().Length > 0;
-            tab8[i].ShowSitButton(myChair < 0 && !taken);
-            players += taken ? 1 : 0;
+            tab8[i].ResetSeat();
         }
-        RefreshButtons(players);
     }
 
     protected override void OnGameMessage(object data)
@@ -181,18 +182,11 @@ public class UIGame9Root : UIBandarTableRoot
 
     private void HandleGameStart(SC_SUBS_GAME_START start)
     {
-        StopAllCoroutines();
         string myId = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id;
+        ShowRoundStart(start.gameUniqueId, start.waitTime, start.button);
         HandCard.SetActive(false);
-        ImgWin.SetActive(false);
-        pGameNum.text = ":" + start.gameUniqueId;
-        AllStakes.text = string.Empty;
-        mCountDown = start.waitTime / 1000f;
-        bandarId = start.button;
-        isPlay = false;
         for (int i = 0; i < tab8.Length; i++)
         {
-            tab8[i].ResetSeat();
             tab8[i].ShowBander(i == bandarId);
         }
         for (int i = 0; i < start.playerIdList.Length; i++)
@@ -221,10 +215,7 @@ public class UIGame9Root : UIBandarTableRoot
             betSure bet = stop.chairBetSure[i];
             tab8[bet.charId].ShowGerenalCoin(bet.bet > 0, bet.bet, bet.totalJetton, false);
             allBet += bet.bet;
-            if (bet.charId == myChair)
-            {
-                RenteZo<LoginManager>.GetInstance().SetAllCoin(bet.allPacketJetton);
-            }
+            ShowBetTaken(bet.charId, bet.allPacketJetton);
         }
         AllStakes.text = WelrovoUtils.CountByDot(allBet);
         for (int i = 0; i < tab8.Length; i++)
@@ -279,7 +270,6 @@ public class UIGame9Root : UIBandarTableRoot
     {
         StopAllCoroutines();
         HandCard.SetActive(false);
-        string myId = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id;
         for (int i = 0; i < result.AllPlayerCmpRes.Length; i++)
         {
             CmpPlayer player = result.AllPlayerCmpRes[i];
@@ -289,71 +279,9 @@ public class UIGame9Root : UIBandarTableRoot
             }
             tab8[player.CharId].GerenlaAnimation(player.winJetton > 0, player.winJetton, player.winJetton, player.totalJetton, player.bet);
             tab8[player.CharId].SliverBottomMusicWIN(player.winJetton > 0);
-            if (player.playerid == myId)
-            {
-                ImgWin.SetActive(player.winJetton > 0);
-                RenteZo<LoginManager>.GetInstance().SetAllCoin(player.allPacketJetton);
-                myStakes.text = WelrovoUtils.CountByDot(player.allPacketJetton - player.totalJetton);
-            }
+            ShowSelfResult(player.playerid, player.winJetton, player.allPacketJetton, player.totalJetton);
         }
         StartCoroutine(ClearResult(6f));
-    }
-
-    private IEnumerator ClearResult(float time)
-    {
-        yield return new WaitForSeconds(time);
-        ImgWin.SetActive(false);
-        for (int i = 0; i < tab8.Length; i++)
-        {
-            tab8[i].ResetSeat();
-        }
-    }
-
-    protected override void OnSitDown(object data)
-    {
-        SitDownEventData sit = (SitDownEventData)data;
-        if (ProcessNeedRevertGame(sit.sitDown.logicSeq))
-        {
-            return;
-        }
-        if (sit.chair < 0)
-        {
-            ShowTips(RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_GAME4_SITDOWN_FAIL_FULL));
-            return;
-        }
-        AccountBaseInfo account = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
-        bool isMe = sit.sitDown.member.id == account.id;
-        tab8[sit.chair].SitDownTable(sit.sitDown.member, isMe);
-        tab8[sit.chair].ShowWaitIcon(!sit.sitDown.isPlaying);
-        if (isMe)
-        {
-            myChair = sit.chair;
-            isPlay = sit.sitDown.isPlaying;
-            myStakes.text = WelrovoUtils.CountByDot(account.coin - sit.sitDown.member.jetton);
-        }
-        RefreshSeats();
-    }
-
-    protected override void OnStandUp(object data)
-    {
-        StandUpEventData stand = (StandUpEventData)data;
-        if (ProcessNeedRevertGame(stand.standUp.logicSeq))
-        {
-            return;
-        }
-        if (stand.chair == myChair)
-        {
-            myChair = -1;
-            isPlay = false;
-            myStakes.text = WelrovoUtils.CountByDot(RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin);
-            int reason;
-            if (int.TryParse(stand.standUp.reason, out reason) && reason > 0)
-            {
-                ShowTips(RenteZo<LocManager>.GetInstance().GetText((GeneralTextId)reason));
-            }
-        }
-        tab8[stand.chair].ShowRoomType(mRoomID, stand.chair);
-        RefreshSeats();
     }
 
     /// <summary>
