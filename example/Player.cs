@@ -17,8 +17,8 @@ public class Player
 	{
 	};
 
-	// Wall time given to each frame, so that the server's replies arrive while frames run.
-	public int FrameSleepMs = 2;
+	// Wall time given to each frame of `wait`: a user's time, in which the server's replies arrive.
+	public int FrameSleepMs = 33;
 
 	public void Start()
 	{
@@ -35,17 +35,23 @@ public class Player
 
 	public void Wait(int frames)
 	{
+		Wait(frames, FrameSleepMs);
+	}
+
+	private static void Wait(int frames, int sleepMs)
+	{
 		for (int i = 0; i < frames; i++)
 		{
 			Engine.Step();
-			if (FrameSleepMs > 0)
+			if (sleepMs > 0)
 			{
-				Thread.Sleep(FrameSleepMs);
+				Thread.Sleep(sleepMs);
 			}
 		}
 	}
 
-	// Runs frames until the screen shows TEXT, for at most 600 frames; a user waiting for a reply.
+	// Runs frames until the screen shows TEXT, for at most 600 frames; a user waiting for a reply,
+	// at three times the pace of `wait`.
 	public string Until(string text)
 	{
 		for (int i = 0; i < 600; i += 5)
@@ -54,7 +60,7 @@ public class Player
 			{
 				return string.Empty;
 			}
-			Wait(5);
+			Wait(5, 10);
 		}
 		return "not shown: " + text;
 	}

@@ -1,5 +1,5 @@
 // The start: `dotnet run --project example`. Frames run at 30 a second while typed lines are read
-// as the user's input; with its input redirected, frames run only on `wait N`, as fast as they go.
+// as the user's input; with its input redirected, frames run only on `wait N` and `until TEXT`.
 using System;
 using System.Collections.Concurrent;
 using System.Threading;
@@ -38,7 +38,6 @@ public static class Program
 		});
 		reader.IsBackground = true;
 		reader.Start();
-		player.FrameSleepMs = 33;
 		while (!lines.IsCompleted)
 		{
 			while (lines.TryTake(out string typed))
