@@ -1,0 +1,83 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Text;
+using System.Text.RegularExpressions;
+using System.Threading;
+
+// Runs the program as a user would: the server stand-in in this process, the example (the start)
+// as its own process, fed typed lines. The server takes a free port, and the program reads a copy of
+// its resources whose config names that port, so that several runs don't collide.
+public static class Harness
+{
+	private static readonly object sync = new object();
+	private static string resources;
+
+	// Starts the server stand-in once and makes the program's resources point at it.
+	public static void StartServer()
+	{
+		lock (sync)
+		{
+			if (resources == null)
+			{
+				GameServer.Server.Start(0);
+				string dir = Path.Combine(Path.GetTempPath(), "game-tests-" + Environment.ProcessId, "Resources");
+				string from = Path.Combine(AppContext.BaseDirectory, "Resources");
+				foreach (string file in Directory.GetFiles(from, "*", SearchOption.AllDirectories))
+				{
+					string to = Path.Combine(dir, Path.GetRelativePath(from, file));
+					Directory.CreateDirectory(Path.GetDirectoryName(to));
+					File.Copy(file, to, true);
+				}
+				string config = Path.Combine(dir, "LocalConfig.json");
+				File.WriteAllText(config, Regex.Replace(File.ReadAllText(config), "(\"port\":|127\\.0\\.0\\.1:)\\d+", "${1}" + GameServer.Server.Port));
+				resources = dir;
+			}
+		}
+	}
+
+	// Starts the program, types the lines and answers all it printed; `show` prints what is on screen.
+	public static string Play(params string[] lines)
+	{
+		StartServer();
+		ProcessStartInfo info = new ProcessStartInfo("dotnet", "Example.dll --resources \"" + resources + "\"")
+		{
+			WorkingDirectory = AppContext.BaseDirectory,
+			RedirectStandardInput = true,
+			RedirectStandardOutput = true,
+			RedirectStandardError = true,
+			UseShellExecute = false,
+		};
+		using (Process process = Process.Start(info))
+		{
+			StringBuilder output = new StringBuilder();
+			process.OutputDataReceived += (s, e) => { if (e.Data != null) lock (output) output.AppendLine(e.Data); };
+			process.ErrorDataReceived += (s, e) => { };
+			process.BeginOutputReadLine();
+			process.BeginErrorReadLine();
+			foreach (string line in lines)
+			{
+				process.StandardInput.WriteLine(line);
+			}
+			process.StandardInput.Close();
+			if (!process.WaitForExit(180000))
+			{
+				process.Kill(true);
+				throw new TimeoutException("the program did not finish its lines");
+			}
+			process.WaitForExit();
+			lock (output)
+			{
+				return output.ToString();
+			}
+		}
+	}
+
+	// A name no earlier run has used, for accounts made by a test.
+	public static string NewName(string prefix)
+	{
+		return prefix + DateTime.UtcNow.Ticks % 100000000 + Interlocked.Increment(ref count);
+	}
+
+	private static int count;
+}
