@@ -86,8 +86,12 @@ public class Player
 				return Click(line.Trim().Substring(6).Trim());
 			case "type":
 				return Type(words.Length > 1 ? words[1] : string.Empty, words.Length > 2 ? words[2] : string.Empty);
+			case "copy":
+				return Copy(words.Length > 1 ? words[1] : string.Empty, words.Length > 2 ? words[2] : string.Empty);
 			case "rotate":
 				return Rotate();
+			case "echo":
+				return line.Trim().Substring(4).Trim();
 			case "restart":
 				Start();
 				return string.Empty;
@@ -194,6 +198,14 @@ public class Player
 		input.text = text;
 		input.onEndEdit.Invoke(text);
 		return string.Empty;
+	}
+
+	// Types into the input field at TO the text shown at FROM, as a user copies a code.
+	private string Copy(string from, string to)
+	{
+		GameObject go = Find(from);
+		Text text = go != null ? Get<Text>(go) : null;
+		return text == null ? "no text " + from : Type(to, text.text);
 	}
 
 	// Turns the device: landscape becomes portrait and back.

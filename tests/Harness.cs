@@ -55,9 +55,35 @@ public static class Harness
 			process.ErrorDataReceived += (s, e) => { };
 			process.BeginOutputReadLine();
 			process.BeginErrorReadLine();
+			int marks = 0;
 			foreach (string line in lines)
 			{
-				process.StandardInput.WriteLine(line);
+				if (!line.StartsWith("!"))
+				{
+					process.StandardInput.WriteLine(line);
+					continue;
+				}
+				// A line of the test's own (!stop, !start the server): it waits until the program has
+				// done the lines before it.
+				string mark = "mark " + ++marks;
+				process.StandardInput.WriteLine("echo " + mark);
+				process.StandardInput.Flush();
+				for (int waited = 0; !Printed(output, mark); waited += 20)
+				{
+					if (waited > 120000 || process.HasExited)
+					{
+						throw new TimeoutException("the program did not reach " + mark);
+					}
+					Thread.Sleep(20);
+				}
+				if (line == "!stop")
+				{
+					GameServer.Server.Stop();
+				}
+				else if (line == "!start")
+				{
+					GameServer.Server.Start(GameServer.Server.Port);
+				}
 			}
 			process.StandardInput.Close();
 			if (!process.WaitForExit(180000))
@@ -70,6 +96,14 @@ public static class Harness
 			{
 				return output.ToString();
 			}
+		}
+	}
+
+	private static bool Printed(StringBuilder output, string text)
+	{
+		lock (output)
+		{
+			return output.ToString().Contains(text);
 		}
 	}
 

@@ -12,6 +12,7 @@ namespace UnityEngine
 		internal bool m_ActiveSelf = true;
 		internal bool m_IsAsset;        // a loaded prefab: not in the scene, no life cycle
 		internal bool m_Placeholder;    // made for a missing prefab: GetComponent adds, Find makes children
+		internal bool m_Unnamed;        // a placeholder child made to hold what GetComponentInChildren asked for, not yet named by Find
 		internal bool m_DontDestroy;
 
 		public GameObject(string name) : this(name, false) { }
@@ -78,7 +79,13 @@ namespace UnityEngine
 		internal Component GetComponentInChildren(Type type, bool includeInactive)
 		{
 			Component found = InChildren(type, includeInactive || m_Placeholder).FirstOrDefault();
-			if (found == null && m_Placeholder && Placeholders.CanAdd(type)) found = AddComponent(type);
+			// The prefab would hold it on a child: a new one, which the next Find of a missing child names.
+			if (found == null && m_Placeholder && Placeholders.CanAdd(type))
+			{
+				Transform child = Placeholders.Child(m_Transform, type.Name);
+				child.gameObject.m_Unnamed = true;
+				found = child.gameObject.AddComponent(type);
+			}
 			return found;
 		}
 		public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }

@@ -133,7 +133,7 @@ namespace UnityEngine
 
 		static GameObject CopyTree(GameObject src, Dictionary<Object, Object> map)
 		{
-			var go = new GameObject(src.name, false) { m_ActiveSelf = src.m_ActiveSelf, m_Placeholder = src.m_Placeholder };
+			var go = new GameObject(src.name, false) { m_ActiveSelf = src.m_ActiveSelf, m_Placeholder = src.m_Placeholder, m_Unnamed = src.m_Unnamed };
 			map[src] = go;
 			RectTransform s = src.m_Transform, d = go.m_Transform;
 			map[s] = d;

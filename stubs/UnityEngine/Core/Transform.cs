@@ -96,7 +96,12 @@ namespace UnityEngine
 				if (part.Length == 0) continue;
 				Transform next = null;
 				foreach (Transform c in t.m_Children) if (c.name == part && !c.m_Destroyed) { next = c; break; }
-				if (next == null && t.gameObject.m_Placeholder) next = Placeholders.Child(t, part);
+				if (next == null && t.gameObject.m_Placeholder)
+				{
+					foreach (Transform c in t.m_Children) if (c.gameObject.m_Unnamed && !c.m_Destroyed) { next = c; break; }
+					if (next != null) { next.name = part; next.gameObject.m_Unnamed = false; }
+					else next = Placeholders.Child(t, part);
+				}
 				if (next == null) return null;
 				t = next;
 			}
