@@ -21,8 +21,8 @@ public class Player
 		{ "11", new[] { typeof(UIGame11Root), typeof(BandarGameScene) } },
 	};
 
-	// Wall time given to each frame, so that the server's replies arrive while frames run.
-	public int FrameSleepMs = 2;
+	// Wall time given to each frame of `wait`: a user's time, in which the server's replies arrive.
+	public int FrameSleepMs = 33;
 
 	public void Start()
 	{
@@ -39,17 +39,23 @@ public class Player
 
 	public void Wait(int frames)
 	{
+		Wait(frames, FrameSleepMs);
+	}
+
+	private static void Wait(int frames, int sleepMs)
+	{
 		for (int i = 0; i < frames; i++)
 		{
 			Engine.Step();
-			if (FrameSleepMs > 0)
+			if (sleepMs > 0)
 			{
-				Thread.Sleep(FrameSleepMs);
+				Thread.Sleep(sleepMs);
 			}
 		}
 	}
 
-	// Runs frames until the screen shows TEXT, for at most 600 frames; a user waiting for a reply.
+	// Runs frames until the screen shows TEXT, for at most 600 frames; a user waiting for a reply,
+	// at three times the pace of `wait`.
 	public string Until(string text)
 	{
 		for (int i = 0; i < 600; i += 5)
@@ -58,7 +64,7 @@ public class Player
 			{
 				return string.Empty;
 			}
-			Wait(5);
+			Wait(5, 10);
 		}
 		return "not shown: " + text;
 	}
@@ -84,8 +90,12 @@ public class Player
 				return Click(line.Trim().Substring(6).Trim());
 			case "type":
 				return Type(words.Length > 1 ? words[1] : string.Empty, words.Length > 2 ? words[2] : string.Empty);
+			case "copy":
+				return Copy(words.Length > 1 ? words[1] : string.Empty, words.Length > 2 ? words[2] : string.Empty);
 			case "rotate":
 				return Rotate();
+			case "echo":
+				return line.Trim().Substring(4).Trim();
 			case "restart":
 				Start();
 				return string.Empty;
@@ -192,6 +202,14 @@ public class Player
 		input.text = text;
 		input.onEndEdit.Invoke(text);
 		return string.Empty;
+	}
+
+	// Types into the input field at TO the text shown at FROM, as a user copies a code.
+	private string Copy(string from, string to)
+	{
+		GameObject go = Find(from);
+		Text text = go != null ? Get<Text>(go) : null;
+		return text == null ? "no text " + from : Type(to, text.text);
 	}
 
 	// Turns the device: landscape becomes portrait and back.
