@@ -15,6 +15,9 @@ public class Player
 	// The scenes the code loads by name, each with the root scripts it holds (one line a scene).
 	public static readonly Dictionary<string, Type[]> Scenes = new Dictionary<string, Type[]>
 	{
+		{ "7", new[] { typeof(Game7.UIGame7Root) } },
+		{ "12", new[] { typeof(Game12.UIGame12Root) } },
+		{ "13", new[] { typeof(Game13.UIGame13Root) } },
 	};
 
 	// Wall time given to each frame, so that the server's replies arrive while frames run.

@@ -73,7 +73,11 @@ public class UILobby : MonoBehaviour
         string path = UIManager.GetRoomPagePath(gameType);
         if (!string.IsNullOrEmpty(path))
         {
-            UIManager.ShowPage(path, false);
+            GameObject page = UIManager.ShowPage(path, false);
+            if (page != null && path == UIManager.NUMBERGAME_ROOM_PAGE_PATH)
+            {
+                page.GetComponent<UINumberGameRoomPage>();
+            }
         }
     }
 }

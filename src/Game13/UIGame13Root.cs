@@ -200,6 +200,14 @@ namespace Game13
             _instances = this;
         }
 
+        /// <summary>
+        /// The table starts itself once its scene is up.
+        /// </summary>
+        private void Start()
+        {
+            MyStart();
+        }
+
         private Coroutine ShanshuoCor=null;
         /// <summary>
         /// 初始化数据
