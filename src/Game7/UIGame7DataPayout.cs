@@ -85,7 +85,7 @@ namespace Game7
 			// Text children: name first, value second.
 			GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(c, b.transform);
 			gameObject.SetActive(true);
-			gameObject.GetComponentsInChildren<Text>()[0].text = d;
+			gameObject.GetComponentsInChildren<Text>(true)[0].text = d;
 			string text = string.Empty;
 			switch (this.CurType)
 			{
@@ -100,7 +100,7 @@ namespace Game7
 				text = UIGame7Config.GetKg((int)a[0]) + " - " + UIGame7Config.GetKg((int)a[1]);
 				break;
 			}
-			gameObject.GetComponentsInChildren<Text>()[1].text = text;
+			gameObject.GetComponentsInChildren<Text>(true)[1].text = text;
 		}
 
 		private void WriteData(PayoutData a, GameObject b, GameObject c)

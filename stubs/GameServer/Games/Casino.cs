@@ -116,7 +116,9 @@ namespace GameServer
 			{
 				table.Players[s.Account] = new Player();
 			}
-			if (table.Status == NoStart)
+			// A round starts when a player sits at a table nobody plays at; a round with confirmed bets plays out.
+			bool alone = table.Players.Keys.All(x => x == s.Account || x.Session == null || x.Room != table.Room);
+			if (table.Status == NoStart || alone && table.Players.Values.All(x => x.Confirmed.Count == 0))
 			{
 				StartRound(table);
 			}
@@ -342,14 +344,14 @@ namespace GameServer
 			return Array.IndexOf(Reds, v) >= 0;
 		}
 
-		/// <summary>The last results and their roads: odd/even and small/big, a column per run, six rows, the last 16 columns.</summary>
+		/// <summary>The last results, oldest first, and their roads: odd/even and small/big, a column per run, six rows, the last 16 columns.</summary>
 		static object Road(Table table)
 		{
 			int[] values = table.Results.Select(r => r.Sum()).ToArray();
 			int mid = table.IsRoulette ? table.Mid : 10;
 			return new
 			{
-				balls = values,
+				balls = values.Reverse().ToArray(),
 				evenLists = RoadOf(values, v => v % 2),
 				bigLists = RoadOf(values, v => v > mid ? 1 : 0)
 			};
