@@ -419,9 +419,9 @@ public static partial class NetManager
 		{
 			logicSeq = Game12.UIGame12Root.GetInstance().GetLogicSeq();
 		}
-		else if (Game13.UIGame13Root.GetInstance() != null)
+		else if (Game13.UIGame13Root.Instance != null)
 		{
-			logicSeq = Game13.UIGame13Root.GetInstance().GetLogicSeq();
+			logicSeq = Game13.UIGame13Root.Instance.curLogicSeq;
 		}
 		else if (UIGame14Root.GetInstance() != null)
 		{
