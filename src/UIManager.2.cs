@@ -99,6 +99,10 @@ public partial class UIManager
     {
         switch (gameType)
         {
+            case "7":
+            case "12":
+            case "13":
+                return typeof(UINumberGameRoomPage);
             case "8":
                 return typeof(UIRoomBanderDaDuPage);
             case "9":
