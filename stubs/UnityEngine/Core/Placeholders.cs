@@ -40,7 +40,8 @@ namespace UnityEngine
 		}
 
 		// A project script's null object fields get blank children named after the field, as its prefab would hold them;
-		// a missing array or list gets Engine.PlaceholderCount of them, an array the code sized gets its empty slots filled.
+		// a missing array or list gets Engine.PlaceholderCount of them, children "0", "1", ... of a child named after the
+		// field; an array the code sized gets its empty slots filled.
 		internal static void FillFields(Component c)
 		{
 			if (s_Depth > 6) return;
@@ -56,7 +57,7 @@ namespace UnityEngine
 					{
 						var arr = value as Array ?? Array.CreateInstance(ft.GetElementType(), Engine.PlaceholderCount);
 						for (int i = 0; i < arr.Length; i++)
-							if (!(arr.GetValue(i) is Object o && o)) arr.SetValue(Make(c, ft.GetElementType(), f.Name + i), i);
+							if (!(arr.GetValue(i) is Object o && o)) arr.SetValue(Make(c, ft.GetElementType(), i.ToString(), f.Name), i);
 						f.SetValue(c, arr);
 					}
 					else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>) && Fillable(ft.GetGenericArguments()[0]))
@@ -64,7 +65,7 @@ namespace UnityEngine
 						// a list the code itself makes empty is one it fills at run time; only a missing one gets elements
 						if (value != null) continue;
 						var list = (IList)Activator.CreateInstance(ft);
-						for (int i = 0; i < Engine.PlaceholderCount; i++) list.Add(Make(c, ft.GetGenericArguments()[0], f.Name + i));
+						for (int i = 0; i < Engine.PlaceholderCount; i++) list.Add(Make(c, ft.GetGenericArguments()[0], i.ToString(), f.Name));
 						f.SetValue(c, list);
 					}
 					else if (Fillable(ft) && !(value is Object v && v))
@@ -81,22 +82,32 @@ namespace UnityEngine
 			return t == typeof(Texture) || (!t.IsAbstract && t.GetConstructor(Type.EmptyTypes) != null);
 		}
 
-		static Object Make(Component owner, Type t, string name)
+		static Transform Container(Component owner, string name)
+		{
+			return NamedChild(owner.transform, name) ?? Child(owner.transform, name);
+		}
+
+		static Transform NamedChild(Transform parent, string name)
+		{
+			foreach (Transform ch in parent.m_Children) if (ch.name == name && !ch.m_Destroyed) return ch;
+			return null;
+		}
+
+		static Object Make(Component owner, Type t, string name, string group = null)
 		{
 			if (t == typeof(GameObject) || typeof(Component).IsAssignableFrom(t))
 			{
 				if (IsProjectScript(t))
 					for (Transform a = owner.transform; a != null; a = a.m_Parent)
 						if (a.gameObject.GetComponentNoAdd(t) is Component found) return found;
-				Transform child = null;
-				foreach (Transform ch in owner.transform.m_Children) if (ch.name == name && !ch.m_Destroyed) { child = ch; break; }
-				if (child == null) child = Child(owner.transform, name);
+				Transform parent = group != null ? Container(owner, group) : owner.transform;
+				Transform child = NamedChild(parent, name) ?? Child(parent, name);
 				if (t == typeof(GameObject)) return child.gameObject;
 				if (typeof(Transform).IsAssignableFrom(t)) return child;
 				return child.gameObject.GetOrAdd(t);
 			}
 			var asset = (Object)Activator.CreateInstance(t == typeof(Texture) ? typeof(Texture2D) : t, true);
-			asset.name = name;
+			asset.name = group + name;
 			return asset;
 		}
 	}
