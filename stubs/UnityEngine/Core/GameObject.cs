@@ -89,7 +89,18 @@ namespace UnityEngine
 			return found;
 		}
 		public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
-		public T[] GetComponentsInChildren<T>(bool includeInactive) { return InChildren(typeof(T), includeInactive).Cast<T>().ToArray(); }
+		public T[] GetComponentsInChildren<T>(bool includeInactive)
+		{
+			// The prefab would hold several: a placeholder makes up Engine.PlaceholderCount, each on a child as GetComponentInChildren does.
+			if (m_Placeholder && Placeholders.CanAdd(typeof(T)))
+				for (int n = InChildren(typeof(T), true).Count(); n < Engine.PlaceholderCount; n++)
+				{
+					Transform child = Placeholders.Child(m_Transform, typeof(T).Name);
+					child.gameObject.m_Unnamed = true;
+					child.gameObject.AddComponent(typeof(T));
+				}
+			return InChildren(typeof(T), includeInactive).Cast<T>().ToArray();
+		}
 		IEnumerable<Component> InChildren(Type type, bool includeInactive)
 		{
 			foreach (Transform t in m_Transform.SelfAndDescendants())

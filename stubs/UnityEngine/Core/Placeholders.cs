@@ -68,6 +68,12 @@ namespace UnityEngine
 						for (int i = 0; i < Engine.PlaceholderCount; i++) list.Add(Make(c, ft.GetGenericArguments()[0], i.ToString(), f.Name));
 						f.SetValue(c, list);
 					}
+					else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>) && value is IList plain && plain.Count > 0
+						&& ft.GetGenericArguments()[0].IsClass && ft.GetGenericArguments()[0].IsSerializable && !typeof(Object).IsAssignableFrom(ft.GetGenericArguments()[0]))
+					{
+						// the prefab's entries of a list the code starts with one of: blank ones up to Engine.PlaceholderCount
+						while (plain.Count < Engine.PlaceholderCount) plain.Add(Activator.CreateInstance(ft.GetGenericArguments()[0]));
+					}
 					else if (Fillable(ft) && !(value is Object v && v))
 						f.SetValue(c, Make(c, ft, f.Name));
 				}

@@ -55,7 +55,12 @@ namespace UnityEngine
 		public Transform parent { get { return m_Parent; } set { SetParent(value, true); } }
 		public Transform root { get { Transform t = this; while (t.m_Parent != null) t = t.m_Parent; return t; } }
 		public int childCount { get { return m_Children.Count; } }
-		public Transform GetChild(int index) { return m_Children[index]; }
+		public Transform GetChild(int index)
+		{
+			// The prefab would hold it: a placeholder makes blank children up to the index asked for.
+			while (gameObject != null && gameObject.m_Placeholder && index >= m_Children.Count && index >= 0) Placeholders.Child(this, m_Children.Count.ToString());
+			return m_Children[index];
+		}
 
 		public void SetParent(Transform p) { SetParent(p, true); }
 		public void SetParent(Transform p, bool worldPositionStays)
