@@ -72,41 +72,41 @@ public class CenterViewPanel : MonoBehaviour
 	public void OnSelectItem()
  	{
             // The click sound plays even when no page opens.
-            RenteZo<SoundManager>.GetInstance().Play_SE(Consts.se_common_system);
+            RenteZo<SoundManager>.GetInstance().Play_SE(CommonSound.CLICK);
             if (_centerView.GetCenterItem().name == "4")
             {
                 // UILobby may be absent, in which case nothing opens.
-                if (UILobby.GetInstance() != null)
+                if (UILobby.Ins != null)
                 {
-                    UILobby.GetInstance().OpenPage4(-10);
+                    UILobby.Ins.OpenPage4(-10);
                 }
             }
             else if (_centerView.GetCenterItem().name == "5")
             {
-                if (UILobby.GetInstance() != null)
+                if (UILobby.Ins != null)
                 {
-                    UILobby.GetInstance().OpenPage5(-10);
+                    UILobby.Ins.OpenPage5(-10);
                 }
             }
             else if (_centerView.GetCenterItem().name == "100")
             {
-                if (UILobby.GetInstance() != null)
+                if (UILobby.Ins != null)
                 {
-                    UILobby.GetInstance().OpenPage100();
+                    UILobby.Ins.OpenPage100();
                 }
             }
             else if (_centerView.GetCenterItem().name == "6")
             {
-                if (UILobby.GetInstance() != null)
+                if (UILobby.Ins != null)
                 {
-                    UILobby.GetInstance().OpenPage6(-10);
+                    UILobby.Ins.OpenPage6(-10);
                 }
             }
             else if (_centerView.GetCenterItem().name == "7")
             {
-                if (UILobby.GetInstance() != null)
+                if (UILobby.Ins != null)
                 {
-                    UILobby.GetInstance().OpenPage7(-10);
+                    UILobby.Ins.OpenPage7(-10);
                 }
             }
  	}
@@ -117,40 +117,40 @@ public class CenterViewPanel : MonoBehaviour
     /// </summary>
     public void SelectCurrentItem()
     {
-        RenteZo<SoundManager>.GetInstance().Play_SE(Consts.se_common_system);
+        RenteZo<SoundManager>.GetInstance().Play_SE(CommonSound.CLICK);
             if (_centerView.GetCenterItem().name == "4")
             {
-                if (UILobby.GetInstance() != null)
+                if (UILobby.Ins != null)
                 {
-                    UILobby.GetInstance().OpenPage4(-10);
+                    UILobby.Ins.OpenPage4(-10);
                 }
             }
             else if (_centerView.GetCenterItem().name == "5")
             {
-                if (UILobby.GetInstance() != null)
+                if (UILobby.Ins != null)
                 {
-                    UILobby.GetInstance().OpenPage5(-10);
+                    UILobby.Ins.OpenPage5(-10);
                 }
             }
             else if (_centerView.GetCenterItem().name == "100")
             {
-                if (UILobby.GetInstance() != null)
+                if (UILobby.Ins != null)
                 {
-                    UILobby.GetInstance().OpenPage100();
+                    UILobby.Ins.OpenPage100();
                 }
             }
             else if (_centerView.GetCenterItem().name == "6")
             {
-                if (UILobby.GetInstance() != null)
+                if (UILobby.Ins != null)
                 {
-                    UILobby.GetInstance().OpenPage6(-10);
+                    UILobby.Ins.OpenPage6(-10);
                 }
             }
             else if (_centerView.GetCenterItem().name == "7")
             {
-                if (UILobby.GetInstance() != null)
+                if (UILobby.Ins != null)
                 {
-                    UILobby.GetInstance().OpenPage7(-10);
+                    UILobby.Ins.OpenPage7(-10);
                 }
             }
     }

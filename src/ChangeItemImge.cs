@@ -65,7 +65,7 @@ public class ChangeItemImge : MonoBehaviour
 		// First centred item found: only select it, since there is no previous item to unselect.
 		if (this.mCurCenterTF == null)
 		{
-			this.mCurCenterTF = this.mCV.bbi();
+			this.mCurCenterTF = this.mCV.GetCenterItem();
 			if (this.mCurCenterTF != null)
 			{
 				// Sprites are swapped only when both are assigned, so a half-configured item never
@@ -77,11 +77,11 @@ public class ChangeItemImge : MonoBehaviour
 				this.UpdatePrefabs(this.mCurCenterTF);
 			}
 		}
-		else if (this.mCurCenterTF != this.mCV.bbi())
+		else if (this.mCurCenterTF != this.mCV.GetCenterItem())
 		{
 			// The old item is kept so it can be reset after the field moves on to the new centre.
 			Transform transform = this.mCurCenterTF;
-			this.mCurCenterTF = this.mCV.bbi();
+			this.mCurCenterTF = this.mCV.GetCenterItem();
 			if (this.mSelectImg != null && this.mUnSelectImg != null)
 			{
 				transform.GetComponent<Image>().sprite = this.mUnSelectImg;

@@ -109,4 +109,222 @@ public class LobbyManager : RenteZo<LobbyManager>
 		RenteZo<LoginManager>.GetInstance().mAccountBaseInfo = res.body.data;
 		RenteZo<GlobalEventNotify>.GetInstance().FireEvent(ObSystemEventType.ChangeMasterHead, null);
 	}
+
+	// P02: the lobby pages' requests (bank, jackpot, quick seat, mail, profile, log out) and their
+	// replies.
+
+	private ClientProto.SC_CMD_QUICKSEAT_INFO_body mQuickSeatConfig;
+
+	private string mQuickSeatGameId = string.Empty;
+
+	/// <summary>
+	/// Asks the bank for one of its views: 1 the balance a withdrawal may take, 2 the records. The
+	/// reply comes as GlobalEventDef.kQuery_Back.
+	/// </summary>
+	public void reqQueryBank(int type, bool isLobby, string tbcode)
+	{
+		NetManager.AddCmdHandler(ServerCmd.CMD_QUERY_BANK, new NetManager.EventHandlerNetPkgMsg(OnQueryBankRES));
+		NetManager.AddCmdHandler(ServerCmd.CMD_BANK_WITHDRAW, new NetManager.EventHandlerNetPkgMsg(OnBankWithdrawRES));
+		CS_CMD_QUERY_BANK request = new CS_CMD_QUERY_BANK
+		{
+			cmd = (int)ServerCmd.CMD_QUERY_BANK,
+			body = new CS_CMD_QUERY_BANK_body { type = type, isLobby = isLobby, tbcode = tbcode }
+		};
+		NetManager.Send(JsonUtility.ToJson(request), false);
+	}
+
+	/// <summary>
+	/// Withdraws amount; the answer comes as GlobalEventDef.kInsert_Back.
+	/// </summary>
+	public void reqBankWithdraw(long amount)
+	{
+		CS_CMD_INSERTBANK_WITHDRAW request = new CS_CMD_INSERTBANK_WITHDRAW
+		{
+			cmd = (int)ServerCmd.CMD_BANK_WITHDRAW,
+			body = new CS_CMD_INSERTBANK_WITHDRAW_body { amount = amount }
+		};
+		NetManager.Send(JsonUtility.ToJson(request), false);
+	}
+
+	/// <summary>
+	/// The bank page closed: its replies are no longer handled.
+	/// </summary>
+	public void ClearBankCallBack()
+	{
+		NetManager.RemoveCmdHandler(ServerCmd.CMD_QUERY_BANK, new NetManager.EventHandlerNetPkgMsg(OnQueryBankRES));
+		NetManager.RemoveCmdHandler(ServerCmd.CMD_BANK_WITHDRAW, new NetManager.EventHandlerNetPkgMsg(OnBankWithdrawRES));
+	}
+
+	private void OnQueryBankRES(NetPkgMsg aHandle)
+	{
+		SC_CMD_QUERY_BANK res = aHandle.Parse<SC_CMD_QUERY_BANK>();
+		GlobalEventArgs args = new GlobalEventArgs();
+		if (!res.body.result)
+		{
+			args.m_stQueryBankCode = res;
+		}
+		else if (res.body.type == 1)
+		{
+			args.m_stQueryWithdrawStatus = aHandle.Parse<SC_CMD_QUERY_BANK_WITHDRAW>();
+		}
+		else
+		{
+			args.m_stQueryBankStatusCode = aHandle.Parse<SC_CMD_QUERY_BANK_STATUS>();
+		}
+		RenteZo<GlobalEventNotify>.GetInstance().FireEvent((int)GlobalEventDef.kQuery_Back, args);
+	}
+
+	private void OnBankWithdrawRES(NetPkgMsg aHandle)
+	{
+		GlobalEventArgs args = new GlobalEventArgs();
+		args.m_stInsertProto = aHandle.Parse<SC_CMD_INSERTBANK_WITHDRAW>();
+		RenteZo<GlobalEventNotify>.GetInstance().FireEvent((int)GlobalEventDef.kInsert_Back, args);
+	}
+
+	/// <summary>
+	/// Asks for the jackpot winners of a game ("4" Texas, "5" Domino); the reply comes as event 15.
+	/// </summary>
+	public void CS_COMMON_PROMOTE_REQ(string gameId)
+	{
+		NetManager.AddCmdHandler(ServerCmd.CMD_QUERY_JACKPOT_WINLIST, new NetManager.EventHandlerNetPkgMsg(OnJackpotWinListRES));
+		CS_CMD_QUERY_JACKPOT_WINLIST request = new CS_CMD_QUERY_JACKPOT_WINLIST
+		{
+			cmd = (int)ServerCmd.CMD_QUERY_JACKPOT_WINLIST,
+			body = new CS_CMD_QUERY_JACKPOT_WINLIST_body { gameid = gameId }
+		};
+		NetManager.Send(JsonUtility.ToJson(request), false);
+	}
+
+	private void OnJackpotWinListRES(NetPkgMsg aHandle)
+	{
+		QueryJackpotWinListMsg msg = new QueryJackpotWinListMsg();
+		msg.winList = aHandle.Parse<SC_CMD_QUERY_JACKPOT_WINLIST>();
+		RenteZo<GlobalEventNotify>.GetInstance().FireEvent(QueryJackpotWinListMsg.EventId, msg);
+	}
+
+	/// <summary>
+	/// The tables the quick-seat picker offers, of the game last asked for; null until the server
+	/// answers.
+	/// </summary>
+	public SC_CMD_QUICKSEAT_INFO_body GetQuickSeatConfig()
+	{
+		return mQuickSeatConfig;
+	}
+
+	public string getQuickSeatGameId()
+	{
+		return mQuickSeatGameId;
+	}
+
+	/// <summary>
+	/// Forgets the tables of another game before those of gameId are asked for.
+	/// </summary>
+	public void getDataFromGameServer(string gameId)
+	{
+		mQuickSeatConfig = null;
+		mQuickSeatGameId = gameId;
+	}
+
+	/// <summary>
+	/// Asks which tables of gameId are open; the reply comes as GlobalEventType.SC_QUICKSEAT_INFO.
+	/// </summary>
+	public void GetQuickSeatGameTableLimit(string gameId)
+	{
+		NetManager.AddCmdHandler(ServerCmd.CMD_QUICKSEAT_INFO, new NetManager.EventHandlerNetPkgMsg(OnQuickSeatInfoRES));
+		CS_CMD_QUICKSEAT_INFO request = new CS_CMD_QUICKSEAT_INFO
+		{
+			cmd = (int)ServerCmd.CMD_QUICKSEAT_INFO,
+			body = new CS_CMD_QUICKSEAT_INFO_body { gameid = gameId }
+		};
+		NetManager.Send(JsonUtility.ToJson(request), false);
+	}
+
+	private void OnQuickSeatInfoRES(NetPkgMsg aHandle)
+	{
+		SC_CMD_QUICKSEAT_INFO res = aHandle.Parse<SC_CMD_QUICKSEAT_INFO>();
+		if (res.body.gameid != mQuickSeatGameId)
+		{
+			return;
+		}
+		mQuickSeatConfig = res.body;
+		RenteZo<GlobalEventNotify>.GetInstance().FireEvent((int)GlobalEventType.SC_QUICKSEAT_INFO, null);
+	}
+
+	/// <summary>
+	/// Asks for a seat at a table of the chosen kind (speed 1: fast); the server answers with the
+	/// room, which is then entered.
+	/// </summary>
+	public void TryQuickSeat(string gameId, int roomType, int maxPlayer, int speed)
+	{
+		NetManager.AddCmdHandler(ServerCmd.CMD_QUICKSEAT, new NetManager.EventHandlerNetPkgMsg(OnQuickSeatRES));
+		CS_CMD_QUICKSEAT request = new CS_CMD_QUICKSEAT
+		{
+			cmd = (int)ServerCmd.CMD_QUICKSEAT,
+			body = new CS_CMD_QUICKSEAT_body { gameid = gameId, roomType = roomType, maxPlayer = maxPlayer, isFast = speed == 1 }
+		};
+		NetManager.Send(JsonUtility.ToJson(request), false);
+	}
+
+	private void OnQuickSeatRES(NetPkgMsg aHandle)
+	{
+		SC_CMD_QUICKSEAT res = aHandle.Parse<SC_CMD_QUICKSEAT>();
+		if (!res.body.result)
+		{
+			GameManager.ProcessUserBox(res.body.errmsg, GameManager.ProcessEvent.enType_Tip, string.Empty);
+			return;
+		}
+		JoinFixRoom(res.body.gameid, res.body.roomid, -1L);
+	}
+
+	/// <summary>
+	/// Sends a mail to the game's service desk; the mail pages handle the reply.
+	/// </summary>
+	public void ReqSendMail(string title, string content)
+	{
+		CS_CMD_SEND_MAIL request = new CS_CMD_SEND_MAIL
+		{
+			cmd = (int)ServerCmd.CMD_SEND_MAIL,
+			body = new CS_CMD_SEND_MAIL_body { title = title, information = content }
+		};
+		NetManager.Send(JsonUtility.ToJson(request), false);
+	}
+
+	/// <summary>
+	/// Tells the server the player leaves; the client goes back to the login page itself.
+	/// </summary>
+	public void ReqLogout()
+	{
+		CS_CMD_LOGOUT request = new CS_CMD_LOGOUT { cmd = (int)ServerCmd.CMD_LOGOUT };
+		NetManager.Send(JsonUtility.ToJson(request), false);
+	}
+
+	/// <summary>
+	/// Sends the avatar the player picked, with the name the player has.
+	/// </summary>
+	public void UpdateIcon(string icon)
+	{
+		AccountBaseInfo info = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
+		SetPlayerIcon(icon);
+		SetPlayerName(info != null ? info.name : string.Empty);
+	}
+
+	public void UpdatePasword(string oldPassword, string newPassword)
+	{
+		NetManager.AddCmdHandler(ServerCmd.CMD_UPDATE_PASSWORD, new NetManager.EventHandlerNetPkgMsg(OnUpdatePasswordRES));
+		CS_CMD_UPDATE_PASSWORD request = new CS_CMD_UPDATE_PASSWORD
+		{
+			cmd = (int)ServerCmd.CMD_UPDATE_PASSWORD,
+			body = new CS_CMD_UPDATE_PASSWORD_body { oldPassword = oldPassword, newPassword = newPassword }
+		};
+		NetManager.Send(JsonUtility.ToJson(request), false);
+	}
+
+	private void OnUpdatePasswordRES(NetPkgMsg aHandle)
+	{
+		SC_CMD_UPDATE_PASSWORD res = aHandle.Parse<SC_CMD_UPDATE_PASSWORD>();
+		if (!res.body.result)
+		{
+			GameManager.ProcessUserBox(res.body.errmsg, GameManager.ProcessEvent.enType_Tip, string.Empty);
+		}
+	}
 }

@@ -567,6 +567,9 @@ public sealed class LoginManager : RenteZo<LoginManager>
 
 	private void _OnAssetChg(NetPkgMsg aHandle)
 	{
+		SC_CMD_ASSET_CHG sC_CMD_ASSET_CHG = aHandle.Parse<SC_CMD_ASSET_CHG>();
+		this.SetAllCoin(sC_CMD_ASSET_CHG.body.coin);
+		RenteZo<GlobalEventNotify>.GetInstance().FireEvent(18, null);
 	}
 
 	public void GotoGameViewAtDefaultState()
@@ -954,5 +957,30 @@ public sealed class LoginManager : RenteZo<LoginManager>
 		Huanpi_23 = 24,
 		Huanpi_24 = 25,
 		End = 26
+	}
+
+	// P02: what the store page reads of the account. No login of this server names an invite
+	// environment or a monthly card, so these stay empty.
+
+	internal string InviteIdInvironmentName { get; private set; }
+
+	internal bool hasWeChatInviteId
+	{
+		get { return !string.IsNullOrEmpty(this.InviteIdInvironmentName); }
+	}
+
+	internal long ChargeTotal { get; private set; }
+
+	internal static bool isNaturalMonthUser()
+	{
+		return false;
+	}
+
+	/// <summary>
+	/// The player's purchases so far, as the server counts them.
+	/// </summary>
+	internal void updateChargeTotal(long chargeTotal)
+	{
+		this.ChargeTotal = chargeTotal;
 	}
 }

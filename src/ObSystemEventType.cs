@@ -6,5 +6,5 @@ public static class ObSystemEventType
 	/// <summary>
 	/// The server took a new name or avatar for the player.
 	/// </summary>
-	public const int ChangeMasterHead = 6;
+	public const int ChangeMasterHead = 3;
 }

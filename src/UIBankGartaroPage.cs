@@ -4,7 +4,6 @@ using UnityEngine.UI;
 using UnityEngine.EventSystems;
 using System;
 using System.Text;
-using UnityEngine.Networking;
 using System.Text.RegularExpressions;
 
 /// <summary>
@@ -67,8 +66,8 @@ public class UIBankGartaroPage : MonoBehaviour
 
         // Handlers are registered here and removed in OnDestroy. Calling this twice registers them
         // twice unless registEvent ignores duplicates.
-        GlobalEventNotify.GetInstance().registEvent((int)GlobalEventDef.kQuery_Back, handQueryBankEvent);
-        GlobalEventNotify.GetInstance().registEvent((int)GlobalEventDef.kInsert_Back, insertBack);
+        GlobalEventNotify.GetInstance().AddListener((int)GlobalEventDef.kQuery_Back, handQueryBankEvent);
+        GlobalEventNotify.GetInstance().AddListener((int)GlobalEventDef.kInsert_Back, insertBack);
     }
 
     /// <summary>
@@ -77,7 +76,7 @@ public class UIBankGartaroPage : MonoBehaviour
     private void CallCashInput()
     {
         mInputNumPage.onInputOk = OnTakeCoinInputOk;
-        mInputNumPage.Show();
+        mInputNumPage.HandleInitEvent();
         mInputNumPage.gameObject.SetActive(true);
     }
     // Use this for initialization
@@ -88,7 +87,7 @@ public class UIBankGartaroPage : MonoBehaviour
         mWithdrawSubmit.onClick.AddListener(onWithdrawBtnClick);
         // Type 2 asks for the withdraw data. SwitchPage sends 1 + tab index, so tab 1 sends this
         // same request.
-        LobbyManager.GetInstance().BankCheckWidthraw(2, isLobby, tbcode); //進到銀行後，請求銀行儲值的物流 2要儲值
+        LobbyManager.GetInstance().reqQueryBank(2, isLobby, tbcode); //進到銀行後，請求銀行儲值的物流 2要儲值
         mInputNumPage.Init();
     }
 
@@ -100,8 +99,8 @@ public class UIBankGartaroPage : MonoBehaviour
     {
         mBackButton = null;
         mBankTapArray = null;
-        GlobalEventNotify.GetInstance().unregistEvent((int)GlobalEventDef.kQuery_Back, handQueryBankEvent);
-        GlobalEventNotify.GetInstance().unregistEvent((int)GlobalEventDef.kInsert_Back, insertBack);
+        GlobalEventNotify.GetInstance().RemoveListener((int)GlobalEventDef.kQuery_Back, handQueryBankEvent);
+        GlobalEventNotify.GetInstance().RemoveListener((int)GlobalEventDef.kInsert_Back, insertBack);
     }
     private void InitBackInOutData()
     {
@@ -115,7 +114,7 @@ public class UIBankGartaroPage : MonoBehaviour
     /// </summary>
     protected void handQueryBankEvent(int eventcode, object data)
     {
-        UIWaitPanel.ShowWaitPanelBlockGroup(block:false);
+        UIManager.HidePage(UIManager.WaitTipsPage_PATH);
 
         GlobalEventArgs args = (GlobalEventArgs)data;
         Debug.LogError("handQueryBankEvent" + (args.m_vptrQueryBankCodeBack != null) + ":" + (args.m_vptrQueryBankAccount != null) + ":" +
@@ -139,8 +138,8 @@ public class UIBankGartaroPage : MonoBehaviour
     {
         if (!sc.body.result)
         {
-            UIWaitPanel.ShowWaitPanelBlockGroup(block: false);
-            GameManager.ShowMessageBox(sc.body.errmsg, GameManager.EMessageBoxType.enType_Box);
+            UIManager.HidePage(UIManager.WaitTipsPage_PATH);
+            GameManager.ProcessUserBox(sc.body.errmsg, GameManager.ProcessEvent.enType_Box);
         }
     }
 
@@ -169,8 +168,8 @@ public class UIBankGartaroPage : MonoBehaviour
     {
         Debug.Log("关闭银行");
         SoundManager.GetInstance().Play_SE(CommonSound.CLOSE);
-        UIManager.GetInstance().CloseUI(EUIID.UIBankPage);
-        LobbyManager.GetInstance().HideLobbyAnimation();
+        UIManager.HidePage(gameObject.name);
+        LobbyManager.GetInstance().ClearBankCallBack();
     }
 
     private void SwitchPage(GameObject obj, PointerEventData eventData)
@@ -218,7 +217,7 @@ public class UIBankGartaroPage : MonoBehaviour
         }
         // Tab index 0 sends request 1 and tab index 1 sends request 2. The reply, not this click,
         // decides which page is shown.
-        LobbyManager.GetInstance().BankCheckWidthraw(1+mindex, isLobby, tbcode);
+        LobbyManager.GetInstance().reqQueryBank(1+mindex, isLobby, tbcode);
     }
     /// <summary>
     /// 点击查询按钮
@@ -246,7 +245,7 @@ public class UIBankGartaroPage : MonoBehaviour
         // This cached reply is the only source of balance that onWithdrawBtnClick checks against.
         // It stays null until the first withdraw reply arrives.
         mQueryWithdrawCache = sc;
-        mWithdrawBalance.text = mp.Num2String(sc.body.balance);
+        mWithdrawBalance.text = WelrovoUtils.bds(sc.body.balance);
         mWithdrawPassword.text = string.Empty;
         mWithdrawAmount.text = string.Empty;
         mWithdrawPage.gameObject.SetActive(true);
@@ -281,7 +280,7 @@ public class UIBankGartaroPage : MonoBehaviour
     protected virtual void insertBack(int eventcode, object data)
     {
 
-        UIWaitPanel.ShowWaitPanelBlockGroup(block: false);
+        UIManager.HidePage(UIManager.WaitTipsPage_PATH);
         GlobalEventArgs args = (GlobalEventArgs)data;
 
         string notice = string.Empty;
@@ -298,21 +297,21 @@ public class UIBankGartaroPage : MonoBehaviour
             else
             {
                 notice = string.Empty;
-                GameManager.ShowMessageBox(args.m_stInsertProto.body.errmsg, GameManager.EMessageBoxType.enType_Box);
+                GameManager.ProcessUserBox(args.m_stInsertProto.body.errmsg, GameManager.ProcessEvent.enType_Box);
             }
         }
 
         if (string.IsNullOrEmpty(notice) == false)
         {
 
-            GameObject tmpobj = UIManager.GetInstance().GetUI(EUIID.UIMessageBoxPage, false);
+            GameObject tmpobj = UIManager.ShowPage(UIManager.MessageBoxPagePath, false);
             if (tmpobj != null)
             {
                 UIMessageBoxPage test32 = tmpobj.GetComponent<UIMessageBoxPage>();
                 if (test32 != null)
                 {
-                    test32.MBShow(
-                        UIMessageBoxPage.EN_MessageBox_Type.enMessageBoxType_OK,
+                    test32.SetMsgBox(
+                        enMessageBoxType.enMessageBoxType_OK,
                         LocManager.GetInstance().GetText(GeneralTextId.KEY_NOTICE_TITLE),
                         notice,
                         OnNoticeMessagebox
@@ -331,20 +330,20 @@ public class UIBankGartaroPage : MonoBehaviour
     private void ShowNotice(string notice)
     {
         string title = LocManager.GetInstance().GetText(GeneralTextId.KEY_NOTICE_TITLE);
-        GameObject tmpobj = UIManager.GetInstance().GetUI(EUIID.UIMessageBoxPage, false);
+        GameObject tmpobj = UIManager.ShowPage(UIManager.MessageBoxPagePath, false);
         if (tmpobj != null)
         {
             UIMessageBoxPage msgBox = tmpobj.GetComponent<UIMessageBoxPage>();
             if (msgBox != null)
             {
-                msgBox.MBShow(UIMessageBoxPage.EN_MessageBox_Type.enMessageBoxType_OK, title, notice, OnNoticeMessagebox);
+                msgBox.SetMsgBox(enMessageBoxType.enMessageBoxType_OK, title, notice, OnNoticeMessagebox);
             }
         }
     }
 
-    private void OnNoticeMessagebox(EN_MessageBox_Return _MsgBox_Result)
+    private void OnNoticeMessagebox(enMessageBoxCallBackEvent _MsgBox_Result)
     {
-        UIManager.GetInstance().CloseUI(EUIID.UIMessageBoxPage);
+        UIManager.HidePage(UIManager.MessageBoxPagePath);
     }
     /// <summary>
     /// 点击取款/充值申请按钮
@@ -380,19 +379,19 @@ public class UIBankGartaroPage : MonoBehaviour
             {
                 // No wait panel is shown here. insertBack hides the wait panel when the reply
                 // arrives.
-                LobbyManager.GetInstance().BankDonWidthraw(iAmount); //真正打提究指令 AppBankProto.CS_CMD_INSERTBANK_WITHDRAW
+                LobbyManager.GetInstance().reqBankWithdraw(iAmount); //真正打提究指令 AppBankProto.CS_CMD_INSERTBANK_WITHDRAW
             }
         }
 
         if(messageTxt != null)
         {
-            var obj = UIManager.GetInstance().GetUI(EUIID.UITipsPage, false);
+            var obj = UIManager.ShowPage(UIManager.TipsPagePath, false);
             if (obj != null)
             {
                 var tips = obj.GetComponent<UITipsPage>();
                 if (tips != null)
                 {
-                    tips.ShowTipsUI(messageTxt, 1);
+                    tips.OpenTipsPage(messageTxt, 1);
                 }
             }
         }
@@ -487,7 +486,7 @@ public class UIBankGartaroPage : MonoBehaviour
     }
     private void OnTakeCoinInputOk(long price)
     {
-        mWithdrawAmount.text = mp.Num2String(price);
+        mWithdrawAmount.text = WelrovoUtils.bds(price);
     }
 
     /// <summary>
@@ -518,13 +517,13 @@ public class UIBankGartaroPage : MonoBehaviour
         {
             string messTxt = "The interval between two clicks of the button is one minute."; // 按鈕點擊兩次的時間間隔爲一分鐘
 
-            var objBox = UIManager.GetInstance().GetUI(EUIID.UIMessageBoxPage, false);
+            var objBox = UIManager.ShowPage(UIManager.MessageBoxPagePath, false);
             // When the message box cannot be found, the click is still refused, but nothing is
             // shown.
             if (objBox)
             {
                 var msgBox = objBox.GetComponent<UIMessageBoxPage>();
-                msgBox.MBShow(UIMessageBoxPage.EN_MessageBox_Type.enMessageBoxType_OK, "Please wait", messTxt, (e) => { UIManager.GetInstance().CloseUI(EUIID.UIMessageBoxPage); });
+                msgBox.SetMsgBox(enMessageBoxType.enMessageBoxType_OK, "Please wait", messTxt, (e) => { UIManager.HidePage(UIManager.MessageBoxPagePath); });
             }
             return false;
         }

@@ -2,7 +2,6 @@ using System;
 using System.Text;
 using System.Text.RegularExpressions;
 using ClientProto;
-using Lobby.UI;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
@@ -49,7 +48,7 @@ public class UIBankGartaroPageForVertical : UIBankGartaroPage
     [SerializeField]
     private Button mHistoryRefreshBtnV;
 
-    protected override void AddClickEvent()
+    protected virtual void AddClickEvent()
     {
         // Logs each ancestor name up to the root.
         Transform cnt = transform.parent;
@@ -70,7 +69,7 @@ public class UIBankGartaroPageForVertical : UIBankGartaroPage
         }
     }
 
-    protected override void AddEventPageState()
+    protected virtual void AddEventPageState()
     {
         this.mHistoryRefreshBtn.onClick.AddListener(new UnityAction(this.onHistoryRefreshButton));
         this.mHistoryRefreshBtnV.onClick.AddListener(new UnityAction(this.onHistoryRefreshButton));
@@ -83,11 +82,11 @@ public class UIBankGartaroPageForVertical : UIBankGartaroPage
         mInputNumPage.Init();
     }
 
-    protected override void handBackendEventEx(int iEventID, object oParams1)
+    protected virtual void handBackendEventEx(int iEventID, object oParams1)
     {
-        base.handBackendEvent(iEventID, oParams1);
-        GLobalBankEvent gLobalEvent = (GLobalBankEvent)oParams1;
-        if (gLobalEvent.scBankOpenResult != null && gLobalEvent.scBankOpenResult.body.result)
+        base.insertBack(iEventID, oParams1);
+        GlobalEventArgs gLobalEvent = (GlobalEventArgs)oParams1;
+        if (gLobalEvent.m_stInsertProto != null && gLobalEvent.m_stInsertProto.body.result)
         {
             this.onBankTabButton(this.mBankTapArrayV[1].gameObject, null);
         }
@@ -103,11 +102,11 @@ public class UIBankGartaroPageForVertical : UIBankGartaroPage
 
         this.mBankTapArrayV = null;
 
-        RenteZo<GlobalEventNotify>.GetInstance().RemoveEvent(20, new HandlerEvent(this.handQueryBankEvent));
-        RenteZo<GlobalEventNotify>.GetInstance().RemoveEvent(21, new HandlerEvent(this.handBackendEvent));
+        RenteZo<GlobalEventNotify>.GetInstance().RemoveListener(20, new GlobalEventCallback(this.handQueryBankEvent));
+        RenteZo<GlobalEventNotify>.GetInstance().RemoveListener(21, new GlobalEventCallback(this.insertBack));
     }
 
-    protected override void RemoveEventPageState()
+    protected virtual void RemoveEventPageState()
     {
         this.mBackButton = null;
         this.mBackButtonV = null;
@@ -115,8 +114,8 @@ public class UIBankGartaroPageForVertical : UIBankGartaroPage
 
         this.mBankTapArrayV = null;
 
-        RenteZo<GlobalEventNotify>.GetInstance().RemoveEvent(20, new HandlerEvent(this.handQueryBankEvent));
-        RenteZo<GlobalEventNotify>.GetInstance().RemoveEvent(21, new HandlerEvent(this.handBackendEvent));
+        RenteZo<GlobalEventNotify>.GetInstance().RemoveListener(20, new GlobalEventCallback(this.handQueryBankEvent));
+        RenteZo<GlobalEventNotify>.GetInstance().RemoveListener(21, new GlobalEventCallback(this.insertBack));
     }
 
     protected override void OnEnable()
@@ -224,13 +223,13 @@ public class UIBankGartaroPageForVertical : UIBankGartaroPage
     /// <summary>
     /// Runs the base handling first. Then, if the bank-open result succeeded, it switches to the
     /// history tab through the portrait tab, which also highlights the matching landscape tab.
-    /// oParams must be a GLobalBankEvent.
+    /// oParams must be a GlobalEventArgs.
     /// </summary>
-    protected override void handBackendEvent(int iEventID, object oParams)
+    protected override void insertBack(int iEventID, object oParams)
     {
-        base.handBackendEvent(iEventID, oParams);
-        GLobalBankEvent gLobalEvent = (GLobalBankEvent)oParams;
-        if (gLobalEvent.scBankOpenResult != null && gLobalEvent.scBankOpenResult.body.result)
+        base.insertBack(iEventID, oParams);
+        GlobalEventArgs gLobalEvent = (GlobalEventArgs)oParams;
+        if (gLobalEvent.m_stInsertProto != null && gLobalEvent.m_stInsertProto.body.result)
         {
             this.onBankTabButton(this.mBankTapArrayV[1].gameObject, null);
         }
@@ -260,13 +259,13 @@ public class UIBankGartaroPageForVertical : UIBankGartaroPage
         // This text says one minute, but the check uses m_LIntervalsTime, so the two must be
         // changed together.
         string sResTxt = "The interval between two clicks of the button is one minute.";
-        GameObject msgBoxGameObject = GameManager.Instance.CreateMessageBox(GameManager.Instance.GetCurGameRootTransParent(), false);
+        GameObject msgBoxGameObject = UIManager.ShowPage(UIManager.MessageBoxPagePath, false);
         if (msgBoxGameObject)
         {
             UIMessageBoxPage msgBoxPage = msgBoxGameObject.GetComponent<UIMessageBoxPage>();
-            msgBoxPage.show(MessageBoxType.enMessageBoxType_OK, "Please wait", sResTxt, delegate
+            msgBoxPage.SetMsgBox(enMessageBoxType.enMessageBoxType_OK, "Please wait", sResTxt, delegate
             {
-                GameManager.Instance.DestoryMessageBox(GameManager.Instance.GetCurGameRootTransParent());
+                UIManager.HidePage(UIManager.MessageBoxPagePath);
             });
 
         }
@@ -305,16 +304,16 @@ public class UIBankGartaroPageForVertical : UIBankGartaroPage
     private void onBackButton()
     {
         Debug.Log("关闭银行");
-        RenteZo<SoundManager>.GetInstance().Play_SE(enSound.SND_COMM_POPUP_CLOSE);
-        GameManager.Instance.DestoryMessageBox(GameManager.Instance.GetCurBankTransParent());
+        RenteZo<SoundManager>.GetInstance().Play_SE(CommonSound.CLOSE);
+        UIManager.HidePage(gameObject.name);
         RenteZo<LobbyManager>.GetInstance().ClearBankCallBack();
     }
 
     private void onBackButtonEx()
     {
         Debug.Log("关闭银行");
-        RenteZo<SoundManager>.GetInstance().Play_SE(enSound.SND_COMM_POPUP_CLOSE);
-        GameManager.Instance.DestoryMessageBox(GameManager.Instance.GetCurBankTransParent());
+        RenteZo<SoundManager>.GetInstance().Play_SE(CommonSound.CLOSE);
+        UIManager.HidePage(gameObject.name);
         RenteZo<LobbyManager>.GetInstance().ClearBankCallBack();
     }
     private void _ShowBankHistoryPage()
@@ -381,13 +380,13 @@ public class UIBankGartaroPageForVertical : UIBankGartaroPage
             return true;
         }
         string sResTxt = "The interval between two clicks of the button is one minute.";
-        GameObject msgBoxGameObject = GameManager.Instance.CreateMessageBox(GameManager.Instance.GetCurGameRootTransParent(), false);
+        GameObject msgBoxGameObject = UIManager.ShowPage(UIManager.MessageBoxPagePath, false);
         if (msgBoxGameObject)
         {
             UIMessageBoxPage msgBoxPage = msgBoxGameObject.GetComponent<UIMessageBoxPage>();
-            msgBoxPage.show(MessageBoxType.enMessageBoxType_OK, "Please wait", sResTxt, delegate
+            msgBoxPage.SetMsgBox(enMessageBoxType.enMessageBoxType_OK, "Please wait", sResTxt, delegate
             {
-                GameManager.Instance.DestoryMessageBox(GameManager.Instance.GetCurGameRootTransParent());
+                UIManager.HidePage(UIManager.MessageBoxPagePath);
             });
 
         }
@@ -438,55 +437,55 @@ public class UIBankGartaroPageForVertical : UIBankGartaroPage
     }
 
 
-    private void HandOptDepositCallBack(UIMessageBoxArgs page)
+    private void HandOptDepositCallBack(enMessageBoxCallBackEvent page)
     {
-        GameManager.Instance.DestoryMessageBox(GameManager.Instance.GetCurGameRootTransParent());
+        UIManager.HidePage(UIManager.MessageBoxPagePath);
     }
 
     protected void handQueryBankEvent(int iEventID, object oParams)
     {
         // Any open message box is closed before the result is applied, so a stale prompt doesn't
         // stay over the new data.
-        GameManager.Instance.DestoryMessageBox(GameManager.Instance.CurMsgBoxTransParent);
-        GLobalEvent gLobalEvent = (GLobalEvent)oParams;
+        UIManager.HidePage(UIManager.MessageBoxPagePath);
+        GlobalEventArgs gLobalEvent = (GlobalEventArgs)oParams;
         // Only the first non-null result is handled, in this order: withdraw, then history, then
         // open. The base and deposit results are logged but not dispatched here. oParams must be a
-        // GLobalEvent, or the cast throws.
-        Debug.LogError("handQueryBankEvent" + (gLobalEvent.scBankBaseResult != null) + ":" + (gLobalEvent.scBankDepositResult != null)
-            + ":" + (gLobalEvent.scBankWithdrawResult != null) + ":" + (gLobalEvent.scBankHistoryResult != null)
-            + ":" + (gLobalEvent.scBankOpenResult != null));
-        if (gLobalEvent.scBankWithdrawResult != null)
+        // GlobalEventArgs, or the cast throws.
+        Debug.LogError("handQueryBankEvent" + (gLobalEvent.m_vptrQueryBankCodeBack != null) + ":" + (gLobalEvent.m_vptrQueryBankAccount != null)
+            + ":" + (gLobalEvent.m_stQueryWithdrawStatus != null) + ":" + (gLobalEvent.m_stQueryBankStatusCode != null)
+            + ":" + (gLobalEvent.m_stQueryBankCode != null));
+        if (gLobalEvent.m_stQueryWithdrawStatus != null)
         {
-            handQueryBankWithdrawEvent(gLobalEvent.scBankWithdrawResult);
+            handQueryBankWithdrawEvent(gLobalEvent.m_stQueryWithdrawStatus);
         }
-        else if (gLobalEvent.scBankHistoryResult != null)
+        else if (gLobalEvent.m_stQueryBankStatusCode != null)
         {
-            handQueryBankHistoryEvent(gLobalEvent.scBankHistoryResult);
+            handQueryBankHistoryEvent(gLobalEvent.m_stQueryBankStatusCode);
         }
-        else if (gLobalEvent.scBankOpenResult != null)
+        else if (gLobalEvent.m_stQueryBankCode != null)
         {
-            _OnHandQueryBankOpenEvent(gLobalEvent.scBankOpenResult);
+            _OnHandQueryBankOpenEvent(gLobalEvent.m_stQueryBankCode);
         }
     }
 
     protected void handQueryBankEventEx(int iEventID, object oParams)
     {
-        GameManager.Instance.DestoryMessageBox(GameManager.Instance.CurMsgBoxTransParent);
-        GLobalEvent gLobalEvent = (GLobalEvent)oParams;
-        Debug.LogError("handQueryBankEvent" + (gLobalEvent.scBankBaseResult != null) + ":" + (gLobalEvent.scBankDepositResult != null)
-            + ":" + (gLobalEvent.scBankWithdrawResult != null) + ":" + (gLobalEvent.scBankHistoryResult != null)
-            + ":" + (gLobalEvent.scBankOpenResult != null));
-        if (gLobalEvent.scBankWithdrawResult != null)
+        UIManager.HidePage(UIManager.MessageBoxPagePath);
+        GlobalEventArgs gLobalEvent = (GlobalEventArgs)oParams;
+        Debug.LogError("handQueryBankEvent" + (gLobalEvent.m_vptrQueryBankCodeBack != null) + ":" + (gLobalEvent.m_vptrQueryBankAccount != null)
+            + ":" + (gLobalEvent.m_stQueryWithdrawStatus != null) + ":" + (gLobalEvent.m_stQueryBankStatusCode != null)
+            + ":" + (gLobalEvent.m_stQueryBankCode != null));
+        if (gLobalEvent.m_stQueryWithdrawStatus != null)
         {
-            handQueryBankWithdrawEvent(gLobalEvent.scBankWithdrawResult);
+            handQueryBankWithdrawEvent(gLobalEvent.m_stQueryWithdrawStatus);
         }
-        else if (gLobalEvent.scBankHistoryResult != null)
+        else if (gLobalEvent.m_stQueryBankStatusCode != null)
         {
-            handQueryBankHistoryEvent(gLobalEvent.scBankHistoryResult);
+            handQueryBankHistoryEvent(gLobalEvent.m_stQueryBankStatusCode);
         }
-        else if (gLobalEvent.scBankOpenResult != null)
+        else if (gLobalEvent.m_stQueryBankCode != null)
         {
-            _OnHandQueryBankOpenEvent(gLobalEvent.scBankOpenResult);
+            _OnHandQueryBankOpenEvent(gLobalEvent.m_stQueryBankCode);
         }
     }
 
@@ -496,8 +495,8 @@ public class UIBankGartaroPageForVertical : UIBankGartaroPage
         // Kept so onWithdrawSubmit can compare the entered amount with the balance. Input fields
         // are cleared on every withdraw response.
         mQueryWithdrawCache = sc_cmd_query_bank_withdraw;
-        mWithdrawBalance.text = Utils.to_min_string_sep(sc_cmd_query_bank_withdraw.body.balance);
-        mWithdrawBalanceV.text = Utils.to_min_string_sep(sc_cmd_query_bank_withdraw.body.balance);
+        mWithdrawBalance.text = WelrovoUtils.bds(sc_cmd_query_bank_withdraw.body.balance);
+        mWithdrawBalanceV.text = WelrovoUtils.bds(sc_cmd_query_bank_withdraw.body.balance);
         mWithdrawPassword.text = string.Empty;
         mWithdrawPasswordV.text = string.Empty;
         mWithdrawAmount.text = string.Empty;
@@ -513,8 +512,8 @@ public class UIBankGartaroPageForVertical : UIBankGartaroPage
     {
         _ClearWithdrawCache();
         mQueryWithdrawCache = withdrawInfo;
-        mWithdrawBalance.text = Utils.to_min_string_sep(withdrawInfo.body.balance);
-        mWithdrawBalanceV.text = Utils.to_min_string_sep(withdrawInfo.body.balance);
+        mWithdrawBalance.text = WelrovoUtils.bds(withdrawInfo.body.balance);
+        mWithdrawBalanceV.text = WelrovoUtils.bds(withdrawInfo.body.balance);
         mWithdrawPassword.text = string.Empty;
         mWithdrawPasswordV.text = string.Empty;
         mWithdrawAmount.text = string.Empty;
@@ -623,8 +622,8 @@ public class UIBankGartaroPageForVertical : UIBankGartaroPage
     {
         if (!bankInfo.body.result)
         {
-            GameManager.Instance.DestoryMessageBox(GameManager.Instance.CurMsgBoxTransParent);
-            GameManager.ShowMessage(bankInfo.body.errmsg, GameManager.enTipsType.enType_Box, string.Empty);
+            UIManager.HidePage(UIManager.MessageBoxPagePath);
+            GameManager.ProcessUserBox(bankInfo.body.errmsg, GameManager.ProcessEvent.enType_Box, string.Empty);
         }
     }
 
@@ -632,8 +631,8 @@ public class UIBankGartaroPageForVertical : UIBankGartaroPage
     {
         if (!bankInfo.body.result)
         {
-            GameManager.Instance.DestoryMessageBox(GameManager.Instance.CurMsgBoxTransParent);
-            GameManager.ShowMessage(bankInfo.body.errmsg, GameManager.enTipsType.enType_Box, string.Empty);
+            UIManager.HidePage(UIManager.MessageBoxPagePath);
+            GameManager.ProcessUserBox(bankInfo.body.errmsg, GameManager.ProcessEvent.enType_Box, string.Empty);
         }
     }
 
@@ -649,8 +648,8 @@ public class UIBankGartaroPageForVertical : UIBankGartaroPage
     {
         // The display is formatted with separators, and _VerifyBalance strips them again before
         // the amount is sent.
-        mWithdrawAmount.text = Utils.to_min_string_sep(iTransfromAccount);
-        mWithdrawAmountV.text = Utils.to_min_string_sep(iTransfromAccount);
+        mWithdrawAmount.text = WelrovoUtils.bds(iTransfromAccount);
+        mWithdrawAmountV.text = WelrovoUtils.bds(iTransfromAccount);
     }
 
     /// <summary>
@@ -670,17 +669,17 @@ public class UIBankGartaroPageForVertical : UIBankGartaroPage
     private void _ShowMsg(string msg)
     {
         string title = RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_NOTICE_TITLE);
-        GameObject msgBox = GameManager.Instance.CreateMessageBox(GameManager.Instance.GetCurGameRootTransParent(), false);
+        GameObject msgBox = UIManager.ShowPage(UIManager.MessageBoxPagePath, false);
         if (msgBox != null)
         {
             UIMessageBoxPage msgComponent = msgBox.GetComponent<UIMessageBoxPage>();
             if (msgComponent != null)
             {
-                msgComponent.show(MessageBoxType.enMessageBoxType_OK,
+                msgComponent.SetMsgBox(enMessageBoxType.enMessageBoxType_OK,
                     title,
                     msg, (page) =>
                     {
-                        GameManager.Instance.DestoryMessageBox(GameManager.Instance.GetCurGameRootTransParent());
+                        UIManager.HidePage(UIManager.MessageBoxPagePath);
                     });
             }
         }
@@ -723,8 +722,8 @@ public class UIBankGartaroPageForVertical : UIBankGartaroPage
             mWithdrawSubmit.gameObject.SetActive(false);
         }
 
-        RenteZo<GlobalEventNotify>.GetInstance().AddEvent(20, new HandlerEvent(this.handQueryBankEvent));
-        RenteZo<GlobalEventNotify>.GetInstance().AddEvent(21, new HandlerEvent(this.handBackendEvent));
+        RenteZo<GlobalEventNotify>.GetInstance().AddListener(20, new GlobalEventCallback(this.handQueryBankEvent));
+        RenteZo<GlobalEventNotify>.GetInstance().AddListener(21, new GlobalEventCallback(this.insertBack));
 
 
         if (v1)
@@ -738,7 +737,7 @@ public class UIBankGartaroPageForVertical : UIBankGartaroPage
     /// <summary>
     /// Same as OpenBankPage, with named parameters.
     /// </summary>
-    public override void OpenBankPageEx(bool hideTabs, bool lobby = true, string code = "")
+    public virtual void OpenBankPageEx(bool hideTabs, bool lobby = true, string code = "")
     {
         this.isLobby = lobby;
         this.tbcode = code;
@@ -751,8 +750,8 @@ public class UIBankGartaroPageForVertical : UIBankGartaroPage
             mWithdrawSubmit.gameObject.SetActive(false);
         }
 
-        RenteZo<GlobalEventNotify>.GetInstance().AddEvent(20, new HandlerEvent(this.handQueryBankEvent));
-        RenteZo<GlobalEventNotify>.GetInstance().AddEvent(21, new HandlerEvent(this.handBackendEvent));
+        RenteZo<GlobalEventNotify>.GetInstance().AddListener(20, new GlobalEventCallback(this.handQueryBankEvent));
+        RenteZo<GlobalEventNotify>.GetInstance().AddListener(21, new GlobalEventCallback(this.insertBack));
 
         if (hideTabs)
         {
@@ -765,17 +764,17 @@ public class UIBankGartaroPageForVertical : UIBankGartaroPage
     private void _ShowMsgEx(string msg)
     {
         string title = RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_NOTICE_TITLE);
-        GameObject msgBox = GameManager.Instance.CreateMessageBox(GameManager.Instance.GetCurGameRootTransParent(), false);
+        GameObject msgBox = UIManager.ShowPage(UIManager.MessageBoxPagePath, false);
         if (msgBox != null)
         {
             UIMessageBoxPage msgComponent = msgBox.GetComponent<UIMessageBoxPage>();
             if (msgComponent != null)
             {
-                msgComponent.show(MessageBoxType.enMessageBoxType_OK,
+                msgComponent.SetMsgBox(enMessageBoxType.enMessageBoxType_OK,
                     title,
                     msg, (page) =>
                     {
-                        GameManager.Instance.DestoryMessageBox(GameManager.Instance.GetCurGameRootTransParent());
+                        UIManager.HidePage(UIManager.MessageBoxPagePath);
                     });
             }
         }
@@ -819,7 +818,7 @@ public class UIBankGartaroPageForVertical : UIBankGartaroPage
         mHistoryPage.gameObject.SetActive(true);
         mHistoryPageV.gameObject.SetActive(true);
     }
-    protected override void RemoveClickEvent()
+    protected virtual void RemoveClickEvent()
     {
         Debug.LogError("removeClick");
         this.mBackButton.onClick.RemoveListener(new UnityAction(this.onBackButton));
@@ -833,8 +832,8 @@ public class UIBankGartaroPageForVertical : UIBankGartaroPage
 
     private void onWithdrawPasswordInput(long iTransfromAccount)
     {
-        mWithdrawAmount.text = Utils.to_min_string_sep(iTransfromAccount);
-        mWithdrawAmountV.text = Utils.to_min_string_sep(iTransfromAccount);
+        mWithdrawAmount.text = WelrovoUtils.bds(iTransfromAccount);
+        mWithdrawAmountV.text = WelrovoUtils.bds(iTransfromAccount);
     }
 
     private void _CleanHistoryItemContentEx()
@@ -886,13 +885,13 @@ public class UIBankGartaroPageForVertical : UIBankGartaroPage
         }
         if (errMsg != null)
         {
-            GameObject tipsObj = GameManager.Instance.CreateMessageBox(GameManager.Instance.GetCurLobbyTransParent(), false);
+            GameObject tipsObj = UIManager.ShowPage(UIManager.TipsPagePath, false);
             if (tipsObj != null)
             {
                 UITipsPage tipsPage = tipsObj.GetComponent<UITipsPage>();
                 if (tipsPage != null)
                 {
-                    tipsPage.show(errMsg, 1);
+                    tipsPage.OpenTipsPage(errMsg, 1);
                 }
             }
         }
@@ -939,11 +938,11 @@ public class UIBankGartaroPageForVertical : UIBankGartaroPage
         {
             return;
         }
-        GameObject tipBox = GameManager.Instance.CreateMessageBox(GameManager.Instance.GetCurLobbyTransParent(), false);
+        GameObject tipBox = UIManager.ShowPage(UIManager.TipsPagePath, false);
         UITipsPage tips = tipBox != null ? tipBox.GetComponent<UITipsPage>() : null;
         if (tips != null)
         {
-            tips.show(tip, 1);
+            tips.OpenTipsPage(tip, 1);
         }
     }
     private bool _VerifyNumEx(string str)
@@ -1019,14 +1018,14 @@ public class UIBankGartaroPageForVertical : UIBankGartaroPage
     /// </summary>
     private void onOpenInput()
     {
-        mInputNumPage.onInputOk = new UITakeCoinInputNumPage.TakeCoinInputOk(this._OnWithdrawPasswordInput);
-        mInputNumPage.Show();
+        mInputNumPage.onInputOk = new UITakeCoinInputNumPage.OnInputOk(this._OnWithdrawPasswordInput);
+        mInputNumPage.HandleInitEvent();
         mInputNumPage.gameObject.SetActive(true);
     }
     private void onOpenInputEx()
     {
-        mInputNumPage.onInputOk = new UITakeCoinInputNumPage.TakeCoinInputOk(this._OnWithdrawPasswordInput);
-        mInputNumPage.Show();
+        mInputNumPage.onInputOk = new UITakeCoinInputNumPage.OnInputOk(this._OnWithdrawPasswordInput);
+        mInputNumPage.HandleInitEvent();
         mInputNumPage.gameObject.SetActive(true);
     }
 

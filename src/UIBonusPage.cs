@@ -1,7 +1,5 @@
-using Message;
 using UnityEngine;
 using UnityEngine.UI;
-using TexaspokerProto;
 
 /// <summary>
 /// Bonus page with back and share buttons; listeners are bound while enabled and removed on disable
@@ -36,7 +34,7 @@ public class UIBonusPage : MonoBehaviour
         Debug.Log("关闭Bonus");
         SoundManager.Instance.Play_SE(CommonSound.CLOSE);
         // Back returns to the lobby full view rather than closing a window.
-        UIGameRoot.Instance.BPushFullView(EFullView.Lobby);
+        UIManager.HidePage(UIManager.BonusPage_PATH);
     }
 
     void ShareButtonHandler()

@@ -48,7 +48,7 @@ public class UIJackpotPage : MonoBehaviour
     private void OnDestroy()
     {
         mBackButton = null;
-        RenteZo<GlobalEventNotify>.GetInstance().Unreg(15, HandleQueryJackpotWinList);
+        RenteZo<GlobalEventNotify>.GetInstance().RemoveListener(15, HandleQueryJackpotWinList);
     }
 
     private void Awake()
@@ -57,7 +57,7 @@ public class UIJackpotPage : MonoBehaviour
         mDuominoButton.gameObject.transform.Find("Value").GetComponent<Text>().text = RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_TITLE);
         // Registered in Awake and removed in OnDestroy, so replies are still handled while the
         // page is disabled.
-        RenteZo<GlobalEventNotify>.GetInstance().Reg(15, HandleQueryJackpotWinList);
+        RenteZo<GlobalEventNotify>.GetInstance().AddListener(15, HandleQueryJackpotWinList);
         mTapBar[0].GetComponent<Button>().onClick.AddListener(OnMTapBarRoyalFlush);
         mTapBar[1].GetComponent<Button>().onClick.AddListener(OnMTapBarStraightFlush);
         mTapBar[2].GetComponent<Button>().onClick.AddListener(OnMTapBar4Kind);
@@ -125,8 +125,8 @@ public class UIJackpotPage : MonoBehaviour
     void OnBackButtonClick()
     {
         Debug.Log("关闭 Jackpot");
-        RenteZo<SoundManager>.GetInstance().Play_SE(Audios.AUDIO_CLICK_BUTTON);
-        UIManager.ShowUI(UIManager.SHOP_UI_PAGE);
+        RenteZo<SoundManager>.GetInstance().Play_SE(CommonSound.CLICK);
+        UIManager.HidePage(UIManager.Jackpot_PATH);
     }
 
     void ChangeGameModeMark(GameObject item)
@@ -156,7 +156,7 @@ public class UIJackpotPage : MonoBehaviour
 
     void OnBtnClick(GameObject btn)
     {
-        RenteZo<SoundManager>.GetInstance().Play_SE(Audios.AUDIO_DIAMOND_SHOP);
+        RenteZo<SoundManager>.GetInstance().Play_SE(CommonSound.CLICK);
         ChangeGameModeMark(btn);
         // The wait circle stays up until HandleQueryJackpotWinList hides it.
         mWaitCircle.gameObject.SetActive(true);

@@ -76,4 +76,167 @@ public class UILobby : MonoBehaviour
             UIManager.ShowPage(path, false);
         }
     }
+
+    // P02: the lobby's buttons open the common pages by the paths UIManager names; the player's
+    // head, name and coins stand in mPlayerInfo.
+
+    [SerializeField]
+    private UIPlayerInfo mPlayerInfo;
+
+    [SerializeField]
+    private Button mBankButton;
+
+    [SerializeField]
+    private Button mMailButton;
+
+    [SerializeField]
+    private Button mSettingButton;
+
+    [SerializeField]
+    private Button mJackpotButton;
+
+    [SerializeField]
+    private Button mQuickSeatButton;
+
+    [SerializeField]
+    private Button mBonusButton;
+
+    [SerializeField]
+    private Button mTutorialButton;
+
+    private void Start()
+    {
+        mBankButton.onClick.AddListener(OpenBankPage);
+        mMailButton.onClick.AddListener(OpenMailPage);
+        mSettingButton.onClick.AddListener(OpenSettingPage);
+        mJackpotButton.onClick.AddListener(OpenJackpotPage);
+        mQuickSeatButton.onClick.AddListener(OpenQuickSeatPage);
+        mBonusButton.onClick.AddListener(OpenBonusPage);
+        mTutorialButton.onClick.AddListener(OpenTutorialPage);
+    }
+
+    /// <summary>
+    /// The cashier: the store for an account that plays with chips, else the bank (UIManager.BankPagePath
+    /// picks the page).
+    /// </summary>
+    internal void OpenBankPage()
+    {
+        SoundManager.Instance.Play_SE(CommonSound.CLICK);
+        GameObject page = UIManager.ShowPage(UIManager.BankPagePath, false);
+        if (page == null)
+        {
+            return;
+        }
+        if (RenteZo<LoginManager>.GetInstance().IsShowChips())
+        {
+            page.GetComponent<UIStorePage>();
+        }
+        else if (LoginManager.IsBankRequireRule)
+        {
+            page.GetComponent<UIBankPageForVertical>().OpenBankPage(false, true, string.Empty, false);
+        }
+        else
+        {
+            page.GetComponent<UIBankPage>().OpenBankPage(false, true, string.Empty);
+        }
+    }
+
+    internal void OpenMailPage()
+    {
+        SoundManager.Instance.Play_SE(CommonSound.CLICK);
+        GameObject page = UIManager.ShowPage(UIManager.MailPagePath, false);
+        if (page == null)
+        {
+            return;
+        }
+        if (LoginManager.IsVerticalMode)
+        {
+            page.GetComponent<UIMailPageForVertical>().InitMail();
+        }
+        else
+        {
+            page.GetComponent<UIMailPage>().OnRefreshMail();
+        }
+    }
+
+    internal void OpenSettingPage()
+    {
+        SoundManager.Instance.Play_SE(CommonSound.CLICK);
+        GameObject page = UIManager.ShowPage(UIManager.SettingPagePath, false);
+        if (page != null)
+        {
+            page.GetComponent<UISettingPage>().InitSettingPage();
+        }
+    }
+
+    internal void OpenJackpotPage()
+    {
+        SoundManager.Instance.Play_SE(CommonSound.CLICK);
+        GameObject page = UIManager.ShowPage(UIManager.Jackpot_PATH, false);
+        if (page != null)
+        {
+            page.GetComponent<UIJackpotPage>().Open();
+        }
+    }
+
+    /// <summary>
+    /// The quick-seat picker of the Texas tables.
+    /// </summary>
+    internal void OpenQuickSeatPage()
+    {
+        SoundManager.Instance.Play_SE(CommonSound.CLICK);
+        GameObject page = UIManager.ShowPage(UIManager.QuickSeatPage_PATH, false);
+        if (page != null)
+        {
+            page.GetComponent<UIQuickSeatPage>().OpenQuickSeatPage("4");
+        }
+    }
+
+    internal void OpenBonusPage()
+    {
+        SoundManager.Instance.Play_SE(CommonSound.CLICK);
+        GameObject page = UIManager.ShowPage(UIManager.BonusPage_PATH, false);
+        if (page != null)
+        {
+            page.GetComponent<UIBonusPage>();
+        }
+    }
+
+    internal void OpenTutorialPage()
+    {
+        SoundManager.Instance.Play_SE(CommonSound.CLICK);
+        GameObject page = UIManager.ShowPage(UIManager.Tutorial_PATH, false);
+        if (page != null)
+        {
+            page.GetComponent<UITutorialPage>().InitGameList();
+        }
+    }
+
+    // The room pages of the carousel (CenterViewPanel): the Texas, Domino, Seven Poker and number
+    // games, and the slot games' lobby. The room kind is chosen on the room page.
+
+    internal void OpenPage4(int roomType)
+    {
+        LobbyGameGoto("4");
+    }
+
+    internal void OpenPage5(int roomType)
+    {
+        LobbyGameGoto("5");
+    }
+
+    internal void OpenPage6(int roomType)
+    {
+        LobbyGameGoto("6");
+    }
+
+    internal void OpenPage7(int roomType)
+    {
+        LobbyGameGoto("7");
+    }
+
+    internal void OpenPage100()
+    {
+        UIManager.ShowPage(UIManager.EVROLIA_SETTING_PAGE_SLOTMACHINE, false);
+    }
 }

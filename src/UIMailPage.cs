@@ -43,7 +43,7 @@ public class UIMailPage : MonoBehaviour
         // Logs the page closing.
         UnityEngine.Debug.Log("关闭邮件");
         SoundManager.GetInstance().Play_SE(CommonSound.CLOSE);
-        PageManager.ClosePage(PageManager.GetMailPageName());
+        UIManager.HidePage(UIManager.MailPagePath);
     }
 
     void OnInbox()
@@ -96,7 +96,7 @@ public class UIMailPage : MonoBehaviour
     void OnQueryMail(bool isInbox)
     {
         // The wait page stays open until the query reply handler closes it.
-        PageManager.OpenPage(PageManager.WaitNetTransPage, false);
+        UIManager.ShowPage(UIManager.WaitTipsPage_PATH, false);
         CS_CMD_QUERY_MAILBOX msg = new CS_CMD_QUERY_MAILBOX();
         // Command 40 sends both read and delete requests; body.isRead tells them apart.
         msg.cmd = 39;
@@ -124,13 +124,13 @@ public class UIMailPage : MonoBehaviour
     {
         SoundManager.GetInstance().Play_SE(CommonSound.CLICK);
         Debug.Log("发送");
-        GameObject g = PageManager.OpenPage(PageManager.GetSendMailPageName(), false);
+        GameObject g = UIManager.ShowPage(UIManager.SendMailPagePath, false);
         if (g != null)
         {
             UISendMailPage page = g.GetComponent<UISendMailPage>();
             if (page != null)
             {
-                page.OnSendMail("");
+                page.SetMessageToBeReplyId("");
             }
         }
     }
@@ -151,7 +151,7 @@ public class UIMailPage : MonoBehaviour
     void OnQueryMail(NetPkgMsg packet)
     {
         // Closes the wait page even when packet is null.
-        PageManager.ClosePage(PageManager.WaitNetTransPage);
+        UIManager.HidePage(UIManager.WaitTipsPage_PATH);
         if (packet != null)
         {
             var msg = packet.Parse<SC_CMD_QUERY_MAILBOX>();
@@ -196,28 +196,28 @@ public class UIMailPage : MonoBehaviour
     void OnSendMail(NetPkgMsg packet)
     {
         Debug.LogError("sendMail");
-        PageManager.ClosePage(PageManager.WaitNetTransPage);
+        UIManager.HidePage(UIManager.WaitTipsPage_PATH);
         if (packet != null)
         {
             var msg = packet.Parse<SC_CMD_SEND_MAIL>();
             if (msg.body.result)
             {
-                PageManager.ClosePage(PageManager.GetSendMailPageName());
+                UIManager.HidePage(UIManager.SendMailPagePath);
                 string noticStr = LocManager.GetInstance().GetText(GeneralTextId.KEY_BANK_SEND_MAIL_OK);
-                var notic = PageManager.OpenPage(PageManager.GetTipsPageName(), false);
+                var notic = UIManager.ShowPage(UIManager.TipsPagePath, false);
                 if (notic != null)
                 {
                     UITipsPage tipPage = notic.GetComponent<UITipsPage>();
                     if (tipPage != null)
                     {
-                        tipPage.ShowTip(noticStr, 1f);
+                        tipPage.OpenTipsPage(noticStr, 1f);
                     }
                 }
                 OnQueryMail(mSelectedInbox);
             }
             else
             {
-                GameManager.ShowPageErrorTip(msg.body.errmsg, GameManager.ERROR_TIP_TYPE.enType_Box, "");
+                GameManager.ProcessUserBox(msg.body.errmsg, GameManager.ProcessEvent.enType_Box, "");
             }
         }
     }
@@ -227,7 +227,7 @@ public class UIMailPage : MonoBehaviour
     /// </summary>
     void OnReadMail(NetPkgMsg packet)
     {
-        PageManager.ClosePage(PageManager.WaitNetTransPage);
+        UIManager.HidePage(UIManager.WaitTipsPage_PATH);
         if (packet != null)
         {
             var msg = packet.Parse<SC_CMD_READ_MAIL>();
@@ -264,13 +264,13 @@ public class UIMailPage : MonoBehaviour
                         }
                     }
                     string noticStr = LocManager.GetInstance().GetText(GeneralTextId.KEY_BANK_READ_DELETE_OK);
-                    var notic = PageManager.OpenPage(PageManager.GetTipsPageName(), false);
+                    var notic = UIManager.ShowPage(UIManager.TipsPagePath, false);
                     if (notic != null)
                     {
                         UITipsPage tipPage = notic.GetComponent<UITipsPage>();
                         if (tipPage != null)
                         {
-                            tipPage.ShowTip(noticStr, 1f);
+                            tipPage.OpenTipsPage(noticStr, 1f);
                         }
                     }
                 }
@@ -280,11 +280,11 @@ public class UIMailPage : MonoBehaviour
                 // The failure text depends on which action the reply is for.
                 if (msg.body.isRead)
                 {
-                    GameManager.ShowPageErrorTip(msg.body.errmsg, GameManager.ERROR_TIP_TYPE.enType_Box, LocManager.GetInstance().GetText(GeneralTextId.KEY_BANK_READ_MAIL_FAIL));
+                    GameManager.ProcessUserBox(msg.body.errmsg, GameManager.ProcessEvent.enType_Box, LocManager.GetInstance().GetText(GeneralTextId.KEY_BANK_READ_MAIL_FAIL));
                 }
                 else
                 {
-                    GameManager.ShowPageErrorTip(msg.body.errmsg, GameManager.ERROR_TIP_TYPE.enType_Box, LocManager.GetInstance().GetText(GeneralTextId.KEY_BANK_READ_DELETE_FAIL));
+                    GameManager.ProcessUserBox(msg.body.errmsg, GameManager.ProcessEvent.enType_Box, LocManager.GetInstance().GetText(GeneralTextId.KEY_BANK_READ_DELETE_FAIL));
                 }
             }
         }
@@ -310,7 +310,7 @@ public class UIMailPage : MonoBehaviour
     {
         mReadPage.gameObject.SetActive(false);
         OnReadMail(mNowReadMail.mailid, false);
-        PageManager.OpenPage(PageManager.WaitNetTransPage, false);
+        UIManager.ShowPage(UIManager.WaitTipsPage_PATH, false);
     }
 
     void OnEnable()

@@ -210,7 +210,7 @@ public class UIMailPageForVertical : MonoBehaviour
 
         RenteZo<SoundManager>.GetInstance().Play_SE(CommonSound.CLICK);
 
-        UIManager.CloseUI(UIManager.GetMailPageId());
+        UIManager.HidePage(UIManager.MailPagePath);
     }
 
     // 是否选中收件箱
@@ -257,7 +257,7 @@ public class UIMailPageForVertical : MonoBehaviour
     {
         RenteZo<SoundManager>.GetInstance().Play_SE(CommonSound.CLICK);
         Debug.Log("发送");
-        GameObject rSendMailPage = UIManager.OpenUI(UIManager.GetSendMailPageId(), false);
+        GameObject rSendMailPage = UIManager.ShowPage(UIManager.SendMailPagePath, false);
         if (rSendMailPage != null)
         {
             UISendMailPage rPage = rSendMailPage.GetComponent<UISendMailPage>();
@@ -295,7 +295,7 @@ public class UIMailPageForVertical : MonoBehaviour
 
         // The update page opened here is closed again by OnReceiveReadMail, whether the result is
         // success or failure.
-        UIManager.OpenUI(UIManager.ID_FORM_MAILUPDATEPAGE, false);
+        UIManager.ShowPage(UIManager.WaitTipsPage_PATH, false);
     }
 
     void _ClearAllMail()
@@ -314,7 +314,7 @@ public class UIMailPageForVertical : MonoBehaviour
     {
         // Opened before sending; each server reply handler closes it, so a reply that never
         // arrives leaves it open.
-        UIManager.OpenUI(UIManager.ID_FORM_MAILUPDATEPAGE, false);
+        UIManager.ShowPage(UIManager.WaitTipsPage_PATH, false);
 
         CS_CMD_QUERY_MAILBOX tQueryMail = new CS_CMD_QUERY_MAILBOX();
         // Command number for the mailbox query; the server reply is routed to OnReceiveQueryMail
@@ -334,7 +334,7 @@ public class UIMailPageForVertical : MonoBehaviour
 
     void OnReceiveQueryMail(NetPkgMsg rMsg)
     {
-        UIManager.CloseUI(UIManager.ID_FORM_MAILUPDATEPAGE);
+        UIManager.HidePage(UIManager.WaitTipsPage_PATH);
 
         if (rMsg != null)
         {
@@ -352,7 +352,7 @@ public class UIMailPageForVertical : MonoBehaviour
                 // The item is handed this page and the box flag from the reply, not
                 // mSelectedInbox, so items match what the server returned even if the tab changed
                 // meanwhile.
-                rMailItem.GetComponent<UIMailPageItemForVertical>().FillItem(rPure.body.mailList[i], this, rPure.body.isInBox);
+                rMailItem.GetComponent<UIMailPageItemForVertical>().Set(rPure.body.mailList[i], this, rPure.body.isInBox);
 
                 rMailItem = Instantiate(m_MailItemPrefabV) as GameObject;
                 rMailItem.SetActive(true);
@@ -361,7 +361,7 @@ public class UIMailPageForVertical : MonoBehaviour
                 rMailItem.transform.localPosition = Vector3.zero;
                 rMailItem.transform.localRotation = Quaternion.Euler(Vector3.zero);
 
-                rMailItem.GetComponent<UIMailPageItemForVertical>().FillItem(rPure.body.mailList[i], this, rPure.body.isInBox);
+                rMailItem.GetComponent<UIMailPageItemForVertical>().Set(rPure.body.mailList[i], this, rPure.body.isInBox);
             }
         }
     }
@@ -407,7 +407,7 @@ public class UIMailPageForVertical : MonoBehaviour
 
     void OnReceiveReadMail(NetPkgMsg rMsg)
     {
-        UIManager.CloseUI(UIManager.ID_FORM_MAILUPDATEPAGE);
+        UIManager.HidePage(UIManager.WaitTipsPage_PATH);
 
         if (rMsg != null)
         {
@@ -423,14 +423,14 @@ public class UIMailPageForVertical : MonoBehaviour
                     for (int i = m_RootObjectH.transform.childCount - 1; i >= 0; --i)
                     {
                         item = m_RootObjectH.transform.GetChild(i).GetComponent<UIMailPageItemForVertical>();
-                        if (item.GetMailId() == tSC.body.mailId)
+                        if (item.GetCurMailID() == tSC.body.mailId)
                         {
-                            item.ReadMail();
+                            item.ReflashMailReadStatus();
                         }
                         item = m_RootObjectV.transform.GetChild(i).GetComponent<UIMailPageItemForVertical>();
-                        if (item.GetMailId() == tSC.body.mailId)
+                        if (item.GetCurMailID() == tSC.body.mailId)
                         {
-                            item.ReadMail();
+                            item.ReflashMailReadStatus();
                             break;
                         }
                     }
@@ -443,25 +443,25 @@ public class UIMailPageForVertical : MonoBehaviour
                     for (int i = m_RootObjectH.transform.childCount - 1; i >= 0; --i)
                     {
                         item = m_RootObjectH.transform.GetChild(i).GetComponent<UIMailPageItemForVertical>();
-                        if (item.GetMailId() == tSC.body.mailId)
+                        if (item.GetCurMailID() == tSC.body.mailId)
                         {
                             GameObject.Destroy(m_RootObjectH.transform.GetChild(i).gameObject);
                         }
                         item = m_RootObjectV.transform.GetChild(i).GetComponent<UIMailPageItemForVertical>();
-                        if (item.GetMailId() == tSC.body.mailId)
+                        if (item.GetCurMailID() == tSC.body.mailId)
                         {
                             GameObject.Destroy(m_RootObjectV.transform.GetChild(i).gameObject);
                             break;
                         }
                     }
                     string tipContent = RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_BANK_READ_DELETE_OK);
-                    GameObject tTipsPage = UIManager.OpenUI(UIManager.GetTipsPageId(), false);
+                    GameObject tTipsPage = UIManager.ShowPage(UIManager.TipsPagePath, false);
                     if (tTipsPage != null)
                     {
                         UITipsPage rPage = tTipsPage.GetComponent<UITipsPage>();
                         if (rPage != null)
                         {
-                            rPage.ShowTips(tipContent, 1f);
+                            rPage.OpenTipsPage(tipContent, 1f);
                         }
                     }
                 }
@@ -470,11 +470,11 @@ public class UIMailPageForVertical : MonoBehaviour
             {
                 if (tSC.body.isRead)
                 {
-                    GameManager.ShowErrorTipFromServerCode(tSC.body.errmsg, GameManager.enumERRORBOXTYPE.enType_Box, RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_BANK_READ_MAIL_FAIL));
+                    GameManager.ProcessUserBox(tSC.body.errmsg, GameManager.ProcessEvent.enType_Box, RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_BANK_READ_MAIL_FAIL));
                 }
                 else
                 {
-                    GameManager.ShowErrorTipFromServerCode(tSC.body.errmsg, GameManager.enumERRORBOXTYPE.enType_Box, RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_BANK_READ_DELETE_FAIL));
+                    GameManager.ProcessUserBox(tSC.body.errmsg, GameManager.ProcessEvent.enType_Box, RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_BANK_READ_DELETE_FAIL));
                 }
             }
         }
@@ -483,23 +483,23 @@ public class UIMailPageForVertical : MonoBehaviour
     void OnReceiveSendMail(NetPkgMsg rMsg)
     {
         Debug.LogError("sendMail");
-        UIManager.CloseUI(UIManager.ID_FORM_MAILUPDATEPAGE);
+        UIManager.HidePage(UIManager.WaitTipsPage_PATH);
 
         if (rMsg != null)
         {
             SC_CMD_SEND_MAIL tSC = rMsg.Parse<SC_CMD_SEND_MAIL>();
             if (tSC.body.result)
             {
-                UIManager.CloseUI(UIManager.GetSendMailPageId());
+                UIManager.HidePage(UIManager.SendMailPagePath);
 
                 string tipContent = RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_BANK_SEND_MAIL_OK);
-                GameObject tTipsPage = UIManager.OpenUI(UIManager.GetTipsPageId(), false);
+                GameObject tTipsPage = UIManager.ShowPage(UIManager.TipsPagePath, false);
                 if (tTipsPage != null)
                 {
                     UITipsPage rPage = tTipsPage.GetComponent<UITipsPage>();
                     if (rPage != null)
                     {
-                        rPage.ShowTips(tipContent, 1f);
+                        rPage.OpenTipsPage(tipContent, 1f);
                     }
                 }
 
@@ -510,7 +510,7 @@ public class UIMailPageForVertical : MonoBehaviour
             else
             {
                 // No fallback text is passed here, unlike the read and delete failures.
-                GameManager.ShowErrorTipFromServerCode(tSC.body.errmsg, GameManager.enumERRORBOXTYPE.enType_Box, string.Empty);
+                GameManager.ProcessUserBox(tSC.body.errmsg, GameManager.ProcessEvent.enType_Box, string.Empty);
             }
         }
     }

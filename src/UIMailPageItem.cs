@@ -104,7 +104,7 @@ public class UIMailPageItem : MonoBehaviour
     void OnReadAlreadyAciton()
     {
         // The wait page is closed by UIMailPage's command 40 reply handler.
-        PageManager.OpenPage(PageManager.WaitNetTransPage, false);
+        UIManager.ShowPage(UIManager.WaitTipsPage_PATH, false);
         CS_CMD_READ_MAIL msg = new CS_CMD_READ_MAIL();
         msg.cmd = 40;
         msg.body = new CS_CMD_READ_MAIL_body();
@@ -118,7 +118,7 @@ public class UIMailPageItem : MonoBehaviour
     /// </summary>
     void OnReadMailAction()
     {
-        PageManager.OpenPage(PageManager.WaitNetTransPage, false);
+        UIManager.ShowPage(UIManager.WaitTipsPage_PATH, false);
         CS_CMD_READ_MAIL msg = new CS_CMD_READ_MAIL();
         msg.cmd = 40;
         msg.body = new CS_CMD_READ_MAIL_body();

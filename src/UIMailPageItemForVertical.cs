@@ -73,12 +73,12 @@ public class UIMailPageItemForVertical : MonoBehaviour
 	private void ReadMail()
 	{
 		// The second argument is true only for unread inbox mail.
-		mMailPage.ShowDetail(mMail, !mMail.isReaded && mIsInBox);
+		mMailPage.ShowMailPageRead(mMail, !mMail.isReaded && mIsInBox);
 	}
 
 	private void NoneReadMail()
 	{
-		Globe.CreateTipWin("功能未开放");
+		UIManager.ShowPage(UIManager.TipsPagePath, false).GetComponent<UITipsPage>().OpenTipsPage("功能未开放");
 		// Both buttons send command 40 with a different isRead flag. They also show a tip window
 		// before sending.
 		CS_CMD_READ_MAIL cS_CMD_READ_MAIL = new CS_CMD_READ_MAIL();
@@ -92,7 +92,7 @@ public class UIMailPageItemForVertical : MonoBehaviour
 
 	private void ReadedMail()
 	{
-		Globe.CreateTipWin("功能未开放");
+		UIManager.ShowPage(UIManager.TipsPagePath, false).GetComponent<UITipsPage>().OpenTipsPage("功能未开放");
 		CS_CMD_READ_MAIL cS_CMD_READ_MAIL = new CS_CMD_READ_MAIL();
 		cS_CMD_READ_MAIL.cmd = 40;
 		cS_CMD_READ_MAIL.body = new CS_CMD_READ_MAIL_body();

@@ -90,4 +90,7 @@ public partial class UIManager
         }
         return string.Empty;
     }
+
+    // P02: the lobby's own profile page (the head in the lobby opens it).
+    public static string ProfilePage_PATH = "Prefabs/UI/ProfilePage";
 }

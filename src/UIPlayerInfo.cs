@@ -43,7 +43,7 @@ public class UIPlayerInfo : MonoBehaviour
             }
         }
 
-        Sprite iconSprite = UtilityTools.GetAvatarSpriteById(iconID);
+        Sprite iconSprite = UIManager.GetHeadIconSprite(iconID);
         if (iconSprite != null)
         {
             if (mHeadImage != null)
@@ -64,7 +64,7 @@ public class UIPlayerInfo : MonoBehaviour
         {
             // Uses the non-creating accessor so that disabling during shutdown does not create the
             // notifier again.
-            GlobalEventNotify.GetInstanceWithoutCreate().RemoveListener(3, OnEventUserInfo);
+            GlobalEventNotify.GetInstanceWithoutCreate().RemoveListener(ObSystemEventType.ChangeMasterHead, OnEventUserInfo);
             GlobalEventNotify.GetInstanceWithoutCreate().RemoveListener(18, OnEventRefreshUserCoin);
         }
 
@@ -85,7 +85,7 @@ public class UIPlayerInfo : MonoBehaviour
                 // dropping the remainder; 12345 displays as 123.
                 coin = coin / 100;
             }
-            mChipsText.text = FormatUtility.GetCurrencyUnitStr(coin);
+            mChipsText.text = WelrovoUtils.bds(coin);
         }
     }
 
@@ -95,13 +95,13 @@ public class UIPlayerInfo : MonoBehaviour
         SoundManager.GetInstance().Play_SE(CommonSound.CLICK);
         // The profile opens only if the prefab is found and carries a UIProfilePage component;
         // otherwise the click only plays the sound.
-        GameObject obj = UtilityTools.FindPrefeb(UtilityTools.GetPlayerInfoPrefabName(), false);
+        GameObject obj = UIManager.ShowPage(UIManager.ProfilePage_PATH, false);
         if (obj != null)
         {
             UIProfilePage page = obj.GetComponent<UIProfilePage>();
             if (page != null)
             {
-                page.Open();
+                page.SetData();
             }
         }
     }
@@ -110,7 +110,7 @@ public class UIPlayerInfo : MonoBehaviour
     {
         // Registered on every enable and removed on every disable, so each active period keeps
         // exactly one subscription.
-        GlobalEventNotify.GetInstance().AddListener(3, OnEventUserInfo);
+        GlobalEventNotify.GetInstance().AddListener(ObSystemEventType.ChangeMasterHead, OnEventUserInfo);
         GlobalEventNotify.GetInstance().AddListener(18, OnEventRefreshUserCoin);
         mHeadButton.onClick.AddListener(UserInfoClickEvent);
     }
@@ -131,7 +131,7 @@ public class UIPlayerInfo : MonoBehaviour
                 coin = coin / 100;
             }
 
-            mChipsText.text = FormatUtility.GetCurrencyUnitStr(coin);
+            mChipsText.text = WelrovoUtils.bds(coin);
 
             int iconID = 0;
             string icon = baseInfo.icon;
@@ -143,7 +143,7 @@ public class UIPlayerInfo : MonoBehaviour
             {
                 iconID = int.Parse(icon);
             }
-            Sprite iconSprite = UtilityTools.GetAvatarSpriteById(iconID);
+            Sprite iconSprite = UIManager.GetHeadIconSprite(iconID);
             if (iconSprite != null)
             {
                 mHeadImage.sprite = iconSprite;

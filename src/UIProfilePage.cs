@@ -49,7 +49,7 @@ public class UIProfilePage : MonoBehaviour
                     iconID = int.Parse(id);
                 }
             }
-            Sprite sp = ResourceManager.GetHeadIconSprite(iconID);
+            Sprite sp = UIManager.GetHeadIconSprite(iconID);
             if(sp != null)
             {
                 mHeadImage.sprite = sp;
@@ -61,7 +61,7 @@ public class UIProfilePage : MonoBehaviour
             Debug.Log("MyheadTexure2:" + mHeadImage.sprite.texture.name);
             // Each call adds one new item per sprite under mRootObject without clearing earlier
             // ones, so calling SetIcons again duplicates the grid.
-            Sprite[] sps = ResourceManager.LoadHeadIconSprites();
+            Sprite[] sps = UIManager.GetHeadIconSprites();
             for (int i = 0; i < sps.Length; i++)
             {
                 GameObject headItemObj = GameObject.Instantiate<GameObject>(mHeadItemPrefab);
@@ -157,14 +157,14 @@ public class UIProfilePage : MonoBehaviour
             {
                 tip = RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_PROFILE_CHECK_OLDPASS);
             }
-            GameObject go = UITipsPage.CreateTips(UIDefine.UI_ROOT_HIGH);
+            GameObject go = UIManager.ShowPage(UIManager.TipsPagePath, false);
             if (go != null)
             {
                 UITipsPage tipPage = go.GetComponent<UITipsPage>();
                 if (tipPage != null)
                 {
                     // Tip shown for 1 second.
-                    tipPage.Show(tip,1f);
+                    tipPage.OpenTipsPage(tip,1f);
                 }
             }
         }
@@ -183,9 +183,9 @@ public class UIProfilePage : MonoBehaviour
             {
                 // The listener registered in SetData is removed here, not in OnDisable, so closing
                 // by other means leaves it registered.
-                RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unregister((int)GlobalEventKey.LobbyPlayerInfoUpdate, LobbyPlayerInfoUpdate);
+                RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveListener(ObSystemEventType.ChangeMasterHead, LobbyPlayerInfoUpdate);
             }
-            ResourceManager.DeactiveUI(UIDefine.UI_PREFAB_PROFILE);
+            UIManager.HidePage(UIManager.ProfilePage_PATH);
         }
 
         /// <summary>
@@ -209,7 +209,7 @@ public class UIProfilePage : MonoBehaviour
                 }
                 mNameInputField.text = userInfo.name;
             }
-            Sprite sp = ResourceManager.GetHeadIconSprite(iconID);
+            Sprite sp = UIManager.GetHeadIconSprite(iconID);
             // mHeadImage is null-checked because this can fire after OnDestroy cleared the fields
             // while still registered.
             if (sp != null && mHeadImage!=null)
@@ -230,7 +230,7 @@ public class UIProfilePage : MonoBehaviour
 
         public void SetData()
         {
-            RenteZo<GlobalEventNotify>.GetInstance().Register((int)GlobalEventKey.LobbyPlayerInfoUpdate, LobbyPlayerInfoUpdate);
+            RenteZo<GlobalEventNotify>.GetInstance().AddListener(ObSystemEventType.ChangeMasterHead, LobbyPlayerInfoUpdate);
             SetIcons();
             ClientProto.AccountBaseInfo userInfo = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
             if (userInfo != null)
@@ -256,7 +256,7 @@ public class UIProfilePage : MonoBehaviour
             // Locks the field again until the edit button is pressed.
             mNameInputField.interactable = false;
             mNameInputField.readOnly = true;
-            RenteZo<LobbyManager>.GetInstance().UpdateName(mNameInputField.text);
+            RenteZo<LobbyManager>.GetInstance().SetPlayerName(mNameInputField.text);
         }
     	// Use this for initialization
         void Start ()

@@ -50,7 +50,7 @@ public class UIQuickSeatPage : MonoBehaviour
         mGameId = gameId;
         // Listeners are added on every call, so opening the page more than once on the same
         // instance stacks duplicate handlers.
-        RenteZo<GlobalEventNotify>.GetInstance().AddEventDelegate((int)GlobalEventType.SC_QUICKSEAT_INFO, OnQuickSeatInfo);
+        RenteZo<GlobalEventNotify>.GetInstance().AddListener((int)GlobalEventType.SC_QUICKSEAT_INFO, OnQuickSeatInfo);
         for (int i = 0; i < mTableLimitTapBar.Length; i++)
         {
             var index = i;
@@ -151,7 +151,7 @@ public class UIQuickSeatPage : MonoBehaviour
         // GetInstanceWithoutCreate keeps teardown from creating the notifier just to unregister.
         if (GlobalEventNotify.GetInstanceWithoutCreate() != null)
         {
-            GlobalEventNotify.GetInstance().RemoveEventDelegate((int)GlobalEventType.SC_QUICKSEAT_INFO, OnQuickSeatInfo);
+            GlobalEventNotify.GetInstance().RemoveListener((int)GlobalEventType.SC_QUICKSEAT_INFO, OnQuickSeatInfo);
         }
     }
     void OnPlayerLimitClick(int value) 
@@ -208,7 +208,7 @@ public class UIQuickSeatPage : MonoBehaviour
     void OnCloseQuickSeatPage() 
     {
         RenteZo<SoundManager>.GetInstance().Play_SE(CommonSound.CLOSE);
-        UIManager.GetInstance().GoBackUIPage(UIManager.UIName.UIGameHallPage, null);
+        UIManager.HidePage(UIManager.QuickSeatPage_PATH);
         
     }
     private void OnDisable()

@@ -54,7 +54,7 @@ public class UISendMailPage : MonoBehaviour
         }
         else
         {
-            GameObject popup_page_obj = PopupPageManager.InstantiatePopupPage(PopupPageManager.mTypePage, false);
+            GameObject popup_page_obj = UIManager.ShowPage(UIManager.TipsPagePath, false);
             if (popup_page_obj != null)
             {
                 UITipsPage tips_page = popup_page_obj.GetComponent<UITipsPage>();
@@ -62,7 +62,7 @@ public class UISendMailPage : MonoBehaviour
                 {
                     // Only shown when the tips popup and its component both exist; otherwise a
                     // failed check gives no feedback.
-                    tips_page.ShowText(tip_info, 1);
+                    tips_page.OpenTipsPage(tip_info, 1);
                 }
             }
         }
@@ -91,7 +91,7 @@ public class UISendMailPage : MonoBehaviour
     {
         Debug.Log("关闭发送邮件");
         SoundManager.GetInstance().Play_SE(CommonSound.CLOSE);
-        PopupPageManager.DestroyPopupPage(PopupPageManager.GetPopupPage);
+        UIManager.HidePage(UIManager.SendMailPagePath);
     }
 
     /// <summary>
@@ -101,5 +101,15 @@ public class UISendMailPage : MonoBehaviour
     {
         mBackButton.onClick.AddListener(OnButtonBack);
         mSendButton.onClick.AddListener(OnButtonSend);
+    }
+
+    /// <summary>
+    /// The mail this one answers; the mail pages open a new mail (empty) each time.
+    /// </summary>
+    private string mReplyMailId = string.Empty;
+
+    public void SetMessageToBeReplyId(string mailId)
+    {
+        mReplyMailId = mailId;
     }
 }

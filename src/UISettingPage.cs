@@ -55,7 +55,7 @@ public class UISettingPage : MonoBehaviour
         // notifier again.
         if (GlobalEventNotify.GetInstanceWithoutCreate() != null)
         {
-            GlobalEventNotify.GetInstanceWithoutCreate().UnregisteEvent(EVENT_CHANGE_LANGUAGE, changeLanguage);
+            GlobalEventNotify.GetInstanceWithoutCreate().RemoveListener(EVENT_CHANGE_LANGUAGE, changeLanguage);
         }
 
         mOpenSprite = null;
@@ -84,12 +84,12 @@ public class UISettingPage : MonoBehaviour
     public void InitSettingPage()
     {
         // Unregistering first keeps repeated init calls from adding changeLanguage more than once.
-        GlobalEventNotify.GetInstance().UnregisteEvent(EVENT_CHANGE_LANGUAGE, changeLanguage);
-        GlobalEventNotify.GetInstance().RegisteEvent(EVENT_CHANGE_LANGUAGE, changeLanguage);
+        GlobalEventNotify.GetInstance().RemoveListener(EVENT_CHANGE_LANGUAGE, changeLanguage);
+        GlobalEventNotify.GetInstance().AddListener(EVENT_CHANGE_LANGUAGE, changeLanguage);
         InitLanguageDropdown();
         // A stored value above zero selects mCloseSprite and zero or missing selects mOpenSprite;
         // the toggle handlers write the same pairing.
-        int sound_state = PlayerPrefs.GetInt(PlayerPrefsKey.KEY_SOUND_STATE, 0);
+        int sound_state = PlayerPrefs.GetInt(GameDefine.SE_SETTING_KEY, 0);
         if (sound_state > 0)
         {
             mSoundImage.sprite = mCloseSprite;
@@ -98,7 +98,7 @@ public class UISettingPage : MonoBehaviour
         {
             mSoundImage.sprite = mOpenSprite;
         }
-        int music_state = PlayerPrefs.GetInt(PlayerPrefsKey.KEY_MUSIC_STATE, 0);
+        int music_state = PlayerPrefs.GetInt(GameDefine.BGM_SETTING_KEY, 0);
         if (music_state > 0)
         {
             mMusicImage.sprite = mCloseSprite;
@@ -121,7 +121,7 @@ public class UISettingPage : MonoBehaviour
         // language twice.
         for (int i = 0; i < language_list.Count; i++)
         {
-            mSettingDropdown.AddItem(language_list[i].mLanguageDes);
+            mSettingDropdown.AddValue(language_list[i].mLanguageDes);
             // If no entry matches the current language, the dropdown caption is left as it was.
             if (cur_language.Equals(language_list[i].mLanguage))
             {
@@ -137,24 +137,24 @@ public class UISettingPage : MonoBehaviour
         SoundManager.GetInstance().Play_SE(CommonSound.CLOSE);
         if (GlobalEventNotify.GetInstanceWithoutCreate() != null)
         {
-            GlobalEventNotify.GetInstanceWithoutCreate().UnregisteEvent(EVENT_CHANGE_LANGUAGE, changeLanguage);
+            GlobalEventNotify.GetInstanceWithoutCreate().RemoveListener(EVENT_CHANGE_LANGUAGE, changeLanguage);
         }
-        PopupPageManager.DestroyPopupPage(PopupPageManager.GetSettingPage);
+        UIManager.HidePage(UIManager.SettingPagePath);
     }
 
     /// <summary>
     /// 退出登录消息回调
     /// </summary>
     /// <param name="select_type"></param>
-    void HandleLogout(MessageBoxSelectBtn select_type)
+    void HandleLogout(enMessageBoxCallBackEvent select_type)
     {
-        if (select_type == MessageBoxSelectBtn.enMessageBoxSelectBtn_Confirm)
+        if (select_type == enMessageBoxCallBackEvent.OK)
         {
             LobbyManager.GetInstance().ReqLogout();
-            GameStateManager.ChangeState("CStateLogin", false);
+            StateManager.ChangeState("CStateLogin", false);
         }
         // The message box is closed on both confirm and cancel.
-        PopupPageManager.DestroyPopupPage(PopupPageManager.GetMessageBox);
+        UIManager.HidePage(UIManager.MessageBoxPagePath);
     }
 
     /// <summary>
@@ -165,18 +165,18 @@ public class UISettingPage : MonoBehaviour
         Debug.Log("音乐设置");
         // Flips the stored music flag between 0 and 1 and sets the sprite and playback to match
         // the new value.
-        int music_state = PlayerPrefs.GetInt(PlayerPrefsKey.KEY_MUSIC_STATE, 0);
+        int music_state = PlayerPrefs.GetInt(GameDefine.BGM_SETTING_KEY, 0);
         if (music_state > 0)
         {
             //关闭音乐
-            PlayerPrefs.SetInt(PlayerPrefsKey.KEY_MUSIC_STATE, 0);
+            PlayerPrefs.SetInt(GameDefine.BGM_SETTING_KEY, 0);
             mMusicImage.sprite = mOpenSprite;
             SoundManager.GetInstance().Play_BGM(CommonSound.BGM_LOBBY, false);
         }
         else
         {
             //开启音乐
-            PlayerPrefs.SetInt(PlayerPrefsKey.KEY_MUSIC_STATE, 1);
+            PlayerPrefs.SetInt(GameDefine.BGM_SETTING_KEY, 1);
             mMusicImage.sprite = mCloseSprite;
             //开启背景音乐
             SoundManager.GetInstance().Stop_BGM();
@@ -193,13 +193,13 @@ public class UISettingPage : MonoBehaviour
     {
         Debug.Log("退出登录");
         SoundManager.GetInstance().Play_SE(CommonSound.CLICK);
-        GameObject tmp_message_box_obj = PopupPageManager.InstantiatePopupPage(PopupPageManager.GetMessageBox, false);
+        GameObject tmp_message_box_obj = UIManager.ShowPage(UIManager.MessageBoxPagePath, false);
         if (tmp_message_box_obj != null)
         {
             UIMessageBoxPage tmp_message_box_page = tmp_message_box_obj.GetComponent<UIMessageBoxPage>();
             if (tmp_message_box_page != null)
             {
-                tmp_message_box_page.ShowMessage(enMessageBoxType.enMessageBoxType_OK_CACNEL, LocManager.GetInstance().GetText(GeneralTextId.KEY_NOTICE_TITLE),LocManager.GetInstance().GetText(GeneralTextId.KEY_REGISTER_LOCAL_TIPS_9), HandleLogout);
+                tmp_message_box_page.SetMsgBox(enMessageBoxType.enMessageBoxType_OKCANCEL, LocManager.GetInstance().GetText(GeneralTextId.KEY_NOTICE_TITLE),LocManager.GetInstance().GetText(GeneralTextId.KEY_REGISTER_LOCAL_TIPS_9), HandleLogout);
             }
         }
     }
@@ -225,18 +225,18 @@ public class UISettingPage : MonoBehaviour
     void OndropDownValueChanged(int index)
     {
         string cur_tag = LocManager.GetInstance().GetLocalizationList()[index].mLanguage;
-        PlayerPrefs.SetString(PlayerPrefsKey.GAME_LANGUAGE, cur_tag);
+        PlayerPrefs.SetString(TableManager.APP_LANGS, cur_tag);
         // The setting is saved before broadcasting so listeners reading the language see the new
         // choice.
-        GlobalEventNotify.GetInstance().BroadcastEvent(EVENT_CHANGE_LANGUAGE, null);
+        GlobalEventNotify.GetInstance().FireEvent(EVENT_CHANGE_LANGUAGE, null);
         UGUILocText[] allLocializationText = UnityEngine.Object.FindObjectsOfType<UGUILocText>();
         foreach (UGUILocText text in allLocializationText)
         {
             // Reloads every localised text in the scene, including inactive pages that
             // FindObjectsOfType skips no further than it finds.
-            text.ReloadString();
+            text.Refresh();
         }
-        LoginManager.GetInstance().ReCreateGameView();
+        LoginManager.GetInstance().GotoHomeView();
     }
 
     void OnSettingItemEvent(UISettingPageItem item)
@@ -246,8 +246,8 @@ public class UISettingPage : MonoBehaviour
             mSettingRootObj.transform.GetChild(i).GetComponent<UISettingPageItem>().SetMarkShow(false);
         }
         item.SetMarkShow(true);
-        PlayerPrefs.SetString(PlayerPrefsKey.GAME_LANGUAGE, item.GetTag());
-        GlobalEventNotify.GetInstance().BroadcastEvent(EVENT_CHANGE_LANGUAGE, null);
+        PlayerPrefs.SetString(TableManager.APP_LANGS, item.GetTag());
+        GlobalEventNotify.GetInstance().FireEvent(EVENT_CHANGE_LANGUAGE, null);
     }
 
     void OnEnable()
@@ -280,18 +280,18 @@ public class UISettingPage : MonoBehaviour
         Debug.Log("音效设置");
         // Flips the stored sound flag between 0 and 1; unlike music, no playback call is made
         // here.
-        int sound_state = PlayerPrefs.GetInt(PlayerPrefsKey.KEY_SOUND_STATE, 0);
+        int sound_state = PlayerPrefs.GetInt(GameDefine.SE_SETTING_KEY, 0);
         if (sound_state > 0)
         {
             //关闭音效
-            PlayerPrefs.SetInt(PlayerPrefsKey.KEY_SOUND_STATE, 0);
+            PlayerPrefs.SetInt(GameDefine.SE_SETTING_KEY, 0);
             mSoundImage.sprite = mOpenSprite;
 
         }
         else
         {
             //开启音效
-            PlayerPrefs.SetInt(PlayerPrefsKey.KEY_SOUND_STATE, 1);
+            PlayerPrefs.SetInt(GameDefine.SE_SETTING_KEY, 1);
             mSoundImage.sprite = mCloseSprite;
         }
 

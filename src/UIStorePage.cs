@@ -1,6 +1,3 @@
-using DotA2;
-using LM.Liquid;
-using LMFramework.UI;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -176,9 +173,9 @@ public class UIStorePage : MonoBehaviour, IStoreListener
 	{
 		if (UIStorePage.m_ProductWaitServer != null)
 		{
-			this.ShowLiuHaiMessageBox(UIManager.MessageBoxType.enMessageBoxType_OK, "Purchasing", "Please wait. Purchasing is in progress.", delegate (UIManager.MessageStyle style)
+			this.ShowLiuHaiMessageBox(enMessageBoxType.enMessageBoxType_OK, "Purchasing", "Please wait. Purchasing is in progress.", delegate (enMessageBoxCallBackEvent style)
 			{
-				UIManager.CloseUI(UIManager.GetMb(UIManager.Instance, false), false);
+				UIManager.HidePage(UIManager.MessageBoxPagePath);
 			});
 			return;
 		}
@@ -209,18 +206,18 @@ public class UIStorePage : MonoBehaviour, IStoreListener
 				nameForShow = this._realProductNamesForShow[i];
 			}
 		}
-		this.ShowLiuHaiMessageBox(UIManager.MessageBoxType.enMessageBoxType_OK_CACNEL, "BUY", string.Format("Do you want to buy {0} chips ?", nameForShow), delegate (UIManager.MessageStyle style)
+		this.ShowLiuHaiMessageBox(enMessageBoxType.enMessageBoxType_OKCANCEL, "BUY", string.Format("Do you want to buy {0} chips ?", nameForShow), delegate (enMessageBoxCallBackEvent style)
 		{
-			UIManager.CloseUI(UIManager.GetMb(UIManager.Instance, false), false);
+			UIManager.HidePage(UIManager.MessageBoxPagePath);
 			switch (style)
 			{
-			case UIManager.MessageStyle.OK:
+			case enMessageBoxCallBackEvent.OK:
 				// Set only after OK; ProcessPurchase and OnPurchaseFailed clear it, so a cancelled
 				// dialog never blocks later taps.
 				this.m_PurchaseInProgress = true;
 				UIStorePage.m_Controller.InitiatePurchase(UIStorePage.m_Controller.products.WithID(_productId), "developerPayload");
 				break;
-			case UIManager.MessageStyle.CANCEL:
+			case enMessageBoxCallBackEvent.CANCEL:
 				break;
 			default:
 				break;
@@ -293,9 +290,9 @@ public class UIStorePage : MonoBehaviour, IStoreListener
 		{
 			UnityEngine.Debug.Log("Purchase failure description message: " + this.m_TransactionHistoryExtensions.GetLastPurchaseFailureDescription().message);
 		}
-		this.ShowLiuHaiMessageBox(UIManager.MessageBoxType.enMessageBoxType_OK, "Purchase Failed", string.Format("Purchase failed", new object[0]), delegate (UIManager.MessageStyle style)
+		this.ShowLiuHaiMessageBox(enMessageBoxType.enMessageBoxType_OK, "Purchase Failed", string.Format("Purchase failed", new object[0]), delegate (enMessageBoxCallBackEvent style)
 		{
-			UIManager.CloseUI(UIManager.GetMb(UIManager.Instance, false), false);
+			UIManager.HidePage(UIManager.MessageBoxPagePath);
 		});
 		this.m_PurchaseInProgress = false;
 		UIStorePage.m_ProductWaitServer = null;
@@ -354,31 +351,31 @@ public class UIStorePage : MonoBehaviour, IStoreListener
 	{
 		this._realProductNamesForShow = null;
 		UIStorePage.m_Controller = null;
-		GlobalEventNotify.GetInstanceWithoutCreate().unRegisterEvent(27, new GlobalEventNotify.GlobalEventHandle(this.ClosePayOutPurchase));
+		GlobalEventNotify.GetInstanceWithoutCreate().RemoveListener(27, new GlobalEventCallback(this.ClosePayOutPurchase));
 	}
 
-	private void ShowLiuHaiMessageBox(UIManager.MessageBoxType type, string title, string text, UIManager.MessageBoxCallback callback)
+	private void ShowLiuHaiMessageBox(enMessageBoxType type, string title, string text, enMessageBoxCallBack callback)
 	{
-		GameObject mb = UIManager.GetMb(UIManager.Instance, false);
+		GameObject mb = UIManager.ShowPage(UIManager.MessageBoxPagePath, false);
 		if (mb)
 		{
 			UIMessageBoxPage component = mb.GetComponent<UIMessageBoxPage>();
 			if (component != null)
 			{
-				component.InitMessageBoxPage(type, title, text, callback);
+				component.SetMsgBox(type, title, text, callback);
 			}
 		}
 	}
 
 	private void ShowTip(string tipMsg)
 	{
-		GameObject obj = UIManager.GetObj(UIManager.Instance, UIManager.ObjType.OBJ_TIP, false);
+		GameObject obj = UIManager.ShowPage(UIManager.TipsPagePath, false);
 		if (obj)
 		{
 			UITipsPage component = obj.GetComponent<UITipsPage>();
 			if (component != null)
 			{
-				component.SetViewData(tipMsg, 1f);
+				component.OpenTipsPage(tipMsg, 1f);
 			}
 		}
 	}
@@ -458,7 +455,7 @@ public class UIStorePage : MonoBehaviour, IStoreListener
 		UnityPurchasing.Initialize(this, builder);
 		UnityEngine.Debug.Log("start initiialize now");
 		// Event 27 carries the server's purchase result and is handled by ClosePayOutPurchase.
-		GlobalEventNotify.GetInstanceWithoutCreate().registerEvent(27, new GlobalEventNotify.GlobalEventHandle(this.ClosePayOutPurchase));
+		GlobalEventNotify.GetInstanceWithoutCreate().AddListener(27, new GlobalEventCallback(this.ClosePayOutPurchase));
 	}
 
 	private void CloseItemView()
@@ -488,11 +485,11 @@ public class UIStorePage : MonoBehaviour, IStoreListener
 			// Matches the divide-by-100 show table, so a grant of 275,000 reads as 2,750.
 			ui_RESPONSE_PURCHASE_CHIPS_SUCCESS.chips /= 100L;
 		}
-		this.ShowLiuHaiMessageBox(UIManager.MessageBoxType.enMessageBoxType_OK, "Purchase Success", string.Format("Purchase {0} success.", CommonTools.Int642String(ui_RESPONSE_PURCHASE_CHIPS_SUCCESS.chips)), delegate (UIManager.MessageStyle style)
+		this.ShowLiuHaiMessageBox(enMessageBoxType.enMessageBoxType_OK, "Purchase Success", string.Format("Purchase {0} success.", WelrovoUtils.bds(ui_RESPONSE_PURCHASE_CHIPS_SUCCESS.chips)), delegate (enMessageBoxCallBackEvent style)
 		{
 			// Event 18 is raised only when the player dismisses the success box.
-			GlobalEventNotify.GetInstance().notifyEvent(18, null);
-			UIManager.CloseUI(UIManager.GetMb(UIManager.Instance, false), false);
+			GlobalEventNotify.GetInstance().FireEvent(18, null);
+			UIManager.HidePage(UIManager.MessageBoxPagePath);
 		});
 		UIStorePage.m_Controller.ConfirmPendingPurchase(UIStorePage.m_ProductWaitServer);
 		UIStorePage.m_ProductWaitServer = null;

@@ -45,7 +45,7 @@ public class UITakeCoinInputNumPage : MonoBehaviour {
             mNumText.text = string.Empty;
         }
         else {
-            mNumText.text = MonUtils.showGold(mNowNum);
+            mNumText.text = WelrovoUtils.bds(mNowNum);
         }
     }
     #endregion

@@ -50,7 +50,7 @@ public class UITakeCoinInputNumPages : UnityEngine.MonoBehaviour {
     }
     
     private void onClickClose() {
-        RenteZo<SoundManager>.GetInstance().Play_SE(SoundEffect.ButtonClose);
+        RenteZo<SoundManager>.GetInstance().Play_SE(CommonSound.CLOSE);
         base.gameObject.SetActive(false);
     }
     
@@ -60,7 +60,7 @@ public class UITakeCoinInputNumPages : UnityEngine.MonoBehaviour {
             mNumText.text = string.Empty;
         }
         else {
-            mNumText.text = designPatternCommand.LongToDotTypeMoney(mNowNum);
+            mNumText.text = WelrovoUtils.bds(mNowNum);
         }
     }
     

@@ -78,7 +78,7 @@ public class UITutorialPage : MonoBehaviour
     {
         Debug.Log("关闭邮件");
         SoundManager.Instance.Play_SE(CommonSound.CLOSE);
-        UIManager.instance.CloseUIForms(UIFormName.TutorialPage);
+        UIManager.HidePage(UIManager.Tutorial_PATH);
     }
 
     private void OnClickPlayButton()

@@ -295,4 +295,324 @@ namespace ClientProto {
  public class SC_CMD_ROOM_ENTER_body {
   public string gameid;
  }
+
+ // P02
+ [Serializable]
+ public class SC_CMD_ASSET_CHG {
+  public int cmd;
+  public SC_CMD_ASSET_CHG_body body;
+ }
+
+ [Serializable]
+ public class SC_CMD_ASSET_CHG_body {
+  public long coin;
+ }
+
+ [Serializable]
+ public class CS_CMD_QUERY_BANK {
+  public int cmd;
+  public CS_CMD_QUERY_BANK_body body;
+ }
+
+ [Serializable]
+ public class CS_CMD_QUERY_BANK_body {
+  public int type;
+  public bool isLobby;
+  public string tbcode;
+ }
+
+ [Serializable]
+ public class SC_CMD_QUERY_BANK {
+  public int cmd;
+  public SC_CMD_QUERY_BANK_body body;
+ }
+
+ [Serializable]
+ public class SC_CMD_QUERY_BANK_body {
+  public bool result;
+  public string errmsg;
+  public int type;
+ }
+
+ [Serializable]
+ public class SC_CMD_QUERY_BANK_WITHDRAW {
+  public int cmd;
+  public SC_CMD_QUERY_BANK_WITHDRAW_body body;
+ }
+
+ [Serializable]
+ public class SC_CMD_QUERY_BANK_WITHDRAW_body {
+  public long balance;
+ }
+
+ [Serializable]
+ public class SC_CMD_QUERY_BANK_STATUS {
+  public int cmd;
+  public SC_CMD_QUERY_BANK_STATUS_body body;
+ }
+
+ [Serializable]
+ public class SC_CMD_QUERY_BANK_STATUS_body {
+  public BankTrans[] trans;
+ }
+
+ [Serializable]
+ public class BankTrans {
+  public string time;
+  public string ket;
+  public string nominal;
+  public string status;
+ }
+
+ [Serializable]
+ public class CS_CMD_INSERTBANK_WITHDRAW {
+  public int cmd;
+  public CS_CMD_INSERTBANK_WITHDRAW_body body;
+ }
+
+ [Serializable]
+ public class CS_CMD_INSERTBANK_WITHDRAW_body {
+  public long amount;
+ }
+
+ [Serializable]
+ public class SC_CMD_INSERTBANK_WITHDRAW {
+  public int cmd;
+  public SC_CMD_INSERTBANK_WITHDRAW_body body;
+ }
+
+ [Serializable]
+ public class SC_CMD_INSERTBANK_WITHDRAW_body {
+  public bool result;
+  public string errmsg;
+ }
+
+ [Serializable]
+ public class CS_CMD_QUERY_MAILBOX {
+  public int cmd;
+  public CS_CMD_QUERY_MAILBOX_body body;
+ }
+
+ [Serializable]
+ public class CS_CMD_QUERY_MAILBOX_body {
+  public bool isInBox;
+ }
+
+ [Serializable]
+ public class SC_CMD_QUERY_MAILBOX {
+  public int cmd;
+  public SC_CMD_QUERY_MAILBOX_body body;
+ }
+
+ [Serializable]
+ public class SC_CMD_QUERY_MAILBOX_body {
+  public bool isInBox;
+  public MailItem[] mailList;
+ }
+
+ [Serializable]
+ public class MailItem {
+  public string mailid;
+  public string title;
+  public string information;
+  public string date;
+  public bool isReaded;
+ }
+
+ [Serializable]
+ public class CS_CMD_READ_MAIL {
+  public int cmd;
+  public CS_CMD_READ_MAIL_body body;
+ }
+
+ [Serializable]
+ public class CS_CMD_READ_MAIL_body {
+  public string mailId;
+  public bool isRead;
+ }
+
+ [Serializable]
+ public class SC_CMD_READ_MAIL {
+  public int cmd;
+  public SC_CMD_READ_MAIL_body body;
+ }
+
+ [Serializable]
+ public class SC_CMD_READ_MAIL_body {
+  public bool result;
+  public string errmsg;
+  public string mailId;
+  public bool isRead;
+ }
+
+ [Serializable]
+ public class CS_CMD_SEND_MAIL {
+  public int cmd;
+  public CS_CMD_SEND_MAIL_body body;
+ }
+
+ [Serializable]
+ public class CS_CMD_SEND_MAIL_body {
+  public string title;
+  public string information;
+ }
+
+ [Serializable]
+ public class SC_CMD_SEND_MAIL {
+  public int cmd;
+  public SC_CMD_SEND_MAIL_body body;
+ }
+
+ [Serializable]
+ public class SC_CMD_SEND_MAIL_body {
+  public bool result;
+  public string errmsg;
+ }
+
+ [Serializable]
+ public class CS_CMD_QUERY_JACKPOT_WINLIST {
+  public int cmd;
+  public CS_CMD_QUERY_JACKPOT_WINLIST_body body;
+ }
+
+ [Serializable]
+ public class CS_CMD_QUERY_JACKPOT_WINLIST_body {
+  public string gameid;
+ }
+
+ [Serializable]
+ public class SC_CMD_QUERY_JACKPOT_WINLIST {
+  public int cmd;
+  public SC_CMD_QUERY_JACKPOT_WINLIST_body body;
+ }
+
+ [Serializable]
+ public class SC_CMD_QUERY_JACKPOT_WINLIST_body {
+  public string gameid;
+  public JackPotGroup[] jackpotGroupList;
+ }
+
+ [Serializable]
+ public class JackPotGroup {
+  public int jackPotType;
+  public int nextSaveIndex;
+  public JackPotItem[] itemList;
+ }
+
+ [Serializable]
+ public class JackPotItem {
+  public string date;
+  public string name;
+  public long win;
+  public int roomId;
+ }
+
+ [Serializable]
+ public class CS_CMD_QUICKSEAT_INFO {
+  public int cmd;
+  public CS_CMD_QUICKSEAT_INFO_body body;
+ }
+
+ [Serializable]
+ public class CS_CMD_QUICKSEAT_INFO_body {
+  public string gameid;
+ }
+
+ [Serializable]
+ public class SC_CMD_QUICKSEAT_INFO {
+  public int cmd;
+  public SC_CMD_QUICKSEAT_INFO_body body;
+ }
+
+ [Serializable]
+ public class SC_CMD_QUICKSEAT_INFO_body {
+  public string gameid;
+  public QuickSeatThing[] openThings;
+ }
+
+ [Serializable]
+ public class QuickSeatThing {
+  public int roomType;
+  public int maxPlayer;
+  public bool isFast;
+ }
+
+ [Serializable]
+ public class CS_CMD_QUICKSEAT {
+  public int cmd;
+  public CS_CMD_QUICKSEAT_body body;
+ }
+
+ [Serializable]
+ public class CS_CMD_QUICKSEAT_body {
+  public string gameid;
+  public int roomType;
+  public int maxPlayer;
+  public bool isFast;
+ }
+
+ [Serializable]
+ public class SC_CMD_QUICKSEAT {
+  public int cmd;
+  public SC_CMD_QUICKSEAT_body body;
+ }
+
+ [Serializable]
+ public class SC_CMD_QUICKSEAT_body {
+  public bool result;
+  public string errmsg;
+  public string gameid;
+  public string roomid;
+ }
+
+ [Serializable]
+ public class CS_CMD_UPDATE_PASSWORD {
+  public int cmd;
+  public CS_CMD_UPDATE_PASSWORD_body body;
+ }
+
+ [Serializable]
+ public class CS_CMD_UPDATE_PASSWORD_body {
+  public string oldPassword;
+  public string newPassword;
+ }
+
+ [Serializable]
+ public class SC_CMD_UPDATE_PASSWORD {
+  public int cmd;
+  public SC_CMD_UPDATE_PASSWORD_body body;
+ }
+
+ [Serializable]
+ public class SC_CMD_UPDATE_PASSWORD_body {
+  public bool result;
+  public string errmsg;
+ }
+
+ [Serializable]
+ public class CS_CMD_LOGOUT {
+  public int cmd;
+ }
+
+ [Serializable]
+ public class CS_SUBS_ADD_CHIPS {
+  public int cmd;
+  public string productId;
+  public string receipt;
+  public string transactionID;
+ }
+
+ [Serializable]
+ public class SC_SUBS_ADD_CHIPS {
+  public int cmd;
+  public SC_SUBS_ADD_CHIPS_body body;
+ }
+
+ [Serializable]
+ public class SC_SUBS_ADD_CHIPS_body {
+  public bool result;
+  public string errmsg;
+  public long chips;
+  public long chargeTotal;
+ }
 }

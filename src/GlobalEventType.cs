@@ -1,0 +1,10 @@
+/// <summary>
+/// Numbers of GlobalEventNotify events the lobby's pages listen to.
+/// </summary>
+public enum GlobalEventType
+{
+	/// <summary>
+	/// LobbyManager has the quick-seat tables of a game (GetQuickSeatConfig).
+	/// </summary>
+	SC_QUICKSEAT_INFO = 28
+}
