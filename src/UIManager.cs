@@ -39,7 +39,7 @@ public partial class UIManager
         {
             if (listPages[index] != null)
             {
-                if (listPages[index].name.Equals(path) || path.EndsWith(listPages[index].name))
+                if (listPages[index].name.Equals(path) || path.EndsWith("/" + listPages[index].name))
                 {
                     i = index;
                     break;
@@ -402,9 +402,9 @@ public partial class UIManager
             if (listPages[index] != null)
             {
                 // The suffix test lets callers pass a full Resources path while pages keep only
-                // their prefab name. Any page whose name is a tail of the path also counts as a
-                // match.
-                if (listPages[index].name.Equals(path) || path.EndsWith(listPages[index].name))
+                // their prefab name; the name must follow a '/' of the path, so that
+                // "Prefabs/Special/SendMailPageVertical" does not match "MailPageVertical".
+                if (listPages[index].name.Equals(path) || path.EndsWith("/" + listPages[index].name))
                 {
                     i = index;
                     break;
