@@ -36,6 +36,8 @@ namespace GameServer
 		public string NickName = "";
 		public string Icon = "0";
 		public long Coin;
+		/// <summary>The account plays with chips bought in the store (its cashier is the store).</summary>
+		public bool Chips;
 		/// <summary>Given at login, checked by the reconnect login.</summary>
 		public string Token;
 		/// <summary>The connection of the player, null while offline.</summary>
@@ -72,11 +74,13 @@ namespace GameServer
 		public string rules = "";
 		public string news = "";
 		public string adUrl = "";
+		/// <summary>The account whose inbox gets the mails players send (the service desk).</summary>
+		public string mailDesk = "";
 		public List<GameInfo> games = new List<GameInfo>();
 		public List<SeedAccount> accounts = new List<SeedAccount>();
 
 		public sealed class GameInfo { public string gameid; public string name; }
-		public sealed class SeedAccount { public string account; public string password; public string name; public string icon; public long coin; }
+		public sealed class SeedAccount { public string account; public string password; public string name; public string icon; public long coin; public bool chips; }
 	}
 
 	public static class State
@@ -99,6 +103,7 @@ namespace GameServer
 				Account account = AddAccount(a.account, a.password, a.coin);
 				account.NickName = a.name ?? "";
 				account.Icon = a.icon ?? "0";
+				account.Chips = a.chips;
 			}
 		}
 

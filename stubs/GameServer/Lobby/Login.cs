@@ -43,7 +43,7 @@ namespace GameServer
 				body = new
 				{
 					result = true, errmsg = "", updateUrl = "", data = Info(a), gameId = games, newIconGameId = new int[0], centerGameId = games.FirstOrDefault(),
-					isShowCashier = false, isShowChat = true, isShowChat_game5 = true, isChips = false, logoUrl = "", gameDownloadUrlBase = ""
+					isShowCashier = false, isShowChat = true, isShowChat_game5 = true, isChips = a.Chips, logoUrl = "", gameDownloadUrlBase = ""
 				}
 			});
 			s.Send(new { cmd = Cmds.ServerList, body = new { serverlist = new[] { new { ip = "127.0.0.1", port = Server.Port } } } });

@@ -1,0 +1,242 @@
+// Stand-in for the game's server: the lobby pages' requests (bank, mail, jackpot winners, quick
+// seat, password, log out, store receipts), each answered from the request and the server's state.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace GameServer
+{
+	public static class LobbyPages
+	{
+		const int QueryMailbox = 39;
+		const int ReadMail = 40;
+		const int SendMail = 41;
+		const int QueryBank = 60;
+		const int BankWithdraw = 61;
+		const int QueryJackpotWinList = 62;
+		const int QuickSeatInfo = 63;
+		const int QuickSeat = 64;
+		const int Logout = 68;
+		const int UpdatePassword = 69;
+		const int AddChips = 96;
+
+		/// <summary>A record of the bank page (the client's BankTrans).</summary>
+		public sealed class BankTrans { public string time; public string ket; public string nominal; public string status; }
+
+		/// <summary>A mail (the client's MailItem); the sender's copy stands in the outbox.</summary>
+		public sealed class Mail { public string mailid; public string title; public string information; public string date; public bool isReaded; }
+
+		/// <summary>A jackpot won at a table: type 1 to 4 is the hand (Texas: royal flush, straight flush,
+		/// four of a kind, full house; Domino: six god, twin, big and small series).</summary>
+		public sealed class JackpotWin { public int type; public string date; public string name; public long win; public int roomId; }
+
+		/// <summary>A kind of table a game keeps open (the quick-seat picker's choices).</summary>
+		public sealed class Table { public int roomType; public int maxPlayer; public bool isFast; }
+
+		/// <summary>The kinds of Texas table the server opens: room type 2 (smallest) to 6 (VIP).</summary>
+		public static readonly Dictionary<string, Table[]> Tables = new Dictionary<string, Table[]>
+		{
+			["4"] = new[]
+			{
+				new Table { roomType = 2, maxPlayer = 6 }, new Table { roomType = 2, maxPlayer = 9 }, new Table { roomType = 2, maxPlayer = 6, isFast = true },
+				new Table { roomType = 3, maxPlayer = 6 }, new Table { roomType = 3, maxPlayer = 9 },
+				new Table { roomType = 4, maxPlayer = 6 }, new Table { roomType = 5, maxPlayer = 5, isFast = true }, new Table { roomType = 6, maxPlayer = 2 },
+			},
+		};
+
+		public static readonly Dictionary<Account, List<BankTrans>> BankRecords = new Dictionary<Account, List<BankTrans>>();
+		public static readonly Dictionary<Account, List<Mail>> Inbox = new Dictionary<Account, List<Mail>>();
+		public static readonly Dictionary<Account, List<Mail>> Outbox = new Dictionary<Account, List<Mail>>();
+		/// <summary>The jackpot wins of each game, oldest first; the games add theirs with AddJackpotWin.</summary>
+		public static readonly Dictionary<string, List<JackpotWin>> Jackpots = new Dictionary<string, List<JackpotWin>>();
+		static int nextMailId;
+
+		static List<T> Of<T>(Dictionary<Account, List<T>> table, Account a)
+		{
+			if (!table.TryGetValue(a, out List<T> list))
+			{
+				table[a] = list = new List<T>();
+			}
+			return list;
+		}
+
+		static string Now()
+		{
+			return DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
+		}
+
+		/// <summary>A game records a jackpot the player won at table roomId.</summary>
+		public static void AddJackpotWin(string gameId, int type, Account a, int roomId, long win)
+		{
+			if (!Jackpots.TryGetValue(gameId, out List<JackpotWin> list))
+			{
+				Jackpots[gameId] = list = new List<JackpotWin>();
+			}
+			list.Add(new JackpotWin { type = type, date = Now(), name = a.NickName, win = win, roomId = roomId });
+		}
+
+		/// <summary>Type 1: the balance a withdrawal may take; type 2: the player's records, newest first.</summary>
+		[Cmd(QueryBank)]
+		static void OnQueryBank(Session s, Msg m)
+		{
+			int type = m.Int("type");
+			string error = s.Account == null ? "Not logged in" : type != 1 && type != 2 ? "Unknown bank query" : null;
+			if (error != null)
+			{
+				s.Send(new { cmd = QueryBank, body = new { result = false, errmsg = error, type } });
+			}
+			else if (type == 1)
+			{
+				s.Send(new { cmd = QueryBank, body = new { result = true, errmsg = "", type, balance = s.Account.Coin } });
+			}
+			else
+			{
+				s.Send(new { cmd = QueryBank, body = new { result = true, errmsg = "", type, trans = Of(BankRecords, s.Account).AsEnumerable().Reverse().ToArray() } });
+			}
+		}
+
+		/// <summary>Takes the amount out of the player's coins and records it; refused past the balance.</summary>
+		[Cmd(BankWithdraw)]
+		static void OnBankWithdraw(Session s, Msg m)
+		{
+			Account a = s.Account;
+			long amount = m.Long("amount");
+			string error = a == null ? "Not logged in"
+				: amount <= 0 ? "The amount must be more than 0"
+				: !State.ChangeCoin(a, -amount) ? "The amount is more than the balance" : null;
+			if (error == null)
+			{
+				Of(BankRecords, a).Add(new BankTrans { time = Now(), ket = "Withdraw", nominal = amount.ToString("#,0"), status = "Success" });
+			}
+			s.Send(new { cmd = BankWithdraw, body = new { result = error == null, errmsg = error ?? "" } });
+		}
+
+		[Cmd(QueryMailbox)]
+		static void OnQueryMailbox(Session s, Msg m)
+		{
+			bool isInBox = m.Bool("isInBox");
+			Mail[] mails = s.Account == null ? new Mail[0] : Of(isInBox ? Inbox : Outbox, s.Account).AsEnumerable().Reverse().ToArray();
+			s.Send(new { cmd = QueryMailbox, body = new { isInBox, mailList = mails } });
+		}
+
+		/// <summary>isRead: marks an inbox mail read; else deletes the mail from the player's box.</summary>
+		[Cmd(ReadMail)]
+		static void OnReadMail(Session s, Msg m)
+		{
+			string mailId = m.Str("mailId");
+			bool isRead = m.Bool("isRead");
+			Mail mail = null;
+			List<Mail> box = null;
+			if (s.Account != null)
+			{
+				box = new[] { Of(Inbox, s.Account), Of(Outbox, s.Account) }.FirstOrDefault(b => b.Any(x => x.mailid == mailId));
+				mail = box?.First(x => x.mailid == mailId);
+			}
+			if (mail != null && isRead)
+			{
+				mail.isReaded = true;
+			}
+			else if (mail != null)
+			{
+				box.Remove(mail);
+			}
+			s.Send(new { cmd = ReadMail, body = new { result = mail != null, errmsg = mail == null ? "No such mail" : "", mailId, isRead } });
+		}
+
+		/// <summary>Delivers the mail to the service desk's inbox and keeps the sender's copy.</summary>
+		[Cmd(SendMail)]
+		static void OnSendMail(Session s, Msg m)
+		{
+			string title = (m.Str("title") ?? "").Trim();
+			string information = (m.Str("information") ?? "").Trim();
+			Account desk = State.FindAccount(State.Data.mailDesk);
+			string error = s.Account == null ? "Not logged in"
+				: title.Length == 0 || information.Length == 0 ? "The title and the message must not be empty"
+				: desk == null ? "No one takes mail" : null;
+			if (error == null)
+			{
+				string id = (++nextMailId).ToString();
+				Of(Outbox, s.Account).Add(new Mail { mailid = id, title = title, information = information, date = Now(), isReaded = true });
+				Of(Inbox, desk).Add(new Mail { mailid = id, title = title, information = s.Account.NickName + ": " + information, date = Now() });
+			}
+			s.Send(new { cmd = SendMail, body = new { result = error == null, errmsg = error ?? "" } });
+		}
+
+		/// <summary>The winners of each jackpot type, as a ring whose next slot follows the newest.</summary>
+		[Cmd(QueryJackpotWinList)]
+		static void OnQueryJackpotWinList(Session s, Msg m)
+		{
+			string gameid = m.Str("gameid");
+			Jackpots.TryGetValue(gameid ?? "", out List<JackpotWin> wins);
+			var groups = Enumerable.Range(1, 4).Select(type =>
+			{
+				JackpotWin[] items = (wins ?? new List<JackpotWin>()).Where(w => w.type == type).ToArray();
+				return new { jackPotType = type, nextSaveIndex = items.Length, itemList = items };
+			}).ToArray();
+			s.Send(new { cmd = QueryJackpotWinList, body = new { gameid, jackpotGroupList = groups } });
+		}
+
+		[Cmd(QuickSeatInfo)]
+		static void OnQuickSeatInfo(Session s, Msg m)
+		{
+			string gameid = m.Str("gameid");
+			Tables.TryGetValue(gameid ?? "", out Table[] tables);
+			s.Send(new { cmd = QuickSeatInfo, body = new { gameid, openThings = tables ?? new Table[0] } });
+		}
+
+		/// <summary>Finds a table of the chosen kind with a free seat (a new one when all are full).</summary>
+		[Cmd(QuickSeat)]
+		static void OnQuickSeat(Session s, Msg m)
+		{
+			string gameid = m.Str("gameid");
+			int roomType = m.Int("roomType");
+			int maxPlayer = m.Int("maxPlayer");
+			bool isFast = m.Bool("isFast");
+			Tables.TryGetValue(gameid ?? "", out Table[] tables);
+			bool open = tables != null && tables.Any(t => t.roomType == roomType && t.maxPlayer == maxPlayer && t.isFast == isFast);
+			string roomid = null;
+			for (int n = 1; open && roomid == null; n++)
+			{
+				string id = roomType + "-" + maxPlayer + (isFast ? "F" : "") + "-" + n;
+				if (State.GetRoom(gameid, id, maxPlayer).Seats.Contains(null))
+				{
+					roomid = id;
+				}
+			}
+			string error = s.Account == null ? "Not logged in" : !open ? "No such table is open" : null;
+			s.Send(new { cmd = QuickSeat, body = new { result = error == null, errmsg = error ?? "", gameid, roomid = error == null ? roomid : "" } });
+		}
+
+		[Cmd(UpdatePassword)]
+		static void OnUpdatePassword(Session s, Msg m)
+		{
+			string newPassword = m.Str("newPassword") ?? "";
+			string error = s.Account == null ? "Not logged in"
+				: s.Account.Password != m.Str("oldPassword") ? "The old password is wrong"
+				: newPassword.Length == 0 ? "The new password must not be empty" : null;
+			if (error == null)
+			{
+				s.Account.Password = newPassword;
+			}
+			s.Send(new { cmd = UpdatePassword, body = new { result = error == null, errmsg = error ?? "" } });
+		}
+
+		/// <summary>The player leaves: the connection stays, with no account on it.</summary>
+		[Cmd(Logout)]
+		static void OnLogout(Session s, Msg m)
+		{
+			if (s.Account != null && s.Account.Session == s)
+			{
+				s.Account.Session = null;
+			}
+			s.Account = null;
+		}
+
+		/// <summary>A store receipt: no store can confirm one to this server, so no chips are given.</summary>
+		[Cmd(AddChips)]
+		static void OnAddChips(Session s, Msg m)
+		{
+			s.Send(new { cmd = AddChips, body = new { result = false, errmsg = "The store did not confirm the purchase", chips = 0, chargeTotal = 0 } });
+		}
+	}
+}
