@@ -14,7 +14,7 @@ public class UIJackpotPage : MonoBehaviour
     
     [SerializeField] Button mBackButton;
     [SerializeField] GameObject mWaitCircle;
-    [SerializeField] Transform[] mTapBar;
+    [SerializeField] Transform[] mTapBar = new Transform[4];
     [SerializeField] Transform[] mContent;
     /// <summary>
     /// 德扑按钮
