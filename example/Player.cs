@@ -158,6 +158,14 @@ public class Player
 				return "not interactable " + path;
 			}
 			button.onClick.Invoke();
+			// The click reaches the object's other pointer handlers too (EventTriggerListener).
+			foreach (MonoBehaviour behaviour in go.GetComponents<MonoBehaviour>())
+			{
+				if (!(behaviour is Selectable))
+				{
+					(behaviour as IPointerClickHandler)?.OnPointerClick(new PointerEventData(EventSystem.current) { pointerPress = go });
+				}
+			}
 		}
 		else if (toggle != null)
 		{
@@ -225,6 +233,11 @@ public class Player
 		else if (text != null && !string.IsNullOrEmpty(text.text))
 		{
 			sb.Append(" \"").Append(text.text.Replace("\n", "\\n")).Append('"');
+		}
+		Image image = Get<Image>(t.gameObject);
+		if (image != null && image.sprite != null)
+		{
+			sb.Append(" <").Append(image.sprite.name).Append('>');
 		}
 		sb.Append('\n');
 		for (int i = 0; i < t.childCount; i++)
