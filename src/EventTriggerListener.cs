@@ -2,8 +2,8 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 
 /// <summary>
-/// Hands the clicks on its object to onClick, with the object clicked; Get adds it to an object
-/// that lacks it.
+/// Click listener added to any object: Get finds or adds it, onClick hears each click with the
+/// object and the pointer's data.
 /// </summary>
 public class EventTriggerListener : MonoBehaviour, IPointerClickHandler
 {

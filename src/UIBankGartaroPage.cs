@@ -245,7 +245,7 @@ public class UIBankGartaroPage : MonoBehaviour
         // This cached reply is the only source of balance that onWithdrawBtnClick checks against.
         // It stays null until the first withdraw reply arrives.
         mQueryWithdrawCache = sc;
-        mWithdrawBalance.text = WelrovoUtils.bds(sc.body.balance);
+        mWithdrawBalance.text = WelrovoUtils.CountByDot(sc.body.balance);
         mWithdrawPassword.text = string.Empty;
         mWithdrawAmount.text = string.Empty;
         mWithdrawPage.gameObject.SetActive(true);
@@ -486,7 +486,7 @@ public class UIBankGartaroPage : MonoBehaviour
     }
     private void OnTakeCoinInputOk(long price)
     {
-        mWithdrawAmount.text = WelrovoUtils.bds(price);
+        mWithdrawAmount.text = WelrovoUtils.CountByDot(price);
     }
 
     /// <summary>

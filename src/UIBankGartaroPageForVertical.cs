@@ -495,8 +495,8 @@ public class UIBankGartaroPageForVertical : UIBankGartaroPage
         // Kept so onWithdrawSubmit can compare the entered amount with the balance. Input fields
         // are cleared on every withdraw response.
         mQueryWithdrawCache = sc_cmd_query_bank_withdraw;
-        mWithdrawBalance.text = WelrovoUtils.bds(sc_cmd_query_bank_withdraw.body.balance);
-        mWithdrawBalanceV.text = WelrovoUtils.bds(sc_cmd_query_bank_withdraw.body.balance);
+        mWithdrawBalance.text = WelrovoUtils.CountByDot(sc_cmd_query_bank_withdraw.body.balance);
+        mWithdrawBalanceV.text = WelrovoUtils.CountByDot(sc_cmd_query_bank_withdraw.body.balance);
         mWithdrawPassword.text = string.Empty;
         mWithdrawPasswordV.text = string.Empty;
         mWithdrawAmount.text = string.Empty;
@@ -512,8 +512,8 @@ public class UIBankGartaroPageForVertical : UIBankGartaroPage
     {
         _ClearWithdrawCache();
         mQueryWithdrawCache = withdrawInfo;
-        mWithdrawBalance.text = WelrovoUtils.bds(withdrawInfo.body.balance);
-        mWithdrawBalanceV.text = WelrovoUtils.bds(withdrawInfo.body.balance);
+        mWithdrawBalance.text = WelrovoUtils.CountByDot(withdrawInfo.body.balance);
+        mWithdrawBalanceV.text = WelrovoUtils.CountByDot(withdrawInfo.body.balance);
         mWithdrawPassword.text = string.Empty;
         mWithdrawPasswordV.text = string.Empty;
         mWithdrawAmount.text = string.Empty;
@@ -648,8 +648,8 @@ public class UIBankGartaroPageForVertical : UIBankGartaroPage
     {
         // The display is formatted with separators, and _VerifyBalance strips them again before
         // the amount is sent.
-        mWithdrawAmount.text = WelrovoUtils.bds(iTransfromAccount);
-        mWithdrawAmountV.text = WelrovoUtils.bds(iTransfromAccount);
+        mWithdrawAmount.text = WelrovoUtils.CountByDot(iTransfromAccount);
+        mWithdrawAmountV.text = WelrovoUtils.CountByDot(iTransfromAccount);
     }
 
     /// <summary>
@@ -832,8 +832,8 @@ public class UIBankGartaroPageForVertical : UIBankGartaroPage
 
     private void onWithdrawPasswordInput(long iTransfromAccount)
     {
-        mWithdrawAmount.text = WelrovoUtils.bds(iTransfromAccount);
-        mWithdrawAmountV.text = WelrovoUtils.bds(iTransfromAccount);
+        mWithdrawAmount.text = WelrovoUtils.CountByDot(iTransfromAccount);
+        mWithdrawAmountV.text = WelrovoUtils.CountByDot(iTransfromAccount);
     }
 
     private void _CleanHistoryItemContentEx()

@@ -85,7 +85,7 @@ public class UIPlayerInfo : MonoBehaviour
                 // dropping the remainder; 12345 displays as 123.
                 coin = coin / 100;
             }
-            mChipsText.text = WelrovoUtils.bds(coin);
+            mChipsText.text = WelrovoUtils.CountByDot(coin);
         }
     }
 
@@ -131,7 +131,7 @@ public class UIPlayerInfo : MonoBehaviour
                 coin = coin / 100;
             }
 
-            mChipsText.text = WelrovoUtils.bds(coin);
+            mChipsText.text = WelrovoUtils.CountByDot(coin);
 
             int iconID = 0;
             string icon = baseInfo.icon;

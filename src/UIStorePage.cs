@@ -485,7 +485,7 @@ public class UIStorePage : MonoBehaviour, IStoreListener
 			// Matches the divide-by-100 show table, so a grant of 275,000 reads as 2,750.
 			ui_RESPONSE_PURCHASE_CHIPS_SUCCESS.chips /= 100L;
 		}
-		this.ShowLiuHaiMessageBox(enMessageBoxType.enMessageBoxType_OK, "Purchase Success", string.Format("Purchase {0} success.", WelrovoUtils.bds(ui_RESPONSE_PURCHASE_CHIPS_SUCCESS.chips)), delegate (enMessageBoxCallBackEvent style)
+		this.ShowLiuHaiMessageBox(enMessageBoxType.enMessageBoxType_OK, "Purchase Success", string.Format("Purchase {0} success.", WelrovoUtils.CountByDot(ui_RESPONSE_PURCHASE_CHIPS_SUCCESS.chips)), delegate (enMessageBoxCallBackEvent style)
 		{
 			// Event 18 is raised only when the player dismisses the success box.
 			GlobalEventNotify.GetInstance().FireEvent(18, null);

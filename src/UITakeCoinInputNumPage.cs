@@ -45,7 +45,7 @@ public class UITakeCoinInputNumPage : MonoBehaviour {
             mNumText.text = string.Empty;
         }
         else {
-            mNumText.text = WelrovoUtils.bds(mNowNum);
+            mNumText.text = WelrovoUtils.CountByDot(mNowNum);
         }
     }
     #endregion

@@ -60,7 +60,7 @@ public class UITakeCoinInputNumPages : UnityEngine.MonoBehaviour {
             mNumText.text = string.Empty;
         }
         else {
-            mNumText.text = WelrovoUtils.bds(mNowNum);
+            mNumText.text = WelrovoUtils.CountByDot(mNowNum);
         }
     }
     

@@ -1,14 +1,15 @@
 using System.Globalization;
 
 /// <summary>
-/// Number texts of the pages.
+/// Coin amounts as the tables show them.
 /// </summary>
-public static class WelrovoUtils
+internal static class WelrovoUtils
 {
 	/// <summary>
-	/// A coin amount with its thousands grouped by commas: 1234567 gives "1,234,567".
+	/// A coin amount with its thousands grouped by commas: 1234567 gives "1,234,567". The tables
+	/// read a shown amount back by dropping the commas.
 	/// </summary>
-	public static string bds(long value)
+	internal static string CountByDot(long value)
 	{
 		return value.ToString("#,0", CultureInfo.InvariantCulture);
 	}
