@@ -104,8 +104,19 @@ public class UILobby : MonoBehaviour
     [SerializeField]
     private Button mTutorialButton;
 
+    [SerializeField]
+    private Button mAnnouncementButton;
+
+    /// <summary>
+    /// The first lobby of the run asks for the advert the server has (LoginManager.isGetAdUrl).
+    /// </summary>
     private void Start()
     {
+        if (!LoginManager.isGetAdUrl)
+        {
+            RenteZo<LoginManager>.GetInstance().GetUrlAd();
+        }
+        mAnnouncementButton.onClick.AddListener(OpenAnnouncementPage);
         mBankButton.onClick.AddListener(OpenBankPage);
         mMailButton.onClick.AddListener(OpenMailPage);
         mSettingButton.onClick.AddListener(OpenSettingPage);
@@ -209,6 +220,19 @@ public class UILobby : MonoBehaviour
         if (page != null)
         {
             page.GetComponent<UITutorialPage>().InitGameList();
+        }
+    }
+
+    /// <summary>
+    /// The server's rules; their Yes button comes back to the lobby.
+    /// </summary>
+    internal void OpenAnnouncementPage()
+    {
+        SoundManager.Instance.Play_SE(CommonSound.CLICK);
+        GameObject page = UIManager.ShowPage(UIManager.AnnouncementPage_PATH, false);
+        if (page != null)
+        {
+            page.GetComponent<UIAnnouncementPage>().OnSet(null);
         }
     }
 

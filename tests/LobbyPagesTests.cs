@@ -1,0 +1,159 @@
+using System.Linq;
+using Xunit;
+
+// Issue 4: the lobby pages (bank, mail, store, settings, profile, announcements, jackpot, quick
+// seat), against the server stand-in.
+public class LobbyPagesTests
+{
+	private static string[] Lobby(string account, string password, params string[] lines)
+	{
+		return new[]
+		{
+			"until LoginPage/mLoginButton", "wait 30",
+			"type DyUIRoot/LoginPage/mUserNameInputField " + account,
+			"type DyUIRoot/LoginPage/mPasswordInputField " + password,
+			"click DyUIRoot/LoginPage/mLoginButton",
+			"until LobbyPageVertical/mNameText",
+		}.Concat(lines).ToArray();
+	}
+
+	[Fact]
+	public void BankRefusesAnEmptyWithdrawal()
+	{
+		string screen = Harness.Play(Lobby("alice", "alice123",
+			"click DyUIRoot/LobbyPageVertical/mBankButton",
+			"until BankPageVertical/mHistoryPageV", "wait 10",
+			"click DyUIRoot/BankPageVertical/mWithdrawSubmitV",
+			"until must not be empty", "show"));
+		Assert.Contains("\"Withdrawal amount must not be empty.\"", screen);
+	}
+
+	[Fact]
+	public void MailGoesToTheServiceDeskWhichReadsIt()
+	{
+		string title = Harness.NewName("Question");
+		string sent = Harness.Play(Lobby("alice", "alice123",
+			"click DyUIRoot/LobbyPageVertical/mMailButton",
+			"click DyUIRoot/MailPageVertical/m_SendButtonV",
+			"type DyUIRoot/SendMailPageVertical/mTitleInputField " + title,
+			"type DyUIRoot/SendMailPageVertical/mContentField Where is my bonus?",
+			"click DyUIRoot/SendMailPageVertical/mSendButton",
+			"until Your mail has been sent.",
+			"click DyUIRoot/MailPageVertical/m_OutboxButtonV",
+			"until " + title, "show"));
+		Assert.Contains("m_MailItemPrefabV(Clone)/mContentDesText \"" + title + "\"", sent);
+
+		string read = Harness.Play(Lobby("service", "service123",
+			"click DyUIRoot/LobbyPageVertical/mMailButton",
+			"until " + title,
+			"click DyUIRoot/MailPageVertical/m_RootObjectV/m_MailItemPrefabV(Clone)/mButton",
+			"until alice: Where is my bonus?", "wait 30", "show"));
+		Assert.Contains("m_ReadPageTitleV \"" + title + "\"", read);
+		GameServer.Account desk = GameServer.State.FindAccount("service");
+		Assert.True(GameServer.LobbyPages.Inbox[desk].Single(m => m.title == title).isReaded);
+	}
+
+	[Fact]
+	public void StoreListsProductsAndAnUnpaidPurchaseGivesNoCoins()
+	{
+		long coin = GameServer.State.FindAccount("dave").Coin;
+		string screen = Harness.Play(Lobby("dave", "dave123",
+			"click DyUIRoot/LobbyPageVertical/mBankButton",
+			"until m_BuyButton", "show",
+			"click DyUIRoot/StorePage/m_ProductContent/m_ProductItemPrefab(Clone)/m_BuyButton",
+			"until Do you want to buy",
+			"click DyUIRoot/MessageBoxPageVertical/mOkButton",
+			"until Purchase failed", "wait 30", "show"));
+		Assert.Contains("m_ChipsValueText \"8,000,000\"", screen);
+		Assert.Contains("mTitleText \"Purchase Failed\"", screen);
+		Assert.Equal(coin, GameServer.State.FindAccount("dave").Coin);
+	}
+
+	[Fact]
+	public void SettingsKeepMusicAndSoundChangeLanguageAndLogOut()
+	{
+		string screen = Harness.Play(Lobby("alice", "alice123",
+			"click DyUIRoot/LobbyPageVertical/mSettingButton",
+			"click DyUIRoot/SettingPageVertical/mMusicButton",
+			"click DyUIRoot/SettingPageVertical/mSoundButton",
+			"restart").Concat(Lobby("alice", "alice123",
+			"click DyUIRoot/LobbyPageVertical/mSettingButton", "show",
+			"click DyUIRoot/SettingPageVertical/mSettingDropdown/mDropDownBtn",
+			"click DyUIRoot/SettingPageVertical/mSettingDropdown/mDropDownBtn",
+			"click DyUIRoot/SettingPageVertical/mSettingDropdown/mListViewGo/1",
+			"wait 5", "show",
+			"click DyUIRoot/SettingPageVertical/mLogoutButton",
+			"click DyUIRoot/MessageBoxPageVertical/mOkButton",
+			"until LoginPage/mLoginButton", "echo out", "show")).ToArray());
+		Assert.Contains("SettingPageVertical/mMusicImage <mCloseSprite>", screen);
+		Assert.Contains("SettingPageVertical/mSoundImage <mCloseSprite>", screen);
+		Assert.Contains("SettingPageVertical/mTitleText \"ตั้งค่า\"", screen);
+		Assert.Contains("DyUIRoot/LoginPage/mLoginButton", screen.Substring(screen.IndexOf("out\n")));
+		Assert.DoesNotContain("DyUIRoot/LobbyPageVertical", screen.Substring(screen.IndexOf("out\n")));
+	}
+
+	[Fact]
+	public void ProfileAvatarShowsInTheLobby()
+	{
+		string screen = Harness.Play(Lobby("bob", "bob123",
+			"click DyUIRoot/LobbyPageVertical/mPlayerInfo/mHeadButton",
+			"until ProfilePage/mRootObject/mHeadItemPrefab(Clone)",
+			"click DyUIRoot/ProfilePage/mRootObject/mHeadItemPrefab(Clone)/mHeadItemButton",
+			"until mPlayerInfo/mHeadImage <actor_head_0>", "show"));
+		Assert.Contains("LobbyPageVertical/mPlayerInfo/mHeadImage <actor_head_0>", screen);
+		Assert.Equal("0", GameServer.State.FindAccount("bob").Icon);
+	}
+
+	[Fact]
+	public void AdvertAnnouncementBonusAndTutorialOpenAndClose()
+	{
+		GameServer.State.Data.adUrl = "http://127.0.0.1:" + GameServer.Server.Port + "/bundles/4";
+		try
+		{
+			string screen = Harness.Play(Lobby("alice", "alice123",
+				"until urlAdsPage/mCloseBtn",
+				"click DyUIRoot/urlAdsPage/mCloseBtn",
+				"click DyUIRoot/LobbyPageVertical/mAnnouncementButton",
+				"until AnnouncementPage/mYesButton", "show",
+				"click DyUIRoot/AnnouncementPage/mYesButton",
+				"click DyUIRoot/LobbyPageVertical/mBonusButton",
+				"click DyUIRoot/BonusPage/mBackButton",
+				"click DyUIRoot/LobbyPageVertical/mTutorialButton",
+				"click DyUIRoot/TutorialPage/mBackButton",
+				"wait 5", "echo closed", "show"));
+			Assert.Contains("AnnouncementPage/mContentText \"" + GameServer.State.Data.rules + "\"", screen);
+			string closed = screen.Substring(screen.IndexOf("closed"));
+			Assert.DoesNotContain("DyUIRoot/urlAdsPage", closed);
+			Assert.DoesNotContain("DyUIRoot/AnnouncementPage", closed);
+			Assert.DoesNotContain("DyUIRoot/BonusPage", closed);
+			Assert.DoesNotContain("DyUIRoot/TutorialPage", closed);
+		}
+		finally
+		{
+			GameServer.State.Data.adUrl = "";
+		}
+	}
+
+	[Fact]
+	public void JackpotAndQuickSeatShowTheServersFigures()
+	{
+		lock (GameServer.Server.Sync)
+		{
+			GameServer.LobbyPages.AddJackpotWin("4", 1, GameServer.State.FindAccount("bob"), 12, 345678);
+		}
+		string screen = Harness.Play(Lobby("alice", "alice123",
+			"click DyUIRoot/LobbyPageVertical/mJackpotButton",
+			"until 345678", "show",
+			"click DyUIRoot/JackpotPage/mBackButton",
+			"click DyUIRoot/LobbyPageVertical/mQuickSeatButton",
+			"until mPlayerLimitTapBar4/Image", "echo seats", "show"));
+		Assert.Contains("mContent0/name \"bobby\"", screen);
+		Assert.Contains("mContent0/prize \"Royal Flush\"", screen);
+		Assert.Contains("mContent0/roomId \"12\"", screen);
+		string seats = screen.Substring(screen.IndexOf("seats"));
+		// The smallest Texas tables the server opens seat 6 and 9 players (buttons 4 and 7).
+		Assert.Contains("QuickSeatPage/mPlayerLimitTapBar4\n", seats);
+		Assert.Contains("QuickSeatPage/mPlayerLimitTapBar7\n", seats);
+		Assert.DoesNotContain("QuickSeatPage/mPlayerLimitTapBar0\n", seats);
+	}
+}
