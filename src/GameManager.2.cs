@@ -22,4 +22,31 @@ public partial class GameManager
     {
         mCurrentFunc = func;
     }
+
+    // P02: the slot games' packages downloaded to this device (UIDoItemDownScp), one file a game
+    // under persistentDataPath/bundles.
+
+    private static string DownloadFolder
+    {
+        get { return System.IO.Path.Combine(UnityEngine.Application.persistentDataPath, "bundles"); }
+    }
+
+    internal System.Collections.Generic.List<string> GetDownloadedGames()
+    {
+        System.Collections.Generic.List<string> games = new System.Collections.Generic.List<string>();
+        if (System.IO.Directory.Exists(DownloadFolder))
+        {
+            foreach (string file in System.IO.Directory.GetFiles(DownloadFolder))
+            {
+                games.Add(System.IO.Path.GetFileName(file));
+            }
+        }
+        return games;
+    }
+
+    internal void AddDownloadedGame(string game, byte[] package)
+    {
+        System.IO.Directory.CreateDirectory(DownloadFolder);
+        System.IO.File.WriteAllBytes(System.IO.Path.Combine(DownloadFolder, game), package);
+    }
 }

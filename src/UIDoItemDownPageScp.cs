@@ -70,18 +70,18 @@ internal class UIDoItemDownPageScp : MonoBehaviour {
     /// Walks up at most 50 ancestors looking for a "_h" or "_v" name suffix; if none is found it
     /// defaults to Horizontal.
     /// </summary>
-    UIWhirlScp.enType WhirlTypeCheck(GameObject _tr) {
+    UIWhirlScp.DisplayDirection WhirlTypeCheck(GameObject _tr) {
         Transform target = _tr.transform.parent;
         int maxTry = 0;
         int mayDeep = 50;
-        UIWhirlScp.enType ret = UIWhirlScp.enType.Horizontal;
+        UIWhirlScp.DisplayDirection ret = UIWhirlScp.DisplayDirection.Horizontal;
         while (target != null && maxTry++ < mayDeep) {
             if (target.name.EndsWith("_h")) {
-                ret = UIWhirlScp.enType.Horizontal;
+                ret = UIWhirlScp.DisplayDirection.Horizontal;
                 break;
             }
             else if (target.name.EndsWith("_v")) {
-                ret = UIWhirlScp.enType.Vertical;
+                ret = UIWhirlScp.DisplayDirection.Vertical;
                 break;
             }
             target = target.parent;
@@ -114,7 +114,7 @@ internal class UIDoItemDownPageScp : MonoBehaviour {
         if (_ptr == null)
         {
             // If the prefab fails to load, _ptr stays null and each later call retries the load.
-            GameObject obj = PrefabLoader.Load(_path, false);
+            GameObject obj = UIManager.ShowPage(_path, false);
             if (obj != null)
             {
                 _ptr = obj.GetComponent<UIDoItemDownPageScp>();
@@ -132,7 +132,7 @@ internal class UIDoItemDownPageScp : MonoBehaviour {
 
     internal static void DestroyCache() {
         if (_ptr != null) {
-            PrefabLoader.Unload(_path);
+            UIManager.HidePage(_path);
             _ptr = null;
         }
     }
@@ -142,11 +142,11 @@ internal class UIDoItemDownPageScp : MonoBehaviour {
     /// </summary>
     void TryEnterInternal( GameObject _tf) {
         RectTransform contain = null;
-        UIWhirlScp.enType checkType= WhirlTypeCheck(_tf);
-        if (checkType == UIWhirlScp.enType.Horizontal) {
+        UIWhirlScp.DisplayDirection checkType= WhirlTypeCheck(_tf);
+        if (checkType == UIWhirlScp.DisplayDirection.Horizontal) {
             contain = m_DisareaTfH;
         }
-        else if (checkType == UIWhirlScp.enType.Vertical) {
+        else if (checkType == UIWhirlScp.DisplayDirection.Vertical) {
             contain = m_DisareaTfV;
         }
 

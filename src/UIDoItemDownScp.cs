@@ -1,13 +1,12 @@
 using System;
 using System.Collections.Generic;
-using mr;
 using UnityEngine;
 using UnityEngine.UI;
 
 internal sealed partial class UIDoItemDownScp : MonoBehaviour
 {
     [SerializeField]
-    private mr.a m_EnGameName;
+    private GameDefine.GameEnum m_EnGameName;
     [SerializeField]
     private GameObject m_DownloadUIRootGo;
     [SerializeField]
@@ -34,7 +33,7 @@ internal sealed partial class UIDoItemDownScp : MonoBehaviour
     internal void Init()
     {
         _enCurItemStatus = UIDoItemDownScp.a.NeedDownload;
-        if (m_EnGameName == mr.a.无)
+        if (m_EnGameName == GameDefine.GameEnum.无)
         {
             // 1019 is both the fallback when the name does not parse and the exclusive upper
             // bound, so an unparsable name always resolves to End.
@@ -45,22 +44,22 @@ internal sealed partial class UIDoItemDownScp : MonoBehaviour
             // bound, marks the item as End.
             if ((int)m_EnGameName < num && num < 1019)
             {
-                m_EnGameName = (mr.a)num;
+                m_EnGameName = (GameDefine.GameEnum)num;
             }
             else
             {
-                m_EnGameName = mr.a.End;
+                m_EnGameName = GameDefine.GameEnum.End;
             }
         }
         // An End item logs an error and is shown as NeedDownload through mkd. It never reaches the
         // installed or in-progress checks.
-        if (m_EnGameName == mr.a.End)
+        if (m_EnGameName == GameDefine.GameEnum.End)
         {
             if (m_DownloadUIRootGo != null)
             {
                 m_DownloadUIRootGo.SetActive(false);
             }
-            UIDoItemDownPageScp.mjq();
+            UIDoItemDownPageScp.DestroyCache();
             Debug.LogError("Init download item error. Item name is " + base.gameObject.name);
             // _enCurItemStatus is still NeedDownload here because it was reset at the top of Init.
             mkd(_enCurItemStatus);
@@ -81,7 +80,7 @@ internal sealed partial class UIDoItemDownScp : MonoBehaviour
     {
         // The match is exact and case-sensitive against the GameObject name. If the list is empty,
         // the result is false.
-        List<string> list = RenteZo<GameManager>.GetInstance().bfy();
+        List<string> list = RenteZo<GameManager>.GetInstance().GetDownloadedGames();
         foreach (string text in list)
         {
             if (text.Equals(base.gameObject.name))
@@ -100,7 +99,7 @@ internal sealed partial class UIDoItemDownScp : MonoBehaviour
             {
                 m_DownloadUIRootGo.SetActive(false);
             }
-            UIDoItemDownPageScp.mjq();
+            UIDoItemDownPageScp.DestroyCache();
             if (m_ItemDefaultPS != null)
             {
                 m_ItemDefaultPS.gameObject.SetActive(true);
@@ -113,7 +112,7 @@ internal sealed partial class UIDoItemDownScp : MonoBehaviour
             {
                 m_DownloadUIRootGo.SetActive(true);
             }
-            UIDoItemDownPageScp.mjq();
+            UIDoItemDownPageScp.DestroyCache();
             if (m_DownloadNeedRootGo != null)
             {
                 m_DownloadNeedRootGo.SetActive(true);
@@ -165,7 +164,7 @@ internal sealed partial class UIDoItemDownScp : MonoBehaviour
             // 100%, so 100% can appear before the progress is exactly 1.
             m_DownloadProgressText.text = Mathf.CeilToInt(progress * 100f) + "%";
         }
-        UIDoItemDownPageScp.mjs(progress);
+        UIDoItemDownPageScp.TryRx(progress);
     }
 
     /// <summary>
@@ -183,7 +182,7 @@ internal sealed partial class UIDoItemDownScp : MonoBehaviour
         {
             m_DownloadProgressText.text = Mathf.CeilToInt(progress * 100f) + "%";
         }
-        UIDoItemDownPageScp.mjs(progress);
+        UIDoItemDownPageScp.TryRx(progress);
     }
 
     private void mke(a status)
@@ -194,7 +193,7 @@ internal sealed partial class UIDoItemDownScp : MonoBehaviour
             {
                 m_DownloadUIRootGo.SetActive(false);
             }
-            UIDoItemDownPageScp.mjq();
+            UIDoItemDownPageScp.DestroyCache();
             if (m_ItemDefaultPS != null)
             {
                 m_ItemDefaultPS.gameObject.SetActive(true);
@@ -207,7 +206,7 @@ internal sealed partial class UIDoItemDownScp : MonoBehaviour
             {
                 m_DownloadUIRootGo.SetActive(true);
             }
-            UIDoItemDownPageScp.mjq();
+            UIDoItemDownPageScp.DestroyCache();
             if (m_DownloadNeedRootGo != null)
             {
                 m_DownloadNeedRootGo.SetActive(true);
@@ -263,11 +262,11 @@ internal sealed partial class UIDoItemDownScp : MonoBehaviour
         }
         if (status == UIDoItemDownScp.a.HavenDownload)
         {
-            UIDoItemDownPageScp.mjq();
+            UIDoItemDownPageScp.DestroyCache();
         }
         else if (status == UIDoItemDownScp.a.NeedDownload)
         {
-            UIDoItemDownPageScp.mjq();
+            UIDoItemDownPageScp.DestroyCache();
             if (m_DownloadNeedRootGo != null)
             {
                 m_DownloadNeedRootGo.SetActive(true);
@@ -308,26 +307,26 @@ internal sealed partial class UIDoItemDownScp : MonoBehaviour
     internal void blek()
     {
         _enCurItemStatus = UIDoItemDownScp.a.NeedDownload;
-        if (m_EnGameName == mr.a.无)
+        if (m_EnGameName == GameDefine.GameEnum.无)
         {
             int num = 1019;
             int.TryParse(base.gameObject.name, out num);
             if ((int)m_EnGameName < num && num < 1019)
             {
-                m_EnGameName = (mr.a)num;
+                m_EnGameName = (GameDefine.GameEnum)num;
             }
             else
             {
-                m_EnGameName = mr.a.End;
+                m_EnGameName = GameDefine.GameEnum.End;
             }
         }
-        if (m_EnGameName == mr.a.End)
+        if (m_EnGameName == GameDefine.GameEnum.End)
         {
             if (m_DownloadUIRootGo != null)
             {
                 m_DownloadUIRootGo.SetActive(false);
             }
-            UIDoItemDownPageScp.mjq();
+            UIDoItemDownPageScp.DestroyCache();
             Debug.LogError("Init download item error. Item name is " + base.gameObject.name);
             mkd(_enCurItemStatus);
             return;
@@ -346,7 +345,7 @@ internal sealed partial class UIDoItemDownScp : MonoBehaviour
     /// <summary>
     /// Returns true while the content is not yet installed, whether or not a download is running.
     /// </summary>
-    internal bool mkg()
+    internal bool DownFlag()
     {
         if (_enCurItemStatus == UIDoItemDownScp.a.HavenDownload)
         {
@@ -365,7 +364,7 @@ internal sealed partial class UIDoItemDownScp : MonoBehaviour
 
     private bool mjz()
     {
-        List<string> list = RenteZo<GameManager>.GetInstance().bfy();
+        List<string> list = RenteZo<GameManager>.GetInstance().GetDownloadedGames();
         foreach (string text in list)
         {
             if (text.Equals(base.gameObject.name))
@@ -389,11 +388,11 @@ internal sealed partial class UIDoItemDownScp : MonoBehaviour
         }
         if (status == UIDoItemDownScp.a.HavenDownload)
         {
-            UIDoItemDownPageScp.mjq();
+            UIDoItemDownPageScp.DestroyCache();
         }
         else if (status == UIDoItemDownScp.a.NeedDownload)
         {
-            UIDoItemDownPageScp.mjq();
+            UIDoItemDownPageScp.DestroyCache();
             if (m_DownloadNeedRootGo != null)
             {
                 m_DownloadNeedRootGo.SetActive(true);
@@ -455,7 +454,7 @@ internal sealed partial class UIDoItemDownScp : MonoBehaviour
             _tryDownloadCallback = callback;
             // The status stays NeedDownload here. It changes only when a progress update or the
             // completion call arrives.
-            mkj(ng.OK);
+            mkj(enMessageBoxCallBackEvent.OK);
             return true;
         }
         if (_enCurItemStatus == UIDoItemDownScp.a.StartDownload)
@@ -494,7 +493,7 @@ internal sealed partial class UIDoItemDownScp : MonoBehaviour
             _enCurItemStatus == UIDoItemDownScp.a.StartDownload;
     }
 
-    internal bool mkh(string itemName, Action callback)
+    internal bool PromptFlag(string itemName, Action callback)
     {
         if (_enCurItemStatus == UIDoItemDownScp.a.HavenDownload)
         {
@@ -503,7 +502,7 @@ internal sealed partial class UIDoItemDownScp : MonoBehaviour
         if (_enCurItemStatus == UIDoItemDownScp.a.NeedDownload)
         {
             _tryDownloadCallback = callback;
-            mkj(ng.OK);
+            mkj(enMessageBoxCallBackEvent.OK);
             return true;
         }
         if (_enCurItemStatus == UIDoItemDownScp.a.StartDownload)
