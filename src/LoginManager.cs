@@ -959,8 +959,8 @@ public sealed class LoginManager : RenteZo<LoginManager>
 		End = 26
 	}
 
-	// P02: what the store page reads of the account. No login of this server names an invite
-	// environment or a monthly card, so these stay empty.
+	// P02: what the store and take-coin pages read of the account. No login of this server names an
+	// invite environment or a monthly card, so those stay empty.
 
 	internal string InviteIdInvironmentName { get; private set; }
 
@@ -970,6 +970,22 @@ public sealed class LoginManager : RenteZo<LoginManager>
 	}
 
 	internal long ChargeTotal { get; private set; }
+
+	/// <summary>
+	/// Logged in on the live app, whose cashier is the Gartaro bank.
+	/// </summary>
+	internal bool IsLiveLogin
+	{
+		get { return Application.identifier == LoginManager.NORMAL_APP_LIVE_ID; }
+	}
+
+	/// <summary>
+	/// The account may take more coins to a table than it holds and buy the rest: its cashier shows.
+	/// </summary>
+	internal bool AllowMoney()
+	{
+		return this.IsShowCashier();
+	}
 
 	internal static bool isNaturalMonthUser()
 	{

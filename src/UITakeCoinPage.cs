@@ -123,7 +123,7 @@ public class UITakeCoinPage : MonoBehaviour
     private void HandleColsePageEvent()
     {
         SoundManager.GetInstance().Play_SE(CommonSound.CLICK);
-        mm.Close(ModelManager.UI_COIN_WINDOW);
+        UIManager.HidePage(UIManager.TakeCoinPagePath);
     }
     #region 打开界面初始化数据
     /// <summary>
@@ -157,7 +157,7 @@ public class UITakeCoinPage : MonoBehaviour
         // Step is one two-hundredth of the table maximum, e.g. 200000 gives steps of 1000.
         mStepMinMoney = maxMoney / 200;
         // The label shows the limits as passed in, not the adjusted mMinMoney and mMaxMoney.
-        mMinMaxText.text = LocManager.GetInstance().GetText(GeneralTextId.KEY_TAKEMONEY_MIN_MAX_NOTICE) +MonUtils.showGoldHundredThousand(minMoney,2) + "/" + MonUtils.showGoldHundredThousand(maxMoney,2);
+        mMinMaxText.text = LocManager.GetInstance().GetText(GeneralTextId.KEY_TAKEMONEY_MIN_MAX_NOTICE) +WelrovoUtils.CountByDot(minMoney) + "/" + WelrovoUtils.CountByDot(maxMoney);
         // Starts at the smaller of balance and table maximum, raised to the table minimum if
         // lower.
         mTakeMoney = allmoney > maxMoney ? maxMoney : allmoney;
@@ -165,7 +165,7 @@ public class UITakeCoinPage : MonoBehaviour
             mTakeMoney = minMoney;
         }
         // Shown balance excludes minLimit.
-        mAllMoneyText.text = MonUtils.showGold(allmoney-minLimit);
+        mAllMoneyText.text = WelrovoUtils.CountByDot(allmoney-minLimit);
 
 
         // Set before closing too, so a scrollbar event in this frame cannot change the amount.
@@ -174,7 +174,7 @@ public class UITakeCoinPage : MonoBehaviour
         // the slider position is worked out.
         if (mMaxMoney <= mMinMoney)
         {
-            mm.Close(ModelManager.UI_COIN_WINDOW);
+            UIManager.HidePage(UIManager.TakeCoinPagePath);
             return;
         }
         HandleSliderValueChanged();
@@ -210,7 +210,7 @@ public class UITakeCoinPage : MonoBehaviour
             {
                 if (Application.identifier != LoginManager.NORMAL_APP_LIVE_ID || Application.platform == RuntimePlatform.WindowsPlayer)
                 {
-                    GameObject bankObj = mm.Get(ModelManager.UI_BANK_WINDOW);
+                    GameObject bankObj = UIManager.ShowPage(UIManager.BankPagePath, false);
                     if (bankObj != null)
                     {
                         if (LoginManager.IsBankRequireRule)
@@ -240,13 +240,13 @@ public class UITakeCoinPage : MonoBehaviour
             if (UIGame4Root.GetInstance() != null && UIGame4Root.GetInstance().ExPlayer(mChairId))
             {
                 UIGame4Root.GetInstance().OnHaveTipsPage(LocManager.GetInstance().GetText(GeneralTextId.KEY_SEAT_HAVE_PLAYER));
-                mm.Close(ModelManager.UI_COIN_WINDOW);
+                UIManager.HidePage(UIManager.TakeCoinPagePath);
                 return;
             }
             if (UIGame5Root.GetInstance() != null && UIGame5Root.GetInstance().ExPlayer(mChairId))
             {
                 UIGame5Root.GetInstance().OnHaveTipsPage(LocManager.GetInstance().GetText(GeneralTextId.KEY_SEAT_HAVE_PLAYER));
-                mm.Close(ModelManager.UI_COIN_WINDOW);
+                UIManager.HidePage(UIManager.TakeCoinPagePath);
                 return;
             }
             if (mOpenType == OPENTYPE_SITDOWN)
@@ -267,13 +267,13 @@ public class UITakeCoinPage : MonoBehaviour
 			}
 			else if (mOpenType == OPENTYPE_ENTER_ROOM) {
 				Debug.LogError("SendRoomEnter:"+DateTime.Now.Second+":"+DateTime.Now.Millisecond);
-				LobbyManager.GetInstance().RoomEnter(mGameId, mRoomId,mTakeMoney);
+				LobbyManager.GetInstance().JoinFixRoom(mGameId, mRoomId,mTakeMoney);
 			}
 			else if (mOpenType == OPENTYPE_ADDCHIPS)
 			{
 				LobbyManager.GetInstance().RoomContinue(mGameId, mTakeMoney);
 			}
-            mm.Close(ModelManager.UI_COIN_WINDOW);
+            UIManager.HidePage(UIManager.TakeCoinPagePath);
         }
     }
     #region 拖拽值改变滑动条数值
@@ -334,7 +334,7 @@ public class UITakeCoinPage : MonoBehaviour
     #region 数值改变，文字改变
     private void HandleSliderValueChanged()
     {
-        mTakeMoneyText.text = MonUtils.showGold(mTakeMoney);
+        mTakeMoneyText.text = WelrovoUtils.CountByDot(mTakeMoney);
     }
     #endregion
     #region 调用数字键盘处理结果
