@@ -68,6 +68,20 @@ public class Player
 	// Runs one typed line and answers what the user is shown.
 	public string Execute(string line)
 	{
+		try
+		{
+			return Run(line);
+		}
+		catch (Exception e)
+		{
+			// As in the engine, what a script throws on the user's input is reported, and the program goes on.
+			Debug.LogException(e);
+			return "exception: " + e.GetType().Name + ": " + e.Message;
+		}
+	}
+
+	private string Run(string line)
+	{
 		string[] words = line.Trim().Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
 		if (words.Length == 0)
 		{

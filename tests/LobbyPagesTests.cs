@@ -137,6 +137,7 @@ public class LobbyPagesTests
 	[Fact]
 	public void JackpotAndQuickSeatShowTheServersFigures()
 	{
+		Harness.StartServer();
 		lock (GameServer.Server.Sync)
 		{
 			GameServer.LobbyPages.AddJackpotWin("4", 1, GameServer.State.FindAccount("bob"), 12, 345678);
@@ -146,14 +147,14 @@ public class LobbyPagesTests
 			"until 345678", "show",
 			"click DyUIRoot/JackpotPage/mBackButton",
 			"click DyUIRoot/LobbyPageVertical/mQuickSeatButton",
-			"until mPlayerLimitTapBar4/Image", "echo seats", "show"));
-		Assert.Contains("mContent0/name \"bobby\"", screen);
-		Assert.Contains("mContent0/prize \"Royal Flush\"", screen);
-		Assert.Contains("mContent0/roomId \"12\"", screen);
+			"until mPlayerLimitTapBar/4/Image", "echo seats", "show"));
+		Assert.Contains("mContent/0/name \"bobby\"", screen);
+		Assert.Contains("mContent/0/prize \"Royal Flush\"", screen);
+		Assert.Contains("mContent/0/roomId \"12\"", screen);
 		string seats = screen.Substring(screen.IndexOf("seats"));
 		// The smallest Texas tables the server opens seat 6 and 9 players (buttons 4 and 7).
-		Assert.Contains("QuickSeatPage/mPlayerLimitTapBar4\n", seats);
-		Assert.Contains("QuickSeatPage/mPlayerLimitTapBar7\n", seats);
-		Assert.DoesNotContain("QuickSeatPage/mPlayerLimitTapBar0\n", seats);
+		Assert.Contains("QuickSeatPage/mPlayerLimitTapBar/4\n", seats);
+		Assert.Contains("QuickSeatPage/mPlayerLimitTapBar/7\n", seats);
+		Assert.DoesNotContain("QuickSeatPage/mPlayerLimitTapBar/0\n", seats);
 	}
 }
