@@ -49,4 +49,15 @@ public partial class GameManager
         System.IO.Directory.CreateDirectory(DownloadFolder);
         System.IO.File.WriteAllBytes(System.IO.Path.Combine(DownloadFolder, game), package);
     }
+
+    // P06
+    private string mInMyGameID;
+
+    /// <summary>
+    /// The game whose page the lobby runs when the player comes back from a table.
+    /// </summary>
+    public void Set_InMyGameID(string gameId)
+    {
+        mInMyGameID = gameId;
+    }
 }

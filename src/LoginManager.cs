@@ -999,4 +999,12 @@ public sealed class LoginManager : RenteZo<LoginManager>
 	{
 		this.ChargeTotal = chargeTotal;
 	}
+
+	/// <summary>
+	/// The balance the server holds for the player after a table.
+	/// </summary>
+	public void RefreshPlayerGlobalJetton(long jetton)
+	{
+		mAccountBaseInfo.coin = jetton;
+	}
 }
