@@ -1,4 +1,3 @@
-using ClientProto;
 using DaduProto;
 using UnityEngine;
 
@@ -67,7 +66,7 @@ public class BandarGameEvent
 public class BandarSitDownEvent
 {
     public int chair;
-    public SC_CMD_ROOM_SITDOWN_body body;
+    public ClientProto.SC_CMD_ROOM_SITDOWN_body body;
 }
 
 /// <summary>
@@ -76,5 +75,5 @@ public class BandarSitDownEvent
 public class BandarStandUpEvent
 {
     public int chair;
-    public SC_CMD_ROOM_STANDUP_body body;
+    public ClientProto.SC_CMD_ROOM_STANDUP_body body;
 }

@@ -1,5 +1,4 @@
 using AduQProto;
-using ClientProto;
 using UnityEngine;
 
 /// <summary>
@@ -89,7 +88,7 @@ public class GameLogicCmdMessage
 public class SitDownEventData
 {
     public int chair;
-    public SC_CMD_ROOM_SITDOWN_body sitDown;
+    public ClientProto.SC_CMD_ROOM_SITDOWN_body sitDown;
 }
 
 /// <summary>
@@ -98,5 +97,5 @@ public class SitDownEventData
 public class StandUpEventData
 {
     public int chair;
-    public SC_CMD_ROOM_STANDUP_body standUp;
+    public ClientProto.SC_CMD_ROOM_STANDUP_body standUp;
 }

@@ -335,7 +335,7 @@ public class UIBdQSeatPage : MonoBehaviour
         mNextShowSearchButtonTime = Time.realtimeSinceStartup + 1.0f;
         RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(BanderQSoundId.BANDERQ_UICLICK));
         // Tier index 0 is sent as 2, so the server value is always the index plus 2.
-        RenteZo<LobbyManager>.GetInstance().StartQuickMatch(mGameId, sTableLimitIndex + 2, people, -1);
+        RenteZo<LobbyManager>.GetInstance().TryQuickSeat(mGameId, sTableLimitIndex + 2, people, -1);
     }
 
     void CreateRoomBtnCallback()

@@ -39,15 +39,15 @@ public class BandarTests
 		string name = Harness.NewName("dadu");
 		List<string> lines = ToRoomPage(name, "8");
 		lines.AddRange(new[] { "click DyUIRoot/BandarDaDuRoomPage/mContent/8202/mPlayItemButton", "until UIGame8Root/minStakes \"1,000\"",
-			"click UIGame8Root/tab82/mSitButton", "type DyUIRoot/BandarBuy/mTakeInput 20000", "click DyUIRoot/BandarBuy/mOkButton",
+			"click UIGame8Root/tab8/2/mSitButton", "type DyUIRoot/BandarBuy/mTakeInput 20000", "click DyUIRoot/BandarBuy/mOkButton",
 			"until BandarStakes/mBetInput", "type DyUIRoot/BandarStakes/mBetInput 5000", "click DyUIRoot/BandarStakes/mOkButton" });
-		lines.AddRange(Until("tab82/mResultText"));
+		lines.AddRange(Until("tab8/2/mResultText"));
 		lines.Add("show");
 		string screen = Harness.Play(lines.ToArray());
-		Assert.Contains("UIGame8Root/tab80/mNameText \"Bot", screen);
-		Assert.Contains("UIGame8Root/tab82/mBetText \"5,000\"", screen);
-		bool won = screen.Contains("UIGame8Root/tab82/mResultText \"+5,000\"");
-		Assert.True(won || screen.Contains("UIGame8Root/tab82/mResultText \"-5,000\""));
+		Assert.Contains("UIGame8Root/tab8/0/mNameText \"Bot", screen);
+		Assert.Contains("UIGame8Root/tab8/2/mBetText \"5,000\"", screen);
+		bool won = screen.Contains("UIGame8Root/tab8/2/mResultText \"+5,000\"");
+		Assert.True(won || screen.Contains("UIGame8Root/tab8/2/mResultText \"-5,000\""));
 		Assert.Equal(won ? 505000 : 495000, Coin(name));
 	}
 
@@ -57,17 +57,17 @@ public class BandarTests
 		string name = Harness.NewName("bdq");
 		List<string> lines = ToRoomPage(name, "9");
 		lines.AddRange(new[] { "click DyUIRoot/BandarQRoomPage/mContent/9201/mPlayItemButton", "until UIGame9Root/roomNum \"9201\"",
-			"click UIGame9Root/tab81/mSitButton", "type DyUIRoot/BandarQBuy/mTakeInput 5000", "click DyUIRoot/BandarQBuy/mOkButton",
+			"click UIGame9Root/tab8/1/mSitButton", "type DyUIRoot/BandarQBuy/mTakeInput 5000", "click DyUIRoot/BandarQBuy/mOkButton",
 			"until BandarQStakes/mBetInput", "type DyUIRoot/BandarQStakes/mBetInput 8000", "click DyUIRoot/BandarQStakes/mOkButton", "wait 5", "show",
 			"type DyUIRoot/BandarQStakes/mBetInput 3000", "click DyUIRoot/BandarQStakes/mOkButton", "until UIGame9Root/HandCard/BigCardBkg",
 			"click UIGame9Root/HandCard/BigCardBkg" });
-		lines.AddRange(Until("tab81/mResultText"));
+		lines.AddRange(Until("tab8/1/mResultText"));
 		lines.Add("show");
 		string screen = Harness.Play(lines.ToArray());
-		int result = screen.IndexOf("UIGame9Root/tab81/mResultText");
+		int result = screen.IndexOf("UIGame9Root/tab8/1/mResultText");
 		Assert.Contains("DyUIRoot/BandarQStakes/mBetInput [8000]", screen.Substring(0, result));
-		Assert.Contains("UIGame9Root/tab81/mBetText \"3,000\"", screen);
-		Assert.Matches("UIGame9Root/tab81/mCardText \"\\d\\|\\d \\d\\|\\d = \\d\"", screen);
+		Assert.Contains("UIGame9Root/tab8/1/mBetText \"3,000\"", screen);
+		Assert.Matches("UIGame9Root/tab8/1/mCardText \"\\d\\|\\d \\d\\|\\d = \\d\"", screen);
 		Assert.Contains(Coin(name), new long[] { 497000, 503000 });
 	}
 
@@ -77,14 +77,14 @@ public class BandarTests
 		string name = Harness.NewName("aduq");
 		List<string> lines = ToRoomPage(name, "10");
 		lines.AddRange(new[] { "click DyUIRoot/BandarADuQRoomPage/mQuickSeatButton", "click DyUIRoot/BandarADuQSeat/mSearchBtn", "until UIGame10Root/minStakes \"1,000\"",
-			"click UIGame10Root/tab93/mSitButton", "type DyUIRoot/BandarADuQBuy/mTakeInput 10000", "click DyUIRoot/BandarADuQBuy/mOkButton",
+			"click UIGame10Root/tab9/3/mSitButton", "type DyUIRoot/BandarADuQBuy/mTakeInput 10000", "click DyUIRoot/BandarADuQBuy/mOkButton",
 			"until UIGame10Root/HandCard/BigCardBkg", "click UIGame10Root/HandCard/BigCardBkg", "wait 5", "click UIGame10Root/HandCard/BigCardBkg" });
-		lines.AddRange(Until("tab93/mResultText"));
+		lines.AddRange(Until("tab9/3/mResultText"));
 		lines.Add("show");
 		string screen = Harness.Play(lines.ToArray());
 		Assert.Contains("UIGame10Root/roomNum \"<color=#FFDE00></color>    10201\"", screen);
-		Assert.Contains("UIGame10Root/tab93/mBetText \"1,000\"", screen);
-		Assert.Matches("UIGame10Root/tab93/mCardText \"\\d\\|\\d \\d\\|\\d = \\d\"", screen);
+		Assert.Contains("UIGame10Root/tab9/3/mBetText \"1,000\"", screen);
+		Assert.Matches("UIGame10Root/tab9/3/mCardText \"\\d\\|\\d \\d\\|\\d = \\d\"", screen);
 		Assert.Contains(Coin(name), new long[] { 499000, 501000 });
 	}
 
@@ -94,12 +94,12 @@ public class BandarTests
 		string name = Harness.NewName("sak");
 		List<string> lines = ToRoomPage(name, "11");
 		lines.AddRange(new[] { "click DyUIRoot/BandarSaKongRoomPage/mContent/11201/mPlayItemButton", "until UIGame11Root/roomNum \"11201\"",
-			"click UIGame11Root/tab61/imgSit", "click DyUIRoot/SaKongBuy/mBandarButton", "click DyUIRoot/SaKongBuy/mOkButton",
-			"until tab60/addCoinNum \"1,000\"" });
-		lines.AddRange(Until("tab61/winOrLoss/Text"));
+			"click UIGame11Root/tab6/1/imgSit", "click DyUIRoot/SaKongBuy/mBandarButton", "click DyUIRoot/SaKongBuy/mOkButton",
+			"until tab6/0/addCoinNum \"1,000\"" });
+		lines.AddRange(Until("tab6/1/winOrLoss/Text"));
 		lines.Add("show");
 		string screen = Harness.Play(lines.ToArray());
-		Assert.Contains("UIGame11Root/tab61/playerName \"" + name + "\"", screen);
+		Assert.Contains("UIGame11Root/tab6/1/playerName \"" + name + "\"", screen);
 		Assert.DoesNotContain("SaKongStakes", screen);
 		Assert.Contains(Coin(name), new long[] { 499000, 501000 });
 	}
@@ -110,9 +110,9 @@ public class BandarTests
 		string name = Harness.NewName("pages");
 		List<string> lines = ToRoomPage(name, "11");
 		lines.AddRange(new[] { "click DyUIRoot/BandarSaKongRoomPage/mContent/11202/mPlayItemButton", "until UIGame11Root/roomNum \"11202\"",
-			"click UIGame11Root/tab63/imgSit", "type DyUIRoot/SaKongBuy/mTakeInput 20000", "click DyUIRoot/SaKongBuy/mOkButton",
+			"click UIGame11Root/tab6/3/imgSit", "type DyUIRoot/SaKongBuy/mTakeInput 20000", "click DyUIRoot/SaKongBuy/mOkButton",
 			"until SaKongStakes/mRangeText", "show", "click DyUIRoot/SaKongStakes/mOkButton" });
-		lines.AddRange(Until("tab63/winOrLoss/Text"));
+		lines.AddRange(Until("tab6/3/winOrLoss/Text"));
 		lines.AddRange(new[] { "click UIGame11Root/history", "until mHistoryObj/mRecordText \"", "click UIGame11Root/rules", "wait 5", "show",
 			"click DyUIRoot/SaKongRules/close", "click UIGame11Root/m_LiveStream/m_VedioPlayButton", "wait 5", "show",
 			"click UIGame11Root/m_LiveStream/m_VedioPlayButton", "wait 5", "show" });
@@ -132,9 +132,9 @@ public class BandarTests
 		string name = Harness.NewName("back");
 		List<string> lines = ToRoomPage(name, "8");
 		lines.AddRange(new[] { "click DyUIRoot/BandarDaDuRoomPage/mContent/8301/mPlayItemButton", "until UIGame8Root/minStakes \"10,000\"",
-			"click UIGame8Root/tab81/mSitButton", "type DyUIRoot/BandarBuy/mTakeInput 40000", "click DyUIRoot/BandarBuy/mOkButton",
+			"click UIGame8Root/tab8/1/mSitButton", "type DyUIRoot/BandarBuy/mTakeInput 40000", "click DyUIRoot/BandarBuy/mOkButton",
 			"until BandarStakes/mBetInput", "click DyUIRoot/BandarStakes/mOkButton" });
-		lines.AddRange(Until("tab81/mResultText"));
+		lines.AddRange(Until("tab8/1/mResultText"));
 		lines.Add("click UIGame8Root/renRoom");
 		lines.AddRange(Until("LobbyPageVertical/mCoinText"));
 		lines.Add("show");

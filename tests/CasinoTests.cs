@@ -70,18 +70,18 @@ public class CasinoTests
 	{
 		string name = NewPlayer(100000);
 		string screen = Harness.Play(Lines.Of(ToRoomPage(name),
-			"click " + Room + "mRouletteItems0", "until Place your bets",
-			"click " + Cells + "mTableNumberChipsBtnHorizontal4", "wait 5",
-			"click " + Cells + "mTableNumberChipsBtnHorizontal5", "wait 5",
+			"click " + Room + "mRouletteItems/0", "until Place your bets",
+			"click " + Cells + "mTableNumberChipsBtnHorizontal/4", "wait 5",
+			"click " + Cells + "mTableNumberChipsBtnHorizontal/5", "wait 5",
 			"click " + Buttons + "mUndoButtonH", "wait 5",
 			"click " + Buttons + "mBet2xButtonH", "wait 5", "echo doubled", "show",
 			"click " + Buttons + "mClearButtonH", "wait 5",
 			"click " + Buttons + "mSameButtonH", "wait 5", "echo same", "show",
-			"click " + Cells + "mTableNumberChipsBtnHorizontal4", "wait 5",
+			"click " + Cells + "mTableNumberChipsBtnHorizontal/4", "wait 5",
 			"click " + Buttons + "mConfirmButtonH", "wait 30", "echo confirmed", "show"));
 		string doubled = After(screen, "doubled");
-		Assert.Contains("mTableNumberChipsBtnHorizontal4/Text \"2k\"", doubled);
-		Assert.DoesNotContain("mTableNumberChipsBtnHorizontal5/Text \"1k\"", doubled);
+		Assert.Contains("mTableNumberChipsBtnHorizontal/4/Text \"2k\"", doubled);
+		Assert.DoesNotContain("mTableNumberChipsBtnHorizontal/5/Text \"1k\"", doubled);
 		Assert.Contains("mInfoText \"You had no bets last round.\"", After(screen, "same"));
 		Assert.Contains("mConfirmBetTextH \"1,000\"", After(screen, "confirmed"));
 		Assert.Equal(99000, Coin(name));
@@ -92,8 +92,8 @@ public class CasinoTests
 	{
 		string name = NewPlayer(100000);
 		string screen = Harness.Play(Lines.Of(ToRoomPage(name),
-			"click " + Room + "mRouletteItems1", "until Place your bets",
-			"click " + Roulette + "mTableChipsScp/mTableChipsItem36/mTableNumberChipsBtnHorizontal4", "wait 5",
+			"click " + Room + "mRouletteItems/1", "until Place your bets",
+			"click " + Roulette + "mTableChipsScp/mTableChipsItem36/mTableNumberChipsBtnHorizontal/4", "wait 5",
 			"click " + Buttons + "mConfirmButtonH", UntilResult("mBallText"), "echo result", "show",
 			"click " + Buttons + "mHistoryButton", "wait 20", "echo history", "show",
 			"click " + Buttons + "mStatisticButton", "wait 20", "echo statistic", "show",
@@ -103,7 +103,7 @@ public class CasinoTests
 		Assert.Equal(ball == 5 ? 135000 : 99000, Coin(name));
 		Assert.Contains("mWinLoseText \"" + (ball == 5 ? "+35k" : "-1000") + "\"", After(screen, "result"));
 		Assert.Contains("Text \"BET\"", After(screen, "history"));
-		Assert.Contains("mHistoryTestsH0 \"" + ball + "\"", After(screen, "statistic"));
+		Assert.Contains("mHistoryTestsH/0 \"" + ball + "\"", After(screen, "statistic"));
 		Assert.Contains("Text \"1 : 35\"", After(screen, "payout"));
 	}
 
@@ -112,11 +112,11 @@ public class CasinoTests
 	{
 		string name = NewPlayer(3000);
 		string screen = Harness.Play(Lines.Of(ToRoomPage(name),
-			"click " + Room + "mRouletteItems0", "until Place your bets",
-			"click " + Buttons + "mBetChipsButtonsK1", "wait 5",
-			"click " + Cells + "mTableNumberChipsBtnHorizontal4", "wait 5", "show"));
+			"click " + Room + "mRouletteItems/0", "until Place your bets",
+			"click " + Buttons + "mBetChipsButtonsK/1", "wait 5",
+			"click " + Cells + "mTableNumberChipsBtnHorizontal/4", "wait 5", "show"));
 		Assert.Contains("mInfoText \"You do not have enough coins.\"", screen);
-		Assert.DoesNotContain("mTableNumberChipsBtnHorizontal4/Text \"5k\"", screen);
+		Assert.DoesNotContain("mTableNumberChipsBtnHorizontal/4/Text \"5k\"", screen);
 		Assert.Equal(3000, Coin(name));
 	}
 
@@ -125,7 +125,7 @@ public class CasinoTests
 	{
 		string name = NewPlayer(100000);
 		string screen = Harness.Play(Lines.Of(ToRoomPage(name),
-			"click " + Room + "mRouletteItems2", "until Place your bets", "echo playing", "show",
+			"click " + Room + "mRouletteItems/2", "until Place your bets", "echo playing", "show",
 			"click " + Roulette + "m_LiveStream/m_VedioPlayButton", "wait 5", "echo paused", "show"));
 		// Only a playing stream pauses on the first tap; paused, the table shows its offline notice.
 		Assert.DoesNotContain("m_LiveStream/m_LiveOffInfoGo", After(screen, "playing").Split("paused")[0]);
@@ -138,7 +138,7 @@ public class CasinoTests
 		string name = NewPlayer(100000);
 		string screen = Harness.Play(Lines.Of(ToRoomPage(name),
 			"click " + Room + "mOglokButton", "until Place your bets",
-			"click UIGame12Root/mTableChipsScp/mTableChipsItem/mAreaButtons2", "wait 5",
+			"click UIGame12Root/mTableChipsScp/mTableChipsItem/mAreaButtons/2", "wait 5",
 			"click UIGame12Root/mTableButtonsScp/mConfirmButtonH", UntilResult("mResultText \""), "echo result", "show",
 			"click UIGame12Root/mTableButtonsScp/m_HistoryButton", "wait 20", "echo history", "show"));
 		string dice = Regex.Match(After(screen, "result"), "mResultText \"([1-6 ]+)\"").Groups[1].Value;
@@ -154,8 +154,8 @@ public class CasinoTests
 		string screen = Harness.Play(Lines.Of(ToRoomPage(name),
 			"click " + Room + "mSicboPage/mTableBtn", "wait 5",
 			"click " + Room + "mSicboPage/mTable1Btn", "until Place your bets",
-			"click UIGame13Root/mTableChipsScp/mAreaButtons0", "wait 5",
-			"click UIGame13Root/mTableChipsScp/mAreaButtons46", "wait 5",
+			"click UIGame13Root/mTableChipsScp/mAreaButtons/0", "wait 5",
+			"click UIGame13Root/mTableChipsScp/mAreaButtons/46", "wait 5",
 			"click UIGame13Root/mTableButtonsScp/mConfirmButtonH", UntilResult("mSumText"), "echo result", "show",
 			"click UIGame13Root/mTableButtonsScp/m_HistoryButton", "wait 20", "echo history", "show",
 			"click UIGame13Root/mTableButtonsScp/m_RecordButton", "wait 20", "echo record", "show",
@@ -167,7 +167,7 @@ public class CasinoTests
 		long back = (!triple && sum <= 10 ? 2000 : 0) + (ones > 0 ? 1000 + 1000 * ones : 0);
 		Assert.Equal(98000 + back, Coin(name));
 		Assert.Contains("mSumText \"" + sum + "\"", After(screen, "result"));
-		Assert.Contains("mKuangkuangRoot/Child0/Text \"" + sum + "\"", After(screen, "record"));
+		Assert.Contains("mKuangkuangRoot/0/Text \"" + sum + "\"", After(screen, "record"));
 		Assert.Contains("  BET  2k  98k\"", After(screen, "payment"));
 	}
 
@@ -176,8 +176,8 @@ public class CasinoTests
 	{
 		string name = NewPlayer(100000);
 		string screen = Harness.Play(Lines.Of(ToRoomPage(name),
-			"click " + Room + "mRouletteItems0", "until Place your bets",
-			"click " + Cells + "mTableNumberChipsBtnHorizontal4", "wait 5",
+			"click " + Room + "mRouletteItems/0", "until Place your bets",
+			"click " + Cells + "mTableNumberChipsBtnHorizontal/4", "wait 5",
 			"click " + Buttons + "mConfirmButtonH", "wait 5",
 			"click " + Buttons + "mLeaveButton", "wait 5",
 			"click " + Roulette + "mBoxInfoScp/mButtonOk", "until mCoinText \"99000\"", "show"));

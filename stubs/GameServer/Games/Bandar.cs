@@ -15,7 +15,7 @@ namespace GameServer
 {
 	public static class Bandar
 	{
-		const int QuickMatch = 27, RoomEnter = 28, SitDown = 29, StandUp = 30, BackLobby = 32, OpenInputMoney = 87;
+		const int QuickSeat = 64, RoomEnter = 28, SitDown = 29, StandUp = 30, BackLobby = 32, OpenInputMoney = 87;
 		const int SubHandCard = 1, SubBet = 2, SubSameGame = 3, SubLobby = 4, SubStandUp = 5, SubResult = 6, SubStart = 7,
 			SubStopBet = 9, SubDealing = 10, SubAddChips = 11, SubShow = 13, SubHistory = 14, SubRoomList = 20;
 		const int Wait = 0, Betting = 1, Dealing = 2, Result = 4;
@@ -200,17 +200,20 @@ namespace GameServer
 			Enter(s, t);
 		}
 
-		[Cmd(QuickMatch)]
-		static void OnQuickMatch(Session s, Msg m)
+		/// <summary>The quick seat: a table of the stake level with a free seat (of the seat count asked, if one
+		/// has); the client then enters it.</summary>
+		[Cmd(QuickSeat)]
+		static void OnQuickSeat(Session s, Msg m)
 		{
 			string gameId = m.Str("gameid");
 			if (!IsBandar(gameId) || s.Account == null)
 			{
 				return;
 			}
-			int players = m.Int("playerCount");
+			int players = m.Int("maxPlayer");
 			IEnumerable<Table> free = tables.Where(t => t.GameId == gameId && t.RoomType == m.Int("roomType") && t.Seats.Take(t.MaxMember).Any(x => x == null));
-			Enter(s, free.FirstOrDefault(t => t.MaxMember == players) ?? free.FirstOrDefault());
+			Table table = free.FirstOrDefault(t => t.MaxMember == players) ?? free.FirstOrDefault();
+			s.Send(new { cmd = QuickSeat, body = new { result = table != null, errmsg = table == null ? "No free table" : "", gameid = gameId, roomid = table?.RoomId ?? "" } });
 		}
 
 		static void Enter(Session s, Table t)
