@@ -18,6 +18,7 @@ public class Player
 		{ "7", new[] { typeof(Game7.UIGame7Root) } },
 		{ "12", new[] { typeof(Game12.UIGame12Root) } },
 		{ "13", new[] { typeof(Game13.UIGame13Root) } },
+		{ "14", new[] { typeof(UIGame14Root) } },
 	};
 
 	// Wall time given to each frame of `wait`: a user's time, in which the server's replies arrive.

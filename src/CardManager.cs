@@ -4,6 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
 using UnityEngine.EventSystems;
+using Big2Proto;
 
 public class CardManager : MonoBehaviour {
 
@@ -242,7 +243,7 @@ public class CardManager : MonoBehaviour {
         {
             for (int j = 1; j <= 5; j++)
             {
-                EventTriggerListener.sx(groupCard.Find((i).ToString()).Find("Image" + j).gameObject).onClick += CardMoveDown;
+                EventTriggerListener.Get(groupCard.Find((i).ToString()).Find("Image" + j).gameObject).onClick += CardMoveDown;
             }
         }
         play.onClick.AddListener(Play);
@@ -258,7 +259,7 @@ public class CardManager : MonoBehaviour {
         {
             for (int j = 1; j <= 5; j++)
             {
-                EventTriggerListener.sx(groupCardS.Find((i).ToString()).Find("Image" + j).gameObject).onClick += CardMoveDown;
+                EventTriggerListener.Get(groupCardS.Find((i).ToString()).Find("Image" + j).gameObject).onClick += CardMoveDown;
             }
         }
         playS.onClick.AddListener(Play);
@@ -318,7 +319,7 @@ public class CardManager : MonoBehaviour {
         {
             for (int j = 1; j <= 5; j++)
             {
-                EventTriggerListener.sx(groupCard.Find((i).ToString()).Find("Image" + j).gameObject).onClick -= CardMoveDown;
+                EventTriggerListener.Get(groupCard.Find((i).ToString()).Find("Image" + j).gameObject).onClick -= CardMoveDown;
             }
         }
         play.onClick.RemoveListener(Play);
@@ -335,7 +336,7 @@ public class CardManager : MonoBehaviour {
         {
             for (int j = 1; j <= 5; j++)
             {
-                EventTriggerListener.sx(groupCardS.Find((i).ToString()).Find("Image" + j).gameObject).onClick -= CardMoveDown;
+                EventTriggerListener.Get(groupCardS.Find((i).ToString()).Find("Image" + j).gameObject).onClick -= CardMoveDown;
             }
         }
         playS.onClick.RemoveListener(Play);
@@ -355,12 +356,12 @@ public class CardManager : MonoBehaviour {
         if (a < 0)
         {
             // Arrows[1] marks a loss (negative amount). Zero counts as a win and uses Arrows[0].
-            Arrow.sprite = UIGame14Root.ehq().Arrows[1];
-            ArrowS.sprite = UIGame14Root.ehq().Arrows[1];
+            Arrow.sprite = UIGame14Root.GetInstance().Arrows[1];
+            ArrowS.sprite = UIGame14Root.GetInstance().Arrows[1];
         } else
         {
-            Arrow.sprite = UIGame14Root.ehq().Arrows[0];
-            ArrowS.sprite = UIGame14Root.ehq().Arrows[0];
+            Arrow.sprite = UIGame14Root.GetInstance().Arrows[0];
+            ArrowS.sprite = UIGame14Root.GetInstance().Arrows[0];
         }
         // The chip change is shown after a short delay and floats up. When it lands, the balance
         // counts from the old value to the new jetton.
@@ -400,12 +401,12 @@ public class CardManager : MonoBehaviour {
     {
         Debug.Log("向服务器发送了PASS");
         Big2Proto.CS_SUBS_SEND_BET pass = new Big2Proto.CS_SUBS_SEND_BET();
-        pass.betType = hw.enTPBetState_PASS;
-        pass.playCardType = hv.CT_INVALID;//tPPlayCardType 为 pass时传 CT_INVALID
+        pass.betType = enTPBetState.enTPBetState_PASS;
+        pass.playCardType = enCTType.CT_INVALID;//tPPlayCardType 为 pass时传 CT_INVALID
         // The server expects no card list with a pass, and playCardType CT_INVALID.
         pass.cardList = null;
         string jsonrequestMatch = JsonUtility.ToJson(pass);
-        mn.bbb(il.CMD_GAME_MESSAGE, "14", 3, jsonrequestMatch);
+        UIManager.SendGameMessage(ServerCmd.CMD_GAME_MESSAGE, "14", 3, jsonrequestMatch);
 
     }
     /// <summary>
@@ -566,13 +567,13 @@ public class CardManager : MonoBehaviour {
         UpCard.Clear();
         // The tapped image's parent name is the combination row number, which selects that row's
         // cards in CardDataManager.
-        CardDataManager.ekn().ekw();
+        CardDataManager.GetInstance().GroupCardDown();
         string name = obj.transform.parent.name;
         Debug.Log("name:" + name + "父物体" + obj.transform.parent.parent.name);
-        CardDataManager.ekn().ekq(groupCard.Find(name).gameObject);
+        CardDataManager.GetInstance().GroupClickDownUpCard(groupCard.Find(name).gameObject);
 
-        CardDataManager.ekn().ekr(int.Parse(name));
-        CardDataManager.ekn().emt();
+        CardDataManager.GetInstance().DownUpCardGourp(int.Parse(name));
+        CardDataManager.GetInstance().ResetIndex();
 
         eop();
         eof();
@@ -586,7 +587,7 @@ public class CardManager : MonoBehaviour {
     {
         RenteZo<SoundManager>.GetInstance().Play_SE(CommonSound.CLICK);
 
-        GameObject view = mn.baw(mn.ut, mr.xh);
+        GameObject view = UIManager.ShowPage(UIManager.GAME14_PROFILE_PAGE_PATH, false);
 
         if (view != null)
         {
@@ -595,7 +596,7 @@ public class CardManager : MonoBehaviour {
             if (mUI != null)
             {
                 // 头像信息
-                mUI.ecw(this.mRoomMember, myAllStakes);
+                mUI.ShowProfile(this.mRoomMember, myAllStakes);
             }
         }
 
@@ -634,8 +635,8 @@ public class CardManager : MonoBehaviour {
             // The false branch lays out all num cards in their final places at once and clears the
             // card selection held by CardDataManager.
             Debug.Log("每局开始时第一次收到该谁出牌的消息 则要重置一下 牌组状态  当前手牌为" + num);
-            CardDataManager.ekn().cardIndex.Clear();
-            CardDataManager.ekn().ekv();
+            CardDataManager.GetInstance().cardIndex.Clear();
+            CardDataManager.GetInstance().CancelUp();
             group.gameObject.SetActive(false);
         }
     }
@@ -673,7 +674,7 @@ public class CardManager : MonoBehaviour {
             // the hand.
             yield return new WaitForSeconds(1.0f);
             RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(BigTwoSoundId.BigTwo_SortCard));
-            CardDataManager.ekn().elb();
+            CardDataManager.GetInstance().SortCard();
             enl();
             eoq();
             dealCardNum = 0;
@@ -797,23 +798,23 @@ public class CardManager : MonoBehaviour {
         {
             // Only the chair whose playerid matches the logged-in account fills this panel. Other
             // chairs are ignored.
-            if (RenteZo<LoginManager>.GetInstance().bxj().id == b.chairStatusList[i].playerid)
+            if (RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id == b.chairStatusList[i].playerid)
             {
                 myName.text = a.name;
                 Debug.Log("11111111111111111111111111111111111");
-                stakes.text = mp.bds(b.chairStatusList[i].totalJetton);
-                head.sprite = mn.baz(int.Parse(a.icon));
+                stakes.text = WelrovoUtils.CountByDot(b.chairStatusList[i].totalJetton);
+                head.sprite = UIManager.GetHeadIconSprite(int.Parse(a.icon));
                 // SitNum is indexed by chair id plus one.
-                imgSit.sprite = UIGame14Root.ehq().SitNum[b.chairStatusList[i].charId + 1];
+                imgSit.sprite = UIGame14Root.GetInstance().SitNum[b.chairStatusList[i].charId + 1];
                 mMustCardTitle.SetActive(false);
                 myStakes = b.chairStatusList[i].totalJetton;
                 // The account coin minus the chips at the table, truncated to int, is passed on to
                 // the profile page.
                 myAllStakes = (int)(a.coin - myStakes);
                 myNameS.text = a.name;
-                stakesS.text = mp.bds(b.chairStatusList[i].totalJetton);
-                headS.sprite = mn.baz(int.Parse(a.icon));
-                imgSitS.sprite = UIGame14Root.ehq().SitNum[b.chairStatusList[i].charId + 1];
+                stakesS.text = WelrovoUtils.CountByDot(b.chairStatusList[i].totalJetton);
+                headS.sprite = UIManager.GetHeadIconSprite(int.Parse(a.icon));
+                imgSitS.sprite = UIGame14Root.GetInstance().SitNum[b.chairStatusList[i].charId + 1];
                 mMustCardTitleS.SetActive(false);
                 Big2Proto.ChairStatus chair = b.chairStatusList[i];
                 myCardNum = chair.cardCount;
@@ -829,20 +830,20 @@ public class CardManager : MonoBehaviour {
     {
         for (int i = 0; i < mgq.chairStatusList.Length; i++)
         {
-            if (RenteZo<LoginManager>.GetInstance().bxj().id == mgq.chairStatusList[i].playerid)
+            if (RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id == mgq.chairStatusList[i].playerid)
             {
                 myName.text = mgp.name;
                 Debug.Log("11111111111111111111111111111111111");
-                stakes.text = mp.bds(mgq.chairStatusList[i].totalJetton);
-                head.sprite = mn.baz(int.Parse(mgp.icon));
-                imgSit.sprite = UIGame14Root.ehq().SitNum[mgq.chairStatusList[i].charId + 1];
+                stakes.text = WelrovoUtils.CountByDot(mgq.chairStatusList[i].totalJetton);
+                head.sprite = UIManager.GetHeadIconSprite(int.Parse(mgp.icon));
+                imgSit.sprite = UIGame14Root.GetInstance().SitNum[mgq.chairStatusList[i].charId + 1];
                 mMustCardTitle.SetActive(false);
                 myStakes = mgq.chairStatusList[i].totalJetton;
                 myAllStakes = (int)(mgp.coin - myStakes);
                 myNameS.text = mgp.name;
-                stakesS.text = mp.bds(mgq.chairStatusList[i].totalJetton);
-                headS.sprite = mn.baz(int.Parse(mgp.icon));
-                imgSitS.sprite = UIGame14Root.ehq().SitNum[mgq.chairStatusList[i].charId + 1];
+                stakesS.text = WelrovoUtils.CountByDot(mgq.chairStatusList[i].totalJetton);
+                headS.sprite = UIManager.GetHeadIconSprite(int.Parse(mgp.icon));
+                imgSitS.sprite = UIGame14Root.GetInstance().SitNum[mgq.chairStatusList[i].charId + 1];
                 mMustCardTitleS.SetActive(false);
                 Big2Proto.ChairStatus chair = mgq.chairStatusList[i];
                 myCardNum = chair.cardCount;
@@ -908,13 +909,13 @@ public class CardManager : MonoBehaviour {
         mRoomMember.jetton = mhh;
         if (mhg < 0)
         {
-            Arrow.sprite = UIGame14Root.ehq().Arrows[1];
-            ArrowS.sprite = UIGame14Root.ehq().Arrows[1];
+            Arrow.sprite = UIGame14Root.GetInstance().Arrows[1];
+            ArrowS.sprite = UIGame14Root.GetInstance().Arrows[1];
         }
         else
         {
-            Arrow.sprite = UIGame14Root.ehq().Arrows[0];
-            ArrowS.sprite = UIGame14Root.ehq().Arrows[0];
+            Arrow.sprite = UIGame14Root.GetInstance().Arrows[0];
+            ArrowS.sprite = UIGame14Root.GetInstance().Arrows[0];
         }
         StartCoroutine(UpDownCoin(true, mhg, mhh, myStakes));
     }
@@ -926,7 +927,7 @@ public class CardManager : MonoBehaviour {
         yield return new WaitForSeconds(0.1f);
         ImgCoin.SetActive(show);
         myBet.transform.localPosition = new Vector3(0f, 0f, 0f);
-        myBet.text = mp.bds(bet);
+        myBet.text = WelrovoUtils.CountByDot(bet);
         // The badge width follows the text's preferred width, e.g. width 80 gives a badge 140
         // wide, the coin at -36 and the arrow at -60.
         float width = myBet.preferredWidth;
@@ -935,17 +936,17 @@ public class CardManager : MonoBehaviour {
         ImgCoin.transform.Find("Image").localPosition = new Vector3(-(width / 2f - 4f), 0f, 0f);
         ImgCoin.transform.Find("ImgArrow").localPosition = new Vector3(-(width / 2f + 20f), 0f, 0f);
         Debug.Log("22222222222222222222222222222222222222");
-        ImgCoin.transform.DOLocalMoveY(40f, 1f).OnComplete(() => UIGame14Root.ehq().eju(jetton, stakes, false, true, null, oldJetton, false, 0.5f));
+        ImgCoin.transform.DOLocalMoveY(40f, 1f).OnComplete(() => UIGame14Root.GetInstance().eju(jetton, stakes, false, true, null, oldJetton, false, 0.5f));
 
         ImgCoinS.SetActive(show);
         myBetS.transform.localPosition = new Vector3(0f, 0f, 0f);
-        myBetS.text = mp.bds(bet);
+        myBetS.text = WelrovoUtils.CountByDot(bet);
         float widthS = myBetS.preferredWidth;
         myBetS.transform.localPosition = new Vector3(myBetS.transform.localPosition.x + 20f, myBetS.transform.localPosition.y, 0f);
         ImgCoinS.GetComponent<RectTransform>().sizeDelta = new Vector2(widthS + 60f, 25f);
         ImgCoinS.transform.Find("Image").localPosition = new Vector3(-(widthS / 2f - 4f), 0f, 0f);
         ImgCoinS.transform.Find("ImgArrow").localPosition = new Vector3(-(widthS / 2f + 20f), 0f, 0f);
-        ImgCoinS.transform.DOLocalMoveY(40f, 1f).OnComplete(() => UIGame14Root.ehq().eju(jetton, stakesS, false, true, null, oldJetton, false, 0.5f));
+        ImgCoinS.transform.DOLocalMoveY(40f, 1f).OnComplete(() => UIGame14Root.GetInstance().eju(jetton, stakesS, false, true, null, oldJetton, false, 0.5f));
     }
     /// <summary>
     /// 操作一手牌要出牌 或者 第一次收到自己出牌的消息
@@ -957,7 +958,7 @@ public class CardManager : MonoBehaviour {
     /// <param name="mhs"></param>
     /// <param name="mht"></param>
     /// <param name="mhu"></param>
-    public void babl(bool mhr ,int[] mhs , hv mht , int mhu)
+    public void babl(bool mhr ,int[] mhs , enCTType mht , int mhu)
     {
         arrowImgS.SetActive(true);
         arrowImg.SetActive(true);
@@ -969,7 +970,7 @@ public class CardManager : MonoBehaviour {
                 arrayT.Add(mhs[i]);
             }
         }
-        type = (ni)mht;
+        type = (handCardType)mht;
         copyType = type;
         // A negative value means no card is compulsory, and mustHaveCard becomes 0. Hint treats 0
         // as "no must-play card".
@@ -979,7 +980,7 @@ public class CardManager : MonoBehaviour {
             mMustCardTitleS.SetActive(true);
             mustHaveCard = mhu;
             Debug.Log("上家发下来的牌是" + mustHaveCard);
-            mustHaveCard = CardDataManager.ekn().ell(mustHaveCard);
+            mustHaveCard = CardDataManager.GetInstance().TheStartOver(mustHaveCard);
             Debug.Log("转换后的mustHaveCard" + mustHaveCard);
             // The placeholder shows only the rank digits (mustHaveCard % 100) of the card after
             // conversion by ell.
@@ -1004,27 +1005,27 @@ public class CardManager : MonoBehaviour {
 
         // CT_INVALID means there is no previous play to beat. Every hand may lead, so MThanL is
         // set true and the beat-search is skipped.
-        if (mht == hv.CT_INVALID)
+        if (mht == enCTType.CT_INVALID)
         {
-            CardDataManager.ekn().MThanL = true;
+            CardDataManager.GetInstance().MThanL = true;
             // mhr is overwritten here, so the caller's value only affects the pass button at line
             // 956.
             mhr = false;
         }
         else
         {
-            CardDataManager.ekn().MThanL = false;
+            CardDataManager.GetInstance().MThanL = false;
             mhr = true;
         }
         if (mhr)
         {
             Debug.Log("进入Hit按钮判断 是否有牌能大于上家");
             FindHintCards(true);
-            CardDataManager.ekn().ems();
+            CardDataManager.GetInstance().CancleAccessory();
         }
 
-        eou(CardDataManager.ekn().MThanL);
-        if (CardDataManager.ekn().MThanL)
+        eou(CardDataManager.GetInstance().MThanL);
+        if (CardDataManager.GetInstance().MThanL)
         {
             Debug.Log("当前牌的状态下 有能大于上家的牌");
         }
@@ -1043,12 +1044,12 @@ public class CardManager : MonoBehaviour {
         // original type.
         while (num < 9)
         {
-            CardDataManager.ekn().elq(copyType, arrayT, type, mhq);
+            CardDataManager.GetInstance().ChangeButtonState(copyType, arrayT, type, mhq);
             // Only the five-card types 4 to 8 escalate. Any other type stops after one search.
-            if (CardDataManager.ekn().isClickBth && (int)copyType >= 4 && (int)copyType <= 8)
+            if (CardDataManager.GetInstance().isClickBth && (int)copyType >= 4 && (int)copyType <= 8)
             {
-                copyType = (ni)((int)copyType + 1);
-                CardDataManager.ekn().isClickBth = false;
+                copyType = (handCardType)((int)copyType + 1);
+                CardDataManager.GetInstance().isClickBth = false;
                 if ((int)copyType > 8)
                 {
                     copyType = type;
@@ -1074,9 +1075,9 @@ public class CardManager : MonoBehaviour {
         {
             myCard.Add(a.holeCards[i]);
         }
-        CardDataManager.ekn().ela(myCard);
-        CardDataManager.ekn().ele(null);
-        CardDataManager.ekn().elb();
+        CardDataManager.GetInstance().SetOriginalCard(myCard);
+        CardDataManager.GetInstance().ShowNormalCard(null);
+        CardDataManager.GetInstance().SortCard();
         if (a.isPlaying)
         {
             // An action of 0 means the player has not acted yet, so no pass mark or last cards are
@@ -1112,9 +1113,9 @@ public class CardManager : MonoBehaviour {
         {
             myCard.Add(mgx.holeCards[i]);
         }
-        CardDataManager.ekn().ela(myCard);
-        CardDataManager.ekn().ele(null);
-        CardDataManager.ekn().elb();
+        CardDataManager.GetInstance().SetOriginalCard(myCard);
+        CardDataManager.GetInstance().ShowNormalCard(null);
+        CardDataManager.GetInstance().SortCard();
         if (mgx.isPlaying)
         {
             if ((int)mgx.playerAction != 0)
@@ -1145,12 +1146,12 @@ public class CardManager : MonoBehaviour {
         arrowImgS.SetActive(false);
         arrowImg.SetActive(false);
         UpCard.Clear();
-        CardDataManager.ekn().ekw();
+        CardDataManager.GetInstance().GroupCardDown();
         gameStar = false;
         headCDS.GetComponent<Image>().color = new Color(0.16f, 1f, 0.01f);
         countD = 0;
         mySendCard = false;
-        CardDataManager.ekn().emv(b);
+        CardDataManager.GetInstance().RemoveOutCard(b);
         passTitle.SetActive(false);
         mMustCardTitle.SetActive(false);
         FivCard.SetActive(true);
@@ -1166,9 +1167,9 @@ public class CardManager : MonoBehaviour {
         for (int i = 0; i < b.Length; i++)
         {
             FivCard.transform.GetChild(i).gameObject.SetActive(true);
-            FivCard.transform.GetChild(i).GetComponent<Image>().sprite = UIGame14Root.ehq().ejs(b[i]);
+            FivCard.transform.GetChild(i).GetComponent<Image>().sprite = UIGame14Root.GetInstance().GetCardSprite(b[i]);
             FivCardS.transform.GetChild(i).gameObject.SetActive(true);
-            FivCardS.transform.GetChild(i).GetComponent<Image>().sprite = UIGame14Root.ehq().ejs(b[i]);
+            FivCardS.transform.GetChild(i).GetComponent<Image>().sprite = UIGame14Root.GetInstance().GetCardSprite(b[i]);
         }
         FivCard.transform.localPosition = new Vector3(429f, 303f, -300f);
         FivCard.transform.DOLocalMoveZ(0f, 0.1f);
@@ -1179,7 +1180,7 @@ public class CardManager : MonoBehaviour {
         eou(false);
         eov(false);
         eot(false);
-        CardDataManager.ekn().ems();
+        CardDataManager.GetInstance().CancleAccessory();
         eoq();
         eop();
         // With a true flag the server-given count is authoritative. Otherwise the count is reduced
@@ -1205,12 +1206,12 @@ public class CardManager : MonoBehaviour {
         arrowImgS.SetActive(false);
         arrowImg.SetActive(false);
         UpCard.Clear();
-        CardDataManager.ekn().ekw();
+        CardDataManager.GetInstance().GroupCardDown();
         gameStar = false;
         headCDS.GetComponent<Image>().color = new Color(0.16f, 1f, 0.01f);
         countD = 0;
         mySendCard = false;
-        CardDataManager.ekn().emv(mhe);
+        CardDataManager.GetInstance().RemoveOutCard(mhe);
         passTitle.SetActive(false);
         mMustCardTitle.SetActive(false);
         FivCard.SetActive(true);
@@ -1224,9 +1225,9 @@ public class CardManager : MonoBehaviour {
         for (int i = 0; i < mhe.Length; i++)
         {
             FivCard.transform.GetChild(i).gameObject.SetActive(true);
-            FivCard.transform.GetChild(i).GetComponent<Image>().sprite = UIGame14Root.ehq().ejs(mhe[i]);
+            FivCard.transform.GetChild(i).GetComponent<Image>().sprite = UIGame14Root.GetInstance().GetCardSprite(mhe[i]);
             FivCardS.transform.GetChild(i).gameObject.SetActive(true);
-            FivCardS.transform.GetChild(i).GetComponent<Image>().sprite = UIGame14Root.ehq().ejs(mhe[i]);
+            FivCardS.transform.GetChild(i).GetComponent<Image>().sprite = UIGame14Root.GetInstance().GetCardSprite(mhe[i]);
         }
         FivCard.transform.localPosition = new Vector3(429f, 303f, -300f);
         FivCard.transform.DOLocalMoveZ(0f, 0.1f);
@@ -1235,7 +1236,7 @@ public class CardManager : MonoBehaviour {
         eou(false);
         eov(false);
         eot(false);
-        CardDataManager.ekn().ems();
+        CardDataManager.GetInstance().CancleAccessory();
         eoq();
         eop();
         if (mhd)
@@ -1256,7 +1257,7 @@ public class CardManager : MonoBehaviour {
     /// </summary>
     private static void OnLastCardsShown()
     {
-        UIGame14Root.ehq().eid();
+        UIGame14Root.GetInstance().eid();
     }
 
     /// <summary>
@@ -1267,8 +1268,8 @@ public class CardManager : MonoBehaviour {
     /// <param name="c"></param>
     public void eor(bool a , string b,Sprite[] c)
     {
-        mTalk.ekl(a , b,c);
-        mTalkS.ekl(a, b, c);
+        mTalk.OnShowTalk(a , b,c);
+        mTalkS.OnShowTalk(a, b, c);
     }
     /// <summary>
     /// 表情
@@ -1278,8 +1279,8 @@ public class CardManager : MonoBehaviour {
     /// <param name="mic"></param>
     public void babt(bool mia, string mib, Sprite[] mic)
     {
-        mTalk.ekl(mia, mib, mic);
-        mTalkS.ekl(mia, mib, mic);
+        mTalk.OnShowTalk(mia, mib, mic);
+        mTalkS.OnShowTalk(mia, mib, mic);
     }
 
     /// <summary>
@@ -1307,12 +1308,12 @@ public class CardManager : MonoBehaviour {
     {
         for (int i = 0; i < 5; i++)
         {
-            EventTriggerListener.sx(objButton[i]).onClick -= CardMoveGroup;
+            EventTriggerListener.Get(objButton[i]).onClick -= CardMoveGroup;
             objButton[i].transform.Find("Text").gameObject.SetActive(false);
             objButton[i].transform.Find("ImgBtn").gameObject.SetActive(false);
             objButton[i].transform.Find("Text (1)").gameObject.SetActive(true);
 
-            EventTriggerListener.sx(objButtonS[i]).onClick -= CardMoveGroup;
+            EventTriggerListener.Get(objButtonS[i]).onClick -= CardMoveGroup;
             objButtonS[i].transform.Find("Text").gameObject.SetActive(false);
             objButtonS[i].transform.Find("ImgBtn").gameObject.SetActive(false);
             objButtonS[i].transform.Find("Text (1)").gameObject.SetActive(true);
@@ -1373,8 +1374,8 @@ public class CardManager : MonoBehaviour {
         group.gameObject.SetActive(false);
         groupS.gameObject.SetActive(false);
         // Cleared before sending, so a second click cannot resend the same cards.
-        CardDataManager.ekn().isOutOfLastCard = false;
-        UIGame14Root.ehq().ejy(true);
+        CardDataManager.GetInstance().isOutOfLastCard = false;
+        UIGame14Root.GetInstance().ejy(true);
         eot(false);
         SendPutCard();
 
@@ -1386,7 +1387,7 @@ public class CardManager : MonoBehaviour {
     /// </summary>
     private void SendPutCard()
     {
-        card = CardDataManager.ekn().emu();
+        card = CardDataManager.GetInstance().GetSelectCard();
         // A null result from emu sends nothing. The play button is already disabled at this point.
         if (card == null)
         {
@@ -1394,7 +1395,7 @@ public class CardManager : MonoBehaviour {
         }
         int[] cards = new int[card.Count];
         Big2Proto.CS_SUBS_SEND_BET bet = new Big2Proto.CS_SUBS_SEND_BET();
-        bet.betType = hw.enTPBetState_PLAY;
+        bet.betType = enTPBetState.enTPBetState_PLAY;
         Debug.Log("点击的原始牌组" + card[0]);
         for (int i = 0; i < card.Count; i++)
         {
@@ -1403,10 +1404,10 @@ public class CardManager : MonoBehaviour {
             // (3-1)*16 = 37, and 114 gives 1 + 0*16 = 1.
             cards[i] = (card[i] % 100 > 13 ? card[i] % 100 - 13 : card[i] % 100) + ((card[i] / 100 == 2 ? 3 : (card[i] / 100 == 3 ? 2 : card[i] / 100)) - 1) * 16;
         }
-        bet.playCardType = (hv)CardDataManager.ekn().handCType;
+        bet.playCardType = (enCTType)CardDataManager.GetInstance().handCType;
         bet.cardList = cards;
         string json = JsonUtility.ToJson(bet);
-        mn.bbb(il.CMD_GAME_MESSAGE, "14", 3, json);
+        UIManager.SendGameMessage(ServerCmd.CMD_GAME_MESSAGE, "14", 3, json);
         foreach (int c in cards)
         {
             Debug.Log("当前点击起来的牌组为" + c + "牌型为" + bet.playCardType);
@@ -1502,7 +1503,7 @@ public class CardManager : MonoBehaviour {
         //重置组合牌按钮状态
         ResetGroupButtons();
         System.Collections.Generic.List<int> index = new System.Collections.Generic.List<int>();
-        index = CardDataManager.ekn().emr();
+        index = CardDataManager.GetInstance().SortFlush();
         for (int i = 0; i < index.Count; i++)
         {
             switch (index[i])
@@ -1513,82 +1514,82 @@ public class CardManager : MonoBehaviour {
                     objButton[0].transform.Find("Text (1)").gameObject.SetActive(false);
                     // Subscribing only when onClick is null stops repeated refreshes from stacking
                     // handlers, which would run CardMoveGroup several times per click.
-                    if (EventTriggerListener.sx(objButton[0]).onClick == null)
+                    if (EventTriggerListener.Get(objButton[0]).onClick == null)
                     {
-                        EventTriggerListener.sx(objButton[0]).onClick += CardMoveGroup;
+                        EventTriggerListener.Get(objButton[0]).onClick += CardMoveGroup;
                     }
                     objButtonS[0].transform.Find("Text").gameObject.SetActive(true);
                     objButtonS[0].transform.Find("ImgBtn").gameObject.SetActive(true);
                     objButtonS[0].transform.Find("Text (1)").gameObject.SetActive(false);
-                    if (EventTriggerListener.sx(objButtonS[0]).onClick == null)
+                    if (EventTriggerListener.Get(objButtonS[0]).onClick == null)
                     {
-                        EventTriggerListener.sx(objButtonS[0]).onClick += CardMoveGroup;
+                        EventTriggerListener.Get(objButtonS[0]).onClick += CardMoveGroup;
                     }
                     break;
                 case 1:
                     objButton[1].transform.Find("Text").gameObject.SetActive(true);
                     objButton[1].transform.Find("ImgBtn").gameObject.SetActive(true);
                     objButton[1].transform.Find("Text (1)").gameObject.SetActive(false);
-                    if (EventTriggerListener.sx(objButton[1]).onClick == null)
+                    if (EventTriggerListener.Get(objButton[1]).onClick == null)
                     {
-                        EventTriggerListener.sx(objButton[1]).onClick += CardMoveGroup;
+                        EventTriggerListener.Get(objButton[1]).onClick += CardMoveGroup;
                     }
                     objButtonS[1].transform.Find("Text").gameObject.SetActive(true);
                     objButtonS[1].transform.Find("ImgBtn").gameObject.SetActive(true);
                     objButtonS[1].transform.Find("Text (1)").gameObject.SetActive(false);
-                    if (EventTriggerListener.sx(objButtonS[1]).onClick == null)
+                    if (EventTriggerListener.Get(objButtonS[1]).onClick == null)
                     {
-                        EventTriggerListener.sx(objButtonS[1]).onClick += CardMoveGroup;
+                        EventTriggerListener.Get(objButtonS[1]).onClick += CardMoveGroup;
                     }
                     break;
                 case 2:
                     objButton[2].transform.Find("Text").gameObject.SetActive(true);
                     objButton[2].transform.Find("ImgBtn").gameObject.SetActive(true);
                     objButton[2].transform.Find("Text (1)").gameObject.SetActive(false);
-                    if (EventTriggerListener.sx(objButton[2]).onClick == null)
+                    if (EventTriggerListener.Get(objButton[2]).onClick == null)
                     {
-                        EventTriggerListener.sx(objButton[2]).onClick += CardMoveGroup;
+                        EventTriggerListener.Get(objButton[2]).onClick += CardMoveGroup;
                     }
                     objButtonS[2].transform.Find("Text").gameObject.SetActive(true);
                     objButtonS[2].transform.Find("ImgBtn").gameObject.SetActive(true);
                     objButtonS[2].transform.Find("Text (1)").gameObject.SetActive(false);
-                    if (EventTriggerListener.sx(objButtonS[2]).onClick == null)
+                    if (EventTriggerListener.Get(objButtonS[2]).onClick == null)
                     {
-                        EventTriggerListener.sx(objButtonS[2]).onClick += CardMoveGroup;
+                        EventTriggerListener.Get(objButtonS[2]).onClick += CardMoveGroup;
                     }
                     break;
                 case 3:
                     objButton[3].transform.Find("Text").gameObject.SetActive(true);
                     objButton[3].transform.Find("ImgBtn").gameObject.SetActive(true);
                     objButton[3].transform.Find("Text (1)").gameObject.SetActive(false);
-                    if (EventTriggerListener.sx(objButton[3]).onClick == null)
+                    if (EventTriggerListener.Get(objButton[3]).onClick == null)
                     {
-                        EventTriggerListener.sx(objButton[3]).onClick += CardMoveGroup;
+                        EventTriggerListener.Get(objButton[3]).onClick += CardMoveGroup;
                     }
 
                     objButtonS[3].transform.Find("Text").gameObject.SetActive(true);
                     objButtonS[3].transform.Find("ImgBtn").gameObject.SetActive(true);
                     objButtonS[3].transform.Find("Text (1)").gameObject.SetActive(false);
-                    if (EventTriggerListener.sx(objButtonS[3]).onClick == null)
+                    if (EventTriggerListener.Get(objButtonS[3]).onClick == null)
                     {
-                        EventTriggerListener.sx(objButtonS[3]).onClick += CardMoveGroup;
+                        EventTriggerListener.Get(objButtonS[3]).onClick += CardMoveGroup;
                     }
                     break;
                 case 4:
                     objButton[4].transform.Find("Text").gameObject.SetActive(true);
                     objButton[4].transform.Find("ImgBtn").gameObject.SetActive(true);
                     objButton[4].transform.Find("Text (1)").gameObject.SetActive(false);
-                    if (EventTriggerListener.sx(objButton[4]).onClick == null)
+                    if (EventTriggerListener.Get(objButton[4]).onClick == null)
                     {
-                        EventTriggerListener.sx(objButton[4]).onClick += CardMoveGroup;
+                        EventTriggerListener.Get(objButton[4]).onClick += CardMoveGroup;
                     }
 
                     objButtonS[4].transform.Find("Text").gameObject.SetActive(true);
                     objButtonS[4].transform.Find("ImgBtn").gameObject.SetActive(true);
                     objButtonS[4].transform.Find("Text (1)").gameObject.SetActive(false);
-                    if (EventTriggerListener.sx(objButtonS[4]).onClick == null)
+                    if (EventTriggerListener.Get(objButtonS[4]).onClick == null)
                     {
-                        EventTriggerListener.sx(objButtonS[4]).onClick += CardMoveGroup;
+                        EventTriggerListener.Get(objButtonS[4]).onClick += CardMoveGroup;
                     }
                     break;
 
@@ -1601,9 +1602,9 @@ public class CardManager : MonoBehaviour {
 
         // A second pass enables any combination type that emq confirms, including ones not listed
         // by emr. Values below 4 have no button.
-        foreach (int a in System.Enum.GetValues(typeof(ni)))
+        foreach (int a in System.Enum.GetValues(typeof(handCardType)))
         {
-            if (a >= 4 && CardDataManager.ekn().emq(a))
+            if (a >= 4 && CardDataManager.GetInstance().HasCardType(a))
             {
                 Debug.Log("当前a为" + a + "这个状态存在");
                 // a - 4 assumes combination enum values run 4 to 8. A larger value would overrun
@@ -1611,19 +1612,19 @@ public class CardManager : MonoBehaviour {
                 objButton[a - 4].transform.Find("Text").gameObject.SetActive(true);
                 objButton[a - 4].transform.Find("ImgBtn").gameObject.SetActive(true);
                 objButton[a - 4].transform.Find("Text (1)").gameObject.SetActive(false);
-                if (EventTriggerListener.sx(objButton[a - 4]).onClick == null)
+                if (EventTriggerListener.Get(objButton[a - 4]).onClick == null)
                 {
                     Debug.Log("当前按钮已经绑定点击事件了" + objButton[a - 4].name);
-                    EventTriggerListener.sx(objButton[a - 4]).onClick += CardMoveGroup;
+                    EventTriggerListener.Get(objButton[a - 4]).onClick += CardMoveGroup;
                 }
 
                 objButtonS[a - 4].transform.Find("Text").gameObject.SetActive(true);
                 objButtonS[a - 4].transform.Find("ImgBtn").gameObject.SetActive(true);
                 objButtonS[a - 4].transform.Find("Text (1)").gameObject.SetActive(false);
-                if (EventTriggerListener.sx(objButtonS[a - 4]).onClick == null)
+                if (EventTriggerListener.Get(objButtonS[a - 4]).onClick == null)
                 {
                     Debug.Log("当前按钮已经绑定点击事件了" + objButton[a - 4].name);
-                    EventTriggerListener.sx(objButtonS[a - 4]).onClick += CardMoveGroup;
+                    EventTriggerListener.Get(objButtonS[a - 4]).onClick += CardMoveGroup;
                 }
             }
         }
@@ -1636,7 +1637,7 @@ public class CardManager : MonoBehaviour {
     {
         ResetGroupButtons();
         System.Collections.Generic.List<int> index = new System.Collections.Generic.List<int>();
-        index = CardDataManager.ekn().emr();
+        index = CardDataManager.GetInstance().SortFlush();
         for (int i = 0; i < index.Count; i++)
         {
             switch (index[i])
@@ -1645,80 +1646,80 @@ public class CardManager : MonoBehaviour {
                     objButton[0].transform.Find("Text").gameObject.SetActive(true);
                     objButton[0].transform.Find("ImgBtn").gameObject.SetActive(true);
                     objButton[0].transform.Find("Text (1)").gameObject.SetActive(false);
-                    if (EventTriggerListener.sx(objButton[0]).onClick == null)
+                    if (EventTriggerListener.Get(objButton[0]).onClick == null)
                     {
-                        EventTriggerListener.sx(objButton[0]).onClick += CardMoveGroup;
+                        EventTriggerListener.Get(objButton[0]).onClick += CardMoveGroup;
                     }
                     objButtonS[0].transform.Find("Text").gameObject.SetActive(true);
                     objButtonS[0].transform.Find("ImgBtn").gameObject.SetActive(true);
                     objButtonS[0].transform.Find("Text (1)").gameObject.SetActive(false);
-                    if (EventTriggerListener.sx(objButtonS[0]).onClick == null)
+                    if (EventTriggerListener.Get(objButtonS[0]).onClick == null)
                     {
-                        EventTriggerListener.sx(objButtonS[0]).onClick += CardMoveGroup;
+                        EventTriggerListener.Get(objButtonS[0]).onClick += CardMoveGroup;
                     }
                     break;
                 case 1:
                     objButton[1].transform.Find("Text").gameObject.SetActive(true);
                     objButton[1].transform.Find("ImgBtn").gameObject.SetActive(true);
                     objButton[1].transform.Find("Text (1)").gameObject.SetActive(false);
-                    if (EventTriggerListener.sx(objButton[1]).onClick == null)
+                    if (EventTriggerListener.Get(objButton[1]).onClick == null)
                     {
-                        EventTriggerListener.sx(objButton[1]).onClick += CardMoveGroup;
+                        EventTriggerListener.Get(objButton[1]).onClick += CardMoveGroup;
                     }
                     objButtonS[1].transform.Find("Text").gameObject.SetActive(true);
                     objButtonS[1].transform.Find("ImgBtn").gameObject.SetActive(true);
                     objButtonS[1].transform.Find("Text (1)").gameObject.SetActive(false);
-                    if (EventTriggerListener.sx(objButtonS[1]).onClick == null)
+                    if (EventTriggerListener.Get(objButtonS[1]).onClick == null)
                     {
-                        EventTriggerListener.sx(objButtonS[1]).onClick += CardMoveGroup;
+                        EventTriggerListener.Get(objButtonS[1]).onClick += CardMoveGroup;
                     }
                     break;
                 case 2:
                     objButton[2].transform.Find("Text").gameObject.SetActive(true);
                     objButton[2].transform.Find("ImgBtn").gameObject.SetActive(true);
                     objButton[2].transform.Find("Text (1)").gameObject.SetActive(false);
-                    if (EventTriggerListener.sx(objButton[2]).onClick == null)
+                    if (EventTriggerListener.Get(objButton[2]).onClick == null)
                     {
-                        EventTriggerListener.sx(objButton[2]).onClick += CardMoveGroup;
+                        EventTriggerListener.Get(objButton[2]).onClick += CardMoveGroup;
                     }
                     objButtonS[2].transform.Find("Text").gameObject.SetActive(true);
                     objButtonS[2].transform.Find("ImgBtn").gameObject.SetActive(true);
                     objButtonS[2].transform.Find("Text (1)").gameObject.SetActive(false);
-                    if (EventTriggerListener.sx(objButtonS[2]).onClick == null)
+                    if (EventTriggerListener.Get(objButtonS[2]).onClick == null)
                     {
-                        EventTriggerListener.sx(objButtonS[2]).onClick += CardMoveGroup;
+                        EventTriggerListener.Get(objButtonS[2]).onClick += CardMoveGroup;
                     }
                     break;
                 case 3:
                     objButton[3].transform.Find("Text").gameObject.SetActive(true);
                     objButton[3].transform.Find("ImgBtn").gameObject.SetActive(true);
                     objButton[3].transform.Find("Text (1)").gameObject.SetActive(false);
-                    if (EventTriggerListener.sx(objButton[3]).onClick == null)
+                    if (EventTriggerListener.Get(objButton[3]).onClick == null)
                     {
-                        EventTriggerListener.sx(objButton[3]).onClick += CardMoveGroup;
+                        EventTriggerListener.Get(objButton[3]).onClick += CardMoveGroup;
                     }
                     objButtonS[3].transform.Find("Text").gameObject.SetActive(true);
                     objButtonS[3].transform.Find("ImgBtn").gameObject.SetActive(true);
                     objButtonS[3].transform.Find("Text (1)").gameObject.SetActive(false);
-                    if (EventTriggerListener.sx(objButtonS[3]).onClick == null)
+                    if (EventTriggerListener.Get(objButtonS[3]).onClick == null)
                     {
-                        EventTriggerListener.sx(objButtonS[3]).onClick += CardMoveGroup;
+                        EventTriggerListener.Get(objButtonS[3]).onClick += CardMoveGroup;
                     }
                     break;
                 case 4:
                     objButton[4].transform.Find("Text").gameObject.SetActive(true);
                     objButton[4].transform.Find("ImgBtn").gameObject.SetActive(true);
                     objButton[4].transform.Find("Text (1)").gameObject.SetActive(false);
-                    if (EventTriggerListener.sx(objButton[4]).onClick == null)
+                    if (EventTriggerListener.Get(objButton[4]).onClick == null)
                     {
-                        EventTriggerListener.sx(objButton[4]).onClick += CardMoveGroup;
+                        EventTriggerListener.Get(objButton[4]).onClick += CardMoveGroup;
                     }
                     objButtonS[4].transform.Find("Text").gameObject.SetActive(true);
                     objButtonS[4].transform.Find("ImgBtn").gameObject.SetActive(true);
                     objButtonS[4].transform.Find("Text (1)").gameObject.SetActive(false);
-                    if (EventTriggerListener.sx(objButtonS[4]).onClick == null)
+                    if (EventTriggerListener.Get(objButtonS[4]).onClick == null)
                     {
-                        EventTriggerListener.sx(objButtonS[4]).onClick += CardMoveGroup;
+                        EventTriggerListener.Get(objButtonS[4]).onClick += CardMoveGroup;
                     }
                     break;
                 case -1:
@@ -1726,32 +1727,32 @@ public class CardManager : MonoBehaviour {
                     break;
             }
         }
-        foreach (int a in System.Enum.GetValues(typeof(ni)))
+        foreach (int a in System.Enum.GetValues(typeof(handCardType)))
         {
-            if (a >= 4 && CardDataManager.ekn().emq(a))
+            if (a >= 4 && CardDataManager.GetInstance().HasCardType(a))
             {
                 Debug.Log("当前a为" + a + "这个状态存在");
                 objButton[a - 4].transform.Find("Text").gameObject.SetActive(true);
                 objButton[a - 4].transform.Find("ImgBtn").gameObject.SetActive(true);
                 objButton[a - 4].transform.Find("Text (1)").gameObject.SetActive(false);
-                if (EventTriggerListener.sx(objButton[a - 4]).onClick == null)
+                if (EventTriggerListener.Get(objButton[a - 4]).onClick == null)
                 {
                     Debug.Log("当前按钮已经绑定点击事件了" + objButton[a - 4].name);
-                    EventTriggerListener.sx(objButton[a - 4]).onClick += CardMoveGroup;
+                    EventTriggerListener.Get(objButton[a - 4]).onClick += CardMoveGroup;
                 }
                 objButtonS[a - 4].transform.Find("Text").gameObject.SetActive(true);
                 objButtonS[a - 4].transform.Find("ImgBtn").gameObject.SetActive(true);
                 objButtonS[a - 4].transform.Find("Text (1)").gameObject.SetActive(false);
-                if (EventTriggerListener.sx(objButtonS[a - 4]).onClick == null)
+                if (EventTriggerListener.Get(objButtonS[a - 4]).onClick == null)
                 {
                     Debug.Log("当前按钮已经绑定点击事件了" + objButton[a - 4].name);
-                    EventTriggerListener.sx(objButtonS[a - 4]).onClick += CardMoveGroup;
+                    EventTriggerListener.Get(objButtonS[a - 4]).onClick += CardMoveGroup;
                 }
             }
         }
     }
-    private ni type;
-    private ni copyType;
+    private handCardType type;
+    private handCardType copyType;
     /// <summary>
     /// 显示组合卡组的动作
     /// </summary>
@@ -1767,33 +1768,33 @@ public class CardManager : MonoBehaviour {
             objButtonS[i].transform.Find("ImgBtn").GetComponent<Image>().color = new Color(0, 0, 0, 1);
         }
         // elp clears the previous selection before elq selects the chosen combination.
-        CardDataManager.ekn().elp();
+        CardDataManager.GetInstance().ClearSelect();
         switch (obj.name)
         {
             case "SFlush":
-                CardDataManager.ekn().elq(ni.SFlush, CardList, ni.zero, false);
+                CardDataManager.GetInstance().ChangeButtonState(handCardType.SFlush, CardList, handCardType.zero, false);
                 // Color components clamp to 0..1, so 255 gives opaque white, marking the chosen
                 // combination button.
                 objButton[4].transform.Find("ImgBtn").GetComponent<Image>().color = new Color(255 ,255, 255 , 255);
                 objButtonS[4].transform.Find("ImgBtn").GetComponent<Image>().color = new Color(255 ,255, 255 , 255);
                 break;
             case "4kind":
-                CardDataManager.ekn().elq(ni.fourKind, CardList, ni.zero, false);
+                CardDataManager.GetInstance().ChangeButtonState(handCardType.fourKind, CardList, handCardType.zero, false);
                 objButton[3].transform.Find("ImgBtn").GetComponent<Image>().color = new Color(255, 255, 255, 255);
                 objButtonS[3].transform.Find("ImgBtn").GetComponent<Image>().color = new Color(255, 255, 255, 255);
                 break;
             case "FullHouse":
-                CardDataManager.ekn().elq(ni.fullHouse, CardList, ni.zero, false);
+                CardDataManager.GetInstance().ChangeButtonState(handCardType.fullHouse, CardList, handCardType.zero, false);
                 objButton[2].transform.Find("ImgBtn").GetComponent<Image>().color = new Color(255, 255, 255, 255);
                 objButtonS[2].transform.Find("ImgBtn").GetComponent<Image>().color = new Color(255, 255, 255, 255);
                 break;
             case "Flush":
-                CardDataManager.ekn().elq(ni.flush, CardList, ni.zero, false);
+                CardDataManager.GetInstance().ChangeButtonState(handCardType.flush, CardList, handCardType.zero, false);
                 objButton[1].transform.Find("ImgBtn").GetComponent<Image>().color = new Color(255, 255, 255, 255);
                 objButtonS[1].transform.Find("ImgBtn").GetComponent<Image>().color = new Color(255, 255, 255, 255);
                 break;
             case "Straight":
-                CardDataManager.ekn().elq(ni.straight, CardList, ni.zero, false);
+                CardDataManager.GetInstance().ChangeButtonState(handCardType.straight, CardList, handCardType.zero, false);
                 objButton[0].transform.Find("ImgBtn").GetComponent<Image>().color = new Color(255, 255, 255, 255);
                 objButtonS[0].transform.Find("ImgBtn").GetComponent<Image>().color = new Color(255, 255, 255, 255);
                 break;
@@ -1808,27 +1809,27 @@ public class CardManager : MonoBehaviour {
     /// </summary>
     private void CheckGroupClick()
     {
-        if (CardDataManager.ekn().isClickBth)
+        if (CardDataManager.GetInstance().isClickBth)
         {
             eop();
         }
-        CardDataManager.ekn().isClickBth = false;
+        CardDataManager.GetInstance().isClickBth = false;
     }
 
     void Group()
     {
         UpCard.Clear();
-        CardDataManager.ekn().ekx();
+        CardDataManager.GetInstance().CancleAuto();
         eop();
         eot(false);
         // Cleared before the search so MThanL reports only what this search finds. Hint is enabled
         // from it only on this player's turn.
-        CardDataManager.ekn().MThanL = false;
+        CardDataManager.GetInstance().MThanL = false;
         FindHintCards( true);
-        CardDataManager.ekn().ems();
+        CardDataManager.GetInstance().CancleAccessory();
         if (mySendCard)
         {
-            eou(CardDataManager.ekn().MThanL);
+            eou(CardDataManager.GetInstance().MThanL);
         }
         eoq();
 
@@ -1841,16 +1842,16 @@ public class CardManager : MonoBehaviour {
     {
         Debug.Log("当前点击的类型为" + (int)copyType);
         UpCard.Clear();
-        CardDataManager.ekn().elp();
+        CardDataManager.GetInstance().ClearSelect();
         // A compulsory card overrides any type-based hint, so els is used alone.
         if (mustHaveCard == 0)
         {
-            if (copyType == ni.zero)
+            if (copyType == handCardType.zero)
             {
                 // When leading freely, a single is hinted only if ekm reports a positive count.
-                if (CardDataManager.ekn().ekm() > 0)
+                if (CardDataManager.GetInstance().OriginalNumber > 0)
                 {
-                    CardDataManager.ekn().elq(ni.single, arrayT, type, false);
+                    CardDataManager.GetInstance().ChangeButtonState(handCardType.single, arrayT, type, false);
                 }
             }
             else
@@ -1860,7 +1861,7 @@ public class CardManager : MonoBehaviour {
         }
         else
         {
-            CardDataManager.ekn().els(mustHaveCard);
+            CardDataManager.GetInstance().SetPTypeFlag(mustHaveCard);
         }
         eof();
         eop();
@@ -1979,10 +1980,10 @@ public class CardManager : MonoBehaviour {
 
     public void babh()
     {
-        CardDataManager.ekn().eku(type, arrayT, mustHaveCard);
+        CardDataManager.GetInstance().OutOfLastCard(type, arrayT, mustHaveCard);
         // Play is enabled only while it is this player's turn and eku judged the raised cards able
         // to beat the last play.
-        if (CardDataManager.ekn().isOutOfLastCard && mySendCard)
+        if (CardDataManager.GetInstance().isOutOfLastCard && mySendCard)
         {
             eot(true);
         }
@@ -1994,8 +1995,8 @@ public class CardManager : MonoBehaviour {
 
     public void eof()
     {
-        CardDataManager.ekn().eku(type, arrayT, mustHaveCard);
-        if (CardDataManager.ekn().isOutOfLastCard && mySendCard)
+        CardDataManager.GetInstance().OutOfLastCard(type, arrayT, mustHaveCard);
+        if (CardDataManager.GetInstance().isOutOfLastCard && mySendCard)
         {
             eot(true);
         }
@@ -2053,16 +2054,16 @@ public class CardManager : MonoBehaviour {
         if (UpCard.Count == 0)
         {
             Debug.Log("取消牌之后 手或者鼠标滑到了牌的外面  把所有抬起的卡牌都放下了");
-            CardDataManager.ekn().cardIndex.Clear();
+            CardDataManager.GetInstance().cardIndex.Clear();
             group.gameObject.SetActive(false);
             eof();
             return;
         }
         // Order matters: ekv resets, ekp loads the raised indices, and emt evaluates them before
         // the buttons are recoloured and play is rechecked.
-        CardDataManager.ekn().ekv();
-        CardDataManager.ekn().ekp(UpCard);
-        CardDataManager.ekn().emt();
+        CardDataManager.GetInstance().CancelUp();
+        CardDataManager.GetInstance().SetCardIndex(UpCard);
+        CardDataManager.GetInstance().ResetIndex();
         eop();
         eof();
     }
@@ -2079,7 +2080,7 @@ public class CardManager : MonoBehaviour {
         ShowCardNum(13);
         ResetHandCards(false, 13);
         dealCardNum = 0;
-        CardDataManager.ekn().elb();
+        CardDataManager.GetInstance().SortCard();
         enl();
         eoq();
     }
@@ -2094,7 +2095,7 @@ public class CardManager : MonoBehaviour {
         ShowCardNum(13);
         ResetHandCards(false, 13);
         dealCardNum = 0;
-        CardDataManager.ekn().elb();
+        CardDataManager.GetInstance().SortCard();
         enl();
         eoq();
     }
@@ -2224,7 +2225,7 @@ public class CardManager : MonoBehaviour {
     /// <param name="b"></param>
     /// <param name="c"></param>
     /// <param name="d"></param>
-    public void eoj(bool a , int[] b ,hv c , int d)
+    public void eoj(bool a , int[] b ,enCTType c , int d)
     {
         arrowImgS.SetActive(true);
         arrowImg.SetActive(true);
@@ -2236,7 +2237,7 @@ public class CardManager : MonoBehaviour {
                 arrayT.Add(b[i]);
             }
         }
-        type = (ni)c;
+        type = (handCardType)c;
         copyType = type;
         if (d >= 0)
         {
@@ -2244,7 +2245,7 @@ public class CardManager : MonoBehaviour {
             mMustCardTitleS.SetActive(true);
             mustHaveCard = d;
             Debug.Log("上家发下来的牌是" + mustHaveCard);
-            mustHaveCard = CardDataManager.ekn().ell(mustHaveCard);
+            mustHaveCard = CardDataManager.GetInstance().TheStartOver(mustHaveCard);
             Debug.Log("转换后的mustHaveCard" + mustHaveCard);
             str = RenteZo<LocManager>.GetInstance().GetText(Big2TextId.KEY_GAME14_MUSTHAVECARD).Replace("{CARD}", (mustHaveCard % 100).ToString());
             str = str.Replace("{CARDTYPE}", UIGame14Root.CARD_TYPE_SHOW[(mustHaveCard / 100 == 3 ? 2 : (mustHaveCard / 100 == 2 ? 3 : mustHaveCard / 100)) - 1]);
@@ -2262,25 +2263,25 @@ public class CardManager : MonoBehaviour {
         ImgPass.SetActive(false);
         ImgPassS.SetActive(false);
 
-        if (c == hv.CT_INVALID)
+        if (c == enCTType.CT_INVALID)
         {
-            CardDataManager.ekn().MThanL = true;
+            CardDataManager.GetInstance().MThanL = true;
             a = false;
         }
         else
         {
-            CardDataManager.ekn().MThanL = false;
+            CardDataManager.GetInstance().MThanL = false;
             a = true;
         }
         if (a)
         {
             Debug.Log("进入Hit按钮判断 是否有牌能大于上家");
             FindHintCards(true);
-            CardDataManager.ekn().ems();
+            CardDataManager.GetInstance().CancleAccessory();
         }
 
-        eou(CardDataManager.ekn().MThanL);
-        if (CardDataManager.ekn().MThanL)
+        eou(CardDataManager.GetInstance().MThanL);
+        if (CardDataManager.GetInstance().MThanL)
         {
             Debug.Log("当前牌的状态下 有能大于上家的牌");
         }

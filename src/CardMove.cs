@@ -31,21 +31,21 @@ public class CardMove : MonoBehaviour,IPointerDownHandler,IPointerEnterHandler
 
     public void OnPointerDown(PointerEventData eventData)
     {
-        UIGame14Root.ehq().cardManager.eoy(transform);
+        UIGame14Root.GetInstance().cardManager.eoy(transform);
     }
 
     public void bace(PointerEventData eventData)
     {
-        UIGame14Root.ehq().cardManager.eoy(transform);
+        UIGame14Root.GetInstance().cardManager.eoy(transform);
     }
 
     public void OnPointerEnter(PointerEventData eventData)
     {
-        UIGame14Root.ehq().cardManager.eox(transform);
+        UIGame14Root.GetInstance().cardManager.eox(transform);
     }
 
     public void bacf(PointerEventData eventData)
     {
-        UIGame14Root.ehq().cardManager.eox(transform);
+        UIGame14Root.GetInstance().cardManager.eox(transform);
     }
 }

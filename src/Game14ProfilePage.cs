@@ -58,27 +58,27 @@ public class Game14ProfilePage : MonoBehaviour
         {
             iconID = int.Parse (member.icon);
         }
-        mHeadIconImage.sprite = GameUIHelper.GetRoleInfoIcon(iconID);
-        mHeadIconImageS.sprite = GameUIHelper.GetRoleInfoIcon(iconID);
+        mHeadIconImage.sprite = UIManager.GetHeadIconSprite(iconID);
+        mHeadIconImageS.sprite = UIManager.GetHeadIconSprite(iconID);
         // The total-coin line and its localized prefix appear only when the member is the
         // logged-in user; other players get only their table chips.
-        if (member.id == RenteZo<LoginManager>.GetInstance().GetUserLogin().id)
+        if (member.id == RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id)
         {
             mChipsAll.transform.parent.gameObject.SetActive(true);
             mChipsAll.transform.parent.GetComponent<Text>().text = RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_GAME4_PROFILE_ALLMONEY_PRE);
-            mChipsAll.text = u3dLogicBig2.GetCoinString(_allCoin);
+            mChipsAll.text = WelrovoUtils.CountByDot(_allCoin);
             mChipsAllS.transform.parent.gameObject.SetActive(true);
             mChipsAllS.transform.parent.GetComponent<Text>().text = RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_GAME4_PROFILE_ALLMONEY_PRE);
-            mChipsAllS.text = u3dLogicBig2.GetCoinString(_allCoin);
+            mChipsAllS.text = WelrovoUtils.CountByDot(_allCoin);
         }
         else
         {
             mChipsAll.transform.parent.gameObject.SetActive(false);
             mChipsAllS.transform.parent.gameObject.SetActive(false);
         }
-        mChips.text =u3dLogicBig2.GetMoneyString(member.jetton);//筹码
-        mChipsS.text = u3dLogicBig2.GetMoneyString(member.jetton);//筹码
-        Debug.Log("当前我拿上桌子的钱为" + member.jetton + "   当前我还剩下" + (RenteZo<LoginManager>.GetInstance().GetUserLogin().coin - member.jetton));
+        mChips.text =WelrovoUtils.CountByDot(member.jetton);//筹码
+        mChipsS.text = WelrovoUtils.CountByDot(member.jetton);//筹码
+        Debug.Log("当前我拿上桌子的钱为" + member.jetton + "   当前我还剩下" + (RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin - member.jetton));
         mNameText.text = member.name;
         mNameTextS.text = member.name;
         //先弹出界面
@@ -90,7 +90,7 @@ public class Game14ProfilePage : MonoBehaviour
     public void Close()
     {
         RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(BigTwoSoundId.BigTwo_Close));
-        GameUIHelper.CloseUI(GameUIHelper.Game14ProfileUI);
+        UIManager.HidePage(UIManager.GAME14_PROFILE_PAGE_PATH);
     }
 
     void Update()
@@ -128,7 +128,7 @@ public class Game14ProfilePage : MonoBehaviour
     public void _CloseS()
     {
         RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(BigTwoSoundId.BigTwo_Close));
-        GameUIHelper.CloseUI(GameUIHelper.Game14ProfileUI);
+        UIManager.HidePage(UIManager.GAME14_PROFILE_PAGE_PATH);
     }
 
     /// <summary>
@@ -150,7 +150,7 @@ public class Game14ProfilePage : MonoBehaviour
     {
         RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(BigTwoSoundId.BigTwo_Close));
         mRootImage.rectTransform.DOLocalMoveX(718f,0.3f).SetEase(Ease.OutQuad).OnComplete(()=>{
-            GameUIHelper.CloseUI(GameUIHelper.Game14ProfileUI);
+            UIManager.HidePage(UIManager.GAME14_PROFILE_PAGE_PATH);
         });
     }
     /// <summary>
@@ -167,25 +167,25 @@ public class Game14ProfilePage : MonoBehaviour
         {
             iconID = int.Parse(member.icon);
         }
-        mHeadIconImage.sprite = GameUIHelper.GetRoleInfoIcon(iconID);
-        mHeadIconImageS.sprite = GameUIHelper.GetRoleInfoIcon(iconID);
-        if (member.id == RenteZo<LoginManager>.GetInstance().GetUserLogin().id)
+        mHeadIconImage.sprite = UIManager.GetHeadIconSprite(iconID);
+        mHeadIconImageS.sprite = UIManager.GetHeadIconSprite(iconID);
+        if (member.id == RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id)
         {
             mChipsAll.transform.parent.gameObject.SetActive(true);
             mChipsAll.transform.parent.GetComponent<Text>().text = RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_GAME4_PROFILE_ALLMONEY_PRE);
-            mChipsAll.text = u3dLogicBig2.GetCoinString(_allCoin);
+            mChipsAll.text = WelrovoUtils.CountByDot(_allCoin);
             mChipsAllS.transform.parent.gameObject.SetActive(true);
             mChipsAllS.transform.parent.GetComponent<Text>().text = RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_GAME4_PROFILE_ALLMONEY_PRE);
-            mChipsAllS.text = u3dLogicBig2.GetCoinString(_allCoin);
+            mChipsAllS.text = WelrovoUtils.CountByDot(_allCoin);
         }
         else
         {
             mChipsAll.transform.parent.gameObject.SetActive(false);
             mChipsAllS.transform.parent.gameObject.SetActive(false);
         }
-        mChips.text =u3dLogicBig2.GetMoneyString(member.jetton);//筹码
-        mChipsS.text = u3dLogicBig2.GetMoneyString(member.jetton);//筹码
-        Debug.Log("当前我拿上桌子的钱为" + member.jetton + "   当前我还剩下" + (RenteZo<LoginManager>.GetInstance().GetUserLogin().coin - member.jetton));
+        mChips.text =WelrovoUtils.CountByDot(member.jetton);//筹码
+        mChipsS.text = WelrovoUtils.CountByDot(member.jetton);//筹码
+        Debug.Log("当前我拿上桌子的钱为" + member.jetton + "   当前我还剩下" + (RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin - member.jetton));
         mNameText.text = member.name;
         mNameTextS.text = member.name;
         Tweener tweenerDelay = mRootImage.rectTransform.DOLocalMoveX(418f, 0.4f).SetEase(Ease.OutQuad).SetDelay(0.1f).OnComplete(() =>

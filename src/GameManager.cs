@@ -314,4 +314,15 @@ public partial class GameManager : RenteZo<GameManager>
 
         return strKey;
     }
+
+    // P08
+    /// <summary>
+    /// The room type of the room the player goes back from; the room page opens on it again.
+    /// </summary>
+    internal int BackRoomType { get; private set; }
+
+    internal void bfq(int roomType)
+    {
+        BackRoomType = roomType;
+    }
 }

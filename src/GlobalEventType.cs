@@ -4,7 +4,8 @@
 public enum GlobalEventType
 {
 	/// <summary>
-	/// LobbyManager has the quick-seat tables of a game (GetQuickSeatConfig).
+	/// LobbyManager has the quick-seat tables of a game (GetQuickSeatConfig); the Big2 seat page
+	/// listens to it as 19.
 	/// </summary>
-	SC_QUICKSEAT_INFO = 28
+	SC_QUICKSEAT_INFO = 19
 }

@@ -245,16 +245,16 @@ public class HistoryMy : MonoBehaviour
         // badge becomes label width plus 60 and 25 high, with the icons placed left of the text at
         // offsets of the half width.
         jetton.transform.Find("TextBet").localPosition = new Vector3(0, 0, 0);
-        jetton.transform.Find("TextBet").GetComponent<Text>().text = u3dLogicBig2.GetMoneyString(coin);
+        jetton.transform.Find("TextBet").GetComponent<Text>().text = WelrovoUtils.CountByDot(coin);
         float betWidth = jetton.transform.Find("TextBet").GetComponent<Text>().preferredWidth;
         jetton.transform.Find("TextBet").localPosition = new Vector3(jetton.transform.Find("TextBet").localPosition.x + 20f, jetton.transform.Find("TextBet").localPosition.y, 0);
         jetton.GetComponent<RectTransform>().sizeDelta = new Vector2(betWidth + 60, 25);
         jetton.transform.Find("Image").localPosition = new Vector3(-(betWidth / 2 - 4), 0, 0);
         jetton.transform.Find("ImgArrow").localPosition = new Vector3(-(betWidth / 2 + 20), 0, 0);
         
-        myCoin.text = u3dLogicBig2.GetMoneyString(totalCoin);
+        myCoin.text = WelrovoUtils.CountByDot(totalCoin);
         myName.text = name;
-        head.sprite = GameUIHelper.GetRoleInfoIcon(_icon);
+        head.sprite = UIManager.GetHeadIconSprite(_icon);
         Debug.Log("我的座位是+++++++++++" + _selfSit);
         // _selfSit indexes numImg directly, so it must fall within the sprite array.
         sitNum.sprite = numImg[_selfSit];
@@ -290,16 +290,16 @@ public class HistoryMy : MonoBehaviour
             Arrow.sprite = UIGame14Root.GetInstance().Arrows[1];
         }
         jetton.transform.Find("TextBet").localPosition = new Vector3(0, 0, 0);
-        jetton.transform.Find("TextBet").GetComponent<Text>().text = u3dLogicBig2.GetMoneyString(coin);
+        jetton.transform.Find("TextBet").GetComponent<Text>().text = WelrovoUtils.CountByDot(coin);
         float betWidth = jetton.transform.Find("TextBet").GetComponent<Text>().preferredWidth;
         jetton.transform.Find("TextBet").localPosition = new Vector3(jetton.transform.Find("TextBet").localPosition.x + 20f, jetton.transform.Find("TextBet").localPosition.y, 0);
         jetton.GetComponent<RectTransform>().sizeDelta = new Vector2(betWidth + 60, 25);
         jetton.transform.Find("Image").localPosition = new Vector3(-(betWidth / 2 - 4), 0, 0);
         jetton.transform.Find("ImgArrow").localPosition = new Vector3(-(betWidth / 2 + 20), 0, 0);
 
-        myCoin.text = u3dLogicBig2.GetMoneyString(totalCoin);
+        myCoin.text = WelrovoUtils.CountByDot(totalCoin);
         myName.text = name;
-        head.sprite = GameUIHelper.GetRoleInfoIcon(_icon);
+        head.sprite = UIManager.GetHeadIconSprite(_icon);
         Debug.Log("我的座位是+++++++++++" + _selfSit);
         sitNum.sprite = numImg[_selfSit];
         if (cardID.Length == 0)

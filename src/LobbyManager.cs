@@ -434,4 +434,87 @@ public class LobbyManager : RenteZo<LobbyManager>
 			GameManager.ProcessUserBox(res.body.errmsg, GameManager.ProcessEvent.enType_Tip, string.Empty);
 		}
 	}
+
+	// P08: the Big2 room lists and the table chat
+
+	/// <summary>
+	/// The lobby page under the room pages, null when none is up.
+	/// </summary>
+	public UILobby getLobbyPanelScript()
+	{
+		if (UILobbyForVerticalReal.Ins != null)
+		{
+			return UILobbyForVerticalReal.Ins;
+		}
+		return UILobby.Ins;
+	}
+
+	/// <summary>
+	/// Asks the game's server for its rooms of a room type; the list comes back to the room page as
+	/// LoginEvent.eFree14List.
+	/// </summary>
+	public void SendLobbyPanelProtoMessage(string gameId, int roomType = (int)RoomType.enRoomType_Smallest)
+	{
+		NetManager.AddSubCmdHandler(gameId, 1, new NetManager.EventHandlerNetPkgMsg(OnRoomListRES));
+		NetManager.AddSubCmdHandler(gameId, 2, new NetManager.EventHandlerNetPkgMsg(OnRoomDetailRES));
+		UIManager.SendGameMessage(ServerCmd.CMD_GAME_MESSAGE, gameId, 1, JsonUtility.ToJson(new Big2Proto.CS_SUBS_QUERY_ROOMLIST { roomType = roomType }));
+	}
+
+	/// <summary>
+	/// Asks again for the players of the rooms of a room type (LoginEvent.eFree14RoomDetail).
+	/// </summary>
+	public void RefreshLobbyPanelProtoMessage(string gameId, RoomType roomType)
+	{
+		UIManager.SendGameMessage(ServerCmd.CMD_GAME_MESSAGE, gameId, 2, JsonUtility.ToJson(new Big2Proto.CS_SUBS_QUERY_ROOMLIST { roomType = (int)roomType }));
+	}
+
+	private void OnRoomListRES(NetPkgMsg aHandle)
+	{
+		SC_CMD_GAME_MESSAGE msg = aHandle.Parse<SC_CMD_GAME_MESSAGE>();
+		PushRoomListData data = new PushRoomListData();
+		data.mSC_SUBS_QUERY_ROOMLIST = JsonUtility.FromJson<Big2Proto.SC_SUBS_QUERY_ROOMLIST>(msg.body.privatedata);
+		RenteZo<GlobalEventNotify>.GetInstance().FireEvent((int)LoginEvent.eFree14List, data);
+	}
+
+	private void OnRoomDetailRES(NetPkgMsg aHandle)
+	{
+		SC_CMD_GAME_MESSAGE msg = aHandle.Parse<SC_CMD_GAME_MESSAGE>();
+		PushRoomDetailData data = new PushRoomDetailData();
+		data.mSC_SUBS_QUERY_ROOM_DETAIL = JsonUtility.FromJson<Big2Proto.SC_SUBS_QUERY_ROOM_DETAIL>(msg.body.privatedata);
+		RenteZo<GlobalEventNotify>.GetInstance().FireEvent((int)LoginEvent.eFree14RoomDetail, data);
+	}
+
+	/// <summary>
+	/// The emoticons of the chat pages (sprites named after them).
+	/// </summary>
+	public System.Collections.Generic.List<ChatEmojItem> GetChatEmojLib(string gameId)
+	{
+		System.Collections.Generic.List<ChatEmojItem> list = new System.Collections.Generic.List<ChatEmojItem>();
+		for (int i = 1; i <= 12; i++)
+		{
+			list.Add(new ChatEmojItem { mEmojName = "emoji" + i.ToString("00") });
+		}
+		return list;
+	}
+
+	/// <summary>
+	/// The short phrases of the chat pages, as rows of the common text table.
+	/// </summary>
+	public System.Collections.Generic.List<ChatCommonItem> GetChatLib(string gameId)
+	{
+		System.Collections.Generic.List<ChatCommonItem> list = new System.Collections.Generic.List<ChatCommonItem>();
+		for (int id = (int)GeneralTextId.KEY_CHAT_PHRASE_1; id <= (int)GeneralTextId.KEY_CHAT_PHRASE_4; id++)
+		{
+			list.Add(new ChatCommonItem { mLocID = id });
+		}
+		return list;
+	}
+
+	/// <summary>
+	/// Says an emoticon (by name) or a phrase to the player's table.
+	/// </summary>
+	public void LobbySendChat(bool isEmoji, string content)
+	{
+		NetManager.Send(JsonUtility.ToJson(new CS_CMD_ROOM_CHAT { cmd = (int)ServerCmd.CMD_ROOM_CHAT, isEmoji = isEmoji, content = content }), false);
+	}
 }

@@ -991,4 +991,13 @@ public sealed class LoginManager : RenteZo<LoginManager>
 	{
 		this.ChargeTotal = chargeTotal;
 	}
+
+	// P08
+	/// <summary>
+	/// Logged in while the server's account answer is held.
+	/// </summary>
+	public bool IsLogin()
+	{
+		return this.mAccountBaseInfo != null;
+	}
 }

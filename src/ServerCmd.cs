@@ -28,5 +28,9 @@ public enum ServerCmd
 	CMD_UPDATE_PASSWORD = 69,
 	CMD_SUBS_ADD_CHIPS = 96,
 	CMD_GET_URL_AD = 83,
-	CMD_WIN_WINNER = 108
+	CMD_WIN_WINNER = 108,
+	// P08: the room commands the client sends as literals (29 sit down, 30 stand up); chat chosen here
+	CMD_ROOM_SITDOWN = 29,
+	CMD_ROOM_STANDUP = 30,
+	CMD_ROOM_CHAT = 33
 }

@@ -30,10 +30,10 @@ public class UIBig2GameMoveItem : MonoBehaviour {
             gameStart.gameObject.SetActive(false);
             if (infoArray[0] == "*1") {
                 // A non-numeric seat field throws FormatException from int.Parse.
-                head.sprite = HallScene.LoadPlayerHeadSprite(int.Parse(infoArray[1]));
+                head.sprite = UIManager.GetHeadIconSprite(int.Parse(infoArray[1]));
                 playMove.text = infoArray[2];
             } else {
-                head.sprite = HallScene.LoadPlayerHeadSprite(int.Parse(infoArray[0]));
+                head.sprite = UIManager.GetHeadIconSprite(int.Parse(infoArray[0]));
                 playMove.text = infoArray[1];
             }
         }

@@ -78,12 +78,12 @@ public class UIBig2RoomPage : MonoBehaviour
         {
             // Room list removal here uses event id 1, while OpenRoomPage registers under
             // LoginEvent.eFree14List. The push-notice handler is not removed on this path.
-            GlobalEventNotify.GetInstanceWithoutCreate()._RemoveEvent(1, _ReceiveRoomListCallback);
-            GlobalEventNotify.GetInstanceWithoutCreate()._RemoveEvent((int)LoginEvent.eFree14RoomDetail, _ReceiveDetailCallback);
-            GlobalEventNotify.GetInstanceWithoutCreate()._RemoveEvent((int)LoginEvent.eMoneyChange, _PushMoneyChangeCallback);
+            GlobalEventNotify.GetInstanceWithoutCreate().RemoveListener(1, _ReceiveRoomListCallback);
+            GlobalEventNotify.GetInstanceWithoutCreate().RemoveListener((int)LoginEvent.eFree14RoomDetail, _ReceiveDetailCallback);
+            GlobalEventNotify.GetInstanceWithoutCreate().RemoveListener((int)LoginEvent.eMoneyChange, _PushMoneyChangeCallback);
         }
 
-        UILobbyForVerticalReal.GetInstance().BackToLobby();
+        UILobbyForVerticalReal.Ins.BackToLobby();
     }
 
     /// <summary>
@@ -95,7 +95,7 @@ public class UIBig2RoomPage : MonoBehaviour
         RenteZo<SoundManager>.GetInstance().PlaySoundEffect(CommonSound.CLICK);
 
         Debug.Log("快速开始");
-        UnityEngine.GameObject obj = PageHandleUtility.PageOpenCall(PageHandleUtility.Game14SeatPage, PageOpenMode.Normal);
+        UnityEngine.GameObject obj = UIManager.ShowPage(UIManager.BIG2_SEAT_PATH, false);
         if (obj != null)
         {
             UIGame14SeatPage script = obj.GetComponent<UIGame14SeatPage>();
@@ -120,7 +120,7 @@ public class UIBig2RoomPage : MonoBehaviour
         if (Application.identifier != LoginManager.NORMAL_APP_LIVE_ID ||
             Application.platform == RuntimePlatform.WindowsPlayer)
         {
-            GameObject obj = PageHandleUtility.PagePostCall(PageHandleUtility.BankPage(), false);
+            GameObject obj = UIManager.ShowPage(UIManager.BankPagePath, false);
             if (obj != null)
             {
                 UIBankPage script = obj.GetComponent<UIBankPage>();
@@ -132,7 +132,7 @@ public class UIBig2RoomPage : MonoBehaviour
         }
         else // 国内版钱包页面
         {
-            GameObject obj = PageHandleUtility.PagePostCall(PageHandleUtility.BankGartaroPage(), false);
+            GameObject obj = UIManager.ShowPage(UIManager.BankPage2Path, false);
             if (obj != null)
             {
                 UIBankGartaroPage script = obj.GetComponent<UIBankGartaroPage>();
@@ -335,7 +335,7 @@ public class UIBig2RoomPage : MonoBehaviour
     void Start()
     {
         // 初始化现金兑换按钮
-        if (RenteZo<LoginManager>.GetInstance().DoesLoginSelectedGroupSpecialAccount())
+        if (RenteZo<LoginManager>.GetInstance().IsShowCashier())
         {
             mCashierButton.gameObject.SetActive(true);
             mCashierButtonS.gameObject.SetActive(true);
@@ -402,20 +402,20 @@ public class UIBig2RoomPage : MonoBehaviour
         roomType = type;
 
         // 请求大厅面板请求协议
-        GlobalEventNotify.GetInstance()._RemoveEvent((int)LoginEvent.eFree14List, _ReceiveRoomListCallback);
-        GlobalEventNotify.GetInstance()._AddEvent((int)LoginEvent.eFree14List, _ReceiveRoomListCallback);
+        GlobalEventNotify.GetInstance().RemoveListener((int)LoginEvent.eFree14List, _ReceiveRoomListCallback);
+        GlobalEventNotify.GetInstance().AddListener((int)LoginEvent.eFree14List, _ReceiveRoomListCallback);
 
         // 房间详情
-        GlobalEventNotify.GetInstance()._RemoveEvent((int)LoginEvent.eFree14RoomDetail, _ReceiveDetailCallback);
-        GlobalEventNotify.GetInstance()._AddEvent((int)LoginEvent.eFree14RoomDetail, _ReceiveDetailCallback);
+        GlobalEventNotify.GetInstance().RemoveListener((int)LoginEvent.eFree14RoomDetail, _ReceiveDetailCallback);
+        GlobalEventNotify.GetInstance().AddListener((int)LoginEvent.eFree14RoomDetail, _ReceiveDetailCallback);
 
         // 推送消息
-        GlobalEventNotify.GetInstance()._RemoveEvent((int)LoginEvent.eMoneyChange, _PushMoneyChangeCallback);
-        GlobalEventNotify.GetInstance()._AddEvent((int)LoginEvent.eMoneyChange, _PushMoneyChangeCallback);
+        GlobalEventNotify.GetInstance().RemoveListener((int)LoginEvent.eMoneyChange, _PushMoneyChangeCallback);
+        GlobalEventNotify.GetInstance().AddListener((int)LoginEvent.eMoneyChange, _PushMoneyChangeCallback);
 
         // 推送横幅消息
-        GlobalEventNotify.GetInstance()._RemoveEvent((int)LoginEvent.ePushNotice, _PushNoticeCallback);
-        GlobalEventNotify.GetInstance()._AddEvent((int)LoginEvent.ePushNotice, _PushNoticeCallback);
+        GlobalEventNotify.GetInstance().RemoveListener((int)LoginEvent.ePushNotice, _PushNoticeCallback);
+        GlobalEventNotify.GetInstance().AddListener((int)LoginEvent.ePushNotice, _PushNoticeCallback);
     }
 
     /// <summary>
@@ -451,13 +451,13 @@ public class UIBig2RoomPage : MonoBehaviour
 
             if (strHeadText != null && strHeadText != string.Empty)
             {
-                GameObject obj = PageHandleUtility.PagePostCall(PageHandleUtility.MessageBoxPage(), false);
+                GameObject obj = UIManager.ShowPage(UIManager.MessageBoxPagePath, false);
                 if (obj != null)
                 {
                     UIMessageBoxPage script = obj.GetComponent<UIMessageBoxPage>();
                     if (script != null)
                     {
-                        script.ShowMsgBox(EnumMessageBoxType.enMessageBoxType_OK, RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_NOTICE_TITLE),
+                        script.SetMsgBox(enMessageBoxType.enMessageBoxType_OK, RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_NOTICE_TITLE),
                             strHeadText, _CallBacK);
                     }
                 }
@@ -519,7 +519,7 @@ public class UIBig2RoomPage : MonoBehaviour
         if (Time.time > mNextQueryJeackPotTime && mNowRoomType >= 0)
         {
             mNextQueryJeackPotTime = Time.time + 10.0f;
-            RenteZo<LobbyManager>.GetInstance().RefreshLobbyPanelProtoMessage(mGameID, (LobbyRoomType)mNowRoomType);
+            RenteZo<LobbyManager>.GetInstance().RefreshLobbyPanelProtoMessage(mGameID, (ClientProto.RoomType)mNowRoomType);
         }
 
         UpdateRoomItem();
@@ -626,7 +626,7 @@ public class UIBig2RoomPage : MonoBehaviour
                     // Index i maps to column i/2 (300 wide, centred at +150) and to row i%2 (two
                     // fixed y positions). Example: i = 5 lands at x = 750, y = -304.5.
                     item.transform.localPosition = new Vector3(i/2 * 300 + 150, (i % 2 == 0 ? -101.5f : -304.5f), 0);
-                    item.SetItemPlayerInfo(mGameID, v);
+                    item.Init(mGameID, v);
                 }
             }
         }
@@ -679,7 +679,7 @@ public class UIBig2RoomPage : MonoBehaviour
                     // Even indices go to the left slot (x 310) and odd indices to the right slot
                     // (x 830). Row i/2 steps down by 470 from -240.
                     item.transform.localPosition = new Vector3((i % 2 == 0 ? 310 : 830), (i / 2) * -470 - 240, 0);
-                    item.SetItemPlayerInfo(mGameID, v);
+                    item.Init(mGameID, v);
                 }
             }
         }
@@ -714,13 +714,13 @@ public class UIBig2RoomPage : MonoBehaviour
             // the item is filled.
             if (mItemCache[i].gameObject.activeSelf && mItemCache[i].name == info.roomId.ToString())
             {
-                mItemCache[i].SetItemDetailInfo(info);
+                mItemCache[i].Refresh(info);
             }
             // mItemCacheS is indexed with mItemCache's length, so the two caches must match in
             // size.
             if (mItemCacheS[i].gameObject.activeSelf && mItemCacheS[i].name == info.roomId.ToString())
             {
-                mItemCacheS[i].SetItemDetailInfo(info);
+                mItemCacheS[i].Refresh(info);
             }
         }
     }
@@ -733,13 +733,13 @@ public class UIBig2RoomPage : MonoBehaviour
             return;
         }
 
-        GameObject kBoxObj = PageHandleUtility.PagePostCall(PageHandleUtility.MessageBoxPage(), false);
+        GameObject kBoxObj = UIManager.ShowPage(UIManager.MessageBoxPagePath, false);
         if (kBoxObj)
         {
             UIMessageBoxPage kBoxScript = kBoxObj.GetComponent<UIMessageBoxPage>();
             if (kBoxScript != null)
             {
-                kBoxScript.ShowMsgBox(EnumMessageBoxType.enMessageBoxType_OK, RenteZo<LocManager>.GetInstance().GetText(SevenPokerTextId.KEY_GAME6_LOBBY_BOX_TITLE),
+                kBoxScript.SetMsgBox(enMessageBoxType.enMessageBoxType_OK, RenteZo<LocManager>.GetInstance().GetText(SevenPokerTextId.KEY_GAME6_LOBBY_BOX_TITLE),
                     strContent, _BoxClickEvent);
             }
         }
@@ -1203,10 +1203,10 @@ public class UIBig2RoomPage : MonoBehaviour
 
         if (GlobalEventNotify.GetInstanceWithoutCreate() != null)
         {
-            GlobalEventNotify.GetInstance()._RemoveEvent((int)LoginEvent.eFree14List, _ReceiveRoomListCallback);
-            GlobalEventNotify.GetInstance()._RemoveEvent((int)LoginEvent.eFree14RoomDetail, _ReceiveDetailCallback);
-            GlobalEventNotify.GetInstanceWithoutCreate()._RemoveEvent((int)LoginEvent.eMoneyChange, _PushMoneyChangeCallback);
-            GlobalEventNotify.GetInstance()._RemoveEvent((int)LoginEvent.ePushNotice, _PushNoticeCallback);
+            GlobalEventNotify.GetInstance().RemoveListener((int)LoginEvent.eFree14List, _ReceiveRoomListCallback);
+            GlobalEventNotify.GetInstance().RemoveListener((int)LoginEvent.eFree14RoomDetail, _ReceiveDetailCallback);
+            GlobalEventNotify.GetInstanceWithoutCreate().RemoveListener((int)LoginEvent.eMoneyChange, _PushMoneyChangeCallback);
+            GlobalEventNotify.GetInstance().RemoveListener((int)LoginEvent.ePushNotice, _PushNoticeCallback);
         }
     }
 
@@ -1214,17 +1214,17 @@ public class UIBig2RoomPage : MonoBehaviour
     /// This only closes the box on OK. The room list box uses _CallBacK, which closes on any
     /// result.
     /// </summary>
-    private static void _BoxClickEvent(EnumMessageBoxResult iResult)
+    private static void _BoxClickEvent(enMessageBoxCallBackEvent iResult)
     {
-        if (iResult == EnumMessageBoxResult.enMessageBoxResult_OK)
+        if (iResult == enMessageBoxCallBackEvent.OK)
         {
-            PageHandleUtility.PageCloseCall(PageHandleUtility.MessageBoxPage());
+            UIManager.HidePage(UIManager.MessageBoxPagePath);
         }
     }
 
-    private void _CallBacK(EnumMessageBoxResult iResult)
+    private void _CallBacK(enMessageBoxCallBackEvent iResult)
     {
-        PageHandleUtility.PageCloseCall(PageHandleUtility.MessageBoxPage());
+        UIManager.HidePage(UIManager.MessageBoxPagePath);
     }
 
     private void CheckSearchNumberH()

@@ -1,5 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
+using ClientProto;
 
 /// <summary>
 /// Lobby entry for one table: shows up to four seated players, the blind and a quick-play marker,
@@ -35,7 +36,7 @@ public class UIBig2RoomPageItem : MonoBehaviour
 
     private string mRoomID = string.Empty;
 
-    public UIBig2RoomPage.NN mFixRoomInfo;
+    public UIBig2RoomPage.RoomInfo_t mFixRoomInfo;
 
     private RoomType mRoomtype = RoomType.enRoomType_Smallest;
 
@@ -57,7 +58,7 @@ public class UIBig2RoomPageItem : MonoBehaviour
     {
         RenteZo<SoundManager>.GetInstance().Play_SE(CommonSound.CLICK);
         // The third argument is passed as -1 on every tap from this entry.
-        RenteZo<LobbyManager>.GetInstance().JoinRoom(mGameID, mRoomID, -1);
+        RenteZo<LobbyManager>.GetInstance().JoinFixRoom(mGameID, mRoomID, -1);
     }
 
     private void OnDestroy()
@@ -71,20 +72,20 @@ public class UIBig2RoomPageItem : MonoBehaviour
     /// 刷新游戏房间信息,不需要调用menu刷新
     /// </summary>
     /// <param name="roomPageInfo"></param>
-    public void RefreshNovice(UIBig2RoomPage.NN roomPageInfo)
+    public void RefreshNovice(UIBig2RoomPage.RoomInfo_t roomPageInfo)
     {
-        // Exactly four seats are read, so mTableMemberCount, TableMemberHeadUrl and
-        // TableMemberName must each hold at least four entries.
+        // Exactly four seats are read, so mTableMemberCount, playerIcon and
+        // playerName must each hold at least four entries.
         for (int i = 0; i < 4; i++)
         {
             mTableMemberCount[i].gameObject.SetActive(false);//先不显示
             // A negative head value marks an empty seat, which stays hidden because every seat is
             // switched off first.
-            if (roomPageInfo.TableMemberHeadUrl[i] >= 0)
+            if (roomPageInfo.playerIcon[i] >= 0)
             {
                 mTableMemberCount[i].gameObject.SetActive(true);
-                mTableMemberCount[i].transform.Find("People").GetComponent<Image>().sprite = UIUtil.GetHeadSprite(roomPageInfo.TableMemberHeadUrl[i]);
-                mTableMemberCount[i].transform.Find("People/Text").GetComponent<Text>().text = roomPageInfo.TableMemberName[i];
+                mTableMemberCount[i].transform.Find("People").GetComponent<Image>().sprite = UIManager.GetHeadIconSprite(roomPageInfo.playerIcon[i]);
+                mTableMemberCount[i].transform.Find("People/Text").GetComponent<Text>().text = roomPageInfo.playerName[i];
                 float textWidth = mTableMemberCount[i].transform.Find("People/Text").GetComponent<Text>().preferredWidth;
                 // The name backdrop is widened to the text's preferred width plus 10, keeping its
                 // height; for example, a name 62 wide gives a backdrop 72 wide.
@@ -94,7 +95,7 @@ public class UIBig2RoomPageItem : MonoBehaviour
 
         // Index 0 of mTableFullImg is the full-table sprite (four players) and index 1 is used for
         // any other count.
-        if (roomPageInfo.CurPlayerCount == 4)
+        if (roomPageInfo.playerCount == 4)
         {
             mTableMemberFull.GetComponent<Image>().sprite = mTableFullImg[0];
         }
@@ -107,22 +108,22 @@ public class UIBig2RoomPageItem : MonoBehaviour
     /// <summary>
     /// Redraws only seats and the full marker; room number, blind and quick flag are not touched.
     /// </summary>
-    public void Refresh(UIBig2RoomPage.NN roomPageInfo)
+    public void Refresh(UIBig2RoomPage.RoomInfo_t roomPageInfo)
     {
         for (int i = 0; i < 4; i++)
         {
             mTableMemberCount[i].gameObject.SetActive(false);//先不显
-            if (roomPageInfo.TableMemberHeadUrl[i] >= 0)
+            if (roomPageInfo.playerIcon[i] >= 0)
             {
                 mTableMemberCount[i].gameObject.SetActive(true);
-                mTableMemberCount[i].transform.Find("People").GetComponent<Image>().sprite = UIUtil.GetHeadSprite(roomPageInfo.TableMemberHeadUrl[i]);
-                mTableMemberCount[i].transform.Find("People/Text").GetComponent<Text>().text = roomPageInfo.TableMemberName[i];
+                mTableMemberCount[i].transform.Find("People").GetComponent<Image>().sprite = UIManager.GetHeadIconSprite(roomPageInfo.playerIcon[i]);
+                mTableMemberCount[i].transform.Find("People/Text").GetComponent<Text>().text = roomPageInfo.playerName[i];
                 float textWidth = mTableMemberCount[i].transform.Find("People/Text").GetComponent<Text>().preferredWidth;
                 mTableMemberCount[i].transform.Find("People/Image").GetComponent<RectTransform>().sizeDelta = new Vector2(textWidth + 10, mTableMemberCount[i].transform.Find("People/Image").GetComponent<RectTransform>().sizeDelta.y);
             }
         }
 
-        if (roomPageInfo.CurPlayerCount == 4)
+        if (roomPageInfo.playerCount == 4)
         {
             mTableMemberFull.GetComponent<Image>().sprite = mTableFullImg[0];
         }
@@ -136,12 +137,12 @@ public class UIBig2RoomPageItem : MonoBehaviour
     /// Must run before the first tap, since mGameID and mRoomID start empty and are passed straight
     /// to JoinRoom.
     /// </summary>
-    public void Init(string game_id, UIBig2RoomPage.NN nn)
+    public void Init(string game_id, UIBig2RoomPage.RoomInfo_t nn)
     {
         mFixRoomInfo = nn;
         mGameID = game_id;
         mRoomID = nn.roomId.ToString();
-        mRoomtype = (RoomType)nn.Type;
+        mRoomtype = (RoomType)nn.gameType;
 
         // The room id must parse as an integer or int.Parse throws; it is padded to three digits,
         // so 7 shows as "007" and 42 as "042", while 123 and above show unchanged.
@@ -166,11 +167,11 @@ public class UIBig2RoomPageItem : MonoBehaviour
         for (int i = 0; i < 4; i++)
         {
             mTableMemberCount[i].gameObject.SetActive(false);//先不显示
-            if (nn.TableMemberHeadUrl[i] >= 0)
+            if (nn.playerIcon[i] >= 0)
             {
                 mTableMemberCount[i].gameObject.SetActive(true);
-                mTableMemberCount[i].transform.Find("People").GetComponent<Image>().sprite = UIUtil.GetHeadSprite(nn.TableMemberHeadUrl[i]);
-                mTableMemberCount[i].transform.Find("People/Text").GetComponent<Text>().text = nn.TableMemberName[i];
+                mTableMemberCount[i].transform.Find("People").GetComponent<Image>().sprite = UIManager.GetHeadIconSprite(nn.playerIcon[i]);
+                mTableMemberCount[i].transform.Find("People/Text").GetComponent<Text>().text = nn.playerName[i];
                 float textHeight = mTableMemberCount[i].transform.Find("People/Text").GetComponent<Text>().preferredHeight;
                 float textWidth = mTableMemberCount[i].transform.Find("People/Text").GetComponent<Text>().preferredWidth;
 
@@ -178,7 +179,7 @@ public class UIBig2RoomPageItem : MonoBehaviour
             }
         }
 
-        if (nn.CurPlayerCount == 4)
+        if (nn.playerCount == 4)
         {
             mTableMemberFull.GetComponent<Image>().sprite = mTableFullImg[0];
         }
@@ -188,11 +189,11 @@ public class UIBig2RoomPageItem : MonoBehaviour
         }
 
         // The ante is shown in short money form with one as the second argument.
-        mBlindText.text = MoneyUtil.FormatShort(nn.Ante, 1);
-        mFastImg.gameObject.SetActive(nn.IsQuick);
+        mBlindText.text = Utils.FormatK(nn.blind);
+        mFastImg.gameObject.SetActive(nn.fast);
     }
 
-    public void InitRoomItem(string game_id, UIBig2RoomPage.NN nn)
+    public void InitRoomItem(string game_id, UIBig2RoomPage.RoomInfo_t nn)
     {
         Init(game_id, nn);
     }

@@ -47,7 +47,7 @@ public class UIBig2RulePage : MonoBehaviour
     private void OnCloseButtonClick()
     {
         RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(BigTwoSoundId.BigTwo_Close));
-        UIUtil.CloseZhuoChi(UIUtil.Big2RulePage);
+        UIManager.HidePage(UIManager.GAME14_RULE_PAGE_PATH);
     }
 
     private void OnEnable()

@@ -91,7 +91,7 @@ public class UIGame14BuyIn : MonoBehaviour
         // One plus or minus step is 1/2000 of the player's coins, so 1,000,000 coins gives steps
         // of 500; under 2000 coins the step is 0 and the buttons do nothing.
         mStepMinMoney = myCoin / 2000;
-        curMoney.text = MoneyUtil.Format(myCoin);
+        curMoney.text = WelrovoUtils.CountByDot(myCoin);
     }
 
     private void OnSubButtonClick()
@@ -103,7 +103,7 @@ public class UIGame14BuyIn : MonoBehaviour
         {
             mCurMoney = minCoin;
         }
-        curMoney.text = MoneyUtil.Format(mCurMoney);
+        curMoney.text = WelrovoUtils.CountByDot(mCurMoney);
     }
 
     private void OnDisable()
@@ -138,7 +138,7 @@ public class UIGame14BuyIn : MonoBehaviour
         float curValue = (float)inputMoney / (float)myCoin;
         mCurMoney = inputMoney;
         mScrollbar.value = curValue;
-        curMoney.text = MoneyUtil.Format(inputMoney);
+        curMoney.text = WelrovoUtils.CountByDot(inputMoney);
     }
 
     public void SetInputMoney(long num)
@@ -182,7 +182,7 @@ public class UIGame14BuyIn : MonoBehaviour
                 // minCoin 1000, step 5 and slider 0.5, the result is 4500 + 1000 = 5500.
                 curValue = (long)(num * (myCoin - minCoin)) / step * step + minCoin;
             }
-            curMoney.text = MoneyUtil.Format(curValue);
+            curMoney.text = WelrovoUtils.CountByDot(curValue);
             mCurMoney = curValue;
         }
         isTrue = false;
@@ -193,13 +193,13 @@ public class UIGame14BuyIn : MonoBehaviour
     private void OnBuyClick()
     {
         RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(BigTwoSoundId.BigTwo_Click));
-        UIUtil.CloseZhuoChi(UIUtil.Game14BuyIn);
+        UIManager.HidePage(UIManager.GAME14_BUY_PAGE_PATH);
 
         // If the chair was taken meanwhile, the player gets a tip and no sit-down request is sent.
         if (UIGame14Root.GetInstance().IsHaveChair(mChairId))
         {
             UIGame14Root.GetInstance().CreateChineseSpeeling(RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_SEAT_HAVE_PLAYER));
-            UIUtil.CloseZhuoChi(UIUtil.GetCurrentUI());
+            UIManager.HidePage(UIManager.GetTopPageName());
             Debug.Log("已经有玩家坐下了");
             return;
         }
@@ -224,7 +224,7 @@ public class UIGame14BuyIn : MonoBehaviour
     private void OnCloseButtonClick()
     {
         RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(BanderDaDuSoundId.BANDERDADU_UICLOSE));
-        UIUtil.CloseZhuoChi(UIUtil.Game14BuyIn);
+        UIManager.HidePage(UIManager.GAME14_BUY_PAGE_PATH);
     }
 
     public void OnScrollBarEventHandle(PointerEventData eventData)
@@ -256,7 +256,7 @@ public class UIGame14BuyIn : MonoBehaviour
         {
             mCurMoney = myCoin;
         }
-        curMoney.text = MoneyUtil.Format(mCurMoney);
+        curMoney.text = WelrovoUtils.CountByDot(mCurMoney);
     }
 
     void OnShowInputClick()
@@ -267,7 +267,7 @@ public class UIGame14BuyIn : MonoBehaviour
             return;
         }
         RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(BigTwoSoundId.BigTwo_Click));
-        mInputNumPage.OnInputReset();
+        mInputNumPage.HandleInitEvent();
         mInputNumPage.gameObject.SetActive(true);
     }
 
@@ -286,14 +286,14 @@ public class UIGame14BuyIn : MonoBehaviour
             minCoin = m;
         }
         string minMoney = RenteZo<LocManager>.GetInstance().GetText(Big2TextId.KEY_GAME14_MinBuyIn);
-        minMoney = minMoney.Replace("{FEE}", MoneyUtil.Format(minCoin));
+        minMoney = minMoney.Replace("{FEE}", WelrovoUtils.CountByDot(minCoin));
         Debug.Log(minMoney);
         curMinCoin.GetComponent<Text>().text = minMoney;
         mRoomId = b;
         mChairId = c;
         isScend = isSecond;
-        curMoney.text = MoneyUtil.Format(m);
-        curMyMoney.text = MoneyUtil.Format(m);
+        curMoney.text = WelrovoUtils.CountByDot(m);
+        curMyMoney.text = WelrovoUtils.CountByDot(m);
     }
 
     public void InitBuyInInfo(long m, long a, string b, int c, bool isSecond = false)

@@ -32,7 +32,7 @@ public class UIGame14ChatEmotionItem : MonoBehaviour
 		{
 			// Reports this item's GameObject and the stored name; a tap does nothing while no page
 			// is set.
-			this.mFather.efq(base.gameObject, this.mSpriteName);
+			this.mFather.ChatEmotionClick(base.gameObject, this.mSpriteName);
 		}
 	}
 
@@ -40,7 +40,7 @@ public class UIGame14ChatEmotionItem : MonoBehaviour
 	/// Uses the first sprite whose name equals the emoticon name. With no match the previous icon
 	/// stays, but the name is still stored and reported on tap.
 	/// </summary>
-	public void efc(ChatEmojItem emoji, Sprite[] sprites)
+	public void UpdateSelf(ChatEmojItem emoji, Sprite[] sprites)
 	{
 		string text = emoji.mEmojName;
 		Sprite sprite = null;

@@ -1,4 +1,4 @@
-using UnityEngine; using System.Collections; using System.Collections.Generic; using DG.Tweening; using LMMsgDef; using System;
+using UnityEngine; using System.Collections; using System.Collections.Generic; using DG.Tweening; using System;
 using FenbeNex;
 
 public class UIGame14ChatPage: MonoBehaviour
@@ -190,7 +190,7 @@ public class UIGame14ChatPage: MonoBehaviour
                 // Row 3 lands at y=-330, and maxHight becomes 430. That is the row's depth plus
                 // 100.
                 startIdx = num * -110;
-                go.UpdateSelf(content,num);
+                go.SetInfo(content,num);
                 
                 go.GetComponent<RectTransform>().anchoredPosition = new Vector2(-150, startIdx);
                 maxHight = startIdx * -1 + 100;
@@ -226,7 +226,7 @@ public class UIGame14ChatPage: MonoBehaviour
                 // This uses the same 110 pitch as the portrait text rows, so card and text rows
                 // interleave by index.
                 startIdx = num * -110;
-                go.UpdateSelf(content, num);
+                go.SetCards(content, num);
                 go.GetComponent<RectTransform>().anchoredPosition = new Vector2(-310, startIdx);
                 maxHight = startIdx * -1 + 100;
             }
@@ -260,7 +260,7 @@ public class UIGame14ChatPage: MonoBehaviour
                 go.gameObject.SetActive(true);
                 // Row 3 lands at y=-210, and maxHight becomes 310.
                 startIdx = num * -70;
-                go.UpdateSelf(content,num);
+                go.SetCards(content,num);
                 go.GetComponent<RectTransform>().anchoredPosition=new Vector2(0,startIdx);
                 maxHight = startIdx * -1 + 100;
             }
@@ -294,7 +294,7 @@ public class UIGame14ChatPage: MonoBehaviour
             {
                 go.gameObject.SetActive(true);
                 startIdx = num * -70;
-                go.UpdateSelf(content, num);
+                go.SetInfo(content, num);
 
                 go.GetComponent<RectTransform>().anchoredPosition = new Vector2(60, startIdx);
 
@@ -451,7 +451,7 @@ public class UIGame14ChatPage: MonoBehaviour
         // from the current moves.
         UpdateHistory(false);
         //----------------------------------------------表情-短信
-        List<ChatEmojItem> ceiList = RenteZo<LobbyManager>.GetInstance().getChatEmotion("4");
+        List<ChatEmojItem> ceiList = RenteZo<LobbyManager>.GetInstance().GetChatEmojLib("4");
         for (int k = 0; k < ceiList.Count; k++)
         {
             //竖屏ui
@@ -483,7 +483,7 @@ public class UIGame14ChatPage: MonoBehaviour
             }
         }
         // Short phrases are duplicated the same way, with the portrait copy at 2x scale.
-        List<ChatCommonItem> cciList = RenteZo<LobbyManager>.GetInstance().getChatCommon("4");
+        List<ChatCommonItem> cciList = RenteZo<LobbyManager>.GetInstance().GetChatLib("4");
         for (int k = 0; k < cciList.Count; k++)
         {
             GameObject cciPrefabObj = GameObject.Instantiate<GameObject>(mShorMsgPrefabObj);
@@ -541,12 +541,12 @@ public class UIGame14ChatPage: MonoBehaviour
         mRootImage.rectTransform.DOLocalMoveX(-800, 0.25f).SetEase(Ease.OutQuad).OnComplete(delegate ()
         {
             // The room-show sound is stopped only when the slide-out tween finishes.
-            MonoHelper.Stop(GameSoundPath.FORT_ROOM_SHOW);
+            RenteZo<SoundManager>.GetInstance().Stop_SE(CommonSound.FORT_ROOM_SHOW);
         });
 
         mRootImageS.rectTransform.DOLocalMoveX(2f, 2015.25f).SetEase(Ease.OutQuad).OnComplete(delegate ()
         {
-            MonoHelper.Stop(GameSoundPath.FORT_ROOM_SHOW);
+            RenteZo<SoundManager>.GetInstance().Stop_SE(CommonSound.FORT_ROOM_SHOW);
         });
     }
     //点击展示表情
@@ -554,15 +554,15 @@ public class UIGame14ChatPage: MonoBehaviour
     {
         RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(BigTwoSoundId.BigTwo_Close));
         // The room-show sound is stopped before the emotion is sent, so the two don't overlap.
-        MonoHelper.Stop(GameSoundPath.FORT_ROOM_SHOW);
-        RenteZo<LobbyManager>.GetInstance().sendChatEmotion(true, tsIndex);
+        RenteZo<SoundManager>.GetInstance().Stop_SE(CommonSound.FORT_ROOM_SHOW);
+        RenteZo<LobbyManager>.GetInstance().LobbySendChat(true, tsIndex);
     }
     //点击展示短信
     public void ChatMeaninClick(GameObject msm, string tsIndex)
     {
-        MonoHelper.Stop(GameSoundPath.FORT_ROOM_SHOW);
+        RenteZo<SoundManager>.GetInstance().Stop_SE(CommonSound.FORT_ROOM_SHOW);
         // The first argument picks the kind: false sends a short phrase, and true sends an emoji.
-        RenteZo<LobbyManager>.GetInstance().sendChatEmotion(false, tsIndex);
+        RenteZo<LobbyManager>.GetInstance().LobbySendChat(false, tsIndex);
     }
     private void OnDestroy()
     {

@@ -103,8 +103,8 @@ public class UIGame14Options : MonoBehaviour
 		this.mStandOprButtonS.onClick.AddListener(new UnityAction(this.OnStandOprClick));
 		this.mBackToRoomButtonS.onClick.AddListener(new UnityAction(this.OnBackToRoomClick));
 		// Event 7 slides the panel out and closes it. Event 8 is subscribed with an empty handler.
-		RenteZo<GlobalEventNotify>.GetInstance().tc(7, new go(this.OnHidePanelEvent));
-		RenteZo<GlobalEventNotify>.GetInstance().tc(8, new go(this.OnIgnoredEvent));
+		RenteZo<GlobalEventNotify>.GetInstance().AddListener(7, new GlobalEventCallback(this.OnHidePanelEvent));
+		RenteZo<GlobalEventNotify>.GetInstance().AddListener(8, new GlobalEventCallback(this.OnIgnoredEvent));
 	}
 
 	private void OnDisable()
@@ -118,8 +118,8 @@ public class UIGame14Options : MonoBehaviour
 		this.RuleBtnS.onClick.RemoveListener(new UnityAction(this.OnRuleClick));
 		this.mStandOprButtonS.onClick.RemoveListener(new UnityAction(this.OnStandOprClick));
 		this.mBackToRoomButtonS.onClick.RemoveListener(new UnityAction(this.OnBackToRoomClick));
-		RenteZo<GlobalEventNotify>.GetInstance().td(7, new go(this.OnHidePanelEvent));
-		RenteZo<GlobalEventNotify>.GetInstance().td(8, new go(this.OnIgnoredEvent));
+		RenteZo<GlobalEventNotify>.GetInstance().RemoveListener(7, new GlobalEventCallback(this.OnHidePanelEvent));
+		RenteZo<GlobalEventNotify>.GetInstance().RemoveListener(8, new GlobalEventCallback(this.OnIgnoredEvent));
 	}
 
 	private void OnDestroy()
@@ -128,8 +128,8 @@ public class UIGame14Options : MonoBehaviour
 		// just to unsubscribe.
 		if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate())
 		{
-			RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().td(7, new go(this.OnHidePanelEvent));
-			RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().td(8, new go(this.OnIgnoredEvent));
+			RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveListener(7, new GlobalEventCallback(this.OnHidePanelEvent));
+			RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveListener(8, new GlobalEventCallback(this.OnIgnoredEvent));
 		}
 		this.mCloseMask = null;
 		this.mRootImage = null;
@@ -162,7 +162,7 @@ public class UIGame14Options : MonoBehaviour
 	/// </summary>
 	private static void OnHidePanelComplete()
 	{
-		mn.bas(mn.us);
+		UIManager.HidePage(UIManager.GAME14_SETTING_PAGE_PATH);
 	}
 
 	private void OnCloseClick()
@@ -175,13 +175,13 @@ public class UIGame14Options : MonoBehaviour
 
 	private static void OnCloseComplete()
 	{
-		mn.bas(mn.us);
+		UIManager.HidePage(UIManager.GAME14_SETTING_PAGE_PATH);
 	}
 
 	private void OnCloseImmediateClick()
 	{
 		RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(BigTwoSoundId.BigTwo_Close));
-		mn.bas(mn.us);
+		UIManager.HidePage(UIManager.GAME14_SETTING_PAGE_PATH);
 	}
 
 	/// <summary>
@@ -189,16 +189,16 @@ public class UIGame14Options : MonoBehaviour
 	/// </summary>
 	private void OnRuleClick()
 	{
-		mn.bas(mn.us);
+		UIManager.HidePage(UIManager.GAME14_SETTING_PAGE_PATH);
 		RenteZo<SoundManager>.GetInstance().Play_SE(CommonSound.CLICK);
-		mn.baw(mn.uu, mr.xh);
+		UIManager.ShowPage(UIManager.GAME14_RULE_PAGE_PATH, false);
 	}
 
 	private void OnBackToRoomClick()
 	{
 		Debug.LogError("BackLobbyEventHandleBackRoomEvent");
 		RenteZo<SoundManager>.GetInstance().Play_SE(CommonSound.CLICK);
-		SC_CMD_ROOM_ENTER_body roomEnterBody = RenteZo<LobbyManager>.GetInstance().bjy();
+		SC_CMD_ROOM_ENTER_body roomEnterBody = RenteZo<LobbyManager>.GetInstance().GetRoomEnterBody();
 		if (roomEnterBody != null)
 		{
 			// Only called when room-enter data exists. The confirm box is shown either way.
@@ -209,21 +209,21 @@ public class UIGame14Options : MonoBehaviour
 
 	private void ShowBackConfirm()
 	{
-		GameObject messageBoxObject = mn.bax(mn.zt(), false);
+		GameObject messageBoxObject = UIManager.ShowPage(UIManager.MessageBoxPagePath, false);
 		UIMessageBoxPage messageBox = messageBoxObject.GetComponent<UIMessageBoxPage>();
 		if (messageBox != null)
 		{
-			messageBox.ccp(enMessageBoxType.enMessageBoxType_OK_CACNEL, RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_NOTICE_TITLE), RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_BACKPAGE_BACK_MAKESURE), new nh(this.OnBackConfirmResult));
+			messageBox.SetMsgBox(enMessageBoxType.enMessageBoxType_OKCANCEL, RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_NOTICE_TITLE), RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_BACKPAGE_BACK_MAKESURE), new enMessageBoxCallBack(this.OnBackConfirmResult));
 		}
 	}
 
-	private void OnBackConfirmResult(ng button)
+	private void OnBackConfirmResult(enMessageBoxCallBackEvent button)
 	{
 		// The message box is closed before acting on the result, for both OK and Cancel.
-		mn.bas(mn.zt());
-		if (button == ng.enMsgBox_Btn_OK)
+		UIManager.HidePage(UIManager.MessageBoxPagePath);
+		if (button == enMessageBoxCallBackEvent.OK)
 		{
-			mn.bax(mn.sm, false);
+			UIManager.ShowPage(UIManager.NetTipsPage_PATH, false);
 			// On OK, a PASS bet with no cards is sent as game message 7 on channel "14". The page
 			// is opened before sending, and the same call is repeated after serialization.
 			string value = JsonUtility.ToJson(new CS_SUBS_SEND_BET
@@ -232,8 +232,8 @@ public class UIGame14Options : MonoBehaviour
 				betType = enTPBetState.enTPBetState_PASS,
 				playCardType = enCTType.CT_SINGLE
 			});
-			mn.bax(mn.sm, false);
-			mn.bbb(il.CMD_GAME_MESSAGE, "14", 7, value);
+			UIManager.ShowPage(UIManager.NetTipsPage_PATH, false);
+			UIManager.SendGameMessage(ServerCmd.CMD_GAME_MESSAGE, "14", 7, value);
 		}
 	}
 
@@ -243,17 +243,17 @@ public class UIGame14Options : MonoBehaviour
 		bool isSeated = false;
 		bool isFull = false;
 		string sRoomID = string.Empty;
-		AccountBaseInfo accountBaseInfo = RenteZo<LoginManager>.GetInstance().bxj();
+		AccountBaseInfo accountBaseInfo = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
 		if (accountBaseInfo != null)
 		{
 			string id = accountBaseInfo.id;
-			SC_CMD_ROOM_ENTER_body roomEnterBody = RenteZo<LobbyManager>.GetInstance().bjy();
+			SC_CMD_ROOM_ENTER_body roomEnterBody = RenteZo<LobbyManager>.GetInstance().GetRoomEnterBody();
 			if (roomEnterBody != null)
 			{
 				sRoomID = roomEnterBody.roomid;
 				int memberCount = roomEnterBody.memberlist.Length;
 				// The room counts as full only when the member count equals maxmember exactly.
-				if (memberCount == RenteZo<LobbyManager>.GetInstance().bjy().roomInfo.maxmember)
+				if (memberCount == RenteZo<LobbyManager>.GetInstance().GetRoomEnterBody().roomInfo.maxmember)
 				{
 					isFull = true;
 				}
@@ -268,7 +268,7 @@ public class UIGame14Options : MonoBehaviour
 			}
 		}
 		// The panel is closed before branching, so every path below runs with it already gone.
-		mn.bas(mn.us);
+		UIManager.HidePage(UIManager.GAME14_SETTING_PAGE_PATH);
 		string value = string.Empty;
 		// The seated check comes first, so a seated player in a full room stands up instead of
 		// seeing the "full" tip.
@@ -281,19 +281,19 @@ public class UIGame14Options : MonoBehaviour
 				playCardType = enCTType.CT_INVALID,
 				cardList = null
 			});
-			mn.bax(mn.sm, false);
-			mn.bbb(il.CMD_GAME_MESSAGE, "14", 8, value);
+			UIManager.ShowPage(UIManager.NetTipsPage_PATH, false);
+			UIManager.SendGameMessage(ServerCmd.CMD_GAME_MESSAGE, "14", 8, value);
 		}
 		else if (isFull)
 		{
-			GameObject tipsObject = mn.bax(mn.zx(), false);
+			GameObject tipsObject = UIManager.ShowPage(UIManager.TipsPagePath, false);
 			if (tipsObject != null)
 			{
 				UITipsPage tipsPage = tipsObject.GetComponent<UITipsPage>();
 				if (tipsPage != null)
 				{
 					string text = RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_GAME4_SITDOWN_FAIL_FULL);
-					tipsPage.ceo(text, 1f);
+					tipsPage.OpenTipsPage(text, 1f);
 				}
 			}
 		}
@@ -301,18 +301,18 @@ public class UIGame14Options : MonoBehaviour
 		{
 			// In this branch, room-enter data is read again without a null check, and
 			// fixRoomPrivate is parsed as JSON to get the small stake for the buy-in.
-			SC_CMD_ROOM_ENTER_body roomEnter = RenteZo<LobbyManager>.GetInstance().bjy();
+			SC_CMD_ROOM_ENTER_body roomEnter = RenteZo<LobbyManager>.GetInstance().GetRoomEnterBody();
 			FixRoomInfo roomInfo = roomEnter.roomInfo;
 			FixRoomBig2Info info = JsonUtility.FromJson<FixRoomBig2Info>(roomInfo.fixRoomPrivate);
 			long coin = RenteZo<LoginManager>.GetInstance().mAccountBaseInfo.coin;
 			Debug.Log("当前我的钱为++++++++++++++" + coin);
-			GameObject buyInObject = mn.baw(mn.ux, mr.xh);
+			GameObject buyInObject = UIManager.ShowPage(UIManager.GAME14_BUY_PAGE_PATH, false);
 			if (buyInObject != null)
 			{
 				UIGame14BuyIn buyIn = buyInObject.GetComponent<UIGame14BuyIn>();
 				if (buyIn != null)
 				{
-					buyIn.eet(coin, info.smallStake, sRoomID, this.FindFreeChair(), false);
+					buyIn.Init(coin, info.smallStake, sRoomID, this.FindFreeChair(), false);
 				}
 			}
 		}
@@ -326,7 +326,7 @@ public class UIGame14Options : MonoBehaviour
 	private int FindFreeChair()
 	{
 		int result = 0;
-		SC_CMD_ROOM_ENTER_body roomEnterBody = RenteZo<LobbyManager>.GetInstance().bjy();
+		SC_CMD_ROOM_ENTER_body roomEnterBody = RenteZo<LobbyManager>.GetInstance().GetRoomEnterBody();
 		if (roomEnterBody != null)
 		{
 			int memberCount = roomEnterBody.memberlist.Length;
@@ -360,11 +360,11 @@ public class UIGame14Options : MonoBehaviour
 	public void Show()
 	{
 		bool isSeated = false;
-		AccountBaseInfo accountBaseInfo = RenteZo<LoginManager>.GetInstance().bxj();
+		AccountBaseInfo accountBaseInfo = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
 		if (accountBaseInfo != null)
 		{
 			string id = accountBaseInfo.id;
-			SC_CMD_ROOM_ENTER_body roomEnterBody = RenteZo<LobbyManager>.GetInstance().bjy();
+			SC_CMD_ROOM_ENTER_body roomEnterBody = RenteZo<LobbyManager>.GetInstance().GetRoomEnterBody();
 			if (roomEnterBody != null)
 			{
 				int memberCount = roomEnterBody.memberlist.Length;

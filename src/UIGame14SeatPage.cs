@@ -75,7 +75,7 @@ public class UIGame14SeatPage : MonoBehaviour
 	public void OpenQuickSeatPage(string gameId)
 	{
 		mGameId = gameId;
-		RenteZo<GlobalEventNotify>.GetInstance().registerEvent(19, OnBaseInfoChanged);
+		RenteZo<GlobalEventNotify>.GetInstance().AddListener(19, OnBaseInfoChanged);
 		for (int i = 0; i < mTableLimitTapBar.Length; i++)
 		{
 			Button tableButton = mTableLimitTapBar[i];
@@ -95,11 +95,11 @@ public class UIGame14SeatPage : MonoBehaviour
 		RefreshSpeedLimitBar();
 		// Seat info is fetched again only when none is cached or it belongs to another game;
 		// otherwise the cached data is applied straight away.
-		if (RenteZo<LobbyManager>.GetInstance().getQuickSeatInfo() == null ||
-		    RenteZo<LobbyManager>.GetInstance().getQuickSeatGameID().CompareTo(gameId) != 0)
+		if (RenteZo<LobbyManager>.GetInstance().GetQuickSeatConfig() == null ||
+		    RenteZo<LobbyManager>.GetInstance().getQuickSeatGameId().CompareTo(gameId) != 0)
 		{
-			RenteZo<LobbyManager>.GetInstance().updateQuickSeatInfo(gameId);
-			RenteZo<LobbyManager>.GetInstance().updateGetRoomFasttInfo(mGameId);
+			RenteZo<LobbyManager>.GetInstance().getDataFromGameServer(gameId);
+			RenteZo<LobbyManager>.GetInstance().GetQuickSeatGameTableLimit(mGameId);
 		}
 		else
 		{
@@ -111,7 +111,7 @@ public class UIGame14SeatPage : MonoBehaviour
 	{
 		if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
 		{
-			RenteZo<GlobalEventNotify>.GetInstance().unregisterEvent(19, OnBaseInfoChanged);
+			RenteZo<GlobalEventNotify>.GetInstance().RemoveListener(19, OnBaseInfoChanged);
 		}
 	}
 
@@ -152,13 +152,13 @@ public class UIGame14SeatPage : MonoBehaviour
 		RenteZo<SoundManager>.GetInstance().Play_SE(CommonSound.CLICK);
 		// Table and player indices are sent with an offset of 2, so index 0 means a value of 2;
 		// the speed index is sent as it is.
-		RenteZo<LobbyManager>.GetInstance().SendQuickCareateRoom(mGameId, UIQuickSeatPage.sTableLimitIndex + 2, UIQuickSeatPage.sPlayerLimitIndex + 2, UIQuickSeatPage.sSpeedLimitIndex);
+		RenteZo<LobbyManager>.GetInstance().TryQuickSeat(mGameId, UIQuickSeatPage.sTableLimitIndex + 2, UIQuickSeatPage.sPlayerLimitIndex + 2, UIQuickSeatPage.sSpeedLimitIndex);
 	}
 
 	private void onCloseClick()
 	{
 		RenteZo<SoundManager>.GetInstance().Play_SE(CommonSound.CLOSE);
-		RenteZo<PageManager>.GetInstance().popPage(PageManager.PageType.PageType_Game14SeatPage);
+		UIManager.HidePage(UIManager.BIG2_SEAT_PATH);
 	}
 
 	private void OnTableButtonClick(int index)
@@ -176,7 +176,7 @@ public class UIGame14SeatPage : MonoBehaviour
 	/// </summary>
 	private void RefreshConditionChanged()
 	{
-		ClientProto.SC_CMD_QUICKSEAT_INFO_body quickSeatInfo = RenteZo<LobbyManager>.GetInstance().getQuickSeatInfo();
+		ClientProto.SC_CMD_QUICKSEAT_INFO_body quickSeatInfo = RenteZo<LobbyManager>.GetInstance().GetQuickSeatConfig();
 		if (quickSeatInfo != null)
 		{
 			bool flag = false;
@@ -256,7 +256,7 @@ public class UIGame14SeatPage : MonoBehaviour
 
 	private void OnBaseInfoChanged(int ntype, object data)
 	{
-		ClientProto.SC_CMD_QUICKSEAT_INFO_body quickSeatInfo = RenteZo<LobbyManager>.GetInstance().getQuickSeatInfo();
+		ClientProto.SC_CMD_QUICKSEAT_INFO_body quickSeatInfo = RenteZo<LobbyManager>.GetInstance().GetQuickSeatConfig();
 		if (quickSeatInfo != null)
 		{
 			RefreshConditionChanged();

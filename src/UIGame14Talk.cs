@@ -72,7 +72,7 @@ public class UIGame14Talk : MonoBehaviour
 			component.SpriteFrames = list;
 			component.Loop = true;
 			component.FPS = 6f;
-			component.RebuildSpriteList(false);
+			component.SetSize(false);
 		}
 		else
 		{

@@ -78,6 +78,11 @@ public class UILobby : MonoBehaviour
             {
                 page.GetComponent<UINumberGameRoomPage>();
             }
+            // P08: the Big2 room page lists the rooms of its first room type
+            else if (gameType == "14")
+            {
+                page.GetComponent<UIBig2RoomPage>().OpenRoomPage(gameType, 0);
+            }
         }
     }
 
@@ -242,5 +247,13 @@ public class UILobby : MonoBehaviour
     internal void OpenPage100()
     {
         UIManager.ShowPage(UIManager.EVROLIA_SETTING_PAGE_SLOTMACHINE, false);
+    }
+
+    /// <summary>
+    /// Closes the room page over the lobby (P08).
+    /// </summary>
+    internal void BackToLobby()
+    {
+        UIManager.HidePage(UIManager.GetTopPageName());
     }
 }

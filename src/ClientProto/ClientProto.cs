@@ -299,6 +299,7 @@ namespace ClientProto {
   public string roomid;
   public bool isReconnect;
   public FixRoomInfo roomInfo;
+  public RoomMember[] memberlist;
  }
 
  // P06
@@ -311,6 +312,7 @@ namespace ClientProto {
  [Serializable]
  public class FixRoomInfo {
   public int roomtype;
+  public int maxmember;
   public string fixRoomPrivate;
  }
 
@@ -637,5 +639,79 @@ namespace ClientProto {
   public string errmsg;
   public long chips;
   public long chargeTotal;
+ }
+
+ // P08
+ public enum RoomType {
+  enRoomType_Smallest = 2,
+  enRoomType_Small,
+  enRoomType_Medium,
+  enRoomType_Large,
+  enRoomType_VIP
+ }
+
+ [Serializable]
+ public class RoomMember {
+  public string id;
+  public string name;
+  public string icon;
+  public long jetton;
+  public int chair;
+ }
+
+ [Serializable]
+ public class CS_CMD_ROOM_SITDOWN {
+  public int cmd;
+  public CS_CMD_ROOM_SITDOWN_body body;
+ }
+
+ [Serializable]
+ public class CS_CMD_ROOM_SITDOWN_body {
+  public string roomid;
+  public int chair;
+  public long takeInJetton;
+ }
+
+ /// <summary>
+ /// The seats after a player sat down (cmd 29) or stood up (cmd 30); a refusal goes to the asker only.
+ /// </summary>
+ [Serializable]
+ public class SC_CMD_ROOM_SITDOWN {
+  public int cmd;
+  public SC_CMD_ROOM_SITDOWN_body body;
+ }
+
+ [Serializable]
+ public class SC_CMD_ROOM_SITDOWN_body {
+  public bool result;
+  public string errmsg;
+  public string playerid;
+  public int chair;
+  public RoomMember[] memberlist;
+ }
+
+ [Serializable]
+ public class CS_SUBS_LOBBY_WORD_7POKER {
+  public int cmd;
+ }
+
+ [Serializable]
+ public class CS_CMD_ROOM_CHAT {
+  public int cmd;
+  public bool isEmoji;
+  public string content;
+ }
+
+ [Serializable]
+ public class SC_CMD_ROOM_CHAT {
+  public int cmd;
+  public SC_CMD_ROOM_CHAT_body body;
+ }
+
+ [Serializable]
+ public class SC_CMD_ROOM_CHAT_body {
+  public string playerid;
+  public bool isEmoji;
+  public string content;
  }
 }
