@@ -149,6 +149,11 @@ public class UIGame14Root : MonoBehaviour
 			cardManager.transform.Find("cardNormal/" + i).GetComponent<CardMove>();
 			cardManager.transform.Find("cardNormalS/" + i).GetComponent<CardMove>();
 		}
+		for (int i = 0; i < COMBINATION_NAMES.Length; i++)
+		{
+			cardManager.transform.Find("objButton" + i).name = COMBINATION_NAMES[i];
+			cardManager.transform.Find("objButtonS" + i).name = COMBINATION_NAMES[i];
+		}
 		NetManager.AddSubCmdHandler(GAME_ID, SUBS_SEND_BET, OnSendBetRES);
 		NetManager.AddSubCmdHandler(GAME_ID, SUBS_GAME_STATUS, OnGameStatusRES);
 		NetManager.AddSubCmdHandler(GAME_ID, SUBS_GAME_RESULT, OnGameResultRES);
@@ -197,6 +202,11 @@ public class UIGame14Root : MonoBehaviour
 		NetManager.RemoveCmdHandler(ServerCmd.CMD_ROOM_STANDUP, OnSeatsRES);
 		NetManager.RemoveCmdHandler(ServerCmd.CMD_ROOM_CHAT, OnChatRES);
 	}
+
+	/// <summary>
+	/// The combination buttons by kind (index k shows kind k + 4), named as CardManager reads them.
+	/// </summary>
+	private static readonly string[] COMBINATION_NAMES = { "Straight", "Flush", "FullHouse", "4kind", "SFlush" };
 
 	/// <summary>
 	/// A blank table lacks the slots its prefab holds (the played cards): they are laid out here.
@@ -669,12 +679,24 @@ public class UIGame14Root : MonoBehaviour
 	}
 
 	/// <summary>
+	/// The options page puts the network page up (once or twice) until the server answers.
+	/// </summary>
+	private static void HideNetTips()
+	{
+		string name = System.IO.Path.GetFileName(UIManager.NetTipsPage_PATH);
+		while (UIManager.IsExistPage(name))
+		{
+			UIManager.HidePage(UIManager.NetTipsPage_PATH);
+		}
+	}
+
+	/// <summary>
 	/// The server took the player off the table (options: back to the rooms): the lobby with the Big2
 	/// rooms of the room type left.
 	/// </summary>
 	private void OnBackRoomRES(NetPkgMsg msg)
 	{
-		UIManager.HidePage(UIManager.NetTipsPage_PATH);
+		HideNetTips();
 		SC_SUBS_SEND_BET res = ParseGame<SC_SUBS_SEND_BET>(msg);
 		if (!res.result)
 		{
@@ -692,7 +714,7 @@ public class UIGame14Root : MonoBehaviour
 
 	private void OnStandUpRES(NetPkgMsg msg)
 	{
-		UIManager.HidePage(UIManager.NetTipsPage_PATH);
+		HideNetTips();
 		SC_SUBS_SEND_BET res = ParseGame<SC_SUBS_SEND_BET>(msg);
 		if (!res.result)
 		{

@@ -23,7 +23,8 @@ namespace GameServer
 		public static double TurnSeconds = 20, BotSeconds = 1, NextRoundSeconds = 4;
 		static readonly int[] SuitRank = { 1, 3, 2, 4 };
 		static readonly string[] SuitNames = { "♦", "♥", "♣", "♠" };
-		static readonly Random random = new Random();
+		/// <summary>Shuffles the decks (a test may seed it).</summary>
+		public static Random Dealer = new Random();
 		static readonly List<Table> tables = new List<Table>();
 		static int botCount;
 
@@ -314,6 +315,16 @@ namespace GameServer
 			{
 				return;
 			}
+			for (int c = 0; c < Chairs; c++)
+			{
+				// a player gone offline since the last round gives the chair up; with no player left, so do the
+				// server's players
+				Account a = t.Room.Seats[c];
+				if (a != null && !IsBot(a) && a.Session == null)
+				{
+					StandUp(t, c);
+				}
+			}
 			if (!t.Room.Seats.Any(a => a != null && !IsBot(a)))
 			{
 				for (int c = 0; c < Chairs; c++)
@@ -335,18 +346,10 @@ namespace GameServer
 					SendAll(t, new { cmd = CmdSitDown, body = new { result = true, errmsg = "", playerid = t.Room.Seats[c].Id, chair = c, memberlist = MemberList(t) } });
 				}
 			}
-			List<int> deck = new List<int>();
-			for (int slot = 0; slot < 4; slot++)
-			{
-				for (int rank = 1; rank <= 13; rank++)
-				{
-					deck.Add(rank + 16 * slot);
-				}
-			}
-			deck = deck.OrderBy(x => random.Next()).ToList();
+			List<int>[] hands = Deal(Dealer);
 			for (int c = 0; c < Chairs; c++)
 			{
-				t.Hands[c] = deck.Skip(c * 13).Take(13).OrderBy(Strength).ToList();
+				t.Hands[c] = hands[c];
 				t.Action[c] = Wait;
 				t.Played[c] = new int[0];
 			}
@@ -360,6 +363,13 @@ namespace GameServer
 			t.LogicSeq++;
 			Broadcast(t);
 			ScheduleTurn(t);
+		}
+
+		/// <summary>The 52 cards shuffled into four hands of 13, each weakest first.</summary>
+		public static List<int>[] Deal(Random random)
+		{
+			List<int> deck = Enumerable.Range(0, 4).SelectMany(slot => Enumerable.Range(1, 13).Select(rank => rank + 16 * slot)).OrderBy(x => random.Next()).ToList();
+			return Enumerable.Range(0, Chairs).Select(c => deck.Skip(c * 13).Take(13).OrderBy(Strength).ToList()).ToArray();
 		}
 
 		static object Status(Table t, Account viewer)
@@ -531,8 +541,10 @@ namespace GameServer
 			t.Playing = false;
 			for (int c = 0; c < Chairs; c++)
 			{
-				// the server's players give their chairs up between rounds, so that players can sit down
-				if (t.Room.Seats[c] != null && (t.Left[c] || IsBot(t.Room.Seats[c]) || t.Jetton[c] <= 0))
+				// the server's players give their chairs up between rounds, so that players can sit down; so do
+				// players who left or went offline
+				Account a = t.Room.Seats[c];
+				if (a != null && (t.Left[c] || IsBot(a) || a.Session == null || t.Jetton[c] <= 0))
 				{
 					StandUp(t, c);
 				}
