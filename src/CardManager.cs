@@ -983,7 +983,7 @@ public class CardManager : MonoBehaviour {
             mustHaveCard = CardDataManager.GetInstance().TheStartOver(mustHaveCard);
             Debug.Log("转换后的mustHaveCard" + mustHaveCard);
             // The placeholder shows only the rank digits (mustHaveCard % 100) of the card after
-            // conversion by ell.
+            // conversion by TheStartOver.
             str = RenteZo<LocManager>.GetInstance().GetText(Big2TextId.KEY_GAME14_MUSTHAVECARD).Replace("{CARD}", (mustHaveCard % 100).ToString());
             // The hundreds digit is the suit, with 2 and 3 swapped before picking the label, so
             // 312 uses CARD_TYPE_SHOW[1]. The suit must be 1 to 4, or the index falls outside the
@@ -1040,7 +1040,7 @@ public class CardManager : MonoBehaviour {
     {
         int num = (int)copyType;
         // Starts from the previous play's type and, for combination types 4 to 8, steps to the
-        // next stronger type while elq reports a hit via isClickBth. Above 8 it falls back to the
+        // next stronger type while ChangeButtonState reports a hit via isClickBth. Above 8 it falls back to the
         // original type.
         while (num < 9)
         {
@@ -1600,8 +1600,8 @@ public class CardManager : MonoBehaviour {
             }
         }
 
-        // A second pass enables any combination type that emq confirms, including ones not listed
-        // by emr. Values below 4 have no button.
+        // A second pass enables any combination type that HasCardType confirms, including ones not listed
+        // by SortFlush. Values below 4 have no button.
         foreach (int a in System.Enum.GetValues(typeof(handCardType)))
         {
             if (a >= 4 && CardDataManager.GetInstance().HasCardType(a))
@@ -1767,7 +1767,7 @@ public class CardManager : MonoBehaviour {
             objButton[i].transform.Find("ImgBtn").GetComponent<Image>().color = new Color(0, 0, 0, 1);
             objButtonS[i].transform.Find("ImgBtn").GetComponent<Image>().color = new Color(0, 0, 0, 1);
         }
-        // elp clears the previous selection before elq selects the chosen combination.
+        // ClearSelect clears the previous selection before ChangeButtonState selects the chosen combination.
         CardDataManager.GetInstance().ClearSelect();
         switch (obj.name)
         {
@@ -1848,7 +1848,7 @@ public class CardManager : MonoBehaviour {
         {
             if (copyType == handCardType.zero)
             {
-                // When leading freely, a single is hinted only if ekm reports a positive count.
+                // When leading freely, a single is hinted only if OriginalNumber reports a positive count.
                 if (CardDataManager.GetInstance().OriginalNumber > 0)
                 {
                     CardDataManager.GetInstance().ChangeButtonState(handCardType.single, arrayT, type, false);
@@ -1981,7 +1981,7 @@ public class CardManager : MonoBehaviour {
     public void babh()
     {
         CardDataManager.GetInstance().OutOfLastCard(type, arrayT, mustHaveCard);
-        // Play is enabled only while it is this player's turn and eku judged the raised cards able
+        // Play is enabled only while it is this player's turn and OutOfLastCard judged the raised cards able
         // to beat the last play.
         if (CardDataManager.GetInstance().isOutOfLastCard && mySendCard)
         {
@@ -2059,7 +2059,7 @@ public class CardManager : MonoBehaviour {
             eof();
             return;
         }
-        // Order matters: ekv resets, ekp loads the raised indices, and emt evaluates them before
+        // Order matters: CancelUp resets, SetCardIndex loads the raised indices, and ResetIndex readies them before
         // the buttons are recoloured and play is rechecked.
         CardDataManager.GetInstance().CancelUp();
         CardDataManager.GetInstance().SetCardIndex(UpCard);

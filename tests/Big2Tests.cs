@@ -39,7 +39,7 @@ public class Big2Tests
 	}
 
 	[Fact]
-	public void PlaysAfterTheCodeAndTheServerRefuseWhatDoesNotHoldTheFirstCard()
+	public void LeadsWithTheFirstCardTheCodeAsksForThenPasses()
 	{
 		// a deal where the player leads with the 3♦ and holds a straight without it
 		int seed = Enumerable.Range(0, 10000).First(i =>
@@ -54,16 +54,16 @@ public class Big2Tests
 		string name = Harness.NewName("b2p");
 		string screen = Harness.Play(Lines.Of(SitDown(name, 1),
 			"until " + Hand + "headCD", "echo @lead", "show",
-			"click " + Hand + "pass", "until You lead: play a hand",
 			"click " + Hand + "Straight", "wait 5", "echo @straight", "show",
-			"click " + Hand + "play", "until The first hand must hold the 3♦",
-			"click " + Hand + "hint", "click " + Hand + "play", "until mSeatPlayed0 \"3♦\"", "echo @played", "show",
+			"click " + Hand + "hint", "wait 5", "echo @hint", "show",
+			"click " + Hand + "play", "until mSeatPlayed0 \"3♦\"", "echo @played", "show",
 			"until " + Hand + "headCD", "click " + Hand + "pass", "until " + Table + "mSeatPass0", "echo @passed", "show"));
-		string lead = screen.Substring(screen.IndexOf("@lead"));
-		Assert.Contains(Hand + "pass/Mask", lead.Substring(0, lead.IndexOf("You lead")));
+		string lead = screen.Substring(screen.IndexOf("@lead"), screen.IndexOf("@straight") - screen.IndexOf("@lead"));
+		Assert.Contains(Hand + "pass/Mask", lead);
 		Assert.Contains("mMustCardTitle \"Your first hand must hold the 3♦.\"", lead);
-		string straight = screen.Substring(screen.IndexOf("@straight"));
-		Assert.Contains(Hand + "play/Mask", straight.Substring(0, straight.IndexOf("The first hand must")));
+		string straight = screen.Substring(screen.IndexOf("@straight"), screen.IndexOf("@hint") - screen.IndexOf("@straight"));
+		Assert.Contains(Hand + "play/Mask", straight);
+		Assert.DoesNotContain(Hand + "play/Mask", screen.Substring(screen.IndexOf("@hint"), screen.IndexOf("@played") - screen.IndexOf("@hint")));
 		Assert.Contains(Table + "mSeatPlayed0 \"3♦\"", screen.Substring(screen.IndexOf("@played")));
 		Big2.Table t = TableOf(name);
 		lock (Server.Sync)
@@ -135,6 +135,15 @@ public class Big2Tests
 		Assert.Equal(new[] { 53 }, Big2.Lowest(new System.Collections.Generic.List<int> { 4, 53, 2 }, new[] { 37 }, -1));
 		Assert.Equal(new[] { 3 }, Big2.Lowest(new System.Collections.Generic.List<int> { 3, 4, 20 }, null, 3));
 		Assert.Null(Big2.Lowest(new System.Collections.Generic.List<int> { 4, 5 }, new[] { 2 }, -1));
+		Big2.Table t = new Big2.Table { MustCard = 3 };
+		t.Hands[0].AddRange(new[] { 3, 4, 5, 6, 7, 24 });
+		Assert.Equal("You lead: play a hand", Big2.Refusal(t, 0, null));
+		Assert.Equal("The first hand must hold the 3♦", Big2.Refusal(t, 0, new[] { 4, 5, 6, 7, 24 }));
+		Assert.Null(Big2.Refusal(t, 0, new[] { 3 }));
+		t.MustCard = -1;
+		t.LastCards = new[] { 24 };
+		Assert.Equal("That hand does not beat the table", Big2.Refusal(t, 0, new[] { 7 }));
+		Assert.Equal("Those cards are not in your hand", Big2.Refusal(t, 0, new[] { 40 }));
 	}
 
 	private static int[][] Combinations(System.Collections.Generic.List<int> hand)
