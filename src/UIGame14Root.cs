@@ -142,8 +142,6 @@ public class UIGame14Root : MonoBehaviour
 		sInstance = this;
 		// The hand's data sits beside the hand; showing an empty hand lays out its 13 slots.
 		cardManager.GetComponent<CardDataManager>().ShowNormalCard(new List<int>());
-		LaySlots(cardManager.transform.Find("FivCard"), 5);
-		LaySlots(cardManager.transform.Find("FivCardS"), 5);
 		for (int i = 1; i <= 13; i++)
 		{
 			cardManager.transform.Find("cardNormal/" + i).GetComponent<CardMove>();
@@ -151,8 +149,8 @@ public class UIGame14Root : MonoBehaviour
 		}
 		for (int i = 0; i < COMBINATION_NAMES.Length; i++)
 		{
-			cardManager.transform.Find("objButton" + i).name = COMBINATION_NAMES[i];
-			cardManager.transform.Find("objButtonS" + i).name = COMBINATION_NAMES[i];
+			cardManager.transform.Find("objButton").GetChild(i).name = COMBINATION_NAMES[i];
+			cardManager.transform.Find("objButtonS").GetChild(i).name = COMBINATION_NAMES[i];
 		}
 		NetManager.AddSubCmdHandler(GAME_ID, SUBS_SEND_BET, OnSendBetRES);
 		NetManager.AddSubCmdHandler(GAME_ID, SUBS_GAME_STATUS, OnGameStatusRES);
@@ -204,20 +202,10 @@ public class UIGame14Root : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The combination buttons by kind (index k shows kind k + 4), named as CardManager reads them.
+	/// The combination buttons by kind (index k shows kind k + 4), named as CardManager reads them (a
+	/// blank table's buttons have no names).
 	/// </summary>
 	private static readonly string[] COMBINATION_NAMES = { "Straight", "Flush", "FullHouse", "4kind", "SFlush" };
-
-	/// <summary>
-	/// A blank table lacks the slots its prefab holds (the played cards): they are laid out here.
-	/// </summary>
-	private static void LaySlots(Transform parent, int count)
-	{
-		for (int i = 0; i < count; i++)
-		{
-			parent.Find(i.ToString());
-		}
-	}
 
 	/// <summary>
 	/// The step of the game the client has seen, for the heartbeat.
@@ -430,12 +418,7 @@ public class UIGame14Root : MonoBehaviour
 		GameObject page = UIManager.ShowPage(UIManager.GAME14_CHAT_PAGE_PATH, false);
 		if (page != null)
 		{
-			UIGame14ChatPage chat = page.GetComponent<UIGame14ChatPage>();
-			foreach (UIBig2CardItem item in page.GetComponentsInChildren<UIBig2CardItem>(true))
-			{
-				LaySlots(item.transform, 5);
-			}
-			chat.Reset(mMoveList, !mNewMsgMark.activeSelf);
+			page.GetComponent<UIGame14ChatPage>().Reset(mMoveList, !mNewMsgMark.activeSelf);
 		}
 		mNewMsgMark.SetActive(false);
 	}

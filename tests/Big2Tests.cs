@@ -24,8 +24,8 @@ public class Big2Tests
 			"type DyUIRoot/LoginPage/mUserNameInputField " + name, "type DyUIRoot/LoginPage/mPasswordInputField pw",
 			"click DyUIRoot/LoginPage/mLoginButton", "until LobbyPageVertical/mNameText", "wait 30",
 			"click DyUIRoot/LobbyPageVertical/mLoopView/14", "wait 30", "click DyUIRoot/LobbyPageVertical/mLoopView/14",
-			"until Big2RoomPage/" + roomId + "/mIndexText", "click DyUIRoot/Big2RoomPage/" + roomId + "/mRoomPageItemButton",
-			"until " + Table + "mRoomText", "click " + Table + "mSeatButtons0", "until Game14Buy/curMinCoin", "wait 10",
+			"until Big2RoomPage/mItemCache/" + roomId + "/mIndexText \"00" + roomId + "\"", "click DyUIRoot/Big2RoomPage/mItemCache/" + roomId + "/mRoomPageItemButton",
+			"until " + Table + "mRoomText", "click " + Table + "mSeatButtons/0", "until Game14Buy/curMinCoin", "wait 10",
 			"click DyUIRoot/Game14Buy/mBuyBtn",
 		};
 	}
@@ -54,23 +54,23 @@ public class Big2Tests
 		string name = Harness.NewName("b2p");
 		string screen = Harness.Play(Lines.Of(SitDown(name, 1),
 			"until " + Hand + "headCD", "echo @lead", "show",
-			"click " + Hand + "Straight", "wait 5", "echo @straight", "show",
+			"click " + Hand + "objButton/Straight", "wait 5", "echo @straight", "show",
 			"click " + Hand + "hint", "wait 5", "echo @hint", "show",
-			"click " + Hand + "play", "until mSeatPlayed0 \"3♦\"", "echo @played", "show",
-			"until " + Hand + "headCD", "click " + Hand + "pass", "until " + Table + "mSeatPass0", "echo @passed", "show"));
+			"click " + Hand + "play", "until mSeatPlayed/0 \"3♦\"", "echo @played", "show",
+			"until " + Hand + "headCD", "click " + Hand + "pass", "until " + Table + "mSeatPass/0", "echo @passed", "show"));
 		string lead = screen.Substring(screen.IndexOf("@lead"), screen.IndexOf("@straight") - screen.IndexOf("@lead"));
 		Assert.Contains(Hand + "pass/Mask", lead);
 		Assert.Contains("mMustCardTitle \"Your first hand must hold the 3♦.\"", lead);
 		string straight = screen.Substring(screen.IndexOf("@straight"), screen.IndexOf("@hint") - screen.IndexOf("@straight"));
 		Assert.Contains(Hand + "play/Mask", straight);
 		Assert.DoesNotContain(Hand + "play/Mask", screen.Substring(screen.IndexOf("@hint"), screen.IndexOf("@played") - screen.IndexOf("@hint")));
-		Assert.Contains(Table + "mSeatPlayed0 \"3♦\"", screen.Substring(screen.IndexOf("@played")));
+		Assert.Contains(Table + "mSeatPlayed/0 \"3♦\"", screen.Substring(screen.IndexOf("@played")));
 		Big2.Table t = TableOf(name);
 		lock (Server.Sync)
 		{
 			Assert.Equal(12, t.Hands[0].Count);
 		}
-		Assert.Contains(Table + "mSeatCardCounts0 \"12\"", screen.Substring(screen.IndexOf("@passed")));
+		Assert.Contains(Table + "mSeatCardCounts/0 \"12\"", screen.Substring(screen.IndexOf("@passed")));
 	}
 
 	[Fact]
@@ -80,7 +80,7 @@ public class Big2Tests
 		Big2.BotSeconds = 0.05;
 		string name = Harness.NewName("b2h");
 		string screen = Harness.Play(Lines.Of(SitDown(name, 2),
-			"until " + Table + "mSeatPlayed1 \"", "until Game14Result/HistoryMy3/myName", "echo @result", "show",
+			"until " + Table + "mSeatPlayed/1 \"", "until Game14Result/HistoryMy3/myName", "echo @result", "show",
 			"click " + Table + "mChatButton", "click DyUIRoot/Game14ChatPage/mTapBarGameMove", "wait 20", "echo @moves", "show",
 			"click DyUIRoot/Game14ChatPage/mTapBarChat", "click DyUIRoot/Game14ChatPage/mShorMsgRootObj/mShorMsgPrefabObj(Clone)/mItemButton",
 			"until " + Hand + "mTalk/mContentWord", "echo @chat", "show",
@@ -105,7 +105,7 @@ public class Big2Tests
 		Big2.BotSeconds = 0.05;
 		string name = Harness.NewName("b2b");
 		string screen = Harness.Play(Lines.Of(SitDown(name, 3),
-			"until " + Table + "mSeatPlayed1 \"", "until Game14Result/HistoryMy3/myName", "click " + Table + "mOptionsButton", "wait 5",
+			"until " + Table + "mSeatPlayed/1 \"", "until Game14Result/HistoryMy3/myName", "click " + Table + "mOptionsButton", "wait 5",
 			"click DyUIRoot/Game14Options/mBackToRoomButton", "until MessageBoxPageVertical/mOkButton",
 			"click DyUIRoot/MessageBoxPageVertical/mOkButton", "until Big2RoomPage/mHomeButton", "click DyUIRoot/Big2RoomPage/mHomeButton",
 			"wait 30", "echo @lobby", "show"));
