@@ -126,8 +126,6 @@ public class UIGame14Root : MonoBehaviour
 
 	private Queue<string> mMoveList = new Queue<string>();
 
-	private SC_SUBS_GAME_STATUS mStatus;
-
 	private SC_SUBS_GAME_RESULT mLastResult;
 
 	private Dictionary<int, Sprite> mCardSprites = new Dictionary<int, Sprite>();
@@ -504,7 +502,6 @@ public class UIGame14Root : MonoBehaviour
 	private void OnGameStatusRES(NetPkgMsg msg)
 	{
 		SC_SUBS_GAME_STATUS status = ParseGame<SC_SUBS_GAME_STATUS>(msg);
-		mStatus = status;
 		mLogicSeq = status.logicSeq;
 		mWaitBetReply = false;
 		ChairStatus mine = null;
