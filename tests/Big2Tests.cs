@@ -30,6 +30,14 @@ public class Big2Tests
 		};
 	}
 
+	// Seated, then a round played to its result, the player's turns run out at once.
+	private static string[] PlayARound(string name, int roomId)
+	{
+		Big2.TurnSeconds = 0.1;
+		Big2.BotSeconds = 0.05;
+		return Lines.Of(SitDown(name, roomId), "until " + Table + "mSeatPlayed/1 \"", "until Game14Result/HistoryMy3/myName");
+	}
+
 	private static Big2.Table TableOf(string name)
 	{
 		lock (Server.Sync)
@@ -76,11 +84,8 @@ public class Big2Tests
 	[Fact]
 	public void MovesRoundHistoryChatOptionsAndProfile()
 	{
-		Big2.TurnSeconds = 0.1;
-		Big2.BotSeconds = 0.05;
 		string name = Harness.NewName("b2h");
-		string screen = Harness.Play(Lines.Of(SitDown(name, 2),
-			"until " + Table + "mSeatPlayed/1 \"", "until Game14Result/HistoryMy3/myName", "echo @result", "show",
+		string screen = Harness.Play(Lines.Of(PlayARound(name, 2), "echo @result", "show",
 			"click " + Table + "mChatButton", "click DyUIRoot/Game14ChatPage/mTapBarGameMove", "wait 20", "echo @moves", "show",
 			"click DyUIRoot/Game14ChatPage/mTapBarChat", "click DyUIRoot/Game14ChatPage/mShorMsgRootObj/mShorMsgPrefabObj(Clone)/mItemButton",
 			"until " + Hand + "mTalk/mContentWord", "echo @chat", "show",
@@ -101,11 +106,8 @@ public class Big2Tests
 	[Fact]
 	public void BackToTheLobbyWithTheBalanceTheServerHolds()
 	{
-		Big2.TurnSeconds = 0.1;
-		Big2.BotSeconds = 0.05;
 		string name = Harness.NewName("b2b");
-		string screen = Harness.Play(Lines.Of(SitDown(name, 3),
-			"until " + Table + "mSeatPlayed/1 \"", "until Game14Result/HistoryMy3/myName", "click " + Table + "mOptionsButton", "wait 5",
+		string screen = Harness.Play(Lines.Of(PlayARound(name, 3), "click " + Table + "mOptionsButton", "wait 5",
 			"click DyUIRoot/Game14Options/mBackToRoomButton", "until MessageBoxPageVertical/mOkButton",
 			"click DyUIRoot/MessageBoxPageVertical/mOkButton", "until Big2RoomPage/mHomeButton", "click DyUIRoot/Big2RoomPage/mHomeButton",
 			"wait 30", "echo @lobby", "show"));
