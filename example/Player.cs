@@ -22,6 +22,7 @@ public class Player
 		{ "11", new[] { typeof(UIGame11Root), typeof(BandarGameScene) } },
 		{ "12", new[] { typeof(Game12.UIGame12Root) } },
 		{ "13", new[] { typeof(Game13.UIGame13Root) } },
+		{ "14", new[] { typeof(UIGame14Root) } },
 	};
 
 	// Wall time given to each frame of `wait`: a user's time, in which the server's replies arrive.

@@ -31,5 +31,7 @@ public enum ServerCmd
 	CMD_SUBS_ADD_CHIPS = 96,
 	CMD_GET_URL_AD = 83,
 	CMD_OPEN_INPUT_MONEY = 87,
-	CMD_WIN_WINNER = 108
+	CMD_WIN_WINNER = 108,
+	// P08: chat, a number chosen here
+	CMD_ROOM_CHAT = 33
 }

@@ -299,6 +299,7 @@ namespace ClientProto {
   public string roomid;
   public bool isReconnect;
   public FixRoomInfo roomInfo;
+  public RoomMember[] memberlist;
  }
 
  // P06
@@ -311,6 +312,7 @@ namespace ClientProto {
  [Serializable]
  public partial class FixRoomInfo {
   public int roomtype;
+  public int maxmember;
   public string fixRoomPrivate;
  }
 
@@ -644,7 +646,6 @@ namespace ClientProto {
  /// The room entered: who is in it, and the countdown running at the table.
  /// </summary>
  public partial class SC_CMD_ROOM_ENTER_body {
-  public RoomMember[] memberlist;
   public bool isCountDownStart;
   public int countDownTime;
  }
@@ -654,7 +655,6 @@ namespace ClientProto {
  /// </summary>
  public partial class FixRoomInfo {
   public string roomId;
-  public int maxmember;
   public int playerCount;
  }
 
@@ -708,6 +708,7 @@ namespace ClientProto {
 
  /// <summary>
  /// A player sat down (chair -1: the request was refused); sent to everyone at the table.
+ /// The seats after a player sat down (cmd 29) or stood up (cmd 30); a refusal goes to the asker only.
  /// </summary>
  [Serializable]
  public class SC_CMD_ROOM_SITDOWN {
@@ -721,6 +722,10 @@ namespace ClientProto {
   public RoomMember member;
   public bool isPlaying;
   public int logicSeq;
+  public bool result;
+  public string errmsg;
+  public string playerid;
+  public RoomMember[] memberlist;
  }
 
  /// <summary>
@@ -770,5 +775,32 @@ namespace ClientProto {
  public class SC_CMD_ROOM_BACKLOBBY_body {
   public long coin;
   public string reason;
+ }
+
+ // P08
+
+ [Serializable]
+ public class CS_SUBS_LOBBY_WORD_7POKER {
+  public int cmd;
+ }
+
+ [Serializable]
+ public class CS_CMD_ROOM_CHAT {
+  public int cmd;
+  public bool isEmoji;
+  public string content;
+ }
+
+ [Serializable]
+ public class SC_CMD_ROOM_CHAT {
+  public int cmd;
+  public SC_CMD_ROOM_CHAT_body body;
+ }
+
+ [Serializable]
+ public class SC_CMD_ROOM_CHAT_body {
+  public string playerid;
+  public bool isEmoji;
+  public string content;
  }
 }
