@@ -3,5 +3,7 @@
 /// </summary>
 public enum FuncType
 {
-	enFunc_Default
+	enFunc_Default,
+	enFunc_RoomPage,
+	enFunc_SevenPage
 }

@@ -12,8 +12,8 @@ public class UIGame4BackPage : MonoBehaviour
 {
 	private void RegisterEvent()
 	{
-		RenteZo<GlobalEventNotify>.GetInstance().AddListener(7, new EventCallBack.EventDelegate(this.BackRoomEventHandler));
-		RenteZo<GlobalEventNotify>.GetInstance().AddListener(8, new EventCallBack.EventDelegate(this.BackLobbyEventHandler));
+		RenteZo<GlobalEventNotify>.GetInstance().AddListener(7, new GlobalEventCallback(this.BackRoomEventHandler));
+		RenteZo<GlobalEventNotify>.GetInstance().AddListener(8, new GlobalEventCallback(this.BackLobbyEventHandler));
 	}
 
 	/// <summary>
@@ -25,8 +25,8 @@ public class UIGame4BackPage : MonoBehaviour
 	{
 		if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate())
 		{
-			RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveListener(7, new EventCallBack.EventDelegate(this.BackRoomEventHandler));
-			RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveListener(8, new EventCallBack.EventDelegate(this.BackLobbyEventHandler));
+			RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveListener(7, new GlobalEventCallback(this.BackRoomEventHandler));
+			RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveListener(8, new GlobalEventCallback(this.BackLobbyEventHandler));
 		}
 	}
 
@@ -59,7 +59,7 @@ public class UIGame4BackPage : MonoBehaviour
 			// OnComplete, so it closes after the slide has finished.
 			ShortcutExtensions46.DOAnchorPosX(this.mRootImage.rectTransform, -718f, 0.4f, false).SetDelay(0.1f).SetEase(Ease.OutQuad).OnComplete(delegate()
 			{
-				UIManager.GetInstance().CloseUI(EGameType.Block);
+				UIManager.HidePage(UIManager.GetGAME4BackPagePath);
 			});
 		}
 		else
@@ -67,7 +67,7 @@ public class UIGame4BackPage : MonoBehaviour
 			// Vertical layout: slides down to -888 on Y before the UI is closed.
 			ShortcutExtensions46.DOAnchorPosY(this.mRootImage.rectTransform, -888f, 0.4f, false).SetDelay(0.1f).SetEase(Ease.OutQuad).OnComplete(delegate()
 			{
-				UIManager.GetInstance().CloseUI(EGameType.Block);
+				UIManager.HidePage(UIManager.GetGAME4BackPagePath);
 			});
 		}
 	}
@@ -78,25 +78,25 @@ public class UIGame4BackPage : MonoBehaviour
 		// then picks Cancel.
 		Debug.LogError("BackLobbyEvent");
 		RenteZo<SoundManager>.GetInstance().Play_SE(CommonSound.CLICK);
-		RenteZo<GameManager>.GetInstance().EnableFunction(EFuncDef.enFunc_Default);
+		RenteZo<GameManager>.GetInstance().SetCurrentFunc(FuncType.enFunc_Default);
 		this.OnBtnBackLobbyHintClicked();
 	}
 
 	private void OnBtnBackLobbyHintClicked()
 	{
-		GameObject gameObject = UIManager.GetInstance().OpenUI(EGameType.UIMessageBoxPage, false);
+		GameObject gameObject = UIManager.ShowPage(UIManager.MessageBoxPagePath, false);
 		UIMessageBoxPage component = gameObject.GetComponent<UIMessageBoxPage>();
 		if (component != null)
 		{
 			// Only the OK button goes on to the server. Every button closes the message box first.
-			component.Show(EMessageBoxType.enMessageBoxType_OK_CACNEL, RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_NOTICE_TITLE), RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_BACKPAGE_BACK_MAKESURE), delegate(EMessageBoxButtonType a)
+			component.SetMsgBox(enMessageBoxType.enMessageBoxType_OKCANCEL, RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_NOTICE_TITLE), RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_BACKPAGE_BACK_MAKESURE), delegate(enMessageBoxCallBackEvent a)
 			{
-				UIManager.GetInstance().CloseUI(EGameType.UIMessageBoxPage);
-				if (a == EMessageBoxButtonType.BtnOk)
+				UIManager.HidePage(UIManager.MessageBoxPagePath);
+				if (a == enMessageBoxCallBackEvent.OK)
 				{
 					// The loading page stays up until other code handles the server reply. Nothing
 					// here closes it.
-					UIManager.GetInstance().OpenUI(EGameType.UI_LOADING_PAGE, false);
+					UIManager.ShowPage(UIManager.WaitTipsPage_PATH, false);
 					string value = JsonUtility.ToJson(new ClientProto.CS_CMD_ROOM_BACKLOBBY
 					{
 						cmd = 32
@@ -115,7 +115,7 @@ public class UIGame4BackPage : MonoBehaviour
 	private int GetChairID()
 	{
 		int result = 0;
-		ClientProto.SC_CMD_ROOM_ENTER_body sC_CMD_ROOM_ENTER_body = RenteZo<LobbyManager>.GetInstance().GetEnterSC();
+		ClientProto.SC_CMD_ROOM_ENTER_body sC_CMD_ROOM_ENTER_body = RenteZo<LobbyManager>.GetInstance().GetRoomEnterBody();
 		if (sC_CMD_ROOM_ENTER_body != null)
 		{
 			int num = sC_CMD_ROOM_ENTER_body.memberlist.Length;
@@ -179,11 +179,11 @@ public class UIGame4BackPage : MonoBehaviour
 	public void UpdateView()
 	{
 		bool flag = false;
-		ClientProto.AccountBaseInfo accountBaseInfoByCache = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfoByCache();
+		ClientProto.AccountBaseInfo accountBaseInfoByCache = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
 		if (accountBaseInfoByCache != null)
 		{
 			string id = accountBaseInfoByCache.id;
-			ClientProto.SC_CMD_ROOM_ENTER_body enterSC = RenteZo<LobbyManager>.GetInstance().GetEnterSC();
+			ClientProto.SC_CMD_ROOM_ENTER_body enterSC = RenteZo<LobbyManager>.GetInstance().GetRoomEnterBody();
 			if (enterSC != null)
 			{
 				int num = enterSC.memberlist.Length;
@@ -231,17 +231,17 @@ public class UIGame4BackPage : MonoBehaviour
 		// GetEnterSC().roomInfo with no null check, so this needs room enter data to exist.
 		RenteZo<LobbyManager>.GetInstance().SetTargetGameId(-1);
 		// "4" is passed as the game id string. The roomtype comes from the current room.
-		RenteZo<LobbyManager>.GetInstance().StartQuickMatch("4", RenteZo<LobbyManager>.GetInstance().GetEnterSC().roomInfo.roomtype, -1, -1);
+		RenteZo<LobbyManager>.GetInstance().StartQuickMatch("4", RenteZo<LobbyManager>.GetInstance().GetRoomEnterBody().roomInfo.roomtype, -1, -1);
 	}
 
 	public void Show()
 	{
 		bool flag = false;
-		ClientProto.AccountBaseInfo accountBaseInfoByCache = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfoByCache();
+		ClientProto.AccountBaseInfo accountBaseInfoByCache = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
 		if (accountBaseInfoByCache != null)
 		{
 			string id = accountBaseInfoByCache.id;
-			ClientProto.SC_CMD_ROOM_ENTER_body enterSC = RenteZo<LobbyManager>.GetInstance().GetEnterSC();
+			ClientProto.SC_CMD_ROOM_ENTER_body enterSC = RenteZo<LobbyManager>.GetInstance().GetRoomEnterBody();
 			if (enterSC != null)
 			{
 				int num = enterSC.memberlist.Length;
@@ -288,8 +288,8 @@ public class UIGame4BackPage : MonoBehaviour
 		// Lobby. OK on that box sends the back-to-lobby command.
 		Debug.LogError("BackLobbyEventHandleBackRoomEvent");
 		RenteZo<SoundManager>.GetInstance().Play_SE(CommonSound.CLICK);
-		RenteZo<GameManager>.GetInstance().EnableFunction(EFuncDef.enFunc_RoomPage);
-		ClientProto.SC_CMD_ROOM_ENTER_body enterSC = RenteZo<LobbyManager>.GetInstance().GetEnterSC();
+		RenteZo<GameManager>.GetInstance().SetCurrentFunc(FuncType.enFunc_RoomPage);
+		ClientProto.SC_CMD_ROOM_ENTER_body enterSC = RenteZo<LobbyManager>.GetInstance().GetRoomEnterBody();
 		if (enterSC != null)
 		{
 			RenteZo<GameManager>.GetInstance().EnableFunctionRoomPage(enterSC.roomInfo.roomtype);
@@ -308,17 +308,17 @@ public class UIGame4BackPage : MonoBehaviour
 		bool flag = false;
 		bool flag2 = false;
 		string roomid = string.Empty;
-		ClientProto.AccountBaseInfo accountBaseInfoByCache = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfoByCache();
+		ClientProto.AccountBaseInfo accountBaseInfoByCache = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
 		if (accountBaseInfoByCache != null)
 		{
 			string id = accountBaseInfoByCache.id;
-			ClientProto.SC_CMD_ROOM_ENTER_body enterSC = RenteZo<LobbyManager>.GetInstance().GetEnterSC();
+			ClientProto.SC_CMD_ROOM_ENTER_body enterSC = RenteZo<LobbyManager>.GetInstance().GetRoomEnterBody();
 			if (enterSC != null)
 			{
 				roomid = enterSC.roomid;
 				int num = enterSC.memberlist.Length;
 				// Full means memberlist length equals maxmember exactly.
-				if (num == RenteZo<LobbyManager>.GetInstance().GetEnterSC().roomInfo.maxmember)
+				if (num == RenteZo<LobbyManager>.GetInstance().GetRoomEnterBody().roomInfo.maxmember)
 				{
 					flag2 = true;
 				}
@@ -340,19 +340,19 @@ public class UIGame4BackPage : MonoBehaviour
 			{
 				cmd = 30
 			});
-			UIManager.GetInstance().OpenUI(EGameType.UI_LOADING_PAGE, false);
+			UIManager.ShowPage(UIManager.WaitTipsPage_PATH, false);
 			NetManager.Send(value, false);
 		}
 		else if (flag2)
 		{
-			GameObject gameObject = UIManager.GetInstance().OpenUI(EGameType.UIMessageTipsPage, false);
+			GameObject gameObject = UIManager.ShowPage(UIManager.TipsPagePath, false);
 			if (gameObject != null)
 			{
 				UITipsPage component = gameObject.GetComponent<UITipsPage>();
 				if (component != null)
 				{
 					string tips = RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_GAME4_SITDOWN_FAIL_FULL);
-					component.Show(tips, 1f);
+					component.OpenTipsPage(tips, 1f);
 				}
 			}
 		}
@@ -360,11 +360,11 @@ public class UIGame4BackPage : MonoBehaviour
 		{
 			// This branch reads enter data and the account cache without null checks.
 			// fixRoomPrivate is a JSON string holding the min and max buy-in.
-			ClientProto.SC_CMD_ROOM_ENTER_body enterSC2 = RenteZo<LobbyManager>.GetInstance().GetEnterSC();
+			ClientProto.SC_CMD_ROOM_ENTER_body enterSC2 = RenteZo<LobbyManager>.GetInstance().GetRoomEnterBody();
 			ClientProto.FixRoomTexasInfo fixRoomTexasInfo = JsonUtility.FromJson<ClientProto.FixRoomTexasInfo>(enterSC2.roomInfo.fixRoomPrivate);
 			// With fewer coins than minGold, it shows the add-money view and stays open. Example:
 			// coin 500 with minGold 1000 stops here.
-			if (RenteZo<LoginManager>.GetInstance().GetAccountBaseInfoByCache().coin < fixRoomTexasInfo.minGold)
+			if (RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin < fixRoomTexasInfo.minGold)
 			{
 				string text = RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_GAME4_SITDOWN_MONEY_NOT_ENOUGH);
 				UIGame4Root.Instance.ShowAddMoneyView(text);
@@ -372,15 +372,15 @@ public class UIGame4BackPage : MonoBehaviour
 			}
 			// Coin is read before the close slide starts. The buy-in page opens at once, while
 			// this menu is still sliding out.
-			long coin = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfoByCache().coin;
+			long coin = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin;
 			this.OnBtnClickClose();
-			GameObject gameObject2 = UIManager.GetInstance().OpenUI(EGameType.UITakeCoinPage, false);
+			GameObject gameObject2 = UIManager.ShowPage(UIManager.TakeCoinPagePath, false);
 			if (gameObject2 != null)
 			{
 				UITakeCoinPage component2 = gameObject2.GetComponent<UITakeCoinPage>();
 				if (component2 != null)
 				{
-					component2.Show(coin, fixRoomTexasInfo.minGold, fixRoomTexasInfo.maxGold, enterSC2.gameid, enterSC2.roomid, 1, -1, true, 0L);
+					component2.HandleOpenCoinPageEvent(coin, fixRoomTexasInfo.minGold, fixRoomTexasInfo.maxGold, enterSC2.gameid, enterSC2.roomid, 1, -1, true, 0L);
 				}
 			}
 		}

@@ -69,9 +69,9 @@ public class UIGame4BuyJackpot : MonoBehaviour
         this.mBuyJackpotMoney1 = mBuy1;
         this.mBuyJackpotMoney2 = mBuy2;
         this.mBuyJackpotMoney3 = mBuy3;
-        this.m500Text.text = StringHelper.FormatBigNumberReal(mBuy1, 1);
-        this.m1000Text.text = StringHelper.FormatBigNumberReal(mBuy2, 1);
-        this.m2000Text.text = StringHelper.FormatBigNumberReal(mBuy3, 1);
+        this.m500Text.text = NumberFormatter.bds(mBuy1);
+        this.m1000Text.text = NumberFormatter.bds(mBuy2);
+        this.m2000Text.text = NumberFormatter.bds(mBuy3);
         if (mBuy1 <= 0)
         {
             this.m500Button.gameObject.SetActive(false);
@@ -200,13 +200,13 @@ public class UIGame4BuyJackpot : MonoBehaviour
 
     private void ShowTips(string tips)
     {
-        GameObject gameObject = UtilityTools.ShowPopupUITips(UtilityTools.GetContextGameObject(), false);
+        GameObject gameObject = UIManager.ShowPage(UIManager.TipsPagePath, false);
         if (gameObject != null)
         {
             UITipsPage component = gameObject.GetComponent<UITipsPage>();
             if (component != null)
             {
-                component.InitShowTips(tips, 1f);
+                component.OpenTipsPage(tips, 1f);
             }
         }
     }
@@ -272,7 +272,7 @@ public class UIGame4BuyJackpot : MonoBehaviour
         {
             jackpotVal = buyMoney
         });
-        UtilityTools.SendSubMsgWithJsonData(PACKAGE_ID.CMD_GAME_MESSAGE, "4", 6, json);
+        UIManager.SendGameMessage(ServerCmd.CMD_GAME_MESSAGE, "4", 6, json);
     }
 
     [SerializeField]

@@ -20,7 +20,7 @@ public class UIGame4ChatEmotionItem : MonoBehaviour
 	{
 		if (mFather != null)
 		{
-			mFather.lnz(gameObject, mSpriteName);
+			mFather.ClickLikeButton(gameObject, mSpriteName);
 		}
 	}
 

@@ -55,7 +55,7 @@ public class UIGame4ChatPage : MonoBehaviour
             // The action signal is sent only after the slide-out tween completes.
             mRootImage.rectTransform.DOAnchorPosY(-244, 0.4f).SetEase(Ease.OutQuad).OnComplete(() =>
                 {
-                    UIUtil.SendActionSignal(UIUtil.GetCurTimeMs());
+                    UIManager.HidePage(UIManager.GetGAME4ChatPagePath);
                 }
                 );//聊天界面
         }
@@ -63,7 +63,7 @@ public class UIGame4ChatPage : MonoBehaviour
         {
             mRootImage.rectTransform.DOAnchorPosX(-778, 0.25f).SetEase(Ease.OutQuad).OnComplete(() =>
             {
-                UIUtil.SendActionSignal(UIUtil.GetCurTimeMs());
+                UIManager.HidePage(UIManager.GetGAME4ChatPagePath);
             }
                 );//聊天界面
 
@@ -101,7 +101,7 @@ public class UIGame4ChatPage : MonoBehaviour
     public void ClickLikeButton(GameObject go, string str)
     {
         RenteZo<SoundManager>.GetInstance().Play_SE(CommonSound.CLICK);
-        UIUtil.SendActionSignal(UIUtil.GetCurTimeMs());
+        UIManager.HidePage(UIManager.GetGAME4ChatPagePath);
         // The emoji-style handlers play a click sound and send with true; the _v1 and _v2 handlers
         // send with false and play no sound.
         RenteZo<LobbyManager>.GetInstance().LobbySendChat(true, str);//发送聊天
@@ -111,7 +111,7 @@ public class UIGame4ChatPage : MonoBehaviour
     public void ClickLikeButton_v3(GameObject go, string str)
     {
         RenteZo<SoundManager>.GetInstance().Play_SE(CommonSound.CLICK);
-        UIUtil.SendActionSignal(UIUtil.GetCurTimeMs());
+        UIManager.HidePage(UIManager.GetGAME4ChatPagePath);
         RenteZo<LobbyManager>.GetInstance().LobbySendChat(true, str);//发送聊天
     }
 
@@ -125,7 +125,7 @@ public class UIGame4ChatPage : MonoBehaviour
     public void ShowUIMyselfEmot(List<string> mList, bool sethao)//传入牌局记录
     {
         //先把是不是登录隔断了比较好  
-        if (!RenteZo<LoginManager>.GetInstance().IsLogin())//隔断
+        if (RenteZo<LoginManager>.GetInstance().IsOfflineMode())//隔断
         {
             sethao = false;
             mTapBarChat.gameObject.SetActive(false);
@@ -164,7 +164,7 @@ public class UIGame4ChatPage : MonoBehaviour
                 if (mChatEmtItem != null)
                 {
                     mChatEmtItem.mFather = this;
-                    mChatEmtItem.SetItemData(mEmotList[i], mEmojItemSprite);
+                    mChatEmtItem.SetData(mEmotList[i], mEmojItemSprite);
                 }
             }
         }
@@ -182,7 +182,7 @@ public class UIGame4ChatPage : MonoBehaviour
                 if (mChatEmtItem != null)
                 {
                     mChatEmtItem.mFather = this;
-                    mChatEmtItem.SetItemData(mChatMsgList[i]);//发条文字
+                    mChatEmtItem.SetData(mChatMsgList[i]);//发条文字
                 }
             }
         }
@@ -215,14 +215,14 @@ public class UIGame4ChatPage : MonoBehaviour
 
     public void ClickLikeButton_v1(GameObject go, string str)
     {
-        UIUtil.SendActionSignal(UIUtil.GetCurTimeMs());
+        UIManager.HidePage(UIManager.GetGAME4ChatPagePath);
         RenteZo<LobbyManager>.GetInstance().LobbySendChat(false, str);//发送聊天
 
     }
 
     public void ClickLikeButton_v2(GameObject go, string str)
     {
-        UIUtil.SendActionSignal(UIUtil.GetCurTimeMs());
+        UIManager.HidePage(UIManager.GetGAME4ChatPagePath);
         RenteZo<LobbyManager>.GetInstance().LobbySendChat(false, str);//发送聊天
     }
 
@@ -301,7 +301,7 @@ public class UIGame4ChatPage : MonoBehaviour
     public void ShowUIMyself(List<string> mList, bool sethao)//传入牌局记录
     {
         //先把是不是登录隔断了比较好  
-        if (!RenteZo<LoginManager>.GetInstance().IsLogin())//隔断
+        if (RenteZo<LoginManager>.GetInstance().IsOfflineMode())//隔断
         {
             sethao = false;
             mTapBarChat.gameObject.SetActive(false);
@@ -334,7 +334,7 @@ public class UIGame4ChatPage : MonoBehaviour
                 if (mChatEmtItem != null)
                 {
                     mChatEmtItem.mFather = this;
-                    mChatEmtItem.SetItemData(mEmotList[i], mEmojItemSprite);
+                    mChatEmtItem.SetData(mEmotList[i], mEmojItemSprite);
                 }
             }
         }
@@ -352,7 +352,7 @@ public class UIGame4ChatPage : MonoBehaviour
                 if (mChatEmtItem != null)
                 {
                     mChatEmtItem.mFather = this;
-                    mChatEmtItem.SetItemData(mChatMsgList[i]);//发条文字
+                    mChatEmtItem.SetData(mChatMsgList[i]);//发条文字
                 }
             }
         }

@@ -26,7 +26,7 @@ public class UIGame4ChatShortMsgItem : MonoBehaviour
 		// Clicks before SetData is called are ignored.
 		if (mChatCommonItem != null && mFather != null)
 		{
-			mFather.loa(gameObject, mItemText.text);
+			mFather.ClickLikeButton_v1(gameObject, mItemText.text);
 		}
 	}
 

@@ -32,7 +32,7 @@ public class UIGame4GetChipsAnimation : MonoBehaviour
 	{
 		// Player id is remembered so the credit is skipped if the seat has changed owner before
 		// the tween ends.
-		mPlayerId = player.llo();
+		mPlayerId = player.GetUid();
 		if (!transform.IsChildOf(mFather))
 		{
 			GetComponent<RectTransform>().SetParent(mFather);
@@ -44,16 +44,16 @@ public class UIGame4GetChipsAnimation : MonoBehaviour
 			mInitPos = mRootImage.transform.position;
 		}
 		mRootImage.transform.position = mTargetTrans.position;
-		mChipsText.text = mp.bds(chips);
+		mChipsText.text = NumberFormatter.bds(chips);
 		ResizeChipsText();
 		mRootImage.gameObject.SetActive(true);
 		mRootImage.rectTransform.DOMove(mInitPos, 1.5f, false).SetEase(Ease.OutQuad).OnComplete(() =>
 		{
 			mRootImage.gameObject.SetActive(false);
 			mRootImage.transform.position = mInitPos;
-			if (player.llo() == mPlayerId)
+			if (player.GetUid() == mPlayerId)
 			{
-				player.lld(realChips);
+				player.setPlayerMoney(realChips);
 			}
 		});
 	}

@@ -34,8 +34,8 @@ public class UIGame4JackpotPage : MonoBehaviour
 
     private void OnClickClose()
     {
-        RenteZo<SoundManager>.GetInstance().Play_SE(SoundKeys.SFX_UI_CLICK);
-        AccessTools.AddTakeShot(AccessTools.UI_Game_Page);
+        RenteZo<SoundManager>.GetInstance().Play_SE(CommonSound.CLICK);
+        UIManager.HidePage(UIManager.Jackpot4_PATH);
     }
 
     #endregion

@@ -102,7 +102,7 @@ public class UIGame4Player : MonoBehaviour
 		}
 	}
 
-	public void AddTurnChip(BetState eBetState, long iTurnAddChip)
+	public void AddTurnChip(enTPBetState eBetState, long iTurnAddChip)
 	{
 		// The flag stays true only when neither the playing view nor the spectating view is
 		// active, which means the seat shows no player view. Only then is the added amount drawn
@@ -120,7 +120,7 @@ public class UIGame4Player : MonoBehaviour
 		// running round total below.
 		if (flag && iTurnAddChip > 0)
 		{
-			mPlayerStartUpChip.RefreshUI(EnChipType.FOLD, iTurnAddChip, false);
+			mPlayerStartUpChip.RefreshUI(pokerenum.FOLD, iTurnAddChip, false);
 		}
 		Debug.LogError("AddTurnChip：" + iTurnAddChip);
 		// The round total accumulates across calls until ClearTurnChip, ResetTurnChip or
@@ -143,7 +143,7 @@ public class UIGame4Player : MonoBehaviour
 		}
 	}
 
-	public void AddBetChip(BetState eBetState, long iTurnAddChip)
+	public void AddBetChip(enTPBetState eBetState, long iTurnAddChip)
 	{
 		// Identical to AddTurnChip: the chip stack is drawn only when no player view is active and
 		// the amount is positive, and the round total always grows by the amount.
@@ -158,7 +158,7 @@ public class UIGame4Player : MonoBehaviour
 		}
 		if (flag && iTurnAddChip > 0)
 		{
-			mPlayerStartUpChip.RefreshUI(EnChipType.FOLD, iTurnAddChip, false);
+			mPlayerStartUpChip.RefreshUI(pokerenum.FOLD, iTurnAddChip, false);
 		}
 		Debug.LogError("AddTurnChip：" + iTurnAddChip);
 		mTurnAllChip += iTurnAddChip;
@@ -891,11 +891,11 @@ public class UIGame4Player : MonoBehaviour
 
 	private void SitdownCallback()
 	{
-		SC_CMD_ROOM_ENTER_body roomEnterBodyInfo = LobbyManager.GetInstance().GetRoomEnterBodyInfo();
+		SC_CMD_ROOM_ENTER_body roomEnterBodyInfo = LobbyManager.GetInstance().GetRoomEnterBody();
 		FixRoomTexasInfo fixRoomTexasInfo = JsonUtility.FromJson<FixRoomTexasInfo>(roomEnterBodyInfo.roomInfo.fixRoomPrivate);
 		// The room's fixed settings arrive as a JSON string inside the room-enter reply. A user
 		// whose coin count is below the room's minimum gets a tip and no buy-in page.
-		if (LoginManager.GetInstance().GetLocalUser().coin < fixRoomTexasInfo.minGold)
+		if (LoginManager.GetInstance().GetAccountBaseInfo().coin < fixRoomTexasInfo.minGold)
 		{
 			UIGame4Root.GetInstance().UIPopTip(LocManager.GetInstance().GetText(GeneralTextId.KEY_GAME4_SITDOWN_MONEY_NOT_ENOUGH));
 		}
@@ -905,8 +905,8 @@ public class UIGame4Player : MonoBehaviour
 			SoundManager.GetInstance().Play_SE(CommonSound.CLICK);
 			// The coin count is read again right before the buy-in page opens, and that page
 			// receives the room's minimum and maximum gold as its bounds.
-			long coins = LoginManager.GetInstance().GetLocalUser().coin;
-			GameObject gameObject = UIManagerControl.OpenWindow(UIManagerControl.GetTakeCoinPageName(), false);
+			long coins = LoginManager.GetInstance().GetAccountBaseInfo().coin;
+			GameObject gameObject = UIManager.ShowPage(UIManager.TakeCoinPagePath, false);
 			if (gameObject != null)
 			{
 				UITakeCoinPage takeCoinPage = gameObject.GetComponent<UITakeCoinPage>();
@@ -914,7 +914,7 @@ public class UIGame4Player : MonoBehaviour
 				{
 					// The chair and room id passed here come from the last SetPlayer or InitSeat
 					// call; mChairID remains -1 until one of those has run.
-					takeCoinPage.InitGame(coins, fixRoomTexasInfo.minGold, fixRoomTexasInfo.maxGold, roomEnterBodyInfo.gameid, mRoomID, 1, mChairID, true, 0L);
+					takeCoinPage.HandleOpenCoinPageEvent(coins, fixRoomTexasInfo.minGold, fixRoomTexasInfo.maxGold, roomEnterBodyInfo.gameid, mRoomID, 1, mChairID, true, 0L);
 				}
 			}
 		}
@@ -929,7 +929,7 @@ public class UIGame4Player : MonoBehaviour
 			// table's base bet. For example, with a base bet of 50, a user with 99 coins sees it
 			// hidden and one with 100 sees it shown. The button itself stays enabled in both
 			// cases.
-			if (LoginManager.GetInstance().GetLocalUser().coin < UIGame4Root.GetInstance().GetBaseBet() * 2)
+			if (LoginManager.GetInstance().GetAccountBaseInfo().coin < UIGame4Root.GetInstance().GetBaseBet() * 2)
 			{
 				mSitdownButton.enabled = true;
 				// Find returns null when no child is named "jiantou", so the sit-down prefab must
@@ -951,7 +951,7 @@ public class UIGame4Player : MonoBehaviour
 			mSitdownRootObj.gameObject.SetActive(value: true);
 			// Same coin threshold as SetSitDownShow: the "jiantou" child is shown only when coins
 			// are at least twice the base bet.
-			if (LoginManager.GetInstance().GetLocalUser().coin < UIGame4Root.GetInstance().GetBaseBet() * 2)
+			if (LoginManager.GetInstance().GetAccountBaseInfo().coin < UIGame4Root.GetInstance().GetBaseBet() * 2)
 			{
 				mSitdownButton.enabled = true;
 				mSitdownRootObj.transform.Find("jiantou").gameObject.SetActive(value: false);
@@ -1181,12 +1181,12 @@ public class UIGame4Player : MonoBehaviour
 
 	public void ShowTalk(bool isEmoji, string content, Sprite[] sprites)
 	{
-		mTalk.ShowTalk(isEmoji, content, sprites);
+		mTalk.ShowContent(isEmoji, content, sprites);
 	}
 
 	public void ShowChat(bool isEmoji, string content, Sprite[] sprites)
 	{
-		mTalk.ShowTalk(isEmoji, content, sprites);
+		mTalk.ShowContent(isEmoji, content, sprites);
 	}
 
 	/// <summary>
@@ -1553,7 +1553,7 @@ public class UIGame4Player : MonoBehaviour
 		// The fly animation runs only for a positive amount; 0 means nothing was bet this round.
 		if (iTurnJetton > 0)
 		{
-			mPlayerStartUpChip.RefreshUI(EnChipType.FOLD, iTurnJetton, isFly: true);
+			mPlayerStartUpChip.RefreshUI(pokerenum.FOLD, iTurnJetton, isFly: true);
 		}
 		if (mUIGame4PlayerPokerWatch != null)
 		{
@@ -1611,7 +1611,7 @@ public class UIGame4Player : MonoBehaviour
 		Debug.LogError("iTurnJetton:" + iTurnJetton);
 		if (iTurnJetton > 0)
 		{
-			mPlayerStartUpChip.RefreshUI(EnChipType.FOLD, iTurnJetton, isFly: true);
+			mPlayerStartUpChip.RefreshUI(pokerenum.FOLD, iTurnJetton, isFly: true);
 		}
 		if (mUIGame4PlayerPokerWatch != null)
 		{
@@ -1666,7 +1666,7 @@ public class UIGame4Player : MonoBehaviour
 		UIGame4SendCardAnimation sendCardAnimation = GetSendCardAnimation();
 		if (sendCardAnimation != null)
 		{
-			sendCardAnimation.StopAnimation();
+			sendCardAnimation.stopAnimation();
 		}
 	}
 
@@ -1675,7 +1675,7 @@ public class UIGame4Player : MonoBehaviour
 		UIGame4SendCardAnimation sendCardAnimation = GetSendCardAnimation();
 		if (sendCardAnimation != null)
 		{
-			sendCardAnimation.StopAnimation();
+			sendCardAnimation.stopAnimation();
 		}
 	}
 
@@ -1707,5 +1707,13 @@ public class UIGame4Player : MonoBehaviour
 		{
 			mUIGame4PlayerPokerWatch.ShowResultCard(potCmp);
 		}
+	}
+
+	/// <summary>
+	/// The seat's chips after the jackpot page has counted the win up.
+	/// </summary>
+	public void ResetCarMoney(long lChips)
+	{
+		SetChips(lChips);
 	}
 }

@@ -2,10 +2,9 @@ using DG.Tweening;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
-using UnityEngine.Networking;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
-public class UIGame4PlayerChip: UnityEngine.MonoBehaviour
+public partial class UIGame4PlayerChip: UnityEngine.MonoBehaviour
 {
     private DG.Tweening.Tween chipTween;
     [UnityEngine.SerializeField]
@@ -17,7 +16,7 @@ public class UIGame4PlayerChip: UnityEngine.MonoBehaviour
     [UnityEngine.SerializeField]
     private UnityEngine.UI.Image mPlayerChipRootImage;
     private Vector3 mCachePos = Vector3.zero;
-    private oo mChipType;
+    private pokerenum mChipType;
     private long mChipCount;
 	private void ChipTweenKill()
     {
@@ -64,7 +63,7 @@ public class UIGame4PlayerChip: UnityEngine.MonoBehaviour
         }
         // Check, and a fold with no chips, have nothing to slide, so the badge is hidden at once
         // instead of animated.
-        if (mChipType == oo.CHECK || (mChipCount == 0L && mChipType == oo.FOLD))
+        if (mChipType == pokerenum.CHECK || (mChipCount == 0L && mChipType == pokerenum.FOLD))
         {
             this.mPlayerChipRootImage.gameObject.SetActive(false);
             this.mPlayerChipRootImage.rectTransform.anchoredPosition3D = mCachePos;
@@ -85,7 +84,7 @@ public class UIGame4PlayerChip: UnityEngine.MonoBehaviour
     {
         PlayChipCollectAni();
     }
-	public void UpdateChip(oo type, long count, bool isSkip = false)
+	public void UpdateChip(pokerenum type, long count, bool isSkip = false)
     {
         mChipType = type;
         mChipCount = count;
@@ -93,7 +92,7 @@ public class UIGame4PlayerChip: UnityEngine.MonoBehaviour
         {
             this.mTypeArray[i].gameObject.SetActive(false);
         }
-        // The enum value indexes mTypeArray directly, so the array order must match the oo values.
+        // The enum value indexes mTypeArray directly, so the array order must match the pokerenum values.
         this.mTypeArray[(int)type].gameObject.SetActive(true);
         if (count == 0L)
         {
@@ -103,7 +102,7 @@ public class UIGame4PlayerChip: UnityEngine.MonoBehaviour
         {
             mValueText.gameObject.SetActive(true);
         }
-        this.mValueText.text = mp.bds(count);
+        this.mValueText.text = NumberFormatter.bds(count);
         base.gameObject.SetActive(true);
         SetBg();
         if (count == 0L)
@@ -136,7 +135,7 @@ public class UIGame4PlayerChip: UnityEngine.MonoBehaviour
             chipTween = this.mPlayerChipRootImage.rectTransform.DOScaleY(1f, 0.4f);
         }
     }
-	public void UpdateChipDisplay(oo type, long count, bool isSkip = false)
+	public void UpdateChipDisplay(pokerenum type, long count, bool isSkip = false)
     {
         UpdateChip(type, count, isSkip);
     }
@@ -150,7 +149,7 @@ public class UIGame4PlayerChip: UnityEngine.MonoBehaviour
 	void OnDisable()
     {
     }
-	public void UpdateShowImage(oo type)
+	public void UpdateShowImage(pokerenum type)
     {
         this.mTypeArray[(int)type].gameObject.SetActive(true);
     }
@@ -169,7 +168,7 @@ public class UIGame4PlayerChip: UnityEngine.MonoBehaviour
             this.transform.GetComponent<RectTransform>().sizeDelta = new Vector2(100f, this.transform.GetComponent<RectTransform>().sizeDelta.y);
         }
     }
-	public void ShowTypeImage(oo type)
+	public void ShowTypeImage(pokerenum type)
     {
         this.mTypeArray[(int)type].gameObject.SetActive(true);
     }

@@ -5,7 +5,7 @@ using ClientProto;
 using DG.Tweening;
 using System;
 
-public class UIGame4PlayerPoker : MonoBehaviour
+public partial class UIGame4PlayerPoker : MonoBehaviour
 {
 	[SerializeField]
 	private Image mHeadImage;
@@ -123,7 +123,7 @@ public class UIGame4PlayerPoker : MonoBehaviour
 		{
 			if (i < nTypeArray.Length)
 			{
-				mOpenPokerArray[i].sprite = UIGame4PokerTable.getSelfCardBySign(nTypeArray[i]);
+				mOpenPokerArray[i].sprite = UIGame6Root.GetCardSprite(nTypeArray[i]);
 			}
 		}
 		if (null != mHandCardRoot && isShowCardMask)
@@ -162,7 +162,7 @@ public class UIGame4PlayerPoker : MonoBehaviour
 			{
 				setCardTypeAndFee(RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_GAME4_FEE).Replace("{MONEY}", _member.feeJetton.ToString()));
 			}
-			mPlayerResult.showWinFlag(winJetton > 0);
+			mPlayerResult.ShowResult(winJetton > 0);
 			int iconIndex = 0;
 			// A null or empty icon falls back to index 0. Any other text must parse as an int, or
 			// int.Parse throws and the rest of the seat is not filled.
@@ -174,7 +174,7 @@ public class UIGame4PlayerPoker : MonoBehaviour
 			{
 				iconIndex = int.Parse(icon);
 			}
-			mHeadImage.sprite = UIGame4Common.GetHeadBIGIconById(iconIndex);
+			mHeadImage.sprite = UIManager.GetHeadIconSprite(iconIndex);
 			if (null != mZhangJiaImage)
 			{
 				if (_showZhanJi)
@@ -209,7 +209,7 @@ public class UIGame4PlayerPoker : MonoBehaviour
 					// fewer cards rather than stale ones.
 					if (k < array.Length)
 					{
-						mUnOpenPokerArray[k].sprite = UIGame4PokerTable.getSelfCardBySign(array[k]);
+						mUnOpenPokerArray[k].sprite = UIGame6Root.GetCardSprite(array[k]);
 						mUnOpenPokerArray[k].gameObject.SetActive(true);
 					}
 					else
@@ -244,7 +244,7 @@ public class UIGame4PlayerPoker : MonoBehaviour
 		{
 			if (j < nTypeArray.Length)
 			{
-				mUnOpenPokerArray[j].sprite = UIGame4PokerTable.getSelfCardBySign(nTypeArray[j]);
+				mUnOpenPokerArray[j].sprite = UIGame6Root.GetCardSprite(nTypeArray[j]);
 			}
 			mUnOpenPokerArray[j].gameObject.SetActive(true);
 		}
@@ -289,7 +289,7 @@ public class UIGame4PlayerPoker : MonoBehaviour
 	{
 		if (null != mPlayerResult)
 		{
-			mPlayerResult.AnimationInit();
+			mPlayerResult.HideResult();
 		}
 	}
 
@@ -460,7 +460,7 @@ public class UIGame4PlayerPoker : MonoBehaviour
 					{
 						if (null != uIGame4ProfilePage)
 						{
-							uIGame4ProfilePage.UpdateOtherHeadInfo(mRoomMember);
+							uIGame4ProfilePage.Show(mRoomMember);
 						}
 					}
 				}
@@ -494,7 +494,7 @@ public class UIGame4PlayerPoker : MonoBehaviour
 		{
 			if (i < nTypeArray.Length)
 			{
-				mOpenPokerArray[i].sprite = UIGame4PokerTable.getSelfCardBySign(nTypeArray[i]);
+				mOpenPokerArray[i].sprite = UIGame6Root.GetCardSprite(nTypeArray[i]);
 			}
 		}
 		if (null != mHandCardRoot && isShowCardMask)
@@ -507,7 +507,7 @@ public class UIGame4PlayerPoker : MonoBehaviour
 	{
 		if (null != mPlayerResult)
 		{
-			mPlayerResult.AnimationInit();
+			mPlayerResult.HideResult();
 		}
 	}
 
@@ -555,7 +555,7 @@ public class UIGame4PlayerPoker : MonoBehaviour
 			Animator component = mHandCardRoot.GetComponent<Animator>();
 			component.enabled = false;
 		}
-		mSendCardAnimation.CleanSendCard();
+		mSendCardAnimation.stopAnimation();
 		grayHandCardHead(false);
 		setWaitTextActive(false);
 		mHeadImage.transform.Find("touxiang").gameObject.SetActive(false);
@@ -618,7 +618,7 @@ public class UIGame4PlayerPoker : MonoBehaviour
 	{
 		if (null != mTimeCutdown)
 		{
-			mTimeCutdown.ResetTimeCutdown();
+			mTimeCutdown.HideCutDown();
 		}
 	}
 
@@ -673,7 +673,7 @@ public class UIGame4PlayerPoker : MonoBehaviour
 	{
 		if (null != mTimeCutdown)
 		{
-			mTimeCutdown.ResetTimeCutdown();
+			mTimeCutdown.HideCutDown();
 		}
 	}
 
@@ -708,7 +708,7 @@ public class UIGame4PlayerPoker : MonoBehaviour
 
 	public void setPlayerMoney(long chips)
 	{
-		string text = UIGame4Tools.Format2CoinText(chips);
+		string text = NumberFormatter.bds(chips);
 		mChipsText.text = text;
 		showPlayerMoney();
 	}
@@ -811,7 +811,7 @@ public class UIGame4PlayerPoker : MonoBehaviour
 	{
 		if (null != mTimeCutdown)
 		{
-			mTimeCutdown.ShowCountdownBg(time, sectorCount);
+			mTimeCutdown.ShowCutdown(time, sectorCount);
 		}
 	}
 
@@ -869,7 +869,7 @@ public class UIGame4PlayerPoker : MonoBehaviour
 		{
 			iconIndex = int.Parse(_member.icon);
 		}
-		mHeadImage.sprite = UIGame4Common.GetHeadBIGIconById(iconIndex);
+		mHeadImage.sprite = UIManager.GetHeadIconSprite(iconIndex);
 		if (null != mZhangJiaImage)
 		{
 			// The result of isMoveNextPlayer is not applied; the marker's visibility stays as it
@@ -994,7 +994,7 @@ public class UIGame4PlayerPoker : MonoBehaviour
 	{
 		if (null != mPlayerResult)
 		{
-			mPlayerResult.AnimationWinText(info.winNoticeType);
+			mPlayerResult.ShowResult(info.winNoticeType);
 		}
 	}
 
@@ -1034,7 +1034,7 @@ public class UIGame4PlayerPoker : MonoBehaviour
 		{
 			iconIndex = int.Parse(_member.icon);
 		}
-		mHeadImage.sprite = UIGame4Common.GetHeadBIGIconById(iconIndex);
+		mHeadImage.sprite = UIManager.GetHeadIconSprite(iconIndex);
 		if (null != mZhangJiaImage)
 		{
 			bool isActive = UIGame4Root.GetInstance().isMoveNextPlayer(mRoomMember.chair);
@@ -1110,13 +1110,13 @@ public class UIGame4PlayerPoker : MonoBehaviour
 		{
 			setCardTypeAndFee(RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_GAME4_FEE).Replace("{MONEY}", _member.feeJetton.ToString()));
 		}
-		mPlayerResult.showWinFlag(winJetton > 0);
+		mPlayerResult.ShowResult(winJetton > 0);
 		int iconIndex = 0;
 		if (icon != null && icon.Length != 0)
 		{
 			iconIndex = int.Parse(icon);
 		}
-		mHeadImage.sprite = UIGame4Common.GetHeadBIGIconById(iconIndex);
+		mHeadImage.sprite = UIManager.GetHeadIconSprite(iconIndex);
 		if (null != mZhangJiaImage)
 		{
 			mZhangJiaImage.gameObject.SetActive(_showZhanJi);
@@ -1141,7 +1141,7 @@ public class UIGame4PlayerPoker : MonoBehaviour
 				bool hasCard = j < handCards.Length;
 				if (hasCard)
 				{
-					mUnOpenPokerArray[j].sprite = UIGame4PokerTable.getSelfCardBySign(handCards[j]);
+					mUnOpenPokerArray[j].sprite = UIGame6Root.GetCardSprite(handCards[j]);
 				}
 				mUnOpenPokerArray[j].gameObject.SetActive(hasCard);
 			}
@@ -1166,7 +1166,7 @@ public class UIGame4PlayerPoker : MonoBehaviour
 		{
 			if (j < nTypeArray.Length)
 			{
-				mUnOpenPokerArray[j].sprite = UIGame4PokerTable.getSelfCardBySign(nTypeArray[j]);
+				mUnOpenPokerArray[j].sprite = UIGame6Root.GetCardSprite(nTypeArray[j]);
 			}
 			mUnOpenPokerArray[j].gameObject.SetActive(true);
 		}
@@ -1213,7 +1213,7 @@ public class UIGame4PlayerPoker : MonoBehaviour
 
 	public void SetPlayerMoney_net(long chips)
 	{
-		mChipsText.text = UIGame4Tools.Format2CoinText(chips);
+		mChipsText.text = NumberFormatter.bds(chips);
 		showPlayerMoney();
 	}
 
@@ -1256,7 +1256,7 @@ public class UIGame4PlayerPoker : MonoBehaviour
 		{
 			mHandCardRoot.GetComponent<Animator>().enabled = false;
 		}
-		mSendCardAnimation.CleanSendCard();
+		mSendCardAnimation.stopAnimation();
 		grayHandCardHead(false);
 		showUnOpenCardMask(false);
 		mHeadImage.transform.Find("touxiang").gameObject.SetActive(false);
@@ -1315,7 +1315,7 @@ public class UIGame4PlayerPoker : MonoBehaviour
 	{
 		if (null != mTimeCutdown)
 		{
-			mTimeCutdown.ShowCountdownBg(time, sectorCount);
+			mTimeCutdown.ShowCutdown(time, sectorCount);
 		}
 	}
 
@@ -1323,7 +1323,7 @@ public class UIGame4PlayerPoker : MonoBehaviour
 	{
 		if (null != mPlayerResult)
 		{
-			mPlayerResult.AnimationWinText(info.winNoticeType);
+			mPlayerResult.ShowResult(info.winNoticeType);
 		}
 	}
 

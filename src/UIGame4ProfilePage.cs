@@ -63,19 +63,19 @@ public class UIGame4ProfilePage : MonoBehaviour
 		{
 			num = int.Parse(member.icon);
 		}
-		this.mHeadIconImage.sprite = mn.baz(num);
+		this.mHeadIconImage.sprite = UIManager.GetHeadIconSprite(num);
 		// Only the local player's own profile shows the total, computed as account coin minus
 		// chips already at the table, e.g. 5000 coin with 1200 seated shows 3800.
-		if (member.id == RenteZo<LoginManager>.GetInstance().bxj().id)
+		if (member.id == RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id)
 		{
 			this.mChipsAll.gameObject.SetActive(true);
-			this.mChipsAll.text = RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_GAME4_PROFILE_ALLMONEY_PRE) + mp.bds(RenteZo<LoginManager>.GetInstance().bxj().coin - member.jetton);
+			this.mChipsAll.text = RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_GAME4_PROFILE_ALLMONEY_PRE) + NumberFormatter.bds(RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin - member.jetton);
 		}
 		else
 		{
 			this.mChipsAll.gameObject.SetActive(false);
 		}
-		this.mChips.text = mp.bds(member.jetton);
+		this.mChips.text = NumberFormatter.bds(member.jetton);
 		this.mNameText.text = member.name;
 		// Names ending in "h" use the horizontal slide; any other name slides vertically.
 		if (base.gameObject.name.ToLower().EndsWith("h"))
@@ -94,13 +94,34 @@ public class UIGame4ProfilePage : MonoBehaviour
 	{
 		if (base.gameObject.name.ToLower().EndsWith("h"))
 		{
-			this.mRootImage.rectTransform.DOAnchorPosX(418f, 0.4f, false).SetEase(Ease.OutQuad).OnComplete(() => mn.bas(mn.bab()));
+			this.mRootImage.rectTransform.DOAnchorPosX(418f, 0.4f, false).SetEase(Ease.OutQuad).OnComplete(() => UIManager.HidePage(UIManager.Game4ProfilePagePath));
 		}
 		else
 		{
 			// Slides down to y -888 before the completion callback runs, so the close waits 0.4
 			// seconds.
-			this.mRootImage.rectTransform.DOAnchorPosY(-888f, 0.4f, false).SetEase(Ease.OutQuad).OnComplete(() => mn.bas(mn.bab()));
+			this.mRootImage.rectTransform.DOAnchorPosY(-888f, 0.4f, false).SetEase(Ease.OutQuad).OnComplete(() => UIManager.HidePage(UIManager.Game4ProfilePagePath));
 		}
+	}
+
+	/// <summary>
+	/// The player's own profile: his seat's member, or his account when he only watches.
+	/// </summary>
+	public void OpenMyProfile()
+	{
+		ClientProto.AccountBaseInfo info = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
+		ClientProto.RoomMember member = new ClientProto.RoomMember { id = info.id, name = info.name, icon = info.icon, chair = -1 };
+		ClientProto.SC_CMD_ROOM_ENTER_body body = RenteZo<LobbyManager>.GetInstance().GetRoomEnterBody();
+		if (body != null && body.memberlist != null)
+		{
+			for (int i = 0; i < body.memberlist.Length; i++)
+			{
+				if (body.memberlist[i].id == info.id)
+				{
+					member = body.memberlist[i];
+				}
+			}
+		}
+		Show(member);
 	}
 }

@@ -55,7 +55,7 @@ public class UIGame4ResultPage : MonoBehaviour
 
         else if (cmpPlayerList[0].cardType == 9)
         {
-            RenteZo<SoundManager>.GetInstance().Play_SE(SoundKeys.GAME4_NO);
+            RenteZo<SoundManager>.GetInstance().Play_SE("Texas_cardtype_straightflush");
         }
 
         else if (cmpPlayerList[0].cardType == 8)
@@ -71,7 +71,7 @@ public class UIGame4ResultPage : MonoBehaviour
 
         if (cmpPlayerList[0].cardType - 1 >= 0 && cmpPlayerList[0].cardType - 1 < mResultItemArray.Length)
         {
-            mResultItemArray[cmpPlayerList[0].cardType - 1].OnOpen(tplKeyCardArray, toatalDesType);
+            mResultItemArray[cmpPlayerList[0].cardType - 1].showItem(tplKeyCardArray, toatalDesType);
         }
         else
         {

@@ -54,10 +54,10 @@ public class UIGame4TopTipsPage : MonoBehaviour
             RenteZo<LobbyManager>.GetInstance().SendParameterLeaveRoom(-1);
 
             //创建新房间
-            RenteZo<LobbyManager>.GetInstance().createOrJoinNewRoom("4", RenteZo<LobbyManager>.GetInstance().getRoomInfo().roomInfo.roomtype, -1, -1);
+            RenteZo<LobbyManager>.GetInstance().StartQuickMatch("4", RenteZo<LobbyManager>.GetInstance().GetRoomEnterBody().roomInfo.roomtype, -1, -1);
 
 
-            UIViewManager.CloseWindow(UIViewManager.GAME_MAMMON_TOP_TIPS_PAGE);
+            UIManager.HidePage(UIManager.TopTips4_PATH);
         });
     }
 
@@ -91,7 +91,7 @@ public class UIGame4TopTipsPage : MonoBehaviour
         Tweener _tx = mRootImage.rectTransform.DOLocalMoveY(368f, 0.4f).SetDelay(0.1f).SetEase(Ease.OutQuad);
         _tx.OnComplete(delegate ()
         {
-            UIViewManager.CloseWindow(UIViewManager.GAME_MAMMON_TOP_TIPS_PAGE);
+            UIManager.HidePage(UIManager.TopTips4_PATH);
         });
     }
 }

@@ -34,7 +34,7 @@ public class UIGame4WinJackpotPage : MonoBehaviour
             mMyselfPlayer.ResetCarMoney(mFinalJetton);
         }
 
-        mn.RoomSceneController.ShowHorseRaceLamp();
+        UIManager.HidePage(UIManager.WinJackpotPage_PATH);
         
     }
     
@@ -68,7 +68,7 @@ public class UIGame4WinJackpotPage : MonoBehaviour
                 mMyselfPlayer.ResetCarMoney(mFinalJetton);
             }
 
-            mn.RoomSceneController.ShowHorseRaceLamp();
+            UIManager.HidePage(UIManager.WinJackpotPage_PATH);
             
         }
         
@@ -95,7 +95,7 @@ public class UIGame4WinJackpotPage : MonoBehaviour
                 mMyselfPlayer.ResetCarMoney(mFinalJetton);
             }
 
-            mn.RoomSceneController.ShowHorseRaceLamp();
+            UIManager.HidePage(UIManager.WinJackpotPage_PATH);
             
         }
 
@@ -168,7 +168,7 @@ public class UIGame4WinJackpotPage : MonoBehaviour
             mMyselfPlayer.ResetCarMoney(mFinalJetton);
         }
 
-        mn.RoomSceneController.ShowHorseRaceLamp();
+        UIManager.HidePage(UIManager.WinJackpotPage_PATH);
     }
 
     void OnEnable()

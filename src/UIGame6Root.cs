@@ -7,7 +7,7 @@ using System;
 /// <summary>
 /// UIGame6根节点
 /// </summary>
-public class UIGame6Root : MonoBehaviour
+public partial class UIGame6Root : MonoBehaviour
 {
     #region UI控件
 
@@ -217,9 +217,9 @@ public class UIGame6Root : MonoBehaviour
     private readonly string INFO_CASH = "{CASH}";
     private readonly string INFO_CHIPS = "{CHIPS}";
     //消息弹出框
-    private void ShowMessageBox(nf type, string title, string message, nh action)
+    private void ShowMessageBox(enMessageBoxType type, string title, string message, enMessageBoxCallBack action)
     {
-        GameObject msgPrefab = mn.bax(UIGame6Config.S_GAME6_TISHIPAGE, false);
+        GameObject msgPrefab = UIManager.ShowPage(UIGame6Config.S_GAME6_TISHIPAGE, false);
         UIGame6TishiPage mMessagePage = msgPrefab.GetComponent<UIGame6TishiPage>();
 
         if (mMessagePage != null)
@@ -261,9 +261,9 @@ public class UIGame6Root : MonoBehaviour
         Screen.autorotateToPortraitUpsideDown = false;
         SoundManager.GetInstance().Play_BGM(LocManager.GetInstance().GetSoundName(SevenPokerSoundId.SevenPoker_BG), true);
         SoundManager.GetInstance().Play_SE(LocManager.GetInstance().GetSoundName(SevenPokerSoundId.SevenPoker_GAME_IN));
-        GlobalEventNotify.GetInstance().tc(6, HandleUpdateRoomDataEvent);
-        GlobalEventNotify.GetInstance().tc(9, HandleGameMessageEvent);            //游戏消息
-        GlobalEventNotify.GetInstance().tc(14, HandleReconnectionGame);
+        GlobalEventNotify.GetInstance().AddListener(6, HandleUpdateRoomDataEvent);
+        GlobalEventNotify.GetInstance().AddListener(9, HandleGameMessageEvent);            //游戏消息
+        GlobalEventNotify.GetInstance().AddListener(14, HandleReconnectionGame);
         AddButtonListener();
         mGameResulet.mMurniWin = MurniWin;
         mGameResulet.mJpWin = JpWin;
@@ -271,15 +271,15 @@ public class UIGame6Root : MonoBehaviour
         mGameResulet.mOnlyWin = OnlyWinEvent;
         mGameResulet.OnShowCard = HandleShowCardsEvent;
         mGameResulet.mShadowWin = ShadowWin;
-        mCashierButton.gameObject.SetActive(LoginManager.GetInstance().bww());
-        if (LoginManager.GetInstance().bws())
+        mCashierButton.gameObject.SetActive(LoginManager.GetInstance().IsShowCashier());
+        if (LoginManager.GetInstance().IsShowChips())
         {
             mCashierButton.gameObject.SetActive(false);
         }
 
         UpdateViewState();
 
-        LobbyManager.GetInstance().bkh().Clear();
+        LobbyManager.GetInstance().GetBroadcastQueue().Clear();
 
         ShowTips(LocManager.GetInstance().GetText(global::SevenPokerTextId.KEY_GAME6_INFO_SCALE).Replace(INFO_CASH, RoomChange.ToString()).Replace(INFO_CHIPS, "1"));
 
@@ -290,7 +290,7 @@ public class UIGame6Root : MonoBehaviour
     //重连更新状态
     private void HandleReconnectionGame(int obType, object att)
     {
-        ClientProto.SC_CMD_ROOM_ENTER_body msgRoomEnterResponse = LobbyManager.GetInstance().bjy();
+        ClientProto.SC_CMD_ROOM_ENTER_body msgRoomEnterResponse = LobbyManager.GetInstance().GetRoomEnterBody();
         if (msgRoomEnterResponse == null)
         {
             return;
@@ -336,9 +336,9 @@ public class UIGame6Root : MonoBehaviour
 
         if (GlobalEventNotify.GetInstanceWithoutCreate() != null)
         {
-            GlobalEventNotify.GetInstance().td(6, HandleUpdateRoomDataEvent);
-            GlobalEventNotify.GetInstance().td(9, HandleGameMessageEvent);
-            GlobalEventNotify.GetInstance().td(14, HandleReconnectionGame);
+            GlobalEventNotify.GetInstance().RemoveListener(6, HandleUpdateRoomDataEvent);
+            GlobalEventNotify.GetInstance().RemoveListener(9, HandleGameMessageEvent);
+            GlobalEventNotify.GetInstance().RemoveListener(14, HandleReconnectionGame);
         }
         RemoveButtonListener();
         ClearViewData();
@@ -429,7 +429,7 @@ public class UIGame6Root : MonoBehaviour
         print("cashier button click");
         if (Application.identifier != LoginManager.NORMAL_APP_LIVE_ID || Application.platform == RuntimePlatform.WindowsPlayer)
         {
-            GameObject uiPrefab = mn.bax(mn.baf(), false);
+            GameObject uiPrefab = UIManager.ShowPage(UIManager.BankPagePath, false);
             if (uiPrefab != null)
             {
                 if (LoginManager.IsBankRequireRule)
@@ -452,7 +452,7 @@ public class UIGame6Root : MonoBehaviour
         }
         else
         {
-            GameObject uiPrefab = mn.bax(mn.bae(), false);
+            GameObject uiPrefab = UIManager.ShowPage(UIManager.BankPage2Path, false);
             if (uiPrefab != null)
             {
                 UIBankGartaroPage bankPage = uiPrefab.GetComponent<UIBankGartaroPage>();
@@ -473,7 +473,7 @@ public class UIGame6Root : MonoBehaviour
             Poker7Proto.CS_SUBS_SET_FULL pct = new Poker7Proto.CS_SUBS_SET_FULL();
 
             string jsonStr = JsonUtility.ToJson(pct);
-            mn.bbb(il.CMD_GAME_MESSAGE, GameId, 14, jsonStr);
+            UIManager.SendGameMessage(ServerCmd.CMD_GAME_MESSAGE, GameId, 14, jsonStr);
         }
 
     }
@@ -482,7 +482,7 @@ public class UIGame6Root : MonoBehaviour
     /// </summary>
     private void RuleButtonClick()
     {
-        mn.bax(UIGame6Config.S_GAME6_RULERPAGE, false);
+        UIManager.ShowPage(UIGame6Config.S_GAME6_RULERPAGE, false).GetComponent<UIGame6RulesPage>();
     }
 
     //更换牌
@@ -537,9 +537,9 @@ public class UIGame6Root : MonoBehaviour
         var mSoundManager = RenteZo<SoundManager>.GetInstance();
         mSoundManager.Play_SE(LocManager.GetInstance().GetSoundName(SevenPokerSoundId.SevenPoker_CLICK));
         var mGameManager = RenteZo<GameManager>.GetInstance();
-        mGameManager.bfo(mw.enFunc_SevenPage);
-        mGameManager.bfm(GameId);
-        ShowMessageBox(nf.enMessageBoxType_OK_CACNEL, LocManager.GetInstance().GetText(global::GeneralTextId.KEY_NOTICE_TITLE), LocManager.GetInstance().GetText(global::GeneralTextId.KEY_ESCAPE_TABLE), SendEscapegGameMessage);
+        mGameManager.SetCurrentFunc(FuncType.enFunc_SevenPage);
+        mGameManager.SetCurrentFuncGame(GameId);
+        ShowMessageBox(enMessageBoxType.enMessageBoxType_OKCANCEL, LocManager.GetInstance().GetText(global::GeneralTextId.KEY_NOTICE_TITLE), LocManager.GetInstance().GetText(global::GeneralTextId.KEY_ESCAPE_TABLE), SendEscapegGameMessage);
     }
     #endregion
 
@@ -550,7 +550,7 @@ public class UIGame6Root : MonoBehaviour
     /// </summary>
     private void UpdateViewState()
     {
-        ClientProto.SC_CMD_ROOM_ENTER_body msgRoomEnterResponse = LobbyManager.GetInstance().bjy();
+        ClientProto.SC_CMD_ROOM_ENTER_body msgRoomEnterResponse = LobbyManager.GetInstance().GetRoomEnterBody();
         if (msgRoomEnterResponse == null)
         {
             return;
@@ -861,15 +861,15 @@ public class UIGame6Root : MonoBehaviour
     //收到时，清除操作limit标记，置为可操作状态
     private void HandleResetFullEvent(Poker7Proto.SC_SUBS_SET_FULL msgSelectFull)
     {
-        mn.bas(mn.sm);
-        mn.bas(UIGame6Config.S_GAME6_EDITFULPAGE);
+        UIManager.HidePage(UIManager.NetTipsPage_PATH);
+        UIManager.HidePage(UIGame6Config.S_GAME6_EDITFULPAGE);
         SetFulValue(msgSelectFull.card);
     }
 
     //收到此条时，筹码总置为新的数额
     private void HandleRefreshBalanceEvent(Poker7Proto.SC_SUBS_REFRESH_BALANCE msgCash)
     {
-        mn.bas(mn.sn);
+        UIManager.HidePage(UIManager.WaitTipsPage_PATH);
         AllPacketJetton = msgCash.allPacketJetton;
         mGameChips.SetCash(msgCash.allPacketJetton, false);
     }
@@ -885,7 +885,7 @@ public class UIGame6Root : MonoBehaviour
             mUserBar.ShowBFButton();
         }
 
-        mn.bas(mn.sm);
+        UIManager.HidePage(UIManager.NetTipsPage_PATH);
         CurPlayerTotalCoin = msgCallIn.nowCoin;
         AllPacketJetton = msgCallIn.allPacketJetton;
         mGameChips.SetTFCrditValue(msgCallIn.nowCoin, true, true, false, 0f, -1f, false);
@@ -943,7 +943,7 @@ public class UIGame6Root : MonoBehaviour
 
         IsStart = false;
 
-        mn.bas(mn.sm);
+        UIManager.HidePage(UIManager.NetTipsPage_PATH);
         if (msgBetResult.betType == 5)
         {
             CurPlayerTotalCoin = msgBetResult.totalJetton;
@@ -1042,15 +1042,15 @@ public class UIGame6Root : MonoBehaviour
     }
     #endregion
     //确认退出
-    private void SendEscapegGameMessage(ng obConfirm)
+    private void SendEscapegGameMessage(enMessageBoxCallBackEvent obConfirm)
     {
-        mn.bas(UIGame6Config.S_GAME6_TISHIPAGE);
-        if (obConfirm == ng.enConfirmType_OK)
+        UIManager.HidePage(UIGame6Config.S_GAME6_TISHIPAGE);
+        if (obConfirm == enMessageBoxCallBackEvent.OK)
         {
             //离开当前游戏
-            RenteZo<GameManager>.GetInstance().bfo(mw.enFunc_SevenPage);
-            RenteZo<GameManager>.GetInstance().bfm(GameId);
-            mn.bax(mn.sm, false);
+            RenteZo<GameManager>.GetInstance().SetCurrentFunc(FuncType.enFunc_SevenPage);
+            RenteZo<GameManager>.GetInstance().SetCurrentFuncGame(GameId);
+            UIManager.ShowPage(UIManager.NetTipsPage_PATH, false);
             string jsonStr = JsonUtility.ToJson(new ClientProto.CS_CMD_ROOM_BACKLOBBY()
             {
                 cmd = 32
@@ -1064,8 +1064,8 @@ public class UIGame6Root : MonoBehaviour
 
         if (msgExit.result == false)
         {
-            mn.bas(mn.sm);
-            GameManager.bga(msgExit.reason, GameManager.a.enType_Tip, string.Empty);
+            UIManager.HidePage(UIManager.NetTipsPage_PATH);
+            GameManager.ProcessUserBox(msgExit.reason, GameManager.ProcessEvent.enType_Tip, string.Empty);
             return;
         }
         if (LoginManager.GetInstance().mAccountBaseInfo.id.CompareTo(msgExit.levelPlayerId) == 0)
@@ -1073,17 +1073,17 @@ public class UIGame6Root : MonoBehaviour
             // Values at or below -999999999 are not written to the account balance.
             if (msgExit.jetton > -999999999)
             {
-                LoginManager.GetInstance().bxk(msgExit.jetton);
+                LoginManager.GetInstance().SetAllCoin(msgExit.jetton);
             }
 
             // The switch to the home state and the orientation reset run only while the app is in
             // the game state.
-            if (mm.yw() == "CStateGame")
+            if (StateManager.GetCurStateName() == "CStateGame")
             {
-                mm.yn("CStateHome", false);
-                LobbyManager.GetInstance().bkb(string.Empty);
-                LobbyManager.GetInstance().bkb(GameManager.bfz(msgExit.reason));
-                Debug.LogError("backReason444:" + LobbyManager.GetInstance().bka() + ":");
+                StateManager.ChangeState("CStateHome", false);
+                LobbyManager.GetInstance().SetBackReasonCod(string.Empty);
+                LobbyManager.GetInstance().SetBackReasonCod(GameManager.FormatMessage(msgExit.reason));
+                Debug.LogError("backReason444:" + LobbyManager.GetInstance().GetBackReasonCod() + ":");
 
                 if (LoginManager.IsVerticalMode)
                 {
@@ -1111,7 +1111,7 @@ public class UIGame6Root : MonoBehaviour
     /// </summary>
     private void ShowCashDialog()
     {
-        GameObject editFulPrefab = mn.bax(UIGame6Config.S_GAME6_EDITFULPAGE, false);
+        GameObject editFulPrefab = UIManager.ShowPage(UIGame6Config.S_GAME6_EDITFULPAGE, false);
         if (editFulPrefab != null)
         {
             UIGame6EditFULPage editFulPage = editFulPrefab.GetComponent<UIGame6EditFULPage>();
@@ -1131,8 +1131,8 @@ public class UIGame6Root : MonoBehaviour
     //提示信息
     public void ShowTips(string tipsInfo)
     {
-        mn.bas(UIGame6Config.S_GAME6_TIPSPAGE);
-        GameObject uiPrefab = mn.bax(UIGame6Config.S_GAME6_TIPSPAGE, false);
+        UIManager.HidePage(UIGame6Config.S_GAME6_TIPSPAGE);
+        GameObject uiPrefab = UIManager.ShowPage(UIGame6Config.S_GAME6_TIPSPAGE, false);
         if (uiPrefab != null)
         {
             UIGame6TipsPage tipsPage = uiPrefab.GetComponent<UIGame6TipsPage>();
@@ -1159,7 +1159,7 @@ public class UIGame6Root : MonoBehaviour
         print("----------------------------send save-----------------------------");
         Poker7Proto.CS_SUBS_SEND_BET msgBetResult = new Poker7Proto.CS_SUBS_SEND_BET();
         string jsonStr = JsonUtility.ToJson(msgBetResult);
-        mn.bbb(il.CMD_GAME_MESSAGE, GameId, 8, jsonStr);
+        UIManager.SendGameMessage(ServerCmd.CMD_GAME_MESSAGE, GameId, 8, jsonStr);
 
     }
 
@@ -1177,7 +1177,7 @@ public class UIGame6Root : MonoBehaviour
         Poker7Proto.CS_SUBS_SEND_BET msgBetResult = new Poker7Proto.CS_SUBS_SEND_BET();
         msgBetResult.betType = obBetIndex;
         string jsonStr = JsonUtility.ToJson(msgBetResult);
-        mn.bbb(il.CMD_GAME_MESSAGE, GameId, 4, jsonStr);
+        UIManager.SendGameMessage(ServerCmd.CMD_GAME_MESSAGE, GameId, 4, jsonStr);
         AfterSendBet();
         return true;
     }
@@ -1188,7 +1188,7 @@ public class UIGame6Root : MonoBehaviour
         Poker7Proto.CS_SUBS_SEND_BET msgBetResult = new Poker7Proto.CS_SUBS_SEND_BET();
         msgBetResult.betType = obBetIndex;
         string jsonStr = JsonUtility.ToJson(msgBetResult);
-        mn.bbb(il.CMD_GAME_MESSAGE, GameId, 4, jsonStr);
+        UIManager.SendGameMessage(ServerCmd.CMD_GAME_MESSAGE, GameId, 4, jsonStr);
         AfterSendBet();
         return true;
     }
@@ -1213,7 +1213,7 @@ public class UIGame6Root : MonoBehaviour
         msgCallIn.callCoinCount = BetIndex;
 
         string jsonStr = JsonUtility.ToJson(msgCallIn);
-        mn.bbb(il.CMD_GAME_MESSAGE, GameId, 2, jsonStr);
+        UIManager.SendGameMessage(ServerCmd.CMD_GAME_MESSAGE, GameId, 2, jsonStr);
         print("call out + " + jsonStr);
     }
     //call in
@@ -1224,7 +1224,7 @@ public class UIGame6Root : MonoBehaviour
         msgCallIn.callCoinCount = obBetIndex;
 
         string jsonStr = JsonUtility.ToJson(msgCallIn);
-        mn.bbb(il.CMD_GAME_MESSAGE, GameId, 1, jsonStr);
+        UIManager.SendGameMessage(ServerCmd.CMD_GAME_MESSAGE, GameId, 1, jsonStr);
         print("call in + " + jsonStr);
     }
 
@@ -1261,16 +1261,16 @@ public class UIGame6Root : MonoBehaviour
         Poker7Proto.CS_SUBS_SET_FULL msgSelectFull = new Poker7Proto.CS_SUBS_SET_FULL();
         msgSelectFull.card = obDesBalance;
         string jsonStr = JsonUtility.ToJson(msgSelectFull);
-        mn.bbb(il.CMD_GAME_MESSAGE, GameId, 3, jsonStr);
+        UIManager.SendGameMessage(ServerCmd.CMD_GAME_MESSAGE, GameId, 3, jsonStr);
     }
 
     //刷新余额
     public void RefreshBalance()
     {
-        mn.bax(mn.sn, false);
+        UIManager.ShowPage(UIManager.WaitTipsPage_PATH, false);
         Poker7Proto.SC_SUBS_REFRESH_BALANCE pct = new Poker7Proto.SC_SUBS_REFRESH_BALANCE();
         string jsonStr = JsonUtility.ToJson(pct);
-        mn.bbb(il.CMD_GAME_MESSAGE, GameId, 15, jsonStr);
+        UIManager.SendGameMessage(ServerCmd.CMD_GAME_MESSAGE, GameId, 15, jsonStr);
     }
 
     public int GetLevelId()
@@ -1332,10 +1332,10 @@ public class UIGame6Root : MonoBehaviour
     //关闭子界面
     private void CloseSubPages()
     {
-        mn.bas(UIGame6Config.S_GAME6_TIPSPAGE);
-        mn.bas(UIGame6Config.S_GAME6_EDITFULPAGE);
-        mn.bas(UIGame6Config.S_GAME6_CHIPSPAGE);
-        mn.bas(mn.sm);
+        UIManager.HidePage(UIGame6Config.S_GAME6_TIPSPAGE);
+        UIManager.HidePage(UIGame6Config.S_GAME6_EDITFULPAGE);
+        UIManager.HidePage(UIGame6Config.S_GAME6_CHIPSPAGE);
+        UIManager.HidePage(UIManager.NetTipsPage_PATH);
     }
 
     //结束牌界面

@@ -73,7 +73,26 @@ public class UILobby : MonoBehaviour
         string path = UIManager.GetRoomPagePath(gameType);
         if (!string.IsNullOrEmpty(path))
         {
-            UIManager.ShowPage(path, false);
+            GameObject page = UIManager.ShowPage(path, false);
+            // P03: the room page's own script, as its prefab holds it.
+            mRoomPagePath = path;
+            if (gameType == "4")
+            {
+                page.GetComponent<UIRoomPage>();
+            }
+            else if (gameType == "6")
+            {
+                RenteZo<Game6.Poker7Client>.GetInstance();
+                page.GetComponent<UIRoomSevenPage>().Reset(gameType);
+            }
         }
+    }
+
+    // P03: the room page opened last, closed when its home button takes the player back.
+    private string mRoomPagePath = string.Empty;
+
+    internal void BackToLobby()
+    {
+        UIManager.HidePage(mRoomPagePath);
     }
 }

@@ -39,7 +39,7 @@ public class UIRoomPageItem : MonoBehaviour
         SoundManager.GetInstance().Play_SE(CommonSound.CLICK);
         // Passes the stored game and room ids, so one of the Init methods must run before the
         // first tap or empty ids are sent.
-        LobbyManager.GetInstance().ReqMatchRoom(mGameID, mRoomID, -1);
+        LobbyManager.GetInstance().JoinFixRoom(mGameID, mRoomID, -1);
     }
 
     public void InitLobbyRoomPageItem(string game_id, UIRoomPage.RoomPageItemData item_data)
@@ -69,10 +69,10 @@ public class UIRoomPageItem : MonoBehaviour
         mIndexText.text = index_format;
         // Shows maxUserCount over maxUserNum, for example "3/9" for three of nine seats taken.
         mTableMemberCountText.text = item_data.maxUserCount + "/" + item_data.maxUserNum;
-        mBlindText.text = "Blind:" + Common.ChangeStringToCoinFormat(item_data.baseCoin, CoinFormatLength.Format_1) + "/" + Common.ChangeStringToCoinFormat(item_data.addTime);
+        mBlindText.text = "Blind:" + NumberFormatter.bds(item_data.baseCoin) + "/" + NumberFormatter.bds(item_data.addTime);
         long min_coin = item_data.minCoin;
         long max_coin = item_data.maxCoin;
-        mMinMaxText.text = "Min/Max:" + Common.ChangeStringToCoinFormat(min_coin, CoinFormatLength.Format_1) + "/" + Common.ChangeStringToCoinFormat(max_coin);
+        mMinMaxText.text = "Min/Max:" + NumberFormatter.bds(min_coin) + "/" + NumberFormatter.bds(max_coin);
 
         if (item_data.isQuickCashGame)
         {
@@ -114,10 +114,10 @@ public class UIRoomPageItem : MonoBehaviour
         mIndexText.text = index_format;
 
         mTableMemberCountText.text = item_data.maxUserCount + "/" + item_data.maxUserNum;
-        mBlindText.text = "Blind:" + Common.ChangeStringToCoinFormat(item_data.baseCoin, CoinFormatLength.Format_1) + "/" + Common.ChangeStringToCoinFormat(item_data.addTime);
+        mBlindText.text = "Blind:" + NumberFormatter.bds(item_data.baseCoin) + "/" + NumberFormatter.bds(item_data.addTime);
         long min_coin = item_data.minCoin;
         long max_coin = item_data.maxCoin;
-        mMinMaxText.text = "Min/Max:" + Common.ChangeStringToCoinFormat(min_coin, CoinFormatLength.Format_1) + "/" + Common.ChangeStringToCoinFormat(max_coin);
+        mMinMaxText.text = "Min/Max:" + NumberFormatter.bds(min_coin) + "/" + NumberFormatter.bds(max_coin);
 
         if (item_data.isQuickCashGame)
         {

@@ -58,7 +58,7 @@ public class UIRoomSevenPage : MonoBehaviour
     {
         // The cashier button is shown when either bww or bws is true, and hidden only when both
         // are false.
-        if (RenteZo<LoginManager>.GetInstance().bww())
+        if (RenteZo<LoginManager>.GetInstance().IsShowCashier())
         {
             mCashierButton.gameObject.SetActive(true);
         }
@@ -66,7 +66,7 @@ public class UIRoomSevenPage : MonoBehaviour
         {
             mCashierButton.gameObject.SetActive(false);
         }
-        if (RenteZo<LoginManager>.GetInstance().bws())
+        if (RenteZo<LoginManager>.GetInstance().IsShowChips())
         {
             mCashierButton.gameObject.SetActive(true);
         }
@@ -214,13 +214,13 @@ public class UIRoomSevenPage : MonoBehaviour
             else tmpWillShowMessage = tmpReceiveData.willShowMessage;
             if (tmpWillShowMessage != null && tmpWillShowMessage != string.Empty)
             {
-                GameObject tmpObj = mn.bax(mn.zt(), false);
+                GameObject tmpObj = UIManager.ShowPage(UIManager.MessageBoxPagePath, false);
                 if (tmpObj != null)
                 {
                     UIMessageBoxPage cashierBoxPage = tmpObj.GetComponent<UIMessageBoxPage>();
                     if (cashierBoxPage != null)
                     {
-                        cashierBoxPage.ccp(nf.enMessageBoxType_OK, RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_NOTICE_TITLE), tmpWillShowMessage, CloseMessageBox);
+                        cashierBoxPage.SetMsgBox(enMessageBoxType.enMessageBoxType_OK, RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_NOTICE_TITLE), tmpWillShowMessage, CloseMessageBox);
                     }
                 }
             }
@@ -232,12 +232,12 @@ public class UIRoomSevenPage : MonoBehaviour
         // The index is passed as text because SelectRoomButtonType takes a button name and parses
         // it.
         SelectRoomButtonType((tmpReceiveData.roomType - 2).ToString());
-        RenteZo<GlobalEventNotify>.GetInstance().te(18, null);
+        RenteZo<GlobalEventNotify>.GetInstance().FireEvent(18, null);
     }
 
-    private void CloseMessageBox(ng result)
+    private void CloseMessageBox(enMessageBoxCallBackEvent result)
     {
-        mn.bas(mn.zt());
+        UIManager.HidePage(UIManager.MessageBoxPagePath);
     }
 
     private void ObserverButton()
@@ -430,7 +430,7 @@ public class UIRoomSevenPage : MonoBehaviour
         // app opens the gartaro page.
         if (Application.identifier != LoginManager.NORMAL_APP_LIVE_ID || Application.platform == RuntimePlatform.WindowsPlayer)
         {
-            GameObject bankObj = mn.bax(mn.baf(), false);
+            GameObject bankObj = UIManager.ShowPage(UIManager.BankPagePath, false);
             if (bankObj != null)
             {
                 // IsBankRequireRule selects the vertical bank page, whose OpenBankPage takes an
@@ -455,7 +455,7 @@ public class UIRoomSevenPage : MonoBehaviour
         }
         else
         {
-            GameObject gartaroObj = mn.bax(mn.bae(), false);
+            GameObject gartaroObj = UIManager.ShowPage(UIManager.BankPage2Path, false);
             if (gartaroObj != null)
             {
                 UIBankGartaroPage gartaroPage = gartaroObj.GetComponent<UIBankGartaroPage>();
@@ -477,18 +477,18 @@ public class UIRoomSevenPage : MonoBehaviour
         {
             // The room list handler is dropped on leaving, so a late reply does not rebuild this
             // page.
-            RenteZo<GlobalEventNotify>.GetInstance().td(24, FillHistoryFromData);
+            RenteZo<GlobalEventNotify>.GetInstance().RemoveListener(24, FillHistoryFromData);
         }
 
         //横版大厅打开
-        if (UILobby.lyg() != null)
+        if (UILobby.Ins != null)
         {
-            UILobby.lyg().lyr();
+            UILobby.Ins.BackToLobby();
         }
         //竖版大厅打开
-        if (UILobbyForVerticalReal.mkt() != null)
+        if (UILobbyForVerticalReal.Ins != null)
         {
-            UILobbyForVerticalReal.mkt().mlf();
+            UILobbyForVerticalReal.Ins.BackToLobby();
         }
     }
 
@@ -592,8 +592,8 @@ public class UIRoomSevenPage : MonoBehaviour
         Debug.LogError("Destory:" + (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate() != null) + ":" + gameObject.name);
         if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
         {
-            RenteZo<GlobalEventNotify>.GetInstance().td(24, FillHistoryFromData);
-            RenteZo<GlobalEventNotify>.GetInstance().td(26, ShowBoxError);
+            RenteZo<GlobalEventNotify>.GetInstance().RemoveListener(24, FillHistoryFromData);
+            RenteZo<GlobalEventNotify>.GetInstance().RemoveListener(26, ShowBoxError);
         }
     }
 
@@ -855,26 +855,26 @@ public class UIRoomSevenPage : MonoBehaviour
 
         // The handler is removed before it is added, so calling Reset more than once leaves a
         // single registration.
-        RenteZo<GlobalEventNotify>.GetInstance().td(24, FillHistoryFromData);
-        RenteZo<GlobalEventNotify>.GetInstance().tc(24, FillHistoryFromData);
-        RenteZo<GlobalEventNotify>.GetInstance().td(26, ShowBoxError);
-        RenteZo<GlobalEventNotify>.GetInstance().tc(26, ShowBoxError);
+        RenteZo<GlobalEventNotify>.GetInstance().RemoveListener(24, FillHistoryFromData);
+        RenteZo<GlobalEventNotify>.GetInstance().AddListener(24, FillHistoryFromData);
+        RenteZo<GlobalEventNotify>.GetInstance().RemoveListener(26, ShowBoxError);
+        RenteZo<GlobalEventNotify>.GetInstance().AddListener(26, ShowBoxError);
 
         if (isRestGrid)
         {
             SelectRoomButton(gameId, -10);
         }
         // The lobby entry tip is shown unless bws is true and either IsSkin6 or bxg is true.
-        if(!RenteZo<LoginManager>.GetInstance().bws() || (!LoginManager.IsSkin6 && !LoginManager.bxg()))
+        if(!RenteZo<LoginManager>.GetInstance().IsShowChips() || (!LoginManager.IsSkin6 && !LoginManager._IsSkin22()))
         {
             //屏蔽退出提示
-            GameObject tmpObj = mn.bax(mn.zx(), false);
+            GameObject tmpObj = UIManager.ShowPage(UIManager.TipsPagePath, false);
             if (tmpObj != null)
             {
                 UITipsPage Tips = tmpObj.GetComponent<UITipsPage>();
                 if (Tips != null)
                 {
-                    Tips.ceo(RenteZo<LocManager>.GetInstance().GetText(SevenPokerTextId.KEY_GAME6_ENTER_LOBBY), 2f);
+                    Tips.OpenTipsPage(RenteZo<LocManager>.GetInstance().GetText(SevenPokerTextId.KEY_GAME6_ENTER_LOBBY), 2f);
                 }
             }
         }
@@ -951,18 +951,18 @@ public class UIRoomSevenPage : MonoBehaviour
             UnityEngine.Debug.Log("********************竖版 不弹出****************");
             return;
         }
-        GameObject errObj = mn.bax(mn.zt(), false);
+        GameObject errObj = UIManager.ShowPage(UIManager.MessageBoxPagePath, false);
         if (errObj)
         {
             UIMessageBoxPage messageBoxPage = errObj.GetComponent<UIMessageBoxPage>();
             if (messageBoxPage != null)
             {
-                messageBoxPage.ccp(nf.enMessageBoxType_OK,
-                    RenteZo<LocManager>.GetInstance().GetText(SevenPokerTextId.KEY_GAME6_LOBBY_BOX_TITLE), errMsg, delegate (ng result)
+                messageBoxPage.SetMsgBox(enMessageBoxType.enMessageBoxType_OK,
+                    RenteZo<LocManager>.GetInstance().GetText(SevenPokerTextId.KEY_GAME6_LOBBY_BOX_TITLE), errMsg, delegate (enMessageBoxCallBackEvent result)
                     {
-                        if (result == ng.OK)
+                        if (result == enMessageBoxCallBackEvent.OK)
                         {
-                            mn.bas(mn.zt());
+                            UIManager.HidePage(UIManager.MessageBoxPagePath);
                         }
                     });
             }

@@ -285,11 +285,11 @@ public sealed class UIWhirlScp : MonoBehaviour
 				{
 					if (tenNewForward == DisplayDirection.Horizontal)
 					{
-                        vroomPanelH.setMySpecialOffSet(vroomPanelV.getMySpecialOffSet());
+                        vroomPanelH.FixTableViewPosio(vroomPanelV.GetPosio());
 					}
 					else
 					{
-						vroomPanelV.setMySpecialOffSet(vroomPanelH.getMySpecialOffSet());
+						vroomPanelV.FixTableViewPosio(vroomPanelH.GetPosio());
 					}
 				}
             }
@@ -539,14 +539,14 @@ public sealed class UIWhirlScp : MonoBehaviour
 
         if (roomPanelH != null)
         {
-            roomPanelH.setPageMode("6", true);
+            roomPanelH.Reset("6", true);
         }
 
         UIRoomSevenPage roomPanelV = m_VerticalGo.GetComponentInParent<UIRoomSevenPage>();
 
         if (roomPanelV != null)
         {
-            roomPanelV.setPageMode("6", false);
+            roomPanelV.Reset("6", false);
         }
     }
 
@@ -673,8 +673,8 @@ public sealed class UIWhirlScp : MonoBehaviour
 
 				if (homePenelHor != null && homePenelVer != null)
 				{
-                    homePenelHor.resetSpecialOffSet();
-                    homePenelVer.resetSpecialOffSet();
+                    homePenelHor.FixTableViewPosio(0);
+                    homePenelVer.FixTableViewPosio(0);
 				}
 			}
         }

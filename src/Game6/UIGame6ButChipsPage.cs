@@ -90,7 +90,7 @@ namespace Game6
         /// </summary>
         private void HandleCloseEvent()
         {
-            UIGame6Root.GetInstance().HidePage(UIGame6Config.S_GAME6_CHIPSPAGE);
+            UIManager.HidePage(UIGame6Config.S_GAME6_CHIPSPAGE);
 
             RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(SevenPokerSoundId.SevenPoker_CLOSE));
         }
@@ -138,7 +138,7 @@ namespace Game6
 
         private void SetCashText(long num)
         {
-            mCashText.text = countText + NumberHelper.NumToStrFormat(num);
+            mCashText.text = countText + NumberFormatter.bds(num);
         }
 
         /// <summary>

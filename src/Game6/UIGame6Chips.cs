@@ -88,16 +88,16 @@ namespace Game6
             // The values are shown in reverse order. Text slot 0 takes jappyValue[10] and slot 9
             // takes jappyValue[1], and jappyValue[0] is never shown. jappyValue needs at least 11
             // entries.
-            mJappyValueTexts[0].text = NumberFormatExtend.GetLongNumberToString(jappyValue[10]);
-            mJappyValueTexts[1].text = NumberFormatExtend.GetLongNumberToString(jappyValue[9]);
-            mJappyValueTexts[2].text = NumberFormatExtend.GetLongNumberToString(jappyValue[8]);
-            mJappyValueTexts[3].text = NumberFormatExtend.GetLongNumberToString(jappyValue[7]);
-            mJappyValueTexts[4].text = NumberFormatExtend.GetLongNumberToString(jappyValue[6]);
-            mJappyValueTexts[5].text = NumberFormatExtend.GetLongNumberToString(jappyValue[5]);
-            mJappyValueTexts[6].text = NumberFormatExtend.GetLongNumberToString(jappyValue[4]);
-            mJappyValueTexts[7].text = NumberFormatExtend.GetLongNumberToString(jappyValue[3]);
-            mJappyValueTexts[8].text = NumberFormatExtend.GetLongNumberToString(jappyValue[2]);
-            mJappyValueTexts[9].text = NumberFormatExtend.GetLongNumberToString(jappyValue[1]);
+            mJappyValueTexts[0].text = NumberFormatter.bds(jappyValue[10]);
+            mJappyValueTexts[1].text = NumberFormatter.bds(jappyValue[9]);
+            mJappyValueTexts[2].text = NumberFormatter.bds(jappyValue[8]);
+            mJappyValueTexts[3].text = NumberFormatter.bds(jappyValue[7]);
+            mJappyValueTexts[4].text = NumberFormatter.bds(jappyValue[6]);
+            mJappyValueTexts[5].text = NumberFormatter.bds(jappyValue[5]);
+            mJappyValueTexts[6].text = NumberFormatter.bds(jappyValue[4]);
+            mJappyValueTexts[7].text = NumberFormatter.bds(jappyValue[3]);
+            mJappyValueTexts[8].text = NumberFormatter.bds(jappyValue[2]);
+            mJappyValueTexts[9].text = NumberFormatter.bds(jappyValue[1]);
 
             // Alternates row colours, with yellow on even rows and white on odd rows. The child at
             // the same index under mJackPotRoot is assumed to be that row's label.
@@ -181,7 +181,7 @@ namespace Game6
                 if (isJump) {
                     LetNumberJump(cash, mCashText, true);
                 } else {
-                    mCashText.text = "CASH: " + NumberFormatExtend.GetSplitMoneyString(cash);
+                    mCashText.text = "CASH: " + NumberFormatter.bds(cash);
                 }
             }
         }
@@ -698,7 +698,7 @@ namespace Game6
         /// <param name="isAddComma"></param>
         /// <param name="isAddLeftZero"></param>
         /// <param name="strs"></param>
-        private void SetTextFormat(long value, Text targetText, bool isAddComma, bool isAddLeftZero = false, string[] strs = null) { string aaa = string.Empty; if (isAddLeftZero) { aaa = value.ToString().PadLeft(9, '0'); } else if (isAddComma) { aaa = NumberFormatExtend.GetSplitMoneyString(value); } else { aaa = value.ToString(); }if (strs != null && strs.Length != 0) { SetTargetTextLetfValue(strs, targetText, aaa); } else { targetText.text = aaa; } }
+        private void SetTextFormat(long value, Text targetText, bool isAddComma, bool isAddLeftZero = false, string[] strs = null) { string aaa = string.Empty; if (isAddLeftZero) { aaa = value.ToString().PadLeft(9, '0'); } else if (isAddComma) { aaa = NumberFormatter.bds(value); } else { aaa = value.ToString(); }if (strs != null && strs.Length != 0) { SetTargetTextLetfValue(strs, targetText, aaa); } else { targetText.text = aaa; } }
         /// <summary>
         /// 设置中奖筹码索引的值与奖池
         /// </summary>
@@ -812,7 +812,7 @@ namespace Game6
         /// <param name="jappyType"></param>
         /// <param name="isJump"></param>
         /// <param name="blind"></param>
-        public void SetJappyValue(int chipsCount, enJoppyType jappyType, bool isJump, int blind) { int[] jappyValue = new int[UIGame6Root.css().csh().Length]; int realValue = chipsCount == -1 ? 1 : (blind * chipsCount); for (int i = 0; i < jappyValue.Length; i++) { jappyValue[i] = UIGame6Root.css().csh()[i] * realValue; } if (isJump) { SetJappyTextWithAni(jappyValue); } else { SetJappyText(jappyValue); } }
+        public void SetJappyValue(int chipsCount, enJoppyType jappyType, bool isJump, int blind) { int[] jappyValue = new int[UIGame6Root.GetInstance().RateList.Length]; int realValue = chipsCount == -1 ? 1 : (blind * chipsCount); for (int i = 0; i < jappyValue.Length; i++) { jappyValue[i] = UIGame6Root.GetInstance().RateList[i] * realValue; } if (isJump) { SetJappyTextWithAni(jappyValue); } else { SetJappyText(jappyValue); } }
         private void LetNumberJump(long targetCount, Text targetText, bool isAddComma, bool isAddLeftZero = false, UIGame6Config.CountJumpDelegate onCountJumpEvent = null, float delayTime = 0f, float time = -1) {
             if (time == -1) {
                 time = UIGame6Config.TWEEN_PLAY_TIME;
@@ -1004,7 +1004,7 @@ namespace Game6
 
             // Notifies the root after the animation has finished; this runs whether or not the
             // parse succeeded.
-            UIGame6Root.css().cts();
+            UIGame6Root.GetInstance().ShowSaveButton();
         }
 
         /// <summary>

@@ -94,7 +94,7 @@ namespace Game6
 
             // The button's GameObject name must parse as an int; this is the value sent, not its
             // array index.
-            UIGame6Root.Instance().ChangeServertSelect(int.Parse(mSelectBtn.name));
+            UIGame6Root.GetInstance().SetFull(int.Parse(mSelectBtn.name));
             mSelectBtn = null;
         }
 
@@ -115,7 +115,7 @@ namespace Game6
         private void HandleCloseEvent()
         {
             RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(SevenPokerSoundId.SevenPoker_CLOSE));
-            UIGame6Root.Instance().CloseDialog(UIGame6Config.S_GAME6_EDITFULPAGE);
+            UIManager.HidePage(UIGame6Config.S_GAME6_EDITFULPAGE);
         }
 
         private void HandleSelectEvent(Button a)

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Poker7Proto;
 using UnityEngine;
 using ClientProto;
-using lcc;
 using UnityEngine.UI;
 
 namespace Game6
@@ -74,8 +73,8 @@ namespace Game6
             mHistoryIdText.text = roomId.ToString().PadLeft(3, '0');
             // Remove before adding so that opening the page again does not register the handler
             // twice.
-            RenteZo<GlobalEventNotify>.GetInstance().removeEventListener(Notify7PokerMsgType.QueryHistoryRsp, HandleQueryHistoryEvent);
-            RenteZo<GlobalEventNotify>.GetInstance().addEventListener(Notify7PokerMsgType.QueryHistoryRsp, HandleQueryHistoryEvent);
+            RenteZo<GlobalEventNotify>.GetInstance().RemoveListener(Notify7PokerMsgType.QueryHistoryRsp, HandleQueryHistoryEvent);
+            RenteZo<GlobalEventNotify>.GetInstance().AddListener(Notify7PokerMsgType.QueryHistoryRsp, HandleQueryHistoryEvent);
 
             CS_CMD_QUERY_GAMEHISTORY_POKER7 queryHis = new CS_CMD_QUERY_GAMEHISTORY_POKER7()
             {
@@ -97,10 +96,10 @@ namespace Game6
             mPlayerText.text = a.PlayerName;
             mBetText.text = RenteZo<LocManager>.GetInstance().GetText(
                 SevenPokerTextId.KEY_GAME6_HISTORYPAGE_BET)
-                + UIGame6Config.ChangeValueSizeIntString2(a.Bet);
+                + NumberFormatter.bds(a.Bet);
             mScoreText.text = RenteZo<LocManager>.GetInstance().GetText(
                 SevenPokerTextId.KEY_GAME6_HISTORYPAGE_SCORE)
-                + UIGame6Config.ChangeValueSizeIntString2(a.Score);
+                + NumberFormatter.bds(a.Score);
             mDateText.text = RenteZo<LocManager>.GetInstance().GetText(
                 SevenPokerTextId.KEY_GAME6_HISTORYPAGE_DATE) + a.Date;
 
@@ -141,7 +140,7 @@ namespace Game6
                     if (i < a.Card.Length)
                     {
                         mCardImage[i].gameObject.SetActive(true);
-                        mCardImage[i].sprite = UIGame6Config.GetPokerSprite(a.Card[i]);
+                        mCardImage[i].sprite = UIGame6Root.GetCardSprite(a.Card[i]);
                         // Cards found in KeyCard show white and all others show gray, which
                         // highlights the winning cards.
                         mCardImage[i].color = (SelectIndex(a.KeyCard, a.Card[i]) == -1 ?
@@ -199,7 +198,7 @@ namespace Game6
         private void HandleCloseEvent()
         {
             RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(SevenPokerSoundId.SevenPoker_CLOSE));
-            UIGame6Root.Instance().CloseDialog(UIGame6Config.S_GAME6_HISTORYPAGE);
+            UIManager.HidePage(UIGame6Config.S_GAME6_HISTORYPAGE);
         }
 
 
@@ -279,7 +278,7 @@ namespace Game6
             // unregister from it.
             if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
             {
-                RenteZo<GlobalEventNotify>.GetInstance().removeEventListener(Notify7PokerMsgType.QueryHistoryRsp, HandleQueryHistoryEvent);
+                RenteZo<GlobalEventNotify>.GetInstance().RemoveListener(Notify7PokerMsgType.QueryHistoryRsp, HandleQueryHistoryEvent);
             }
         }
 
@@ -306,7 +305,7 @@ namespace Game6
         }
         private void HandleQueryHistoryEvent(int i, object data)
         {
-            Game6.UIGame6Root.Instance().HideWaitingDialog();
+            UIManager.HidePage(UIManager.WaitTipsPage_PATH);
 
             EvQueryHistroy queryHis = (EvQueryHistroy)data;
             HistoryItem hItem;

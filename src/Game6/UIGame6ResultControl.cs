@@ -1,7 +1,3 @@
-using Common.Logic;
-using Common.Network;
-using Common.SocketData;
-using Config;
 using Poker7Proto;
 using UnityEngine;
 

@@ -15,7 +15,7 @@ namespace Game6
         [SerializeField] private Button mCancelButton;
         [SerializeField] private Text mTitleText;
         [SerializeField] private Text mContentText;
-        public MessageBoxEvent mCallback;
+        public enMessageBoxCallBack mCallback;
         
         /// <summary>
         /// Listeners follow enable/disable, so reopening the same instance does not stack duplicate
@@ -32,24 +32,24 @@ namespace Game6
         /// <summary>
         /// mCallback is replaced on every open. Only the latest caller hears the answer.
         /// </summary>
-        public void OpenMessageBox(MessageBoxType _msgBoxType, string title, string content, MessageBoxEvent _callback)
+        public void OpenMessageBox(enMessageBoxType _msgBoxType, string title, string content, enMessageBoxCallBack _callback)
         {
             mCallback = _callback;
             mTitleText.text = title;
             mContentText.text = content;
-            if (_msgBoxType == MessageBoxType.enMessageBoxType_OK)
+            if (_msgBoxType == enMessageBoxType.enMessageBoxType_OK)
             {
                 mOkButton.gameObject.SetActive(false);
                 mCancelButton.gameObject.SetActive(false);
                 mSingleOkButton.gameObject.SetActive(true);
             }
-            else if (_msgBoxType == MessageBoxType.enMessageBoxType_OK_CANCEL)
+            else if (_msgBoxType == enMessageBoxType.enMessageBoxType_OKCANCEL)
             {
                 mOkButton.gameObject.SetActive(true);
                 mCancelButton.gameObject.SetActive(true);
                 mSingleOkButton.gameObject.SetActive(false);
             }
-            else if (_msgBoxType == MessageBoxType.enMessageBoxType_OK_NO_CLOSE)
+            else if (_msgBoxType == enMessageBoxType.enMessageBoxType_OK_NO_CLOSE)
             {
                 mOkButton.gameObject.SetActive(false);
                 mCancelButton.gameObject.SetActive(false);
@@ -65,7 +65,7 @@ namespace Game6
             // here, so closing is left to the callback.
             if (mCallback != null)
             {
-                mCallback(MessagerResponse.OK);
+                mCallback(enMessageBoxCallBackEvent.OK);
             }
         }
         
@@ -92,7 +92,7 @@ namespace Game6
             RenteZo<SoundManager>.GetInstance().Play_SE(CommonSound.CLICK);
             if (mCallback != null)
             {
-                mCallback(MessagerResponse.CANCEL);
+                mCallback(enMessageBoxCallBackEvent.CANCEL);
             }
         }
         
@@ -114,24 +114,24 @@ namespace Game6
         /// <summary>
         /// Same setup as OpenMessageBox. Both must be kept in step when a mode is added.
         /// </summary>
-        public void ShowMessageBox(MessageBoxType _msgBoxType, string title, string content, MessageBoxEvent _callback)
+        public void ShowMessageBox(enMessageBoxType _msgBoxType, string title, string content, enMessageBoxCallBack _callback)
         {
             mCallback = _callback;
             mTitleText.text = title;
             mContentText.text = content;
-            if (_msgBoxType == MessageBoxType.enMessageBoxType_OK)
+            if (_msgBoxType == enMessageBoxType.enMessageBoxType_OK)
             {
                 mOkButton.gameObject.SetActive(false);
                 mCancelButton.gameObject.SetActive(false);
                 mSingleOkButton.gameObject.SetActive(true);
             }
-            else if (_msgBoxType == MessageBoxType.enMessageBoxType_OK_CANCEL)
+            else if (_msgBoxType == enMessageBoxType.enMessageBoxType_OKCANCEL)
             {
                 mOkButton.gameObject.SetActive(true);
                 mCancelButton.gameObject.SetActive(true);
                 mSingleOkButton.gameObject.SetActive(false);
             }
-            else if (_msgBoxType == MessageBoxType.enMessageBoxType_OK_NO_CLOSE)
+            else if (_msgBoxType == enMessageBoxType.enMessageBoxType_OK_NO_CLOSE)
             {
                 mOkButton.gameObject.SetActive(false);
                 mCancelButton.gameObject.SetActive(false);
@@ -145,7 +145,7 @@ namespace Game6
             RenteZo<SoundManager>.GetInstance().Play_SE(CommonSound.CLICK);
             if (mCallback != null)
             {
-                mCallback(MessagerResponse.OK);
+                mCallback(enMessageBoxCallBackEvent.OK);
             }
         }
 

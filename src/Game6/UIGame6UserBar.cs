@@ -2,10 +2,8 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using DG.Tweening;
-using Game6.GameData;
 using UnityEngine;
 using UnityEngine.UI;
-using Thor;
 
 namespace Game6
 {
@@ -189,20 +187,20 @@ namespace Game6
 
 
 
-        public void Init(UIGame6Root.a pEntertainMode, bool pIsShowCoin = true)
+        public void Init(UIGame6Root.LYMGameState pEntertainMode, bool pIsShowCoin = true)
         {
             // Killing tweens with complete=true snaps any button in flight to its target before
             // the new layout is applied.
             StopAllTween();
             // Watcher mode hides bet, fold and both coin roots. Every other mode shows them.
-            mBetButton.gameObject.SetActive(pEntertainMode != UIGame6Root.a.Watcher);
-            mFoldButton.gameObject.SetActive(pEntertainMode != UIGame6Root.a.Watcher);
-            mCoinBtnRoot.SetActive(pEntertainMode != UIGame6Root.a.Watcher);
-            mFullCahRoot.SetActive(pEntertainMode != UIGame6Root.a.Watcher);
+            mBetButton.gameObject.SetActive(pEntertainMode != UIGame6Root.LYMGameState.Watcher);
+            mFoldButton.gameObject.SetActive(pEntertainMode != UIGame6Root.LYMGameState.Watcher);
+            mCoinBtnRoot.SetActive(pEntertainMode != UIGame6Root.LYMGameState.Watcher);
+            mFullCahRoot.SetActive(pEntertainMode != UIGame6Root.LYMGameState.Watcher);
             // When pIsShowCoin is false, the cash text keeps its current active state, even for a
             // watcher.
             if (pIsShowCoin)
-                mCashText.gameObject.SetActive(pEntertainMode != UIGame6Root.a.Watcher);
+                mCashText.gameObject.SetActive(pEntertainMode != UIGame6Root.LYMGameState.Watcher);
             mBetButton.GetComponentInChildren<Text>().text = RenteZo<LocManager>.GetInstance().GetText(SevenPokerTextId.KEY_GAME6_BUTTON_BET);
         }
         /// <summary>
