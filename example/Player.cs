@@ -16,7 +16,7 @@ public class Player
 	public static readonly Dictionary<string, Type[]> Scenes = new Dictionary<string, Type[]>
 	{
 		{ "4", new[] { typeof(UIGame4Root) } },
-		{ "6", new[] { typeof(UIGame6Root) } },
+		{ "6", new[] { typeof(UIGame6Root), typeof(Game6.UIGame6PositionChange) } },
 	};
 
 	// Wall time given to each frame, so that the server's replies arrive while frames run.

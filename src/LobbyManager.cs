@@ -141,6 +141,14 @@ public class LobbyManager : RenteZo<LobbyManager>
 	}
 
 	/// <summary>
+	/// The player left the room: he is in no game.
+	/// </summary>
+	public void LeaveRoom()
+	{
+		mRoomEnterBody = null;
+	}
+
+	/// <summary>
 	/// Asks the game for its rooms of a stake; the game's room page hears the reply.
 	/// </summary>
 	public void box(string gameId, int roomType)

@@ -45,8 +45,6 @@ public class UIGame4Root : MonoBehaviour
 	[SerializeField]
 	private UIGameResultControl mResultControl;
 	[SerializeField]
-	private GameObject mActionRoot;
-	[SerializeField]
 	private Button mFoldButton;
 	[SerializeField]
 	private Button mCheckButton;
@@ -56,10 +54,6 @@ public class UIGame4Root : MonoBehaviour
 	private Button mRaiseButton;
 	[SerializeField]
 	private Button mAllInButton;
-	[SerializeField]
-	private Text mCallText;
-	[SerializeField]
-	private Text mRaiseText;
 	[SerializeField]
 	private Sprite[] mEmojSprites;
 
@@ -169,9 +163,8 @@ public class UIGame4Root : MonoBehaviour
 		mBuyJackpot.Init();
 		mBuyJackpot.SetBuyJackpotMoney(mRoomInfo.buyJackpot[0], mRoomInfo.buyJackpot[1], mRoomInfo.buyJackpot[2]);
 		mBuyJackpot.SetSelectedJackpot(mRoomInfo.jackpotVal);
-		mBuyJackpot.gameObject.SetActive(mMyChair >= 0);
 		mCheckCardButton.gameObject.SetActive(false);
-		mActionRoot.SetActive(false);
+		ShowActions(false);
 		mUserBar.CloseUserBar();
 		ShowPublicCards(new int[0]);
 		mPotText.text = string.Empty;
@@ -334,7 +327,7 @@ public class UIGame4Root : MonoBehaviour
 		mMoveHistory.Add(GetPlayerName(msg.iCharId) + " " + state.ToString().Substring(13) + " " + msg.betCount);
 		if (msg.iCharId == mMyChair)
 		{
-			mActionRoot.SetActive(false);
+			ShowActions(false);
 			RenteZo<LoginManager>.GetInstance().SetAllCoin(msg.allPacketJetton);
 		}
 	}
@@ -350,7 +343,7 @@ public class UIGame4Root : MonoBehaviour
 		mPlayerArray[mTurnChair].ShowChipCircle(mTurnChair, mNotice.remaindSec * 1000, TURN_SECONDS * 1000);
 		if (mTurnChair != mMyChair)
 		{
-			mActionRoot.SetActive(false);
+			ShowActions(false);
 			if (mMyChair >= 0 && mPlayerArray[mMyChair].IsPlaying())
 			{
 				mUserBar.ShowUserBar(mNotice.iAllInVal <= mNotice.callValue ? 2 : (mNotice.bShowCheck ? 0 : 1));
@@ -362,13 +355,14 @@ public class UIGame4Root : MonoBehaviour
 		{
 			return;
 		}
-		mActionRoot.SetActive(true);
+		mFoldButton.gameObject.SetActive(true);
 		mCheckButton.gameObject.SetActive(mNotice.bShowCheck);
 		mCallButton.gameObject.SetActive(!mNotice.bShowCheck && mNotice.callValue < mNotice.iAllInVal);
-		mCallText.text = NumberFormatter.bds(mNotice.callValue);
+		mCallButton.GetComponentInChildren<Text>().text = NumberFormatter.bds(mNotice.callValue);
 		mRaiseButton.gameObject.SetActive(mNotice.minRaise > 0 && mNotice.callValue + mNotice.minRaise < mNotice.iAllInVal);
-		mRaiseText.text = NumberFormatter.bds(mNotice.callValue + mNotice.minRaise);
+		mRaiseButton.GetComponentInChildren<Text>().text = NumberFormatter.bds(mNotice.callValue + mNotice.minRaise);
 		mAllInButton.gameObject.SetActive(mNotice.iAllInVal > 0);
+		mAllInButton.GetComponentInChildren<Text>().text = NumberFormatter.bds(mNotice.iAllInVal);
 	}
 
 	/// <summary>
@@ -416,10 +410,22 @@ public class UIGame4Root : MonoBehaviour
 		return false;
 	}
 
+	/// <summary>
+	/// The action buttons of the player's own turn come and go together.
+	/// </summary>
+	private void ShowActions(bool show)
+	{
+		mFoldButton.gameObject.SetActive(show);
+		mCheckButton.gameObject.SetActive(show);
+		mCallButton.gameObject.SetActive(show);
+		mRaiseButton.gameObject.SetActive(show);
+		mAllInButton.gameObject.SetActive(show);
+	}
+
 	private void SendBet(enTPBetState betType, long betCount)
 	{
 		RenteZo<SoundManager>.GetInstance().Play_SE(CommonSound.CLICK);
-		mActionRoot.SetActive(false);
+		ShowActions(false);
 		string json = JsonUtility.ToJson(new CS_SUBS_SEND_BET { betType = (int)betType, betCount = betCount });
 		UIManager.SendGameMessage(ServerCmd.CMD_GAME_MESSAGE, GAME_ID, SUB_SEND_BET, json);
 	}
@@ -455,7 +461,7 @@ public class UIGame4Root : MonoBehaviour
 	private void OnCompCards(NetPkgMsg data)
 	{
 		SC_SUBS_COMP_CARDS_RES msg = JsonUtility.FromJson<SC_SUBS_COMP_CARDS_RES>(data.Parse<SC_CMD_GAME_MESSAGE>().body.privatedata);
-		mActionRoot.SetActive(false);
+		ShowActions(false);
 		mUserBar.CloseUserBar();
 		mCheckCardButton.gameObject.SetActive(false);
 		mTurnChair = -1;
@@ -562,6 +568,11 @@ public class UIGame4Root : MonoBehaviour
 			return;
 		}
 		Transform[] layouts = { page.transform.Find("ChatPageH"), page.transform.Find("ChatPageV") };
+		for (int i = 0; i < layouts.Length; i++)
+		{
+			// the two layouts are the page's first children: each tells the other of a tab change
+			layouts[i].SetSiblingIndex(i);
+		}
 		for (int i = 0; i < layouts.Length; i++)
 		{
 			layouts[i].GetComponent<UIGame4ChatPage>().ShowUIMyself(mMoveHistory, mChatPageIsChat);

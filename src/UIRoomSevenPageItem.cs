@@ -3,12 +3,14 @@ using UnityEngine.UI;
 
 /// <summary>
 /// One row of the seven-card poker room list: the room's number and name, its jackpot counts,
-/// and the way into it when tapped.
+/// the way into it and its history.
 /// </summary>
 public class UIRoomSevenPageItem : MonoBehaviour
 {
     [SerializeField]
     Button mEnterButton;
+    [SerializeField]
+    Button mHistoryButton;
     [SerializeField]
     Image mBackImage;
     [SerializeField]
@@ -31,6 +33,8 @@ public class UIRoomSevenPageItem : MonoBehaviour
     {
         mEnterButton.onClick.RemoveListener(OnEnterClick);
         mEnterButton.onClick.AddListener(OnEnterClick);
+        mHistoryButton.onClick.RemoveListener(OnHistoryClick);
+        mHistoryButton.onClick.AddListener(OnHistoryClick);
         gameObject.SetActive(false);
     }
 
@@ -66,5 +70,18 @@ public class UIRoomSevenPageItem : MonoBehaviour
     {
         RenteZo<SoundManager>.GetInstance().Play_SE(CommonSound.CLICK);
         RenteZo<LobbyManager>.GetInstance().JoinFixRoom(mGameId.ToString(), mRoom.indexId.ToString(), -1);
+    }
+
+    /// <summary>
+    /// The room's past rounds, on the history page.
+    /// </summary>
+    void OnHistoryClick()
+    {
+        RenteZo<SoundManager>.GetInstance().Play_SE(CommonSound.CLICK);
+        GameObject page = UIManager.ShowPage(UIGame6Config.S_GAME6_HISTORYPAGE, false);
+        if (page != null)
+        {
+            page.GetComponent<Game6.UIGame6HistoryPage>().OpenHistoryPage(mGameId, mRoom.indexId);
+        }
     }
 }

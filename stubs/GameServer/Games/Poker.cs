@@ -1086,7 +1086,7 @@ namespace GameServer
 			}
 			Account player = Player;
 			int round = uniqueId;
-			Server.After(4, () =>
+			Server.After(2, () =>
 			{
 				if (round == uniqueId)
 				{
