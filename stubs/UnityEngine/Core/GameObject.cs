@@ -12,6 +12,7 @@ namespace UnityEngine
 		internal bool m_ActiveSelf = true;
 		internal bool m_IsAsset;        // a loaded prefab: not in the scene, no life cycle
 		internal bool m_Placeholder;    // made for a missing prefab: GetComponent adds, Find makes children
+		internal bool m_Unnamed;        // a placeholder child made to hold what GetComponentInChildren asked for, not yet named by Find
 		internal bool m_DontDestroy;
 
 		public GameObject(string name) : this(name, false) { }
@@ -78,11 +79,28 @@ namespace UnityEngine
 		internal Component GetComponentInChildren(Type type, bool includeInactive)
 		{
 			Component found = InChildren(type, includeInactive || m_Placeholder).FirstOrDefault();
-			if (found == null && m_Placeholder && Placeholders.CanAdd(type)) found = AddComponent(type);
+			// The prefab would hold it on a child: a new one, which the next Find of a missing child names.
+			if (found == null && m_Placeholder && Placeholders.CanAdd(type))
+			{
+				Transform child = Placeholders.Child(m_Transform, type.Name);
+				child.gameObject.m_Unnamed = true;
+				found = child.gameObject.AddComponent(type);
+			}
 			return found;
 		}
 		public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
-		public T[] GetComponentsInChildren<T>(bool includeInactive) { return InChildren(typeof(T), includeInactive).Cast<T>().ToArray(); }
+		public T[] GetComponentsInChildren<T>(bool includeInactive)
+		{
+			// The prefab would hold several: a placeholder makes up Engine.PlaceholderCount, each on a child as GetComponentInChildren does.
+			if (m_Placeholder && Placeholders.CanAdd(typeof(T)))
+				for (int n = InChildren(typeof(T), true).Count(); n < Engine.PlaceholderCount; n++)
+				{
+					Transform child = Placeholders.Child(m_Transform, typeof(T).Name);
+					child.gameObject.m_Unnamed = true;
+					child.gameObject.AddComponent(typeof(T));
+				}
+			return InChildren(typeof(T), includeInactive).Cast<T>().ToArray();
+		}
 		IEnumerable<Component> InChildren(Type type, bool includeInactive)
 		{
 			foreach (Transform t in m_Transform.SelfAndDescendants())
