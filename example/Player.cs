@@ -15,6 +15,9 @@ public class Player
 	// The scenes the code loads by name, each with the root scripts it holds (one line a scene).
 	public static readonly Dictionary<string, Type[]> Scenes = new Dictionary<string, Type[]>
 	{
+		{ "7", new[] { typeof(Game7.UIGame7Root) } },
+		{ "12", new[] { typeof(Game12.UIGame12Root) } },
+		{ "13", new[] { typeof(Game13.UIGame13Root) } },
 		{ "4", new[] { typeof(UIGame4Root) } },
 		{ "6", new[] { typeof(UIGame6Root), typeof(Game6.UIGame6PositionChange) } },
 	};
@@ -69,6 +72,20 @@ public class Player
 
 	// Runs one typed line and answers what the user is shown.
 	public string Execute(string line)
+	{
+		try
+		{
+			return Run(line);
+		}
+		catch (Exception e)
+		{
+			// As in the engine, what a script throws on the user's input is reported, and the program goes on.
+			Debug.LogException(e);
+			return "exception: " + e.GetType().Name + ": " + e.Message;
+		}
+	}
+
+	private string Run(string line)
 	{
 		string[] words = line.Trim().Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
 		if (words.Length == 0)

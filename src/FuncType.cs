@@ -5,5 +5,6 @@ public enum FuncType
 {
 	enFunc_Default,
 	enFunc_RoomPage,
-	enFunc_SevenPage
+	enFunc_SevenPage,
+	enFunc_NumbergamePage
 }

@@ -85,6 +85,10 @@ public class UILobby : MonoBehaviour
                 RenteZo<Game6.Poker7Client>.GetInstance();
                 page.GetComponent<UIRoomSevenPage>().Reset(gameType);
             }
+            if (page != null && path == UIManager.NUMBERGAME_ROOM_PAGE_PATH)
+            {
+                page.GetComponent<UINumberGameRoomPage>();
+            }
         }
     }
 
