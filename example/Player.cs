@@ -18,7 +18,7 @@ public class Player
 		{ "7", new[] { typeof(Game7.UIGame7Root) } },
 		{ "12", new[] { typeof(Game12.UIGame12Root) } },
 		{ "13", new[] { typeof(Game13.UIGame13Root) } },
-		{ "4", new[] { typeof(UIGame4Root) } },
+		// { "4", new[] { typeof(UIGame4Root) } },  (P03: back when UITakeCoinPage is in the build, see src/Game.csproj)
 		{ "6", new[] { typeof(UIGame6Root), typeof(Game6.UIGame6PositionChange) } },
 	};
 

@@ -6,6 +6,9 @@ using Xunit;
 // Issue 5: the poker tables, Texas Hold'em (game 4) and seven-card poker (game 6).
 public class PokerTests
 {
+	// The Texas table is out of the build until UITakeCoinPage (its buy-in page) is in: see src/Game.csproj, P03.
+	private const string TexasWaits = "Texas hold'em waits for UITakeCoinPage (P02/P04/P07)";
+
 	// A new player with coins, logged in and in the lobby.
 	private static List<string> LogIn(Account a)
 	{
@@ -23,7 +26,7 @@ public class PokerTests
 		lock (Server.Sync)
 		{
 			Account a = State.AddAccount(Harness.NewName("p"), "pw123", coin);
-			a.NickName = a.Name.Substring(0, 10);
+			a.NickName = a.Name;
 			return a;
 		}
 	}
@@ -35,9 +38,9 @@ public class PokerTests
 		lines.AddRange(new[]
 		{
 			"click DyUIRoot/LobbyPageVertical/mLoopView/4", "until Blind:",
-			"click DyUIRoot/RoomPageVertical/mRoomTypeButton" + (roomType - 2), "until RoomPageVertical/" + room + "/mIndexText",
-			"click DyUIRoot/RoomPageVertical/" + room + "/mRoomPageItemButton", "until mRoomText", "wait 10",
-			"click UIGame4Root/mPlayerArray2/mSitdownButton", "wait 10",
+			"click DyUIRoot/RoomPageVertical/mRoomTypeButton/" + (roomType - 2), "until RoomPageVertical/mItemArray/" + room + "/mIndexText",
+			"click DyUIRoot/RoomPageVertical/mItemArray/" + room + "/mRoomPageItemButton", "until mRoomText", "wait 10",
+			"click UIGame4Root/mPlayerArray/2/mSitdownButton", "wait 10",
 			"click DyUIRoot/TakeCoinPageForVertical/mBuyBtn",
 		});
 		return lines;
@@ -48,7 +51,7 @@ public class PokerTests
 		return Enumerable.Repeat("until " + text, times);
 	}
 
-	[Fact]
+	[Fact(Skip = TexasWaits)]
 	public void TexasHandIsPlayedInTurnAndSettledThenTheLobbyShowsTheServersBalance()
 	{
 		Account a = NewPlayer(10000);
@@ -82,7 +85,7 @@ public class PokerTests
 		}
 	}
 
-	[Fact]
+	[Fact(Skip = TexasWaits)]
 	public void TexasJackpotChatAndProfile()
 	{
 		Account a = NewPlayer(20000);
@@ -106,7 +109,7 @@ public class PokerTests
 			"click UIGame4Root/mChatButton", "wait 10",
 			"click DyUIRoot/Game4ChatPageForVertical/ChatPageH/mShorMsgRootObj/mShorMsgPrefabObj(Clone)/mItemButton",
 			"until mContentWord", "show", "--- profile",
-			"click UIGame4Root/mPlayerArray0/mUIGame4PlayerPokerGame/mHeadButton", "wait 10", "show",
+			"click UIGame4Root/mPlayerArray/0/mUIGame4PlayerPokerGame/mHeadButton", "wait 10", "show",
 		});
 		string[] parts = Harness.Play(lines.ToArray()).Split("---");
 		Assert.Contains("You play the jackpot for 50 each hand.", parts[0]);
@@ -123,7 +126,8 @@ public class PokerTests
 		lines.AddRange(new[]
 		{
 			"click DyUIRoot/LobbyPageVertical/mLoopView/6", "wait 60", "click DyUIRoot/LobbyPageVertical/mLoopView/6",
-			"until SevenPokerRootVertical/2/mIdText", "click DyUIRoot/SevenPokerRootVertical/2/mEnterButton", "until mRoomIdText", "wait 30",
+			"until mIdText \"002\"", "until mIdText \"002\"", "click DyUIRoot/SevenPokerRootVertical/mItemCatch/2/mEnterButton",
+			"until mRoomIdText", "until mRoomIdText", "wait 30",
 			"click UIGame6Root/mUserBar/mConvertButton", "wait 10",
 			"click DyUIRoot/Game6ButChipsPage/mAddTenButton", "click DyUIRoot/Game6ButChipsPage/mConfirmButton", "wait 60",
 		});
@@ -134,18 +138,19 @@ public class PokerTests
 		lines.AddRange(new[] { "show", "--- FUL" });
 		lines.AddRange(new[]
 		{
-			"until mUniqueIdText \"00000001\"", "until mUniqueIdText \"00000001\"", "until mUniqueIdText \"00000001\"", "click UIGame6Root/mUserBar/mFullHouseBtn", "wait 10", "show", "--- rules",
+			"until mUniqueIdText \"00000001\"", "until mUniqueIdText \"00000001\"", "until mUniqueIdText \"00000001\"", "click UIGame6Root/mUserBar/mFullHouseBtn", "wait 10", "click DyUIRoot/Game6EditFULPage/mSelectButton/4",
+			"click DyUIRoot/Game6EditFULPage/mConfirmButton", "until FUL 4", "show", "--- rules",
 			"click UIGame6Root/mRulerButton", "wait 5", "click DyUIRoot/Game6RulesPage/mPage1RightBtn", "show",
 			"click DyUIRoot/Game6RulesPage/mCloseButton", "click UIGame6PositionChange/mChangeButton", "wait 30",
 			"click UIGame6Root/mExitButton", "wait 5", "click DyUIRoot/Game6TishiPage/mOkButton",
 			"until LobbyPageVertical/mCoinText", "wait 10", "show", "--- history",
 			"click DyUIRoot/LobbyPageVertical/mLoopView/6", "wait 60", "click DyUIRoot/LobbyPageVertical/mLoopView/6",
-			"until SevenPokerRootVertical/2/mIdText", "click DyUIRoot/SevenPokerRootVertical/2/mHistoryButton",
+			"until mIdText \"002\"", "click DyUIRoot/SevenPokerRootVertical/mItemCatch/2/mHistoryButton",
 			"until mPlayerText \"" + a.NickName + "\"", "show",
 		});
 		string[] parts = Harness.Play(lines.ToArray()).Split("---");
-		Assert.Contains("UIGame6Root/mGameChips/mChipsValueTexts3 \"1\"", parts[0]);
-		Assert.Contains("DyUIRoot/Game6EditFULPage", parts[1]);
+		Assert.Contains("UIGame6Root/mGameChips/mChipsValueTexts/3 \"1\"", parts[0]);
+		Assert.Contains("UIGame6Root/mGameChips/mTFFULText \"FUL 4\"", parts[1]);
 		Assert.Contains("DyUIRoot/Game6RulesPage", parts[2]);
 		Assert.Contains("DyUIRoot/Game6HistoryPage/mBetText \"Bet: 4\"", parts[3]);
 		lock (Server.Sync)
