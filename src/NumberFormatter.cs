@@ -1,13 +1,11 @@
-using System.Globalization;
-
 /// <summary>
-/// The coin numbers the pages show: digits grouped by thousands with commas, as 1,234,567; the
-/// pages read them back by dropping the commas.
+/// The coin numbers the pages show (the first commit's UiAnimationHelpers and UIGame18Text call it by
+/// this name): digits grouped by thousands with commas, as 1,234,567, the same as WelrovoUtils.CountByDot.
 /// </summary>
 public static class NumberFormatter
 {
 	public static string bds(long value)
 	{
-		return value.ToString("#,0", CultureInfo.InvariantCulture);
+		return WelrovoUtils.CountByDot(value);
 	}
 }
