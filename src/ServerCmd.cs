@@ -15,6 +15,7 @@ public enum ServerCmd
 	CMD_ROOM_STANDUP = 30,
 	CMD_GAME_MESSAGE = 31,
 	CMD_ROOM_BACKLOBBY = 32,
+	CMD_ROOM_CHAT = 33,
 	CMD_QUERY_MAILBOX = 39,
 	CMD_READ_MAIL = 40,
 	CMD_SEND_MAIL = 41,
@@ -31,7 +32,5 @@ public enum ServerCmd
 	CMD_SUBS_ADD_CHIPS = 96,
 	CMD_GET_URL_AD = 83,
 	CMD_OPEN_INPUT_MONEY = 87,
-	CMD_WIN_WINNER = 108,
-	// P08: chat, a number chosen here
-	CMD_ROOM_CHAT = 33
+	CMD_WIN_WINNER = 108
 }

@@ -17,12 +17,6 @@ namespace Big2Proto {
   CT_STRAIGHTFLUSH
  }
 
- public enum enTPBetState {
-  enTPBetState_WAIT,
-  enTPBetState_PLAY,
-  enTPBetState_PASS
- }
-
  [Serializable]
  public class CS_SUBS_QUERY_ROOMLIST {
   public int roomType;

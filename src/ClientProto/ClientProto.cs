@@ -260,6 +260,8 @@ namespace ClientProto {
   public string gameid;
   public string roomid;
   public long takeInJetton;
+  // P03
+  public int roomtype;
  }
 
  [Serializable]
@@ -314,6 +316,8 @@ namespace ClientProto {
   public int roomtype;
   public int maxmember;
   public string fixRoomPrivate;
+  // P03
+  public string roomid;
  }
 
  [Serializable]
@@ -800,7 +804,59 @@ namespace ClientProto {
  [Serializable]
  public class SC_CMD_ROOM_CHAT_body {
   public string playerid;
+  public int chair;
   public bool isEmoji;
   public string content;
+ }
+
+ // P03
+ [Serializable]
+ public class FixRoomTexasInfo {
+  public long smallBlind;
+  public long bigBlind;
+  public long minGold;
+  public long maxGold;
+  public int[] buyJackpot;
+  public int jackpotVal;
+  public int royalFlushTimes;
+  public int straightFlushTimes;
+  public int fourKindTimes;
+  public int fullHouseTimes;
+ }
+
+ [Serializable]
+ public class CS_CMD_ROOM_STANDUP {
+  public int cmd;
+ }
+
+ [Serializable]
+ public class SC_CMD_ROOM_MEMBER {
+  public int cmd;
+  public SC_CMD_ROOM_MEMBER_body body;
+ }
+
+ [Serializable]
+ public class SC_CMD_ROOM_MEMBER_body {
+  public bool result;
+  public string errmsg;
+  public int chair;
+  public RoomMember member;
+  public long jetton;
+ }
+
+ [Serializable]
+ public class CS_CMD_QUERY_ROOMLIST {
+  public int roomType;
+ }
+
+ [Serializable]
+ public class SC_SUBS_LOBBY_WORD_7POKER {
+  public int cmd;
+  public SC_SUBS_LOBBY_WORD_7POKER_body body;
+ }
+
+ [Serializable]
+ public class SC_SUBS_LOBBY_WORD_7POKER_body {
+  public string word;
  }
 }
