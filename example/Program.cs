@@ -14,6 +14,8 @@ public static class Program
 		{
 			UnityEngine.Engine.ResourcesPath = args[at + 1];
 		}
+		// GAME_VERBOSE=1: what the scripts log as errors goes to the error stream too.
+		UnityEngine.Engine.Verbose = Environment.GetEnvironmentVariable("GAME_VERBOSE") == "1";
 		Player player = new Player();
 		player.Start();
 		if (Console.IsInputRedirected)

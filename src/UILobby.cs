@@ -75,7 +75,6 @@ public class UILobby : MonoBehaviour
         {
             GameObject page = UIManager.ShowPage(path, false);
             // P03: the room page's own script, as its prefab holds it.
-            mRoomPagePath = path;
             if (gameType == "4")
             {
                 page.GetComponent<UIRoomPage>();
@@ -98,12 +97,12 @@ public class UILobby : MonoBehaviour
         }
     }
 
-    // P03: the room page opened last, closed when its home button takes the player back.
-    private string mRoomPagePath = string.Empty;
-
+    /// <summary>
+    /// Closes the room page over the lobby, the top page when its home button is clicked.
+    /// </summary>
     internal void BackToLobby()
     {
-        UIManager.HidePage(mRoomPagePath);
+        UIManager.HidePage(UIManager.GetTopPageName());
     }
 
     // P02: the lobby's buttons open the common pages by the paths UIManager names; the player's

@@ -17,7 +17,7 @@ public class BandarTests
 			GameServer.State.AddAccount(name, "pw" + name, 500000).NickName = name;
 		}
 		string loop = "click DyUIRoot/LobbyPageVertical/mLoopView/" + gameId;
-		return new List<string> { "until LoginPage/mLoginButton", "wait 30",
+		return new List<string> { "until LoginPage/mLoginButton", "wait 45",
 			"type DyUIRoot/LoginPage/mUserNameInputField " + name, "type DyUIRoot/LoginPage/mPasswordInputField pw" + name,
 			"click DyUIRoot/LoginPage/mLoginButton", "until LobbyPageVertical/mNameText", "wait 30", loop, "wait 30", loop, "wait 30" };
 	}
@@ -137,6 +137,7 @@ public class BandarTests
 		lines.AddRange(Until("tab8/1/mResultText"));
 		lines.Add("click UIGame8Root/renRoom");
 		lines.AddRange(Until("LobbyPageVertical/mCoinText"));
+		lines.Add("wait 30");
 		lines.Add("show");
 		string screen = Harness.Play(lines.ToArray());
 		long coin = Coin(name);

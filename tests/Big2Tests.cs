@@ -20,12 +20,12 @@ public class Big2Tests
 		}
 		return new[]
 		{
-			"until LoginPage/mLoginButton", "wait 20",
+			"until LoginPage/mLoginButton", "wait 45",
 			"type DyUIRoot/LoginPage/mUserNameInputField " + name, "type DyUIRoot/LoginPage/mPasswordInputField pw",
 			"click DyUIRoot/LoginPage/mLoginButton", "until LobbyPageVertical/mNameText", "wait 30",
 			"click DyUIRoot/LobbyPageVertical/mLoopView/14", "wait 30", "click DyUIRoot/LobbyPageVertical/mLoopView/14",
 			"until Big2RoomPage/mItemCache/" + roomId + "/mIndexText \"00" + roomId + "\"", "click DyUIRoot/Big2RoomPage/mItemCache/" + roomId + "/mRoomPageItemButton",
-			"until " + Table + "mRoomText", "click " + Table + "mSeatButtons/0", "until Game14Buy/curMinCoin", "wait 10",
+			"until " + Table + "mRoomText \"" + roomId + "\"", "click " + Table + "mSeatButtons/0", "until Game14Buy/curMinCoin", "wait 10",
 			"click DyUIRoot/Game14Buy/mBuyBtn",
 		};
 	}

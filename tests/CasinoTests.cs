@@ -44,7 +44,7 @@ public class CasinoTests
 	{
 		return new[]
 		{
-			"until LoginPage/mLoginButton", "wait 20",
+			"until LoginPage/mLoginButton", "wait 45",
 			"type DyUIRoot/LoginPage/mUserNameInputField " + name,
 			"type DyUIRoot/LoginPage/mPasswordInputField pass1234",
 			"click DyUIRoot/LoginPage/mLoginButton",

@@ -51,8 +51,9 @@ public static class Harness
 		using (Process process = Process.Start(info))
 		{
 			StringBuilder output = new StringBuilder();
+			StringBuilder errors = new StringBuilder();
 			process.OutputDataReceived += (s, e) => { if (e.Data != null) lock (output) output.AppendLine(e.Data); };
-			process.ErrorDataReceived += (s, e) => { };
+			process.ErrorDataReceived += (s, e) => { if (e.Data != null) lock (errors) errors.AppendLine(e.Data); };
 			process.BeginOutputReadLine();
 			process.BeginErrorReadLine();
 			int marks = 0;
@@ -94,10 +95,19 @@ public static class Harness
 			process.WaitForExit();
 			lock (output)
 			{
+				LastErrors = errors.ToString();
+				if (Environment.GetEnvironmentVariable("HARNESS_LOG") is string log)
+				{
+					File.AppendAllText(log, "=== " + string.Join(" | ", lines) + "\n" + output + "--- stderr\n" + errors);
+				}
 				return output.ToString();
 			}
 		}
 	}
+
+	// What the last run printed on its error stream.
+	[ThreadStatic]
+	public static string LastErrors;
 
 	private static bool Printed(StringBuilder output, string text)
 	{

@@ -9,7 +9,7 @@ public class LobbyPagesTests
 	{
 		return new[]
 		{
-			"until LoginPage/mLoginButton", "wait 30",
+			"until LoginPage/mLoginButton", "wait 45",
 			"type DyUIRoot/LoginPage/mUserNameInputField " + account,
 			"type DyUIRoot/LoginPage/mPasswordInputField " + password,
 			"click DyUIRoot/LoginPage/mLoginButton",

@@ -10,7 +10,7 @@ public class LoginTests
 	{
 		return new[]
 		{
-			"until LoginPage/mLoginButton", "wait 20",
+			"until LoginPage/mLoginButton", "wait 45",
 			"type " + Page + "mUserNameInputField " + account,
 			"type " + Page + "mPasswordInputField " + password,
 			"click " + Page + "mLoginButton",
@@ -31,7 +31,7 @@ public class LoginTests
 		string wrong = Harness.Play(Lines.Of(LogIn("alice", "nope"), "until mContentText", "show"));
 		Assert.Contains("mContentText \"Wrong account or password\"", wrong);
 		Assert.DoesNotContain("LobbyPageVertical", wrong);
-		string empty = Harness.Play("until LoginPage/mLoginButton", "wait 20", "click " + Page + "mLoginButton", "until mContentText", "show");
+		string empty = Harness.Play("until LoginPage/mLoginButton", "wait 45", "click " + Page + "mLoginButton", "until mContentText", "show");
 		Assert.Contains("mContentText \"Please enter your account and password.\"", empty);
 	}
 
@@ -40,7 +40,7 @@ public class LoginTests
 	{
 		string name = Harness.NewName("reg");
 		string screen = Harness.Play(
-			"until LoginPage/mLoginButton", "wait 20", "click " + Page + "mRegisterButton",
+			"until LoginPage/mLoginButton", "wait 45", "click " + Page + "mRegisterButton",
 			"type " + Register + "mUserNameInputField " + name,
 			"type " + Register + "mPasswordInputField pass1234",
 			"type " + Register + "mEmailInputField reg@example.com",
@@ -70,7 +70,7 @@ public class LoginTests
 	public void ChosenLanguageChangesTheLoginPageTexts()
 	{
 		const string dropdown = Page + "mSettingDropdown/";
-		string screen = Harness.Play("until LoginPage/mLoginButton", "wait 20",
+		string screen = Harness.Play("until LoginPage/mLoginButton", "wait 45",
 			"click " + dropdown + "mDropDownBtn", "click " + dropdown + "mDropDownBtn",
 			"click " + dropdown + "mListViewGo/1",
 			"click " + Page + "mLoginButton", "until mContentText", "show");
@@ -113,7 +113,7 @@ public class LinkDropTests
 	public void NetworkPageShowsAndTheClientReconnectsWhenTheServerIsBack()
 	{
 		string screen = Harness.Play(
-			"until LoginPage/mLoginButton", "wait 20",
+			"until LoginPage/mLoginButton", "wait 45",
 			"type DyUIRoot/LoginPage/mUserNameInputField alice",
 			"type DyUIRoot/LoginPage/mPasswordInputField alice123",
 			"click DyUIRoot/LoginPage/mLoginButton",

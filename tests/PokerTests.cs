@@ -14,7 +14,7 @@ public class PokerTests
 	{
 		return new List<string>
 		{
-			"until LoginPage/mLoginButton", "wait 30",
+			"until LoginPage/mLoginButton", "wait 45",
 			"type DyUIRoot/LoginPage/mUserNameInputField " + a.Name,
 			"type DyUIRoot/LoginPage/mPasswordInputField " + a.Password,
 			"click DyUIRoot/LoginPage/mLoginButton", "until LobbyPageVertical/mNameText", "wait 10",
@@ -135,7 +135,7 @@ public class PokerTests
 		{
 			lines.AddRange(new[] { "click UIGame6Root/mUserBar/mBetButton", "wait 60" });
 		}
-		lines.AddRange(new[] { "show", "--- FUL" });
+		lines.AddRange(new[] { "until mChipsValueTexts/3 \"1\"", "show", "--- FUL" });
 		lines.AddRange(new[]
 		{
 			"until mUniqueIdText \"00000001\"", "until mUniqueIdText \"00000001\"", "until mUniqueIdText \"00000001\"", "click UIGame6Root/mUserBar/mFullHouseBtn", "wait 10", "click DyUIRoot/Game6EditFULPage/mSelectButton/4",

@@ -1,4 +1,5 @@
-// Part of the Unity stand-in: scenes, which are blank but for the root scripts Engine.SceneRoots names.
+// Part of the Unity stand-in: scenes, which are blank but for the root scripts Engine.SceneRoots names;
+// their objects are placeholders, as a missing prefab's are.
 using System;
 
 namespace UnityEngine.SceneManagement
@@ -32,7 +33,7 @@ namespace UnityEngine.SceneManagement
 				if (!root.m_DontDestroy) Object.DestroyImmediate(root);
 			s_Active = name;
 			if (Engine.SceneRoots.TryGetValue(name, out Type[] types))
-				foreach (Type t in types) new GameObject(t.Name).AddComponent(t);
+				foreach (Type t in types) Placeholders.NewObject(t.Name, false).AddComponent(t);
 			if (op != null) op.isDone = true;
 		}
 	}
