@@ -15,6 +15,7 @@ public class Player
 	// The scenes the code loads by name, each with the root scripts it holds (one line a scene).
 	public static readonly Dictionary<string, Type[]> Scenes = new Dictionary<string, Type[]>
 	{
+		{ "5", new[] { typeof(UIGame5Root) } },
 	};
 
 	// Wall time given to each frame, so that the server's replies arrive while frames run.

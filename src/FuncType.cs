@@ -3,5 +3,6 @@
 /// </summary>
 public enum FuncType
 {
-	enFunc_Default
+	enFunc_Default,
+	enFunc_DominoPage
 }

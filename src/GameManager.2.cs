@@ -22,4 +22,26 @@ public partial class GameManager
     {
         mCurrentFunc = func;
     }
+
+    // P03: the room page the player goes back to from a game.
+
+    private string mCurrentFuncGame = string.Empty;
+
+    private int mCurrentFuncRoomType;
+
+    /// <summary>
+    /// The game whose room page the current function opens.
+    /// </summary>
+    public void SetCurrentFuncGame(string gameId)
+    {
+        mCurrentFuncGame = gameId;
+    }
+
+    /// <summary>
+    /// The stake of the room page the current function opens.
+    /// </summary>
+    public void EnableFunctionRoomPage(int roomType)
+    {
+        mCurrentFuncRoomType = roomType;
+    }
 }

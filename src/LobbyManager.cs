@@ -19,6 +19,7 @@ public class LobbyManager : RenteZo<LobbyManager>
 		mRoomEnterBody = null;
 		mPlayerIcon = null;
 		NetManager.AddCmdHandler(ServerCmd.CMD_SET_PLAYER_INFO, new NetManager.EventHandlerNetPkgMsg(OnSetPlayerInfoRES));
+		NetManager.AddCmdHandler(ServerCmd.CMD_ROOM_ENTER, new NetManager.EventHandlerNetPkgMsg(OnRoomEnterRES));
 	}
 
 	/// <summary>
@@ -108,5 +109,176 @@ public class LobbyManager : RenteZo<LobbyManager>
 		}
 		RenteZo<LoginManager>.GetInstance().mAccountBaseInfo = res.body.data;
 		RenteZo<GlobalEventNotify>.GetInstance().FireEvent(ObSystemEventType.ChangeMasterHead, null);
+	}
+
+	// P03: entering a room, the room lists and the room's chat.
+
+	private string mBackReason = string.Empty;
+
+	private System.Collections.Generic.Queue<string> mBroadcastQueue = new System.Collections.Generic.Queue<string>();
+
+	/// <summary>
+	/// The server took the player into a room: its room page closes and the game's scene loads;
+	/// a player already in the game gets the room's data again (event 6).
+	/// </summary>
+	private void OnRoomEnterRES(NetPkgMsg aHandle)
+	{
+		SC_CMD_ROOM_ENTER res = aHandle.Parse<SC_CMD_ROOM_ENTER>();
+		UIManager.HidePage(UIManager.WaitTipsPage_PATH);
+		if (!res.body.result)
+		{
+			GameManager.ProcessUserBox(res.body.errmsg, GameManager.ProcessEvent.enType_Tip, string.Empty);
+			return;
+		}
+		mRoomEnterBody = res.body;
+		if (StateManager.GetCurStateName() == "CStateGame")
+		{
+			RenteZo<GlobalEventNotify>.GetInstance().FireEvent(6, null);
+			return;
+		}
+		UIManager.HidePage(UIManager.GetRoomPagePath(res.body.gameid));
+		StateManager.ChangeState("CStateGame", false);
+	}
+
+	/// <summary>
+	/// Asks the game for its rooms of a stake; the game's room page hears the reply.
+	/// </summary>
+	public void box(string gameId, int roomType)
+	{
+		UIManager.SendGameMessage(ServerCmd.CMD_GAME_MESSAGE, gameId, 20, JsonUtility.ToJson(new CS_CMD_QUERY_ROOMLIST { roomType = roomType }));
+	}
+
+	/// <summary>
+	/// Asks for a seat at any table of the game's stake.
+	/// </summary>
+	public void StartQuickMatch(string gameId, int roomType, int maxPlayer, int speed)
+	{
+		CS_CMD_ROOM_ENTER request = new CS_CMD_ROOM_ENTER
+		{
+			cmd = (int)ServerCmd.CMD_ROOM_ENTER,
+			body = new CS_CMD_ROOM_ENTER_body
+			{
+				gameid = mTargetGameId >= 0 ? mTargetGameId.ToString() : gameId,
+				roomid = string.Empty,
+				roomtype = roomType,
+				takeInJetton = -1
+			}
+		};
+		NetManager.Send(JsonUtility.ToJson(request), false);
+	}
+
+	/// <summary>
+	/// The chair of the player in the room entered, -1 while he only watches.
+	/// </summary>
+	public int GetCharId()
+	{
+		AccountBaseInfo info = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
+		if (mRoomEnterBody == null || mRoomEnterBody.memberlist == null || info == null)
+		{
+			return -1;
+		}
+		for (int i = 0; i < mRoomEnterBody.memberlist.Length; i++)
+		{
+			if (mRoomEnterBody.memberlist[i].id == info.id)
+			{
+				return mRoomEnterBody.memberlist[i].chair;
+			}
+		}
+		return -1;
+	}
+
+	/// <summary>
+	/// Leaves the seat (a chair of -1: the player's own).
+	/// </summary>
+	public void SendParameterLeaveRoom(int chair)
+	{
+		NetManager.Send(JsonUtility.ToJson(new CS_CMD_ROOM_STANDUP { cmd = (int)ServerCmd.CMD_ROOM_STANDUP }), false);
+	}
+
+	public void LobbySendChat(bool isEmoji, string content)
+	{
+		CS_CMD_ROOM_CHAT request = new CS_CMD_ROOM_CHAT
+		{
+			cmd = (int)ServerCmd.CMD_ROOM_CHAT,
+			body = new CS_CMD_ROOM_CHAT_body { isEmoji = isEmoji, content = content }
+		};
+		NetManager.Send(JsonUtility.ToJson(request), false);
+	}
+
+	/// <summary>
+	/// The emotions of the game's chat (table ChatEmoj).
+	/// </summary>
+	public System.Collections.Generic.List<FenbeNex.ChatEmojItem> GetChatEmojLib(string gameId)
+	{
+		GameRes.GetInstance().LoadStaticSettingData<FenbeNex.ChatEmoj, FenbeNex.ChatEmojItem>("ChatEmoj");
+		return GameRes.GetInstance().GetStaticSettingDatas<FenbeNex.ChatEmojItem>().FindAll(x => x.mGameID.ToString() == gameId);
+	}
+
+	/// <summary>
+	/// The short messages of the game's chat (table ChatCommon).
+	/// </summary>
+	public System.Collections.Generic.List<FenbeNex.ChatCommonItem> GetChatLib(string gameId)
+	{
+		GameRes.GetInstance().LoadStaticSettingData<FenbeNex.ChatCommon, FenbeNex.ChatCommonItem>("ChatCommon");
+		return GameRes.GetInstance().GetStaticSettingDatas<FenbeNex.ChatCommonItem>().FindAll(x => x.mGameID.ToString() == gameId);
+	}
+
+	/// <summary>
+	/// Why the player left the game last, shown in the lobby.
+	/// </summary>
+	public void SetBackReasonCod(string reason)
+	{
+		mBackReason = reason;
+	}
+
+	public string GetBackReasonCod()
+	{
+		return mBackReason;
+	}
+
+	/// <summary>
+	/// The broadcast lines waiting for the lobby's marquee.
+	/// </summary>
+	public System.Collections.Generic.Queue<string> GetBroadcastQueue()
+	{
+		return mBroadcastQueue;
+	}
+
+	private int mTargetGameId = -1;
+
+	/// <summary>
+	/// The game a quick match looks for (-1: the one asked with it).
+	/// </summary>
+	public void SetTargetGameId(int gameId)
+	{
+		mTargetGameId = gameId;
+	}
+
+	// P04: the domino table's bets and the seat offset of its layout.
+
+	private int mSeatOffset = -1;
+
+	/// <summary>
+	/// The player's action at the table of the room entered: its bet type (1 fold, 2 check, 4 call,
+	/// 5 bet, 8 raise) and the chips it adds.
+	/// </summary>
+	public void AddJetton(int betType, long betCount)
+	{
+		DominoProto.CS_SUBS_SEND_BET request = new DominoProto.CS_SUBS_SEND_BET { betType = betType, betCount = betCount };
+		UIManager.SendGameMessage(ServerCmd.CMD_GAME_MESSAGE, GetAtGameType(), 2, JsonUtility.ToJson(request));
+	}
+
+	/// <summary>
+	/// How many places the seats of the table's layout turn, so that the player sits at the bottom;
+	/// negative until the table has worked it out.
+	/// </summary>
+	public int bjs()
+	{
+		return mSeatOffset;
+	}
+
+	public void bjt(int offset)
+	{
+		mSeatOffset = offset;
 	}
 }

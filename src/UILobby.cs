@@ -73,7 +73,12 @@ public class UILobby : MonoBehaviour
         string path = UIManager.GetRoomPagePath(gameType);
         if (!string.IsNullOrEmpty(path))
         {
-            UIManager.ShowPage(path, false);
+            GameObject page = UIManager.ShowPage(path, false);
+            // P04: the domino room page's own script, as its prefab holds it.
+            if (gameType == "5" && page != null)
+            {
+                page.GetComponent<UIRoomDuominoPage>();
+            }
         }
     }
 }

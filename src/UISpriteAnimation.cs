@@ -259,4 +259,18 @@ public class UISpriteAnimation : MonoBehaviour
             OnChangeSprite(mIndex);
         }
     }
+
+    /// <summary>
+    /// Plays the frames from the first; with no frames there is nothing to play.
+    /// </summary>
+    public void ResetToBeginning(bool isReverse)
+    {
+        mIndex = 0;
+        IsPlaying = SpriteFrames != null && SpriteFrames.Count > 0;
+        Foward = !isReverse;
+        if (IsPlaying)
+        {
+            OnChangeSprite(mIndex);
+        }
+    }
 }

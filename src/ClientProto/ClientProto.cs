@@ -260,6 +260,8 @@ namespace ClientProto {
   public string gameid;
   public string roomid;
   public long takeInJetton;
+  // P03
+  public int roomtype;
  }
 
  [Serializable]
@@ -294,5 +296,93 @@ namespace ClientProto {
  [Serializable]
  public class SC_CMD_ROOM_ENTER_body {
   public string gameid;
+  // P03
+  public bool result;
+  public string errmsg;
+  public string roomid;
+  public bool isReconnect;
+  public FixRoomInfo roomInfo;
+  public RoomMember[] memberlist;
+ }
+
+ // P04 (the room messages as P03 has them; the member reply also tells why and at which step)
+ [Serializable]
+ public class SC_CMD_ROOM_ENTER {
+  public int cmd;
+  public SC_CMD_ROOM_ENTER_body body;
+ }
+
+ [Serializable]
+ public class FixRoomInfo {
+  public string roomid;
+  public int roomtype;
+  public int maxmember;
+  public string fixRoomPrivate;
+ }
+
+ [Serializable]
+ public class RoomMember {
+  public string id;
+  public string name;
+  public string icon;
+  public int chair;
+  public long jetton;
+ }
+
+ [Serializable]
+ public class CS_CMD_ROOM_STANDUP {
+  public int cmd;
+ }
+
+ [Serializable]
+ public class CS_CMD_ROOM_BACKLOBBY {
+  public int cmd;
+ }
+
+ [Serializable]
+ public class SC_CMD_ROOM_MEMBER {
+  public int cmd;
+  public SC_CMD_ROOM_MEMBER_body body;
+ }
+
+ [Serializable]
+ public class SC_CMD_ROOM_MEMBER_body {
+  public bool result;
+  public string errmsg;
+  public int chair;
+  public RoomMember member;
+  public long jetton;
+  public string reason;
+  public int logicSeq;
+ }
+
+ [Serializable]
+ public class CS_CMD_QUERY_ROOMLIST {
+  public int roomType;
+ }
+
+ [Serializable]
+ public class CS_CMD_ROOM_CHAT {
+  public int cmd;
+  public CS_CMD_ROOM_CHAT_body body;
+ }
+
+ [Serializable]
+ public class CS_CMD_ROOM_CHAT_body {
+  public bool isEmoji;
+  public string content;
+ }
+
+ [Serializable]
+ public class SC_CMD_ROOM_CHAT {
+  public int cmd;
+  public SC_CMD_ROOM_CHAT_body body;
+ }
+
+ [Serializable]
+ public class SC_CMD_ROOM_CHAT_body {
+  public int chair;
+  public bool isEmoji;
+  public string content;
  }
 }

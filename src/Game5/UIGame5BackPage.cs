@@ -43,8 +43,8 @@ namespace Game5
 		{
 			// Event handlers are registered once in Start and removed in OnDestroy, so they stay
 			// active while the panel is disabled.
-			RenteZo<GlobalEventNotify>.GetInstance().RegistEvent(7, new GlobalEventNotify.GlobalEvent_Recall(HanldeAddBackPageEvent));
-			RenteZo<GlobalEventNotify>.GetInstance().RegistEvent(8, new GlobalEventNotify.GlobalEvent_Recall(HanldeAddPlayEvent));
+			RenteZo<GlobalEventNotify>.GetInstance().AddListener(7, new GlobalEventCallback(HanldeAddBackPageEvent));
+			RenteZo<GlobalEventNotify>.GetInstance().AddListener(8, new GlobalEventCallback(HanldeAddPlayEvent));
 		}
 
 		private void OnEnable()
@@ -74,8 +74,8 @@ namespace Game5
 			{
 				// The unregister call passes new delegate instances; this relies on delegate
 				// equality matching the same target and method.
-				RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().UnRegistEvent(7, new GlobalEventNotify.GlobalEvent_Recall(HanldeAddBackPageEvent));
-				RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().UnRegistEvent(8, new GlobalEventNotify.GlobalEvent_Recall(HanldeAddPlayEvent));
+				RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveListener(7, new GlobalEventCallback(HanldeAddBackPageEvent));
+				RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveListener(8, new GlobalEventCallback(HanldeAddPlayEvent));
 			}
 			mCloseMask = null;
 			mRootImage = null;
@@ -117,13 +117,13 @@ namespace Game5
 				mRootImage.rectTransform.DOAnchorPosX(-718, 0.4f).SetDelay(0.1f).SetEase(Ease.OutBack)
 					.OnComplete(delegate()
 					{
-						UIManager.GetInstance().CloseUI(UIInfo.Game5BackPage);
+						UIManager.HidePage(UIManager.GetGAME5BackPagePath);
 					});
 			else
 				mRootImage.rectTransform.DOAnchorPosY(-888, 0.4f).SetDelay(0.1f).SetEase(Ease.OutBack)
 					.OnComplete(delegate()
 					{
-						UIManager.GetInstance().CloseUI(UIInfo.Game5BackPage);
+						UIManager.HidePage(UIManager.GetGAME5BackPagePath);
 					});
 		}
 
@@ -131,11 +131,11 @@ namespace Game5
 		{
 			bool selfInGame = false;
 
-			var selfAccountInfo = RenteZo<LoginManager>.GetInstance().GetSelfAccountInfo();
+			var selfAccountInfo = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
 			if (selfAccountInfo != null)
 			{
                 string selfID = selfAccountInfo.id;
-                var curRoomInfo = RenteZo<LobbyManager>.GetInstance().GetCurrentRoomInfo();
+                var curRoomInfo = RenteZo<LobbyManager>.GetInstance().GetRoomEnterBody();
                 if (curRoomInfo != null)
                 {
                     int memberCnt = curRoomInfo.memberlist.Length;
@@ -185,7 +185,7 @@ namespace Game5
 			// Stays 0 when there is no current room or all nine chairs are taken, so a result of 0
 			// cannot tell "seat 0 is free" apart from "no seat found".
 			int _empty = 0;
-			var curRoomInfo = RenteZo<LobbyManager>.GetInstance().GetCurrentRoomInfo();
+			var curRoomInfo = RenteZo<LobbyManager>.GetInstance().GetRoomEnterBody();
 			if (curRoomInfo != null)
 			{
 				int memberCnt = curRoomInfo.memberlist.Length;
@@ -218,20 +218,20 @@ namespace Game5
 		{
 			UnityEngine.Debug.LogError("BackLobbyEvent");
 			SoundManager.GetInstance().Play_SE(LocManager.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
-			RenteZo<GameManager>.GetInstance().SetCurrentFunc(GameManager.EnFunc.enFunc_Default);
-			RenteZo<GameManager>.GetInstance().SetCurID(string.Empty);
+			RenteZo<GameManager>.GetInstance().SetCurrentFunc(FuncType.enFunc_Default);
+			RenteZo<GameManager>.GetInstance().SetCurrentFuncGame(string.Empty);
 			//打开 确认是否 返回大厅 的提示框。
 			ShowCheckBackLobbyMessageBox();
 		}
 
 		private void ShowCheckBackLobbyMessageBox()
 		{
-			GameObject handle = UIManager.GetInstance().OpenUI(UIInfo.MessageBoxPage);
+			GameObject handle = UIManager.ShowPage(UIManager.MessageBoxPagePath, false);
 			UIMessageBoxPage script_handle = handle.GetComponent<UIMessageBoxPage>();
 			if (script_handle != null)
 			{
-				script_handle.ShowMessage(
-					eMessageBoxType.OK_CACNEL,
+				script_handle.SetMsgBox(
+					enMessageBoxType.enMessageBoxType_OKCANCEL,
 					RenteZo<LocManager>.GetInstance().GetText(DominoTextId.KEY_GAME5_NOTICE_TITLE),
 					RenteZo<LocManager>.GetInstance().GetText(DominoTextId.KEY_GAME5_BACKPAGE_BACK_MAKESURE),
 					BackLobby
@@ -239,17 +239,17 @@ namespace Game5
 			}
 		}
 
-        private void BackLobby(eMessageBoxChoice index)
+        private void BackLobby(enMessageBoxCallBackEvent index)
         {
-            UIManager.GetInstance().CloseUI(UIInfo.MessageBoxPage);
+            UIManager.HidePage(UIManager.MessageBoxPagePath);
             // The box is closed for either choice; the back-to-lobby request and loading page
             // follow only on OK.
-            if (eMessageBoxChoice.OK == index)
+            if (enMessageBoxCallBackEvent.OK == index)
             {
                 var stand_up_msg = new ClientProto.CS_CMD_ROOM_BACKLOBBY();
                 stand_up_msg.cmd = 32;
                 var str = JsonUtility.ToJson(stand_up_msg);
-                UIManager.GetInstance().ShowNetLoadingPage();
+                UIManager.ShowPage(UIManager.NetTipsPage_PATH, false);
                 NetManager.Send(str, false);
             }
         }
@@ -262,8 +262,8 @@ namespace Game5
 		{
 			UnityEngine.Debug.LogError("BackLobbyEventHandleBackRoomEvent");
 			SoundManager.GetInstance().Play_SE(LocManager.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
-			RenteZo<GameManager>.GetInstance().SetCurrentFunc(GameManager.EnFunc.enFunc_DominoPage);
-			RenteZo<GameManager>.GetInstance().SetCurID(UIGame5Root.Get().mGameID);
+			RenteZo<GameManager>.GetInstance().SetCurrentFunc(FuncType.enFunc_DominoPage);
+			RenteZo<GameManager>.GetInstance().SetCurrentFuncGame(UIGame5Root.GetInstance().mGameID);
 			//打开 确认是否 返回房间 的提示框。
 			ShowCheckBackLobbyMessageBox();
 		}
@@ -271,7 +271,7 @@ namespace Game5
 		private void RulesButtonHandle()
 		{
 			SoundManager.GetInstance().Play_SE(LocManager.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
-			UIManager.GetInstance().OpenUI(UIInfo.UIGame5Rules3Page);
+			UIManager.ShowPage(UIManager.GetGAME5RulePagePath, false).GetComponent<UIGame5RulesPage>();
 		}
 
 		private void StandUpOrSitDown(){
@@ -279,18 +279,18 @@ namespace Game5
 			bool selfInGame = false;
 			bool roomIsFull = false;
 		    string roomid = "";
-			var selfInfo = RenteZo<LoginManager>.GetInstance().GetSelfAccountInfo();
+			var selfInfo = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
 			if (selfInfo != null)
 			{
                 string selfID = selfInfo.id;
-                var curRoomInfo = RenteZo<LobbyManager>.GetInstance().GetCurrentRoomInfo();
+                var curRoomInfo = RenteZo<LobbyManager>.GetInstance().GetRoomEnterBody();
                 if (curRoomInfo != null)
                 {
                     roomid = curRoomInfo.roomid; 
                     int memberCnt = curRoomInfo.memberlist.Length;
                     // The room counts as full only when the member count equals maxmember exactly;
                     // the free-seat search in GetEmptyChar is not consulted here.
-                    if(memberCnt == RenteZo<LobbyManager>.GetInstance().GetCurrentRoomInfo().roomInfo.maxmember)
+                    if(memberCnt == RenteZo<LobbyManager>.GetInstance().GetRoomEnterBody().roomInfo.maxmember)
                     {
                         roomIsFull = true;
                     }
@@ -315,21 +315,21 @@ namespace Game5
                 msg.cmd = 30;
     			str = JsonUtility.ToJson(msg);
 
-    			UIManager.GetInstance().ShowNetLoadingPage();
+    			UIManager.ShowPage(UIManager.NetTipsPage_PATH, false);
 
     			NetManager.Send(str, false);
             }
             //沙發满了的情况下不能坐下
             else if(roomIsFull)
             {
-				GameObject tips_page = UIManager.GetInstance().OpenUI(UIInfo.TipsPage);
+				GameObject tips_page = UIManager.ShowPage(UIManager.TipsPagePath, false);
 				if (tips_page != null)
 				{
 					UITipsPage script_page = tips_page.GetComponent<UITipsPage>();
 					if (script_page != null)
 					{
 						string text = RenteZo<LocManager>.GetInstance().GetText(DominoTextId.KEY_GAME5_SITDOWN_FAIL_FULL);
-						script_page.ShowContent(text, 1f);
+						script_page.OpenTipsPage(text, 1f);
 					}
 				}
             }
@@ -339,33 +339,33 @@ namespace Game5
 				// The room info is read again here without a null check, so this branch expects a
 				// current room to exist whenever the player is not seated and the room is not
 				// full.
-				var curRoomInfoFix = RenteZo<LobbyManager>.GetInstance().GetCurrentRoomInfo();
+				var curRoomInfoFix = RenteZo<LobbyManager>.GetInstance().GetRoomEnterBody();
 				// fixRoomPrivate holds a JSON string that is parsed into the room's coin limits;
 				// minGold and maxGold below come from it.
 				DominoProto.FixRoomTexasInfo fixRoomInfo = JsonUtility.FromJson<DominoProto.FixRoomTexasInfo>(curRoomInfoFix.roomInfo.fixRoomPrivate);
 				// Coins exactly equal to minGold pass; only a strictly smaller balance shows the
 				// error and leaves the panel open.
-				if (RenteZo<LoginManager>.GetInstance().GetSelfAccountInfo().coin < fixRoomInfo.minGold)
+				if (RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin < fixRoomInfo.minGold)
 				{
-					UIGame5Root.Get().OnError(RenteZo<LocManager>.GetInstance().GetText(DominoTextId.KEY_GAME5_SITDOWN_MONEY_NOT_ENOUGH));
+					UIGame5Root.GetInstance().OnHaveTipsPage(RenteZo<LocManager>.GetInstance().GetText(DominoTextId.KEY_GAME5_SITDOWN_MONEY_NOT_ENOUGH));
 					return;
 				}
                 
                 // The player's whole coin balance is handed to the chip page as the amount
                 // available to take.
-                long cur_chip_num = RenteZo<LoginManager>.GetInstance().GetSelfAccountInfo().coin;
+                long cur_chip_num = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin;
                 
 
                 //隐藏本界面
                 HideBackPage();
                 //打开买筹码界面
-                GameObject take_coin_page = UIManager.GetInstance().OpenUI(UIInfo.TakeCoinPage);
+                GameObject take_coin_page = UIManager.ShowPage(UIManager.TakeCoinPagePath, false);
                 if (take_coin_page != null)
                 {
                 	UITakeCoinPage script_page = take_coin_page.GetComponent<UITakeCoinPage>();
                 	if (script_page != null)
                 	{
-                		script_page.OnShowEventWithMoney(cur_chip_num,
+                		script_page.HandleOpenCoinPageEvent(cur_chip_num,
 															fixRoomInfo.minGold,
 															fixRoomInfo.maxGold,
 															curRoomInfoFix.gameid,

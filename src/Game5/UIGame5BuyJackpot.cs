@@ -84,7 +84,7 @@ namespace Game5
         private void On500ButtonClick()
         {
             RenteZo<SoundManager>.GetInstance().PlaySoundEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
-            var tAccountBaseInfo = RenteZo<LoginManager>.GetInstance().GetLocalPlayer();
+            var tAccountBaseInfo = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
             if (tAccountBaseInfo != null)
             {
                 var tPlayerMoney = tAccountBaseInfo.coin;
@@ -106,7 +106,7 @@ namespace Game5
         private void On2000ButtonClick()
         {
             RenteZo<SoundManager>.GetInstance().PlaySoundEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
-            var tAccountBaseInfo = RenteZo<LoginManager>.GetInstance().GetLocalPlayer();
+            var tAccountBaseInfo = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
             if (tAccountBaseInfo != null)
             {
                 var tPlayerMoney = tAccountBaseInfo.coin;
@@ -134,9 +134,9 @@ namespace Game5
             mBuyJackpotMoney1 = buyMoney1;
             mBuyJackpotMoney2 = buyMoney2;
             mBuyJackpotMoney3 = buyMoney3;
-            m500Text.text = NumberFormatter.GetMoneyString(buyMoney1, 1);
-            m1000Text.text = NumberFormatter.GetMoneyString(buyMoney2, 1);
-            m2000Text.text = NumberFormatter.GetMoneyString(buyMoney3, 1);
+            m500Text.text = NumberFormatter.bds(buyMoney1);
+            m1000Text.text = NumberFormatter.bds(buyMoney2);
+            m2000Text.text = NumberFormatter.bds(buyMoney3);
             if (buyMoney1 <= 0)
             {
                 m500Button.gameObject.SetActive(false);
@@ -200,7 +200,7 @@ namespace Game5
         private void On1000ButtonClick()
         {
             RenteZo<SoundManager>.GetInstance().PlaySoundEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
-            var tAccountBaseInfo = RenteZo<LoginManager>.GetInstance().GetLocalPlayer();
+            var tAccountBaseInfo = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
             if (tAccountBaseInfo != null)
             {
                 var tPlayerMoney = tAccountBaseInfo.coin;
@@ -222,13 +222,13 @@ namespace Game5
         private void ShowTipsUI(String tips)
         {
             // If the tips page or its component cannot be found, the message is dropped silently.
-            var pTipPage = BankPageLocator.ShowUI(BankPageLocator.GetTipsPageId(), false);
+            var pTipPage = UIManager.ShowPage(UIManager.TipsPagePath, false);
             if (pTipPage != null)
             {
                 UITipsPage tpp = (UITipsPage) pTipPage.GetComponent<UITipsPage>();
                 if (tpp != null)
                 {
-                    tpp.ShowTips(tips, 1f);
+                    tpp.OpenTipsPage(tips, 1f);
                 }
             }
         }
@@ -240,8 +240,8 @@ namespace Game5
             var jackpotMsg    = JsonUtility.ToJson(buyjackpot);
             // The reply arrives through OnProcGameMsg. The marks change only then, not when the
             // request is sent.
-            BankPageLocator.Send(CommandId.CMD_GAME_MESSAGE,
-                UIGame5Root.Instance().mGameID, 
+            UIManager.SendGameMessage(ServerCmd.CMD_GAME_MESSAGE,
+                UIGame5Root.GetInstance().mGameID, 
                 6, jackpotMsg);
         }
 

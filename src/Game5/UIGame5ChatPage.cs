@@ -139,7 +139,7 @@ namespace Game5
 		{
 			if (mTapBarChat.isOn)
 			{
-				UIGame5Root.gdn().ger(true);
+				UIGame5Root.GetInstance().bcqb(true);
 				mChatTransFather.gameObject.SetActive(true);
 				mGameMoveTransFather.gameObject.SetActive(false);
 				if (!mOnlyChatText.activeSelf)
@@ -150,7 +150,7 @@ namespace Game5
 			}
 			else
 			{
-				UIGame5Root.gdn().ger(false);
+				UIGame5Root.GetInstance().bcqb(false);
 				mChatTransFather.gameObject.SetActive(false);
 				mGameMoveTransFather.gameObject.SetActive(true);
 				// 0 is the bottom of the scroll, so the newest moves are visible when the log tab
@@ -180,8 +180,8 @@ namespace Game5
 
 		public void OnHttpClick(GameObject bgObj, string url)
 		{
-			mn.bas(mn.bai());
-			RenteZo<LobbyManager>.GetInstance().bpr(false, url);
+			UIManager.HidePage(UIManager.GetGAME5ChatPagePath);
+			Application.OpenURL(url);
 		}
 
 		private void OnCloseButtonClick()
@@ -194,7 +194,7 @@ namespace Game5
 				mRootImage.rectTransform.DOAnchorPosY(-244f, 0.4f).SetEase(Ease.OutQuad)
 					.OnComplete(delegate
 					{
-						mn.bas(mn.bai());
+						UIManager.HidePage(UIManager.GetGAME5ChatPagePath);
 					});
 			}
 			else
@@ -202,7 +202,7 @@ namespace Game5
 				mRootImage.rectTransform.DOAnchorPosX(-778f, 0.25f).SetEase(Ease.OutQuad)
 					.OnComplete(delegate
 					{
-						mn.bas(mn.bai());
+						UIManager.HidePage(UIManager.GetGAME5ChatPagePath);
 					});
 			}
 		}
@@ -210,15 +210,15 @@ namespace Game5
 		public void OnHelpClick(GameObject bgObj, string url)
 		{
 			RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLOSE));
-			mn.bas(mn.bai());
-			RenteZo<LobbyManager>.GetInstance().bpr(true, url);
+			UIManager.HidePage(UIManager.GetGAME5ChatPagePath);
+			Application.OpenURL(url);
 		}
 
 		public void FillGameMoveList(List<string> content, bool isChat)
 		{
 			// When this check fails the chat tab is hidden and the log is forced to show,
 			// overriding isChat.
-			if (!RenteZo<LoginManager>.GetInstance().bwy())
+			if (!RenteZo<LoginManager>.GetInstance().IsShowChat())
 			{
 				isChat = false;
 				mTapBarChat.gameObject.SetActive(false);
@@ -250,7 +250,7 @@ namespace Game5
 			AutoCloseLineAndRefreshGameMoveList(cutFrame: false);
 			// Items are instantiated on every call and never cleared here, so repeated calls add
 			// duplicate emoji and short-message entries.
-			List<ChatEmojItem> list = RenteZo<LobbyManager>.GetInstance().bko("4");
+			List<ChatEmojItem> list = RenteZo<LobbyManager>.GetInstance().GetChatEmojLib("4");
 			for (int i = 0; i < list.Count; i++)
 			{
 				GameObject gameObject = Object.Instantiate(mEmotionPrefabObj);
@@ -263,11 +263,11 @@ namespace Game5
 					if (component != null)
 					{
 						component.mFather = this;
-						component.fqh(list[i], mEmojItemSprite);
+						component.SetEmotion(list[i], mEmojItemSprite);
 					}
 				}
 			}
-			List<ChatCommonItem> list2 = RenteZo<LobbyManager>.GetInstance().bkm("4");
+			List<ChatCommonItem> list2 = RenteZo<LobbyManager>.GetInstance().GetChatLib("4");
 			for (int j = 0; j < list2.Count; j++)
 			{
 				GameObject gameObject2 = Object.Instantiate(mShorMsgPrefabObj);
@@ -280,7 +280,7 @@ namespace Game5
 					if (component2 != null)
 					{
 						component2.mFather = this;
-						component2.fqj(list2[j]);
+						component2.SetItem(list2[j]);
 					}
 				}
 			}
@@ -310,7 +310,7 @@ namespace Game5
 		/// </summary>
 		public void RefreshGameList(List<string> list, bool isChat)
 		{
-			if (!RenteZo<LoginManager>.GetInstance().bwy())
+			if (!RenteZo<LoginManager>.GetInstance().IsShowChat())
 			{
 				isChat = false;
 				mTapBarChat.gameObject.SetActive(false);
@@ -338,7 +338,7 @@ namespace Game5
 			}
 			mOriginalGameMoveList = list;
 			AutoCloseLineAndRefreshGameMoveList(cutFrame: false);
-			List<ChatEmojItem> list2 = RenteZo<LobbyManager>.GetInstance().bko("4");
+			List<ChatEmojItem> list2 = RenteZo<LobbyManager>.GetInstance().GetChatEmojLib("4");
 			for (int i = 0; i < list2.Count; i++)
 			{
 				GameObject gameObject = Object.Instantiate(mEmotionPrefabObj);
@@ -351,11 +351,11 @@ namespace Game5
 					if (component != null)
 					{
 						component.mFather = this;
-						component.fqh(list2[i], mEmojItemSprite);
+						component.SetEmotion(list2[i], mEmojItemSprite);
 					}
 				}
 			}
-			List<ChatCommonItem> list3 = RenteZo<LobbyManager>.GetInstance().bkm("4");
+			List<ChatCommonItem> list3 = RenteZo<LobbyManager>.GetInstance().GetChatLib("4");
 			for (int j = 0; j < list3.Count; j++)
 			{
 				GameObject gameObject2 = Object.Instantiate(mShorMsgPrefabObj);
@@ -368,7 +368,7 @@ namespace Game5
 					if (component2 != null)
 					{
 						component2.mFather = this;
-						component2.fqj(list3[j]);
+						component2.SetItem(list3[j]);
 					}
 				}
 			}
@@ -447,15 +447,15 @@ namespace Game5
 
 		public void OnContactClick(GameObject bgObj, string url)
 		{
-			mn.bas(mn.bai());
-			RenteZo<LobbyManager>.GetInstance().bpr(false, url);
+			UIManager.HidePage(UIManager.GetGAME5ChatPagePath);
+			Application.OpenURL(url);
 		}
 
 		public void AboutUsClick(GameObject bgObj, string url)
 		{
 			RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLOSE));
-			mn.bas(mn.bai());
-			RenteZo<LobbyManager>.GetInstance().bpr(true, url);
+			UIManager.HidePage(UIManager.GetGAME5ChatPagePath);
+			Application.OpenURL(url);
 		}
 
 		/// <summary>
@@ -466,6 +466,26 @@ namespace Game5
 		{
 			mCloseMask.onClick.RemoveListener(OnCloseButtonClick);
 			mCloseButton.onClick.RemoveListener(OnCloseButtonClick);
+		}
+
+		/// <summary>
+		/// An emoticon was picked: the table sees it over the player's seat, and the page closes.
+		/// </summary>
+		public void gam(GameObject item, string spriteName)
+		{
+			RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
+			RenteZo<LobbyManager>.GetInstance().LobbySendChat(true, spriteName);
+			UIManager.HidePage(UIManager.GetGAME5ChatPagePath);
+		}
+
+		/// <summary>
+		/// A short message was picked: the table reads it over the player's seat, and the page closes.
+		/// </summary>
+		public void gan(GameObject item, string text)
+		{
+			RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
+			RenteZo<LobbyManager>.GetInstance().LobbySendChat(false, text);
+			UIManager.HidePage(UIManager.GetGAME5ChatPagePath);
 		}
 	}
 }

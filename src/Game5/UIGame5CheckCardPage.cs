@@ -36,9 +36,9 @@ namespace Game5
 			Debug.LogError("width:" + Screen.width + ":" + Screen.height);
 			// For a 1920x1080 screen this is 1920/1080*1136+1, about 2020.6.
 			this.mRootHeight = (float)Screen.height / (float)Screen.width * 1136f + 1f;
-			this.mRoot.GetComponent<ButtonPointerDown>().onDrag = new ButtonPointerDown.PointerEventCallback(this.OnDrag);
-			this.mRoot.GetComponent<ButtonPointerDown>().onPointDown = new ButtonPointerDown.PointerEventCallback(this.OnTouchDown);
-			this.mRoot.GetComponent<ButtonPointerDown>().onPointUp = new ButtonPointerDown.PointerEventCallback(this.OnTouchUp);
+			this.mRoot.GetComponent<ButtonPointerDown>().onDrag = new ButtonPointerDown.PointEvent(this.OnDrag);
+			this.mRoot.GetComponent<ButtonPointerDown>().onPointDown = new ButtonPointerDown.PointEvent(this.OnTouchDown);
+			this.mRoot.GetComponent<ButtonPointerDown>().onPointUp = new ButtonPointerDown.PointEvent(this.OnTouchUp);
 		}
 		
 		
@@ -69,7 +69,7 @@ namespace Game5
 			// A release within 0.5s of touch down counts as a tap.
 			if (this.mTouchTime + 0.5f > Time.realtimeSinceStartup)
 			{
-				BankPageLocator.SwitchPage(BankPageLocator.GetPreviousPage());
+				UIManager.HidePage(UIManager.CheckCardPagePath);
 				return;
 			}
 			this.mStopSeeTime = Time.realtimeSinceStartup;
@@ -85,19 +85,19 @@ namespace Game5
 			// time is in milliseconds.
 			this.mCloseTime = Time.realtimeSinceStartup + (float)time / 1000f;
 			// cards needs at least two entries.
-			this.mCard1.mainTexture = CardTextureCache.GetCardTexture(cards[0]);
-			this.mCard2.mainTexture = CardTextureCache.GetCardTexture(cards[1]);
+			this.mCard1.mainTexture = UIGame5Root.GetInstance().GetCardTexture(cards[0]);
+			this.mCard2.mainTexture = UIGame5Root.GetInstance().GetCardTexture(cards[1]);
 			
 			this.mStopSeeTime = -1f;
 			this.isWillClosePage = false;
-			BankPageLocator.SwitchPage(BankPageLocator.CheckCardPage);
+			UIManager.ShowPage(UIManager.CheckCardPagePath, false);
 		}
 
 		private void Update()
 		{
 			if (Time.realtimeSinceStartup > this.mCloseTime)
 			{
-				BankPageLocator.SwitchPage(BankPageLocator.GetPreviousPage());
+				UIManager.HidePage(UIManager.CheckCardPagePath);
 				return;
 			}
 			if (this.mStopSeeTime > 0f)
@@ -111,7 +111,7 @@ namespace Game5
 					num2 = num + this.mMoveNormalizedTime;
 					if (num2 > 1.5f)
 					{
-						BankPageLocator.SwitchPage(BankPageLocator.GetPreviousPage());
+						UIManager.HidePage(UIManager.CheckCardPagePath);
 						return;
 					}
 					if (num2 > 1f)

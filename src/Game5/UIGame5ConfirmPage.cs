@@ -4,7 +4,6 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.Events;
 using UnityEngine.UI;
-using LzProtoMessage;
 
 namespace Game5
 {
@@ -267,7 +266,7 @@ namespace Game5
             }
             if (mTotalText != null)
             {
-                mTotalText.text = _Game5Util.GetFormatDotNumber(num);
+                mTotalText.text = NumberFormatter.bds(num);
             }
             ResetRectSize();
             // The chip sound plays only when the amount actually changes, so dragging within one
@@ -352,7 +351,7 @@ namespace Game5
                 {
                     mRootImage.rectTransform.DOAnchorPosX(x, 0.2f).SetEase(Ease.OutQuad).OnComplete(() =>
                     {
-                        Game5EventDispatcher.Dispatch(Game5EventDispatcher.CONFIRM_PAGE_HIDE);
+                        RenteZo<GlobalEventNotify>.GetInstance().FireEvent(Game5EventDispatcher.CONFIRM_PAGE_HIDE, null);
                     });
                 });
             }
@@ -370,7 +369,7 @@ namespace Game5
                 {
                     mRootImage.rectTransform.DOAnchorPosX(x, 0.2f).SetEase(Ease.OutQuad).OnComplete(() =>
                     {
-                        Game5EventDispatcher.Dispatch(Game5EventDispatcher.CONFIRM_PAGE_HIDE);
+                        RenteZo<GlobalEventNotify>.GetInstance().FireEvent(Game5EventDispatcher.CONFIRM_PAGE_HIDE, null);
                     });
                 });
             }
@@ -504,7 +503,7 @@ namespace Game5
             ShowSliderProgress(percent);
             if (mTotalText != null)
             {
-                mTotalText.text = _Game5Util.GetFormatDotNumber(num);
+                mTotalText.text = NumberFormatter.bds(num);
             }
             ResetRectSize();
             mConfirmValue = num;
@@ -549,14 +548,14 @@ namespace Game5
             // reads as the table maximum.
             if (noticeBet.iAllInMost >= noticeBet.iMyJetton)
             {
-                mAllInButton.transform.Find("Text").GetComponent<UGUIGame5LocText>().Init(Game5Locailzation.KEY_GAME5_SLIDER_ALLIN_BTN);
-                mSliderTitle.Init(Game5Locailzation.KEY_GAME5_SLIDER_ALLIN_TITLE);
+                mAllInButton.transform.Find("Text").GetComponent<UGUIGame5LocText>().Init(DominoTextId.KEY_GAME5_SLIDER_ALLIN_BTN);
+                mSliderTitle.Init(DominoTextId.KEY_GAME5_SLIDER_ALLIN_TITLE);
                 mMaxRaiseValue = noticeBet.iMyJetton;
             }
             else
             {
-                mAllInButton.transform.Find("Text").GetComponent<UGUIGame5LocText>().Init(Game5Locailzation.KEY_GAME5_SLIDER_ALLIN_MAX_BTN);
-                mSliderTitle.Init(Game5Locailzation.KEY_GAME5_SLIDER_ALLIN_MAX);
+                mAllInButton.transform.Find("Text").GetComponent<UGUIGame5LocText>().Init(DominoTextId.KEY_GAME5_SLIDER_ALLIN_MAX_BTN);
+                mSliderTitle.Init(DominoTextId.KEY_GAME5_SLIDER_ALLIN_MAX);
                 mMaxRaiseValue = noticeBet.iAllInMost;
             }
 
@@ -565,7 +564,7 @@ namespace Game5
                 mIsBet = false;
                 mCheckButton.gameObject.SetActive(false);
                 mCallButton.gameObject.SetActive(true);
-                mCallText.text = _Game5Util.GetFormatDotNumber(noticeBet.callValue);
+                mCallText.text = NumberFormatter.bds(noticeBet.callValue);
                 mCallValue = noticeBet.callValue;
                 mLessRaiseValue = noticeBet.iCurTurnMaxJetton + noticeBet.iRaiseLeast;
 
@@ -583,9 +582,9 @@ namespace Game5
 
             // The reference labels at 90%, 70% and 40% of the maximum are cast to int, so maxima
             // beyond int range would wrap.
-            mNumPercent9.text = _Game5Util.GetFormatDotNumberPercent((int)(mMaxRaiseValue * 0.9f));
-            mNumPercent7.text = _Game5Util.GetFormatDotNumberPercent((int)(mMaxRaiseValue * 0.7f));
-            mNumPercent4.text = _Game5Util.GetFormatDotNumberPercent((int)(mMaxRaiseValue * 0.4f));
+            mNumPercent9.text = NumberFormatter.bds((int)(mMaxRaiseValue * 0.9f));
+            mNumPercent7.text = NumberFormatter.bds((int)(mMaxRaiseValue * 0.7f));
+            mNumPercent4.text = NumberFormatter.bds((int)(mMaxRaiseValue * 0.4f));
 
             SetButtonActive(noticeBet.bCanPot5, mFivePotButton);
             SetButtonActive(noticeBet.bCanPot3, mThreePotButton);
@@ -615,14 +614,14 @@ namespace Game5
 
             if (noticeBet.iAllInMost >= noticeBet.iMyJetton)
             {
-                mAllInButton.transform.Find("Text").GetComponent<UGUIGame5LocText>().Init(Game5Locailzation.KEY_GAME5_SLIDER_ALLIN_BTN);
-                mSliderTitle.Init(Game5Locailzation.KEY_GAME5_SLIDER_ALLIN_TITLE);
+                mAllInButton.transform.Find("Text").GetComponent<UGUIGame5LocText>().Init(DominoTextId.KEY_GAME5_SLIDER_ALLIN_BTN);
+                mSliderTitle.Init(DominoTextId.KEY_GAME5_SLIDER_ALLIN_TITLE);
                 mMaxRaiseValue = noticeBet.iMyJetton;
             }
             else
             {
-                mAllInButton.transform.Find("Text").GetComponent<UGUIGame5LocText>().Init(Game5Locailzation.KEY_GAME5_SLIDER_ALLIN_MAX_BTN);
-                mSliderTitle.Init(Game5Locailzation.KEY_GAME5_SLIDER_ALLIN_MAX);
+                mAllInButton.transform.Find("Text").GetComponent<UGUIGame5LocText>().Init(DominoTextId.KEY_GAME5_SLIDER_ALLIN_MAX_BTN);
+                mSliderTitle.Init(DominoTextId.KEY_GAME5_SLIDER_ALLIN_MAX);
                 mMaxRaiseValue = noticeBet.iAllInMost;
             }
 
@@ -631,7 +630,7 @@ namespace Game5
                 mIsBet = false;
                 mCheckButton.gameObject.SetActive(false);
                 mCallButton.gameObject.SetActive(true);
-                mCallText.text = _Game5Util.GetFormatDotNumber(noticeBet.callValue);
+                mCallText.text = NumberFormatter.bds(noticeBet.callValue);
                 mCallValue = noticeBet.callValue;
                 mLessRaiseValue = noticeBet.iCurTurnMaxJetton + noticeBet.iRaiseLeast;
 
@@ -647,9 +646,9 @@ namespace Game5
 
             }
 
-            mNumPercent9.text = _Game5Util.GetFormatDotNumberPercent((int)(mMaxRaiseValue * 0.9f));
-            mNumPercent7.text = _Game5Util.GetFormatDotNumberPercent((int)(mMaxRaiseValue * 0.7f));
-            mNumPercent4.text = _Game5Util.GetFormatDotNumberPercent((int)(mMaxRaiseValue * 0.4f));
+            mNumPercent9.text = NumberFormatter.bds((int)(mMaxRaiseValue * 0.9f));
+            mNumPercent7.text = NumberFormatter.bds((int)(mMaxRaiseValue * 0.7f));
+            mNumPercent4.text = NumberFormatter.bds((int)(mMaxRaiseValue * 0.4f));
 
             SetButtonActive(noticeBet.bCanPot5, mFivePotButton);
             SetButtonActive(noticeBet.bCanPot3, mThreePotButton);

@@ -11,7 +11,7 @@ namespace Game5
 	{
 		public void Play(long showChips, long addChips, UIGame5PlayerPoker player)
 		{
-			this.mPlayerId = player.fxi();
+			this.mPlayerId = player.GetMemberID();
 			// Re-parenting keeps the animation under the expected parent even if it was moved
 			// elsewhere.
 			if (!base.transform.IsChildOf(this.mFather))
@@ -25,7 +25,7 @@ namespace Game5
 				this.mInitPos = this.mRootImage.transform.position;
 			}
 			this.mRootImage.transform.position = this.mTargetTrans.position;
-			this.mChipsText.text = mp.bds(showChips);
+			this.mChipsText.text = NumberFormatter.bds(showChips);
 			this.RefreshChipsTextSize();
 			this.mRootImage.gameObject.SetActive(true);
 			this.mRootImage.rectTransform.DOMove(this.mInitPos, 1.5f, false).SetEase(Ease.OutQuad).OnComplete(delegate
@@ -34,16 +34,16 @@ namespace Game5
 				this.mRootImage.transform.position = this.mInitPos;
 				// The player slot may have been given to someone else during the 1.5 second
 				// flight; chips are only added if the same ID still holds it.
-				if (player.fxi() == this.mPlayerId)
+				if (player.GetMemberID() == this.mPlayerId)
 				{
-					player.fws(addChips, false);
+					player.SetValueText(addChips, false);
 				}
 			});
 		}
 
 		public void PlayAnimation(long showChips, long addChips, UIGame5PlayerPoker player)
 		{
-			this.mPlayerId = player.fxi();
+			this.mPlayerId = player.GetMemberID();
 			if (!base.transform.IsChildOf(this.mFather))
 			{
 				base.GetComponent<RectTransform>().SetParent(this.mFather);
@@ -53,16 +53,16 @@ namespace Game5
 				this.mInitPos = this.mRootImage.transform.position;
 			}
 			this.mRootImage.transform.position = this.mTargetTrans.position;
-			this.mChipsText.text = mp.bds(showChips);
+			this.mChipsText.text = NumberFormatter.bds(showChips);
 			this.RefreshChipsTextSize();
 			this.mRootImage.gameObject.SetActive(true);
 			this.mRootImage.rectTransform.DOMove(this.mInitPos, 1.5f, false).SetEase(Ease.OutQuad).OnComplete(delegate
 			{
 				this.mRootImage.gameObject.SetActive(false);
 				this.mRootImage.transform.position = this.mInitPos;
-				if (player.fxi() == this.mPlayerId)
+				if (player.GetMemberID() == this.mPlayerId)
 				{
-					player.fws(addChips, false);
+					player.SetValueText(addChips, false);
 				}
 			});
 		}

@@ -107,11 +107,11 @@ namespace Game5
         {
             if (mMode == enPlayerMode.enPlayerMode_Game)
             {
-                mUIGame4PlayerPokerGame.InitPlayerInfo(moveTime, chipTime, true, true);
+                mUIGame4PlayerPokerGame.Init();
             }
             else if (mMode == enPlayerMode.enPlayerMode_Watch)
             {
-                mUIGame4PlayerPokerWatch.InitPlayerInfo(moveTime, chipTime, true, false);
+                mUIGame4PlayerPokerWatch.Init();
             }
         }
 
@@ -119,11 +119,11 @@ namespace Game5
         {
             if (mMode == enPlayerMode.enPlayerMode_Game)
             {
-                mUIGame4PlayerPokerGame.InitPlayerInfo(moveTime, chipTime, true, true);
+                mUIGame4PlayerPokerGame.Init();
             }
             else if (mMode == enPlayerMode.enPlayerMode_Watch)
             {
-                mUIGame4PlayerPokerWatch.InitPlayerInfo(moveTime, chipTime, true, false);
+                mUIGame4PlayerPokerWatch.Init();
             }
         }
 
@@ -254,14 +254,14 @@ namespace Game5
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    mUIGame4PlayerPokerGame.SetPlayerHandPoket(value, arrPokerID);
+                    mUIGame4PlayerPokerGame.SetOpenCardGray(value, arrPokerID);
                 }
             }
             else if (mMode == enPlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
-                    mUIGame4PlayerPokerWatch.SetPlayerHandPoket(value, arrPokerID);
+                    mUIGame4PlayerPokerWatch.SetOpenCardGray(value, arrPokerID);
                 }
             }
         }
@@ -276,7 +276,7 @@ namespace Game5
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    mUIGame4PlayerPokerGame.OpenAllPoker();
+                    mUIGame4PlayerPokerGame.PlayFanpaiAnimation();
                     IsPlayerFold = true;
                 }
             }
@@ -284,7 +284,7 @@ namespace Game5
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
-                    mUIGame4PlayerPokerWatch.OpenAllPoker();
+                    mUIGame4PlayerPokerWatch.PlayFanpaiAnimation();
                     IsPlayerFold = true;
                 }
             }
@@ -296,7 +296,7 @@ namespace Game5
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    mUIGame4PlayerPokerGame.OpenAllPoker();
+                    mUIGame4PlayerPokerGame.PlayFanpaiAnimation();
                     IsPlayerFold = true;
                 }
             }
@@ -304,7 +304,7 @@ namespace Game5
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
-                    mUIGame4PlayerPokerWatch.OpenAllPoker();
+                    mUIGame4PlayerPokerWatch.PlayFanpaiAnimation();
                     IsPlayerFold = true;
                 }
             }
@@ -355,12 +355,12 @@ namespace Game5
         {
             if (mUIGame4PlayerPokerGame != null)
             {
-                mUIGame4PlayerPokerGame.RecyleAllPoker();
+                mUIGame4PlayerPokerGame.Init();
             }
 
             if (mUIGame4PlayerPokerWatch != null)
             {
-                mUIGame4PlayerPokerWatch.RecyleAllPoker();
+                mUIGame4PlayerPokerWatch.Init();
             }
 
             if (mPlayerStartUpChip != null)
@@ -373,12 +373,12 @@ namespace Game5
         {
             if (mUIGame4PlayerPokerGame != null)
             {
-                mUIGame4PlayerPokerGame.RecyleAllPoker();
+                mUIGame4PlayerPokerGame.Init();
             }
 
             if (mUIGame4PlayerPokerWatch != null)
             {
-                mUIGame4PlayerPokerWatch.RecyleAllPoker();
+                mUIGame4PlayerPokerWatch.Init();
             }
 
             if (mPlayerStartUpChip != null)
@@ -403,12 +403,12 @@ namespace Game5
         {
             if (mUIGame4PlayerPokerGame != null)
             {
-                mUIGame4PlayerPokerGame.RefreshViewState();
+                mUIGame4PlayerPokerGame.ShowPokerNum();
             }
 
             if (mUIGame4PlayerPokerWatch != null)
             {
-                mUIGame4PlayerPokerWatch.RefreshViewState();
+                mUIGame4PlayerPokerWatch.ShowPokerNum();
             }
         }
         #region Unity回调方法
@@ -442,14 +442,14 @@ namespace Game5
 
             if (mUIGame4PlayerPokerGame != null)
             {
-                mUIGame4PlayerPokerGame.ResetHandPoker();
+                mUIGame4PlayerPokerGame.Init();
             }
 
             // Skipped when both fields hold the same component, so that shared view is not reset
             // twice.
             if (mUIGame4PlayerPokerWatch != mUIGame4PlayerPokerGame && mUIGame4PlayerPokerWatch != null)
             {
-                mUIGame4PlayerPokerWatch.ResetHandPoker();
+                mUIGame4PlayerPokerWatch.Init();
             }
 
             if (mPlayerMoveCor != null)
@@ -464,12 +464,12 @@ namespace Game5
 
             if (mUIGame4PlayerPokerGame != null)
             {
-                mUIGame4PlayerPokerGame.ResetHandPoker();
+                mUIGame4PlayerPokerGame.Init();
             }
 
             if (mUIGame4PlayerPokerWatch != mUIGame4PlayerPokerGame && mUIGame4PlayerPokerWatch != null)
             {
-                mUIGame4PlayerPokerWatch.ResetHandPoker();
+                mUIGame4PlayerPokerWatch.Init();
             }
 
             if (mPlayerMoveCor != null)
@@ -519,13 +519,13 @@ namespace Game5
         /// </summary>
         public void ShowPlayerCountdown(bool isshow, string text, Sprite[] numsp)
         {
-            mTalk.SetTalkPlayer(isshow, text, numsp);
+            mTalk.ShowTalkBubble(isshow, text, numsp);
 
         }
 
         public void ShowPlayerCountdown1(bool isshow, string text, Sprite[] numsp)
         {
-            mTalk.SetTalkPlayer(isshow, text, numsp);
+            mTalk.ShowTalkBubble(isshow, text, numsp);
         }
 
         public void SetPlayerState()
@@ -616,13 +616,13 @@ namespace Game5
                             if (isLast)
                             {
                                 if (mPlayerStartUpChip != null)
-                                    mPlayerStartUpChip.SetPlayerChipByPosition(mCurRoomCount);
+                                    mPlayerStartUpChip.InitAtPosition(mCurRoomCount);
 
                                 if (mUIGame4PlayerPokerGame != null)
-                                    mUIGame4PlayerPokerGame.UpdatePlayerViewByPosition(mCurRoomCount, false);
+                                    mUIGame4PlayerPokerGame.SetTableLayout(mCurRoomCount, false);
 
                                 if (mUIGame4PlayerPokerWatch != null)
-                                    mUIGame4PlayerPokerWatch.UpdatePlayerViewByPosition(mCurRoomCount, false);
+                                    mUIGame4PlayerPokerWatch.SetTableLayout(mCurRoomCount, false);
 
                             }
                         });
@@ -683,13 +683,13 @@ namespace Game5
                             if (isLast)
                             {
                                 if (mPlayerStartUpChip != null)
-                                    mPlayerStartUpChip.SetPlayerChipByPosition(mCurRoomCount);
+                                    mPlayerStartUpChip.InitAtPosition(mCurRoomCount);
 
                                 if (mUIGame4PlayerPokerGame != null)
-                                    mUIGame4PlayerPokerGame.UpdatePlayerViewByPosition(mCurRoomCount, false);
+                                    mUIGame4PlayerPokerGame.SetTableLayout(mCurRoomCount, false);
 
                                 if (mUIGame4PlayerPokerWatch != null)
-                                    mUIGame4PlayerPokerWatch.UpdatePlayerViewByPosition(mCurRoomCount, false);
+                                    mUIGame4PlayerPokerWatch.SetTableLayout(mCurRoomCount, false);
 
                             }
                         });
@@ -709,14 +709,14 @@ namespace Game5
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    mUIGame4PlayerPokerGame.AddPotChip(value, true);
+                    mUIGame4PlayerPokerGame.SetPotValue(value, true);
                 }
             }
             else if (mMode == enPlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
-                    mUIGame4PlayerPokerWatch.AddPotChip(value, true);
+                    mUIGame4PlayerPokerWatch.SetPotValue(value, true);
                 }
             }
         }
@@ -735,14 +735,14 @@ namespace Game5
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    mUIGame4PlayerPokerGame.ShowHandPoker(arrPokerID, isShow);
+                    mUIGame4PlayerPokerGame.OpenPokerFifth(arrPokerID, isShow);
                 }
             }
             else if (mMode == enPlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
-                    mUIGame4PlayerPokerWatch.ShowHandPoker(arrPokerID, isShow);
+                    mUIGame4PlayerPokerWatch.OpenPokerFifth(arrPokerID, isShow);
                 }
             }
         }
@@ -757,14 +757,14 @@ namespace Game5
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    mUIGame4PlayerPokerGame.ShowHandPoker(arrPokerID, isShow);
+                    mUIGame4PlayerPokerGame.OpenPokerFifth(arrPokerID, isShow);
                 }
             }
             else if (mMode == enPlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
-                    mUIGame4PlayerPokerWatch.ShowHandPoker(arrPokerID, isShow);
+                    mUIGame4PlayerPokerWatch.OpenPokerFifth(arrPokerID, isShow);
                 }
             }
         }
@@ -848,14 +848,14 @@ namespace Game5
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    mUIGame4PlayerPokerGame.RunSelfCmpPot(res);
+                    mUIGame4PlayerPokerGame.SetResult(res);
                 }
             }
             else if (mMode == enPlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
-                    mUIGame4PlayerPokerWatch.RunSelfCmpPot(res);
+                    mUIGame4PlayerPokerWatch.SetResult(res);
                 }
             }
         }
@@ -881,7 +881,7 @@ namespace Game5
             {
                 if (iTurnJetton > 0)
                 {
-                    mPlayerStartUpChip.SetPlayerChipActionShow(betchipType.FOLD, iTurnJetton, false);
+                    mPlayerStartUpChip.SetChipsTypeAndValue(PokerActionType.FOLD, iTurnJetton, false);
                 }
             }
             Debug.LogError("AddTurnChip：" + iTurnJetton);
@@ -971,17 +971,17 @@ namespace Game5
             // true. Zero or a negative total shows nothing.
             if (potTotalChip > 0)
             {
-                mPlayerStartUpChip.SetPlayerChipActionShow(betchipType.FOLD, potTotalChip, true);
+                mPlayerStartUpChip.SetChipsTypeAndValue(PokerActionType.FOLD, potTotalChip, true);
             }
 
             // The watch view is reset first. The game view is reset only if it is a different
             // component, and the watch view is hidden last.
             if (mUIGame4PlayerPokerWatch != null)
-                mUIGame4PlayerPokerWatch.ResetHandPoker();
+                mUIGame4PlayerPokerWatch.Init();
 
             if (mUIGame4PlayerPokerGame != mUIGame4PlayerPokerWatch)
             {
-                mUIGame4PlayerPokerGame.ResetHandPoker();
+                mUIGame4PlayerPokerGame.Init();
             }
             if (mUIGame4PlayerPokerWatch != null)
                 mUIGame4PlayerPokerWatch.gameObject.SetActive(false);
@@ -1012,7 +1012,7 @@ namespace Game5
                 if (mSitdownRootObj != null)
                     mSitdownRootObj.gameObject.SetActive(false);
 
-                mUIGame4PlayerPokerGame.RefreshHandPokerInfo(info, isShowDoraObj, is7);
+                mUIGame4PlayerPokerGame.SetRoomMember(info, isShowDoraObj, is7);
             }
             else
             {
@@ -1026,7 +1026,7 @@ namespace Game5
                 if (mSitdownRootObj != null)
                     mSitdownRootObj.gameObject.SetActive(false);
 
-                mUIGame4PlayerPokerGame.SetSitDown();
+                mUIGame4PlayerPokerGame.Init();
             }
         }
 
@@ -1036,14 +1036,14 @@ namespace Game5
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    mUIGame4PlayerPokerGame.SetIsIdle(show);
+                    mUIGame4PlayerPokerGame.SetWaitState(show);
                 }
             }
             else if (mMode == enPlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
-                    mUIGame4PlayerPokerWatch.SetIsIdle(show);
+                    mUIGame4PlayerPokerWatch.SetWaitState(show);
                 }
             }
         }
@@ -1065,7 +1065,7 @@ namespace Game5
         {
             if (mUIGame4PlayerPokerGame != null && mUIGame4PlayerPokerGame.gameObject.activeSelf && IsSelfPlayer)
             {
-                mUIGame4PlayerPokerGame.RefreshBrandPoker();
+                mUIGame4PlayerPokerGame.ShowPokerNum();
             }
         }
 
@@ -1093,7 +1093,7 @@ namespace Game5
         {
             if (mUIGame4PlayerPokerGame != null && mUIGame4PlayerPokerGame.gameObject.activeSelf && IsSelfPlayer)
             {
-                mUIGame4PlayerPokerGame.RefreshBrandPoker();
+                mUIGame4PlayerPokerGame.ShowPokerNum();
             }
         }
         /// <summary>
@@ -1155,7 +1155,7 @@ namespace Game5
                     if (mUIGame4PlayerPokerGame != null)
                     {
                         mUIGame4PlayerPokerGame.gameObject.SetActive(true);
-                        mUIGame4PlayerPokerGame.SetPokerName(rm);
+                        mUIGame4PlayerPokerGame.SetRoomMember(rm);
                         // The fold flag is cleared only on this path, so dealing to the seat works
                         // again.
                         IsPlayerFold = false;
@@ -1169,7 +1169,7 @@ namespace Game5
                     if (mUIGame4PlayerPokerWatch != null)
                     {
                         mUIGame4PlayerPokerWatch.gameObject.SetActive(true);
-                        mUIGame4PlayerPokerWatch.SetPokerName(rm);
+                        mUIGame4PlayerPokerWatch.SetRoomMember(rm);
                     }
                 }
             }
@@ -1228,7 +1228,7 @@ namespace Game5
                     if (mUIGame4PlayerPokerGame != null)
                     {
                         mUIGame4PlayerPokerGame.gameObject.SetActive(true);
-                        mUIGame4PlayerPokerGame.SetPokerName(rm);
+                        mUIGame4PlayerPokerGame.SetRoomMember(rm);
                         IsPlayerFold = false;
                     }
                 }
@@ -1240,7 +1240,7 @@ namespace Game5
                     if (mUIGame4PlayerPokerWatch != null)
                     {
                         mUIGame4PlayerPokerWatch.gameObject.SetActive(true);
-                        mUIGame4PlayerPokerWatch.SetPokerName(rm);
+                        mUIGame4PlayerPokerWatch.SetRoomMember(rm);
                     }
                 }
             }
@@ -1387,24 +1387,24 @@ namespace Game5
         /// </summary>
         private void ClickSitDownButton()
         {
-            ClientProto.SC_CMD_ROOM_ENTER_body body = RenteZo<LobbyManager>.GetInstance().GetRoomEnterInfo();
+            ClientProto.SC_CMD_ROOM_ENTER_body body = RenteZo<LobbyManager>.GetInstance().GetRoomEnterBody();
             DominoProto.FixRoomTexasInfo fixRoomTexasInfo = JsonUtility.FromJson<DominoProto.FixRoomTexasInfo>(body.roomInfo.fixRoomPrivate);
-            if (RenteZo<LoginManager>.GetInstance().GetUserInfo().coin < fixRoomTexasInfo.minGold)
+            if (RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin < fixRoomTexasInfo.minGold)
             {
-                UIGame5Root.GetInstance().ShowSitWinit(RenteZo<LocManager>.GetInstance().GetText(DominoTextId.KEY_GAME5_SITDOWN_MONEY_NOT_ENOUGH));
+                UIGame5Root.GetInstance().OnHaveTipsPage(RenteZo<LocManager>.GetInstance().GetText(DominoTextId.KEY_GAME5_SITDOWN_MONEY_NOT_ENOUGH));
                 return;
             }
             Debug.Log("坐下:" + mChairID);
             RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
             // The player's full coin balance is passed as the first buy-in argument.
-            long smallguess = RenteZo<LoginManager>.GetInstance().GetUserInfo().coin;
-            GameObject go = UIManager.OpenUIViewWithScript(UIManager.GetBuyCoinPagePath(), false);
+            long smallguess = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin;
+            GameObject go = UIManager.ShowPage(UIManager.TakeCoinPagePath, false);
             if (go != null)
             {
                 UITakeCoinPage page = go.GetComponent<UITakeCoinPage>();
                 if (page != null)
                 {
-                    page.Init(smallguess, fixRoomTexasInfo.minGold, fixRoomTexasInfo.maxGold, body.gameid, mRoomID, 1, mChairID, true, 0);
+                    page.HandleOpenCoinPageEvent(smallguess, fixRoomTexasInfo.minGold, fixRoomTexasInfo.maxGold, body.gameid, mRoomID, 1, mChairID, true, 0);
                 }
             }
             // Reads the seat number from the object name: the second space-separated token with
@@ -1419,23 +1419,23 @@ namespace Game5
 
         private void ClickSitDownButton1()
         {
-            ClientProto.SC_CMD_ROOM_ENTER_body body = RenteZo<LobbyManager>.GetInstance().GetRoomEnterInfo();
+            ClientProto.SC_CMD_ROOM_ENTER_body body = RenteZo<LobbyManager>.GetInstance().GetRoomEnterBody();
             DominoProto.FixRoomTexasInfo fixRoomTexasInfo = JsonUtility.FromJson<DominoProto.FixRoomTexasInfo>(body.roomInfo.fixRoomPrivate);
-            if (RenteZo<LoginManager>.GetInstance().GetUserInfo().coin < fixRoomTexasInfo.minGold)
+            if (RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin < fixRoomTexasInfo.minGold)
             {
-                UIGame5Root.GetInstance().ShowSitWinit(RenteZo<LocManager>.GetInstance().GetText(DominoTextId.KEY_GAME5_SITDOWN_MONEY_NOT_ENOUGH));
+                UIGame5Root.GetInstance().OnHaveTipsPage(RenteZo<LocManager>.GetInstance().GetText(DominoTextId.KEY_GAME5_SITDOWN_MONEY_NOT_ENOUGH));
                 return;
             }
             Debug.Log("坐下:" + mChairID);
             RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
-            long smallguess = RenteZo<LoginManager>.GetInstance().GetUserInfo().coin;
-            GameObject go = UIManager.OpenUIViewWithScript(UIManager.GetBuyCoinPagePath(), false);
+            long smallguess = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin;
+            GameObject go = UIManager.ShowPage(UIManager.TakeCoinPagePath, false);
             if (go != null)
             {
                 UITakeCoinPage page = go.GetComponent<UITakeCoinPage>();
                 if (page != null)
                 {
-                    page.Init(smallguess, fixRoomTexasInfo.minGold, fixRoomTexasInfo.maxGold, body.gameid, mRoomID, 1, mChairID, true, 0);
+                    page.HandleOpenCoinPageEvent(smallguess, fixRoomTexasInfo.minGold, fixRoomTexasInfo.maxGold, body.gameid, mRoomID, 1, mChairID, true, 0);
                 }
             }
             if (int.TryParse(gameObject.name.Split(' ')[1].Replace("(", string.Empty).Replace(")", string.Empty), out UIGame5Root.GetInstance().mCurSitNum))
@@ -1454,7 +1454,7 @@ namespace Game5
             if (mSitdownRootObj != null)
             {
                 mSitdownRootObj.gameObject.SetActive(true);
-                if(RenteZo<LoginManager>.GetInstance().GetUserInfo().coin < UIGame5Root.GetInstance().GetBaseBet() * 2)
+                if(RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin < UIGame5Root.GetInstance().GetBaseBet() * 2)
                 {
                     mSitdownButton.enabled = true;
                     mSitdownRootObj.transform.Find("jiantou").gameObject.SetActive(false);
@@ -1669,13 +1669,13 @@ namespace Game5
             if (index == -1)
             {
                 if (mPlayerStartUpChip != null)
-                    mPlayerStartUpChip.SetPlayerChipByPosition(mCurRoomCount);
+                    mPlayerStartUpChip.InitAtPosition(mCurRoomCount);
 
                 if (mUIGame4PlayerPokerGame != null)
-                    mUIGame4PlayerPokerGame.UpdatePlayerViewByPosition(mCurRoomCount, mIsPlaying);
+                    mUIGame4PlayerPokerGame.SetTableLayout(mCurRoomCount, mIsPlaying);
 
                 if (mUIGame4PlayerPokerWatch != null)
-                    mUIGame4PlayerPokerWatch.UpdatePlayerViewByPosition(mCurRoomCount, mIsPlaying);
+                    mUIGame4PlayerPokerWatch.SetTableLayout(mCurRoomCount, mIsPlaying);
             }
         }
 
@@ -1705,13 +1705,13 @@ namespace Game5
             if (index == -1)
             {
                 if (mPlayerStartUpChip != null)
-                    mPlayerStartUpChip.SetPlayerChipByPosition(mCurRoomCount);
+                    mPlayerStartUpChip.InitAtPosition(mCurRoomCount);
 
                 if (mUIGame4PlayerPokerGame != null)
-                    mUIGame4PlayerPokerGame.UpdatePlayerViewByPosition(mCurRoomCount, mIsPlaying);
+                    mUIGame4PlayerPokerGame.SetTableLayout(mCurRoomCount, mIsPlaying);
 
                 if (mUIGame4PlayerPokerWatch != null)
-                    mUIGame4PlayerPokerWatch.UpdatePlayerViewByPosition(mCurRoomCount, mIsPlaying);
+                    mUIGame4PlayerPokerWatch.SetTableLayout(mCurRoomCount, mIsPlaying);
             }
         }
 
@@ -1801,7 +1801,7 @@ namespace Game5
             if (mSitdownRootObj != null)
             {
                 mSitdownRootObj.gameObject.SetActive(true);
-                if (RenteZo<LoginManager>.GetInstance().GetUserInfo().coin < UIGame5Root.GetInstance().GetBaseBet() * 2)
+                if (RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin < UIGame5Root.GetInstance().GetBaseBet() * 2)
                 {
                     mSitdownButton.enabled = true;
                     mSitdownRootObj.transform.Find("jiantou").gameObject.SetActive(false);
@@ -1820,14 +1820,14 @@ namespace Game5
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    mUIGame4PlayerPokerGame.RunSelfCmpPot(res);
+                    mUIGame4PlayerPokerGame.SetResult(res);
                 }
             }
             else if (mMode == enPlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
-                    mUIGame4PlayerPokerWatch.RunSelfCmpPot(res);
+                    mUIGame4PlayerPokerWatch.SetResult(res);
                 }
             }
         }
@@ -1914,12 +1914,12 @@ namespace Game5
         {
             if (mUIGame4PlayerPokerGame != null)
             {
-                mUIGame4PlayerPokerGame.RefreshViewState();
+                mUIGame4PlayerPokerGame.ShowPokerNum();
             }
 
             if (mUIGame4PlayerPokerWatch != null)
             {
-                mUIGame4PlayerPokerWatch.RefreshViewState();
+                mUIGame4PlayerPokerWatch.ShowPokerNum();
             }
         }
 
@@ -1954,15 +1954,15 @@ namespace Game5
             Debug.LogError("iTurnJetton:" + potTotalChip);
             if (potTotalChip > 0)
             {
-                mPlayerStartUpChip.SetPlayerChipActionShow(betchipType.FOLD, potTotalChip, true);
+                mPlayerStartUpChip.SetChipsTypeAndValue(PokerActionType.FOLD, potTotalChip, true);
             }
 
             if (mUIGame4PlayerPokerWatch != null)
-                mUIGame4PlayerPokerWatch.ResetHandPoker();
+                mUIGame4PlayerPokerWatch.Init();
 
             if (mUIGame4PlayerPokerGame != mUIGame4PlayerPokerWatch)
             {
-                mUIGame4PlayerPokerGame.ResetHandPoker();
+                mUIGame4PlayerPokerGame.Init();
             }
             if (mUIGame4PlayerPokerWatch != null)
                 mUIGame4PlayerPokerWatch.gameObject.SetActive(false);
@@ -1997,14 +1997,14 @@ namespace Game5
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    mUIGame4PlayerPokerGame.SetIsIdle(flag);
+                    mUIGame4PlayerPokerGame.SetWaitState(flag);
                 }
             }
             else if (mMode == enPlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
-                    mUIGame4PlayerPokerWatch.SetIsIdle(flag);
+                    mUIGame4PlayerPokerWatch.SetWaitState(flag);
                 }
             }
         }
@@ -2106,7 +2106,7 @@ namespace Game5
                 if (mSitdownRootObj != null)
                     mSitdownRootObj.gameObject.SetActive(false);
 
-                mUIGame4PlayerPokerGame.RefreshHandPokerInfo(info, isShowDoraObj, is7);
+                mUIGame4PlayerPokerGame.SetRoomMember(info, isShowDoraObj, is7);
             }
             else
             {
@@ -2120,7 +2120,7 @@ namespace Game5
                 if (mSitdownRootObj != null)
                     mSitdownRootObj.gameObject.SetActive(false);
 
-                mUIGame4PlayerPokerGame.SetSitDown();
+                mUIGame4PlayerPokerGame.Init();
             }
 
         }
@@ -2208,7 +2208,7 @@ namespace Game5
             // components.
             if (mUIGame4PlayerPokerGame != mUIGame4PlayerPokerWatch && mMode == enPlayerMode.enPlayerMode_Game)
             {
-                mUIGame4PlayerPokerGame.ShowPlayerTips(text, time);
+                mUIGame4PlayerPokerGame.ShowCardType(text, time);
             }
         }
 
@@ -2216,7 +2216,7 @@ namespace Game5
         {
             if (mUIGame4PlayerPokerGame != mUIGame4PlayerPokerWatch && mMode == enPlayerMode.enPlayerMode_Game)
             {
-                mUIGame4PlayerPokerGame.ShowPlayerTips(text, time);
+                mUIGame4PlayerPokerGame.ShowCardType(text, time);
             }
         }
 
@@ -2233,14 +2233,14 @@ namespace Game5
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    mUIGame4PlayerPokerGame.SetPlayerHandPoket(value, arrPokerID);
+                    mUIGame4PlayerPokerGame.SetOpenCardGray(value, arrPokerID);
                 }
             }
             else if (mMode == enPlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
-                    mUIGame4PlayerPokerWatch.SetPlayerHandPoket(value, arrPokerID);
+                    mUIGame4PlayerPokerWatch.SetOpenCardGray(value, arrPokerID);
                 }
             }
         }
@@ -2268,7 +2268,7 @@ namespace Game5
             {
                 if (iTurnJetton > 0)
                 {
-                    mPlayerStartUpChip.SetPlayerChipActionShow(betchipType.FOLD, iTurnJetton, false);
+                    mPlayerStartUpChip.SetChipsTypeAndValue(PokerActionType.FOLD, iTurnJetton, false);
                 }
             }
             Debug.LogError("AddTurnChip：" + iTurnJetton);
@@ -2330,14 +2330,14 @@ namespace Game5
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    mUIGame4PlayerPokerGame.AddPotChip(value, true);
+                    mUIGame4PlayerPokerGame.SetPotValue(value, true);
                 }
             }
             else if (mMode == enPlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
-                    mUIGame4PlayerPokerWatch.AddPotChip(value, true);
+                    mUIGame4PlayerPokerWatch.SetPotValue(value, true);
                 }
             }
         }
@@ -2399,6 +2399,91 @@ namespace Game5
                     mUIGame4PlayerPokerWatch.PlayerAddChipLongTouch(type, isFlash);
                 }
             }
+        }
+        #endregion
+
+        #region 根节点调用
+        /// <summary>
+        /// The view that shows the seat now: the game view for a seated player, else the watch view.
+        /// </summary>
+        private UIGame5PlayerPoker GetActivePoker()
+        {
+            return mMode == enPlayerMode.enPlayerMode_Game ? mUIGame4PlayerPokerGame : mUIGame4PlayerPokerWatch;
+        }
+
+        /// <summary>
+        /// The seat's clock, second seconds left of fullTime.
+        /// </summary>
+        public void SetCutDown(int second, int fullTime)
+        {
+            if (GetActivePoker() != null)
+            {
+                GetActivePoker().SetCutDown(second * 1000, fullTime * 1000);
+            }
+        }
+
+        public void StopCutDown()
+        {
+            if (GetActivePoker() != null)
+            {
+                GetActivePoker().StopCutDown();
+            }
+        }
+
+        /// <summary>
+        /// The chips the seated player has at the table.
+        /// </summary>
+        public long GetPlayerJetton()
+        {
+            return GetActivePoker() != null ? GetActivePoker().GetTestMemberMoney() : 0;
+        }
+
+        public void SetPlayerJetton(long jetton, bool anim)
+        {
+            if (GetActivePoker() != null)
+            {
+                GetActivePoker().SetPotValue(jetton, true, anim);
+            }
+        }
+
+        /// <summary>
+        /// Another player folded: his tiles leave the table and his head greys.
+        /// </summary>
+        public void HideShowCard()
+        {
+            if (GetActivePoker() != null)
+            {
+                GetActivePoker().HideShowCard();
+            }
+        }
+
+        /// <summary>
+        /// The local player folded: his own tiles stay, greyed.
+        /// </summary>
+        public void SetUnOpenCardGray()
+        {
+            if (GetActivePoker() != null)
+            {
+                GetActivePoker().SetUnOpenCardGray();
+                GetActivePoker().SetHeadGray(true);
+            }
+        }
+
+        /// <summary>
+        /// The seat turned its fourth tile over: the local player's flies into his hand, another
+        /// player's shows on his open row.
+        /// </summary>
+        public void ShowLastCard(int card)
+        {
+            if (GetActivePoker() != null)
+            {
+                GetActivePoker().OnSetCP(IsSelfPlayer, card);
+            }
+        }
+
+        public UIGame5Card GetCard()
+        {
+            return GetComponentInChildren<UIGame5Card>();
         }
         #endregion
     }

@@ -295,7 +295,7 @@ namespace Game5
                 }
                 else
                 {
-                    potPos = UIGame5Root.MyInstance().GetPorTextAndCreatChipsText(false).transform.parent.position;
+                    potPos = UIGame5Root.GetInstance().GetPorTextAndCreatChipsText(false).transform.parent.position;
                 }
                 // forceBack is always false in this branch, so InitPlayerChip flies the chips from
                 // their current spots toward potPos.
@@ -310,7 +310,7 @@ namespace Game5
                 }
                 else
                 {
-                    potText = UIGame5Root.MyInstance().GetPorTextAndCreatChipsText(false);
+                    potText = UIGame5Root.GetInstance().GetPorTextAndCreatChipsText(false);
 
                 }
                 if (potText!= null)
@@ -323,7 +323,7 @@ namespace Game5
                         if (sc != null) sc.Invoke();
                         if (!furceShow)
                         {
-                            UIGame5Root.MyInstance().DoChipsAnimation(0, mValueText, false, true, new UIGame5Root.AnimaitonEnd(SetTextLayout), 0.5f);
+                            UIGame5Root.GetInstance().DoChipsAnimation(0, mValueText, false, true, new UIGame5Root.AnimaitonEnd(SetTextLayout), 0.5f);
                         }
                     }), false, timeLen);
                 }
@@ -355,7 +355,7 @@ namespace Game5
             Init();
             if (forceFinish)
             {
-                mValueText.text = BetConversion.GetBetInternalTwo(chips);
+                mValueText.text = NumberFormatter.bds(chips);
                 SetTextLayout();
                 ShowChipsImage(type, chips, true);
             }
@@ -366,11 +366,11 @@ namespace Game5
                 // shown at once.
                 if(mChipType!= PokerActionType.FOLD&&mChipType!=PokerActionType.CHECK&&chips!=0)
                 {
-                InitPlayerChip(this.transform.position, false, chips, new ChangePlayerChipsComplete(delegate { ShowChipsImage(type, chips); UIGame5Root.MyInstance().DoChipsAnimation(0, mValueText, false, true, new UIGame5Root.AnimaitonEnd(SetTextLayout), timer: 0.5f); }), true , 0.6f);
+                InitPlayerChip(this.transform.position, false, chips, new ChangePlayerChipsComplete(delegate { ShowChipsImage(type, chips); UIGame5Root.GetInstance().DoChipsAnimation(0, mValueText, false, true, new UIGame5Root.AnimaitonEnd(SetTextLayout), timer: 0.5f); }), true , 0.6f);
                 }
                 else
                 {
-                    mValueText.text = BetConversion.GetBetInternalTwo(chips);
+                    mValueText.text = NumberFormatter.bds(chips);
                     SetTextLayout();
                     ShowChipsImage(type, chips, false);
                 }
@@ -450,8 +450,8 @@ namespace Game5
 
             // The chip sprite depends on the amount through the root's lookup. The local textInt
             // hides the field of the same name.
-            int textInt = UIGame5Root.MyInstance().FindCorrectChipsAppear(chips);
-            flyChip.GetComponent<Image>().sprite = UIGame5Root.MyInstance().FindSpriteInAtlas(textInt);
+            int textInt = UIGame5Root.GetInstance().FindCorrectChipsAppear(chips);
+            flyChip.GetComponent<Image>().sprite = UIGame5Root.GetInstance().FindSpriteInAtlas(textInt);
         }
 
        
@@ -504,6 +504,46 @@ namespace Game5
                     break;
             }
 
+        }
+
+        /// <summary>
+        /// What a long touch on the chips shows: this turn's chips or the whole pot share.
+        /// </summary>
+        public enum enMyChipType
+        {
+            enMyChipType_Turn,
+            enMyChipType_Pot
+        }
+
+        /// <summary>
+        /// Stops the chips' running tweens, as a new round clears the seat.
+        /// </summary>
+        public void ReleaseRealtime()
+        {
+            Init();
+        }
+
+        /// <summary>
+        /// A long touch shows the chips at once; its end (show false) collapses them again.
+        /// </summary>
+        public void SetPlayerAddChipLongShow(bool show, long chips, enMyChipType type, bool isFlash)
+        {
+            if (show)
+            {
+                SetChipsTypeAndValue(mChipType, chips, !isFlash);
+            }
+            else
+            {
+                InitSelfSource();
+            }
+        }
+
+        /// <summary>
+        /// The pointer is on the chips: they show their badge and value at once.
+        /// </summary>
+        public void PointerEntered()
+        {
+            ShowChipsImage(mChipType, mChipCount, true);
         }
     }
 }

@@ -4,6 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
 using System;
+using PlayerOpState = Game5.PokerActionType;
 
 namespace Game5
 {
@@ -361,31 +362,31 @@ namespace Game5
         private void OnClickHead()
         {
             RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
-            if (GameGlobal.GetCurrentPageName().Equals(GameGlobal.GetProfilePageName()))
+            if (UIManager.GetTopPageName().Equals(System.IO.Path.GetFileName(UIManager.ProfilePagePath_G5)))
             {
-                GameObject page = GameGlobal.GetCurrentPage();
+                GameObject page = UIManager.GetTopPage();
                 if (page != null)
                 {
-                    UIGame4ProfilePage profilePage = page.GetComponent<UIGame4ProfilePage>();
+                    UIGame5ProfilePage profilePage = page.GetComponent<UIGame5ProfilePage>();
                     if (profilePage != null)
                     {
-                        profilePage.Close();
+                        profilePage.HidePanel();
                     }
                 }
             }
             else
             {
-                GameObject page = GameGlobal.ShowPage(GameGlobal.GetProfilePageName(), false);
+                GameObject page = UIManager.ShowPage(UIManager.ProfilePagePath_G5, false);
                 if (page != null)
                 {
-                    UIGame4ProfilePage[] profilePages = page.GetComponentsInChildren<UIGame4ProfilePage>();
+                    UIGame5ProfilePage[] profilePages = page.GetComponentsInChildren<UIGame5ProfilePage>();
                     if (profilePages != null)
                     {
-                        foreach (UIGame4ProfilePage profilePage in profilePages)
+                        foreach (UIGame5ProfilePage profilePage in profilePages)
                         {
                             if (profilePage != null)
                             {
-                                profilePage.SetMember(mRoomMember);
+                                profilePage.ShowPanel(mRoomMember);
                             }
                         }
                     }
@@ -816,8 +817,8 @@ namespace Game5
                 }
                 if (mBigCardGo != null)
                 {
-                    mBigCardGo.GetComponent<UIGame5DragCard>().HideBigCard();
-                    mBigCardGo.GetComponent<UIGame5DragCard>().ResetBigCard();
+                    mBigCardGo.GetComponent<UIGame5DragCard>().RemoveButtonOnCallback();
+                    mBigCardGo.GetComponent<UIGame5DragCard>().EndUIGame5DragCard();
                     mBigCardGo.SetActive(false);
                 }
                 // A fly-in tween was started for the surprise tile. Stopping it without completing
@@ -1067,7 +1068,7 @@ namespace Game5
                 }
                 mSurpriseCardImg.gameObject.SetActive(false);
                 mUnOpenPokerArray[3].gameObject.SetActive(true);
-                mSpecialWinText = CheckCardTypeManager.CheckHandCardType(mHandCardFromServer.ToArray());
+                mSpecialWinText = CardTypeJudgeLogic.GetCardTypeText(mHandCardFromServer.ToArray());
                 ShowCardType(mSpecialWinText, 2f);
                 SortPokerCard();
                 yield return new WaitForSeconds(3f);
@@ -1109,7 +1110,7 @@ namespace Game5
         {
             mIsShowFourthCard = true;
             mBigCardGo.SetActive(true);
-            mBigCardGo.GetComponent<UIGame5DragCard>().ShowBigCard(OnGetNextEvent);
+            mBigCardGo.GetComponent<UIGame5DragCard>().ConfigButtonOnCallback(OnGetNextEvent);
 
             // While in cuopai, a double tap in OnGetNextEvent can cut this coroutine short.
             enCurHandleType = enHandle.cuopai;
@@ -1120,9 +1121,9 @@ namespace Game5
                 mCuopai2D.SetActive(true);
                 SetOpenCard(mCuopai2D.transform.Find("Card").GetComponent<Image>(), mFourthCardCount);
 
-                mBigCardGo.GetComponent<UIGame5DragCard>().OnPaizhuozi();
+                mBigCardGo.GetComponent<UIGame5DragCard>().m_BeginDrag();
                 yield return new WaitForSeconds(mWaitCuopaiTime - 1);
-                mBigCardGo.GetComponent<UIGame5DragCard>().ResetBigCard();
+                mBigCardGo.GetComponent<UIGame5DragCard>().EndUIGame5DragCard();
                 yield return new WaitForSeconds(1f);
                 mCuopai2D.SetActive(false);
             }
@@ -1145,7 +1146,7 @@ namespace Game5
 
             yield return new WaitForSeconds(mWaitPaizhuoziTime);
 
-            mBigCardGo.GetComponent<UIGame5DragCard>().HideBigCard();
+            mBigCardGo.GetComponent<UIGame5DragCard>().RemoveButtonOnCallback();
             mBigCardGo.SetActive(false);
             if (!mIsPaizhuozi)
             {
@@ -1190,7 +1191,7 @@ namespace Game5
             {
                 mBigCardGo.SetActive(false);
             }
-            mSpecialWinText = CheckCardTypeManager.CheckHandCardType(mHandCardFromServer.ToArray());
+            mSpecialWinText = CardTypeJudgeLogic.GetCardTypeText(mHandCardFromServer.ToArray());
             ShowCardType(mSpecialWinText, 2f);
             SortPokerCard();
             yield return new WaitForSeconds(3f);
@@ -1211,20 +1212,20 @@ namespace Game5
                 if (mOnclickTimeSecond - mOnclickTimeFirst <= 2 && mOnclickTimeSecond - mOnclickTimeFirst > 0)
                 {
                     StopCoroutine(mCheckCardCor);
-                    mBigCardGo.GetComponent<UIGame5DragCard>().HideBigCard();
+                    mBigCardGo.GetComponent<UIGame5DragCard>().RemoveButtonOnCallback();
                     DominoProto.CS_SUBS_SHOW_LAST_CARD req = new DominoProto.CS_SUBS_SHOW_LAST_CARD();
                     string data = JsonUtility.ToJson(req);
                     print("send message :" + data);
-                    GameGlobal.SendGameMessage(NetCmd.CMD_GAME_MESSAGE, UIGame5Root.GetInstance().mGameID, 16, data);
+                    UIManager.SendGameMessage(ServerCmd.CMD_GAME_MESSAGE, UIGame5Root.GetInstance().mGameID, 16, data);
                 }
             }
             else if (enCurHandleType == enHandle.paizhuozi)
             {
-                mBigCardGo.GetComponent<UIGame5DragCard>().HideBigCard();
+                mBigCardGo.GetComponent<UIGame5DragCard>().RemoveButtonOnCallback();
                 DominoProto.CS_SUBS_SHOW_LAST_CARD req = new DominoProto.CS_SUBS_SHOW_LAST_CARD();
                 string data = JsonUtility.ToJson(req);
                 print("send message :" + data);
-                GameGlobal.SendGameMessage(NetCmd.CMD_GAME_MESSAGE, UIGame5Root.GetInstance().mGameID, 16, data);
+                UIManager.SendGameMessage(ServerCmd.CMD_GAME_MESSAGE, UIGame5Root.GetInstance().mGameID, 16, data);
             }
             // Each tap becomes the reference for the next, so three quick taps count as two double
             // taps.
@@ -1534,7 +1535,7 @@ namespace Game5
             PlayFanpaiAnimation();
             if (a.Length == 4)
             {
-                mSpecialWinText = CheckCardTypeManager.CheckHandCardType(a);
+                mSpecialWinText = CardTypeJudgeLogic.GetCardTypeText(a);
             }
 
             mCardTypeAndFeeShowTime = -1;
@@ -1576,8 +1577,8 @@ namespace Game5
                 }
                 if (isSync)
                 {
-                    string result = CheckCardTypeManager.CheckHandCardType(iCardz);
-                    mPlayerResult.SetResult(totalCoins > 0 && memberInfo.betState != 1, result);
+                    string result = CardTypeJudgeLogic.GetCardTypeText(iCardz);
+                    mPlayerResult.ShowWinState(totalCoins > 0 && memberInfo.betState != 1, result);
                 }
                 int index = 0;
                 // An empty or null icon uses head 0. Any other value must parse as an int,
@@ -1590,7 +1591,7 @@ namespace Game5
                 {
                     index = int.Parse(head);
                 }
-                mHeadImage.sprite = GameGlobal.GetHeadSprite(index);
+                mHeadImage.sprite = UIManager.GetHeadIconSprite(index);
                 if (mZhangJiaImage != null)
                 {
                     if (isDealer)
@@ -1616,7 +1617,7 @@ namespace Game5
                     SetHeadImgGray(true);
                     if (mPlayerChip != null)
                     {
-                        mPlayerChip.SetPlayerOpState(PlayerOpState.FOLD);
+                        mPlayerChip.ShowTypeOnly(PlayerOpState.FOLD);
                     }
                 }
                 else
@@ -1700,7 +1701,7 @@ namespace Game5
             {
                 index = int.Parse(member.icon);
             }
-            mHeadImage.sprite = GameGlobal.GetHeadSprite(index);
+            mHeadImage.sprite = UIManager.GetHeadIconSprite(index);
             if (mZhangJiaImage != null)
             {
                 bool isDealer = UIGame5Root.GetInstance().IsDealer(mRoomMember.chair);
@@ -1765,13 +1766,13 @@ namespace Game5
         {
             if (!isTrans)
             {
-                string text = MoneyFormat.Format(value);
+                string text = NumberFormatter.bds(value);
                 mChipsText.text = text;
                 FitChipsText();
             }
             else if (value != 0)
             {
-                UIGame5Root.GetInstance().PlayNumberChange(value, mChipsText, false, true, OnValueAnimEnd, 0.5f);
+                UIGame5Root.GetInstance().DoChipsAnimation(value, mChipsText, false, true, OnValueAnimEnd, 0.5f);
             }
             else
             {
@@ -1825,7 +1826,7 @@ namespace Game5
         {
             if (mTimeCutdown != null)
             {
-                mTimeCutdown.StartTimeCutDown(second, fullTime);
+                mTimeCutdown.StartCountdown(second, fullTime);
             }
         }
 
@@ -1833,7 +1834,7 @@ namespace Game5
         {
             if (mTimeCutdown != null)
             {
-                mTimeCutdown.StopTimeCutDown();
+                mTimeCutdown.StopCountdown();
             }
         }
 
@@ -1847,7 +1848,7 @@ namespace Game5
             if (mGetChipsAnimation != null)
             {
                 print("--------------------------游戏结束--------------");
-                mPlayerChip.ResetChipNum(true, being ,
+                mPlayerChip.ClearChipsWithTween(true, being ,
                     () =>
                     {
                         SetValueText(end, true);
@@ -1856,11 +1857,11 @@ namespace Game5
             ShowCardType(RenteZo<LocManager>.GetInstance().GetText(DominoTextId.KEY_GAME5_FEE).Replace("{MONEY}", fee.ToString()), 1.5f);
         }
 
-        public void ResetChip(UIGame5PlayerChip.ChipCallback callback, bool value)
+        public void ResetChip(UIGame5PlayerChip.ChangePlayerChipsComplete callback, bool value)
         {
             if (mPlayerChip != null)
             {
-                mPlayerChip.ResetChipNum(false, 0, callback, value);
+                mPlayerChip.ClearChipsWithTween(false, 0, callback, value);
             }
         }
 
@@ -1896,7 +1897,7 @@ namespace Game5
             }
             if (mPlayerChip != null)
             {
-                mPlayerChip.SetPlayerBet(opState, bet, anim);
+                mPlayerChip.SetChipsTypeAndValue(opState, bet, anim);
             }
         }
 
@@ -1909,7 +1910,7 @@ namespace Game5
             if (mPlayerResult != null)
             {
                 // Uses only the first compared player of the result.
-                mPlayerResult.ShowResult(result.CmpPlayerList[0].cardType, mSpecialWinText);
+                mPlayerResult.ShowWinByCode(result.CmpPlayerList[0].cardType, mSpecialWinText);
             }
         }
 
@@ -1917,7 +1918,7 @@ namespace Game5
         {
             if (mPlayerResult != null)
             {
-                mPlayerResult.HideResult();
+                mPlayerResult.HideWinEffects();
             }
         }
 
@@ -1930,7 +1931,7 @@ namespace Game5
         public void SetTableLayout(int playerCount, bool refresh = false)
         {
             mZhangJiaImage.transform.localPosition = new Vector3(-53f, -104f);
-            mPlayerChip.SetPlayerCount(playerCount);
+            mPlayerChip.InitAtPosition(playerCount);
             if (transform.parent.gameObject.name == "PlayerInfo_1 (3)")
             {
                 float x = playerCount == 5 ? -328 : 60;
@@ -2043,7 +2044,7 @@ namespace Game5
             int c = count;
             // Needs a UIGame5Player among the parents. Without one, GetComponentInParent returns
             // null and this line throws.
-            if (c == 4 && transform.GetComponentInParent<UIGame5Player>().IsMe() && isSend)
+            if (c == 4 && transform.GetComponentInParent<UIGame5Player>().IsSelfPlayer && isSend)
             {
                 c -= 1;
                 shadow = false;
@@ -2066,5 +2067,171 @@ namespace Game5
                 mCheckCardCor = StartCoroutine(_Co_CheckCardCoroutine(isSync, 2f));
             }
         }
+
+        #region 座位调用
+
+        /// <summary>
+        /// The seat's turn: a playing seat's clock runs for turn seconds, any other seat's clock stops.
+        /// </summary>
+        public void SetPlayerTurn(long turn, bool isPlaying, bool noTouchEffect)
+        {
+            if (isPlaying && turn > 0)
+            {
+                SetCutDown((int)turn * 1000, (int)turn * 1000);
+            }
+            else
+            {
+                StopCutDown();
+            }
+        }
+
+        /// <summary>
+        /// Marks this view as the local player's hand, which alone shuffles, peeks and sorts its tiles.
+        /// </summary>
+        public void SetIsSelfHand(bool isSelf)
+        {
+            mIsPlayer = isSelf;
+        }
+
+        /// <summary>
+        /// Deals tiles to the seat; a dealt hand (isNotSendcard false) plays the deal and, for the local
+        /// player's fourth tile, the peek.
+        /// </summary>
+        public void ResidueHandPoker(int[] arrPokerID, bool isNotSendcard, float delay, bool isContinus)
+        {
+            SetHandCards(arrPokerID, !isNotSendcard, delay, false);
+        }
+
+        /// <summary>
+        /// Shows what the seat did this turn on its chips: the action's badge and the chips it put in.
+        /// </summary>
+        public void PlayerAction(enBetActionType chipType, long turnChip, bool isFrist)
+        {
+            curIChips = turnChip;
+            PokerActionType type = PokerActionType.CALL;
+            switch (chipType)
+            {
+                case enBetActionType.enBetActionType_Fold:
+                    type = PokerActionType.FOLD;
+                    break;
+                case enBetActionType.enBetActionType_Check:
+                    type = PokerActionType.CHECK;
+                    break;
+                case enBetActionType.enBetActionType_AllIn:
+                case enBetActionType.enBetActionType_Bet:
+                case enBetActionType.enBetActionType_Raise:
+                    type = PokerActionType.RIASE;
+                    break;
+                case enBetActionType.enBetActionType_Blind:
+                    type = PokerActionType.BIG_BLIND;
+                    break;
+            }
+            if (mPlayerChip != null)
+            {
+                mPlayerChip.SetChipsTypeAndValue(type, turnChip, isFrist);
+            }
+        }
+
+        public void ClearPlayerAction()
+        {
+            curIChips = 0;
+            if (mPlayerChip != null)
+            {
+                mPlayerChip.InitSelfSource();
+            }
+        }
+
+        /// <summary>
+        /// The chips the seat has put in this turn.
+        /// </summary>
+        public long GetPotTurnMaxChip()
+        {
+            return curIChips;
+        }
+
+        public void ReCacioInstantPot(long allAction, long turn, long instantChip)
+        {
+            curIChips = turn;
+            SetPotValue(allAction, false, false);
+        }
+
+        public Transform GetCenterChipPoint()
+        {
+            return mPlayerChip != null ? mPlayerChip.transform : transform;
+        }
+
+        /// <summary>
+        /// The turn's chips fly to toPoint (the pot); without flash they stay where they are.
+        /// </summary>
+        public Tween UpdateSimpleQuaterPot(bool isFlash, Transform quatrtChipToPoint, bool isEnd)
+        {
+            if (!isFlash || quatrtChipToPoint == null || mPlayerChip == null)
+            {
+                return null;
+            }
+            return mPlayerChip.transform.DOMove(quatrtChipToPoint.position, 0.5f).SetEase(isEnd ? Ease.InQuad : Ease.OutQuad);
+        }
+
+        /// <summary>
+        /// The chips the seat won land on it again (the realtime pot effect of the turn).
+        /// </summary>
+        public void cloneRealtimePotEffect()
+        {
+            if (mPlayerChip != null)
+            {
+                mPlayerChip.FakeClear();
+            }
+        }
+
+        public void PlayerAddChipLongTouch(UIGame5PlayerChip.enMyChipType type, bool isFlash)
+        {
+            if (mPlayerChip != null)
+            {
+                mPlayerChip.SetPlayerAddChipLongShow(true, curIChips, type, isFlash);
+            }
+        }
+
+        public void PlayerAddChipRealtimeObj(int replayTimes, int replayNums)
+        {
+            if (mPlayerChip != null)
+            {
+                mPlayerChip.SetPlayerAddChipLongShow(replayNums > 0, curIChips, UIGame5PlayerChip.enMyChipType.enMyChipType_Turn, replayTimes > 1);
+            }
+        }
+
+        /// <summary>
+        /// Turns the hand tile at index face up where the seat can see it (the local seat's own tile).
+        /// </summary>
+        public void PokerObjDora(bool isSelf, int index)
+        {
+            if (index >= 0 && index < mHandCardFromServer.Count && index < mUnOpenPokerArray.Length && (isSelf || mIsPlayer))
+            {
+                SetOpenCard(mUnOpenPokerArray[index], mHandCardFromServer[index]);
+                mUnOpenPokerArray[index].gameObject.SetActive(true);
+            }
+        }
+
+        /// <summary>
+        /// The seat sits out this round and waits for the next one.
+        /// </summary>
+        public void WaitNextPlayerFlop(int index)
+        {
+            SetWaitState(true);
+        }
+
+        public void CreateRobitWaitIntroduceTime()
+        {
+            SetWaitState(true);
+        }
+
+        /// <summary>
+        /// The seat is dealt in again: it no longer waits.
+        /// </summary>
+        public void AddNeedServer()
+        {
+            SetWaitState(false);
+        }
+
+        #endregion
     }
 }

@@ -64,14 +64,14 @@ namespace Game5
 
             //玩家头像
             mHeadIconImage.sprite =
-                GameUtility.GetSpriteFromAssetHead(icon);
+                UIManager.GetHeadIconSprite(icon);
 
             // Only the viewer's own seat shows the remaining-coins row; it is the login coin total
             // minus this member's stake, e.g. 5000 coins with 1200 staked shows 3800.
-            if (roomMember.id == RenteZo<LoginManager>.GetInstance().GetLoginResponse().id)
+            if (roomMember.id == RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id)
             {
                 mChipsAll.transform.parent.gameObject.SetActive(true);
-                mChipsAll.text = GameUtility.FormatCoin(RenteZo<LoginManager>.GetInstance().GetLoginResponse().coin - roomMember.jetton);
+                mChipsAll.text = NumberFormatter.bds(RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin - roomMember.jetton);
                 updateTextBkg(mChipsAll);
             }
             else
@@ -79,7 +79,7 @@ namespace Game5
                 mChipsAll.transform.parent.gameObject.SetActive(false);
             }
             //圈码量
-            mChips.text = GameUtility.FormatCoin(roomMember.jetton);
+            mChips.text = NumberFormatter.bds(roomMember.jetton);
             updateTextBkg(mChips);
             //用户昵称
             mNameText.text = roomMember.name;
@@ -119,7 +119,7 @@ namespace Game5
             // animation is not cut off.
             mRootImage.rectTransform.DOLocalMoveX(718, 0.3f).SetEase(Ease.OutQuad).OnComplete(() =>
             {
-                GameUtility.ClosePanel(GameUtility.PROFILE_PAGE);
+                UIManager.HidePage(UIManager.ProfilePagePath_G5);
             });
         }
 

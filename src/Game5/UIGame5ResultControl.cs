@@ -196,7 +196,7 @@ namespace Game5
             {
                 // The big-win sound needs the local player to be in the jackpot list with
                 // winJetton of at least resultJoker, which is 100000.
-                if (item.CharId == LobbyManager.GetInstance().GetLoginUserId() && item.winJetton >= resultJoker)
+                if (item.CharId == LobbyManager.GetInstance().GetCharId() && item.winJetton >= resultJoker)
                 {
                     isMyBigWin = true;
 
@@ -225,7 +225,7 @@ namespace Game5
             Debug.LogError("processJactPotWin" + this.resultData.AllJackpotWinRes);
             if (this.resultData.AllJackpotWinRes != null)
             {
-                // Matching uses GetCharId here but GetLoginUserId in PlayWinEffect. Only the first
+                // Matching uses the player's chair, as PlayWinEffect does. Only the first
                 // matching entry is shown.
                 int selfPlayerId = LobbyManager.GetInstance().GetCharId();
 

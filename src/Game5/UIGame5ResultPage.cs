@@ -86,7 +86,7 @@ namespace Game5
             // and any other value only logs.
             if (cmpPlayerList[0].cardType - 1 >= 0 && cmpPlayerList[0].cardType - 1 < mResultItemArray.Length)
             {
-                mResultItemArray[cmpPlayerList[0].cardType - 1].Init(showKeyCard,resultType);
+                mResultItemArray[cmpPlayerList[0].cardType - 1].ShowPanel(showKeyCard,resultType);
             }
             else
             {

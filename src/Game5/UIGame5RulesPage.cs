@@ -100,7 +100,7 @@ namespace Game5
         {
             SoundManager.GetInstance().Play_SE(LocManager.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
             // Closes whatever page key is current at click time, not a fixed key for this screen.
-            PageAssetUtils.Close(PageAssetUtils.GetCurrentRunningPageKey());
+            UIManager.HidePage(UIManager.GetTopPageName());
         }
 
         /// <summary>

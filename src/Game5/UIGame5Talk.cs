@@ -74,7 +74,7 @@ namespace Game5
                 uisa.SpriteFrames = emotions;
                 uisa.Loop = true;
                 uisa.FPS = 6;
-                uisa.Play(false);
+                uisa.ResetToBeginning(false);
             }
             else
             {

@@ -40,7 +40,7 @@ namespace Game5
             else
             {
                 // This close key differs from the one used by the timed close below.
-                PageAssetUtils.Close(PageAssetUtils.pageDaub5BigWinType);
+                UIManager.HidePage(UIManager.WIN_JACKPOT_PAGE_PATH_G5);
             }
         }
 
@@ -67,7 +67,7 @@ namespace Game5
         IEnumerator DisableGameObjectAfewSeconds(float seconds)
         {
             yield return new WaitForSeconds(seconds);
-            PageAssetUtils.Close(PageAssetUtils.pageGame5WinJackpotType);
+            UIManager.HidePage(UIManager.WIN_JACKPOT_PAGE_PATH_G5);
         }
 
         void UpdateShowNumber()
