@@ -74,11 +74,29 @@ public class UILobby : MonoBehaviour
         if (!string.IsNullOrEmpty(path))
         {
             GameObject page = UIManager.ShowPage(path, false);
-            // P04: the domino room page's own script, as its prefab holds it.
-            if (gameType == "5" && page != null)
+            // P03: the room page's own script, as its prefab holds it.
+            mRoomPagePath = path;
+            if (gameType == "4")
+            {
+                page.GetComponent<UIRoomPage>();
+            }
+            else if (gameType == "6")
+            {
+                RenteZo<Game6.Poker7Client>.GetInstance();
+                page.GetComponent<UIRoomSevenPage>().Reset(gameType);
+            }
+            else if (gameType == "5")
             {
                 page.GetComponent<UIRoomDuominoPage>();
             }
         }
+    }
+
+    // P03: the room page opened last, closed when its home button takes the player back.
+    private string mRoomPagePath = string.Empty;
+
+    internal void BackToLobby()
+    {
+        UIManager.HidePage(mRoomPagePath);
     }
 }

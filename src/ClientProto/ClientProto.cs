@@ -305,7 +305,7 @@ namespace ClientProto {
   public RoomMember[] memberlist;
  }
 
- // P04 (the room messages as P03 has them; the member reply also tells why and at which step)
+ // P03
  [Serializable]
  public class SC_CMD_ROOM_ENTER {
   public int cmd;
@@ -327,6 +327,20 @@ namespace ClientProto {
   public string icon;
   public int chair;
   public long jetton;
+ }
+
+ [Serializable]
+ public class FixRoomTexasInfo {
+  public long smallBlind;
+  public long bigBlind;
+  public long minGold;
+  public long maxGold;
+  public int[] buyJackpot;
+  public int jackpotVal;
+  public int royalFlushTimes;
+  public int straightFlushTimes;
+  public int fourKindTimes;
+  public int fullHouseTimes;
  }
 
  [Serializable]
@@ -352,6 +366,7 @@ namespace ClientProto {
   public int chair;
   public RoomMember member;
   public long jetton;
+  // P04
   public string reason;
   public int logicSeq;
  }
@@ -384,5 +399,21 @@ namespace ClientProto {
   public int chair;
   public bool isEmoji;
   public string content;
+ }
+
+ [Serializable]
+ public class CS_SUBS_LOBBY_WORD_7POKER {
+  public int cmd;
+ }
+
+ [Serializable]
+ public class SC_SUBS_LOBBY_WORD_7POKER {
+  public int cmd;
+  public SC_SUBS_LOBBY_WORD_7POKER_body body;
+ }
+
+ [Serializable]
+ public class SC_SUBS_LOBBY_WORD_7POKER_body {
+  public string word;
  }
 }
