@@ -40,6 +40,8 @@ public partial class UIGame5Root
 	public delegate void AnimaitonEnd();
 
 	[SerializeField]
+	private Transform mPlayerRoot;
+	[SerializeField]
 	private UIGame5UserBar mUserBar;
 	[SerializeField]
 	private UIGame5ConfirmPage mTurnBar;
@@ -118,6 +120,7 @@ public partial class UIGame5Root
 	private int mMaxTableNum = 5;
 	private int mLogicSeq = -1;
 	private int mDealer = -1;
+	private long mPot;
 	private bool mChatPageIsChat = true;
 	private int mOpenHistoryPageTimes;
 	private float mCheckCardEndTime;
@@ -144,12 +147,21 @@ public partial class UIGame5Root
 		public ClientProto.SC_CMD_ROOM_MEMBER_body mw;
 	}
 
+	/// <summary>
+	/// The table has one root; another (a reference a seat view holds outside the table, on a page)
+	/// stays off.
+	/// </summary>
 	private void Awake()
 	{
+		if (_instance != null)
+		{
+			enabled = false;
+			return;
+		}
 		_instance = this;
 		for (int i = 0; i < SEAT_COUNT; i++)
 		{
-			mGame4PlayerArray[i] = transform.Find("PlayerRoot/PlayerInfo_" + i + " (" + i + ")").GetComponent<UIGame5Player>();
+			mGame4PlayerArray[i] = mPlayerRoot.Find("PlayerInfo_" + i + " (" + i + ")").GetComponent<UIGame5Player>();
 		}
 	}
 
@@ -185,6 +197,10 @@ public partial class UIGame5Root
 
 	private void OnDestroy()
 	{
+		if (_instance != this)
+		{
+			return;
+		}
 		NetManager.RemoveSubCmdHandler(mGameID, SUB_GAME_START, OnGameStartMsg);
 		NetManager.RemoveSubCmdHandler(mGameID, SUB_SEND_BET, OnSendBetMsg);
 		NetManager.RemoveSubCmdHandler(mGameID, SUB_NOTICE_BET, OnNoticeBetMsg);
@@ -200,10 +216,7 @@ public partial class UIGame5Root
 		{
 			RenteZo<GlobalEventNotify>.GetInstance().RemoveListener(6, OnRoomDataEvent);
 		}
-		if (_instance == this)
-		{
-			_instance = null;
-		}
+		_instance = null;
 	}
 
 	#region 房间
@@ -253,10 +266,12 @@ public partial class UIGame5Root
 			}
 			player.SetPlayerInfo(FindMember(body, chair), chair, body.roomid);
 			player.SetPlayerPosition(-1, mMaxTableNum);
-		}
+			player.HideResult();
+			}
 		RefreshSeatVisibility();
 		RefreshSeatButtons();
 		mAddChipsButton.gameObject.SetActive(false);
+		mResultPage.gameObject.SetActive(false);
 		if (mTurnBar != null)
 		{
 			mTurnBar.Hide();
@@ -366,10 +381,12 @@ public partial class UIGame5Root
 		gfi();
 		ShowShuffleCountdown(false);
 		mResultControl.Stop();
-		mPotText.text = NumberFormatter.bds(start.blind * start.players.Length);
+		mPot = (long)start.blind * start.players.Length;
+		mPotText.text = NumberFormatter.bds(mPot);
 		for (int i = 0; i < mGamePlayerList.Count; i++)
 		{
 			mGamePlayerList[i].ResetPlayer();
+			mGamePlayerList[i].HideResult();
 			mGamePlayerList[i].ClearTurnChip();
 			mGamePlayerList[i].ResetBetState();
 			mGamePlayerList[i].SetIsPlaying(false);
@@ -428,12 +445,8 @@ public partial class UIGame5Root
 			return;
 		}
 		OnSendBet(bet);
-		long pot = 0;
-		for (int i = 0; i < mGamePlayerList.Count; i++)
-		{
-			pot += mGamePlayerList[i].GetPlayerTurnTotalChip();
-		}
-		mPotText.text = NumberFormatter.bds(pot);
+		mPot += bet.betCount;
+		mPotText.text = NumberFormatter.bds(mPot);
 	}
 
 	private void OnNoticeBetMsg(NetPkgMsg msg)
@@ -499,7 +512,8 @@ public partial class UIGame5Root
 	private void EndResult()
 	{
 		mResultPage.gameObject.SetActive(false);
-		mPotText.text = NumberFormatter.bds(0);
+		mPot = 0;
+		mPotText.text = NumberFormatter.bds(mPot);
 		ShowShuffleCountdown(true);
 	}
 

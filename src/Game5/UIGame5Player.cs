@@ -2481,6 +2481,17 @@ namespace Game5
             }
         }
 
+        /// <summary>
+        /// The last round's win banner and hand type leave the seat.
+        /// </summary>
+        public void HideResult()
+        {
+            if (GetActivePoker() != null)
+            {
+                GetActivePoker().HideResult();
+            }
+        }
+
         public UIGame5Card GetCard()
         {
             return GetComponentInChildren<UIGame5Card>();

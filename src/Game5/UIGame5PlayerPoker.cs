@@ -2094,12 +2094,13 @@ namespace Game5
         }
 
         /// <summary>
-        /// Deals tiles to the seat; a dealt hand (isNotSendcard false) plays the deal and, for the local
-        /// player's fourth tile, the peek.
+        /// Deals tiles to the seat; a dealt hand (isNotSendcard false) shows at once. A hand that goes on
+        /// (the fourth tile) adds the new tile to the local player's own; another seat's tiles are backs,
+        /// so its hand is replaced.
         /// </summary>
         public void ResidueHandPoker(int[] arrPokerID, bool isNotSendcard, float delay, bool isContinus)
         {
-            SetHandCards(arrPokerID, !isNotSendcard, delay, false);
+            SetHandCards(arrPokerID, !isNotSendcard, delay, isContinus && !mIsPlayer);
         }
 
         /// <summary>

@@ -23,8 +23,9 @@ namespace GameServer
 		/// then the fourth to each), instead of a shuffled set.</summary>
 		public static List<int> StackedTiles;
 
-		/// <summary>Seconds a player of the server's own thinks, and seconds from a result to the next round.</summary>
-		public static double BotDelay = 0.3, NextRoundDelay = 2;
+		/// <summary>Seconds a player of the server's own thinks, from a sit-down to the first round, and from a result
+		/// to the next round (the client shows the result for eight).</summary>
+		public static double BotDelay = 0.3, FirstRoundDelay = 2, NextRoundDelay = 9;
 
 		static readonly JsonSerializerOptions Options = new JsonSerializerOptions { IncludeFields = true };
 
@@ -178,7 +179,7 @@ namespace GameServer
 						Sit(t, bot, Array.IndexOf(t.Room.Seats, null), t.MaxGold);
 					}
 				}
-				ScheduleRound(t);
+				ScheduleRound(t, FirstRoundDelay);
 			}
 		}
 
@@ -272,8 +273,8 @@ namespace GameServer
 			}
 		}
 
-		/// <summary>Buys a jackpot stake (one of the table's three, or 0 for none), paid from the coins each round
-		/// the player is dealt in; a special hand wins the jackpot.</summary>
+		/// <summary>Buys a jackpot stake (one of the table's three, or 0 for none), paid from the coins as each round
+		/// the player plays is settled; a special hand wins the jackpot.</summary>
 		[Game(GameId, SubBuyJackpot)]
 		static void OnBuyJackpot(Session s, Msg m)
 		{
@@ -325,7 +326,7 @@ namespace GameServer
 		}
 
 		#region The round
-		static void ScheduleRound(Table t)
+		static void ScheduleRound(Table t, double delay)
 		{
 			if (t.Running)
 			{
@@ -333,7 +334,7 @@ namespace GameServer
 			}
 			t.Running = true;
 			int version = ++t.Version;
-			Server.After(NextRoundDelay, () =>
+			Server.After(delay, () =>
 			{
 				if (t.Version == version)
 				{
@@ -370,12 +371,6 @@ namespace GameServer
 			{
 				t.Chips[c] -= t.Blind;
 				t.TotalBet[c] = t.Blind;
-				Account a = t.Room.Seats[c];
-				int stake = t.JackpotStake.GetValueOrDefault(a.Id);
-				if (stake > 0 && !State.ChangeCoin(a, -stake))
-				{
-					t.JackpotStake[a.Id] = 0;
-				}
 			}
 			GameAll(t, SubGameStart, new
 			{
@@ -600,11 +595,15 @@ namespace GameServer
 				t.Chips[c] += won[c];
 			}
 			List<object> jackpots = new List<object>();
-			foreach (int c in players)
+			foreach (int c in Enumerable.Range(0, Seats).Where(c => t.InRound[c]))
 			{
 				int kind = CardType(t.Hands[c]);
 				int stake = t.JackpotStake.GetValueOrDefault(t.Room.Seats[c].Id);
-				if (kind > 1 && stake > 0)
+				if (stake > 0 && !State.ChangeCoin(t.Room.Seats[c], -stake))
+				{
+					stake = t.JackpotStake[t.Room.Seats[c].Id] = 0;
+				}
+				if (kind > 1 && stake > 0 && !t.Folded[c])
 				{
 					long win = stake * (kind == 5 ? 50L : kind == 4 ? 20L : 10L);
 					State.ChangeCoin(t.Room.Seats[c], win);
@@ -634,7 +633,7 @@ namespace GameServer
 				}).ToArray()
 			};
 			t.Running = false;
-			ScheduleRound(t);
+			ScheduleRound(t, NextRoundDelay);
 		}
 		#endregion
 	}
