@@ -297,11 +297,9 @@ public partial class UIGame5Root
 	/// </summary>
 	private void OnSitDownMsg(NetPkgMsg msg)
 	{
-		ClientProto.SC_CMD_ROOM_MEMBER_body res = msg.Parse<ClientProto.SC_CMD_ROOM_MEMBER>().body;
-		OnWaitVisitNetChairId(false);
-		if (!res.result)
+		ClientProto.SC_CMD_ROOM_MEMBER_body res = RoomReply(msg);
+		if (res == null)
 		{
-			OnHaveTipsPage(res.errmsg);
 			return;
 		}
 		ClientProto.SC_CMD_ROOM_ENTER_body body = RenteZo<LobbyManager>.GetInstance().GetRoomEnterBody();
@@ -322,11 +320,9 @@ public partial class UIGame5Root
 
 	private void OnStandUpMsg(NetPkgMsg msg)
 	{
-		ClientProto.SC_CMD_ROOM_MEMBER_body res = msg.Parse<ClientProto.SC_CMD_ROOM_MEMBER>().body;
-		UIManager.HidePage(UIManager.NetTipsPage_PATH);
-		if (!res.result)
+		ClientProto.SC_CMD_ROOM_MEMBER_body res = RoomReply(msg);
+		if (res == null)
 		{
-			OnHaveTipsPage(res.errmsg);
 			return;
 		}
 		bool isMe = res.chair == RenteZo<LobbyManager>.GetInstance().GetCharId();
@@ -343,15 +339,29 @@ public partial class UIGame5Root
 	/// </summary>
 	private void OnBackLobbyMsg(NetPkgMsg msg)
 	{
+		ClientProto.SC_CMD_ROOM_MEMBER_body res = RoomReply(msg);
+		if (res != null)
+		{
+			RenteZo<LoginManager>.GetInstance().SetCoin(res.jetton);
+			StateManager.ChangeState("CStateHome", false);
+		}
+	}
+
+	/// <summary>
+	/// The server's reply to a sit-down, stand-up or leave: its body, or null (and a tip) when it
+	/// refused. The wait pages of the request close.
+	/// </summary>
+	private ClientProto.SC_CMD_ROOM_MEMBER_body RoomReply(NetPkgMsg msg)
+	{
 		ClientProto.SC_CMD_ROOM_MEMBER_body res = msg.Parse<ClientProto.SC_CMD_ROOM_MEMBER>().body;
 		UIManager.HidePage(UIManager.NetTipsPage_PATH);
+		OnWaitVisitNetChairId(false);
 		if (!res.result)
 		{
 			OnHaveTipsPage(res.errmsg);
-			return;
+			return null;
 		}
-		RenteZo<LoginManager>.GetInstance().SetCoin(res.jetton);
-		StateManager.ChangeState("CStateHome", false);
+		return res;
 	}
 
 	private void OnChatMsg(NetPkgMsg msg)
