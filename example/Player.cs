@@ -23,8 +23,9 @@ public class Player
 		{ "12", new[] { typeof(Game12.UIGame12Root) } },
 		{ "13", new[] { typeof(Game13.UIGame13Root) } },
 		{ "14", new[] { typeof(UIGame14Root) } },
-		// { "4", new[] { typeof(UIGame4Root) } },  (P03: back when UITakeCoinPage is in the build, see src/Game.csproj)
+		{ "4", new[] { typeof(UIGame4Root) } },
 		{ "6", new[] { typeof(UIGame6Root), typeof(Game6.UIGame6PositionChange) } },
+		{ "5", new[] { typeof(UIGame5Root) } },
 	};
 
 	// Wall time given to each frame of `wait`: a user's time, in which the server's replies arrive.

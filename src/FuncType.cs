@@ -10,5 +10,6 @@ public enum FuncType
 	enFunc_BanderADuQ,
 	enFunc_BanderSK,
 	enFunc_RoomPage,
-	enFunc_SevenPage
+	enFunc_SevenPage,
+	enFunc_DominoPage
 }

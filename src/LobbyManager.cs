@@ -690,4 +690,41 @@ public class LobbyManager : RenteZo<LobbyManager>
 	{
 		mTargetGameId = gameId;
 	}
+
+	// P04: the domino table's bets and the seat offset of its layout.
+
+	private int mSeatOffset = -1;
+
+	/// <summary>
+	/// The player's action at the table of the room entered: its bet type (1 fold, 2 check, 4 call,
+	/// 5 bet, 8 raise) and the chips it adds.
+	/// </summary>
+	public void AddJetton(int betType, long betCount)
+	{
+		DominoProto.CS_SUBS_SEND_BET request = new DominoProto.CS_SUBS_SEND_BET { betType = betType, betCount = betCount };
+		UIManager.SendGameMessage(ServerCmd.CMD_GAME_MESSAGE, GetAtGameType(), 2, JsonUtility.ToJson(request));
+	}
+
+	/// <summary>
+	/// How many places the seats of the table's layout turn, so that the player sits at the bottom;
+	/// negative until the table has worked it out.
+	/// </summary>
+	public int bjs()
+	{
+		return mSeatOffset;
+	}
+
+	public void bjt(int offset)
+	{
+		mSeatOffset = offset;
+	}
+
+	/// <summary>
+	/// Adds chips from the player's coins to his seat at the table of the room entered (the take-coin
+	/// page's add-chips mode); the table hears the reply as its add-chips message.
+	/// </summary>
+	public void RoomContinue(string gameId, long takeMoney)
+	{
+		UIManager.SendGameMessage(ServerCmd.CMD_GAME_MESSAGE, gameId, 7, JsonUtility.ToJson(new DominoProto.SC_SUBS_ADD_CHIPS { addToJetton = takeMoney }));
+	}
 }

@@ -84,6 +84,10 @@ public class UILobby : MonoBehaviour
                 RenteZo<Game6.Poker7Client>.GetInstance();
                 page.GetComponent<UIRoomSevenPage>().Reset(gameType);
             }
+            else if (gameType == "5")
+            {
+                page.GetComponent<UIRoomDuominoPage>();
+            }
             System.Type script = UIManager.GetRoomPageScript(gameType);
             if (page != null && script != null)
             {

@@ -7,7 +7,6 @@ using Xunit;
 public class PokerTests
 {
 	// The Texas table is out of the build until UITakeCoinPage (its buy-in page) is in: see src/Game.csproj, P03.
-	private const string TexasWaits = "Texas hold'em waits for UITakeCoinPage (P02/P04/P07)";
 
 	// A new player with coins, logged in and in the lobby.
 	private static List<string> LogIn(Account a)
@@ -51,7 +50,7 @@ public class PokerTests
 		return Enumerable.Repeat("until " + text, times);
 	}
 
-	[Fact(Skip = TexasWaits)]
+	[Fact]
 	public void TexasHandIsPlayedInTurnAndSettledThenTheLobbyShowsTheServersBalance()
 	{
 		Account a = NewPlayer(10000);
@@ -85,7 +84,7 @@ public class PokerTests
 		}
 	}
 
-	[Fact(Skip = TexasWaits)]
+	[Fact]
 	public void TexasJackpotChatAndProfile()
 	{
 		Account a = NewPlayer(20000);

@@ -842,6 +842,9 @@ namespace ClientProto {
   public int chair;
   public RoomMember member;
   public long jetton;
+  // P04
+  public string reason;
+  public int logicSeq;
  }
 
  [Serializable]
