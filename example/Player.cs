@@ -28,6 +28,18 @@ public class Player
 		{ "5", new[] { typeof(UIGame5Root) } },
 	};
 
+	// The elements of the prefabs' arrays the code counts on ("Type.field"), and how many of a script a prefab holds
+	// ("Type", as GetComponentsInChildren finds them), where not Engine.PlaceholderCount.
+	public static readonly Dictionary<string, int> PrefabArrays = new Dictionary<string, int>
+	{
+		{ "UIGame5PlayerChip.mFlyingChips", 3 }, { "UIGame5PlayerChip.mTypeArray", 6 },
+		{ "UIGame5PlayerPoker.mOpenPokerArray", 4 }, { "UIGame5PlayerPoker.mUnOpenPokerArray", 4 }, { "UIGame5PlayerPoker.mOpenPokerMaskArray", 4 },
+		{ "UIGame5PlayerPoker.mStartTf", 2 }, { "UIGame5PlayerPoker.mEndTf", 2 }, { "UIGame5PlayerPoker.mCardPointText", 2 }, { "UIGame5PlayerPoker.mAnimator", 2 },
+		{ "UIGame5PlayerResult.mWinTextImg", 5 }, { "UIGame5ResultPage.mResultItemArray", 4 }, { "UIGame5UserBar.mUserBarItemArray", 8 },
+		{ "UIGame5ConfirmPage.mSliderShowImage", 33 }, { "UIGame5HistoryPage.mHistoryPlayers", 5 },
+		{ "UIGame5ChatPage", 2 }, { "UIGame5ProfilePage", 1 },
+	};
+
 	// Wall time given to each frame of `wait`: a user's time, in which the server's replies arrive.
 	public int FrameSleepMs = 33;
 
@@ -38,6 +50,10 @@ public class Player
 		foreach (KeyValuePair<string, Type[]> scene in Scenes)
 		{
 			Engine.SceneRoots[scene.Key] = scene.Value;
+		}
+		foreach (KeyValuePair<string, int> array in PrefabArrays)
+		{
+			Engine.PlaceholderCounts[array.Key] = array.Value;
 		}
 		new GameObject("Camera").AddComponent<Camera>();
 		new GameObject("DyUIRoot").AddComponent<Canvas>();

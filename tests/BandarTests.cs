@@ -82,7 +82,7 @@ public class BandarTests
 		lines.AddRange(Until("tab9/3/mResultText"));
 		lines.Add("show");
 		string screen = Harness.Play(lines.ToArray());
-		Assert.Contains("UIGame10Root/roomNum \"<color=#FFDE00></color>    10201\"", screen);
+		Assert.Contains("UIGame10Root/roomNum \"<color=#FFDE00>Beginner</color>    10201\"", screen);
 		Assert.Contains("UIGame10Root/tab9/3/mBetText \"1,000\"", screen);
 		Assert.Matches("UIGame10Root/tab9/3/mCardText \"\\d\\|\\d \\d\\|\\d = \\d\"", screen);
 		Assert.Contains(Coin(name), new long[] { 499000, 501000 });

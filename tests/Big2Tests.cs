@@ -35,7 +35,7 @@ public class Big2Tests
 	{
 		Big2.TurnSeconds = 0.1;
 		Big2.BotSeconds = 0.05;
-		return Lines.Of(SitDown(name, roomId), "until " + Table + "mSeatPlayed/1 \"", "until Game14Result/HistoryMy3/myName");
+		return Lines.Of(SitDown(name, roomId), "until " + Table + "mSeatPlayed/1/Text \"", "until Game14Result/HistoryMy3/myName");
 	}
 
 	private static Big2.Table TableOf(string name)
@@ -64,7 +64,7 @@ public class Big2Tests
 			"until " + Hand + "headCD", "echo @lead", "show",
 			"click " + Hand + "objButton/Straight", "wait 5", "echo @straight", "show",
 			"click " + Hand + "hint", "wait 5", "echo @hint", "show",
-			"click " + Hand + "play", "until mSeatPlayed/0 \"3♦\"", "echo @played", "show",
+			"click " + Hand + "play", "until mSeatPlayed/0/Text \"3♦\"", "echo @played", "show",
 			"until " + Hand + "headCD", "click " + Hand + "pass", "until " + Table + "mSeatPass/0", "echo @passed", "show"));
 		string lead = screen.Substring(screen.IndexOf("@lead"), screen.IndexOf("@straight") - screen.IndexOf("@lead"));
 		Assert.Contains(Hand + "pass/Mask", lead);
@@ -72,13 +72,13 @@ public class Big2Tests
 		string straight = screen.Substring(screen.IndexOf("@straight"), screen.IndexOf("@hint") - screen.IndexOf("@straight"));
 		Assert.Contains(Hand + "play/Mask", straight);
 		Assert.DoesNotContain(Hand + "play/Mask", screen.Substring(screen.IndexOf("@hint"), screen.IndexOf("@played") - screen.IndexOf("@hint")));
-		Assert.Contains(Table + "mSeatPlayed/0 \"3♦\"", screen.Substring(screen.IndexOf("@played")));
+		Assert.Contains(Table + "mSeatPlayed/0/Text \"3♦\"", screen.Substring(screen.IndexOf("@played")));
 		Big2.Table t = TableOf(name);
 		lock (Server.Sync)
 		{
 			Assert.Equal(12, t.Hands[0].Count);
 		}
-		Assert.Contains(Table + "mSeatCardCounts/0 \"12\"", screen.Substring(screen.IndexOf("@passed")));
+		Assert.Contains(Table + "mSeatCardCounts/0/Text \"12\"", screen.Substring(screen.IndexOf("@passed")));
 	}
 
 	[Fact]

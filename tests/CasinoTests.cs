@@ -80,7 +80,7 @@ public class CasinoTests
 			"click " + Cells + "mTableNumberChipsBtnHorizontal/4", "wait 5",
 			"click " + Buttons + "mConfirmButtonH", "wait 30", "echo confirmed", "show"));
 		string doubled = After(screen, "doubled");
-		Assert.Contains("mTableNumberChipsBtnHorizontal/4/Text \"2k\"", doubled);
+		Assert.Contains("mTableNumberChipsBtnHorizontal/4/Text/1 \"2k\"", doubled);
 		Assert.DoesNotContain("mTableNumberChipsBtnHorizontal/5/Text \"1k\"", doubled);
 		Assert.Contains("mInfoText \"You had no bets last round.\"", After(screen, "same"));
 		Assert.Contains("mConfirmBetTextH \"1,000\"", After(screen, "confirmed"));
@@ -102,9 +102,9 @@ public class CasinoTests
 		// A straight bet on 5 pays 35 to 1 on the 36-ball table.
 		Assert.Equal(ball == 5 ? 135000 : 99000, Coin(name));
 		Assert.Contains("mWinLoseText \"" + (ball == 5 ? "+35k" : "-1000") + "\"", After(screen, "result"));
-		Assert.Contains("Text \"BET\"", After(screen, "history"));
-		Assert.Contains("mHistoryTestsH/0 \"" + ball + "\"", After(screen, "statistic"));
-		Assert.Contains("Text \"1 : 35\"", After(screen, "payout"));
+		Assert.Contains("/Text/2 \"BET\"", After(screen, "history"));
+		Assert.Contains("mHistoryTestsH/0/Text \"" + ball + "\"", After(screen, "statistic"));
+		Assert.Contains("/Text/1 \"1 : 35\"", After(screen, "payout"));
 	}
 
 	[Fact]
@@ -116,7 +116,7 @@ public class CasinoTests
 			"click " + Buttons + "mBetChipsButtonsK/1", "wait 5",
 			"click " + Cells + "mTableNumberChipsBtnHorizontal/4", "wait 5", "show"));
 		Assert.Contains("mInfoText \"You do not have enough coins.\"", screen);
-		Assert.DoesNotContain("mTableNumberChipsBtnHorizontal/4/Text \"5k\"", screen);
+		Assert.DoesNotContain("mTableNumberChipsBtnHorizontal/4/Text/1 \"5k\"", screen);
 		Assert.Equal(3000, Coin(name));
 	}
 

@@ -15,10 +15,14 @@ public class DominoTests
 	// sits down with the take-in the coin page offers.
 	private static string[] AtTable(string account, int stake, params string[] lines)
 	{
-		GameServer.State.AddAccount(account, "pw", 1000000);
+		Harness.StartServer();
+		lock (GameServer.Server.Sync)
+		{
+			GameServer.State.AddAccount(account, "pw", 1000000);
+		}
 		return new[]
 		{
-			"until LoginPage/mLoginButton", "wait 30",
+			"until LoginPage/mLoginButton", "wait 45",
 			"type DyUIRoot/LoginPage/mUserNameInputField " + account,
 			"type DyUIRoot/LoginPage/mPasswordInputField pw",
 			"click DyUIRoot/LoginPage/mLoginButton",
@@ -26,7 +30,7 @@ public class DominoTests
 			"click DyUIRoot/LobbyPageVertical/mLoopView/5", "wait 60",
 			"click DyUIRoot/LobbyPageVertical/mLoopView/5",
 			"until DuominoRoomPageVertical/mHomeButton", "wait 10",
-			"click DyUIRoot/DuominoRoomPageVertical/mRoomTypeButtons" + (stake - 1),
+			"click DyUIRoot/DuominoRoomPageVertical/mRoomTypeButtons/" + (stake - 1),
 			"until UIGame5Root/mPlayerRoot", "wait 10",
 			"click UIGame5Root/mPlayerRoot/PlayerInfo_1 (1)/mSitdownButton",
 			"until TakeCoinPageForVertical/mBuyBtn", "wait 5",
@@ -61,8 +65,8 @@ public class DominoTests
 		Assert.Contains(Seat + "/mCuopai2D/Card <mHolderCardSprites1>", screen);
 		string result = screen.Substring(screen.LastIndexOf("Camera"));
 		Assert.Contains(Seat + "/mCardTypeAndFee \"Six God\"", result);
-		Assert.Contains(Seat + "/mPlayerResult/mWinTextImg4", result);
-		Assert.DoesNotContain(Seat + "/mPlayerResult/mWinTextImg0", result);
+		Assert.Contains(Seat + "/mPlayerResult/mWinTextImg/4", result);
+		Assert.DoesNotContain(Seat + "/mPlayerResult/mWinTextImg/0", result);
 		// took 20000 to the table, won the two others' 20000 each, lost the next hand's blind
 		Assert.Equal(1000000 + 2 * 20000 - 100, GameServer.State.FindAccount(account).Coin);
 	}
@@ -92,7 +96,7 @@ public class DominoTests
 		string screen = Harness.Play(AtTable(account, 3,
 			"click UIGame5Root/mChatButton",
 			"until mShorMsgPrefabObj(Clone)/mItemText", "wait 10",
-			"click DyUIRoot/Game5ChatPageForVertical/UIGame5ChatPage/mShorMsgRootObj/mShorMsgPrefabObj(Clone)/mItemButton",
+			"click DyUIRoot/Game5ChatPageForVertical/UIGame5ChatPage/0/mShorMsgRootObj/mShorMsgPrefabObj(Clone)/mItemButton",
 			"until PlayerInfo_0 (0)/mTalk/mContentWord", "show",
 			"click " + Seat + "/mHeadButton",
 			"until Game5ProfilePage/mNameText", "wait 10",
@@ -105,7 +109,7 @@ public class DominoTests
 			"click UIGame5Root/mHistoryButton",
 			"until Game5HistoryPage/mGameNumText \"1\"", "show"));
 		Assert.Contains("UIGame5Root/mPlayerRoot/PlayerInfo_0 (0)/mTalk/mContentWord", screen);
-		Assert.Contains("DyUIRoot/Game5ProfilePage/UIGame5ProfilePage/mNameText \"" + account + "\"", screen);
+		Assert.Contains("DyUIRoot/Game5ProfilePage/UIGame5ProfilePage/0/mNameText \"" + account + "\"", screen);
 		Assert.Contains("DyUIRoot/Game5RulesPageForVertical/mPage1RightBtn", screen);
 		Assert.Contains("DyUIRoot/Game5HistoryPage/mGameNumText \"1\"", screen);
 	}

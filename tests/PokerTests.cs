@@ -134,7 +134,7 @@ public class PokerTests
 		{
 			lines.AddRange(new[] { "click UIGame6Root/mUserBar/mBetButton", "wait 60" });
 		}
-		lines.AddRange(new[] { "until mChipsValueTexts/3 \"1\"", "show", "--- FUL" });
+		lines.AddRange(new[] { "until mChipsValueTexts/3/Text \"1\"", "show", "--- FUL" });
 		lines.AddRange(new[]
 		{
 			"until mUniqueIdText \"00000001\"", "until mUniqueIdText \"00000001\"", "until mUniqueIdText \"00000001\"", "click UIGame6Root/mUserBar/mFullHouseBtn", "wait 10", "click DyUIRoot/Game6EditFULPage/mSelectButton/4",
@@ -148,7 +148,7 @@ public class PokerTests
 			"until mPlayerText \"" + a.NickName + "\"", "show",
 		});
 		string[] parts = Harness.Play(lines.ToArray()).Split("---");
-		Assert.Contains("UIGame6Root/mGameChips/mChipsValueTexts/3 \"1\"", parts[0]);
+		Assert.Contains("UIGame6Root/mGameChips/mChipsValueTexts/3/Text \"1\"", parts[0]);
 		Assert.Contains("UIGame6Root/mGameChips/mTFFULText \"FUL 4\"", parts[1]);
 		Assert.Contains("DyUIRoot/Game6RulesPage", parts[2]);
 		Assert.Contains("DyUIRoot/Game6HistoryPage/mBetText \"Bet: 4\"", parts[3]);

@@ -91,14 +91,15 @@ namespace UnityEngine
 		public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive)
 		{
-			// The prefab would hold several: a placeholder makes up Engine.PlaceholderCount, each on a child as GetComponentInChildren does.
+			// The prefab would hold several: a placeholder makes up Engine.PlaceholderCounts[type name] (else
+			// Engine.PlaceholderCount), on children "0", "1", ... of one child named after the type.
 			if (m_Placeholder && Placeholders.CanAdd(typeof(T)))
-				for (int n = InChildren(typeof(T), true).Count(); n < Engine.PlaceholderCount; n++)
-				{
-					Transform child = Placeholders.Child(m_Transform, typeof(T).Name);
-					child.gameObject.m_Unnamed = true;
-					child.gameObject.AddComponent(typeof(T));
-				}
+			{
+				int n = InChildren(typeof(T), true).Count();
+				int want = Engine.PlaceholderCounts.TryGetValue(typeof(T).Name, out int count) ? count : Engine.PlaceholderCount;
+				Transform group = n < want ? Placeholders.Container(m_Transform, typeof(T).Name) : null;
+				for (; n < want; n++) Placeholders.Child(group, group.childCount.ToString()).gameObject.AddComponent(typeof(T));
+			}
 			return InChildren(typeof(T), includeInactive).Cast<T>().ToArray();
 		}
 		IEnumerable<Component> InChildren(Type type, bool includeInactive)

@@ -55,9 +55,11 @@ namespace UnityEngine
 					object value = f.GetValue(c);
 					if (ft.IsArray && ft.GetArrayRank() == 1 && Fillable(ft.GetElementType()))
 					{
-						var arr = value as Array ?? Array.CreateInstance(ft.GetElementType(), Engine.PlaceholderCount);
+						var arr = value as Array ?? Array.CreateInstance(ft.GetElementType(), Count(f));
+						// a text of an array stands in a box of its own ("<field>/<i>/Text"), which code may show and hide
+						bool boxed = ft.GetElementType() == typeof(UI.Text);
 						for (int i = 0; i < arr.Length; i++)
-							if (!(arr.GetValue(i) is Object o && o)) arr.SetValue(Make(c, ft.GetElementType(), i.ToString(), f.Name), i);
+							if (!(arr.GetValue(i) is Object o && o)) arr.SetValue(boxed ? Make(c, typeof(UI.Text), "Text", f.Name + "/" + i) : Make(c, ft.GetElementType(), i.ToString(), f.Name), i);
 						f.SetValue(c, arr);
 					}
 					else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>) && Fillable(ft.GetGenericArguments()[0]))
@@ -65,7 +67,7 @@ namespace UnityEngine
 						// a list the code itself makes empty is one it fills at run time; only a missing one gets elements
 						if (value != null) continue;
 						var list = (IList)Activator.CreateInstance(ft);
-						for (int i = 0; i < Engine.PlaceholderCount; i++) list.Add(Make(c, ft.GetGenericArguments()[0], i.ToString(), f.Name));
+						for (int i = 0; i < Count(f); i++) list.Add(Make(c, ft.GetGenericArguments()[0], i.ToString(), f.Name));
 						f.SetValue(c, list);
 					}
 					else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>) && value is IList plain && plain.Count > 0
@@ -88,9 +90,21 @@ namespace UnityEngine
 			return t == typeof(Texture) || (!t.IsAbstract && t.GetConstructor(Type.EmptyTypes) != null);
 		}
 
-		static Transform Container(Component owner, string name)
+		// The elements a prefab holds of an array or list field: Engine.PlaceholderCounts["Type.field"], else Engine.PlaceholderCount.
+		static int Count(FieldInfo f)
 		{
-			return NamedChild(owner.transform, name) ?? Child(owner.transform, name);
+			return Engine.PlaceholderCounts.TryGetValue(f.DeclaringType.Name + "." + f.Name, out int n) ? n : Engine.PlaceholderCount;
+		}
+
+		static Transform Container(Component owner, string path)
+		{
+			return Container(owner.transform, path);
+		}
+
+		internal static Transform Container(Transform t, string path)
+		{
+			foreach (string name in path.Split('/')) t = NamedChild(t, name) ?? Child(t, name);
+			return t;
 		}
 
 		static Transform NamedChild(Transform parent, string name)
