@@ -44,22 +44,22 @@ public class InfoDetailForPointGame : MonoBehaviour
             idTemp = int.Parse(player.icon);
         }
 
-        mHeadIconImage.sprite = HeadIconSelectCS.GetSprite(idTemp);
+        mHeadIconImage.sprite = UIManager.GetHeadIconSprite(idTemp);
 
         // The remaining-balance line is shown only for the local player, so other players' total
         // coins never appear.
-        if (player.id == RenteZo<LoginManager>.GetInstance().GetLocalPlayer().id)
+        if (player.id == RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id)
         {
             mChipsAll.gameObject.SetActive(true);
             // Balance shown is the local player's coin minus the chips brought to the table, e.g.
             // 5000 coin with 1200 jetton shows 3800.
-            mChipsAll.text = RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_GAME4_PROFILE_ALLMONEY_PRE) + ULocalizationService.GetFormatedNumber((RenteZo<LoginManager>.GetInstance().GetLocalPlayer().coin - player.jetton));
+            mChipsAll.text = RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_GAME4_PROFILE_ALLMONEY_PRE) + WelrovoUtils.CountByDot((RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin - player.jetton));
         }
         else
         {
             mChipsAll.gameObject.SetActive(false);
         }
-        mChips.text = ULocalizationService.GetFormatedNumber((player.jetton));
+        mChips.text = WelrovoUtils.CountByDot((player.jetton));
         mNameText.text = player.name;
 
         // The slide axis is picked from the object name, so renaming the prefab instance changes
@@ -118,7 +118,7 @@ public class InfoDetailForPointGame : MonoBehaviour
             mRootImage.rectTransform.DOAnchorPosY(-tempHeight, 0.4f, false).SetDelay(0.1f).SetEase(Ease.OutQuad).OnComplete(
                 delegate ()
                 {
-                    PointGame.UGUIHelper.Destroy(RenteZo<PointGame.UGUIHelper>.GetInstance().GetNullObj());
+                    UIManager.HidePage(PointGame.UGUIHelper.S_PROFILEPAGE_POINTGAME);
                 }
                 );
         }
@@ -128,7 +128,7 @@ public class InfoDetailForPointGame : MonoBehaviour
             mRootImage.rectTransform.DOAnchorPosX(tempWidth, 0.4f, false).SetDelay(0.1f).SetEase(Ease.OutQuad).OnComplete(
                 delegate ()
                 {
-                    PointGame.UGUIHelper.Destroy(RenteZo<PointGame.UGUIHelper>.GetInstance().GetNullObj());
+                    UIManager.HidePage(PointGame.UGUIHelper.S_PROFILEPAGE_POINTGAME);
                 }
                 );
         }
@@ -157,7 +157,7 @@ public class InfoDetailForPointGame : MonoBehaviour
     /// </summary>
     void OnCloseSelf()
     {
-        RenteZo<SoundManager>.GetInstance().Play_SE(ResourceManagerCS.g_CommonTapSound);
+        RenteZo<SoundManager>.GetInstance().Play_SE(CommonSound.CLICK);
         CloseSelf();
     }
 
@@ -176,18 +176,18 @@ public class InfoDetailForPointGame : MonoBehaviour
             idTemp = int.Parse(playerInfo.icon);
         }
 
-        mHeadIconImage.sprite = HeadIconSelectCS.GetSprite(idTemp);
+        mHeadIconImage.sprite = UIManager.GetHeadIconSprite(idTemp);
 
-        if (playerInfo.id == RenteZo<LoginManager>.GetInstance().GetLocalPlayer().id)
+        if (playerInfo.id == RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id)
         {
             mChipsAll.gameObject.SetActive(true);
-            mChipsAll.text = RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_GAME4_PROFILE_ALLMONEY_PRE) + ULocalizationService.GetFormatedNumber((RenteZo<LoginManager>.GetInstance().GetLocalPlayer().coin - playerInfo.jetton));
+            mChipsAll.text = RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_GAME4_PROFILE_ALLMONEY_PRE) + WelrovoUtils.CountByDot((RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin - playerInfo.jetton));
         }
         else
         {
             mChipsAll.gameObject.SetActive(false);
         }
-        mChips.text = ULocalizationService.GetFormatedNumber((playerInfo.jetton));
+        mChips.text = WelrovoUtils.CountByDot((playerInfo.jetton));
         mNameText.text = playerInfo.name;
 
         if (this.gameObject.name.ToLower().EndsWith("v"))
@@ -228,7 +228,7 @@ public class InfoDetailForPointGame : MonoBehaviour
 
     static void OnDestoryMySelf()
     {
-        UGUIHelper.Destroy(RenteZo<UGUIHelper>.GetInstance().GetNullObj());
+        UIManager.HidePage(UGUIHelper.S_PROFILEPAGE_POINTGAME);
     }
 
     void OnAddLis()
@@ -239,7 +239,7 @@ public class InfoDetailForPointGame : MonoBehaviour
 
     static void OnDestroyCallBack()
     {
-        UGUIHelper.Destroy(RenteZo<UGUIHelper>.GetInstance().GetNullObj());
+        UIManager.HidePage(UGUIHelper.S_PROFILEPAGE_POINTGAME);
     }
 
     static void OnShowCallBack()
@@ -262,7 +262,7 @@ public class InfoDetailForPointGame : MonoBehaviour
 
     void OnCloseSelfClick()
     {
-        RenteZo<SoundManager>.GetInstance().Play_SE(ResourceManagerCS.g_CommonTapSound);
+        RenteZo<SoundManager>.GetInstance().Play_SE(CommonSound.CLICK);
         CloseSelf();
     }
 

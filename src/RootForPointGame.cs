@@ -113,7 +113,7 @@ public partial class RootForPointGame : MonoBehaviour
             // A reconnect carrying the same non-zero logic sequence the table already shows is
             // treated as the current state, so the reset is skipped and running visuals are kept.
             // A sequence of 0 always resets.
-            if (texasInfo.gameStatus.logicSeq != 0 && texasInfo.gameStatus.logicSeq == mLogicSeq)
+            if (texasInfo.logicSeq != 0 && texasInfo.logicSeq == mLogicSeq)
             {
                 return;
             }
@@ -578,7 +578,7 @@ public partial class RootForPointGame : MonoBehaviour
             DominoProto.FixRoomTexasInfo texasInfo = JsonUtility.FromJson<DominoProto.FixRoomTexasInfo>(roomInfo.fixRoomPrivate);
             // The same reconnect rule as the room reset applies: an unchanged non-zero logic
             // sequence means the seats already match, so they are not rebuilt.
-            if (texasInfo.gameStatus.logicSeq != 0 && texasInfo.gameStatus.logicSeq == mLogicSeq)
+            if (texasInfo.logicSeq != 0 && texasInfo.logicSeq == mLogicSeq)
             {
                 return;
             }
@@ -1046,19 +1046,19 @@ public partial class RootForPointGame : MonoBehaviour
     /// <summary>
     /// 申请回大厅
     /// </summary>
-    private void OnEscapeConfirm(MessageBoxResult result)
+    private void OnEscapeConfirm(enMessageBoxCallBackEvent result)
     {
         // The message box is removed on both answers. Only YES sets the next page, shows loading
         // and asks the server to return to the lobby.
         UGUIHelper.RemoveMyMsg(UGUIHelper.GetMessageBoxPanelId());
 
-        if (result == MessageBoxResult.YES)
+        if (result == enMessageBoxCallBackEvent.OK)
         {
             GameManager.GetInstance().SetNextFunc(FuncType.enFunc_DominoPage);
             GameManager.GetInstance().SetGameID(mGameID);
             UGUIHelper.GetPanel(UGUIHelper.LoadingPanelId, false);
             ClientProto.CS_CMD_ROOM_BACKLOBBY body = new ClientProto.CS_CMD_ROOM_BACKLOBBY();
-            body.cmd = (int)ClientProto.CS_PROT_CMD.CS_CMD_ROOM_BACKLOBBY;
+            body.cmd = (int)ServerCmd.CMD_ROOM_BACKLOBBY;
             string bodyJson = JsonUtility.ToJson(body);
             NetManager.Send(bodyJson, false);
         }

@@ -193,8 +193,8 @@ public class UIPointGameHallPage : MonoBehaviour
         //注销事件
         if (GlobalEventNotify.GetInstanceWithoutCreate() != null)
         {
-            GlobalEventNotify.GetInstanceWithoutCreate().UnregEvent((int)GameEventFile.EGameEventTypeCore.QUERY_ROOM_LIST_NOTIFY, QueryRoomListNotify);
-            GlobalEventNotify.GetInstanceWithoutCreate().UnregEvent((int)GameEventFile.EGameEventTypeCore.QUERY_ROOM_PLAYER_COUNT_NOTIFY, QueryRoomPlayerCountNotify);
+            GlobalEventNotify.GetInstanceWithoutCreate().RemoveListener((int)GameEventFile.EGameEventTypeCore.QUERY_ROOM_LIST_NOTIFY, QueryRoomListNotify);
+            GlobalEventNotify.GetInstanceWithoutCreate().RemoveListener((int)GameEventFile.EGameEventTypeCore.QUERY_ROOM_PLAYER_COUNT_NOTIFY, QueryRoomPlayerCountNotify);
         }
         if (UILobbyForVerticalReal.GetInstance() != null)
         {
@@ -265,10 +265,10 @@ public class UIPointGameHallPage : MonoBehaviour
 		Screen.autorotateToPortraitUpsideDown = false;
 
 		//注册事件
-		GlobalEventNotify.GetInstance().UnregEvent((int)GameEventFile.EGameEventTypeCore.QUERY_ROOM_LIST_NOTIFY, QueryRoomListNotify);
-		GlobalEventNotify.GetInstance().RegEvent((int)GameEventFile.EGameEventTypeCore.QUERY_ROOM_LIST_NOTIFY, QueryRoomListNotify);
-		GlobalEventNotify.GetInstance().UnregEvent((int)GameEventFile.EGameEventTypeCore.QUERY_ROOM_PLAYER_COUNT_NOTIFY, QueryRoomPlayerCountNotify);
-		GlobalEventNotify.GetInstance().RegEvent((int)GameEventFile.EGameEventTypeCore.QUERY_ROOM_PLAYER_COUNT_NOTIFY, QueryRoomPlayerCountNotify);
+		GlobalEventNotify.GetInstance().RemoveListener((int)GameEventFile.EGameEventTypeCore.QUERY_ROOM_LIST_NOTIFY, QueryRoomListNotify);
+		GlobalEventNotify.GetInstance().AddListener((int)GameEventFile.EGameEventTypeCore.QUERY_ROOM_LIST_NOTIFY, QueryRoomListNotify);
+		GlobalEventNotify.GetInstance().RemoveListener((int)GameEventFile.EGameEventTypeCore.QUERY_ROOM_PLAYER_COUNT_NOTIFY, QueryRoomPlayerCountNotify);
+		GlobalEventNotify.GetInstance().AddListener((int)GameEventFile.EGameEventTypeCore.QUERY_ROOM_PLAYER_COUNT_NOTIFY, QueryRoomPlayerCountNotify);
 
 		// Agent users always get the cashier button, even when the cashier is closed.
 		if (LoginManager.GetInstance().IsCashierOpen())
@@ -322,7 +322,7 @@ public class UIPointGameHallPage : MonoBehaviour
 		LobbyManager.GetInstance().QueryRoomList(gameID, roomTap + 2);
 	}
 	//提示框确定按钮
-	void EscapeOutButtonButtonEnter(UIMessageBoxPage.enMessageBoxResult result)
+	void EscapeOutButtonButtonEnter(enMessageBoxCallBackEvent result)
 	{
 		ResManager.ClosePanel(ResManager.COMMON_MESSAGEBOX_PANEL);
 	}
@@ -355,10 +355,10 @@ public class UIPointGameHallPage : MonoBehaviour
 					UIMessageBoxPage page = obj.GetComponent<UIMessageBoxPage>();
 					if (page != null)
 					{
-						page.ShowBox(UIMessageBoxPage.enMessageBoxType_OK
+						page.SetMsgBox(enMessageBoxType.enMessageBoxType_OK
 							, LocManager.GetInstance().GetText(GeneralTextId.KEY_NOTICE_TITLE)
 							, showMessage
-							, new UIMessageBoxPage.OnOkBtnClickDelegate(EscapeOutButtonButtonEnter));
+							, new enMessageBoxCallBack(EscapeOutButtonButtonEnter));
 					}
 				}
 			}
@@ -398,7 +398,7 @@ public class UIPointGameHallPage : MonoBehaviour
 			//变更玩家金币信息
 			LoginManager.GetInstance().UpdateMoneyData(body.body.allCoin);
 			//刷新大厅金额数据
-			GlobalEventNotify.GetInstance().EventTrigger((int)GameEventFile.EGameEventTypeCore.UPDATE_MONEY, null);
+			GlobalEventNotify.GetInstance().FireEvent((int)GameEventFile.EGameEventTypeCore.UPDATE_MONEY, null);
 		}
 		else
 		{
@@ -723,7 +723,7 @@ public class UIPointGameHallPage : MonoBehaviour
 					// sits at y = -300.
 					ap.y = -(i * itemHeight);
 					item.GetComponent<UnityEngine.RectTransform>().anchoredPosition = ap;
-					item.UpdateItemInfo(mGameID, vItem);//更新物体数据(新位置)
+					item.Init(mGameID, vItem);//更新物体数据(新位置)
 				}
 			}
 		}
@@ -981,7 +981,7 @@ public class UIPointGameHallPage : MonoBehaviour
 			UIPointGameHallPageItem item = mTableRootObj.transform.GetChild(i).GetComponent<UIPointGameHallPageItem>();
 			if (item.gameObject.activeSelf == true)
 			{
-				item.UpdateRoomPlayerCountAndImageShow();
+				item.RefreshMemberCount();
 			}
 		}
 	}
@@ -1078,8 +1078,8 @@ public class UIPointGameHallPage : MonoBehaviour
 	{
 		if (GlobalEventNotify.GetInstanceWithoutCreate() != null)
 		{
-			GlobalEventNotify.GetInstanceWithoutCreate().UnregEvent((int)GameEventFile.EGameEventTypeCore.QUERY_ROOM_LIST_NOTIFY, QueryRoomListNotify);
-			GlobalEventNotify.GetInstanceWithoutCreate().UnregEvent((int)GameEventFile.EGameEventTypeCore.QUERY_ROOM_PLAYER_COUNT_NOTIFY, QueryRoomPlayerCountNotify);
+			GlobalEventNotify.GetInstanceWithoutCreate().RemoveListener((int)GameEventFile.EGameEventTypeCore.QUERY_ROOM_LIST_NOTIFY, QueryRoomListNotify);
+			GlobalEventNotify.GetInstanceWithoutCreate().RemoveListener((int)GameEventFile.EGameEventTypeCore.QUERY_ROOM_PLAYER_COUNT_NOTIFY, QueryRoomPlayerCountNotify);
 		}
 
 		mHomeButton = null;
@@ -1114,7 +1114,7 @@ public class UIPointGameHallPage : MonoBehaviour
 			if (Time.time > mNextQueryJeackPotTime && mNowRoomType >= 0)
 			{
 				mNextQueryJeackPotTime = Time.time + 10.0f;
-				LobbyManager.GetInstance().QueryRoomPlayerCount(mGameID, (ERoomType)mNowRoomType);
+				LobbyManager.GetInstance().QueryRoomPlayerCount(mGameID, (ClientProto.RoomType)mNowRoomType);
 			}
 		}
 		// Runs every frame so rows are recycled as the list scrolls.

@@ -1,5 +1,3 @@
-using com.ootii.Messages;
-using Net.Share;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -29,19 +27,19 @@ public class UIPointGameHallPageItem : MonoBehaviour
     private GameObject mFastImg;
 
     //房间信息
-    public UIPointGameHallPage.RoomInfo mFixRoomInfo;
+    public UIPointGameHallPage.RoomInfoItem mFixRoomInfo;
     private string mGameID = string.Empty;
     private string mRoomID = string.Empty;
-    private ERoomType mRoomtype = ERoomType.enRoomType_Smallest;
+    private ClientProto.RoomType mRoomtype = ClientProto.RoomType.enRoomType_Smallest;
 
 
-    public  void Init(string gameID, UIPointGameHallPage.RoomInfo roomInfo)
+    public  void Init(string gameID, UIPointGameHallPage.RoomInfoItem roomInfo)
     {
         mFixRoomInfo = roomInfo;
         mGameID = gameID;
 
         mRoomID = roomInfo.roomId;
-        mRoomtype = (ERoomType)roomInfo.roomtype;
+        mRoomtype = (ClientProto.RoomType)roomInfo.roomMark;
 
         // int.Parse throws if roomId is not a plain integer, so roomId must be numeric.
         int roomIDIndex = int.Parse(mRoomID);
@@ -64,17 +62,17 @@ public class UIPointGameHallPageItem : MonoBehaviour
 
 
         // Shows seated over maximum, e.g. 3 and 9 give "3/9".
-        mTableMemberCountText.text = roomInfo.playerCount + "/" + roomInfo.maxPlayers;
+        mTableMemberCountText.text = roomInfo.playerNumber + "/" + roomInfo.maxNumber;
         //获取盲注
-        mBlindText.text = StringHelper.ToCashString(roomInfo.blind, 1);
+        mBlindText.text = StringHelper.ToCashString(roomInfo.blindLittle, 1);
 
         //获取最低最高带入
         long roomMinGold = roomInfo.minCoin;
-        long roomMaxGold = roomInfo.maxBuyin;
-        // Minimum is taken from minCoin while the maximum is taken from maxBuyin.
+        long roomMaxGold = roomInfo.maxCoin;
+        // Minimum is taken from minCoin while the maximum is taken from maxCoin.
         mMinMaxText.text = StringHelper.ToCashString(roomMinGold, 1) + "/" + StringHelper.ToCashString(roomMaxGold, 1);
         //fast图标是否显示
-        if (roomInfo.isfastmode)
+        if (roomInfo.mShowPre)
         {
             mFastImg.gameObject.SetActive(true);
         }
@@ -88,9 +86,9 @@ public class UIPointGameHallPageItem : MonoBehaviour
     //刷新房间人数
     public void RefreshMemberCount()
     {
-        // Reads the stored room info, so it only changes when that same object's playerCount is
+        // Reads the stored room info, so it only changes when that same object's playerNumber is
         // updated before this call.
-        mTableMemberCountText.text = mFixRoomInfo.playerCount + "/" + mFixRoomInfo.maxPlayers;
+        mTableMemberCountText.text = mFixRoomInfo.playerNumber + "/" + mFixRoomInfo.maxNumber;
     }
 
     private void OnDisable()
@@ -125,6 +123,6 @@ public class UIPointGameHallPageItem : MonoBehaviour
         SoundManager.GetInstance().Play_SE(CommonSound.CLICK);
 
         //进入房间的操作     
-        LobbyManager.GetInstance().EnterRoom(mGameID, mRoomID, -1);
+        LobbyManager.GetInstance().JoinFixRoom(mGameID, mRoomID, -1);
     }
 }

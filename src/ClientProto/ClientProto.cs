@@ -289,7 +289,7 @@ namespace ClientProto {
  }
 
  [Serializable]
- public class SC_CMD_QUERY_ROOMLIST {
+ public partial class SC_CMD_QUERY_ROOMLIST {
   public int cmd;
  }
 
@@ -663,7 +663,7 @@ namespace ClientProto {
  }
 
  [Serializable]
- public class RoomMember {
+ public partial class RoomMember {
   public string id;
   public string name;
   public string icon;
@@ -861,5 +861,101 @@ namespace ClientProto {
  [Serializable]
  public class SC_SUBS_LOBBY_WORD_7POKER_body {
   public string word;
+ }
+ // P05
+ /// <summary>
+ /// The rooms of a game's stake (cmd 24, asked with CS_CMD_QUERY_ROOMLIST): room ids as lists of
+ /// numbers and ranges ("101-110,115"), grouped by seats, take-in limits and blinds.
+ /// </summary>
+ public partial class SC_CMD_QUERY_ROOMLIST {
+  public SC_CMD_QUERY_ROOMLIST_body body;
+ }
+
+ [Serializable]
+ public class SC_CMD_QUERY_ROOMLIST_body {
+  public string gameid;
+  public int roomType;
+  public string willShowMessage;
+  public bool haveJackpot;
+  public long jackpotCoin;
+  public string jackpotName;
+  public long allCoin;
+  public RoomList roomList;
+  public RoomPlayerCount playerCount;
+ }
+
+ /// <summary>
+ /// maxMemberRoomId[n] lists the rooms of n seats.
+ /// </summary>
+ [Serializable]
+ public class RoomList {
+  public string roomId;
+  public string fastRoom;
+  public string[] maxMemberRoomId;
+  public RoomMinMax[] minMax;
+  public RoomBlind[] blind;
+ }
+
+ [Serializable]
+ public class RoomMinMax {
+  public string room;
+  public long min;
+  public long max;
+ }
+
+ [Serializable]
+ public class RoomBlind {
+  public string room;
+  public int small;
+  public int big;
+ }
+
+ /// <summary>
+ /// Players seated in each room from startRoomId on, one count a room ("3,,5").
+ /// </summary>
+ [Serializable]
+ public class RoomPlayerCount {
+  public string startRoomId;
+  public string count;
+ }
+
+ [Serializable]
+ public class CS_CMD_QUERY_ROOM_PLAYER_COUNT {
+  public int cmd;
+  public string gameid;
+  public int roomType;
+ }
+
+ [Serializable]
+ public class SC_CMD_QUERY_ROOM_PLAYER_COUNT {
+  public int cmd;
+  public SC_CMD_QUERY_ROOM_PLAYER_COUNT_body body;
+ }
+
+ [Serializable]
+ public class SC_CMD_QUERY_ROOM_PLAYER_COUNT_body {
+  public long jackpotCoin;
+  public string jackpotName;
+  public RoomPlayerCount roomList;
+ }
+
+ /// <summary>
+ /// The jackpot of the player's game grew or was won (cmd 26).
+ /// </summary>
+ [Serializable]
+ public class SC_CMD_JACKPOT_PUSH {
+  public int cmd;
+  public SC_CMD_JACKPOT_PUSH_body body;
+ }
+
+ [Serializable]
+ public class SC_CMD_JACKPOT_PUSH_body {
+  public string gameid;
+  public long coin;
+ }
+
+ public partial class RoomMember {
+  public string ip;
+  public bool bReady;
  }
 }

@@ -92,7 +92,7 @@ namespace DominoProto {
  }
 
  [Serializable]
- public class CmpPlayer {
+ public partial class CmpPlayer {
   public int CharId;
   public int cardType;
   public int[] holeCards;
@@ -211,5 +211,24 @@ namespace DominoProto {
   public long feeJetton;
   public long winJetton;
   public int[] handCards;
+ }
+ // P05
+ /// <summary>
+ /// The point table's pot winner also carries his name and the fee taken from his win.
+ /// </summary>
+ public partial class CmpPlayer {
+  public string nickName;
+  public long feeJetton;
+ }
+
+ /// <summary>
+ /// A chair of the 3D point table as the table's state gives it.
+ /// </summary>
+ [Serializable]
+ public class ChairStatus {
+  public bool bIsSet;
+  public bool isPlaying;
+  public string playerNickName;
+  public long totalJetton;
  }
 }

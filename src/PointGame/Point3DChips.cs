@@ -75,7 +75,7 @@ namespace PointGame
         internal void Play(bool isClear, Vector3[] flyTargetPstAry, callback cfback) {
             // With nothing on the table, the caller gets false at once and no coroutine runs.
             if(_curTotalChipsCount <= 0) {
-                SetActionTag(vq.NONE);
+                SetActionTag(PokerOperationType.NONE);
                 Clear();
                 if(cfback != null) {
                     cfback(false);
@@ -297,29 +297,29 @@ namespace PointGame
             }
         }
 
-        void SetActionTag(vq action) {
+        void SetActionTag(PokerOperationType action) {
             if(m_CheckAndFoldShowText != null) {
                 switch(action) {
-                    case vq.MIN_BLIND:
-                    case vq.BIG_BLIND:
+                    case PokerOperationType.MIN_BLIND:
+                    case PokerOperationType.BIG_BLIND:
                     m_CheckAndFoldShowText.text = string.Empty;
                         break;
-                    case vq.CALL:
+                    case PokerOperationType.CALL:
                         m_CheckAndFoldShowText.text = string.Empty;
                         break;
-                    case vq.FOLD:
+                    case PokerOperationType.FOLD:
                         m_CheckAndFoldShowText.text = "FOLD";
                         break;
-                    case vq.CHECK:
+                    case PokerOperationType.CHECK:
                         m_CheckAndFoldShowText.text = "CHECK";
                         break;
-                    case vq.NONE:
+                    case PokerOperationType.NONE:
                         m_CheckAndFoldShowText.text = string.Empty;
                         break;
-                    case vq.RIASE:
+                    case PokerOperationType.RIASE:
                         m_CheckAndFoldShowText.text = string.Empty;
                         break;
-                    case vq.ALLIN:
+                    case PokerOperationType.ALLIN:
                         m_CheckAndFoldShowText.text = string.Empty;
                         break;
                     default:
@@ -389,10 +389,10 @@ namespace PointGame
             }
             _curTotalChipsCount += addChipsCount;
             setChipsDirty(_curTotalChipsCount);
-            SetActionTag(vq.NONE);
+            SetActionTag(PokerOperationType.NONE);
         }
 
-        internal void SetTotalChipsAndActType(vq curActionType, long curTotalChips) {
+        internal void SetTotalChipsAndActType(PokerOperationType curActionType, long curTotalChips) {
             SetActionTag(curActionType);
             _curTotalChipsCount = curTotalChips;
             setChipsDirty(curTotalChips);

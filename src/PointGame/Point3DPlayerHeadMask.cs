@@ -1,5 +1,4 @@
 using UnityEngine;
-using synerel;
 namespace PointGame
 {
     /// <summary>

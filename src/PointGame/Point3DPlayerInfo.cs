@@ -1,8 +1,6 @@
-using LMFramework.UI;
-using ProtoMessage;
 using UnityEngine;
-using synerel;
 using DominoProto;
+using PLAYERMODE = Game5.enPlayerMode;
 namespace PointGame
 {
     /// <summary>
@@ -23,7 +21,7 @@ namespace PointGame
         [SerializeField] GameObject m_HeadBlackMaskGo;
         [SerializeField] GameObject m_ClickInUIRootGo;
         [SerializeField] Point3DPlayerHeadMask m_HeadMaskScp;
-        [SerializeField] UIPointPlayerResult m_SpecialForHisResult;
+        [SerializeField] Game5.UIGame5PlayerResult m_SpecialForHisResult;
         PLAYERMODE _playerMode;
         int _chairId = -1;
         /// <summary>
@@ -172,7 +170,7 @@ namespace PointGame
         {
             if (m_SpecialForHisResult != null)
             {
-                m_SpecialForHisResult.ResetSpecialWinUI();
+                m_SpecialForHisResult.ResetWinEffects();
             }
         }
 
@@ -180,7 +178,7 @@ namespace PointGame
         {
             if (m_SpecialForHisResult != null)
             {
-                m_SpecialForHisResult.ResetSpecialWinUI();
+                m_SpecialForHisResult.ResetWinEffects();
             }
         }
 

@@ -6,7 +6,7 @@ namespace PointGame
     /// Scene-held singleton that exposes the game's page prefabs assigned in the inspector and
     /// routes object creation and release through ResManager.
     /// </summary>
-    public class UGUIHelper : RenteZo<UGUIHelper>
+    public partial class UGUIHelper : RenteZo<UGUIHelper>
     {
         //筹码界面
         public static string S_ROOMPAGE_POINTGAME = "PointGameRoomPage";

@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
 using ClientProto;
-using UISpace;
 
 namespace PointGame
 {

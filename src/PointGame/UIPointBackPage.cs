@@ -55,7 +55,7 @@ namespace PointGame
             // destroys the popup root.
             mRulesColseButton2.transform.parent.transform.Find("Root").GetComponent<Image>().rectTransform.DOLocalMoveX(-777f, 0.3f).SetEase(Ease.OutQuad).OnComplete(() =>
             {
-                UGUIHelper.DestroyUIGameObject(RenteZo<UGUIHelper>.GetInstance().GetPopupRootUGUI());
+                UIManager.HidePage(UGUIHelper.S_RULESPAGE_POINTGAME);
             });
             // Listeners are removed and both fields are nulled at once, without waiting for the
             // tween. OnDestroy relies on the null field to skip clearing them again.
@@ -67,7 +67,7 @@ namespace PointGame
         private void OnRulesClick ()
         {
             RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
-            UGUIHelper.ShowPopupUGUI(RenteZo<UGUIHelper>.GetInstance().GetPopupRootUGUI());
+            UIManager.ShowPage(UGUIHelper.S_RULESPAGE_POINTGAME, false);
         }
         
         /// <summary>
@@ -78,7 +78,7 @@ namespace PointGame
         private int GetAbleChairIndex()
         {
             int ableChairIndex = 0;
-            var lobbyData = RenteZo<LobbyManager>.GetInstance().GetData();
+            var lobbyData = RenteZo<LobbyManager>.GetInstance().GetRoomEnterBody();
             if (lobbyData != null)
             {
                 var memberList = lobbyData.memberlist;
@@ -117,14 +117,14 @@ namespace PointGame
             {
                 mRootImage.rectTransform.DOAnchorPosY(-height, 0.4f).SetDelay(0.1f).SetEase(Ease.OutQuad).OnComplete(() =>
                 {
-                    UGUIHelper.DestroyUIGameObject(RenteZo<UGUIHelper>.GetInstance().GetCommonRootUGUI());
+                    UIManager.HidePage(UGUIHelper.S_BACKPAGE_POINTGAME);
                 });
             }
             else
             {
                 mRootImage.rectTransform.DOAnchorPosX(-width, 0.4f).SetDelay(0.1f).SetEase(Ease.OutQuad).OnComplete(() =>
                 {
-                    UGUIHelper.DestroyUIGameObject(RenteZo<UGUIHelper>.GetInstance().GetCommonRootUGUI());
+                    UIManager.HidePage(UGUIHelper.S_BACKPAGE_POINTGAME);
                 });
             }
         }
@@ -136,8 +136,8 @@ namespace PointGame
         {
             // Event 7 closes the menu the same way as the close button. Event 8 is registered with
             // an empty handler. Both ids must match the ones unregistered in OnDestroy.
-            RenteZo<GlobalEventNotify>.GetInstance().RegisterListener(7, this.BackLobbyEvent);
-            RenteZo<GlobalEventNotify>.GetInstance().RegisterListener(8, this.BackLobbyEventHandleBackRoomEvent);
+            RenteZo<GlobalEventNotify>.GetInstance().AddListener(7, this.BackLobbyEvent);
+            RenteZo<GlobalEventNotify>.GetInstance().AddListener(8, this.BackLobbyEventHandleBackRoomEvent);
 
         }
         void OnDestroy ()
@@ -146,8 +146,8 @@ namespace PointGame
             // notifier into existence.
             if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate())
             {
-                RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().UnregisterListener(7, this.BackLobbyEvent);
-                RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().UnregisterListener(8, this.BackLobbyEventHandleBackRoomEvent);
+                RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveListener(7, this.BackLobbyEvent);
+                RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveListener(8, this.BackLobbyEventHandleBackRoomEvent);
 
             }
             mCloseMask = null;
@@ -204,11 +204,11 @@ namespace PointGame
             bool bHave = false;
             // The player counts as seated only if the account id appears in the member list. No
             // account or no lobby data shows the sit-down state.
-            var account = RenteZo<LoginManager>.GetInstance().GetAccountInfo();
+            var account = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
             if (account != null)
             {
                 var id = account.id;
-                var lobbyData = RenteZo<LobbyManager>.GetInstance().GetData();
+                var lobbyData = RenteZo<LobbyManager>.GetInstance().GetRoomEnterBody();
                 if (lobbyData != null)
                 {
                     int memberCount = lobbyData.memberlist.Length;
@@ -265,8 +265,8 @@ namespace PointGame
             Debug.LogError("BackLobbyEvent");
 
             RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
-            RenteZo<GameManager>.GetInstance().EnterFuncPage(GameFunction.enFunc_Default);
-            RenteZo<GameManager>.GetInstance().SetCurGameId(string.Empty);
+            RenteZo<GameManager>.GetInstance().SetCurrentFunc(FuncType.enFunc_Default);
+            RenteZo<GameManager>.GetInstance().SetCurrentFuncGame(string.Empty);
             ShowNoticeMessage();
         }
         private void HandleBackRoomButtonClick()
@@ -274,10 +274,10 @@ namespace PointGame
             Debug.LogError("BackLobbyEventHandleBackRoomEvent");
 
             RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
-            RenteZo<GameManager>.GetInstance().EnterFuncPage(GameFunction.enFunc_DominoPage);
+            RenteZo<GameManager>.GetInstance().SetCurrentFunc(FuncType.enFunc_DominoPage);
             // The function page and game id are set before the confirmation box appears; choosing
             // cancel does not undo them.
-            RenteZo<GameManager>.GetInstance().SetCurGameId(RootForPointGame.GetInstance().mGameID);
+            RenteZo<GameManager>.GetInstance().SetCurrentFuncGame(RootForPointGame.GetInstance().mGameID);
 
             ShowNoticeMessage();
         }
@@ -285,24 +285,24 @@ namespace PointGame
         private void ShowNoticeMessage()
         {
             // Opens an OK/Cancel box; the player's choice arrives in MessageBoxBtnClick.
-            GameObject goMessageBox = BankPageLocator.GetNotifyPage(BankPageLocator.MessageBoxPage(), false);
+            GameObject goMessageBox = UIManager.ShowPage(UIManager.MessageBoxPagePath, false);
             UIMessageBoxPage uiMsgBoxPage = goMessageBox.GetComponent<UIMessageBoxPage>();
             if (uiMsgBoxPage != null)
             {
-                uiMsgBoxPage.ModifyNotifyInfo(MessageBoxType.enMessageBoxType_OK_CACNEL, RenteZo<LocManager>.GetInstance().GetText(DominoTextId.KEY_GAME5_NOTICE_TITLE), 
+                uiMsgBoxPage.SetMsgBox(enMessageBoxType.enMessageBoxType_OKCANCEL, RenteZo<LocManager>.GetInstance().GetText(DominoTextId.KEY_GAME5_NOTICE_TITLE), 
                     RenteZo<LocManager>.GetInstance().GetText(DominoTextId.KEY_GAME5_BACKPAGE_BACK_MAKESURE), MessageBoxBtnClick);
             }
         }
 
-        private void MessageBoxBtnClick(BetResult ret)
+        private void MessageBoxBtnClick(enMessageBoxCallBackEvent ret)
         {
             // The box is hidden for either answer. Only OK shows the loading page and sends the
             // back-to-lobby command 32.
-            BankPageLocator.HideNotifyPage(BankPageLocator.MessageBoxPage());
+            UIManager.HidePage(UIManager.MessageBoxPagePath);
 
-            if (ret == BetResult.enMessageBoxRetType_OK)
+            if (ret == enMessageBoxCallBackEvent.OK)
             {
-                BankPageLocator.GetNotifyPage(BankPageLocator.LoadingPage, false);
+                UIManager.ShowPage(UIManager.NetTipsPage_PATH, false);
                 string message = JsonUtility.ToJson(new ClientProto.CS_CMD_ROOM_BACKLOBBY
                 {
                     cmd = 32,
@@ -318,17 +318,17 @@ namespace PointGame
             bool bHave = false;
             bool bIsFull = false;
             string mRoomId = String.Empty;
-            var account = RenteZo<LoginManager>.GetInstance().GetAccountInfo();
+            var account = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
             if (account != null)
             {
                 var id = account.id;
-                var lobbyData = RenteZo<LobbyManager>.GetInstance().GetData();
+                var lobbyData = RenteZo<LobbyManager>.GetInstance().GetRoomEnterBody();
                 if (lobbyData != null)
                 {
                     mRoomId = lobbyData.roomid;
                     int memberCount = lobbyData.memberlist.Length;
                     // Full only when the count equals maxmember exactly.
-                    if (memberCount == RenteZo<LobbyManager>.GetInstance().GetData().roomInfo.maxmember)
+                    if (memberCount == RenteZo<LobbyManager>.GetInstance().GetRoomEnterBody().roomInfo.maxmember)
                     {
                         bIsFull = true;
                     }
@@ -354,7 +354,7 @@ namespace PointGame
                     cmd = 30,
 
                 });
-                BankPageLocator.GetNotifyPage(BankPageLocator.LoadingPage, false);
+                UIManager.ShowPage(UIManager.NetTipsPage_PATH, false);
                 NetManager.Send(message, false);
             }
             else
@@ -362,25 +362,25 @@ namespace PointGame
                 // A full room shows the failure tip for 1 s and sends nothing.
                 if (bIsFull)
                 {
-                    GameObject goTips = BankPageLocator.GetNotifyPage(BankPageLocator.TipsPage(), false);
+                    GameObject goTips = UIManager.ShowPage(UIManager.TipsPagePath, false);
                     if (goTips != null)
                     {
                         UITipsPage uiTipsPage = goTips.GetComponent<UITipsPage>();
                         if (uiTipsPage != null)
                         {
                             string mSitDownFailTip = RenteZo<LocManager>.GetInstance().GetText(DominoTextId.KEY_GAME5_SITDOWN_FAIL_FULL);
-                            uiTipsPage.ShowTipText(mSitDownFailTip, 1f);
+                            uiTipsPage.OpenTipsPage(mSitDownFailTip, 1f);
                         }
                     }
                 }
                 else
                 {
-                    var ob1 = RenteZo<LobbyManager>.GetInstance().GetData();
+                    var ob1 = RenteZo<LobbyManager>.GetInstance().GetRoomEnterBody();
                     // The buy-in limits come from the room's fixRoomPrivate JSON.
-                    FixRoomTexasInfo info = JsonUtility.FromJson<FixRoomTexasInfo>(ob1.roomInfo.fixRoomPrivate);
+                    DominoProto.FixRoomTexasInfo info = JsonUtility.FromJson<DominoProto.FixRoomTexasInfo>(ob1.roomInfo.fixRoomPrivate);
                     // Only coin strictly below minGold is rejected. Example: with minGold 1000,
                     // coin 999 shows the tip and coin 1000 goes on to the take-coin page.
-                    if (RenteZo<LoginManager>.GetInstance().GetAccountInfo().coin < info.minGold)
+                    if (RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin < info.minGold)
                     {
                         RootForPointGame.GetInstance().ShowTips(RenteZo<LocManager>.GetInstance().GetText(DominoTextId.KEY_GAME5_SITDOWN_MONEY_NOT_ENOUGH));
                         return;
@@ -388,10 +388,10 @@ namespace PointGame
 
                     // The balance is read before the menu slides out and is then passed to the
                     // take-coin page as the amount available.
-                    long coin = RenteZo<LoginManager>.GetInstance().GetAccountInfo().coin;
+                    long coin = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin;
                     ReceiveSelectPlayerInfo();
 
-                    GameObject goTakeCoin = BankPageLocator.GetNotifyPage(BankPageLocator.TakeCoinPage(), false);
+                    GameObject goTakeCoin = UIManager.ShowPage(UIManager.TakeCoinPagePath, false);
                     if (goTakeCoin != null)
                     {
                         UITakeCoinPage uiTakeCoinPage = goTakeCoin.GetComponent<UITakeCoinPage>();
@@ -399,7 +399,7 @@ namespace PointGame
                         {
                             // Passes balance, minimum and maximum buy-in, game id and room id; the
                             // remaining arguments are fixed values.
-                            uiTakeCoinPage.ShowPage(coin, info.minGold, info.maxGold, ob1.gameid, ob1.roomid, 1, -1, true, 0L);
+                            uiTakeCoinPage.HandleOpenCoinPageEvent(coin, info.minGold, info.maxGold, ob1.gameid, ob1.roomid, 1, -1, true, 0L);
                         }
                     }
                 }
@@ -411,7 +411,7 @@ namespace PointGame
         private int GetAbleSitDownChairIndex()
         {
             int ableChairIndex = 0;
-            var lobbyData = RenteZo<LobbyManager>.GetInstance().GetData();
+            var lobbyData = RenteZo<LobbyManager>.GetInstance().GetRoomEnterBody();
             if (lobbyData != null)
             {
                 var memberList = lobbyData.memberlist;
@@ -450,11 +450,11 @@ namespace PointGame
             // The same seated test as in UpdateStandOprState decides which icon and label are
             // shown.
             bool bHave = false;
-            var account = RenteZo<LoginManager>.GetInstance().GetAccountInfo();
+            var account = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
             if (account != null)
             {
                 var id = account.id;
-                var lobbyData = RenteZo<LobbyManager>.GetInstance().GetData();
+                var lobbyData = RenteZo<LobbyManager>.GetInstance().GetRoomEnterBody();
                 if (lobbyData != null)
                 {
                     int memberCount = lobbyData.memberlist.Length;
@@ -503,9 +503,9 @@ namespace PointGame
         private void OnMakeSure()
         {
             // Clears the expected chair with -1 before switching rooms.
-            RenteZo<LobbyManager>.GetInstance().SetExpectChair(-1);
+            RenteZo<LobbyManager>.GetInstance().SetSelectSeat(-1);
 
-            RenteZo<LobbyManager>.GetInstance().SwitchRoom("5", RenteZo<LobbyManager>.GetInstance().GetData().roomInfo.roomtype, -1, -1);
+            RenteZo<LobbyManager>.GetInstance().StartQuickMatch("5", RenteZo<LobbyManager>.GetInstance().GetRoomEnterBody().roomInfo.roomtype, -1, -1);
         }
     }
 }

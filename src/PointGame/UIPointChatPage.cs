@@ -90,7 +90,7 @@ namespace PointGame
 
         public void ClickedEname(GameObject gameObject, string s)
         {
-            UGUIHelper.SetSelectable(RenteZo<UGUIHelper>.GetInstance().IsGameTouch);
+            UIManager.HidePage(UGUIHelper.S_CHATPAGE_POINTGAME);
             RenteZo<LobbyManager>.GetInstance().BroadcastRoomChatMsg(false, s);
         }
 
@@ -214,14 +214,14 @@ namespace PointGame
 				// height, so the two offsets are swapped relative to the axes.
 				mRootImage.rectTransform.DOAnchorPosY(0f - x, 0.4f).SetEase(Ease.OutQuad).OnComplete(delegate
 				{
-					UGUIHelper.SetSelectable(RenteZo<UGUIHelper>.GetInstance().IsGameTouch);
+					UIManager.HidePage(UGUIHelper.S_CHATPAGE_POINTGAME);
 				});
 			}
 			else
             {
 				mRootImage.rectTransform.DOAnchorPosX(0f - y, 0.25f).SetEase(Ease.OutQuad).OnComplete(delegate
                 {
-					UGUIHelper.SetSelectable(RenteZo<UGUIHelper>.GetInstance().IsGameTouch);
+					UIManager.HidePage(UGUIHelper.S_CHATPAGE_POINTGAME);
 				});
 			}
 		}
@@ -229,7 +229,7 @@ namespace PointGame
 		public void ClickedEmotion(GameObject gameObject, string s)
 		{
 			RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLOSE));
-            UGUIHelper.SetSelectable(RenteZo<UGUIHelper>.GetInstance().IsGameTouch);
+            UIManager.HidePage(UGUIHelper.S_CHATPAGE_POINTGAME);
             RenteZo<LobbyManager>.GetInstance().BroadcastRoomChatMsg(true, s);
 		}
 
@@ -316,7 +316,7 @@ namespace PointGame
 		public void ClickedBqs(GameObject gameObject, string s)
 		{
 			RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLOSE));
-            UGUIHelper.SetSelectable(RenteZo<UGUIHelper>.GetInstance().IsGameTouch);
+            UIManager.HidePage(UGUIHelper.S_CHATPAGE_POINTGAME);
             RenteZo<LobbyManager>.GetInstance().BroadcastRoomChatMsg(true, s);
 		}
 
@@ -434,7 +434,7 @@ namespace PointGame
 
 		public void ClickedEname1(GameObject gameObject, string s)
 		{
-			UGUIHelper.SetSelectable(RenteZo<UGUIHelper>.GetInstance().IsGameTouch);
+			UIManager.HidePage(UGUIHelper.S_CHATPAGE_POINTGAME);
 			RenteZo<LobbyManager>.GetInstance().BroadcastRoomChatMsg(false, s);
 		}
         public void OnTapBarChatValueChanged(bool param)
@@ -450,7 +450,7 @@ namespace PointGame
             {
                 // Passing true or false here tells the root whether the chat tab is the one
                 // showing.
-                RootForPointGame.GetIns().UpdateHasChatNTF(true);
+                RootForPointGame.GetInstance().UpdateHasChatNTF(true);
                 mChatTransFather.gameObject.SetActive(true);
                 mGameMoveTransFather.gameObject.SetActive(false);
                 if (!mOnlyChatText.activeSelf)
@@ -461,7 +461,7 @@ namespace PointGame
             }
             else
             {
-                RootForPointGame.GetIns().UpdateHasChatNTF(false);
+                RootForPointGame.GetInstance().UpdateHasChatNTF(false);
                 mChatTransFather.gameObject.SetActive(false);
                 mGameMoveTransFather.gameObject.SetActive(true);
                 // A value of 0 scrolls to the bottom, which shows the newest moves.

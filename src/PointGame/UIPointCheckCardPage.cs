@@ -100,11 +100,11 @@ namespace PointGame
             // Time arrives in milliseconds.
             mCloseTime = Time.realtimeSinceStartup + time / 1000f;
             // Needs at least two entries in openRes.
-            mCard1.mainTexture = TextureMgr.I.GetIconTexture(openRes[0]);
-            mCard2.mainTexture = TextureMgr.I.GetIconTexture(openRes[1]);
+            mCard1.mainTexture = RootForPointGame.GetInstance().GetCardTexture(openRes[0]);
+            mCard2.mainTexture = RootForPointGame.GetInstance().GetCardTexture(openRes[1]);
             mStopSeeTime = -1;
             isWillClosePage = false;
-            UGUIHelper.InitLengleBgColorAni(RenteZo<UGUIHelper>.GetInstance().GetCanvasImageBox());
+            UIManager.ShowPage(UGUIHelper.S_CHECKCARDPAGE_POINTGAME, false);
 
         }
         public void OnPointDown(PointerEventData data)

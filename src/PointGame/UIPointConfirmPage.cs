@@ -121,7 +121,7 @@ namespace PointGame
         private void OnCallClick()
         {
             RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
-            RenteZo<LobbyManager>.GetInstance().bpq(ActionCall, mCallValue);
+            RenteZo<LobbyManager>.GetInstance().AddJetton(ActionCall, mCallValue);
             Hide();
         }
 
@@ -254,7 +254,7 @@ namespace PointGame
             // In the check-or-bet layout the slider value is sent as it stands; in the raise
             // layout it is the total for this turn, so the chips already put in this turn are
             // subtracted. Example: slider 800 with 200 already in this turn sends 600.
-            RenteZo<LobbyManager>.GetInstance().bpq(optype, (mIsBet) ? mConfirmValue : (mConfirmValue - mTurnBet));
+            RenteZo<LobbyManager>.GetInstance().AddJetton(optype, (mIsBet) ? mConfirmValue : (mConfirmValue - mTurnBet));
             Hide();
         }
 
@@ -262,7 +262,7 @@ namespace PointGame
         private void OnFoldClick()
         {
             RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
-            RenteZo<LobbyManager>.GetInstance().bpq(ActionFold, 0);
+            RenteZo<LobbyManager>.GetInstance().AddJetton(ActionFold, 0);
             Hide();
         }
 
@@ -287,7 +287,7 @@ namespace PointGame
             UpdateSliderImages(percent);
             if (mTotalText != null)
             {
-                mTotalText.text = mp.bds(value);
+                mTotalText.text = WelrovoUtils.CountByDot(value);
             }
 
             ResizeTotalText();
@@ -345,7 +345,7 @@ namespace PointGame
 
             if (mTotalText != null)
             {
-                mTotalText.text = mp.bds(value);
+                mTotalText.text = WelrovoUtils.CountByDot(value);
             }
 
             ResizeTotalText();
@@ -399,23 +399,23 @@ namespace PointGame
             mNoticeBet = notice;
             mMyJetton = notice.iMyJetton;
             mTurnBet = notice.iTurnJetton;
-            mSmallBlind = RootForPointGame.omj().onf();
+            mSmallBlind = RootForPointGame.GetInstance().GetSmallBlind();
 
             //allin
             if (notice.iAllInMost >= notice.iMyJetton)
             {
                 mAllInButton
                     .transform.Find("Text").GetComponent<UGUIGame5LocText>()
-                    .gjk(l.KEY_GAME5_SLIDER_ALLIN_BTN);
-                mSliderTitle.gjk(l.KEY_GAME5_SLIDER_ALLIN_TITLE);
+                    .Init(DominoTextId.KEY_GAME5_SLIDER_ALLIN_BTN);
+                mSliderTitle.Init(DominoTextId.KEY_GAME5_SLIDER_ALLIN_TITLE);
                 mMaxRaiseValue = notice.iMyJetton;
             }
             else
             {
                 mAllInButton
                     .transform.Find("Text").GetComponent<UGUIGame5LocText>()
-                    .gjk(l.KEY_GAME5_SLIDER_ALLIN_MAX_BTN);
-                mSliderTitle.gjk(l.KEY_GAME5_SLIDER_ALLIN_MAX);
+                    .Init(DominoTextId.KEY_GAME5_SLIDER_ALLIN_MAX_BTN);
+                mSliderTitle.Init(DominoTextId.KEY_GAME5_SLIDER_ALLIN_MAX);
                 mMaxRaiseValue = notice.iAllInMost;
             }
 
@@ -427,7 +427,7 @@ namespace PointGame
                 mIsBet = false;
                 mCheckButton.gameObject.SetActive(false);
                 mCallButton.gameObject.SetActive(true);
-                mCallText.text = mp.bdx(notice.callValue);
+                mCallText.text = WelrovoUtils.CountByDot(notice.callValue);
                 mCallValue = notice.callValue;
                 mLessRaiseValue = notice.iCurTurnMaxJetton + notice.iRaiseLeast;
                 mConfirmValue = notice.iCurTurnMaxJetton + notice.iRaiseLeast;
@@ -443,9 +443,9 @@ namespace PointGame
 
             // Slider tick labels at 90%, 70% and 40% of the cap. The int cast truncates and would
             // overflow for caps above int range.
-            mNumPercent9.text = mp.bdw((int) (mMaxRaiseValue * 0.9f));
-            mNumPercent7.text = mp.bdw((int) (mMaxRaiseValue * 0.7f));
-            mNumPercent4.text = mp.bdw((int) (mMaxRaiseValue * 0.4f));
+            mNumPercent9.text = WelrovoUtils.CountByDot((int) (mMaxRaiseValue * 0.9f));
+            mNumPercent7.text = WelrovoUtils.CountByDot((int) (mMaxRaiseValue * 0.7f));
+            mNumPercent4.text = WelrovoUtils.CountByDot((int) (mMaxRaiseValue * 0.4f));
 
             SetButtonState(notice.bCanPot5, mFivePotButton);
             SetButtonState(notice.bCanPot3, mThreePotButton);
@@ -469,7 +469,7 @@ namespace PointGame
         private void OnCheckClick()
         {
             RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
-            RenteZo<LobbyManager>.GetInstance().bpq(ActionCheck, 0);
+            RenteZo<LobbyManager>.GetInstance().AddJetton(ActionCheck, 0);
             Hide();
         }
 
@@ -491,7 +491,7 @@ namespace PointGame
                             .SetEase(Ease.OutQuad)
                             .OnComplete(() =>
                             {
-                                UGUIHelper.pbl(RenteZo<UGUIHelper>.GetInstance().pbe());
+                                UIManager.HidePage(UGUIHelper.S_CONFIRMPAGE_POINTGAME);
                             });
                     })
                     ;

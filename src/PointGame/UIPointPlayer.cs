@@ -2,6 +2,8 @@ using System;
 using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
+using enPlayerMode = Game5.enPlayerMode;
+using enBetState = Game5.enBetActionType;
 
 namespace PointGame
 {
@@ -22,7 +24,7 @@ namespace PointGame
         [SerializeField]
         private Button mSitdownButton;
         [SerializeField]
-        private UIPointTalk mTalk;
+        private Game5.UIGame5Talk mTalk;
         [SerializeField]
         private UIPointPlayerChip mPlayerStartUpChip;
         [SerializeField]
@@ -601,12 +603,12 @@ namespace PointGame
 
         public void showTalk(bool _bIsOtherShow, string _strTalk, Sprite[] sprites)
         {
-            mTalk.SetTalk(_bIsOtherShow, _strTalk, sprites);
+            mTalk.ShowTalkBubble(_bIsOtherShow, _strTalk, sprites);
         }
 
         public void ShowPlayerTalk(bool _bIsOtherShow, string _strTalk, Sprite[] sprites)
         {
-            mTalk.SetTalk(_bIsOtherShow, _strTalk, sprites);
+            mTalk.ShowTalkBubble(_bIsOtherShow, _strTalk, sprites);
         }
 
         /// <summary>
@@ -740,7 +742,7 @@ namespace PointGame
             if (RenteZo<LoginManager>.GetInstance().getUserData().coin < textasInfo.minGold)
             {
                 // 当前金额未达最小带入金额，请先充值
-                 RootForPointGame.getInstance().showCoinNotenoughPanel(RenteZo<LocManager>.GetInstance().GetText(DominoTextId.KEY_GAME5_SITDOWN_MONEY_NOT_ENOUGH));
+                 RootForPointGame.GetInstance().showCoinNotenoughPanel(RenteZo<LocManager>.GetInstance().GetText(DominoTextId.KEY_GAME5_SITDOWN_MONEY_NOT_ENOUGH));
                  return;
             }
             Debug.Log("坐下:" + mChairID);
@@ -755,9 +757,9 @@ namespace PointGame
                     uiPoker.SetCoinInfo(userCoin, textasInfo.minGold, textasInfo.maxGold, enterRoomInfo.gameid, mRoomID, 1, mChairID, true, 0L);
                 }
             }
-            if (Int32.TryParse(gameObject.name.Split(' ')[1].Replace("(", string.Empty).Replace(")", string.Empty), out RootForPointGame.getInstance().mCurSitNum))
+            if (Int32.TryParse(gameObject.name.Split(' ')[1].Replace("(", string.Empty).Replace(")", string.Empty), out RootForPointGame.GetInstance().mCurSitNum))
             {
-                MonoBehaviour.print("cur Click is " + RootForPointGame.getInstance().mCurSitNum);
+                MonoBehaviour.print("cur Click is " + RootForPointGame.GetInstance().mCurSitNum);
             }
         }
 
@@ -853,7 +855,7 @@ namespace PointGame
 
         public void SetPosition(int pos = -1, int roomCount = -1)
         {
-            mCurRoomCount = roomCount == -1 ? RootForPointGame.getInstance().getRoomCount() : roomCount;
+            mCurRoomCount = roomCount == -1 ? RootForPointGame.GetInstance().getRoomCount() : roomCount;
             mCurPosition = pos;
             //当前为5人用5人坐标，否则七人坐表
             switch (mCurRoomCount)
@@ -865,7 +867,7 @@ namespace PointGame
                     }
                     else
                     {
-                        this.transform.position = pos == -1 ? playerFivePosition.position : RootForPointGame.getInstance().getSeatPos(pos).transform.position;
+                        this.transform.position = pos == -1 ? playerFivePosition.position : RootForPointGame.GetInstance().getSeatPos(pos).transform.position;
                     }
                     break;
                 case 7:
@@ -875,7 +877,7 @@ namespace PointGame
                     }
                     else
                     {
-                        this.transform.position = pos == -1 ? playerSevenPosition.position : RootForPointGame.getInstance().getSevenSeatPos(pos).transform.position;
+                        this.transform.position = pos == -1 ? playerSevenPosition.position : RootForPointGame.GetInstance().getSevenSeatPos(pos).transform.position;
                     }
                     break;
                 default:
@@ -896,7 +898,7 @@ namespace PointGame
 
         public void UpdatePosition(int pos = -1, int roomCount = -1)
         {
-            mCurRoomCount = roomCount == -1 ? RootForPointGame.getInstance().getRoomCount() : roomCount;
+            mCurRoomCount = roomCount == -1 ? RootForPointGame.GetInstance().getRoomCount() : roomCount;
             mCurPosition = pos;
             //当前为5人用5人坐标，否则七人坐表
             switch (mCurRoomCount)
@@ -908,7 +910,7 @@ namespace PointGame
                     }
                     else
                     {
-                        this.transform.position = pos == -1 ? playerFivePosition.position : RootForPointGame.getInstance().getSeatPos(pos).transform.position;
+                        this.transform.position = pos == -1 ? playerFivePosition.position : RootForPointGame.GetInstance().getSeatPos(pos).transform.position;
                     }
                     break;
                 case 7:
@@ -918,7 +920,7 @@ namespace PointGame
                     }
                     else
                     {
-                        this.transform.position = pos == -1 ? playerSevenPosition.position : RootForPointGame.getInstance().getSevenSeatPos(pos).transform.position;
+                        this.transform.position = pos == -1 ? playerSevenPosition.position : RootForPointGame.GetInstance().getSevenSeatPos(pos).transform.position;
                     }
                     break;
                 default:
@@ -1691,7 +1693,7 @@ namespace PointGame
             if (mSitdownRootObj != null)
             {
                 mSitdownRootObj.gameObject.SetActive(true);
-                if (RenteZo<LoginManager>.GetInstance().getUserData().coin < RootForPointGame.getInstance().getBaseChip() * 2)
+                if (RenteZo<LoginManager>.GetInstance().getUserData().coin < RootForPointGame.GetInstance().getBaseChip() * 2)
                 {
                     mSitdownButton.enabled = true;
                 }
@@ -1707,7 +1709,7 @@ namespace PointGame
             if (mSitdownRootObj != null)
             {
                 mSitdownRootObj.gameObject.SetActive(true);
-                if (RenteZo<LoginManager>.GetInstance().getUserData().coin < RootForPointGame.getInstance().getBaseChip() * 2)
+                if (RenteZo<LoginManager>.GetInstance().getUserData().coin < RootForPointGame.GetInstance().getBaseChip() * 2)
                 {
                     mSitdownButton.enabled = true;
                 }

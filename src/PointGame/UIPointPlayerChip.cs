@@ -113,7 +113,7 @@ namespace PointGame
                 }
                 else
                 {
-                    ChipsRoot = RootForPointGame.Instance().GetChipsRoot(false).transform.parent.position;
+                    ChipsRoot = RootForPointGame.GetInstance().GetChipsRoot(false).transform.parent.position;
                 }
                 // With the default curTurnChips of 0, the amount flown is the last operation's
                 // mChipCount, and the chip sprite is picked from that amount.
@@ -137,7 +137,7 @@ namespace PointGame
                 }
                 else
                 {
-                    ChipsRootText = RootForPointGame.Instance().GetChipsRoot(false);
+                    ChipsRootText = RootForPointGame.GetInstance().GetChipsRoot(false);
                 }
 
                 if (ChipsRootText != null)
@@ -155,7 +155,7 @@ namespace PointGame
                           // are back, and the label is resized through ModifyValueTextPostion.
                           if (!hasdelay)
                           {
-                              RootForPointGame.Instance().UpdateDisPlayChips(0, this.mValueText, false, true, new RootForPointGame.Callback(ModifyValueTextPostion));
+                              RootForPointGame.GetInstance().UpdateDisPlayChips(0, this.mValueText, false, true, new RootForPointGame.Callback(ModifyValueTextPostion));
                           }
 
                       }), false, flyTimet);
@@ -327,7 +327,7 @@ namespace PointGame
 
                                  ShowChips(type, chips);
 
-                                 RootForPointGame.Instance().UpdateDisPlayChips(chips, this.mValueText, false, true, new RootForPointGame.Callback(ModifyValueTextPostion));
+                                 RootForPointGame.GetInstance().UpdateDisPlayChips(chips, this.mValueText, false, true, new RootForPointGame.Callback(ModifyValueTextPostion));
                              }), true);
                 }
                 else
@@ -392,8 +392,8 @@ namespace PointGame
         /// </summary>
         void FlyChipJump(GameObject mFlyChips, long chips, Vector3 TargetPosition, float time, Callback clickBack)
         {
-            int index = RootForPointGame.Instance().GetChipIndex(chips);
-            mFlyChips.GetComponent<Image>().sprite = RootForPointGame.Instance().GetChipSpriteByIndex(index);
+            int index = RootForPointGame.GetInstance().GetChipIndex(chips);
+            mFlyChips.GetComponent<Image>().sprite = RootForPointGame.GetInstance().GetChipSpriteByIndex(index);
             mFlyChips.SetActive(true);
             // Every tweener is kept so that Init can kill chips still in flight. The chip hides
             // itself when it lands.
@@ -609,5 +609,14 @@ namespace PointGame
         /// invoked.
         /// </summary>
         public delegate void Callback();
+
+        /// <summary>
+        /// Which way a seat's chips fly: to the pot, or back from it to the seat.
+        /// </summary>
+        public enum eDirection
+        {
+            ToPot,
+            ToSeat
+        }
     }
 }

@@ -1,7 +1,6 @@
 #region using
 
 using DG.Tweening;
-using JetBrains.Annotations;
 using DG.Tweening.Core;
 using System;
 using System.Collections;
@@ -31,13 +30,13 @@ namespace PointGame
         [SerializeField] private Image mZhangJiaImage;  //庄家
         [SerializeField] private GameObject mWaitText;   //等待庄家下注
         [SerializeField] private Text mChipsText;        //本金
-        [SerializeField] private UIPointPlayerTimeCutdown mTimeCutdown; //倒计时
+        [SerializeField] private Game5.UIGame5PlayerTimeCutdown mTimeCutdown; //倒计时
         [SerializeField] private GameObject mHandCardRoot;  //手牌根节点
         [SerializeField] private Image[] mOpenPokerArray;   //最后一张牌开牌
         [SerializeField] private Image[] mUnOpenPokerArray;   //4张牌开牌
         [SerializeField] private Image[] mOpenPokerMaskArray; //开牌遮罩
         [SerializeField] private Button mHeadButton;   //头像按钮
-        [SerializeField] private UIPointPlayerResult mPlayerResult;  //玩家结果
+        [SerializeField] private Game5.UIGame5PlayerResult mPlayerResult;  //玩家结果
         [SerializeField] private Animator[] mAnimator;   //动画控制器,0位置是发牌,1位是牌九动画
         [SerializeField] private UIPointPlayerChip mPlayerChip;   //玩家筹码
         [SerializeField] private UIPointGetChipsAnimation mGetChipsAnimation;  //收筹码的动画
@@ -122,7 +121,7 @@ namespace PointGame
         {
             if (mTimeCutdown != null)
             {
-                mTimeCutdown.oln(time, total);
+                mTimeCutdown.StartCountdown(time, total);
             }
         }
         private void Awake()
@@ -354,7 +353,7 @@ namespace PointGame
             {
                 if (chips != 0)
                 {
-                    RootForPointGame.omj().opu(chips, mChipsText, false, true, OnChipsAnimationDone, 0.5f);
+                    RootForPointGame.GetInstance().opu(chips, mChipsText, false, true, OnChipsAnimationDone, 0.5f);
                 }
                 else
                 {
@@ -442,7 +441,7 @@ namespace PointGame
                 if (showResult)
                 {
                     string str = vr.owh(mCardList);
-                    mPlayerResult.olj(winJetton > 0 && !(member.betState == 1), str);
+                    mPlayerResult.ShowWinState(winJetton > 0 && !(member.betState == 1), str);
                 }
 
                 int iIcon = 0;
@@ -481,7 +480,7 @@ namespace PointGame
                     SetHeadGray(true);
                     if (mPlayerChip != null)
                     {
-                        mPlayerChip.oik(vq.FOLD);
+                        mPlayerChip.oik(PokerOperationType.FOLD);
                     }
                 }
                 else if (isPlay)
@@ -541,7 +540,7 @@ namespace PointGame
         {
             if (mPlayerResult != null)
             {
-                mPlayerResult.olh();
+                mPlayerResult.HideWinEffects();
             }
         }
         /// <summary>
@@ -661,7 +660,7 @@ namespace PointGame
         {
             if (mTimeCutdown != null)
             {
-                mTimeCutdown.olp();
+                mTimeCutdown.StopCountdown();
             }
         }
         public void NoOp3()
@@ -882,7 +881,7 @@ namespace PointGame
             if (this.mSurpriseCardImg != null) this.mSurpriseCardImg.gameObject.SetActive(false);
             // Re-shows open slot 3 only if it already holds a real tile, meaning its sprite is not
             // the blank sprite at index 0.
-            if(mOpenPokerArray.Length == 4 && mOpenPokerArray[3] != null && mOpenPokerArray[3].sprite != RootForPointGame.omj().omk(0))
+            if(mOpenPokerArray.Length == 4 && mOpenPokerArray[3] != null && mOpenPokerArray[3].sprite != RootForPointGame.GetInstance().omk(0))
             {
                 mOpenPokerArray[3].gameObject.SetActive(true);
             }
@@ -949,7 +948,7 @@ namespace PointGame
         {
             if(mPlayerResult != null)
             {
-                mPlayerResult.oli(result.CmpPlayerList[0].cardType, mSpecialWinText);
+                mPlayerResult.ShowWinByCode(result.CmpPlayerList[0].cardType, mSpecialWinText);
             }
         }
         /// <summary>
@@ -1112,7 +1111,7 @@ namespace PointGame
 
             }
             mFourthCardCount = -1;
-            Sprite nullSprite = RootForPointGame.omj().omk(0);
+            Sprite nullSprite = RootForPointGame.GetInstance().omk(0);
 
             for (int i = 0; i < mOpenPokerArray.Length; i++)
             {
@@ -1177,7 +1176,7 @@ namespace PointGame
         {
             if(mTimeCutdown != null)
             {
-                mTimeCutdown.olp();
+                mTimeCutdown.StopCountdown();
             }
         }
         /// <summary>
@@ -1187,10 +1186,10 @@ namespace PointGame
         {
             if (mPlayerResult != null)
             {
-                mPlayerResult.oli(result.CmpPlayerList[0].cardType, mSpecialWinText);
+                mPlayerResult.ShowWinByCode(result.CmpPlayerList[0].cardType, mSpecialWinText);
             }
         }
-        public void SetChipCallback(UIPointPlayerChip.a callback, bool flag)
+        public void SetChipCallback(UIPointPlayerChip.Callback callback, bool flag)
         {
         }
         public string GetPlayerId()
@@ -1311,12 +1310,12 @@ namespace PointGame
             int pos = card % 10;
             int dir = (card / 10) % 10;
 
-            image.sprite = RootForPointGame.omj().omk(1);
+            image.sprite = RootForPointGame.GetInstance().omk(1);
 
             if (dir > 0)//设置边
             {
                 image.gameObject.transform.Find("PokerUp").GetComponent<Image>().enabled = true;//设置为激活
-                image.gameObject.transform.Find("PokerUp").GetComponent<Image>().sprite = RootForPointGame.omj().omk(dir + 1);
+                image.gameObject.transform.Find("PokerUp").GetComponent<Image>().sprite = RootForPointGame.GetInstance().omk(dir + 1);
             }
             else//设置反面
             {
@@ -1325,7 +1324,7 @@ namespace PointGame
             if (pos > 0)//设置点
             {
                 image.gameObject.transform.Find("PokerDown").GetComponent<Image>().enabled = true;//设置为激活
-                image.gameObject.transform.Find("PokerDown").GetComponent<Image>().sprite = RootForPointGame.omj().omk(pos + 1);
+                image.gameObject.transform.Find("PokerDown").GetComponent<Image>().sprite = RootForPointGame.GetInstance().omk(pos + 1);
             }
             else//点面
             {
@@ -1344,19 +1343,19 @@ namespace PointGame
             int dir = (value / 10) % 10;
             if (dir > 0)//设置边
             {
-                card.transform.GetChild(0).GetComponent<Renderer>().materials[0].mainTexture = RootForPointGame.omj().omm(dir + 1);
+                card.transform.GetChild(0).GetComponent<Renderer>().materials[0].mainTexture = RootForPointGame.GetInstance().omm(dir + 1);
             }
             else//设置反面
             {
-                card.transform.GetChild(0).GetComponent<Renderer>().materials[0].mainTexture = RootForPointGame.omj().omm(8);
+                card.transform.GetChild(0).GetComponent<Renderer>().materials[0].mainTexture = RootForPointGame.GetInstance().omm(8);
             }
             if (pos > 0)//设置点
             {
-                card.transform.GetChild(1).GetComponent<Renderer>().materials[0].mainTexture = RootForPointGame.omj().omm(pos + 1);
+                card.transform.GetChild(1).GetComponent<Renderer>().materials[0].mainTexture = RootForPointGame.GetInstance().omm(pos + 1);
             }
             else//点面
             {
-                card.transform.GetChild(1).GetComponent<Renderer>().materials[0].mainTexture = RootForPointGame.omj().omm(8);
+                card.transform.GetChild(1).GetComponent<Renderer>().materials[0].mainTexture = RootForPointGame.GetInstance().omm(8);
             }
         }
         /// <summary>
@@ -1834,12 +1833,12 @@ namespace PointGame
             int pos = card % 10;
             int dir = (card / 10) % 10;
 
-            image.sprite = RootForPointGame.omj().omk(1);
+            image.sprite = RootForPointGame.GetInstance().omk(1);
 
             if (dir > 0)//设置边
             {
                 image.gameObject.transform.Find("PokerUp").GetComponent<Image>().enabled = true;//设置为激活
-                image.gameObject.transform.Find("PokerUp").GetComponent<Image>().sprite = RootForPointGame.omj().omk(dir + 1);
+                image.gameObject.transform.Find("PokerUp").GetComponent<Image>().sprite = RootForPointGame.GetInstance().omk(dir + 1);
             }
             else//设置反面
             {
@@ -1848,7 +1847,7 @@ namespace PointGame
             if (pos > 0)//设置点
             {
                 image.gameObject.transform.Find("PokerDown").GetComponent<Image>().enabled = true;//设置为激活
-                image.gameObject.transform.Find("PokerDown").GetComponent<Image>().sprite = RootForPointGame.omj().omk(pos + 1);
+                image.gameObject.transform.Find("PokerDown").GetComponent<Image>().sprite = RootForPointGame.GetInstance().omk(pos + 1);
             }
             else//点面
             {
@@ -1879,7 +1878,7 @@ namespace PointGame
         /// </summary>
         public void ShowWinChips(long winChips, long totalChips, long fee)
         {
-            UIPointPlayerChip.a callback = delegate
+            UIPointPlayerChip.Callback callback = delegate
             {
                 SetChips(totalChips, true);
             };
@@ -1921,7 +1920,7 @@ namespace PointGame
                 if (showResult)
                 {
                     string str = vr.owh(mCardList);
-                    mPlayerResult.olj(winJetton > 0 && !(member.betState == 1), str);
+                    mPlayerResult.ShowWinState(winJetton > 0 && !(member.betState == 1), str);
                 }
 
                 // A null or empty icon maps to avatar 0. Any other value is parsed as an integer,
@@ -1964,7 +1963,7 @@ namespace PointGame
                     SetHeadGray(true);
                     if (mPlayerChip != null)
                     {
-                        mPlayerChip.oik(vq.FOLD);
+                        mPlayerChip.oik(PokerOperationType.FOLD);
                     }
                 }
                 else if (isPlay)
@@ -2023,7 +2022,7 @@ namespace PointGame
                     var needSend = new DominoProto.CS_SUBS_SHOW_LAST_CARD();
                     var msg = JsonUtility.ToJson(needSend);
                     print("send message :" + msg);
-                    mn.bbb(il.CMD_GAME_MESSAGE, RootForPointGame.omj().mGameID, 16, msg);
+                    mn.bbb(il.CMD_GAME_MESSAGE, RootForPointGame.GetInstance().mGameID, 16, msg);
                 }
             }
             else if(enCurHandleType == HandleType.paizhuozi)//拍桌子
@@ -2031,7 +2030,7 @@ namespace PointGame
                 var needSend = new DominoProto.CS_SUBS_SHOW_LAST_CARD();
                 var msg = JsonUtility.ToJson(needSend);
                 print("send message :" + msg);
-                mn.bbb(il.CMD_GAME_MESSAGE, RootForPointGame.omj().mGameID, 16, msg);
+                mn.bbb(il.CMD_GAME_MESSAGE, RootForPointGame.GetInstance().mGameID, 16, msg);
             }
             mOnclickTimeFirst = mOnclickTimeSecond;
         }
@@ -2039,7 +2038,7 @@ namespace PointGame
         {
             if (mTimeCutdown != null)
             {
-                mTimeCutdown.oln(time, total);
+                mTimeCutdown.StartCountdown(time, total);
             }
         }
         /// <summary>
@@ -2067,7 +2066,7 @@ namespace PointGame
             {
                 if (chips != 0)
                 {
-                    RootForPointGame.omj().opu(chips, mChipsText, false, true, OnChipsAnimationDone, 0.5f);
+                    RootForPointGame.GetInstance().opu(chips, mChipsText, false, true, OnChipsAnimationDone, 0.5f);
                 }
                 else
                 {
@@ -2100,10 +2099,10 @@ namespace PointGame
 
             if (mZhangJiaImage != null)
             {
-                bool isZhuang = RootForPointGame.omj().one(mRoomMember.chair);
+                bool isZhuang = RootForPointGame.GetInstance().one(mRoomMember.chair);
             }
 
-            Sprite nullSprite = RootForPointGame.omj().omk(0);
+            Sprite nullSprite = RootForPointGame.GetInstance().omk(0);
 
             for (int i = 0; i < mOpenPokerArray.Length; i++)
             {
@@ -2176,7 +2175,7 @@ namespace PointGame
                 mCuopaiGo.SetActive(false);
             }
             mFourthCardCount = -1;
-            Sprite nullSprite = RootForPointGame.omj().omk(0);
+            Sprite nullSprite = RootForPointGame.GetInstance().omk(0);
 
             for (int i = 0; i < mOpenPokerArray.Length; i++)
             {
@@ -2303,7 +2302,7 @@ namespace PointGame
                 mCardTypeAndFeeShowTime = -1;
             }
         }
-        public void ShowBet(ja bet, long chips, bool flag = false)
+        public void ShowBet(Game5.enBetActionType bet, long chips, bool flag = false)
         {
         }
         public int GetServerCardCount()
@@ -2430,7 +2429,7 @@ namespace PointGame
                     var needSend = new DominoProto.CS_SUBS_SHOW_LAST_CARD();
                     var msg = JsonUtility.ToJson(needSend);
                     print("send message :" + msg);
-                    mn.bbb(il.CMD_GAME_MESSAGE, RootForPointGame.omj().mGameID, 16, msg);
+                    mn.bbb(il.CMD_GAME_MESSAGE, RootForPointGame.GetInstance().mGameID, 16, msg);
                 }
             }
             else if (enCurHandleType == HandleType.paizhuozi)//拍桌子
@@ -2438,7 +2437,7 @@ namespace PointGame
                 var needSend = new DominoProto.CS_SUBS_SHOW_LAST_CARD();
                 var msg = JsonUtility.ToJson(needSend);
                 print("send message :" + msg);
-                mn.bbb(il.CMD_GAME_MESSAGE, RootForPointGame.omj().mGameID, 16, msg);
+                mn.bbb(il.CMD_GAME_MESSAGE, RootForPointGame.GetInstance().mGameID, 16, msg);
             }
             mOnclickTimeFirst = mOnclickTimeSecond;
 
@@ -2619,7 +2618,7 @@ namespace PointGame
         /// </summary>
         public void PlayWinChips(long winChips, long totalChips, long fee)
         {
-            UIPointPlayerChip.a callback = delegate
+            UIPointPlayerChip.Callback callback = delegate
             {
                 SetChips(totalChips, true);
             };
@@ -2630,7 +2629,7 @@ namespace PointGame
             }
             SetCardTypeAndFee(RenteZo<LocManager>.GetInstance().GetText(DominoTextId.KEY_GAME5_FEE).Replace("{MONEY}", fee.ToString()), 1.5f);
         }
-        public void SetBet(ja bet,long chips,bool flag = false) 
+        public void SetBet(Game5.enBetActionType bet,long chips,bool flag = false) 
         {
         }
         public int GetHandCardCount()
@@ -2764,7 +2763,7 @@ namespace PointGame
             }
 
             if (this.mSurpriseCardImg != null) this.mSurpriseCardImg.gameObject.SetActive(false);
-            if (mOpenPokerArray.Length == 4 && mOpenPokerArray[3] != null && mOpenPokerArray[3].sprite != RootForPointGame.omj().omk(0))
+            if (mOpenPokerArray.Length == 4 && mOpenPokerArray[3] != null && mOpenPokerArray[3].sprite != RootForPointGame.GetInstance().omk(0))
             {
                 mOpenPokerArray[3].gameObject.SetActive(true);
             }
@@ -2865,10 +2864,10 @@ namespace PointGame
         {
             if (mPlayerResult != null)
             {
-                mPlayerResult.olh();
+                mPlayerResult.HideWinEffects();
             }
         }
-        public void RegisterChipCallback(UIPointPlayerChip.a callback, bool flag)
+        public void RegisterChipCallback(UIPointPlayerChip.Callback callback, bool flag)
         {
         }
         public void PlayOpenCard()
@@ -2904,19 +2903,19 @@ namespace PointGame
             int dir = (value / 10) % 10;
             if (dir > 0)//设置边
             {
-                card.transform.GetChild(0).GetComponent<Renderer>().materials[0].mainTexture = RootForPointGame.omj().omm(dir + 1);
+                card.transform.GetChild(0).GetComponent<Renderer>().materials[0].mainTexture = RootForPointGame.GetInstance().omm(dir + 1);
             }
             else//设置反面
             {
-                card.transform.GetChild(0).GetComponent<Renderer>().materials[0].mainTexture = RootForPointGame.omj().omm(8);
+                card.transform.GetChild(0).GetComponent<Renderer>().materials[0].mainTexture = RootForPointGame.GetInstance().omm(8);
             }
             if (pos > 0)//设置点
             {
-                card.transform.GetChild(1).GetComponent<Renderer>().materials[0].mainTexture = RootForPointGame.omj().omm(pos + 1);
+                card.transform.GetChild(1).GetComponent<Renderer>().materials[0].mainTexture = RootForPointGame.GetInstance().omm(pos + 1);
             }
             else//点面
             {
-                card.transform.GetChild(1).GetComponent<Renderer>().materials[0].mainTexture = RootForPointGame.omj().omm(8);
+                card.transform.GetChild(1).GetComponent<Renderer>().materials[0].mainTexture = RootForPointGame.GetInstance().omm(8);
             }
         }
         private void ResetBankerPos()
@@ -3133,10 +3132,10 @@ namespace PointGame
 
             if (mZhangJiaImage != null)
             {
-                bool isZhuang = RootForPointGame.omj().one(mRoomMember.chair);
+                bool isZhuang = RootForPointGame.GetInstance().one(mRoomMember.chair);
             }
 
-            Sprite nullSprite = RootForPointGame.omj().omk(0);
+            Sprite nullSprite = RootForPointGame.GetInstance().omk(0);
 
             for (int i = 0; i < mOpenPokerArray.Length; i++)
             {

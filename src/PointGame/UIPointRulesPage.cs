@@ -114,7 +114,7 @@ namespace PointGame
 		void CloseButtonCallBack()
 		{
 			SoundManager.GetInstance().Play_SE(LocManager.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
-			UGUIHelper.DisableSprite(UGUIHelper.GetInstance().mEmpty512Sprite);
+			UIManager.HidePage(UGUIHelper.S_RULESPAGE_POINTGAME);
 		}
 		/// <summary>
 		/// Page 4 back returns to page 3.

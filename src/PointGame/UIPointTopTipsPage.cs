@@ -62,16 +62,16 @@ namespace PointGame
         static void OnNewTable()
         {
             // Marks the exit before cancelling, then opens the exit alert.
-            RenteZo<LobbyManager>.GetInstance().SetGameExit(-1);
-            RenteZo<LobbyManager>.GetInstance()._CancelGame("5", RenteZo<LobbyManager>.GetInstance().GetRoomInfo().roomInfo.roomtype, -1, -1);
-            UGUIHelper.ShowExitAlert(RenteZo<UGUIHelper>.GetInstance().GetAlertRounterId());
+            RenteZo<LobbyManager>.GetInstance().SetSelectSeat(-1);
+            RenteZo<LobbyManager>.GetInstance().StartQuickMatch("5", RenteZo<LobbyManager>.GetInstance().GetRoomEnterBody().roomInfo.roomtype, -1, -1);
+            UIManager.HidePage(UGUIHelper.S_TOPTIPSPAGE_POINTGAME);
         }
         private void OnClose()
         {
             RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLOSE));
             mRootImage.rectTransform.DOLocalMoveY(368, 0.4f).SetDelay(0.1f).SetEase(Ease.OutQuad).OnComplete(() =>
             {
-                UGUIHelper.ShowExitAlert(RenteZo<UGUIHelper>.GetInstance().GetAlertRounterId());
+                UIManager.HidePage(UGUIHelper.S_TOPTIPSPAGE_POINTGAME);
             });
         }
     }

@@ -2,11 +2,8 @@ using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
 using System;
-using M2Sdk;
-using Google.Protobuf;
 using DominoProto;
 using UnityEngine.EventSystems;
-using MyLib;
 namespace PointGame
 {
     /// <summary>
@@ -81,9 +78,9 @@ namespace PointGame
         public void onCallClick()
         {
             //取消之前的Call选择
-            if (RootForPointGame.Instance.getPreSelect() == 5)
+            if (RootForPointGame.GetInstance().getPreSelect() == 5)
             {
-                RootForPointGame.Instance.setPreSelect(0);
+                RootForPointGame.GetInstance().setPreSelect(0);
                 // Code 5 is the call choice; it is cleared when a call happens so a stale call
                 // pre-select does not carry over.
                 mUserBarItemArray[5].off();
@@ -96,7 +93,7 @@ namespace PointGame
         public void open(int type)
         {
             //游戏开始的时候需要重置
-            int preSelect = RootForPointGame.Instance.getPreSelect();
+            int preSelect = RootForPointGame.GetInstance().getPreSelect();
             // Eight flags but only indexes 1 to 6 are set; the loop below reads
             // mUserBarItemArray[i] for every flag, so the array needs at least eight slots.
             bool[] showArray = new bool[8];
@@ -117,11 +114,11 @@ namespace PointGame
                 // not offered either, so it is dropped.
                 if (preSelect == 2)
                 {
-                    RootForPointGame.Instance.setPreSelect(1);
+                    RootForPointGame.GetInstance().setPreSelect(1);
                 }
                 if (preSelect == 3)
                 {
-                    RootForPointGame.Instance.setPreSelect(0);
+                    RootForPointGame.GetInstance().setPreSelect(0);
                 }
             }
             else if (type == TYPE_OPEN_ALLIN)
@@ -130,22 +127,22 @@ namespace PointGame
                 showArray[6] = true;
                 if (preSelect == 2)
                 {
-                    RootForPointGame.Instance.setPreSelect(1);
+                    RootForPointGame.GetInstance().setPreSelect(1);
                 }
                 if (preSelect == 3)
                 {
-                    RootForPointGame.Instance.setPreSelect(0);
+                    RootForPointGame.GetInstance().setPreSelect(0);
                 }
                 //只有跟注
                 if (preSelect == 4)
                 {
                     // Only fold and all-in are shown in this state, so call any (4) becomes all-in
                     // (6) and call (5) is dropped.
-                    RootForPointGame.Instance.setPreSelect(6);
+                    RootForPointGame.GetInstance().setPreSelect(6);
                 }
                 if (preSelect == 5)
                 {
-                    RootForPointGame.Instance.setPreSelect(0);
+                    RootForPointGame.GetInstance().setPreSelect(0);
                 }
             }
 
@@ -173,10 +170,10 @@ namespace PointGame
                 }
             }
             //初始化之前的选择
-            if (RootForPointGame.Instance.getPreSelect() > 0)
+            if (RootForPointGame.GetInstance().getPreSelect() > 0)
             {
                 // Reads the pre-select again because the branches above may have remapped it.
-                mUserBarItemArray[RootForPointGame.Instance.getPreSelect()].on();
+                mUserBarItemArray[RootForPointGame.GetInstance().getPreSelect()].on();
             }
             // Slides the bar up to y = 0 over 0.4 s after a 0.1 s delay; stored so close() can
             // kill it midway.
@@ -211,7 +208,7 @@ namespace PointGame
 
         private void OnBtnClick(GameObject go, PointerEventData eventData)
         {
-            M2Sdk.RenteZo<SoundManager>.GetInstance().playEffect(M2Sdk.RenteZo<LocManager>.GetInstance().getString(FileName.DOMINO_CLICK));
+            RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
             UIPointUserBarItem uIPointUserBarItem = go.GetComponent<UIPointUserBarItem>();
             if (uIPointUserBarItem != null) {
                 uIPointUserBarItem.playFast();
@@ -263,13 +260,13 @@ namespace PointGame
                 {
                     Debug.Log("UnSelcet:" + operType);
                     mUserBarItemArray[operType].off();
-                    RootForPointGame.Instance.setPreSelect(0);
+                    RootForPointGame.GetInstance().setPreSelect(0);
                 }
                 else
                 {
                     mUserBarItemArray[operType].on();
                     Debug.Log("Select:" + operType);
-                    RootForPointGame.Instance.setPreSelect(operType);
+                    RootForPointGame.GetInstance().setPreSelect(operType);
                 }
             }
         }

@@ -54,20 +54,20 @@ public class UIPointProfilePage : MonoBehaviour
 		{
 			key = int.Parse(u.icon);
 		}
-		mHeadIconImage.sprite = ResourcesManager.LoadIconSprite(key);
+		mHeadIconImage.sprite = UIManager.GetHeadIconSprite(key);
 		// Only the local player sees the balance outside the table: coin minus chips at the table.
 		// For example, 1500 coin with 500 jetton shows 1000.
-		if (u.id == RenteZo<LoginManager>.GetInstance().GetLocalPlayerInfo().id)
+		if (u.id == RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id)
 		{
 			mChipsAll.transform.parent.gameObject.SetActive(true);
-			mChipsAll.text = NumberUtil.FormatChips(RenteZo<LoginManager>.GetInstance().GetLocalPlayerInfo().coin - u.jetton);
+			mChipsAll.text = WelrovoUtils.CountByDot(RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin - u.jetton);
 			UpdateSize(mChipsAll);
 		}
 		else
 		{
 			mChipsAll.transform.parent.gameObject.SetActive(false);
 		}
-		mChips.text = NumberUtil.FormatChips(u.jetton);
+		mChips.text = WelrovoUtils.CountByDot(u.jetton);
 		UpdateSize(mChips);
 		mNameText.text = u.name;
 		// Waits 0.1s, then moves the root to anchored X 0 over 0.4s to bring the panel into view.
@@ -80,7 +80,7 @@ public class UIPointProfilePage : MonoBehaviour
 	private static void OnMoveAniComplete()
 	{
 		// Both ShowAni and CloseAni end here, releasing the helper's block mask.
-		UGUIHelper.ReleaseBlock(RenteZo<UGUIHelper>.GetInstance().GetBlockMask());
+		UIManager.HidePage(UGUIHelper.S_PROFILEPAGE_POINTGAME);
 	}
 
 	private void UpdateSize(Text text)
@@ -147,18 +147,18 @@ public class UIPointProfilePage : MonoBehaviour
 		{
 			key = int.Parse(u.icon);
 		}
-		mHeadIconImage.sprite = ResourcesManager.LoadIconSprite(key);
-		if (u.id == RenteZo<LoginManager>.GetInstance().GetLocalPlayerInfo().id)
+		mHeadIconImage.sprite = UIManager.GetHeadIconSprite(key);
+		if (u.id == RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id)
 		{
 			mChipsAll.transform.parent.gameObject.SetActive(true);
-			mChipsAll.text = NumberUtil.FormatChips(RenteZo<LoginManager>.GetInstance().GetLocalPlayerInfo().coin - u.jetton);
+			mChipsAll.text = WelrovoUtils.CountByDot(RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin - u.jetton);
 			UpdateSize(mChipsAll);
 		}
 		else
 		{
 			mChipsAll.transform.parent.gameObject.SetActive(false);
 		}
-		mChips.text = NumberUtil.FormatChips(u.jetton);
+		mChips.text = WelrovoUtils.CountByDot(u.jetton);
 		UpdateSize(mChips);
 		mNameText.text = u.name;
 		mRootImage.rectTransform.DOAnchorPosX(0f, 0.4f).SetDelay(0.1f).SetEase(Ease.OutQuad)

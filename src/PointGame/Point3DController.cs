@@ -1,0 +1,8 @@
+using UnityEngine;
+
+namespace PointGame
+{
+	public class Point3DController : MonoBehaviour
+	{
+	}
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public partial class RootForPointGame
+{
+	public delegate void Callback();
+}
