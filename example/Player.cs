@@ -18,6 +18,10 @@ public class Player
 		{ "7", new[] { typeof(Game7.UIGame7Root) } },
 		{ "12", new[] { typeof(Game12.UIGame12Root) } },
 		{ "13", new[] { typeof(Game13.UIGame13Root) } },
+		{ "8", new[] { typeof(UIGame8Root), typeof(BandarGameScene) } },
+		{ "9", new[] { typeof(UIGame9Root), typeof(BandarGameScene) } },
+		{ "10", new[] { typeof(UIGame10Root), typeof(BandarGameScene) } },
+		{ "11", new[] { typeof(UIGame11Root), typeof(BandarGameScene) } },
 	};
 
 	// Wall time given to each frame of `wait`: a user's time, in which the server's replies arrive.

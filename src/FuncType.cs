@@ -4,5 +4,9 @@
 public enum FuncType
 {
 	enFunc_Default,
-	enFunc_NumbergamePage
+	enFunc_NumbergamePage,
+	enFunc_BanderDaDu,
+	enFunc_BanderQ,
+	enFunc_BanderADuQ,
+	enFunc_BanderSK
 }

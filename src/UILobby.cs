@@ -78,6 +78,11 @@ public class UILobby : MonoBehaviour
             {
                 page.GetComponent<UINumberGameRoomPage>();
             }
+            System.Type script = UIManager.GetRoomPageScript(gameType);
+            if (page != null && script != null)
+            {
+                page.AddComponent(script);
+            }
         }
     }
 }
