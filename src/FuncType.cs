@@ -8,5 +8,7 @@ public enum FuncType
 	enFunc_BanderDaDu,
 	enFunc_BanderQ,
 	enFunc_BanderADuQ,
-	enFunc_BanderSK
+	enFunc_BanderSK,
+	// P11
+	enFunc_CashCove
 }

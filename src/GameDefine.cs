@@ -25,6 +25,7 @@ public static class GameDefine
 	public enum GameEnum
 	{
 		无 = 0,
+		CashCove = 18,
 		FiveDragonNew = 1017,
 		SuperDragon,
 		End,

@@ -318,4 +318,15 @@ public class LobbyManager : RenteZo<LobbyManager>
 		mCurRoomList = JsonUtility.FromJson<SC_SUBS_BANDAR_ROOMLIST>(msg.body.privatedata).roomList;
 		RenteZo<GlobalEventNotify>.GetInstance().FireEvent(EVENT_ROOM_LIST, mCurRoomList);
 	}
+
+	// P11
+	private List<string> mComGameAssets = new List<string>();
+
+	/// <summary>
+	/// The shared assets the game that runs loaded; a game starting drops those of the last one.
+	/// </summary>
+	public List<string> GetComGameAssets()
+	{
+		return mComGameAssets;
+	}
 }

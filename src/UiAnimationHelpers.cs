@@ -255,7 +255,7 @@ internal static class UiAnimationHelpers
 		{
 			// Floored so a rising count never shows a value the tween hasn't reached yet.
 			long num = (long)Mathf.Floor(value);
-			text.text = NumberFormatter.bds(num);
+			text.text = WelrovoUtils.CountByDot(num);
 		}), (float)from, (float)to, duration);
 	}
 
@@ -269,7 +269,7 @@ internal static class UiAnimationHelpers
 		return DOTween.To(new DOSetter<float>(delegate(float value)
 		{
 			long num = (long)Mathf.Floor(value);
-			text.text = NumberFormatter.bds(num);
+			text.text = WelrovoUtils.CountByDot(num);
 		}), (float)from, (float)to, duration);
 	}
 
@@ -314,7 +314,7 @@ internal static class UiAnimationHelpers
 		return DOTween.To(new DOSetter<float>(delegate(float value)
 		{
 			long num = (long)Mathf.Floor(value);
-			text.text = NumberFormatter.bds(num);
+			text.text = WelrovoUtils.CountByDot(num);
 			// Caught inside the setter so a missing "image_text_bkg" sibling only logs, on each
 			// update, and the count keeps running.
 			try
@@ -336,7 +336,7 @@ internal static class UiAnimationHelpers
 		return DOTween.To(new DOSetter<float>(delegate(float value)
 		{
 			long num = (long)Mathf.Floor(value);
-			text.text = NumberFormatter.bds(num);
+			text.text = WelrovoUtils.CountByDot(num);
 			try
 			{
 				RectTransform component = text.transform.parent.Find("image_text_bkg").GetComponent<RectTransform>();
@@ -455,7 +455,7 @@ internal static class UiAnimationHelpers
 		// player, get the vertical bank page; the rest get UIBankGartaroPage.
 		if (Application.identifier != LoginManager.NORMAL_APP_LIVE_ID || Application.platform == RuntimePlatform.WindowsPlayer)
 		{
-			GameObject gameObject = BankPageLocator.bax(BankPageLocator.baf(), false);
+			GameObject gameObject = UIManager.ShowPage(UIManager.BankPagePath, false);
 			// If the page or its component isn't found, nothing opens and nothing is logged.
 			if (gameObject != null)
 			{
@@ -468,7 +468,7 @@ internal static class UiAnimationHelpers
 		}
 		else
 		{
-			GameObject gameObject2 = BankPageLocator.bax(BankPageLocator.bae(), false);
+			GameObject gameObject2 = UIManager.ShowPage(UIManager.BankPage2Path, false);
 			if (gameObject2 != null)
 			{
 				UIBankGartaroPage component2 = gameObject2.GetComponent<UIBankGartaroPage>();
@@ -485,7 +485,7 @@ internal static class UiAnimationHelpers
 		// Same build and platform split as OpenBankPage.
 		if (Application.identifier != LoginManager.NORMAL_APP_LIVE_ID || Application.platform == RuntimePlatform.WindowsPlayer)
 		{
-			GameObject gameObject = BankPageLocator.bax(BankPageLocator.baf(), false);
+			GameObject gameObject = UIManager.ShowPage(UIManager.BankPagePath, false);
 			if (gameObject != null)
 			{
 				UIBankPageForVertical component = gameObject.GetComponent<UIBankPageForVertical>();
@@ -497,7 +497,7 @@ internal static class UiAnimationHelpers
 		}
 		else
 		{
-			GameObject gameObject2 = BankPageLocator.bax(BankPageLocator.bae(), false);
+			GameObject gameObject2 = UIManager.ShowPage(UIManager.BankPage2Path, false);
 			if (gameObject2 != null)
 			{
 				UIBankGartaroPage component2 = gameObject2.GetComponent<UIBankGartaroPage>();

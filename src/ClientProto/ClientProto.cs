@@ -468,4 +468,12 @@ namespace ClientProto {
   public long coin;
   public string reason;
  }
+
+ // P11
+ /// <summary>
+ /// A slot table's player: the name of who plays there, empty when it is free.
+ /// </summary>
+ public partial class FixRoomInfo {
+  public string nickName;
+ }
 }

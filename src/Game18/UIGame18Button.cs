@@ -52,8 +52,8 @@ namespace Game18
             }
             if (m_BankButton != null)
             {
-                m_BankButton.gameObject.SetActive(RenteZo<LoginManager>.GetInstance().IsVip);
-                m_BankButton.gameObject.SetActive(!RenteZo<LoginManager>.GetInstance().IsBonus);
+                m_BankButton.gameObject.SetActive(RenteZo<LoginManager>.GetInstance().LocalUserIsVip());
+                m_BankButton.gameObject.SetActive(!RenteZo<LoginManager>.GetInstance().IsShowChips());
                 m_BankButton.onClick.AddListener(_onBankButtonClick);
             }
             if (m_RefreshButton != null)
@@ -97,7 +97,7 @@ namespace Game18
         private void _onBankButtonClick()
         {
             RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(CashCoveSoundId.CASHCOVE_CLICK));
-            LobbyManager.OpenBankPage(true);
+            UiAnimationHelpers.OpenBankPage(true);
         }
 
         private void _onBetCutButtonClick()
@@ -127,13 +127,13 @@ namespace Game18
         private void _onLeaveButtonClick()
         {
             RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(CashCoveSoundId.CASHCOVE_CLICK));
-            UIGame18Root.Instance.RequestBackToLobby();
+            UIGame18Root.Instance.UserClickBack();
         }      
 
         private void _onRefreshButtonClick()
         {
             RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(CashCoveSoundId.CASHCOVE_CLICK));
-            UIGame18Root.Instance.RequestRefresh();
+            UIGame18Root.Instance.RequestRefreshBalance();
         }
 
         private void _onBetMenuButtonClick()
@@ -142,7 +142,7 @@ namespace Game18
             {
                 // When the controller refuses to open the menu, the menu is forced shut with no
                 // click sound, even if it was open.
-                if (!UIGame18Root.Instance.UIGameCanOpenBetMenu())
+                if (!UIGame18Root.Instance.bCanClickChangeBet())
                 {
                     m_BetRootGo.SetActive(false);
                     return;
@@ -220,7 +220,7 @@ namespace Game18
         {
             // The spin sound plays only when the controller accepts the spin, so rejected presses
             // stay silent.
-            if (UIGame18Root.Instance.UIGameRequestSpin() == true)
+            if (UIGame18Root.Instance.UserDoStartGetScore() == true)
             {
                 RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(CashCoveSoundId.CASHCOVE_CLICK_SPIN));
             }      
@@ -240,7 +240,7 @@ namespace Game18
             UISpinButtonSetEnable(false);
         }
 
-        private void UISpinButtonSetEnable(bool a)
+        internal void UISpinButtonSetEnable(bool a)
         {
             if (m_BetMenuButton != null)
             {
@@ -299,7 +299,7 @@ namespace Game18
         private void _ChangeBetLevel(int indexChange = 1)
         {
             RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(CashCoveSoundId.CASHCOVE_CLICK));
-            UIGame18Root.Instance.ChangeBetLevelRequest(indexChange);
+            UIGame18Root.Instance.OnChangeBet(indexChange);
         }
 
         internal void UIMenuBetButtonSetVisible(bool a)
@@ -314,10 +314,10 @@ namespace Game18
         {
             // Sound and action happen only when the controller reports true. Otherwise the click
             // is silently ignored.
-            if(UIGame18Root.Instance.UIGameCantNextSpin() == true)
+            if(UIGame18Root.Instance.bIsForbidGetscore == true)
             {
                 RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(CashCoveSoundId.CASHCOVE_CLICK));
-                UIGame18Root.Instance.UIGameOpenFreeGameRule();
+                UIGame18Root.Instance.OnClickAHelpButton();
             }         
         }
 
@@ -366,23 +366,23 @@ namespace Game18
 
         private void _BetLevel(int index)
         {
-            UIGame18Root.Instance.SetBetLevelRequest(index);
+            UIGame18Root.Instance.OnBet(index);
         }
 
         private void _onRuleOpenButtonClick()
         {
             RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(CashCoveSoundId.CASHCOVE_CLICK));
-            UIGame18Root.Instance.UIGameOpenRulePage();
+            UIGame18Root.Instance.OnClickAHelpButton();
         }
 
         private void _onSpecialForSkipAniButtonClick()
         {
             // This uses the same controller check as the free game button, so both buttons accept
             // clicks under the same conditions.
-            if (UIGame18Root.Instance.UIGameCantNextSpin())
+            if (UIGame18Root.Instance.bIsForbidGetscore)
             {
                 RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(CashCoveSoundId.CASHCOVE_CLICK));
-                UIGame18Root.Instance.UIGameRequestSkipAni();
+                UIGame18Root.Instance.OnSpinButtonClick();
             }
         }
         
@@ -449,7 +449,7 @@ namespace Game18
             }
         }
 
-        private void _SetSpinAutoPlayCount(bool isspining, int playCount, bool is_stop)
+        internal void SetAutoTimesAndLoopBtn(bool isspining, int playCount, bool is_stop)
         {
             try
             {
@@ -472,7 +472,7 @@ namespace Game18
                 m_SpinButton.transform.Find("text_auto").GetComponent<UnityEngine.UI.Text>().text = playCount.ToString();
                 // The button also stays grey while the wheel runs, even when auto play is not
                 // spinning.
-                if (isspining || UIGame18Root.Instance.UIGameWheelIsRunning())
+                if (isspining || UIGame18Root.Instance.bIsForbidGetscore)
                 {
                     UISpinButtonSetGray();
                 }
@@ -488,7 +488,7 @@ namespace Game18
                 {
                     // The rotation tween is stored so the next call can kill it before changing
                     // the icon.
-                    _spinTurnTW = LobbyManager.RotateObj(m_SpinButton.transform.Find("icon_auto").GetComponent<RectTransform>(), null);
+                    _spinTurnTW = UiAnimationHelpers.SpinRectTransform(m_SpinButton.transform.Find("icon_auto").GetComponent<RectTransform>(), null);
                 }
             }
             catch (System.Exception ex)

@@ -111,20 +111,20 @@ namespace Game18
                 {
                     if (value)
                     {
-                        m_GameButtonScp.OnBecomeMyPlayer();
-                        if (null != m_GameButtonScpV) m_GameButtonScpV.OnBecomeMyPlayer();
+                        m_GameButtonScp.UIBetButtonsSetEnable();
+                        if (null != m_GameButtonScpV) m_GameButtonScpV.UIBetButtonsSetEnable();
                     }
                     else
                     {
-                        m_GameButtonScp.OnBecomeAudience();
-                        if (null != m_GameButtonScpV) m_GameButtonScpV.OnBecomeAudience();
+                        m_GameButtonScp.UIBetButtonsSetDisable();
+                        if (null != m_GameButtonScpV) m_GameButtonScpV.UIBetButtonsSetDisable();
                     }
-                    m_GameButtonScp.ShowAutoAndOtherButtonByIsMyPlayer(value);
+                    m_GameButtonScp.SetParentUI(value);
                 }
 
                 if (null != m_GameButtonScpV)
                 {
-                    m_GameButtonScpV.ShowAutoAndOtherButtonByIsMyPlayer(value);
+                    m_GameButtonScpV.SetParentUI(value);
                 }
             }
         }
@@ -288,8 +288,8 @@ namespace Game18
 			}
 			gameid = "18";
 			RenteZo<LobbyManager>.GetInstance().GetComGameAssets().Clear();
-			RenteZo<GlobalEventNotify>.GetInstance().addListener((int)GlobalEventId.enEvtNetReceive_Notify, OnNetReceiveNotify);
-			RenteZo<GlobalEventNotify>.GetInstance().addListener((int)GlobalEventId.enEvtReconnectRoom, OnReconnectListener);
+			RenteZo<GlobalEventNotify>.GetInstance().AddListener((int)enGlobalEvents.GAME_MESSAGE_NOTIFY, OnNetReceiveNotify);
+			RenteZo<GlobalEventNotify>.GetInstance().AddListener((int)enGlobalEvents.ROOM_REVERT, OnReconnectListener);
 			// Any rule page left open from before is closed.
 			OnClickAHelpCloseButton();
 			//刷新玩家数据，相关页面
@@ -297,7 +297,7 @@ namespace Game18
 
 			m_GameTextScp.SetDebugText(string.Empty);
 
-			if (null != m_WhrilScp) m_WhrilScp.AddOrientationChangeListener(OnVOrientationChangeListener);
+			if (null != m_WhrilScp) m_WhrilScp.onWhirlChange += OnVOrientationChangeListener;
 		}
 
         /// <summary>
@@ -306,13 +306,13 @@ namespace Game18
         private void OnDestroy()
         {
 			//监听
-			if (null != m_WhrilScp) m_WhrilScp.RemoveOrientationChangeListener(OnVOrientationChangeListener);
+			if (null != m_WhrilScp) m_WhrilScp.onWhirlChange -= OnVOrientationChangeListener;
 
             if (null != RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate())
             {
-                RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().removeListener((int)GlobalEventId.enEvtNetReceive_Notify
+                RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveListener((int)enGlobalEvents.GAME_MESSAGE_NOTIFY
                     , OnNetReceiveNotify);
-				RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().removeListener((int)GlobalEventId.enEvtReconnectRoom
+				RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveListener((int)enGlobalEvents.ROOM_REVERT
 					, OnReconnectListener);
 			}
 
@@ -355,7 +355,7 @@ namespace Game18
 						UserDoStartGetScore();
 					}
 					//自动时间到了，但是不在自动转模式，是快速按键，则点击
-					else if(null != m_SpinButton && m_SpinButton.GetClickStatus() == UIGame18SpinButton.ClickStatus.LongStatus)
+					else if(null != m_SpinButton && m_SpinButton.ClickStatus == UIGame18SpinButton.EnClickStatus.LongStatus)
 					{
 						_fAutoNextTime = -1;
 						UserDoStartGetScore();
@@ -393,15 +393,15 @@ namespace Game18
 			}
 		}
 
-		void OnVOrientationChangeListener(UIWhirlScp.Orientation orientation)
+		void OnVOrientationChangeListener(UIWhirlScp.DisplayDirection orientation)
 		{
-			if (orientation == UIWhirlScp.Orientation.Horizontal)
+			if (orientation == UIWhirlScp.DisplayDirection.Horizontal)
 			{
-				if (null != m_GameButtonScp) m_GameButtonScp.SetSoundBtnState(!RenteZo<SoundManager>.GetInstance().IsBGMMute());
+				if (null != m_GameButtonScp) m_GameButtonScp._SetMusicButtonImage(!RenteZo<SoundManager>.GetInstance().IsBGMMute());
 			}
-			else if (orientation == UIWhirlScp.Orientation.Vertical && null != m_GameButtonScpV)
+			else if (orientation == UIWhirlScp.DisplayDirection.Vertical && null != m_GameButtonScpV)
 			{
-				m_GameButtonScpV.SetSoundBtnState(!RenteZo<SoundManager>.GetInstance().IsBGMMute());
+				m_GameButtonScpV._SetMusicButtonImage(!RenteZo<SoundManager>.GetInstance().IsBGMMute());
 			}
 		}
 
@@ -412,21 +412,21 @@ namespace Game18
 			if (status == UIGame18ScrollWhirlScp.ReelStatus.Stopped)
 			{
 				bIsForbidGetscore = false;
-				if (null != m_SpinButton) m_SpinButton.SetSpinBtnStatus(UIGame18SpinButton.BtnStatus.Defalut);
-				if (null != m_SpinButtonV) m_SpinButtonV.SetSpinBtnStatus(UIGame18SpinButton.BtnStatus.Defalut);
+				if (null != m_SpinButton) m_SpinButton.ReSetButtonStatus(UIGame18SpinButton.EnButtonStatus.Defalut);
+				if (null != m_SpinButtonV) m_SpinButtonV.ReSetButtonStatus(UIGame18SpinButton.EnButtonStatus.Defalut);
 			}
 			else if (status == UIGame18ScrollWhirlScp.ReelStatus.Scrolling)
 			{
 				bIsForbidGetscore = true;
-				if (null != m_SpinButton) m_SpinButton.SetSpinBtnStatus(UIGame18SpinButton.BtnStatus.StopScroll);
-				if (null != m_SpinButtonV) m_SpinButtonV.SetSpinBtnStatus(UIGame18SpinButton.BtnStatus.StopScroll);
+				if (null != m_SpinButton) m_SpinButton.ReSetButtonStatus(UIGame18SpinButton.EnButtonStatus.StopScroll);
+				if (null != m_SpinButtonV) m_SpinButtonV.ReSetButtonStatus(UIGame18SpinButton.EnButtonStatus.StopScroll);
 			}
 			//进入结算，之后还播放结算动画，因此按键设置成结算停止动画
 			else if (status == UIGame18ScrollWhirlScp.ReelStatus.Settlement)
 			{
 				bIsForbidGetscore = true;
-				if (null != m_SpinButton) m_SpinButton.SetSpinBtnStatus(UIGame18SpinButton.BtnStatus.StopSettlement);
-				if (null != m_SpinButtonV) m_SpinButtonV.SetSpinBtnStatus(UIGame18SpinButton.BtnStatus.StopSettlement);
+				if (null != m_SpinButton) m_SpinButton.ReSetButtonStatus(UIGame18SpinButton.EnButtonStatus.StopSettlement);
+				if (null != m_SpinButtonV) m_SpinButtonV.ReSetButtonStatus(UIGame18SpinButton.EnButtonStatus.StopSettlement);
 			}
 		}
 
@@ -434,14 +434,14 @@ namespace Game18
 		/// when te status of spinbutton changed
 		/// </summary>
 		/// <param name="status"></param>
-		internal void OnSpinButtonStatusChangeListener(UIGame18SpinButton.ClickStatus status)
+		internal void OnSpinButtonStatusChangeListener(UIGame18SpinButton.EnClickStatus status)
 		{
 			if (_curGameStatus == GameStatus.enGameState_In_CommonGame)
 			{
-				if (null != m_SpinButton) m_SpinButton.SetSpinBtnSingleClickSetp(status);
-				if (null != m_SpinButtonV) m_SpinButtonV.SetSpinBtnSingleClickSetp(status);
+				if (null != m_SpinButton) m_SpinButton.SetClickStatus(status);
+				if (null != m_SpinButtonV) m_SpinButtonV.SetClickStatus(status);
 
-				if (status == UIGame18SpinButton.ClickStatus.LongStatus)
+				if (status == UIGame18SpinButton.EnClickStatus.LongStatus)
 				{
 					UserDoStartGetScore();
 				}
@@ -456,12 +456,12 @@ namespace Game18
 			// A new spin needs stopped reels, the main game and a clickable button. On success
 			// both orientations' buttons lock until the reel status event re-enables them.
 			if (m_ScrollWhirlScp.GetReelStatus() == UIGame18ScrollWhirlScp.ReelStatus.Stopped && curGameStatus == GameStatus.enGameState_In_CommonGame
-				&& m_SpinButton.GetSpinBtnStatus() != UIGame18SpinButton.BtnStatus.CanNotClick)
+				&& m_SpinButton.ButtonStatus != UIGame18SpinButton.EnButtonStatus.CanNotClick)
 			{
 				if (UserDoStartGetScore())
 				{
-					m_SpinButton.SetSpinBtnStatus(UIGame18SpinButton.BtnStatus.CanNotClick);
-					if (null != m_SpinButtonV) m_SpinButtonV.SetSpinBtnStatus(UIGame18SpinButton.BtnStatus.CanNotClick);
+					m_SpinButton.ReSetButtonStatus(UIGame18SpinButton.EnButtonStatus.CanNotClick);
+					if (null != m_SpinButtonV) m_SpinButtonV.ReSetButtonStatus(UIGame18SpinButton.EnButtonStatus.CanNotClick);
 				}
 			}
 			else if (m_ScrollWhirlScp.GetReelStatus() == UIGame18ScrollWhirlScp.ReelStatus.Scrolling)
@@ -475,8 +475,8 @@ namespace Game18
 				}
 				if (curGameStatus == GameStatus.enGameState_In_SmallGame)
 				{
-					if (null != m_TextForMultiplierScp) m_TextForMultiplierScp.ResetMultiplier();
-					if (null != m_TextForMultiplierScpV) m_TextForMultiplierScpV.ResetMultiplier();
+					if (null != m_TextForMultiplierScp) m_TextForMultiplierScp.Kill();
+					if (null != m_TextForMultiplierScpV) m_TextForMultiplierScpV.Kill();
 				}
 			}
 			else if (m_ScrollWhirlScp.GetReelStatus() == UIGame18ScrollWhirlScp.ReelStatus.ScrollEnd)
@@ -526,8 +526,8 @@ namespace Game18
 			}
 			else
 			{
-				m_GameButtonScp.SetAutoBtnEnable(false);
-				if (null != m_GameButtonScpV) m_GameButtonScpV.SetAutoBtnEnable(false);
+				m_GameButtonScp.UISpinButtonSetEnable(false);
+				if (null != m_GameButtonScpV) m_GameButtonScpV.UISpinButtonSetEnable(false);
 			}
 		}
 
@@ -643,7 +643,7 @@ namespace Game18
 					case SUB_GAME.SUBS_GAME_SMALLGAME_START:
 						netCmd.SmallGameStart = JsonUtility.FromJson<CashCoveProto.SC_SUBS_GAME_SMALLGAME_START>(notify.body.privatedata);
 						netCmd.SmallGameStart.winPayLineInfo = null;
-						m_GameTextScp.SetWinScoreText(UIGameConfig.RoundDown(netCmd.SmallGameStart.iTotalWinScore / RoomType));
+						m_GameTextScp.SetTotalWinText(UIGameConfig.RoundDown(netCmd.SmallGameStart.iTotalWinScore / RoomType));
 
 						// Used equals total means the free round already finished. The message is
 						// then discarded and the main-game view is shown instead.
@@ -786,17 +786,17 @@ namespace Game18
 
             if (_gTuichuBox != null)
             {
-				UIPageManager.ClosePage(UIPageManager.GetMessageBoxPage());
+				UIManager.HidePage(UIManager.MessageBoxPagePath);
 				_gTuichuBox = null;
 			}
 			else
 			{
-				_gTuichuBox = UIPageManager.OpenPage(UIPageManager.GetMessageBoxPage(), false);
+				_gTuichuBox = UIManager.ShowPage(UIManager.MessageBoxPagePath, false);
 
 				var messageBox = _gTuichuBox.GetComponent<UIMessageBoxPage>();
 				if (messageBox != null)
 				{
-					messageBox.InitMessageBox(MessageBoxType.enMessageBoxType_OK_CACNEL, RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_NOTICE_TITLE),
+					messageBox.SetMsgBox(enMessageBoxType.enMessageBoxType_OKCANCEL, RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_NOTICE_TITLE),
 					RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_BACKPAGE_BACK_MAKESURE), BackClick);
 				}
 			}
@@ -807,8 +807,8 @@ namespace Game18
 		/// </summary>
 		internal void RequestBackLobby()
 		{
-			RenteZo<GameManager>.GetInstance().SetLeaveGameFunc(FuncType.enFunc_CashCove);
-			UIPageManager.OpenPage(UIPageManager.WaitingPage, false);
+			RenteZo<GameManager>.GetInstance().SetCurrentFunc(FuncType.enFunc_CashCove);
+			UIManager.ShowPage(UIManager.WaitTipsPage_PATH, false);
 			string sampleToJson = JsonUtility.ToJson(new ClientProto.CS_CMD_ROOM_BACKLOBBY() { cmd = 32 });
 			NetManager.Send(sampleToJson, false);
 		}
@@ -817,21 +817,21 @@ namespace Game18
         {
             // When someone else leaves, the seat is cleared and this client is treated as the
             // player.
-            if (exitRoom.levelPlayerId.CompareTo(RenteZo<LoginManager>.GetInstance().GetLoginData().id) != 0)
+            if (exitRoom.levelPlayerId.CompareTo(RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id) != 0)
             {
                 UpdatePlayerJetton(PlayerStatus.enPlayerState_Init, string.Empty);
 
-				m_GameTextScp.SetWinScoreText(0);
-                m_GameTextScp.SetBetScoreText(0);
+				m_GameTextScp.SetTotalWinText(0);
+                m_GameTextScp.SetTotalBetValue(0);
                 bIsMyPlayNow = true;
                 return;
             }
 
-			UIPageManager.ClosePage(UIPageManager.GetMessageBoxPage());
+			UIManager.HidePage(UIManager.MessageBoxPagePath);
 
 			_gTuichuBox = null;
 
-			UIPageManager.ClosePage(UIPageManager.WaitingPage);
+			UIManager.HidePage(UIManager.WaitTipsPage_PATH);
 
 			if (exitRoom.result)
 			{
@@ -839,7 +839,7 @@ namespace Game18
 				// unchanged.
 				if(exitRoom.jetton > -999999999)
                 {
-					RenteZo<LoginManager>.GetInstance().SetPlayerJetton(exitRoom.jetton);
+					RenteZo<LoginManager>.GetInstance().SetAllCoin(exitRoom.jetton);
 				}
 				_sKnickReason = exitRoom.reason;
 				//转动中被踢出，等转动结束后再踢出
@@ -863,7 +863,7 @@ namespace Game18
 			}
 			else
 			{
-				GameManager.ShowTip(exitRoom.reason, GameManager.TipType.enType_Tip, string.Empty);
+				GameManager.ProcessUserBox(exitRoom.reason, GameManager.ProcessEvent.enType_Tip, string.Empty);
 			}
 		}
 
@@ -874,7 +874,7 @@ namespace Game18
 			if (StateManager.GetCurStateName() == "CStateGame")
 			{
 				StateManager.ChangeState("CStateHome", false);
-				RenteZo<LobbyManager>.GetInstance().SetKickTip(GameManager.GetKickReasonTip(_sKnickReason));
+				RenteZo<LobbyManager>.GetInstance().backReason = GameManager.FormatMessage(_sKnickReason);
 			}
 		}
 
@@ -924,45 +924,45 @@ namespace Game18
 			if (enterBody.memberlist.Length > 0)
 			{
 				m_PlayerInfoScp.SetPlayerInfo(enterBody.memberlist[0].icon, tableInfo.curJetton, enterBody.memberlist[0].name);
-				if (enterBody.memberlist[0].id.CompareTo(RenteZo<LoginManager>.GetInstance().GetLoginData().id) != 0)
+				if (enterBody.memberlist[0].id.CompareTo(RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id) != 0)
 				{
 					_bIsMyPlayNow = false;
 				}
 			}
 			bIsMyPlayNow = _bIsMyPlayNow;
-			m_GameTextScp.SetPeriodeText(tableInfo.gameUniqueId.ToString());
+			m_GameTextScp.SetUniqueIdText(tableInfo.gameUniqueId.ToString());
 			m_GameTextScp.SetRoomIdText(roomInfo.roomId);
 			long betScore = Convert.ToInt64(_iBetCount * _iLineCount);
-			m_GameTextScp.SetBetScoreText(betScore);
-			m_GameTextScp.SetWinScoreText(0);
+			m_GameTextScp.SetTotalBetValue(betScore);
+			m_GameTextScp.SetTotalWinText(0);
 			SetDisplayMode(tableInfo.gameStatus);
-			m_GameButtonScp.SetAutoBtnEnable(true);
+			m_GameButtonScp.UISpinButtonSetEnable(true);
 			m_GameButtonScp.SetAutoTimesAndLoopBtn(false, 0, false);
-			m_GameButtonScp.DoUpdateBetbutton();
-			m_GameButtonScp.SetBetArray(tableInfo.betArry);
+			m_GameButtonScp.UIBetButtonsSetEnable();
+			m_GameButtonScp.InitialBetMenu(tableInfo.betArry);
 			if (null != m_GameButtonScpV)
 			{
-				m_GameButtonScpV.SetAutoBtnEnable(true);
+				m_GameButtonScpV.UISpinButtonSetEnable(true);
 				m_GameButtonScpV.SetAutoTimesAndLoopBtn(false, 0, false);
-				m_GameButtonScpV.DoUpdateBetbutton();
-				m_GameButtonScpV.SetBetArray(tableInfo.betArry);
+				m_GameButtonScpV.UIBetButtonsSetEnable();
+				m_GameButtonScpV.InitialBetMenu(tableInfo.betArry);
 			}
 			SetupWithAutoTimes(0);
-			m_GameTextScp.SetLineText(1);
-			m_GameTextScp.SetBetText(_iBetCount, _iLineCount);
+			m_GameTextScp.ResetRoundIndex(1);
+			m_GameTextScp.SetOneBetText(_iBetCount, _iLineCount);
 			UpdatePlayerJetton((PlayerStatus)tableInfo.playerState, tableInfo.sceneInfo);
 			// The last message is replayed after the seat, status and scene are restored, because
 			// its handlers rely on them.
 			ProcessLastSubMessage(tableInfo.lastSubMessage);
 
-			GameObject tipsGo = UIPageManager.OpenPage(UIPageManager.GetTipsPage(), false);
+			GameObject tipsGo = UIManager.ShowPage(UIManager.TipsPagePath, false);
 			if (tipsGo != null)
 			{
 				UITipsPage tipsPage = tipsGo.GetComponent<UITipsPage>();
 				if (tipsPage != null)
 				{
 					string tips = string.Format(RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_EVROLIA_OPEN_ROOM_TIPS), 1, RoomType);
-					tipsPage.ShowTips(tips, 2f);
+					tipsPage.OpenTipsPage(tips, 2f);
 				}
 			}
 		}
@@ -989,11 +989,11 @@ namespace Game18
 			_iBetCount = (float)pData.iBet / _betMultiple;
 			_iLineCount = 1;
 			_lCurTotalWin = pData.iTotalWinScore;
-			m_GameTextScp.SetWinScoreText(0);
+			m_GameTextScp.SetTotalWinText(0);
 
 			SetDisplayMode(GameStatus.enGameState_In_CommonGame);
 
-			m_GameTextScp.SetBetScoreText(Convert.ToInt64(_iBetCount * _iLineCount));
+			m_GameTextScp.SetTotalBetValue(Convert.ToInt64(_iBetCount * _iLineCount));
 			m_PlayerInfoScp.SetWinScore(Convert.ToInt64(_iBetCount * _iLineCount * RoomType));
 
 			string[,] curList = GetIcationByServerDataList(pData.iLineBolck);
@@ -1020,7 +1020,7 @@ namespace Game18
 			if (null != m_GameButtonScpV) m_GameButtonScpV.SetAutoTimesAndLoopBtn(_bIsAuto && !_bIsAutoPasume, pData.autoTimes, true);
 
 			//日志文字
-			m_GameTextScp.SetPeriodeText(pData.periode.ToString());
+			m_GameTextScp.SetUniqueIdText(pData.periode.ToString());
 			if (null != pData.winPayLineInfo)
 			{
 				string temp = string.Empty;
@@ -1062,10 +1062,10 @@ namespace Game18
 			SetDisplayMode(GameStatus.enGameState_In_SmallGame);
 
 			//显示文字数量
-			m_GameTextScp.SetBetScoreText(Convert.ToInt64(_iBetCount * _iLineCount));
+			m_GameTextScp.SetTotalBetValue(Convert.ToInt64(_iBetCount * _iLineCount));
 
-			m_GameTextScp.SetLineText(1);
-			m_GameTextScp.SetLeftFreeTimesText(pData.curUseFreeTimes, pData.curTotalFreeTimes);
+			m_GameTextScp.ResetRoundIndex(1);
+			m_GameTextScp.SetFreeGameTimes(pData.curUseFreeTimes, pData.curTotalFreeTimes);
 			_iFreeGameAllowTimes = 0;
 			//滚动
 			string[,] curList = GetIcationByServerDataList(pData.iLineBolck);
@@ -1080,8 +1080,8 @@ namespace Game18
 			_lFreeGameTotalWin = pData.iTotalWinScore;
 
 			//显示当前倍数
-			if (null != m_TextForMultiplierScp) m_TextForMultiplierScp.UpdateTexMultiplie(pData.iTimes - 1);
-			if (null != m_TextForMultiplierScpV) m_TextForMultiplierScpV.UpdateTexMultiplie(pData.iTimes - 1);
+			if (null != m_TextForMultiplierScp) m_TextForMultiplierScp.LightMultiplier(pData.iTimes - 1);
+			if (null != m_TextForMultiplierScpV) m_TextForMultiplierScpV.LightMultiplier(pData.iTimes - 1);
 
 			//日志文字
 			if (null != pData.winPayLineInfo)
@@ -1109,10 +1109,10 @@ namespace Game18
 			RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(CashCoveSoundId.CASHCOVE_BET_CHANGE));
 
 			_iBetCount = (float)pData.bet / _betMultiple;
-			m_GameTextScp.SetBetText(_iBetCount, _iLineCount);
-			m_GameTextScp.SetBetScoreText(Convert.ToInt64(_iBetCount * _iLineCount));
-			m_GameButtonScp.DoUpdateBetbutton();
-			if (null != m_GameButtonScpV) m_GameButtonScpV.DoUpdateBetbutton();
+			m_GameTextScp.SetOneBetText(_iBetCount, _iLineCount);
+			m_GameTextScp.SetTotalBetValue(Convert.ToInt64(_iBetCount * _iLineCount));
+			m_GameButtonScp.UIBetButtonsSetEnable();
+			if (null != m_GameButtonScpV) m_GameButtonScpV.UIBetButtonsSetEnable();
 		}
 
 		private void OnPlayerSetAutoTimes(CashCoveProto.SC_SUBS_SET_AUTO_TIMES pData)
@@ -1120,11 +1120,11 @@ namespace Game18
 			SetupWithAutoTimes(pData.autoTimes);
 
 			m_GameButtonScp.SetAutoTimesAndLoopBtn(_bIsAuto, pData.autoTimes, false);
-			m_GameButtonScp.SetAutoBtnEnable(true);
+			m_GameButtonScp.UISpinButtonSetEnable(true);
 			if (null != m_GameButtonScpV)
 			{
 				m_GameButtonScpV.SetAutoTimesAndLoopBtn(_bIsAuto, pData.autoTimes, false);
-				m_GameButtonScpV.SetAutoBtnEnable(true);
+				m_GameButtonScpV.UISpinButtonSetEnable(true);
 			}
 
 			OnChangeAutoOrLoop(true);
@@ -1171,15 +1171,15 @@ namespace Game18
 
             if (_curGameStatus == GameStatus.enGameState_In_SmallGame)
             {
-                m_GameButtonScp.DoUpdateBetbutton();
-                if (null != m_GameButtonScpV) m_GameButtonScpV.DoUpdateBetbutton();
+                m_GameButtonScp.UIBetButtonsSetEnable();
+                if (null != m_GameButtonScpV) m_GameButtonScpV.UIBetButtonsSetEnable();
                 return;
             }
             CashCoveProto.CS_SUBS_BROAD_CHANGE_BET tempCMD = new CashCoveProto.CS_SUBS_BROAD_CHANGE_BET();
             tempCMD.bet = _iBetAray[idx];
             string sampleToJson = JsonUtility.ToJson(tempCMD);
 
-            UIPageManager.SendGameMessage(GAMEMSGMGR.CMD_GAME_MESSAGE, gameid, (int)SUB_GAME.SUBS_BROAD_CHANGE_BET, sampleToJson);
+            UIManager.SendGameMessage(ServerCmd.CMD_GAME_MESSAGE, gameid, (int)SUB_GAME.SUBS_BROAD_CHANGE_BET, sampleToJson);
             // Every request the client sends advances the local sequence by one. The server's next
             // reply is expected to carry that value or one more, which keeps
             // ProcessNeedRevertGame's window aligned.
@@ -1198,8 +1198,8 @@ namespace Game18
 
 			if (_curGameStatus == GameStatus.enGameState_In_SmallGame)
 			{
-				m_GameButtonScp.DoUpdateBetbutton();
-				if (null != m_GameButtonScpV) m_GameButtonScpV.DoUpdateBetbutton();
+				m_GameButtonScp.UIBetButtonsSetEnable();
+				if (null != m_GameButtonScpV) m_GameButtonScpV.UIBetButtonsSetEnable();
 				return;
 			}
 
@@ -1235,7 +1235,7 @@ namespace Game18
 
             string sampleToJson = JsonUtility.ToJson(tempCMD);
 
-            UIPageManager.SendGameMessage(GAMEMSGMGR.CMD_GAME_MESSAGE, gameid, (int)SUB_GAME.SUBS_BROAD_CHANGE_BET, sampleToJson);
+            UIManager.SendGameMessage(ServerCmd.CMD_GAME_MESSAGE, gameid, (int)SUB_GAME.SUBS_BROAD_CHANGE_BET, sampleToJson);
 
 			AddLogicSeq();
 		}
@@ -1282,15 +1282,15 @@ namespace Game18
 
             string sampleToJson = JsonUtility.ToJson(tempCMD);
 
-            UIPageManager.SendGameMessage(GAMEMSGMGR.CMD_GAME_MESSAGE, gameid, (int)SUB_GAME.SUBS_GAME_START, sampleToJson);
+            UIManager.SendGameMessage(ServerCmd.CMD_GAME_MESSAGE, gameid, (int)SUB_GAME.SUBS_GAME_START, sampleToJson);
 
 			AddLogicSeq();
 
 			//手动转的时候，按钮不可点击
 			if (!_bIsAuto)
 			{
-				m_GameButtonScp.DoUpdateCanNotClick();
-				if (null != m_GameButtonScpV) m_GameButtonScpV.DoUpdateCanNotClick();
+				m_GameButtonScp.UISpinButtonSetGray();
+				if (null != m_GameButtonScpV) m_GameButtonScpV.UISpinButtonSetGray();
 			}
 
 			//添加超时
@@ -1321,7 +1321,7 @@ namespace Game18
             CashCoveProto.CS_SUBS_GAME_START tempCMD = new CashCoveProto.CS_SUBS_GAME_START();
             string sampleToJson = JsonUtility.ToJson(tempCMD);
 
-            UIPageManager.SendGameMessage(GAMEMSGMGR.CMD_GAME_MESSAGE, gameid, (int)SUB_GAME.SUBS_GAME_SMALLGAME_START, sampleToJson);
+            UIManager.SendGameMessage(ServerCmd.CMD_GAME_MESSAGE, gameid, (int)SUB_GAME.SUBS_GAME_SMALLGAME_START, sampleToJson);
 
 			AddLogicSeq();
 
@@ -1337,7 +1337,7 @@ namespace Game18
 			CashCoveProto.CS_SUBS_SET_AUTO_TIMES tempCMD = new CashCoveProto.CS_SUBS_SET_AUTO_TIMES();
 			string sampleToJson = JsonUtility.ToJson(tempCMD);
 
-			UIPageManager.SendGameMessage(GAMEMSGMGR.CMD_GAME_MESSAGE, gameid, (int)SUB_GAME.SUBS_STUFF_OUT_OVER, sampleToJson);
+			UIManager.SendGameMessage(ServerCmd.CMD_GAME_MESSAGE, gameid, (int)SUB_GAME.SUBS_STUFF_OUT_OVER, sampleToJson);
 		}
 
 		/// <summary>
@@ -1348,7 +1348,7 @@ namespace Game18
 			CashCoveProto.SC_SUBS_REFRESH_BALANCE tempCMD = new CashCoveProto.SC_SUBS_REFRESH_BALANCE();
 			string sampleToJson = JsonUtility.ToJson(tempCMD);
 
-			UIPageManager.SendGameMessage(GAMEMSGMGR.CMD_GAME_MESSAGE, gameid, (int)SUB_GAME.SUBS_REFRESH_BALANCE, sampleToJson);
+			UIManager.SendGameMessage(ServerCmd.CMD_GAME_MESSAGE, gameid, (int)SUB_GAME.SUBS_REFRESH_BALANCE, sampleToJson);
 		}
 
 		internal void OnClickAHelpButton()
@@ -1358,14 +1358,14 @@ namespace Game18
 				m_RuleRoot.SetActive(true);
 				return;
 			}
-			m_RuleRoot = UIPageManager.OpenPageWithParam(UIPageManager.RulePage, RuleHelper.RuleGame.CashCove.ToString());
+			m_RuleRoot = UIManager.baw(UIManager.GAME18_RULE_PAGE_PATH, GameDefine.GameEnum.CashCove.ToString());
 		}
 
 		internal void OnClickAHelpCloseButton()
 		{
 			if (null != m_RuleRoot)
 			{
-				UIPageManager.ClosePage(UIPageManager.RulePage);
+				UIManager.HidePage(UIManager.GAME18_RULE_PAGE_PATH);
 				m_RuleRoot = null;
 			}
 		}
@@ -1384,7 +1384,7 @@ namespace Game18
 
 			string sampleToJson = JsonUtility.ToJson(tempCMD);
 
-			UIPageManager.SendGameMessage(GAMEMSGMGR.CMD_GAME_MESSAGE, gameid, (int)SUB_GAME.SUBS_SET_AUTO_TIMES, sampleToJson);
+			UIManager.SendGameMessage(ServerCmd.CMD_GAME_MESSAGE, gameid, (int)SUB_GAME.SUBS_SET_AUTO_TIMES, sampleToJson);
 
 			AddLogicSeq();
 		}
@@ -1395,24 +1395,24 @@ namespace Game18
 		internal void ClearAutoGame()
 		{
 			SetupWithAutoTimes(0);
-			m_GameButtonScp.SetAutoBtnEnable(true);
-			if (null != m_GameButtonScpV) m_GameButtonScpV.SetAutoBtnEnable(true);
+			m_GameButtonScp.UISpinButtonSetEnable(true);
+			if (null != m_GameButtonScpV) m_GameButtonScpV.UISpinButtonSetEnable(true);
 			SetAutoGameTimes(0);
 		}
 
 		internal void DisableAutoBtn()
 		{
-			m_GameButtonScp.SetAutoBtnEnable(false);
-			if (null != m_GameButtonScpV) m_GameButtonScpV.SetAutoBtnEnable(false);
+			m_GameButtonScp.UISpinButtonSetEnable(false);
+			if (null != m_GameButtonScpV) m_GameButtonScpV.UISpinButtonSetEnable(false);
 		}
 
 		internal void RestoreAutoBtn()
 		{
-			m_GameButtonScp.SetAutoBtnEnable(true);
+			m_GameButtonScp.UISpinButtonSetEnable(true);
 			m_GameButtonScp.SetAutoTimesAndLoopBtn(_bIsAuto, _iAutoTimes, false);
 			if (null != m_GameButtonScpV)
 			{
-				m_GameButtonScpV.SetAutoBtnEnable(true);
+				m_GameButtonScpV.UISpinButtonSetEnable(true);
 				m_GameButtonScpV.SetAutoTimesAndLoopBtn(_bIsAuto, _iAutoTimes, false);
 			}
 			if (_iAutoTimes > 0)
@@ -1420,7 +1420,7 @@ namespace Game18
 				OnChangeAutoOrLoop(false);
 			}
 
-			if (null != m_SpinButton && m_SpinButton.GetClickStatus() == UIGame18SpinButton.ClickStatus.LongStatus)
+			if (null != m_SpinButton && m_SpinButton.ClickStatus == UIGame18SpinButton.EnClickStatus.LongStatus)
 			{
 				UpdateAutoNextTime(false);
 			}
@@ -1479,10 +1479,10 @@ namespace Game18
                         m_MainGameRootV.SetActive(true);
                         m_MainGameRootV.transform.parent.gameObject.SetActive(true);
                     }
-                    m_GameButtonScp.SetAutoBtnEnableByStatus(true);
-                    if (null != m_GameButtonScpV) m_GameButtonScpV.SetAutoBtnEnableByStatus(true);
-                    m_SpinButton.OnCommonStatusByInit();
-                    if (null != m_SpinButtonV) m_SpinButtonV.OnCommonStatusByInit();
+                    m_GameButtonScp.UIMenuBetButtonSetVisible(true);
+                    if (null != m_GameButtonScpV) m_GameButtonScpV.UIMenuBetButtonSetVisible(true);
+                    m_SpinButton.FromStopStatusToDefault();
+                    if (null != m_SpinButtonV) m_SpinButtonV.FromStopStatusToDefault();
 
                     if (null != m_MainGameLogo)
                     {
@@ -1507,8 +1507,8 @@ namespace Game18
                         m_FreeGameRootV.SetActive(true);
                         m_FreeGameRootV.transform.parent.gameObject.SetActive(true);
                     }
-                    m_GameButtonScp.SetAutoBtnEnableByStatus(false);
-                    if (null != m_GameButtonScpV) m_GameButtonScpV.SetAutoBtnEnableByStatus(false);
+                    m_GameButtonScp.UIMenuBetButtonSetVisible(false);
+                    if (null != m_GameButtonScpV) m_GameButtonScpV.UIMenuBetButtonSetVisible(false);
                     if (null != m_FreeGameLogo)
                     {
                         m_FreeGameLogo.SetActive(true);
@@ -1587,7 +1587,7 @@ namespace Game18
 
 			_lCurTotalWin = netStruct.totalWin;
 			_lFreeGameTotalWin = netStruct.totalWin;
-			m_GameTextScp.SetLeftFreeTimesText(netStruct.curFreeTimes, netStruct.TotalFreeTimes);
+			m_GameTextScp.SetFreeGameTimes(netStruct.curFreeTimes, netStruct.TotalFreeTimes);
             _iFreeTimes = netStruct.TotalFreeTimes - netStruct.curFreeTimes;
             _iFreeGameAllowTimes = 0;
 
@@ -1661,15 +1661,15 @@ namespace Game18
 		/// <summary>
 		/// 退出确认框的回调
 		/// </summary>
-		private void BackClick(MessageBoxEvent evt)
+		private void BackClick(enMessageBoxCallBackEvent evt)
 		{
-			if (evt == MessageBoxEvent.enMessageBoxEvent_Sure)
+			if (evt == enMessageBoxCallBackEvent.OK)
 			{
 				RequestBackLobby();
 			}
 			else
 			{
-				UIPageManager.ClosePage(UIPageManager.GetMessageBoxPage());
+				UIManager.HidePage(UIManager.MessageBoxPagePath);
 
 				_gTuichuBox = null;
 			}
@@ -1677,13 +1677,13 @@ namespace Game18
 
 		internal void ShowTips(string text)
 		{
-			GameObject tipsGo = UIPageManager.OpenPage(UIPageManager.GetTipsPage(), false);
+			GameObject tipsGo = UIManager.ShowPage(UIManager.TipsPagePath, false);
 			if (tipsGo != null)
 			{
 				UITipsPage tipsPage = tipsGo.GetComponent<UITipsPage>();
 				if (tipsPage != null)
 				{
-					tipsPage.ShowTips(text, 1f);
+					tipsPage.OpenTipsPage(text, 1f);
 				}
 			}
 		}
@@ -1718,7 +1718,7 @@ namespace Game18
 				bNeedAuto = true;
 			}
 
-			if (null != m_SpinButton && m_SpinButton.GetClickStatus() == UIGame18SpinButton.ClickStatus.LongStatus)
+			if (null != m_SpinButton && m_SpinButton.ClickStatus == UIGame18SpinButton.EnClickStatus.LongStatus)
 			{
 				bNeedAuto = true;
 			}
@@ -1774,12 +1774,12 @@ namespace Game18
 		/// </summary>
 		internal void OnAddWinScoreListener(long totalWin, long curWin)
 		{
-			m_GameTextScp.ResetText();
-			if (null != m_TextForMultiplierScp) m_TextForMultiplierScp.ResetMultiplier();
-			if (null != m_TextForMultiplierScpV) m_TextForMultiplierScpV.ResetMultiplier();
+			m_GameTextScp.ClearTweens();
+			if (null != m_TextForMultiplierScp) m_TextForMultiplierScp.Kill();
+			if (null != m_TextForMultiplierScpV) m_TextForMultiplierScpV.Kill();
 
 			long lTotalWin = totalWin;
-			m_GameTextScp.SetWinScoreTextWithAni(UIGameConfig.RoundDown(lTotalWin / RoomType), 0f, false);
+			m_GameTextScp.AnimateTotalWin(UIGameConfig.RoundDown(lTotalWin / RoomType), 0f, false);
 			bIsForbidGetscore = false;
 
 			if (_curGameStatus == GameStatus.enGameState_In_CommonGame)
@@ -1864,12 +1864,12 @@ namespace Game18
 			}
 			_freeGameWinCor = null;
 
-			if (null != m_GameTextScp) m_GameTextScp.ResetText();
+			if (null != m_GameTextScp) m_GameTextScp.ClearTweens();
 			if (null != m_ScrollWhirlScp) m_ScrollWhirlScp.ResetScroll();
 			if (null != m_FrameAniScp) m_FrameAniScp.StopAllAni();
 			if (null != m_FrameAniScpV) m_FrameAniScpV.StopAllAni();
-			if (null != m_TextForMultiplierScp) m_TextForMultiplierScp.ResetMultiplier();
-			if (null != m_TextForMultiplierScpV) m_TextForMultiplierScpV.ResetMultiplier();
+			if (null != m_TextForMultiplierScp) m_TextForMultiplierScp.Kill();
+			if (null != m_TextForMultiplierScpV) m_TextForMultiplierScpV.Kill();
 
 			if (null != _freeGameLst)
 			{
@@ -1906,8 +1906,8 @@ namespace Game18
                 }
                 _freeGameLst.Clear();
 
-                m_SpinButton.SetSpinBtnStatus(UIGame18SpinButton.BtnStatus.CanNotClick);
-                m_SpinButtonV.SetSpinBtnStatus(UIGame18SpinButton.BtnStatus.CanNotClick);
+                m_SpinButton.ReSetButtonStatus(UIGame18SpinButton.EnButtonStatus.CanNotClick);
+                m_SpinButtonV.ReSetButtonStatus(UIGame18SpinButton.EnButtonStatus.CanNotClick);
                 if (m_FreeGamesquare != null)
                 {
                     m_FreeGamesquare.transform.localScale = Vector3.zero;
@@ -1947,7 +1947,7 @@ namespace Game18
 
                 SetDisplayMode(GameStatus.enGameState_In_SmallGame);
 				m_PlayerInfoScp.SetWinScoreVisible(true);
-				m_GameTextScp.SetWinScoreTextWithAni(0d, 0f, true);
+				m_GameTextScp.AnimateTotalWin(0d, 0f, true);
 				if (m_FreeGameTriggerRoot != null) m_FreeGameTriggerRoot.SetActive(true);
                 if (m_FreeGameTriggerRootV != null) m_FreeGameTriggerRootV.SetActive(true);
                 if (m_FreeGameTriggerSceneBGGo != null) m_FreeGameTriggerSceneBGGo.SetActive(false);
@@ -1957,7 +1957,7 @@ namespace Game18
                 if (m_FreeGameTriggerSceneMaskImg != null) _freeGameLst.Add(m_FreeGameTriggerSceneMaskImg.DOColor(_hideBlackColor, UIGameConfig.fFreeGameTriggerSceneBlackFade));
                 if (m_FreeGameTriggerSceneMaskImgV != null) _freeGameLst.Add(m_FreeGameTriggerSceneMaskImgV.DOColor(_hideBlackColor, UIGameConfig.fFreeGameTriggerSceneBlackFade));
 
-                m_GameTextScp.SetLeftFreeTimesText(1, 12);
+                m_GameTextScp.SetFreeGameTimes(1, 12);
 				yield return new WaitForSeconds(UIGameConfig.fFreeGameTriggerSceneBlackFade);
 
 				ResetAllAni();
@@ -1965,7 +1965,7 @@ namespace Game18
                 {
                     ResetAllAni();
                     SetDisplayMode(GameStatus.enGameState_In_SmallGame);
-					m_GameTextScp.SetLeftFreeTimesText(1, 12);
+					m_GameTextScp.SetFreeGameTimes(1, 12);
 
                     // When triggered by a result, one free spin is made available so
                     // UpdateAutoNextTime(true) starts the round at once.
@@ -2058,7 +2058,7 @@ namespace Game18
 
                     _lFreeGameTotalWin = 0;
 
-                    m_GameTextScp.SetWinScoreText(UIGameConfig.RoundDown(_lCurTotalWin / RoomType));
+                    m_GameTextScp.SetTotalWinText(UIGameConfig.RoundDown(_lCurTotalWin / RoomType));
 
                     SetDisplayMode(GameStatus.enGameState_In_CommonGame);
                     RestoreAutoBtn();

@@ -78,7 +78,7 @@ namespace Game18
         /// <summary>
         /// Current whirl status.
         /// </summary>
-        private a _enCurWhirlStatus;
+        private ReelStatus _enCurWhirlStatus;
 
         private Dictionary<string, SymbolIconData> _symbolToIconDataDic;
 
@@ -185,9 +185,9 @@ namespace Game18
 
         private int _iWindCount;
 
-        internal enum a
+        internal enum ReelStatus
         {
-            None,
+            Stopped,
             Scrolling,
             ScrollEnd,
             Settlement
@@ -228,13 +228,13 @@ namespace Game18
             internal int[] freeGameCounts;
         }
 
-        internal delegate void e(a status);
+        internal delegate void e(ReelStatus status);
 
         internal delegate void f(long totalWin, long roundWin);
 
-        internal delegate bool g(int index, UIGame18FrameAnimation.a animation);
+        internal delegate bool g(int index, UIGame18FrameAnimation.WinType animation);
 
-        internal delegate void h(bo sound, bool loop = false);
+        internal delegate void h(CashCoveSoundId sound, bool loop = false);
 
         /// <summary>
         /// Setup entry point. bibg must run before any spin, because every dictionary and list used
@@ -247,7 +247,7 @@ namespace Game18
 
         internal void bibg()
         {
-            _enCurWhirlStatus = a.None;
+            _enCurWhirlStatus = ReelStatus.Stopped;
             // The seed comes from a new Guid, so two instances created at the same moment do not
             // share one filler sequence.
             int seed = BitConverter.ToInt32(Guid.NewGuid().ToByteArray(), 0);
@@ -387,12 +387,12 @@ namespace Game18
         /// <summary>
         /// The current whirl status.
         /// </summary>
-        internal a jze()
+        internal ReelStatus jze()
         {
             return _enCurWhirlStatus;
         }
 
-        internal a bibf()
+        internal ReelStatus GetReelStatus()
         {
             return jze();
         }
@@ -409,7 +409,7 @@ namespace Game18
             _iTimes = Mathf.Clamp(times, 1, 10);
         }
 
-        internal void bibl(CashCoveProto.winPayLine[] payLines, long totalWin, long roundWin, int times)
+        internal void AddWinScoreToControlerAndText(CashCoveProto.winPayLine[] payLines, long totalWin, long roundWin, int times)
         {
             jzh(payLines, totalWin, roundWin, times);
         }
@@ -434,7 +434,7 @@ namespace Game18
             }
         }
 
-        internal void jzg(string[,] symbols)
+        internal void SetReelIcations(string[,] symbols)
         {
             bibk(symbols);
         }
@@ -446,7 +446,7 @@ namespace Game18
         /// </summary>
         internal void bibj(long rgh)
         {
-            _enCurWhirlStatus = a.Scrolling;
+            _enCurWhirlStatus = ReelStatus.Scrolling;
 
             if (onScrollStatusChangeEvent != null)
             {
@@ -457,14 +457,14 @@ namespace Game18
             // tweens start reading and moving verticalNormalizedPosition.
             PrepareReels();
 
-            long serveLackRaiseTime = UIGame18Root.jvo().jvj();
+            long serveLackRaiseTime = UIGame18Root.Instance.lLastSyncTime;
             float realLackRaiseTime = serveLackRaiseTime - rgh;
             float forntEachRoundMaxTime = _eachWhirlTime + 5 * _eachDelayTime;
             realLackRaiseTime = Mathf.Clamp(realLackRaiseTime, 0, forntEachRoundMaxTime);
 
             if (onPlaySound != null)
             {
-                onPlaySound.Invoke(bo.CASHCOVE_WHIRL_START, true);
+                onPlaySound.Invoke(CashCoveSoundId.CASHCOVE_WHIRL_START, true);
             }
 
             kal();
@@ -485,7 +485,7 @@ namespace Game18
             RaiseAndRollScroll(m_ScrollV[4], realLackRaiseTime, 4 * timeClip);
         }
 
-        internal void jzf(long startTime)
+        internal void ReverceStartWinScroll(long startTime)
         {
             bibj(startTime);
         }
@@ -506,7 +506,7 @@ namespace Game18
             QuickStopScroll(m_ScrollV[4], 4 * timeClip, OnScrollAllStopped);
         }
 
-        internal void bibo()
+        internal void StopScroll()
         {
             jzk();
         }
@@ -517,7 +517,7 @@ namespace Game18
             ResetScrolls();
         }
 
-        internal void bibn()
+        internal void ResetScroll()
         {
             jzj();
         }
@@ -527,16 +527,16 @@ namespace Game18
             StopAndFinish();
         }
 
-        internal void bibq()
+        internal void StopSettlement()
         {
             StopAndFinish();
         }
 
-        internal void bibp()
+        internal void HideVerticalAllButtonObjAndUnLock()
         {
         }
 
-        internal void jzl()
+        internal void QuickStopScrollEnd()
         {
         }
 
@@ -553,11 +553,11 @@ namespace Game18
         {
             if (onStopSound != null)
             {
-                onStopSound.Invoke(bo.CASHCOVE_WHIRL_START, false);
-                onStopSound.Invoke(bo.CASHCOVE_WHIRL_END, false);
-                onStopSound.Invoke(bo.CASHCOVE_WIN_MASSIVE, false);
-                onStopSound.Invoke(bo.CASHCOVE_WIN_FISH, false);
-                onStopSound.Invoke(bo.CASHCOVE_WIN_LINE, false);
+                onStopSound.Invoke(CashCoveSoundId.CASHCOVE_WHIRL_START, false);
+                onStopSound.Invoke(CashCoveSoundId.CASHCOVE_WHIRL_END, false);
+                onStopSound.Invoke(CashCoveSoundId.CASHCOVE_WIN_MASSIVE, false);
+                onStopSound.Invoke(CashCoveSoundId.CASHCOVE_WIN_FISH, false);
+                onStopSound.Invoke(CashCoveSoundId.CASHCOVE_WIN_LINE, false);
             }
 
             if (_doThingsForWinCor != null)
@@ -576,7 +576,7 @@ namespace Game18
                 tweener.Kill();
             });
             _massiveWinTwLst.Clear();
-            UIGame18Root.jvo().jyf();
+            UIGame18Root.Instance.StopLoopAni();
             DOTween.Kill(base.gameObject.name);
         }
 
@@ -595,7 +595,7 @@ namespace Game18
             // The raw win is divided by the value from jvl and formatted through oj.jtj before it
             // is shown and kept. Integer division drops any remainder. kaq later shows this stored
             // value.
-            win = oj.jtj(win / UIGame18Root.jvo().jvl());
+            win = UiAnimationHelpers.ToLongValue(win / UIGame18Root.Instance.RoomType);
             _lCurRoundWin = win;
             m_MassiveWinRoot.SetActive(true);
             m_MassiveWinRootV.SetActive(true);
@@ -611,20 +611,20 @@ namespace Game18
             if (m_MassiveWinTopTextTF != null)
             {
                 m_MassiveWinTopTextTF.localScale = Vector3.one * 0.5f;
-                _massiveWinTwLst.Add(m_MassiveWinTopTextTF.DOScale(1f, oj.ccd).SetLoops(3, LoopType.Yoyo));
+                _massiveWinTwLst.Add(m_MassiveWinTopTextTF.DOScale(1f, UiAnimationHelpers.ScalePulseDuration).SetLoops(3, LoopType.Yoyo));
                 m_MassiveWinTopTextTFV.localScale = Vector3.one * 0.5f;
-                _massiveWinTwLst.Add(m_MassiveWinTopTextTFV.DOScale(1f, oj.ccd).SetLoops(3, LoopType.Yoyo));
+                _massiveWinTwLst.Add(m_MassiveWinTopTextTFV.DOScale(1f, UiAnimationHelpers.ScalePulseDuration).SetLoops(3, LoopType.Yoyo));
             }
 
             if (m_MassiveWinValueText != null)
             {
-                _massiveWinTwLst.Add(oj.jtf(m_MassiveWinValueText, 0L, win, oj.cce));
+                _massiveWinTwLst.Add(UiAnimationHelpers.TweenImageNumber(m_MassiveWinValueText, 0L, win, UiAnimationHelpers.CountUpDuration));
                 m_MassiveWinValueText.transform.localScale = Vector3.zero;
-                _massiveWinTwLst.Add(m_MassiveWinValueText.transform.DOScale(1f, oj.ccf));
+                _massiveWinTwLst.Add(m_MassiveWinValueText.transform.DOScale(1f, UiAnimationHelpers.PopDuration));
 
-                _massiveWinTwLst.Add(oj.jtf(m_MassiveWinValueTextV, 0L, win, oj.cce));
+                _massiveWinTwLst.Add(UiAnimationHelpers.TweenImageNumber(m_MassiveWinValueTextV, 0L, win, UiAnimationHelpers.CountUpDuration));
                 m_MassiveWinValueTextV.transform.localScale = Vector3.zero;
-                _massiveWinTwLst.Add(m_MassiveWinValueTextV.transform.DOScale(1f, oj.ccf));
+                _massiveWinTwLst.Add(m_MassiveWinValueTextV.transform.DOScale(1f, UiAnimationHelpers.PopDuration));
             }
 
 
@@ -632,14 +632,14 @@ namespace Game18
             {
                 m_MassiveWinValueBgTF.localRotation = Quaternion.Euler(0, 0, 0);
                 _massiveWinTwLst.Add(m_MassiveWinValueBgTF
-                    .DOLocalRotate(new Vector3(0, 0, 180), oj.ccg, RotateMode.Fast).SetLoops(3).SetEase(Ease.Linear));
+                    .DOLocalRotate(new Vector3(0, 0, 180), UiAnimationHelpers.TurnTime, RotateMode.Fast).SetLoops(3).SetEase(Ease.Linear));
 
                 m_MassiveWinValueBgTFV.localRotation = Quaternion.Euler(0, 0, 0);
                 _massiveWinTwLst.Add(m_MassiveWinValueBgTFV
-                    .DOLocalRotate(new Vector3(0, 0, 180), oj.ccg, RotateMode.Fast).SetLoops(3).SetEase(Ease.Linear));
+                    .DOLocalRotate(new Vector3(0, 0, 180), UiAnimationHelpers.TurnTime, RotateMode.Fast).SetLoops(3).SetEase(Ease.Linear));
             }
 
-            UIGame18Root.jvo().jye();
+            UIGame18Root.Instance.PlayLoopAni();
         }
 
         internal void bics(long win)
@@ -658,7 +658,7 @@ namespace Game18
                 return;
             }
 
-            win = oj.jtj(win / UIGame18Root.jvo().jvl());
+            win = UiAnimationHelpers.ToLongValue(win / UIGame18Root.Instance.RoomType);
             _lCurRoundWin = win;
             m_MassiveWinRoot.SetActive(true);
             m_MassiveWinRootV.SetActive(true);
@@ -672,37 +672,37 @@ namespace Game18
             if (m_BigWinTopTextTF != null)
             {
                 m_BigWinTopTextTF.localScale = Vector3.one * 0.5f;
-                _massiveWinTwLst.Add(m_BigWinTopTextTF.DOScale(1f, oj.ccd).SetLoops(3, LoopType.Yoyo));
+                _massiveWinTwLst.Add(m_BigWinTopTextTF.DOScale(1f, UiAnimationHelpers.ScalePulseDuration).SetLoops(3, LoopType.Yoyo));
                 m_BigWinTopTextTFV.localScale = Vector3.one * 0.5f;
-                _massiveWinTwLst.Add(m_BigWinTopTextTFV.DOScale(1f, oj.ccd).SetLoops(3, LoopType.Yoyo));
+                _massiveWinTwLst.Add(m_BigWinTopTextTFV.DOScale(1f, UiAnimationHelpers.ScalePulseDuration).SetLoops(3, LoopType.Yoyo));
             }
 
             if (m_MassiveWinValueText != null)
             {
-                _massiveWinTwLst.Add(oj.jtf(m_MassiveWinValueText, 0L, win, oj.cce));
+                _massiveWinTwLst.Add(UiAnimationHelpers.TweenImageNumber(m_MassiveWinValueText, 0L, win, UiAnimationHelpers.CountUpDuration));
                 m_MassiveWinValueText.transform.localScale = Vector3.zero;
-                _massiveWinTwLst.Add(m_MassiveWinValueText.transform.DOScale(1f, oj.ccf));
+                _massiveWinTwLst.Add(m_MassiveWinValueText.transform.DOScale(1f, UiAnimationHelpers.PopDuration));
 
-                _massiveWinTwLst.Add(oj.jtf(m_MassiveWinValueTextV, 0L, win, oj.cce));
+                _massiveWinTwLst.Add(UiAnimationHelpers.TweenImageNumber(m_MassiveWinValueTextV, 0L, win, UiAnimationHelpers.CountUpDuration));
                 m_MassiveWinValueTextV.transform.localScale = Vector3.zero;
-                _massiveWinTwLst.Add(m_MassiveWinValueTextV.transform.DOScale(1f, oj.ccf));
+                _massiveWinTwLst.Add(m_MassiveWinValueTextV.transform.DOScale(1f, UiAnimationHelpers.PopDuration));
             }
 
             if (m_MassiveWinValueBgTF != null)
             {
                 m_MassiveWinValueBgTF.localRotation = Quaternion.Euler(0, 0, 0);
                 _massiveWinTwLst.Add(m_MassiveWinValueBgTF
-                    .DOLocalRotate(new Vector3(0, 0, 180), oj.ccg, RotateMode.Fast).SetLoops(3).SetEase(Ease.Linear));
+                    .DOLocalRotate(new Vector3(0, 0, 180), UiAnimationHelpers.TurnTime, RotateMode.Fast).SetLoops(3).SetEase(Ease.Linear));
 
                 m_MassiveWinValueBgTFV.localRotation = Quaternion.Euler(0, 0, 0);
                 _massiveWinTwLst.Add(m_MassiveWinValueBgTFV
-                    .DOLocalRotate(new Vector3(0, 0, 180), oj.ccg, RotateMode.Fast).SetLoops(3).SetEase(Ease.Linear));
+                    .DOLocalRotate(new Vector3(0, 0, 180), UiAnimationHelpers.TurnTime, RotateMode.Fast).SetLoops(3).SetEase(Ease.Linear));
             }
 
-            UIGame18Root.jvo().jye();
+            UIGame18Root.Instance.PlayLoopAni();
         }
 
-        internal void bict(long win)
+        internal void ShowFreeGameTotalWin(long win)
         {
             kap(win);
         }
@@ -727,7 +727,7 @@ namespace Game18
             m_MassiveWinValueTextV.text = _lCurRoundWin.ToString();
         }
 
-        internal void bicu()
+        internal void AddEndSettleResult()
         {
             kaq();
         }
@@ -779,7 +779,7 @@ namespace Game18
 
             // The displayed multiplier is the bet from jvm divided by _betMultiple, with the
             // fraction cut off before formatting.
-            float betMultiple = (int)(UIGame18Root.jvo().jvm() / UIGame18Root._betMultiple);
+            float betMultiple = (int)(UIGame18Root.Instance.CurBet / UIGame18Root._betMultiple);
 
             if (m_DefeatText != null)
             {
@@ -833,13 +833,13 @@ namespace Game18
 
             // Outside the small game, the start prompt is shown. Inside it, the text stays empty
             // when jvn returns 0.
-            if (UIGame18Root.jvo().jvf() != ii.enGameState_In_SmallGame)
+            if (UIGame18Root.Instance.curGameStatus != GameStatus.enGameState_In_SmallGame)
             {
                 startText = _whrilingStartText;
             }
             else
             {
-                startText = UIGame18Root.jvo().jvn() == 0 ? string.Empty : _whrilingStartFreeText;
+                startText = UIGame18Root.Instance.FreeTimes == 0 ? string.Empty : _whrilingStartFreeText;
             }
 
             if (m_DefeatText != null)
@@ -879,9 +879,9 @@ namespace Game18
             string symbolText = string.Empty;
             string statusText = string.Empty;
             long freeSpinWin = 0L;
-            int betMultiple = (int)(UIGame18Root.jvo().jvm() / UIGame18Root._betMultiple);
+            int betMultiple = (int)(UIGame18Root.Instance.CurBet / UIGame18Root._betMultiple);
 
-            if (UIGame18Root.jvo().jvf() != ii.enGameState_In_SmallGame)
+            if (UIGame18Root.Instance.curGameStatus != GameStatus.enGameState_In_SmallGame)
             {
                 symbolText = string.Format(_whrilingSymbolTwoText, symbolWin.ToString(), betMultiple.ToString());
                 statusText = _whrilingOverText;
@@ -949,13 +949,13 @@ namespace Game18
 
             if (_symbolToIconDataDic.ContainsKey(symbol))
             {
-                switch (UIGame18Root.jvo().jvf())
+                switch (UIGame18Root.Instance.curGameStatus)
                 {
-                    case ii.enGameState_Init:
-                    case ii.enGameState_In_CommonGame:
+                    case GameStatus.enGameState_Init:
+                    case GameStatus.enGameState_In_CommonGame:
                         iconName = _symbolToIconDataDic[symbol].iconName;
                         break;
-                    case ii.enGameState_In_SmallGame:
+                    case GameStatus.enGameState_In_SmallGame:
                         iconName = _symbolToIconDataDic[symbol].iconName;
                         break;
                     default:
@@ -1074,14 +1074,14 @@ namespace Game18
         /// <summary>
         /// Picks one of three filler lengths. A roll of 0 to 99 falls into the cumulative
         /// probability bands, in percent. Example: probabilities 0.5, 0.3, 0.2 give bands 0-49,
-        /// 50-79 and 80-99. A roll outside all bands is retried up to oj.cbz times, and -1 comes
+        /// 50-79 and 80-99. A roll outside all bands is retried up to UiAnimationHelpers.RetryLimit times, and -1 comes
         /// back if every try misses.
         /// </summary>
         private int GetFakeSymbolCount(FenbeNex.CashCove_ReelProbabilityItem probability)
         {
             int count = -1;
 
-            for (int i = 0; i < oj.cbz; i++)
+            for (int i = 0; i < UiAnimationHelpers.RetryLimit; i++)
             {
                 int randomValue = _rdmNum.Next(0, 100);
                 float firstLimit = probability.mProbability0 * 100f;
@@ -1153,25 +1153,25 @@ namespace Game18
                 int poolCount = -1;
                 int usedCount = 0;
 
-                for (int tryTimes = 0; tryTimes < oj.cbz; tryTimes++)
+                for (int tryTimes = 0; tryTimes < UiAnimationHelpers.RetryLimit; tryTimes++)
                 {
                     poolCount = -1;
 
                     // The symbol is picked again until its remaining count for this reel and game
-                    // state is positive, up to oj.cbz tries. Outside the common and small game
+                    // state is positive, up to UiAnimationHelpers.RetryLimit tries. Outside the common and small game
                     // states, no symbol qualifies.
-                    for (int pickTimes = 0; pickTimes < oj.cbz && poolCount <= 0; pickTimes++)
+                    for (int pickTimes = 0; pickTimes < UiAnimationHelpers.RetryLimit && poolCount <= 0; pickTimes++)
                     {
                         int symbolIndex = _rdmNum.Next(0, RenteZo<LocManager>.GetInstance().GetCashCoveSymbolCount());
                         symbol = _symbolSortName[symbolIndex];
 
                         if (_symbolPoolDataDic.ContainsKey(symbol))
                         {
-                            if (UIGame18Root.jvo().jvf() == ii.enGameState_In_CommonGame)
+                            if (UIGame18Root.Instance.curGameStatus == GameStatus.enGameState_In_CommonGame)
                             {
                                 poolCount = _symbolPoolDataDic[symbol].mainGameCounts[(int)reel];
                             }
-                            else if (UIGame18Root.jvo().jvf() == ii.enGameState_In_SmallGame)
+                            else if (UIGame18Root.Instance.curGameStatus == GameStatus.enGameState_In_SmallGame)
                             {
                                 poolCount = _symbolPoolDataDic[symbol].freeGameCounts[(int)reel];
                             }
@@ -1245,11 +1245,11 @@ namespace Game18
                 // its pool count.
                 if (_symbolPoolDataDic.ContainsKey(symbol))
                 {
-                    if (UIGame18Root.jvo().jvf() == ii.enGameState_In_CommonGame)
+                    if (UIGame18Root.Instance.curGameStatus == GameStatus.enGameState_In_CommonGame)
                     {
                         _symbolPoolDataDic[symbol].mainGameCounts[(int)reel] -= usedCount;
                     }
-                    else if (UIGame18Root.jvo().jvf() == ii.enGameState_In_SmallGame)
+                    else if (UIGame18Root.Instance.curGameStatus == GameStatus.enGameState_In_SmallGame)
                     {
                         _symbolPoolDataDic[symbol].freeGameCounts[(int)reel] -= usedCount;
                     }
@@ -1328,7 +1328,7 @@ namespace Game18
                             {
                                 if (onStopSound != null)
                                 {
-                                    onStopSound.Invoke(bo.CASHCOVE_WHIRL_START, false);
+                                    onStopSound.Invoke(CashCoveSoundId.CASHCOVE_WHIRL_START, false);
                                 }
 
                                 ShowResultSymbols();
@@ -1420,12 +1420,12 @@ namespace Game18
         {
             if (scroll == m_Scroll[0] && downTime >= 0f && onPlaySound != null)
             {
-                onPlaySound.Invoke(bo.CASHCOVE_WHIRL_END, false);
+                onPlaySound.Invoke(CashCoveSoundId.CASHCOVE_WHIRL_END, false);
             }
 
             // The status is set to ScrollEnd without raising onScrollStatusChangeEvent. Listeners
             // only ever see Scrolling, Settlement and None.
-            _enCurWhirlStatus = a.ScrollEnd;
+            _enCurWhirlStatus = ReelStatus.ScrollEnd;
             float startY = scroll.content.anchoredPosition.y;
             float downY = startY + downAxisY;
             Tweener tweener = null;
@@ -1475,7 +1475,7 @@ namespace Game18
             // Without a result grid from jzg or bibk, the reels stop and nothing is settled.
             if (_curWinSymbol != null)
             {
-                _enCurWhirlStatus = a.Settlement;
+                _enCurWhirlStatus = ReelStatus.Settlement;
 
                 if (onScrollStatusChangeEvent != null)
                 {
@@ -1547,7 +1547,7 @@ namespace Game18
             }
             catch (Exception ex)
             {
-                Debug.Log(mr.bed(4, ex.Message + " " + row + " " + scroll.name));
+                Debug.Log(GameSceneId.bed(4, ex.Message + " " + row + " " + scroll.name));
             }
         }
 
@@ -1570,7 +1570,7 @@ namespace Game18
             }
             catch (Exception ex)
             {
-                Debug.Log(mr.bed(4, ex.Message + " " + row + " " + scroll.name));
+                Debug.Log(GameSceneId.bed(4, ex.Message + " " + row + " " + scroll.name));
             }
         }
 
@@ -1582,41 +1582,41 @@ namespace Game18
 
             if (_curWinSymbol[column, row].Equals(RenteZo<LocManager>.GetInstance().GetCashCoveSymbol(CashCoveSymbolId.KEY_GOLDENFISH)[0]))
             {
-                if (onPlayScrollAniEvent.Invoke(index, UIGame18FrameAnimation.a.GoldnFish))
+                if (onPlayScrollAniEvent.Invoke(index, UIGame18FrameAnimation.WinType.GoldnFish))
                 {
                     HideSpecialCount(column, row);
                 }
             }
             else if (_curWinSymbol[column, row].Equals(RenteZo<LocManager>.GetInstance().GetCashCoveSymbol(CashCoveSymbolId.KEY_PURPLEFISH)[0]))
             {
-                if (onPlayScrollAniEvent.Invoke(index, UIGame18FrameAnimation.a.GreenFish))
+                if (onPlayScrollAniEvent.Invoke(index, UIGame18FrameAnimation.WinType.GreenFish))
                 {
                     HideSpecialCount(column, row);
                 }
             }
             else if (_curWinSymbol[column, row].Equals(RenteZo<LocManager>.GetInstance().GetCashCoveSymbol(CashCoveSymbolId.KEY_BLUEFISH)[0]))
             {
-                if (onPlayScrollAniEvent.Invoke(index, UIGame18FrameAnimation.a.BlueFish))
+                if (onPlayScrollAniEvent.Invoke(index, UIGame18FrameAnimation.WinType.BlueFish))
                 {
                     HideSpecialCount(column, row);
                 }
             }
             else if (_curWinSymbol[column, row].Equals(RenteZo<LocManager>.GetInstance().GetCashCoveSymbol(CashCoveSymbolId.KEY_GREENFISH)[0]))
             {
-                if (onPlayScrollAniEvent.Invoke(index, UIGame18FrameAnimation.a.PurpleFish))
+                if (onPlayScrollAniEvent.Invoke(index, UIGame18FrameAnimation.WinType.PurpleFish))
                 {
                     HideSpecialCount(column, row);
                 }
             }
             else if (_curWinSymbol[column, row].Equals(RenteZo<LocManager>.GetInstance().GetCashCoveSymbol(CashCoveSymbolId.KEY_SCATTER)[0]))
             {
-                if (onPlayScrollAniEvent.Invoke(index, UIGame18FrameAnimation.a.Television))
+                if (onPlayScrollAniEvent.Invoke(index, UIGame18FrameAnimation.WinType.Television))
                 {
                     HideSpecialCount(column, row);
                 }
             }
             else if (_curWinSymbol[column, row].Equals(RenteZo<LocManager>.GetInstance().GetCashCoveSymbol(CashCoveSymbolId.KEY_WIND)[0]) &&
-                     onPlayScrollAniEvent.Invoke(index, UIGame18FrameAnimation.a.MoveText))
+                     onPlayScrollAniEvent.Invoke(index, UIGame18FrameAnimation.WinType.MoveText))
             {
                 HideSpecialCount(column, row);
             }
@@ -1734,7 +1734,7 @@ namespace Game18
                     if (onPlayScrollAniEvent != null)
                     {
                         onPlayScrollAniEvent.Invoke(scatter.posX * 3 + scatter.posY,
-                            UIGame18FrameAnimation.a.Television);
+                            UIGame18FrameAnimation.WinType.Television);
                     }
                 }
             }
@@ -1743,29 +1743,29 @@ namespace Game18
 
             // Both the round win and the best single line score must reach their thresholds. A
             // large total made of many small lines does not trigger the massive banner.
-            if (_lCurRoundWin >= oj.cca && maxWinScore >= oj.ccb && m_MassiveWinRoot != null)
+            if (_lCurRoundWin >= UiAnimationHelpers.ScoreCap && maxWinScore >= UiAnimationHelpers.MaxPercent && m_MassiveWinRoot != null)
             {
                 if (onPlaySound != null)
                 {
-                    onPlaySound.Invoke(bo.CASHCOVE_WIN_MASSIVE, false);
+                    onPlaySound.Invoke(CashCoveSoundId.CASHCOVE_WIN_MASSIVE, false);
                 }
 
                 kao(_lCurRoundWin);
                 // This is a countdown of how long the banner must stay up. Each one-second path
                 // flash below takes one second off it. Whatever remains is waited out before the
                 // banner closes.
-                massiveWaitTime = oj.ccc;
+                massiveWaitTime = UiAnimationHelpers.HoldSeconds;
             }
             else if (hasFish)
             {
                 if (onPlaySound != null)
                 {
-                    onPlaySound.Invoke(bo.CASHCOVE_WIN_FISH, false);
+                    onPlaySound.Invoke(CashCoveSoundId.CASHCOVE_WIN_FISH, false);
                 }
             }
             else if (onPlaySound != null)
             {
-                onPlaySound.Invoke(bo.CASHCOVE_WIN_LINE, false);
+                onPlaySound.Invoke(CashCoveSoundId.CASHCOVE_WIN_LINE, false);
             }
 
             if (_curWinPayLineInfo != null && _curWinPayLineInfo.Length > 0)
@@ -1784,7 +1784,7 @@ namespace Game18
                 // time is about flickers x paths x 1 s.
                 for (int flicker = 0; flicker < _cubeFlickerTimes; flicker++)
                 {
-                    for (int line = 0; line < _curWinPayLineInfo.Length && line < oj.bvd; line++)
+                    for (int line = 0; line < _curWinPayLineInfo.Length && line < UiAnimationHelpers.ItemsPerRow; line++)
                     {
                         // The win text is refreshed for the line now being flashed. _iTimes is the
                         // multiplier kept by jzh.
@@ -1996,10 +1996,10 @@ namespace Game18
         {
             // The sounds stop before the status returns to None, so a listener that starts a new
             // spin on None does not hear stale loops.
-            onStopSound.Invoke(bo.CASHCOVE_WHIRL_START, false);
-            onStopSound.Invoke(bo.CASHCOVE_WHIRL_END, false);
+            onStopSound.Invoke(CashCoveSoundId.CASHCOVE_WHIRL_START, false);
+            onStopSound.Invoke(CashCoveSoundId.CASHCOVE_WHIRL_END, false);
             kam();
-            _enCurWhirlStatus = a.None;
+            _enCurWhirlStatus = ReelStatus.Stopped;
 
             if (onScrollStatusChangeEvent != null)
             {

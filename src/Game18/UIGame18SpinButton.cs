@@ -5,7 +5,7 @@ using UnityEngine.UI;
 namespace Game18
 {
     /// <summary>
-    /// Short taps spin or stop. A hold of at least TweenHelper.bww seconds, timed in Update,
+    /// Short taps spin or stop. A hold of at least UiAnimationHelpers.HoldTime seconds, timed in Update,
     /// toggles auto-spin.
     /// </summary>
     internal sealed class UIGame18SpinButton : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
@@ -49,10 +49,10 @@ namespace Game18
         public void OnPointerUp(PointerEventData eventData)
         {
             _clickStartTime = -1f;
-            // A hold that already toggled auto-spin leaves the duration at TweenHelper.bww, so
+            // A hold that already toggled auto-spin leaves the duration at UiAnimationHelpers.HoldTime, so
             // this release does not also count as a tap. Only a press released before that
             // threshold spins or stops.
-            if (_clickDuringTime < TweenHelper.bww)
+            if (_clickDuringTime < UiAnimationHelpers.HoldTime)
             {
                 DoButtonClick();
             }
@@ -74,7 +74,7 @@ namespace Game18
             RenteZo<SoundManager>.GetInstance()
                 .Play_SE(RenteZo<LocManager>.GetInstance()
                     .GetSoundName(CashCoveSoundId.CASHCOVE_CLICK_SPIN));
-            if (_game17Root != null) _game17Root.jxt();
+            if (_game17Root != null) _game17Root.OnClickSpinButton();
         }
 
         private void BtnClickAuto()
@@ -93,7 +93,7 @@ namespace Game18
                 _enClickStatus = EnClickStatus.SortStatus;
             }
 
-            if (_game17Root != null) _game17Root.jxu(_enClickStatus);
+            if (_game17Root != null) _game17Root.OnSpinButtonStatusChangeListener(_enClickStatus);
         }
 
         private void Update()
@@ -101,14 +101,14 @@ namespace Game18
             if (_clickStartTime != -1f)
             {
                 _clickDuringTime = Time.time - _clickStartTime;
-                if (_clickDuringTime >= TweenHelper.bww)
+                if (_clickDuringTime >= UiAnimationHelpers.HoldTime)
                 {
                     // Clearing the start time makes auto-spin toggle only once per hold, however
                     // long the finger stays down.
                     _clickStartTime = -1f;
                     // Pinning the duration at the threshold tells the coming OnPointerUp to skip
                     // the tap and reset the duration instead.
-                    _clickDuringTime = TweenHelper.bww;
+                    _clickDuringTime = UiAnimationHelpers.HoldTime;
                     BtnClickAuto();
                 }
             }

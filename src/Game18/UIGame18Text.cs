@@ -63,14 +63,14 @@ namespace Game18
                 long totalWin = freeWin;
                 // The free-win count always starts from 0, whatever the label currently shows.
                 // This differs from AnimateTotalWin, which reads the current text.
-                tweener = TweenHelper.jtg(m_FreeGameTotalWinText, 0, totalWin).OnComplete(
+                tweener = UiAnimationHelpers.TweenTextNumberShort(m_FreeGameTotalWinText, 0, totalWin).OnComplete(
                     () =>
                     {
                         // The count is replaced with the exact formatted amount, so the label
                         // never shows an intermediate animated number.
-                        m_FreeGameTotalWinText.text = NumberFormatter.bds(totalWin); //设置最终值
+                        m_FreeGameTotalWinText.text = WelrovoUtils.CountByDot(totalWin); //设置最终值
                                                                                                                                                                                                                                                         //延迟后终止终止放大动画
-                        delayTerminateTweener = TweenHelper.jth(m_FreeGameTotalWinText, 1.5f).OnComplete(
+                        delayTerminateTweener = UiAnimationHelpers.PulseTextScale(m_FreeGameTotalWinText, 1.5f).OnComplete(
                             () =>
                             {
                                 //停止变大变小动画
@@ -95,12 +95,12 @@ namespace Game18
                 long totalWin = freeWin;
                 // The portrait label runs its own count and pulse, independent of the landscape
                 // label and with the same timing.
-                tweener = TweenHelper.jtg(m_FreeGameTotalWinTextV, 0, totalWin).OnComplete(
+                tweener = UiAnimationHelpers.TweenTextNumberShort(m_FreeGameTotalWinTextV, 0, totalWin).OnComplete(
                     () =>
                     {
-                        m_FreeGameTotalWinTextV.text = NumberFormatter.bds(totalWin); //设置最终值
+                        m_FreeGameTotalWinTextV.text = WelrovoUtils.CountByDot(totalWin); //设置最终值
                                                                                                                                                                                                                                                          //延迟后终止终止放大动画
-                        delayTerminateTweener = TweenHelper.jth(m_FreeGameTotalWinTextV, 1.5f).OnComplete(
+                        delayTerminateTweener = UiAnimationHelpers.PulseTextScale(m_FreeGameTotalWinTextV, 1.5f).OnComplete(
                             () =>
                             {
                                 //停止变大变小动画
@@ -123,7 +123,7 @@ namespace Game18
         {
             if (m_GameTotalWinText)
             {
-                m_GameTotalWinText.text = NumberFormatter.bds(totalWin); //设置最终值
+                m_GameTotalWinText.text = WelrovoUtils.CountByDot(totalWin); //设置最终值
             }
             if (m_GameTotalWinTextV)
             {
@@ -193,7 +193,7 @@ namespace Game18
         internal void SetFreeGameCounts(int curTimes, int totalTimes) { if (m_FreeGameCurTimesText) m_FreeGameCurTimesText.text = curTimes.ToString(); if (m_FreeGameCurTimesTextV) m_FreeGameCurTimesTextV.text = curTimes.ToString(); if (m_FreeGameTotalTimesText) m_FreeGameTotalTimesText.text = totalTimes.ToString(); if (m_FreeGameTotalTimesTextV) m_FreeGameTotalTimesTextV.text = totalTimes.ToString(); }
         internal void AnimateTotalWin(double win, float delay = 0, bool keepOrigin = false)
         {
-            long dWin = TweenHelper.jtj(win);
+            long dWin = UiAnimationHelpers.ToLongValue(win);
             if (m_GameTotalWinText)
             {
                 DG.Tweening.Tweener tweener = null;
@@ -204,11 +204,11 @@ namespace Game18
                 long.TryParse(m_GameTotalWinText.text.Replace(",", string.Empty), out originNum);
                 // In the common game the count restarts from 0 unless keepOrigin is set. Otherwise
                 // it continues from the value already shown.
-                if (UIGame18Root.jvo().jvf() == GameStateKind.enGameState_In_CommonGame && !keepOrigin) originNum = 0;
-                tweener = TweenHelper.jte(m_GameTotalWinText, originNum, dWin, false).OnComplete(
+                if (UIGame18Root.Instance.curGameStatus == GameStatus.enGameState_In_CommonGame && !keepOrigin) originNum = 0;
+                tweener = UiAnimationHelpers.TweenTextNumber(m_GameTotalWinText, originNum, dWin, false).OnComplete(
                     () =>
                     {
-                        m_GameTotalWinText.text = NumberFormatter.bds(dWin); //设置最终值
+                        m_GameTotalWinText.text = WelrovoUtils.CountByDot(dWin); //设置最终值
                         // A finished tween removes itself, so the list only holds counts that are
                         // still running.
                         _tweenerLst.Remove(tweener);
@@ -217,10 +217,10 @@ namespace Game18
 
                 // The portrait count uses the origin read from the landscape label, so both
                 // layouts show the same sequence. This only runs when the landscape label exists.
-                tweenerV = TweenHelper.jte(m_GameTotalWinTextV, originNum, dWin, false).OnComplete(
+                tweenerV = UiAnimationHelpers.TweenTextNumber(m_GameTotalWinTextV, originNum, dWin, false).OnComplete(
                     () =>
                     {
-                        m_GameTotalWinTextV.text = NumberFormatter.bds(dWin); //设置最终值
+                        m_GameTotalWinTextV.text = WelrovoUtils.CountByDot(dWin); //设置最终值
                         _tweenerLst.Remove(tweenerV);
                     }).SetDelay(delay);
                 _tweenerLst.Add(tweenerV);
@@ -231,9 +231,9 @@ namespace Game18
         /// This runs the same count and pulse as PlayFreeWinDelayed, starting from 0 with no added
         /// delay.
         /// </summary>
-        internal void PlayFreeWin(long freeWin) { if (m_FreeGameTotalWinText) { DG.Tweening.Tweener tweener = null; DG.Tweening.Tweener delayTerminateTweener = null; long totalWin = freeWin; tweener = TweenHelper.jtg(m_FreeGameTotalWinText, 0, totalWin).OnComplete(() => { m_FreeGameTotalWinText.text = NumberFormatter.bds(totalWin); delayTerminateTweener = TweenHelper.jth(m_FreeGameTotalWinText, 1.5f).OnComplete(() => { if (_tweenerLst.Contains(tweener))
+        internal void PlayFreeWin(long freeWin) { if (m_FreeGameTotalWinText) { DG.Tweening.Tweener tweener = null; DG.Tweening.Tweener delayTerminateTweener = null; long totalWin = freeWin; tweener = UiAnimationHelpers.TweenTextNumberShort(m_FreeGameTotalWinText, 0, totalWin).OnComplete(() => { m_FreeGameTotalWinText.text = WelrovoUtils.CountByDot(totalWin); delayTerminateTweener = UiAnimationHelpers.PulseTextScale(m_FreeGameTotalWinText, 1.5f).OnComplete(() => { if (_tweenerLst.Contains(tweener))
                             _tweenerLst.Remove(tweener); if (_tweenerLst.Contains(delayTerminateTweener))
-                            _tweenerLst.Remove(delayTerminateTweener); m_FreeGameTotalWinText.transform.localScale = Vector3.one; }); }); _tweenerLst.Add(tweener); _tweenerLst.Add(delayTerminateTweener); } if (m_FreeGameTotalWinTextV) { DG.Tweening.Tweener tweener = null; DG.Tweening.Tweener delayTerminateTweener = null; long totalWin = freeWin; tweener = TweenHelper.jtg(m_FreeGameTotalWinTextV, 0, totalWin).OnComplete(() => { m_FreeGameTotalWinTextV.text = NumberFormatter.bds(totalWin); delayTerminateTweener = TweenHelper.jth(m_FreeGameTotalWinTextV, 1.5f).OnComplete(() => { if (_tweenerLst.Contains(tweener))
+                            _tweenerLst.Remove(delayTerminateTweener); m_FreeGameTotalWinText.transform.localScale = Vector3.one; }); }); _tweenerLst.Add(tweener); _tweenerLst.Add(delayTerminateTweener); } if (m_FreeGameTotalWinTextV) { DG.Tweening.Tweener tweener = null; DG.Tweening.Tweener delayTerminateTweener = null; long totalWin = freeWin; tweener = UiAnimationHelpers.TweenTextNumberShort(m_FreeGameTotalWinTextV, 0, totalWin).OnComplete(() => { m_FreeGameTotalWinTextV.text = WelrovoUtils.CountByDot(totalWin); delayTerminateTweener = UiAnimationHelpers.PulseTextScale(m_FreeGameTotalWinTextV, 1.5f).OnComplete(() => { if (_tweenerLst.Contains(tweener))
                             _tweenerLst.Remove(tweener); if (_tweenerLst.Contains(delayTerminateTweener))
                             _tweenerLst.Remove(delayTerminateTweener); m_FreeGameTotalWinTextV.transform.localScale = Vector3.one; }); }); _tweenerLst.Add(tweener); _tweenerLst.Add(delayTerminateTweener); } }
         /// <summary>
@@ -266,7 +266,7 @@ namespace Game18
             if (m_GameTotalBetText)
             {
                 // The total bet is formatted the same way as the win amounts.
-                m_GameTotalBetText.text = NumberFormatter.bds(totalBet);
+                m_GameTotalBetText.text = WelrovoUtils.CountByDot(totalBet);
             }
             if (m_GameTotalBetTextV)
             {
@@ -276,7 +276,7 @@ namespace Game18
         /// <summary>
         /// This does the same as SetTotalBetValue.
         /// </summary>
-        internal void SetTotalBetText(long totalBet) { if (m_GameTotalBetText) m_GameTotalBetText.text = NumberFormatter.bds(totalBet); if (m_GameTotalBetTextV) m_GameTotalBetTextV.text = m_GameTotalBetText.text; }
+        internal void SetTotalBetText(long totalBet) { if (m_GameTotalBetText) m_GameTotalBetText.text = WelrovoUtils.CountByDot(totalBet); if (m_GameTotalBetTextV) m_GameTotalBetTextV.text = m_GameTotalBetText.text; }
         internal void ResetRoundIndex(int index) { }
         internal void ResetFreeGameIndex(int index) { }
         /// <summary>
@@ -285,28 +285,28 @@ namespace Game18
         /// <param name="win"></param>
         internal void AnimateTotalWinDelayed(double win, float delay = 0, bool keepOrigin = false)
         {
-            long dWin = TweenHelper.jtj(win);
+            long dWin = UiAnimationHelpers.ToLongValue(win);
             if (m_GameTotalWinText)
             {
                 DG.Tweening.Tweener tweener = null;
                 DG.Tweening.Tweener tweenerV = null;
                 long originNum = 0;
                 long.TryParse(m_GameTotalWinText.text.Replace(",", string.Empty), out originNum);
-                if (UIGame18Root.jvo().jvf() == GameStateKind.enGameState_In_CommonGame && !keepOrigin) originNum = 0;
+                if (UIGame18Root.Instance.curGameStatus == GameStatus.enGameState_In_CommonGame && !keepOrigin) originNum = 0;
                 // This runs the same steps as AnimateTotalWin: a count from the shown or zero
                 // origin to dWin after the given delay.
-                tweener = TweenHelper.jte(m_GameTotalWinText, originNum, dWin, false).OnComplete(
+                tweener = UiAnimationHelpers.TweenTextNumber(m_GameTotalWinText, originNum, dWin, false).OnComplete(
                     () =>
                     {
-                        m_GameTotalWinText.text = NumberFormatter.bds(dWin); //设置最终值
+                        m_GameTotalWinText.text = WelrovoUtils.CountByDot(dWin); //设置最终值
                         _tweenerLst.Remove(tweener);
                     }).SetDelay(delay);
                 _tweenerLst.Add(tweener);
 
-                tweenerV = TweenHelper.jte(m_GameTotalWinTextV, originNum, dWin, false).OnComplete(
+                tweenerV = UiAnimationHelpers.TweenTextNumber(m_GameTotalWinTextV, originNum, dWin, false).OnComplete(
                     () =>
                     {
-                        m_GameTotalWinTextV.text = NumberFormatter.bds(dWin); //设置最终值
+                        m_GameTotalWinTextV.text = WelrovoUtils.CountByDot(dWin); //设置最终值
                         _tweenerLst.Remove(tweenerV);
                     }).SetDelay(delay);
                 _tweenerLst.Add(tweenerV);
@@ -315,7 +315,7 @@ namespace Game18
         /// <summary>
         /// This does the same as SetTotalWinText.
         /// </summary>
-        internal void SetTotalWinValue(long totalWin) {if (m_GameTotalWinText) {m_GameTotalWinText.text = NumberFormatter.bds(totalWin); } if (m_GameTotalWinTextV) {m_GameTotalWinTextV.text = m_GameTotalWinText.text;} }
+        internal void SetTotalWinValue(long totalWin) {if (m_GameTotalWinText) {m_GameTotalWinText.text = WelrovoUtils.CountByDot(totalWin); } if (m_GameTotalWinTextV) {m_GameTotalWinTextV.text = m_GameTotalWinText.text;} }
         /// <summary>
         /// 设置ComSpecial数字后的提示文本，例如"+1"
         /// </summary>
@@ -351,5 +351,18 @@ namespace Game18
         /// This does the same as ClearTweens.
         /// </summary>
         internal void KillTweens() { for (int i = 0; i < _tweenerLst.Count; ++i) { if (_tweenerLst[i] != null) _tweenerLst[i].Kill(false); } _tweenerLst.Clear(); }
+
+        [SerializeField] private Text m_DebugText;   //The last result as the server told it.
+
+        /// <summary>
+        /// 设置结果日志文字: periode, winning symbols, bet and odds of each win.
+        /// </summary>
+        internal void SetDebugText(string text)
+        {
+            if (m_DebugText != null)
+            {
+                m_DebugText.text = text;
+            }
+        }
     }
 }

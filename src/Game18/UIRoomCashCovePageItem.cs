@@ -91,7 +91,7 @@ namespace Game18
             RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(SevenPokerSoundId.SevenPoker_CLICK));
             // The room id is sent as a string, with -1L as the last argument. _roomId is whatever
             // the last successful SetItem/SetRoomItem stored, and it stays 0 if neither has run.
-            RenteZo<LobbyManager>.GetInstance().SendJoinRoomMsg(UIRoomSlotMachine.GameCashCoveId, _roomId.ToString(), -1L);
+            RenteZo<LobbyManager>.GetInstance().JoinFixRoom(UIRoomSlotMachine.GameCashCoveId, _roomId.ToString(), -1L);
         }
         #endregion
 
@@ -270,7 +270,7 @@ namespace Game18
             print("enter room : " + name);
 
             RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(SevenPokerSoundId.SevenPoker_CLICK));
-            RenteZo<LobbyManager>.GetInstance().SendJoinRoomMsg(UIRoomSlotMachine.GameCashCoveId, _roomId.ToString(), -1L);
+            RenteZo<LobbyManager>.GetInstance().JoinFixRoom(UIRoomSlotMachine.GameCashCoveId, _roomId.ToString(), -1L);
         }
 
         private void SetPlayButtonState(bool isSwtich)

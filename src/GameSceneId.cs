@@ -1,0 +1,23 @@
+/// <summary>
+/// The games' shared log text and settings keys.
+/// </summary>
+internal static class GameSceneId
+{
+	/// <summary>
+	/// PlayerPrefs key of the sound effects switch (1 on).
+	/// </summary>
+	internal const string wt = "GAME_SFX_SWITCH";
+
+	/// <summary>
+	/// PlayerPrefs key of the music switch (1 on).
+	/// </summary>
+	internal const string wu = "GAME_MUSIC_SWITCH";
+
+	/// <summary>
+	/// A log line marked with its level: 1 before a change, 2 after it, 4 a failure.
+	/// </summary>
+	internal static string bed(int level, string text)
+	{
+		return "[" + level + "] " + text;
+	}
+}
