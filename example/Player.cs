@@ -22,6 +22,7 @@ public class Player
 		{ "9", new[] { typeof(UIGame9Root), typeof(BandarGameScene) } },
 		{ "10", new[] { typeof(UIGame10Root), typeof(BandarGameScene) } },
 		{ "11", new[] { typeof(UIGame11Root), typeof(BandarGameScene) } },
+		{ "18", new[] { typeof(Game18.UIGame18Root), typeof(CashCoveLayout), typeof(Game18.CashCoveGameScene) } },
 	};
 
 	// Wall time given to each frame of `wait`: a user's time, in which the server's replies arrive.

@@ -21,7 +21,7 @@ namespace Game18
             MoveText,
         }
 
-        [SerializeField] private GameObject[] m_WinAniCells;
+        [SerializeField] private GameObject[] m_WinAniCells = new GameObject[15];
         [SerializeField] private GameObject m_ChoseGameAniGo;
         [SerializeField] private GameObject m_LoopAniGo;
 

@@ -10,7 +10,7 @@ using ClientProto;
 
 namespace Game18
 {
-    internal sealed class UIGame18Root : MonoBehaviour
+    public sealed class UIGame18Root : MonoBehaviour
     {
         #region variables
 

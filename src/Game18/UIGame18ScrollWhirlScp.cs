@@ -26,9 +26,9 @@ namespace Game18
         [Header("Resource")] [SerializeField]
         private Sprite[] m_BothScrollIcon;
 
-        [Header("Scroll")] [SerializeField] private ScrollRect[] m_Scroll;
+        [Header("Scroll")] [SerializeField] private ScrollRect[] m_Scroll = new ScrollRect[5];
 
-        [SerializeField] private ScrollRect[] m_ScrollV;
+        [SerializeField] private ScrollRect[] m_ScrollV = new ScrollRect[5];
 
         [Header("Special Text for show win info")] [SerializeField]
         private Text m_SymbolWinText;

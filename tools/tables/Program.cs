@@ -50,7 +50,8 @@ static class Program
 					for (int c = 0; c < header.Length && c < cells.Length; c++)
 					{
 						PropertyInfo p = rowType.GetProperty(header[c]);
-						object value = p.PropertyType == typeof(int) ? Number(cells[c], rows.Count, file) : (object)cells[c].Replace("\\n", "\n");
+						object value = p.PropertyType == typeof(int) ? Number(cells[c], rows.Count, file)
+							: p.PropertyType == typeof(float) ? float.Parse(cells[c], System.Globalization.CultureInfo.InvariantCulture) : (object)cells[c].Replace("\\n", "\n");
 						p.SetValue(row, value);
 					}
 					rows.Add(row);
