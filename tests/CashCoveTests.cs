@@ -1,0 +1,121 @@
+using System;
+using System.Linq;
+using GameServer;
+using Xunit;
+
+// Issue 13: the Cash Cove slot (game 18): spins, the free game, back to the lobby.
+public class CashCoveTests
+{
+	private const string Game = "UIGame18Root/";
+	private const string Spin = "click " + Game + "m_SpinButton";
+	private const string FreeGame = "m_FreeGameRootLayer/m_FreeGameRoot";
+
+	// A new player of the server's, still seated at a free Cash Cove table from an earlier visit: logging
+	// in takes the player back to it.
+	private static string SeatedPlayer(long coin)
+	{
+		Harness.StartServer();
+		string name = Harness.NewName("cc");
+		lock (Server.Sync)
+		{
+			Account a = State.AddAccount(name, "pass1234", coin);
+			a.NickName = name;
+			Room table = Enumerable.Range(1, 5).Select(i => State.GetRoom(CashCove.GameId, i.ToString(), 1)).First(r => r.Seats[0] == null);
+			State.SitDown(a, table, 0);
+		}
+		return name;
+	}
+
+	private static long Coin(string name)
+	{
+		lock (Server.Sync)
+		{
+			return State.FindAccount(name).Coin;
+		}
+	}
+
+	private static string[] LogIn(string name)
+	{
+		return new[]
+		{
+			"until LoginPage/mLoginButton", "wait 20",
+			"type DyUIRoot/LoginPage/mUserNameInputField " + name,
+			"type DyUIRoot/LoginPage/mPasswordInputField pass1234",
+			"click DyUIRoot/LoginPage/mLoginButton",
+			"until m_TopDesText \"SPIN\"", "wait 30",
+		};
+	}
+
+	// Seeds the server's draws so that the next spin comes up as wanted; its cells are returned.
+	private static CashCove.Cell[] NextSpin(Func<CashCove.Cell[], bool> wanted)
+	{
+		for (int seed = 0; ; seed++)
+		{
+			CashCove.Cell[] grid = CashCove.Draw(new Random(seed));
+			if (wanted(grid))
+			{
+				CashCove.Random = new Random(seed);
+				return grid;
+			}
+		}
+	}
+
+	[Fact]
+	public void SpinTurnsTheReelsPaysTheWinAndChargesTheBet()
+	{
+		string name = SeatedPlayer(100000);
+		CashCove.PayLine[] lines = CashCove.Evaluate(NextSpin(g => CashCove.Evaluate(g).Length > 0 && !CashCove.StartsFreeGame(CashCove.Evaluate(g))));
+		long win = lines.Sum(l => l.winScore);
+		string screen = Harness.Play(Lines.Of(LogIn(name), Spin, "wait 10", "echo turning", "show",
+			"until Symbol Win Pays", "echo settling", "show", Spin, "until PRESS SPIN TO PLAY!", "wait 10", "show"));
+		string turning = screen.Substring(screen.IndexOf("turning"));
+		Assert.Contains("m_SpinButton/m_TopDesText \"STOP\"", turning);
+		Assert.Contains("m_DefeatText \"Playing 243 ways with a bet multiplier of 1...\"", turning);
+		string settling = screen.Substring(screen.IndexOf("settling"));
+		Assert.Contains("m_SymbolWinText \"Symbol Win Pays " + lines[0].winScore + " x 1\"", settling);
+		Assert.Contains("combination : " + lines[0].symbolList[0].Symbol, settling);
+		string settled = settling.Substring(settling.IndexOf("PRESS SPIN TO PLAY!"));
+		Assert.Contains("m_GameTotalWinText \"" + win.ToString("#,0") + "\"", settled);
+		Assert.Equal(100000 - 10 + win, Coin(name));
+		Assert.Contains("m_JettonText \"" + (100000 - 10 + win).ToString("#,0") + "\"", settled);
+	}
+
+	[Fact]
+	public void BetPastTheBalanceIsRefused()
+	{
+		string name = SeatedPlayer(5);
+		string screen = Harness.Play(Lines.Of(LogIn(name), Spin, "until mContentText", "show"));
+		Assert.Contains("mContentText \"Not enough coins for this bet.\"", screen);
+		Assert.Equal(5, Coin(name));
+	}
+
+	[Fact]
+	public void ScattersStartTheFreeSpinsWithTheirMultipliers()
+	{
+		string name = SeatedPlayer(100000);
+		NextSpin(g => CashCove.StartsFreeGame(CashCove.Evaluate(g)));
+		string screen = Harness.Play(Lines.Of(LogIn(name), Spin, "until " + FreeGame, "until WAIT FOR FREE GAME START!", "show", Enumerable.Repeat("until x 1 x", 4).ToArray(), "show",
+			Enumerable.Repeat("until m_MainGameRootLayer/m_MainGameRoot", 8).ToArray(), "echo over", "show"));
+		Assert.Matches("m_SymbolWinText \"Symbol Win Pays \\d+ x 1 x [1-5]\"", screen);
+		Assert.Contains("m_DefeatText \"WAIT FOR FREE GAME START!\"", screen);
+		string after = screen.Substring(screen.LastIndexOf("over"));
+		Assert.DoesNotContain(FreeGame, after);
+		Assert.Contains("m_JettonText \"" + Coin(name).ToString("#,0") + "\"", after);
+	}
+
+	[Fact]
+	public void LeavingTheTableShowsTheLobbyWithTheServersBalance()
+	{
+		string name = SeatedPlayer(100000);
+		long win = CashCove.Evaluate(NextSpin(g => !CashCove.StartsFreeGame(CashCove.Evaluate(g)))).Sum(l => l.winScore);
+		string screen = Harness.Play(Lines.Of(LogIn(name), Spin, "wait 15", "until PRESS SPIN TO PLAY!", "until PRESS SPIN TO PLAY!",
+			"click " + Game + "m_GameButtonScp/m_LeaveButton", "until mOkButton", "click DyUIRoot/MessageBoxPageVertical/mOkButton",
+			"until LobbyPageVertical/mCoinText", "show"));
+		Assert.Equal(100000 - 10 + win, Coin(name));
+		Assert.Contains("DyUIRoot/LobbyPageVertical/mCoinText \"" + Coin(name) + "\"", screen);
+		lock (Server.Sync)
+		{
+			Assert.Null(State.FindAccount(name).Room);
+		}
+	}
+}
