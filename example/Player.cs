@@ -76,6 +76,20 @@ public class Player
 	// Runs one typed line and answers what the user is shown.
 	public string Execute(string line)
 	{
+		try
+		{
+			return Run(line);
+		}
+		catch (Exception e)
+		{
+			// As in the engine, what a script throws on the user's input is reported, and the program goes on.
+			Debug.LogException(e);
+			return "exception: " + e.GetType().Name + ": " + e.Message;
+		}
+	}
+
+	private string Run(string line)
+	{
 		string[] words = line.Trim().Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
 		if (words.Length == 0)
 		{
@@ -176,6 +190,14 @@ public class Player
 				return "not interactable " + path;
 			}
 			button.onClick.Invoke();
+			// The click reaches the object's other pointer handlers too (EventTriggerListener).
+			foreach (MonoBehaviour behaviour in go.GetComponents<MonoBehaviour>())
+			{
+				if (!(behaviour is Selectable))
+				{
+					(behaviour as IPointerClickHandler)?.OnPointerClick(new PointerEventData(EventSystem.current) { pointerPress = go });
+				}
+			}
 		}
 		else if (toggle != null)
 		{
@@ -251,6 +273,11 @@ public class Player
 		else if (text != null && !string.IsNullOrEmpty(text.text))
 		{
 			sb.Append(" \"").Append(text.text.Replace("\n", "\\n")).Append('"');
+		}
+		Image image = Get<Image>(t.gameObject);
+		if (image != null && image.sprite != null)
+		{
+			sb.Append(" <").Append(image.sprite.name).Append('>');
 		}
 		sb.Append('\n');
 		for (int i = 0; i < t.childCount; i++)
