@@ -469,13 +469,6 @@ namespace ClientProto {
   public string reason;
  }
 
- // P11
- /// <summary>
- /// A slot table's player: the name of who plays there, empty when it is free.
- /// </summary>
- public partial class FixRoomInfo {
-  public string nickName;
-
  // P02
  [Serializable]
  public class SC_CMD_ASSET_CHG {
@@ -794,5 +787,13 @@ namespace ClientProto {
   public string errmsg;
   public long chips;
   public long chargeTotal;
+ }
+
+ // P11
+ /// <summary>
+ /// A slot table's player: the name of who plays there, empty when it is free.
+ /// </summary>
+ public partial class FixRoomInfo {
+  public string nickName;
  }
 }
