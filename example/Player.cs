@@ -16,12 +16,12 @@ public class Player
 	public static readonly Dictionary<string, Type[]> Scenes = new Dictionary<string, Type[]>
 	{
 		{ "7", new[] { typeof(Game7.UIGame7Root) } },
-		{ "12", new[] { typeof(Game12.UIGame12Root) } },
-		{ "13", new[] { typeof(Game13.UIGame13Root) } },
 		{ "8", new[] { typeof(UIGame8Root), typeof(BandarGameScene) } },
 		{ "9", new[] { typeof(UIGame9Root), typeof(BandarGameScene) } },
 		{ "10", new[] { typeof(UIGame10Root), typeof(BandarGameScene) } },
 		{ "11", new[] { typeof(UIGame11Root), typeof(BandarGameScene) } },
+		{ "12", new[] { typeof(Game12.UIGame12Root) } },
+		{ "13", new[] { typeof(Game13.UIGame13Root) } },
 		{ "18", new[] { typeof(Game18.UIGame18Root), typeof(CashCoveLayout), typeof(Game18.CashCoveGameScene) } },
 	};
 

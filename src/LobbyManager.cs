@@ -435,7 +435,7 @@ public class LobbyManager : RenteZo<LobbyManager>
 		RenteZo<GlobalEventNotify>.GetInstance().FireEvent(SICBO_QUERY_ROOMLIST_EVENT, data);
 	}
 
-	// P07: the player's chair, the quick match, the tables of the game a room page shows
+	// P07: the player's chair, the tables of the game a room page shows
 
 	/// <summary>
 	/// Event fired with the room list of the current game when it arrives.
@@ -469,26 +469,6 @@ public class LobbyManager : RenteZo<LobbyManager>
 			}
 		}
 		return -1;
-	}
-
-	/// <summary>
-	/// Asks for a seat at any table of the game with the stake level and the seat count; -1 takes
-	/// any count or speed.
-	/// </summary>
-	public void StartQuickMatch(string gameId, int roomType, int playerCount, int speed)
-	{
-		CS_CMD_QUICK_MATCH request = new CS_CMD_QUICK_MATCH
-		{
-			cmd = (int)ServerCmd.CMD_QUICK_MATCH,
-			body = new CS_CMD_QUICK_MATCH_body
-			{
-				gameid = gameId,
-				roomType = roomType,
-				playerCount = playerCount,
-				speed = speed
-			}
-		};
-		NetManager.Send(JsonUtility.ToJson(request), false);
 	}
 
 	public string GetCurGameID()

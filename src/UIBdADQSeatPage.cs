@@ -173,7 +173,7 @@ public class UIBdADQSeatPage : MonoBehaviour
 		mNextShowSearchButtonTime = Time.realtimeSinceStartup + 1f;
 		RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(BanderADuQSoundId.BANDERADuQ_UICLICK));
 		// The table limit index is offset by 2 before it is sent. For example, tab 0 sends 2.
-		RenteZo<LobbyManager>.GetInstance().StartQuickMatch(mGameId, sTableLimitIndex + 2, people, -1);
+		RenteZo<LobbyManager>.GetInstance().TryQuickSeat(mGameId, sTableLimitIndex + 2, people, -1);
 	}
 
 	private void RefreshPlayerLimitTapBarStatus()

@@ -74,10 +74,6 @@ public class UILobby : MonoBehaviour
         if (!string.IsNullOrEmpty(path))
         {
             GameObject page = UIManager.ShowPage(path, false);
-            if (page != null && path == UIManager.NUMBERGAME_ROOM_PAGE_PATH)
-            {
-                page.GetComponent<UINumberGameRoomPage>();
-            }
             System.Type script = UIManager.GetRoomPageScript(gameType);
             if (page != null && script != null)
             {

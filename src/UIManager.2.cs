@@ -91,6 +91,9 @@ public partial class UIManager
         return string.Empty;
     }
 
+    // P02: the lobby's own profile page (the head in the lobby opens it).
+    public static string ProfilePage_PATH = "Prefabs/UI/ProfilePage";
+
     /// <summary>
     /// The script of the room page GetRoomPagePath gives for a game type, or null; the lobby adds
     /// it to the page it opens.
@@ -99,6 +102,10 @@ public partial class UIManager
     {
         switch (gameType)
         {
+            case "7":
+            case "12":
+            case "13":
+                return typeof(UINumberGameRoomPage);
             case "8":
                 return typeof(UIRoomBanderDaDuPage);
             case "9":
@@ -110,7 +117,4 @@ public partial class UIManager
         }
         return null;
     }
-
-    // P02: the lobby's own profile page (the head in the lobby opens it).
-    public static string ProfilePage_PATH = "Prefabs/UI/ProfilePage";
 }

@@ -229,7 +229,7 @@ public class UIBdSKSeatPage : MonoBehaviour
         mNextShowSearchButtonTime = Time.realtimeSinceStartup + 1;
         SoundManager.GetInstance().Play_SE(LocManager.GetInstance().GetSoundName(BanderSKSoundId.BANDERSK_UICLICK));
         // The table filter is offset by 2 when sent, so tab 0 requests 2.
-        LobbyManager.GetInstance().StartQuickMatch(mGameId, sTableLimitIndex + 2, people, -1);
+        LobbyManager.GetInstance().TryQuickSeat(mGameId, sTableLimitIndex + 2, people, -1);
     }
 
     /// <summary>

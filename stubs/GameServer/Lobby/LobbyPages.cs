@@ -189,6 +189,10 @@ namespace GameServer
 		static void OnQuickSeat(Session s, Msg m)
 		{
 			string gameid = m.Str("gameid");
+			if (!Tables.ContainsKey(gameid ?? ""))
+			{
+				return;  // a game this file lists no tables of seats the player from its own file (Games/Bandar.cs)
+			}
 			int roomType = m.Int("roomType");
 			int maxPlayer = m.Int("maxPlayer");
 			bool isFast = m.Bool("isFast");
