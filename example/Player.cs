@@ -26,6 +26,7 @@ public class Player
 		{ "4", new[] { typeof(UIGame4Root) } },
 		{ "6", new[] { typeof(UIGame6Root), typeof(Game6.UIGame6PositionChange) } },
 		{ "5", new[] { typeof(UIGame5Root) } },
+		{ "18", new[] { typeof(Game18.UIGame18Root), typeof(CashCoveLayout), typeof(Game18.CashCoveGameScene) } },
 	};
 
 	// The elements of the prefabs' arrays the code counts on ("Type.field"), and how many of a script a prefab holds

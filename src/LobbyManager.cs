@@ -727,4 +727,15 @@ public class LobbyManager : RenteZo<LobbyManager>
 	{
 		UIManager.SendGameMessage(ServerCmd.CMD_GAME_MESSAGE, gameId, 7, JsonUtility.ToJson(new DominoProto.SC_SUBS_ADD_CHIPS { addToJetton = takeMoney }));
 	}
+
+	// P11
+	private List<string> mComGameAssets = new List<string>();
+
+	/// <summary>
+	/// The shared assets the game that runs loaded; a game starting drops those of the last one.
+	/// </summary>
+	public List<string> GetComGameAssets()
+	{
+		return mComGameAssets;
+	}
 }

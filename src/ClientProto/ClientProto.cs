@@ -862,4 +862,12 @@ namespace ClientProto {
  public class SC_SUBS_LOBBY_WORD_7POKER_body {
   public string word;
  }
+
+ // P11
+ /// <summary>
+ /// A slot table's player: the name of who plays there, empty when it is free.
+ /// </summary>
+ public partial class FixRoomInfo {
+  public string nickName;
+ }
 }
