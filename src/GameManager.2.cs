@@ -22,4 +22,26 @@ public partial class GameManager
     {
         mCurrentFunc = func;
     }
+
+    // P06
+    private string mInMyGameID;
+
+    /// <summary>
+    /// The game whose page the lobby runs when the player comes back from a table.
+    /// </summary>
+    public void Set_InMyGameID(string gameId)
+    {
+        mInMyGameID = gameId;
+    }
+
+    // P07
+    private int mLastRoomType;
+
+    /// <summary>
+    /// The room type of the table the player leaves, to come back to.
+    /// </summary>
+    public void SetLastRoomType(int roomType)
+    {
+        mLastRoomType = roomType;
+    }
 }
