@@ -22,6 +22,10 @@ public class LobbyManager : RenteZo<LobbyManager>
 		NetManager.AddCmdHandler(ServerCmd.CMD_SET_PLAYER_INFO, new NetManager.EventHandlerNetPkgMsg(OnSetPlayerInfoRES));
 		NetManager.AddCmdHandler(ServerCmd.CMD_ROOM_ENTER, new NetManager.EventHandlerNetPkgMsg(OnRoomEnterRES));
 		AddNumberGameHandlers();
+		// P13: the slot's and Five Joker's room lists, the games' words and their history queries
+		gf.Init();
+		KFrame.Init();
+		CSProxySender.Init();
 	}
 
 	/// <summary>
@@ -317,5 +321,15 @@ public class LobbyManager : RenteZo<LobbyManager>
 		}
 		mCurRoomList = JsonUtility.FromJson<SC_SUBS_BANDAR_ROOMLIST>(msg.body.privatedata).roomList;
 		RenteZo<GlobalEventNotify>.GetInstance().FireEvent(EVENT_ROOM_LIST, mCurRoomList);
+	}
+
+	// P13 (box is the same as P03's)
+
+	/// <summary>
+	/// Asks the game for its rooms of a stake; the game's room page hears the reply.
+	/// </summary>
+	public void box(string gameId, int roomType)
+	{
+		UIManager.SendGameMessage(ServerCmd.CMD_GAME_MESSAGE, gameId, 20, JsonUtility.ToJson(new CS_CMD_QUERY_ROOMLIST { roomType = roomType }));
 	}
 }

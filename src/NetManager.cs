@@ -453,7 +453,7 @@ public static partial class NetManager
 		}
 		else if (UIGame30Root.GetInstance() != null)
 		{
-			logicSeq = UIGame30Root.GetInstance().GetLogicSeq();
+			logicSeq = UIGame30Root.GetInstance().GetUILogicSeq();
 		}
 		else if (UIGame40Root.GetInstance() != null)
 		{

@@ -65,7 +65,7 @@ public class UIGame25Rule : MonoBehaviour {
     /// </summary>
     private void OnReturnBtnClick()
     {
-        SceneManager.Instance.ChangeScene(SceneType.GAME);
+        UIManager.HidePage(UIManager.GAME25_RULE_PAGE_PATH);
     }
 
     /// <summary>

@@ -44,7 +44,7 @@ public class UIGame30HistoryPage : MonoBehaviour
     /// <param name="id"></param>
     public void SendRequest(int id)
     {
-        GameManager.GetInstance().HttpLoadingType(GameManager.Loading, false);
+        UIManager.ShowPage(UIManager.WaitTipsPage_PATH, false);
         CS_CMD_SINGLG_GAME_GLOBAL_MSG historyRevert = new CS_CMD_SINGLG_GAME_GLOBAL_MSG();
         historyRevert.cmd = 302;
         historyRevert.body = new CS_CMD_SINGLG_GAME_GLOBAL_MSG_body();
@@ -57,11 +57,11 @@ public class UIGame30HistoryPage : MonoBehaviour
         historyRevert.body.subMsg = JsonUtility.ToJson(sValue);
         string datashi = JsonUtility.ToJson(historyRevert);
 
-        HttpRequest.GetInstance().BeginToGamelobbyServer(datashi, false);
+        NetManager.Send(datashi, false);
         //这里要一次移除，因为这里是一个循环来调用，如果没有移除有可能导致一次请求多次添加监听的问题
-        GlobalEventNotify.GetInstance().RemoveEventListener(11, RespondHistoryRevert);
+        GlobalEventNotify.GetInstance().RemoveListener(11, RespondHistoryRevert);
         //添加监听  得到服务器返回的数据
-        GlobalEventNotify.GetInstance().AddEventListener(11, RespondHistoryRevert);
+        GlobalEventNotify.GetInstance().AddListener(11, RespondHistoryRevert);
     }
 
     /// <summary>
@@ -71,7 +71,7 @@ public class UIGame30HistoryPage : MonoBehaviour
     /// <param name="param"></param>
     private void RespondHistoryRevert(int id, object param)
     {
-        GameManager.GetInstance().CloseHttpLoading();
+        UIManager.HidePage(UIManager.WaitTipsPage_PATH);
         SC_SUBS_QUERY_ROOM_HISTROY_DETAIL resp = (SC_SUBS_QUERY_ROOM_HISTROY_DETAIL)param;
         // The list is replaced before the null check, so a null response leaves an empty list.
         // Button clicks then index into the empty list.
@@ -170,8 +170,8 @@ public class UIGame30HistoryPage : MonoBehaviour
 
         mPlayerNameText.text = his.historyName;
         mTypeText.text = "Tipe: " + cardType[his.cardType - 6];
-        mBetText.text = "Bet: " + GameManager.GetInstance().GetShowNumToString(his.Bet);
-        mScoreText.text = "Score: " + GameManager.GetInstance().GetShowNumToString(his.Score);
+        mBetText.text = "Bet: " + WelrovoUtils.CountByDot(his.Bet);
+        mScoreText.text = "Score: " + WelrovoUtils.CountByDot(his.Score);
         mDateText.text = "Date: " + his.historyTime;
         mPeriodeText.text = "P: " + his.periode;
         // Period 0 is treated as having no period, so the label is hidden.
@@ -189,7 +189,7 @@ public class UIGame30HistoryPage : MonoBehaviour
     /// </summary>
     private void OnDestroy()
     {
-        GlobalEventNotify.GetInstance().RemoveEventListener(11, RespondHistoryRevert);
+        GlobalEventNotify.GetInstance().RemoveListener(11, RespondHistoryRevert);
     }
 
     /// <summary>
@@ -280,7 +280,7 @@ public class UIGame30HistoryPage : MonoBehaviour
     void OnClosePage()
     {
         Debug.Log("退出页面");
-        UIManager.GetInstance().ClosePage(UIManager.PageName.UIGame30HistoryPage);
+        UIManager.HidePage(UIManager.GAME30_HISTROY_PAGE_PATH);
     }
 
     #endregion

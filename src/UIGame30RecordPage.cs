@@ -161,12 +161,12 @@ public class UIGame30RecordPage : MonoBehaviour
 
     private void OnCloseButtonClicked()
     {
-        UIManager.CloseUIForms(UIManager.UIGame30RecordPage);
+        UIManager.HidePage(UIManager.GAME30_RECORD_PAGE_PATH);
     }
 
     private void OnDisable()
     {
-        RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(9, OnSubmsgBack);
+        RenteZo<GlobalEventNotify>.GetInstance().RemoveListener(9, OnSubmsgBack);
     }
 
     private void Update()
@@ -215,14 +215,14 @@ public class UIGame30RecordPage : MonoBehaviour
                     m_PlayerNameText.text = myGameRecord.detail[i].name;
                     // Amounts are divided by 100 with integer division before formatting, so any
                     // cents are dropped: a bet of -250 shows as 2 Coin.
-                    m_EndBalanceText.text = Cryptography.ComputeGold(Mathf.Abs(myGameRecord.detail[i].bet / 100)) + " Coin";
+                    m_EndBalanceText.text = WelrovoUtils.CountByDot(Mathf.Abs(myGameRecord.detail[i].bet / 100)) + " Coin";
                     m_TableText.text = message.ag.room_id.ToString();
                     baseBet = Mathf.Abs(myGameRecord.detail[i].bet);
                     m_UniqueIdTextV.text = message.ag.periode.ToString();
                     m_GameIdTextV.text = RenteZo<LocManager>.GetInstance().GetText(FivePokerTextId.KEY_GAME5POKER_HAPPYROYALTitle);
                     m_TimeTextV.text = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1)).AddSeconds(myGameRecord.detail[i].savetime).ToString("yyyy/MM/dd HH:mm:ss");
                     m_PlayerNameTextV.text = myGameRecord.detail[i].name;
-                    m_EndBalanceTextV.text = Cryptography.ComputeGold(Mathf.Abs(myGameRecord.detail[i].bet / 100)) + " Coin";
+                    m_EndBalanceTextV.text = WelrovoUtils.CountByDot(Mathf.Abs(myGameRecord.detail[i].bet / 100)) + " Coin";
                     m_TableTextV.text = message.ag.room_id.ToString();
                     // Rows are parented in call order, so the deal cards, hold cards, win text and
                     // gamble rows appear in record order.
@@ -242,9 +242,9 @@ public class UIGame30RecordPage : MonoBehaviour
                     {
                         // A loss is shown as its magnitude, with "GAME LOSE:" set on the parent
                         // label instead of a minus sign.
-                        m_WinScoreText.text = Cryptography.ComputeGold(winTotal * -1);
+                        m_WinScoreText.text = WelrovoUtils.CountByDot(winTotal * -1);
                         m_WinScoreText.transform.parent.GetComponent<Text>().text = "GAME LOSE:";
-                        m_WinScoreTextV.text = Cryptography.ComputeGold(winTotal * -1);
+                        m_WinScoreTextV.text = WelrovoUtils.CountByDot(winTotal * -1);
                         m_WinScoreTextV.transform.parent.GetComponent<Text>().text = "GAME LOSE:";
                     }
                     else
@@ -253,15 +253,15 @@ public class UIGame30RecordPage : MonoBehaviour
                         string cardTypeText = winText;
                         // Builds "<hand> <stake> Coin x<multiplier> = <win> Coin". For example,
                         // with baseBet 500 and winscore 2500 this gives x5 and 25 Coin.
-                        winText = cardTypeText + Cryptography.ComputeGold(baseBet / 100) + " Coin x" + myGameRecord.detail[i].winscore / baseBet + " = " + Cryptography.ComputeGold(myGameRecord.detail[i].winscore / 100) + " Coin";
+                        winText = cardTypeText + WelrovoUtils.CountByDot(baseBet / 100) + " Coin x" + myGameRecord.detail[i].winscore / baseBet + " = " + WelrovoUtils.CountByDot(myGameRecord.detail[i].winscore / 100) + " Coin";
                         if (myGameRecord.detail[i].winjackpot > 0)
                         {
-                            winText = winText + " JackPot Win " + Cryptography.ComputeGold(myGameRecord.detail[i].winjackpot / 100);
+                            winText = winText + " JackPot Win " + WelrovoUtils.CountByDot(myGameRecord.detail[i].winjackpot / 100);
                         }
 
-                        m_WinScoreText.text = Cryptography.ComputeGold(winTotal / 100) + " Coin";
+                        m_WinScoreText.text = WelrovoUtils.CountByDot(winTotal / 100) + " Coin";
                         m_WinScoreText.transform.parent.GetComponent<Text>().text = "GAME WIN:";
-                        m_WinScoreTextV.text = Cryptography.ComputeGold(winTotal / 100) + " Coin";
+                        m_WinScoreTextV.text = WelrovoUtils.CountByDot(winTotal / 100) + " Coin";
                         m_WinScoreTextV.transform.parent.GetComponent<Text>().text = "GAME WIN:";
                         // The win text row is added only in the win branch, so a losing hand shows
                         // cards but no hand-name line.
@@ -278,7 +278,7 @@ public class UIGame30RecordPage : MonoBehaviour
                     gambleText = GetGambleWinText(myGameRecord.detail[i].gambelBetType);
                     // Dividing by -100 turns the negative stake into a positive coin amount: -500
                     // gives 5.
-                    gambleText = gambleText + Cryptography.ComputeGold(myGameRecord.detail[i].bet / -100) + " Coin";
+                    gambleText = gambleText + WelrovoUtils.CountByDot(myGameRecord.detail[i].bet / -100) + " Coin";
                     // An even selection is labelled Big and an odd one Small. A non-numeric
                     // selection makes int.Parse throw.
                     if (int.Parse(myGameRecord.detail[i].gambelSelect) % 2 == 0)
@@ -294,12 +294,12 @@ public class UIGame30RecordPage : MonoBehaviour
                     if (myGameRecord.detail[i].winscore <= 0)
                     {
                         gambleText += " Lose: ";
-                        gambleText = gambleText + Cryptography.ComputeGold(myGameRecord.detail[i].bet / -100) + " Coin";
+                        gambleText = gambleText + WelrovoUtils.CountByDot(myGameRecord.detail[i].bet / -100) + " Coin";
                     }
                     else
                     {
                         gambleText += " Win: ";
-                        gambleText = gambleText + Cryptography.ComputeGold(myGameRecord.detail[i].winscore / 100) + " Coin";
+                        gambleText = gambleText + WelrovoUtils.CountByDot(myGameRecord.detail[i].winscore / 100) + " Coin";
                     }
 
                     contentHeight += 250;
@@ -314,8 +314,8 @@ public class UIGame30RecordPage : MonoBehaviour
             }
 
             // Abs is taken after dividing by 100, so a -150 total shows as 1 Coin.
-            m_GambelScoreText.text = Cryptography.ComputeGold(Math.Abs(gambleScore / 100)) + " Coin";
-            m_GambelScoreTextV.text = Cryptography.ComputeGold(Math.Abs(gambleScore / 100)) + " Coin";
+            m_GambelScoreText.text = WelrovoUtils.CountByDot(Math.Abs(gambleScore / 100)) + " Coin";
+            m_GambelScoreTextV.text = WelrovoUtils.CountByDot(Math.Abs(gambleScore / 100)) + " Coin";
             // A net total of exactly zero is labelled "GAMBLE LOSE:".
             if (gambleScore > 0)
             {
@@ -354,7 +354,7 @@ public class UIGame30RecordPage : MonoBehaviour
 
     private void unRegisterProtoEvent()
     {
-        RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(9, OnSubmsgBack);
+        RenteZo<GlobalEventNotify>.GetInstance().RemoveListener(9, OnSubmsgBack);
     }
 
     /// <summary>
@@ -394,7 +394,7 @@ public class UIGame30RecordPage : MonoBehaviour
 
     private void OnSpringClosed()
     {
-        UIManager.CloseUIForms(UIManager.UIGame30RecordPage);
+        UIManager.HidePage(UIManager.GAME30_RECORD_PAGE_PATH);
     }
 
     /// <summary>
@@ -519,7 +519,7 @@ public class UIGame30RecordPage : MonoBehaviour
             m_CloseButtonV.onClick.AddListener(OnCloseButtonClicked);
         }
 
-        RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(9, OnSubmsgBack);
+        RenteZo<GlobalEventNotify>.GetInstance().AddListener(9, OnSubmsgBack);
         CS_SUBS_QUERY_ROOM_GAME_LOG query = new CS_SUBS_QUERY_ROOM_GAME_LOG();
         int.TryParse(periode, out query.room_id);
         long.TryParse(room_id, out query.periode);
@@ -543,7 +543,7 @@ public class UIGame30RecordPage : MonoBehaviour
     /// <summary>
     /// Marks a frame two frames ahead, presumably so layout can settle before resizing.
     /// </summary>
-    private void OnItemChange(UIWhirlScp.Action1_WhirlDataItem item)
+    private void OnItemChange(UIWhirlScp.DisplayDirection item)
     {
         _updateContentSizeDetalFrame = Time.frameCount + 2;
     }
@@ -609,14 +609,14 @@ public class UIGame30RecordPage : MonoBehaviour
                     m_GameIdText.text = RenteZo<LocManager>.GetInstance().GetText(FivePokerTextId.KEY_GAME5POKER_HAPPYROYALTitle);
                     m_TimeText.text = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1)).AddSeconds(myGameRecord.detail[i].savetime).ToString("yyyy/MM/dd HH:mm:ss");
                     m_PlayerNameText.text = myGameRecord.detail[i].name;
-                    m_EndBalanceText.text = Cryptography.ComputeGold(Mathf.Abs(myGameRecord.detail[i].bet / 100)) + " Coin";
+                    m_EndBalanceText.text = WelrovoUtils.CountByDot(Mathf.Abs(myGameRecord.detail[i].bet / 100)) + " Coin";
                     m_TableText.text = message.ag.room_id.ToString();
                     baseBet = Mathf.Abs(myGameRecord.detail[i].bet);
                     m_UniqueIdTextV.text = message.ag.periode.ToString();
                     m_GameIdTextV.text = RenteZo<LocManager>.GetInstance().GetText(FivePokerTextId.KEY_GAME5POKER_HAPPYROYALTitle);
                     m_TimeTextV.text = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1)).AddSeconds(myGameRecord.detail[i].savetime).ToString("yyyy/MM/dd HH:mm:ss");
                     m_PlayerNameTextV.text = myGameRecord.detail[i].name;
-                    m_EndBalanceTextV.text = Cryptography.ComputeGold(Mathf.Abs(myGameRecord.detail[i].bet / 100)) + " Coin";
+                    m_EndBalanceTextV.text = WelrovoUtils.CountByDot(Mathf.Abs(myGameRecord.detail[i].bet / 100)) + " Coin";
                     m_TableTextV.text = message.ag.room_id.ToString();
                     InstantiateCardsList(m_JackpotItem, cardParent, myGameRecord.detail[i].dealcardlist, myGameRecord.detail[i].type);
                     InstantiateCardsList(m_JackpotItemV, cardParentV, myGameRecord.detail[i].dealcardlist, myGameRecord.detail[i].type);
@@ -630,24 +630,24 @@ public class UIGame30RecordPage : MonoBehaviour
                     InstantiateCardsList(m_JackpotItemV, cardParentV, myGameRecord.detail[i].holdcardlist, myGameRecord.detail[i].type);
                     if (winTotal < 0)
                     {
-                        m_WinScoreText.text = Cryptography.ComputeGold(winTotal * -1);
+                        m_WinScoreText.text = WelrovoUtils.CountByDot(winTotal * -1);
                         m_WinScoreText.transform.parent.GetComponent<Text>().text = "GAME LOSE:";
-                        m_WinScoreTextV.text = Cryptography.ComputeGold(winTotal * -1);
+                        m_WinScoreTextV.text = WelrovoUtils.CountByDot(winTotal * -1);
                         m_WinScoreTextV.transform.parent.GetComponent<Text>().text = "GAME LOSE:";
                     }
                     else
                     {
                         winText = GetCardTypeText(myGameRecord.detail[i].cardtype);
                         string cardTypeText = winText;
-                        winText = cardTypeText + Cryptography.ComputeGold(baseBet / 100) + " Coin x" + myGameRecord.detail[i].winscore / baseBet + " = " + Cryptography.ComputeGold(myGameRecord.detail[i].winscore / 100) + " Coin";
+                        winText = cardTypeText + WelrovoUtils.CountByDot(baseBet / 100) + " Coin x" + myGameRecord.detail[i].winscore / baseBet + " = " + WelrovoUtils.CountByDot(myGameRecord.detail[i].winscore / 100) + " Coin";
                         if (myGameRecord.detail[i].winjackpot > 0)
                         {
-                            winText = winText + " JackPot Win " + Cryptography.ComputeGold(myGameRecord.detail[i].winjackpot / 100);
+                            winText = winText + " JackPot Win " + WelrovoUtils.CountByDot(myGameRecord.detail[i].winjackpot / 100);
                         }
 
-                        m_WinScoreText.text = Cryptography.ComputeGold(winTotal / 100) + " Coin";
+                        m_WinScoreText.text = WelrovoUtils.CountByDot(winTotal / 100) + " Coin";
                         m_WinScoreText.transform.parent.GetComponent<Text>().text = "GAME WIN:";
-                        m_WinScoreTextV.text = Cryptography.ComputeGold(winTotal / 100) + " Coin";
+                        m_WinScoreTextV.text = WelrovoUtils.CountByDot(winTotal / 100) + " Coin";
                         m_WinScoreTextV.transform.parent.GetComponent<Text>().text = "GAME WIN:";
                         InstantiateTextsList(titlePerfb, cardParent, winText);
                         InstantiateTextsList(titlePerfbV, cardParentV, winText);
@@ -658,7 +658,7 @@ public class UIGame30RecordPage : MonoBehaviour
                     string gambleText = string.Empty;
                     gambleScore += myGameRecord.detail[i].bet + myGameRecord.detail[i].winscore;
                     gambleText = GetGambleWinText1(myGameRecord.detail[i].gambelBetType);
-                    gambleText = gambleText + Cryptography.ComputeGold(myGameRecord.detail[i].bet / -100) + " Coin";
+                    gambleText = gambleText + WelrovoUtils.CountByDot(myGameRecord.detail[i].bet / -100) + " Coin";
                     if (int.Parse(myGameRecord.detail[i].gambelSelect) % 2 == 0)
                     {
                         gambleText += " Big";
@@ -671,12 +671,12 @@ public class UIGame30RecordPage : MonoBehaviour
                     if (myGameRecord.detail[i].winscore <= 0)
                     {
                         gambleText += " Lose: ";
-                        gambleText = gambleText + Cryptography.ComputeGold(myGameRecord.detail[i].bet / -100) + " Coin";
+                        gambleText = gambleText + WelrovoUtils.CountByDot(myGameRecord.detail[i].bet / -100) + " Coin";
                     }
                     else
                     {
                         gambleText += " Win: ";
-                        gambleText = gambleText + Cryptography.ComputeGold(myGameRecord.detail[i].winscore / 100) + " Coin";
+                        gambleText = gambleText + WelrovoUtils.CountByDot(myGameRecord.detail[i].winscore / 100) + " Coin";
                     }
 
                     contentHeight += 250;
@@ -688,8 +688,8 @@ public class UIGame30RecordPage : MonoBehaviour
                 }
             }
 
-            m_GambelScoreText.text = Cryptography.ComputeGold(Math.Abs(gambleScore / 100)) + " Coin";
-            m_GambelScoreTextV.text = Cryptography.ComputeGold(Math.Abs(gambleScore / 100)) + " Coin";
+            m_GambelScoreText.text = WelrovoUtils.CountByDot(Math.Abs(gambleScore / 100)) + " Coin";
+            m_GambelScoreTextV.text = WelrovoUtils.CountByDot(Math.Abs(gambleScore / 100)) + " Coin";
             if (gambleScore > 0)
             {
                 m_GambelScoreText.transform.parent.GetComponent<Text>().text = "GAMBLE WIN:";
@@ -758,7 +758,7 @@ public class UIGame30RecordPage : MonoBehaviour
             m_CloseButtonV.onClick.AddListener(OnCloseButtonClicked);
         }
 
-        RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(9, OnSubmsgBack);
+        RenteZo<GlobalEventNotify>.GetInstance().AddListener(9, OnSubmsgBack);
         CS_SUBS_QUERY_ROOM_GAME_LOG query = new CS_SUBS_QUERY_ROOM_GAME_LOG();
         int.TryParse(periode, out query.room_id);
         long.TryParse(room_id, out query.periode);
@@ -797,7 +797,7 @@ public class UIGame30RecordPage : MonoBehaviour
         return cardTypeNames[cardType - 1];
     }
 
-    private void OnItemChange1(UIWhirlScp.Action1_WhirlDataItem item)
+    private void OnItemChange1(UIWhirlScp.DisplayDirection item)
     {
         _updateContentSizeDetalFrame = Time.frameCount + 2;
     }

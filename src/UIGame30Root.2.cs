@@ -37,7 +37,7 @@ public partial class UIGame30Root : MonoBehaviour {
             // buttons pass 1-based indices.
             cardArry[i].GetComponent<Button>().onClick.AddListener(delegate ()
             {
-                OnclickCard(index);
+                sendCardId(index);
             });
         }
 
@@ -100,7 +100,7 @@ public partial class UIGame30Root : MonoBehaviour {
             int index = i + 1;
             cardArry[i].GetComponent<Button>().onClick.AddListener(delegate ()
             {
-                OnclickCard(index);
+                sendCardId(index);
             });
         }
         for (int i = 0; i < 5; i++)
@@ -133,8 +133,8 @@ public partial class UIGame30Root : MonoBehaviour {
         myMoney = nm;
         
         Debug.Log("gamble结束 我的钱为" + nm);
-        textMoney.text = MoneyTranslator.Translate(myMoney);
-        textMoneyS.text = MoneyTranslator.Translate(myMoney);
+        textMoney.text = WelrovoUtils.CountByDot(myMoney);
+        textMoneyS.text = WelrovoUtils.CountByDot(myMoney);
     }
 
     void ShowSmall(bool show)
@@ -154,7 +154,7 @@ public partial class UIGame30Root : MonoBehaviour {
         changeOdds2(betArry.Count - 1);
         SelectOdds(betArry.Count - 1);
         openOdd = true;
-        changeOdd();
+        RecycleOddsToggleClick();
     }
 
     public int GetUILogicSeq()
@@ -181,7 +181,7 @@ public partial class UIGame30Root : MonoBehaviour {
         string json = UnityEngine.JsonUtility.ToJson(request);
         // Message code 17 requests a save. It carries the same request body as gamble (12),
         // gamble-from-end (14) and refresh (18).
-        NetworkManager.SendMessage(HallGameMsgCmd.CMD_GAME_MESSAGE, "30", 17, json);
+        UIManager.SendGameMessage(ServerCmd.CMD_GAME_MESSAGE, "30", 17, json);
 
     }
 
@@ -202,7 +202,7 @@ public partial class UIGame30Root : MonoBehaviour {
 
         string json = UnityEngine.JsonUtility.ToJson(request);
         // Message code 12 starts a gamble from the normal table state.
-        NetworkManager.SendMessage(HallGameMsgCmd.CMD_GAME_MESSAGE, "30", 12, json);
+        UIManager.SendGameMessage(ServerCmd.CMD_GAME_MESSAGE, "30", 12, json);
     }
 
     void onGambleBtnFromEnd()
@@ -214,7 +214,7 @@ public partial class UIGame30Root : MonoBehaviour {
 
         string json = UnityEngine.JsonUtility.ToJson(request);
         // Code 14 is used here and by Bett, unlike onGambleBtn, which uses 12.
-        NetworkManager.SendMessage(HallGameMsgCmd.CMD_GAME_MESSAGE, "30", 14, json);
+        UIManager.SendGameMessage(ServerCmd.CMD_GAME_MESSAGE, "30", 14, json);
     }
 
     internal void PlayBigBunsMusic(int winCardType)
@@ -254,7 +254,7 @@ public partial class UIGame30Root : MonoBehaviour {
 
     private void initView()
     {
-        ClientProto.SC_CMD_ROOM_ENTER_body body = RenteZo<LobbyManager>.GetInstance().GetSCCmdRoomEnterBody();
+        ClientProto.SC_CMD_ROOM_ENTER_body body = RenteZo<LobbyManager>.GetInstance().GetRoomEnterBody();
         ClientProto.FixRoomInfo roomInfo = body.roomInfo;
         JokerPokerProto.TableInfo tableInfo = UnityEngine.JsonUtility.FromJson<JokerPokerProto.TableInfo>(roomInfo.fixRoomPrivate);
         JokerPokerProto.JokerGameStatus status = tableInfo.gameStatus;
@@ -294,13 +294,13 @@ public partial class UIGame30Root : MonoBehaviour {
         if (body.memberlist.Length > 0)
         {
             textNameS.text = body.memberlist[0].name;
-            textMoneyS.text = MoneyTranslator.Translate(body.memberlist[0].jetton);
+            textMoneyS.text = WelrovoUtils.CountByDot(body.memberlist[0].jetton);
             // The head sprite id comes from myPlayer.headPageURL. int.Parse throws if that text is
             // not numeric.
-            headImgS.sprite = NetworkManager.GetHeadSprite(int.Parse(myPlayer.headPageURL));
+            headImgS.sprite = UIManager.GetHeadIconSprite(int.Parse(myPlayer.headPageURL));
         }
 
-        SetSmallCard(false);
+        ShowSmall(false);
         clearWinCardType(false);
         ChangeBtnListenerS(true);
         BtnListenerS(true);
@@ -336,10 +336,10 @@ public partial class UIGame30Root : MonoBehaviour {
         // handler therefore writes moneyValue directly.
         mTablePotChange = DG.Tweening.DOTween.To(delegate (float value1)
         {
-            txt.text = MoneyTranslator.Translate((long)value1);
+            txt.text = WelrovoUtils.CountByDot((long)value1);
         }, (float)init, (float)moneyValue, playTime).OnComplete(delegate()
         {
-            txt.text = MoneyTranslator.Translate(moneyValue);
+            txt.text = WelrovoUtils.CountByDot(moneyValue);
             // Only one sound plays. A win jump takes priority over the isDl cases, and isDl false
             // with no jump plays nothing.
             if (isWinJump)
@@ -389,7 +389,7 @@ public partial class UIGame30Root : MonoBehaviour {
 
     void Gamble()
     {
-        NetworkManager.Send(ClientProto.SubGameMsgType.SUBMSG_ID_CG_MSG, ClientProto.FIX_ROOM_CLIENT_TAG.FIX_ROOM_CLIENT_TAG_GAMBLE);
+        UIManager.SendGameMessage((ServerCmd)ClientProto.SubGameMsgType.SUBMSG_ID_CG_MSG, "30", (int)ClientProto.FIX_ROOM_CLIENT_TAG.FIX_ROOM_CLIENT_TAG_GAMBLE, "{}");
     }
 
 
@@ -402,7 +402,7 @@ public partial class UIGame30Root : MonoBehaviour {
         Debug.Log("进入GAMBLE 发送的钱为:" + myWinCoin);
 
         string json = UnityEngine.JsonUtility.ToJson(request);
-        NetworkManager.SendMessage(HallGameMsgCmd.CMD_GAME_MESSAGE, "30", 14, json);
+        UIManager.SendGameMessage(ServerCmd.CMD_GAME_MESSAGE, "30", 14, json);
     }
 
     /// <summary>
@@ -423,12 +423,12 @@ public partial class UIGame30Root : MonoBehaviour {
         // Same rule as ChangeBtnListener, applied to the S-side odds buttons.
         if (kai && (int)state == (int)UIGame30Root.STATE.GAME_NORMAL)
         {
-            changeOddsS.onClick.AddListener(changeOdd);
+            changeOddsS.onClick.AddListener(RecycleOddsToggleClick);
             maxOddsS.onClick.AddListener(onMaxOdds);
         }
         else
         {
-            changeOddsS.onClick.RemoveListener(changeOdd);
+            changeOddsS.onClick.RemoveListener(RecycleOddsToggleClick);
             maxOddsS.onClick.RemoveListener(onMaxOdds);
         }
     }
@@ -530,11 +530,11 @@ public partial class UIGame30Root : MonoBehaviour {
     /// </summary>
     private void ShowBackLobby()
     {
-        GameObject gameObject = mUIManager.OpenPage(UIDefine.UIPAGE_MESSAGEBOX_SMALL, false);
+        GameObject gameObject = UIManager.ShowPage(UIManager.MessageBoxPagePath, false);
         UIMessageBoxPage page = gameObject.GetComponent<UIMessageBoxPage>();
         if (page != (UIMessageBoxPage)null)
         {
-            page.ccp(enMessageBoxType.enMessageBoxType_OK_CACNEL, RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_NOTICE_TITLE), RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_BACKPAGE_BACK_MAKESURE), new MessageBoxEvent(backlobby));
+            page.SetMsgBox(enMessageBoxType.enMessageBoxType_OKCANCEL, RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_NOTICE_TITLE), RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_BACKPAGE_BACK_MAKESURE), backlobby);
         }
     }
 
@@ -551,7 +551,7 @@ public partial class UIGame30Root : MonoBehaviour {
 
     void RefreshOddShow()
     {
-        changeOddShow();
+        ReloadOdds();
     }
 
     void GetBigBreadType(int ty,long gamble,int dealerDraw,int drWin)
@@ -576,12 +576,12 @@ public partial class UIGame30Root : MonoBehaviour {
         IsPlayBGEffectSound = true;
         SoundManager.GetInstance().Play_BGM(RenteZo<LocManager>.GetInstance().GetSoundName(FivePokerSoundId.FivePoker_BG), true);
         SoundManager.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(FivePokerSoundId.FivePoker_GAME_IN));
-        // These three registrations must match the UnRegEvent calls in UnRegisterEvents and
+        // These three registrations must match the RemoveListener calls in UnRegisterEvents and
         // OnDestroy. New delegates on the same method and target compare equal, so those calls can
         // remove them.
-        RenteZo<GlobalEventNotify>.GetInstance().RegEvent(GlobalEvent.ONSENDJOKERPOT, new GlobalEvent.NotifyHandler(this.SendJokerpotScoreHandler));
-        RenteZo<GlobalEventNotify>.GetInstance().RegEvent(GlobalEvent.GAMBLE, new GlobalEvent.NotifyHandler(this.OnGamble));
-        RenteZo<GlobalEventNotify>.GetInstance().RegEvent(GlobalEvent.ONCHARGE, new GlobalEvent.NotifyHandler(this.OnCharge));
+        RenteZo<GlobalEventNotify>.GetInstance().AddListener(GlobalEvent.ONSENDJOKERPOT, this.SendJokerpotScoreHandler);
+        RenteZo<GlobalEventNotify>.GetInstance().AddListener(GlobalEvent.GAMBLE, this.OnGamble);
+        RenteZo<GlobalEventNotify>.GetInstance().AddListener(GlobalEvent.ONCHARGE, this.OnCharge);
         this.LoadBundleRes();
 
         initView();
@@ -647,22 +647,22 @@ public partial class UIGame30Root : MonoBehaviour {
         // unregister from it.
         if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate() != (RenteZo<GlobalEventNotify>)null)
         {
-            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().UnRegEvent(GlobalEvent.ONSENDJOKERPOT, new GlobalEvent.NotifyHandler(this.SendJokerpotScoreHandler));
-            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().UnRegEvent(GlobalEvent.GAMBLE, new GlobalEvent.NotifyHandler(this.OnGamble));
-            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().UnRegEvent(GlobalEvent.ONCHARGE, new GlobalEvent.NotifyHandler(this.OnCharge));
+            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveListener(GlobalEvent.ONSENDJOKERPOT, this.SendJokerpotScoreHandler);
+            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveListener(GlobalEvent.GAMBLE, this.OnGamble);
+            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveListener(GlobalEvent.ONCHARGE, this.OnCharge);
         }
     }
 
     void onRefreshMoney()
     {
         SoundManager.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(FivePokerSoundId.FivePoker_CLICK));
-        mUIManager.OpenPage(UIDefine.UIPAGE_UPDATE_INFO, false);
+        UIManager.ShowPage(UIManager.WaitTipsPage_PATH, false);
         JokerPokerProto.CS_SUBS_GAME_START request = new JokerPokerProto.CS_SUBS_GAME_START();
         request.iBet = (int)myWinCoin;
         Debug.Log("发送刷新钱币的消息");
         string json = UnityEngine.JsonUtility.ToJson(request);
         // Code 18 requests a money refresh. The update-info page is opened first.
-        NetworkManager.SendMessage(HallGameMsgCmd.CMD_GAME_MESSAGE, "30", 18, json);
+        UIManager.SendGameMessage(ServerCmd.CMD_GAME_MESSAGE, "30", 18, json);
     }
 
     public bool isAnimaEnd
@@ -784,7 +784,7 @@ public partial class UIGame30Root : MonoBehaviour {
             if (time_list.Count <= 0)
             {
                 SoundManager.GetInstance().Play_SE_second_Stop();
-                MoneyGameJump(test, clickbtn, is_five, isWin, null);
+                MoneyGame(test, clickbtn, is_five, isWin, null);
                 return 0;
             }
             print("all time is " + all_time);
@@ -797,8 +797,8 @@ public partial class UIGame30Root : MonoBehaviour {
                 // completes, MoneyGame animates to the exact target value.
                 Tween t = DOTween.To(delegate(float value1)
             {
-                if (isWin) clickbtn.text = MoneyTranslator.Translate(score);
-                else clickbtn.text = MoneyTranslator.Translate(score);
+                if (isWin) clickbtn.text = WelrovoUtils.CountByDot(score);
+                else clickbtn.text = WelrovoUtils.CountByDot(score);
                 score += (long)time_list[0];
             }, 0, all_time, all_time).SetDelay(playTime).SetEase(Ease.Linear).OnComplete(delegate ()
             {
@@ -816,21 +816,21 @@ public partial class UIGame30Root : MonoBehaviour {
     {
         if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate() != (RenteZo<GlobalEventNotify>)null)
         {
-            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().UnRegEvent(GlobalEvent.ONSENDJOKERPOT, new GlobalEvent.NotifyHandler(this.SendJokerpotScoreHandler));
-            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().UnRegEvent(GlobalEvent.GAMBLE, new GlobalEvent.NotifyHandler(this.OnGamble));
-            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().UnRegEvent(GlobalEvent.ONCHARGE, new GlobalEvent.NotifyHandler(this.OnCharge));
+            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveListener(GlobalEvent.ONSENDJOKERPOT, this.SendJokerpotScoreHandler);
+            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveListener(GlobalEvent.GAMBLE, this.OnGamble);
+            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveListener(GlobalEvent.ONCHARGE, this.OnCharge);
         }
     }
 
     void RefreshMoney()
     {
         SoundManager.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(FivePokerSoundId.FivePoker_CLICK));
-        mUIManager.OpenPage(UIDefine.UIPAGE_UPDATE_INFO, false);
+        UIManager.ShowPage(UIManager.WaitTipsPage_PATH, false);
         JokerPokerProto.CS_SUBS_GAME_START request = new JokerPokerProto.CS_SUBS_GAME_START();
         request.iBet = (int)myWinCoin;
         Debug.Log("发送刷新钱币的消息");
         string json = UnityEngine.JsonUtility.ToJson(request);
-        NetworkManager.SendMessage(HallGameMsgCmd.CMD_GAME_MESSAGE, "30", 18, json);
+        UIManager.SendGameMessage(ServerCmd.CMD_GAME_MESSAGE, "30", 18, json);
     }
 
     static void animKillNor(Tween t)

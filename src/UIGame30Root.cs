@@ -13,24 +13,24 @@ public partial class UIGame30Root : MonoBehaviour
     /// </summary>
     private void OnGameStateUpdate()
     {
-        if (mGameState == b.Gaming && state == a.Playing)
+        if (mGameState == GameState.Gaming && state == STATE.GAME_NORMAL)
         {
-            GameObject obj = mn.bax(mn.zx(), false);
+            GameObject obj = UIManager.ShowPage(UIManager.TipsPagePath, false);
             if (obj != null)
             {
                 UITipsPage component = obj.GetComponent<UITipsPage>();
                 if (component != null)
                 {
                     string msg = RenteZo<LocManager>.GetInstance().GetText(global::FivePokerTextId.KEY_GAME5POKER_BACKTITLE);
-                    component.ceo(msg, 1f);
+                    component.OpenTipsPage(msg, 1f);
                 }
             }
             return;
         }
-        // Only reached when no round is running: play the exit sound, then hand off through mn.bas
+        // Only reached when no round is running: play the exit sound, then hand off through HidePage
         // and ckl.
         RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(FivePokerSoundId.FivePoker_GAME_OUT));
-        mn.bas(mn.sn);
+        UIManager.HidePage(UIManager.WaitTipsPage_PATH);
         ckl();
     }
     /// <summary>
@@ -67,7 +67,7 @@ public partial class UIGame30Root : MonoBehaviour
         changeOdds.transform.parent.Find("TextNum").GetComponent<Text>().text = msg.iBet.ToString();
         changeOddsS.transform.parent.Find("TextNum").GetComponent<Text>().text = msg.iBet.ToString();
 
-        mGameState = b.Gaming;
+        mGameState = GameState.Gaming;
         isDeal = true;
         myWinCoin = 0;
 
@@ -90,11 +90,11 @@ public partial class UIGame30Root : MonoBehaviour
         SitchCardView(false);
         IsBoltOddsBtn(false);
         RegisterDispatchMVHandle();
-        ckw(true);
+        SetHoldBtnStatus(true);
         // The chip-fly sound only plays in the Playing state, matching the other sounds that are
         // gated on state.
         cki();
-        if (state == a.Playing)
+        if (state == STATE.GAME_NORMAL)
         {
             RenteZo<SoundManager>.GetInstance().Play_SE_second(RenteZo<LocManager>.GetInstance().GetSoundName(FivePokerSoundId.FivePoker_CHIPS_FLY));
         }
@@ -144,7 +144,7 @@ public partial class UIGame30Root : MonoBehaviour
         winCardTypeS.SetActive(false);
         ReloadMyCard();
         StartCoroutine(cmc(true));
-        clr(false);
+        clearWinCardType(false);
         SetOddsBtnStatus(false);
         RegisterDispatchMVHandleS();
         SitchCardViewS(true);
@@ -286,22 +286,22 @@ public partial class UIGame30Root : MonoBehaviour
     {
         // This uses the same leave guard as OnGameStateUpdate: during a live Playing round only a
         // tip is shown.
-        if (mGameState == b.Gaming && state == a.Playing)
+        if (mGameState == GameState.Gaming && state == STATE.GAME_NORMAL)
         {
-            GameObject obj = mn.bax(mn.zx(), false);
+            GameObject obj = UIManager.ShowPage(UIManager.TipsPagePath, false);
             if (obj != null)
             {
                 UITipsPage component = obj.GetComponent<UITipsPage>();
                 if (component != null)
                 {
                     string msg = RenteZo<LocManager>.GetInstance().GetText(global::FivePokerTextId.KEY_GAME5POKER_BACKTITLE);
-                    component.ceo(msg, 1f);
+                    component.OpenTipsPage(msg, 1f);
                 }
             }
             return;
         }
         RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(FivePokerSoundId.FivePoker_GAME_OUT));
-        mn.bas(mn.sn);
+        UIManager.HidePage(UIManager.WaitTipsPage_PATH);
         ckl();
     }
     /// <summary>
@@ -424,7 +424,7 @@ public partial class UIGame30Root : MonoBehaviour
         }
         else if (useFormat)
         {
-            content = mp.bds(value);
+            content = WelrovoUtils.CountByDot(value);
         }
         else
         {
@@ -449,15 +449,15 @@ public partial class UIGame30Root : MonoBehaviour
     {
         // Listeners are added only when active and in the Playing state. Any other call removes
         // them, so repeated enable calls while Playing would add duplicates.
-        if (active && state == a.Playing)
+        if (active && state == STATE.GAME_NORMAL)
         {
-            changeOdds.onClick.AddListener(ckp);
-            maxOdds.onClick.AddListener(ckr);
+            changeOdds.onClick.AddListener(onChangeOdds);
+            maxOdds.onClick.AddListener(onMaxOddsBtn);
         }
         else
         {
-            changeOdds.onClick.RemoveListener(ckp);
-            maxOdds.onClick.RemoveListener(ckr);
+            changeOdds.onClick.RemoveListener(onChangeOdds);
+            maxOdds.onClick.RemoveListener(onMaxOddsBtn);
         }
     }
 
@@ -466,7 +466,7 @@ public partial class UIGame30Root : MonoBehaviour
     /// </summary>
     private void Make_gameStart()
     {
-        mn.baw(mn.vy, mr.xk);
+        UIManager.ShowPage(UIManager.GAME30_RULE_PAGE_PATH, false);
     }
 
     /// <summary>
@@ -503,9 +503,9 @@ public partial class UIGame30Root : MonoBehaviour
         myOdds = betArry[index];
         changeOdds.transform.parent.Find("TextNum").GetComponent<Text>().text = myOdds.ToString();
         changeOddsS.transform.parent.Find("TextNum").GetComponent<Text>().text = myOdds.ToString();
-        // openOdd is forced true before ckp runs.
+        // openOdd is forced true before onChangeOdds runs.
         openOdd = true;
-        ckp();
+        onChangeOdds();
     }
     private static void KillTween(Tween tween)
     {
@@ -576,7 +576,7 @@ public partial class UIGame30Root : MonoBehaviour
         if (mLogicSeq != curseq && mLogicSeq != curseq - 1 && mLogicSeq != curseq - 2)
         {
             Debug.LogError("ProcessNeedRevertGame:" + curseq + ":" + mLogicSeq);
-            // After a revert the stored sequence is reset to -1, and mz.byr is given a time 2
+            // After a revert the stored sequence is reset to -1, and SetLastSendHeartBeatTime is given a time 2
             // seconds from now.
             mLogicSeq = -1;
             NetManager.SetLastSendHeartBeatTime(Time.realtimeSinceStartup + 2f);
@@ -636,7 +636,7 @@ public partial class UIGame30Root : MonoBehaviour
             if (nums.Count <= 0)
             {
                 RenteZo<SoundManager>.GetInstance().Play_SE_second_Stop();
-                this.cle(a, b, c, d, null);
+                this.SetCountText(a, b, c, d, null);
                 return 0;
             }
             print("all time is " + tweeTime);
@@ -647,7 +647,7 @@ public partial class UIGame30Root : MonoBehaviour
             tmpSrc = 0;
             // The tween runs from 0 to tweeTime over tweeTime seconds, after a delay of e, showing
             // the value times 100. On completion it writes target and calls cbh.
-            var sequence = DOTween.To(delegate (float getValue) { tmpSrc = (long)getValue * 100; this.cle(tmpSrc, b, c, d, null); }, 0, tweeTime, tweeTime).SetDelay(e).SetEase(Ease.Linear).OnComplete(delegate () { this.cle(target, b, c, d, null); RenteZo<SoundManager>.GetInstance().Play_SE_second_Stop(); });
+            var sequence = DOTween.To(delegate (float getValue) { tmpSrc = (long)getValue * 100; this.SetCountText(tmpSrc, b, c, d, null); }, 0, tweeTime, tweeTime).SetDelay(e).SetEase(Ease.Linear).OnComplete(delegate () { this.SetCountText(target, b, c, d, null); RenteZo<SoundManager>.GetInstance().Play_SE_second_Stop(); });
             // The tween is kept so the next game start can kill it.
             mCountJumpTweenLst.Add(sequence);
         }

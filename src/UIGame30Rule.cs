@@ -126,6 +126,6 @@ public class UIGame30Rule : MonoBehaviour {
 
     void CloseRuleUI()
     {
-        UIController.CloseUI(UIController.RuleUI);
+        UIManager.HidePage(UIManager.GAME30_RULE_PAGE_PATH);
     }
 }

@@ -146,7 +146,7 @@ public class UIRoom25Page : MonoBehaviour
 	{
 		// The cashier is hidden unless bww is true, and bws can switch it back on afterwards, so
 		// either flag is enough to show it.
-		if (RenteZo<LoginManager>.GetInstance().bww())
+		if (RenteZo<LoginManager>.GetInstance().IsShowCashier())
 		{
 			mCashierButton.gameObject.SetActive(true);
 			mCashierButtonS.gameObject.SetActive(true);
@@ -156,7 +156,7 @@ public class UIRoom25Page : MonoBehaviour
 			mCashierButton.gameObject.SetActive(false);
 			mCashierButtonS.gameObject.SetActive(false);
 		}
-		if (RenteZo<LoginManager>.GetInstance().bws())
+		if (RenteZo<LoginManager>.GetInstance().IsShowChips())
 		{
 			mCashierButton.gameObject.SetActive(true);
 			mCashierButtonS.gameObject.SetActive(true);
@@ -290,7 +290,7 @@ public class UIRoom25Page : MonoBehaviour
 
 	private void refreashChips(long money)
 	{
-		string text = mp.bds(money);
+		string text = WelrovoUtils.CountByDot(money);
 		if (m_ChipsTextH != null)
 		{
 			m_ChipsTextH.text = text;
@@ -386,19 +386,19 @@ public class UIRoom25Page : MonoBehaviour
 					uIRoom25PageItem.gameObject.name = itemdata.roomId.ToString();
 					uIRoom25PageItem.gameObject.SetActive(true);
 					uIRoom25PageItem.transform.localPosition = new Vector3(ITEM_POSITION_LOCAL_XS, (float)(ITEM_POSITION_LOCAL_YS - mTableItemObjS.GetComponent<RectTransform>().sizeDelta.y * (double)j));
-					uIRoom25PageItem.hvx(mGameId, itemdata);
-					uIRoom25PageItem.hvy(j % 2 == 0);
+					uIRoom25PageItem.SetData(mGameId, itemdata);
+					uIRoom25PageItem.SetHighlighted(j % 2 == 0);
 				}
 			}
 			return;
 		}
 	}
 
-	private static void OnMessageBoxResult_wordGame(ng result)
+	private static void OnMessageBoxResult_wordGame(enMessageBoxCallBackEvent result)
 	{
-		if (result == ng.enMessageBoxResult_OK)
+		if (result == enMessageBoxCallBackEvent.OK)
 		{
-			mn.bas(mn.zt());
+			UIManager.HidePage(UIManager.MessageBoxPagePath);
 		}
 	}
 
@@ -434,7 +434,7 @@ public class UIRoom25Page : MonoBehaviour
 		m_ChipsTextV = getShowTextObject("Canvas_v/RootS/Image/PlayerInfo/ImageCoin/FaMa/Value");
 		// The stored coin value is divided by 100 before display. For example, 12345 shows as the
 		// formatted value of 123, because integer division drops the remainder.
-		refreashChips(RenteZo<LoginManager>.GetInstance().bxj().coin / 100L);
+		refreashChips(RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin / 100L);
 	}
 
 	private void sendEnterLobbyMessage(string gameId, int roomType)
@@ -462,13 +462,13 @@ public class UIRoom25Page : MonoBehaviour
 	private void OnClickHistory()
 	{
 		RenteZo<SoundManager>.GetInstance().Play_SE(CommonSound.CLICK);
-		GameObject gameObject = mn.bax(mn.bag(), false);
+		GameObject gameObject = UIManager.ShowPage(UIManager.RecordPagePath, false);
 		if (!(gameObject == null))
 		{
 			UIBankRecordPage component = gameObject.GetComponent<UIBankRecordPage>();
 			if (component != null)
 			{
-				component.lvf(UIBankRecordPageWlClick.a.Lobby);
+				component.ShowBankRecordPanel(UIBankRecordPageWlClick.PrePage.Lobby);
 			}
 		}
 	}
@@ -486,13 +486,13 @@ public class UIRoom25Page : MonoBehaviour
 		string word = ((ClientProto.SC_CMD_LOBBY_WORD_GAME_body)msg).word;
 		if (!string.IsNullOrEmpty(word) && (!LoginManager.IsVerticalMode || !base.gameObject.name.Equals("SevenPokerRoomPage_V")))
 		{
-			GameObject gameObject = mn.bax(mn.zt(), false);
+			GameObject gameObject = UIManager.ShowPage(UIManager.MessageBoxPagePath, false);
 			if ((bool)gameObject)
 			{
 				UIMessageBoxPage component = gameObject.GetComponent<UIMessageBoxPage>();
 				if (component != null)
 				{
-					component.ccp(nf.enMessageBoxType_OK, RenteZo<LocManager>.GetInstance().GetText(SevenPokerTextId.KEY_GAME6_LOBBY_BOX_TITLE), word, OnMessageBoxResult_wordGame);
+					component.SetMsgBox(enMessageBoxType.enMessageBoxType_OK, RenteZo<LocManager>.GetInstance().GetText(SevenPokerTextId.KEY_GAME6_LOBBY_BOX_TITLE), word, OnMessageBoxResult_wordGame);
 				}
 			}
 		}
@@ -515,7 +515,7 @@ public class UIRoom25Page : MonoBehaviour
 		int num2 = num + ITEM_COUNT_MAX;
 		for (int i = 0; i < mItemCatchS.Length; i++)
 		{
-			int num3 = mRoomCatchLst.IndexOf(mItemCatchS[i].hvr());
+			int num3 = mRoomCatchLst.IndexOf(mItemCatchS[i].RoomData);
 			if ((num3 < num || num3 >= num2 || num3 == -1) && mItemCatchS[i].gameObject.activeSelf)
 			{
 				mItemCatchS[i].gameObject.SetActive(false);
@@ -527,7 +527,7 @@ public class UIRoom25Page : MonoBehaviour
 			bool flag = false;
 			for (int k = 0; k < mItemCatchS.Length; k++)
 			{
-				if (mItemCatchS[k].gameObject.activeSelf && mItemCatchS[k].hvr().roomId == roomItem.roomId)
+				if (mItemCatchS[k].gameObject.activeSelf && mItemCatchS[k].RoomData.roomId == roomItem.roomId)
 				{
 					flag = true;
 					break;
@@ -551,8 +551,8 @@ public class UIRoom25Page : MonoBehaviour
 				uIRoom25PageItem.gameObject.name = roomItem.roomId.ToString();
 				uIRoom25PageItem.gameObject.SetActive(true);
 				uIRoom25PageItem.transform.localPosition = new Vector3(ITEM_POSITION_LOCAL_XS, (float)(ITEM_POSITION_LOCAL_YS - mTableItemObjS.GetComponent<RectTransform>().sizeDelta.y * (double)j));
-				uIRoom25PageItem.hvx(mGameId, roomItem);
-				uIRoom25PageItem.hvy(j % 2 == 0);
+				uIRoom25PageItem.SetData(mGameId, roomItem);
+				uIRoom25PageItem.SetHighlighted(j % 2 == 0);
 			}
 		}
 	}
@@ -569,7 +569,7 @@ public class UIRoom25Page : MonoBehaviour
 		// bank page. Everything else opens the Gartaro bank page.
 		if (Application.identifier != LoginManager.NORMAL_APP_LIVE_ID || Application.platform == RuntimePlatform.WindowsPlayer)
 		{
-			GameObject gameObject = mn.bax(mn.baf(), false);
+			GameObject gameObject = UIManager.ShowPage(UIManager.BankPagePath, false);
 			if (!(gameObject != null))
 			{
 				return;
@@ -592,7 +592,7 @@ public class UIRoom25Page : MonoBehaviour
 			}
 			return;
 		}
-		GameObject gameObject2 = mn.bax(mn.bae(), false);
+		GameObject gameObject2 = UIManager.ShowPage(UIManager.BankPage2Path, false);
 		if (!(gameObject2 == null))
 		{
 			UIBankGartaroPage component3 = gameObject2.GetComponent<UIBankGartaroPage>();
@@ -650,8 +650,8 @@ public class UIRoom25Page : MonoBehaviour
 				uIRoom25PageItem.gameObject.name = itemdata.roomId.ToString();
 				uIRoom25PageItem.gameObject.SetActive(true);
 				uIRoom25PageItem.transform.localPosition = new Vector3(ITEM_POSITION_LOCAL_X, ITEM_POSITION_LOCAL_Y - mTableItemObj.GetComponent<RectTransform>().sizeDelta.y * j);
-				uIRoom25PageItem.hvx(mGameId, itemdata);
-				uIRoom25PageItem.hvy(j % 2 == 0);
+				uIRoom25PageItem.SetData(mGameId, itemdata);
+				uIRoom25PageItem.SetHighlighted(j % 2 == 0);
 			}
 		}
 	}
@@ -703,8 +703,8 @@ public class UIRoom25Page : MonoBehaviour
 	{
 		if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
 		{
-			RenteZo<GlobalEventNotify>.GetInstance().td(41, lobbySubscribeResponse);
-			RenteZo<GlobalEventNotify>.GetInstance().td(26, OnLobbyWordGame);
+			RenteZo<GlobalEventNotify>.GetInstance().RemoveListener(41, lobbySubscribeResponse);
+			RenteZo<GlobalEventNotify>.GetInstance().RemoveListener(26, OnLobbyWordGame);
 		}
 	}
 
@@ -906,7 +906,7 @@ public class UIRoom25Page : MonoBehaviour
 			// An item counts as stale when the room it last showed is outside the window or no
 			// longer in the list. IndexOf compares whole RoomItem structs, so a room whose fields
 			// changed also counts as missing.
-			int num3 = mRoomCatchLst.IndexOf(mItemCatch[i].hvr());
+			int num3 = mRoomCatchLst.IndexOf(mItemCatch[i].RoomData);
 			if ((num3 < num || num3 >= num2 || num3 == -1) && mItemCatch[i].gameObject.activeSelf)
 			{
 				mItemCatch[i].gameObject.SetActive(false);
@@ -922,7 +922,7 @@ public class UIRoom25Page : MonoBehaviour
 			{
 				// Rows already shown by an active item keep it, so scrolling rebinds only rows
 				// that newly come into view instead of the whole window each frame.
-				if (mItemCatch[k].gameObject.activeSelf && mItemCatch[k].hvr().roomId == roomItem.roomId)
+				if (mItemCatch[k].gameObject.activeSelf && mItemCatch[k].RoomData.roomId == roomItem.roomId)
 				{
 					flag = true;
 					break;
@@ -948,17 +948,17 @@ public class UIRoom25Page : MonoBehaviour
 				uIRoom25PageItem.gameObject.name = roomItem.roomId.ToString();
 				uIRoom25PageItem.gameObject.SetActive(true);
 				// Row j is placed one row height per index below the first row's Y, so the rows
-				// stack down the scroll content. hvy gets true on even rows.
+				// stack down the scroll content. SetHighlighted gets true on even rows.
 				uIRoom25PageItem.transform.localPosition = new Vector3(ITEM_POSITION_LOCAL_X, ITEM_POSITION_LOCAL_Y - mTableItemObj.GetComponent<RectTransform>().sizeDelta.y * j);
-				uIRoom25PageItem.hvx(mGameId, roomItem);
-				uIRoom25PageItem.hvy(j % 2 == 0);
+				uIRoom25PageItem.SetData(mGameId, roomItem);
+				uIRoom25PageItem.SetHighlighted(j % 2 == 0);
 			}
 		}
 	}
 
-	private void OnMessageBoxResult_notice(ng result)
+	private void OnMessageBoxResult_notice(enMessageBoxCallBackEvent result)
 	{
-		mn.bas(mn.zt());
+		UIManager.HidePage(UIManager.MessageBoxPagePath);
 	}
 
 	private void refresh_type_click_event()
@@ -1005,16 +1005,16 @@ public class UIRoom25Page : MonoBehaviour
 		mGameId = int.Parse(gameId);
 		// Each handler is removed before it is added, so repeated OnEnable calls keep exactly one
 		// subscription to events 41 and 26.
-		RenteZo<GlobalEventNotify>.GetInstance().td(41, lobbySubscribeResponse);
-		RenteZo<GlobalEventNotify>.GetInstance().tc(41, lobbySubscribeResponse);
-		RenteZo<GlobalEventNotify>.GetInstance().td(26, OnLobbyWordGame);
-		RenteZo<GlobalEventNotify>.GetInstance().tc(26, OnLobbyWordGame);
+		RenteZo<GlobalEventNotify>.GetInstance().RemoveListener(41, lobbySubscribeResponse);
+		RenteZo<GlobalEventNotify>.GetInstance().AddListener(41, lobbySubscribeResponse);
+		RenteZo<GlobalEventNotify>.GetInstance().RemoveListener(26, OnLobbyWordGame);
+		RenteZo<GlobalEventNotify>.GetInstance().AddListener(26, OnLobbyWordGame);
 		if (isSend)
 		{
 			// -10 is passed as the room type on entry.
 			sendEnterLobbyMessage(gameId, -10);
 		}
-		GameObject gameObject = mn.bax(mn.zx(), false);
+		GameObject gameObject = UIManager.ShowPage(UIManager.TipsPagePath, false);
 		if (!(gameObject != null))
 		{
 			return;
@@ -1022,7 +1022,7 @@ public class UIRoom25Page : MonoBehaviour
 		UITipsPage component = gameObject.GetComponent<UITipsPage>();
 		if (component != null)
 		{
-			component.ceo(RenteZo<LocManager>.GetInstance().GetText(SevenPokerTextId.KEY_GAME6_ENTER_LOBBY), 2f);
+			component.OpenTipsPage(RenteZo<LocManager>.GetInstance().GetText(SevenPokerTextId.KEY_GAME6_ENTER_LOBBY), 2f);
 		}
 	}
 
@@ -1032,7 +1032,7 @@ public class UIRoom25Page : MonoBehaviour
 		NostrumProto.SC_SUBS_QUERY_ROOMLIST pQ = gfVar.pq;
 		// The waiting page is closed first. The notice text is then looked up as a localization
 		// key if it parses as an integer, and otherwise shown as it is.
-		mn.bas(mn.sn);
+		UIManager.HidePage(UIManager.WaitTipsPage_PATH);
 		if (pQ.willShowMessage != null && pQ.willShowMessage.Length > 0)
 		{
 			int result = 0;
@@ -1047,13 +1047,13 @@ public class UIRoom25Page : MonoBehaviour
 			}
 			if (text != null && text != string.Empty)
 			{
-				GameObject gameObject = mn.bax(mn.zt(), false);
+				GameObject gameObject = UIManager.ShowPage(UIManager.MessageBoxPagePath, false);
 				if (gameObject != null)
 				{
 					UIMessageBoxPage component = gameObject.GetComponent<UIMessageBoxPage>();
 					if (component != null)
 					{
-						component.ccp(nf.enMessageBoxType_OK, RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_NOTICE_TITLE), text, OnMessageBoxResult_notice);
+						component.SetMsgBox(enMessageBoxType.enMessageBoxType_OK, RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_NOTICE_TITLE), text, OnMessageBoxResult_notice);
 					}
 				}
 			}
@@ -1063,7 +1063,7 @@ public class UIRoom25Page : MonoBehaviour
 		// list that refreash_view has just refilled.
 		refreash_view(pQ);
 		refreash_sortIng();
-		RenteZo<GlobalEventNotify>.GetInstance().te(18, null);
+		RenteZo<GlobalEventNotify>.GetInstance().FireEvent(18, null);
 	}
 
 	private void OnEnable()
@@ -1083,10 +1083,10 @@ public class UIRoom25Page : MonoBehaviour
 
 	private void OnClickReturnHome()
 	{
-		if ((bool)UIRoomSlotMachine.lev())
+		if ((bool)UIRoomSlotMachine.GetInstance())
 		{
 			RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(NostrumGemsSoundId.NostrumGems_GAME_BTN));
-			UIRoomSlotMachine.lev().lfp();
+			UIRoomSlotMachine.GetInstance().ReLogin();
 		}
 	}
 }

@@ -24,7 +24,7 @@ public class UIRoom25PageItem : MonoBehaviour
 
     private int mCurTextCount;
 
-    public UIRoom25Page.RoomInfo RoomData { get; set; }
+    public UIRoom25Page.RoomItem RoomData { get; set; }
 
     public int[] SlotValues { get; private set; }
 
@@ -79,16 +79,16 @@ public class UIRoom25PageItem : MonoBehaviour
         RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(NostrumGemsSoundId.NostrumGems_GAME_BTN));
         // The ids go to the lobby as decimal strings, so game 3 and room 12 are sent as "3" and
         // "12".
-        RenteZo<LobbyManager>.GetInstance().JoinRoom(this.mGameId.ToString(), this.mRoomId.ToString(), -1L);
+        RenteZo<LobbyManager>.GetInstance().JoinFixRoom(this.mGameId.ToString(), this.mRoomId.ToString(), -1L);
     }
 
-    public void SetData(int pGameId, UIRoom25Page.RoomInfo pData)
+    public void SetData(int pGameId, UIRoom25Page.RoomItem pData)
     {
         this.mCurTextCount = 0;
         this.mGameId = pGameId;
-        this.mRoomId = pData.RoomNo;
-        this.mNoText.text = pData.RoomNo.ToString();
-        if (!pData.IsAvailable)
+        this.mRoomId = pData.roomId;
+        this.mNoText.text = pData.roomId.ToString();
+        if (!pData.bCanJoin)
         {
             // The join button needs a child named "Image"; without it Find returns null and this
             // line throws.
@@ -97,7 +97,7 @@ public class UIRoom25PageItem : MonoBehaviour
             // room can only be entered through the view button.
             this.mJoinButton.GetComponent<Button>().enabled = false;
             this.mViewButton.gameObject.SetActive(true);
-            this.mNameText.text = pData.OwnerName;
+            this.mNameText.text = pData.roomMaster;
         }
         else
         {
@@ -111,18 +111,18 @@ public class UIRoom25PageItem : MonoBehaviour
         this.RoomData = pData;
     }
 
-    public void UpdateData(int pGameId, UIRoom25Page.RoomInfo pData)
+    public void UpdateData(int pGameId, UIRoom25Page.RoomItem pData)
     {
         this.mCurTextCount = 0;
         this.mGameId = pGameId;
-        this.mRoomId = pData.RoomNo;
-        this.mNoText.text = pData.RoomNo.ToString();
-        if (!pData.IsAvailable)
+        this.mRoomId = pData.roomId;
+        this.mNoText.text = pData.roomId.ToString();
+        if (!pData.bCanJoin)
         {
             this.mJoinButton.transform.Find("Image").gameObject.SetActive(true);
             this.mJoinButton.GetComponent<Button>().enabled = false;
             this.mViewButton.gameObject.SetActive(true);
-            this.mNameText.text = pData.OwnerName;
+            this.mNameText.text = pData.roomMaster;
         }
         else
         {

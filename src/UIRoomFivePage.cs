@@ -422,13 +422,13 @@ public class UIRoomFivePage : MonoBehaviour
     /// Fired by UIWhirlScp when the orientation changes. Each branch stops the jackpot scroll
     /// animation on the panel for the other orientation.
     /// </summary>
-    private void TweenTimeUpdate(UIWhirlScp.UpState state)
+    private void TweenTimeUpdate(UIWhirlScp.DisplayDirection state)
     {
-        if (state == UIWhirlScp.UpState.Horizontal)
+        if (state == UIWhirlScp.DisplayDirection.Horizontal)
         {
             TweenTimeUpdateHorizontal();
         }
-        else if (state == UIWhirlScp.UpState.Vertical)
+        else if (state == UIWhirlScp.DisplayDirection.Vertical)
         {
             TweenTimeUpdateVertical();
         }
@@ -453,7 +453,7 @@ public class UIRoomFivePage : MonoBehaviour
         // the BankPageGartaro page.
         if (Application.identifier != LoginManager.NORMAL_APP_LIVE_ID || Application.platform == RuntimePlatform.WindowsPlayer)
         {
-            GameObject uiBankPage = UIManagerControlScript.OpenUI(UINAMECONST.BankPage, false);
+            GameObject uiBankPage = UIManager.ShowPage(UIManager.BankPagePath, false);
             if (uiBankPage != null)
             {
                 // IsBankRequireRule picks which component is looked up on the opened page. The
@@ -478,7 +478,7 @@ public class UIRoomFivePage : MonoBehaviour
         }
         else
         {
-            GameObject uiBankPage = UIManagerControlScript.OpenUI(UINAMECONST.BankPageGartaro, false);
+            GameObject uiBankPage = UIManager.ShowPage(UIManager.BankPage2Path, false);
             if (uiBankPage != null)
             {
                 UIBankGartaroPage UIBank = uiBankPage.GetComponent<UIBankGartaroPage>();
@@ -498,23 +498,23 @@ public class UIRoomFivePage : MonoBehaviour
         TipsUpdata();
         mGameId = int.Parse(gameId);
         // Remove comes before Add so repeat calls never register the room-list handler twice.
-        RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(EVENT_ROOM_LIST, RequsetRoomListData);
-        RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(EVENT_ROOM_LIST, RequsetRoomListData);
+        RenteZo<GlobalEventNotify>.GetInstance().RemoveListener(EVENT_ROOM_LIST, RequsetRoomListData);
+        RenteZo<GlobalEventNotify>.GetInstance().AddListener(EVENT_ROOM_LIST, RequsetRoomListData);
         UnityEngine.Debug.Log("向服务器发送进入房间消息：" + Time.realtimeSinceStartup);
         // 1001 is passed as the room type for the first enter request. With the encoding roomType
         // = ratio * 1000 + room, that is ratio 1, room 1.
         GoToGame(gameId, 1001);
-        GameObject uiTipsPage = UIManagerControlScript.OpenUI(UINAMECONST.UITipsPage, false);
+        GameObject uiTipsPage = UIManager.ShowPage(UIManager.TipsPagePath, false);
         if (uiTipsPage != null)
         {
             UITipsPage UITips = uiTipsPage.GetComponent<UITipsPage>();
             if (UITips != null)
             {
-                UITips.ShowUIText(RenteZo<LocManager>.GetInstance().GetText(SevenPokerTextId.KEY_GAME6_ENTER_LOBBY), 2f);
+                UITips.OpenTipsPage(RenteZo<LocManager>.GetInstance().GetText(SevenPokerTextId.KEY_GAME6_ENTER_LOBBY), 2f);
             }
         }
-        RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(EVENT_LOBBY_WORD_GAME, OnSC_CMD_LOBBY_WORD_GAME);
-        RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(EVENT_LOBBY_WORD_GAME, OnSC_CMD_LOBBY_WORD_GAME);
+        RenteZo<GlobalEventNotify>.GetInstance().RemoveListener(EVENT_LOBBY_WORD_GAME, OnSC_CMD_LOBBY_WORD_GAME);
+        RenteZo<GlobalEventNotify>.GetInstance().AddListener(EVENT_LOBBY_WORD_GAME, OnSC_CMD_LOBBY_WORD_GAME);
         SendWord();
     }
 
@@ -552,7 +552,7 @@ public class UIRoomFivePage : MonoBehaviour
         string str = JsonUtility.ToJson(request);
         // The jackpot query goes out as a game message using SUBJECT_SUBS_JACKPOT, the same
         // subject number OnMessageRefreshJokerpot checks for in the reply.
-        UIManagerControlScript.SendGameMessage(CmdType.CMD_GAME_MESSAGE, "30", SUBJECT_SUBS_JACKPOT, str);
+        UIManager.SendGameMessage(ServerCmd.CMD_GAME_MESSAGE, "30", SUBJECT_SUBS_JACKPOT, str);
     }
     #endregion
 
@@ -1027,7 +1027,7 @@ public class UIRoomFivePage : MonoBehaviour
     private void Start()
     {
         //判断是否能显示现金兑换
-        if (RenteZo<LoginManager>.GetInstance().CanCashout())
+        if (RenteZo<LoginManager>.GetInstance().IsShowCashier())
         {
             mCashierButton.gameObject.SetActive(true);
         }
@@ -1066,13 +1066,13 @@ public class UIRoomFivePage : MonoBehaviour
             loc.GetText(SevenPokerTextId.KEY_GAME6_HISTORY_FUL)
         };
         // Remove comes before Add so re-enabling never duplicates the jackpot handler.
-        RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(EVENT_JACKPOT_REFRESH, OnMessageRefreshJokerpot);
-        RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(EVENT_JACKPOT_REFRESH, OnMessageRefreshJokerpot);
+        RenteZo<GlobalEventNotify>.GetInstance().RemoveListener(EVENT_JACKPOT_REFRESH, OnMessageRefreshJokerpot);
+        RenteZo<GlobalEventNotify>.GetInstance().AddListener(EVENT_JACKPOT_REFRESH, OnMessageRefreshJokerpot);
 
         //这是横竖屏转换的监听关键处
         if (this.GetComponent<UIWhirlScp>() != null)
         {
-            this.GetComponent<UIWhirlScp>().AddListenState(TweenTimeUpdate);
+            this.GetComponent<UIWhirlScp>().onWhirlChange += TweenTimeUpdate;
         }
     }
 
@@ -1109,12 +1109,12 @@ public class UIRoomFivePage : MonoBehaviour
         mHomeButtonS = null;
         mSearchInputS = null;
 
-        RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(EVENT_JACKPOT_REFRESH, OnMessageRefreshJokerpot);
+        RenteZo<GlobalEventNotify>.GetInstance().RemoveListener(EVENT_JACKPOT_REFRESH, OnMessageRefreshJokerpot);
         // The room-list listener is removed only if the notifier still exists, to avoid creating
         // one during teardown.
         if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
         {
-            RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(EVENT_ROOM_LIST, RequsetRoomListData);
+            RenteZo<GlobalEventNotify>.GetInstance().RemoveListener(EVENT_ROOM_LIST, RequsetRoomListData);
         }
     }
 
@@ -1124,11 +1124,11 @@ public class UIRoomFivePage : MonoBehaviour
         InitVariableS();
         mHomeButton.onClick.RemoveListener(BackToLobby);
 
-        RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(EVENT_LOBBY_WORD_GAME, OnSC_CMD_LOBBY_WORD_GAME);
+        RenteZo<GlobalEventNotify>.GetInstance().RemoveListener(EVENT_LOBBY_WORD_GAME, OnSC_CMD_LOBBY_WORD_GAME);
         //这是横竖屏转换的监听关键处
         if (this.GetComponent<UIWhirlScp>() != null)
         {
-            this.GetComponent<UIWhirlScp>().RemoveListenState(TweenTimeUpdate);
+            this.GetComponent<UIWhirlScp>().onWhirlChange -= TweenTimeUpdate;
         }
     }
     #endregion
@@ -1208,7 +1208,7 @@ public class UIRoomFivePage : MonoBehaviour
             UnityEngine.Debug.Log("当前点击的房间id为:" + index);
         }
 
-        RenteZo<LobbyManager>.GetInstance().sendEnter(mGameId.ToString(), index);
+        RenteZo<LobbyManager>.GetInstance().box(mGameId.ToString(), index);
     }
 
     void OnClickRefreashButton()
@@ -1224,12 +1224,12 @@ public class UIRoomFivePage : MonoBehaviour
 
     void GoToGame(string gameId, int roomType)
     {
-        RenteZo<LobbyManager>.GetInstance().sendEnter(gameId, roomType);
+        RenteZo<LobbyManager>.GetInstance().box(gameId, roomType);
     }
 
     void GoToGameS(string gameId, int roomType)
     {
-        RenteZo<LobbyManager>.GetInstance().sendEnter(gameId, roomType);
+        RenteZo<LobbyManager>.GetInstance().box(gameId, roomType);
     }
 
     #region 竖屏事件监听
@@ -1239,9 +1239,9 @@ public class UIRoomFivePage : MonoBehaviour
         RenteZo<SoundManager>.GetInstance().Play_SE(CommonSound.CLICK);
         if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
         {
-            RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(EVENT_ROOM_LIST, RequsetRoomListData);
+            RenteZo<GlobalEventNotify>.GetInstance().RemoveListener(EVENT_ROOM_LIST, RequsetRoomListData);
         }
-        UILobbyForVerticalReal.getLobbyForVerticalRealInstance().GoBackToLobby();
+        UILobbyForVerticalReal.Ins.BackToLobby();
     }
 
     void RequsetRoomListData(int key, object value)
@@ -1263,13 +1263,13 @@ public class UIRoomFivePage : MonoBehaviour
             }
             if (messageStr != null && messageStr != string.Empty)
             {
-                GameObject uiMessagrBoxPage = UIManagerControlScript.OpenUI(UINAMECONST.UIMessageBoxPage, false);
+                GameObject uiMessagrBoxPage = UIManager.ShowPage(UIManager.MessageBoxPagePath, false);
                 if (uiMessagrBoxPage != null)
                 {
                     UIMessageBoxPage uiMessageBox = uiMessagrBoxPage.GetComponent<UIMessageBoxPage>();
                     if (uiMessageBox != null)
                     {
-                        uiMessageBox.showMessageBox(enMessageBoxType.enMessageBoxType_OK, RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_NOTICE_TITLE), messageStr, HomeManager);
+                        uiMessageBox.SetMsgBox(enMessageBoxType.enMessageBoxType_OK, RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_NOTICE_TITLE), messageStr, HomeManager);
                     }
                 }
             }
@@ -1304,7 +1304,7 @@ public class UIRoomFivePage : MonoBehaviour
             }
         }
         // Hides the loading box only after both orientations are built and highlighted.
-        RenteZo<GlobalEventNotify>.GetInstance().ToggleEvent(EVENT_HIDE_LOADING_BOX, null);
+        RenteZo<GlobalEventNotify>.GetInstance().FireEvent(EVENT_HIDE_LOADING_BOX, null);
     }
 
     /// <summary>
@@ -1484,16 +1484,16 @@ public class UIRoomFivePage : MonoBehaviour
         RefreashMasterItemInfo();
     }
 
-    private void HomeManager(enMessageBoxResult result)
+    private void HomeManager(enMessageBoxCallBackEvent result)
     {
-        UIManagerControlScript.CloseUI(UINAMECONST.UIMessageBoxPage);
+        UIManager.HidePage(UIManager.MessageBoxPagePath);
     }
 
-    private static void PromptPackage(enMessageBoxResult result)
+    private static void PromptPackage(enMessageBoxCallBackEvent result)
     {
-        if (result == enMessageBoxResult.enMessageBoxResult_OK)
+        if (result == enMessageBoxCallBackEvent.OK)
         {
-            UIManagerControlScript.CloseUI(UINAMECONST.UIMessageBoxPage);
+            UIManager.HidePage(UIManager.MessageBoxPagePath);
         }
     }
 
@@ -1502,7 +1502,7 @@ public class UIRoomFivePage : MonoBehaviour
     /// Created once on first use and then reused, so every word-game box closes through
     /// PromptPackage.
     /// </summary>
-    private static MessageBoxCallBack prompCallBackFunctionSubs;
+    private static enMessageBoxCallBack prompCallBackFunctionSubs;
     /// <summary>
     /// 响应发过来的盒子 
     /// </summary>
@@ -1516,13 +1516,13 @@ public class UIRoomFivePage : MonoBehaviour
         {// 数据异常
             return;
         }
-        GameObject uiMessagrBoxPage = UIManagerControlScript.OpenUI(UINAMECONST.UIMessageBoxPage, false);
+        GameObject uiMessagrBoxPage = UIManager.ShowPage(UIManager.MessageBoxPagePath, false);
         if (uiMessagrBoxPage)
         {
             UIMessageBoxPage uiMessageBox = uiMessagrBoxPage.GetComponent<UIMessageBoxPage>();
             if (uiMessageBox != null)
             {
-                uiMessageBox.showMessageBox(enMessageBoxType.enMessageBoxType_OK, RenteZo<LocManager>.GetInstance().GetText(SevenPokerTextId.KEY_GAME6_LOBBY_BOX_TITLE), message, prompCallBackFunctionSubs ?? (prompCallBackFunctionSubs = PromptPackage));
+                uiMessageBox.SetMsgBox(enMessageBoxType.enMessageBoxType_OK, RenteZo<LocManager>.GetInstance().GetText(SevenPokerTextId.KEY_GAME6_LOBBY_BOX_TITLE), message, prompCallBackFunctionSubs ?? (prompCallBackFunctionSubs = PromptPackage));
             }
         }
 

@@ -468,4 +468,70 @@ namespace ClientProto {
   public long coin;
   public string reason;
  }
+
+ // P13
+ [Serializable]
+ public class CS_CMD_QUERY_ROOMLIST {
+  public int roomType;
+ }
+
+ /// <summary>
+ /// Asks the lobby of a game for its word (a notice shown over its room page), cmd 109.
+ /// </summary>
+ [Serializable]
+ public class CS_CMD_LOBBY_WORD_GAME {
+  public int cmd;
+  public CS_CMD_LOBBY_WORD_GAME_body body;
+ }
+
+ [Serializable]
+ public class CS_CMD_LOBBY_WORD_GAME_body {
+  public string gameId;
+ }
+
+ [Serializable]
+ public class SC_CMD_LOBBY_WORD_GAME {
+  public int cmd;
+  public SC_CMD_LOBBY_WORD_GAME_body body;
+ }
+
+ [Serializable]
+ public class SC_CMD_LOBBY_WORD_GAME_body {
+  public string word;
+ }
+
+ /// <summary>
+ /// A query of a single-player game outside its table (cmd 302): subMsg is the JSON of the query
+ /// its subMsgId names; the reply carries the answer the same way.
+ /// </summary>
+ [Serializable]
+ public class CS_CMD_SINGLG_GAME_GLOBAL_MSG {
+  public int cmd;
+  public CS_CMD_SINGLG_GAME_GLOBAL_MSG_body body;
+ }
+
+ [Serializable]
+ public class CS_CMD_SINGLG_GAME_GLOBAL_MSG_body {
+  public string gameId;
+  public int subMsgId;
+  public string subMsg;
+ }
+
+ [Serializable]
+ public class SC_CMD_SINGLG_GAME_GLOBAL_MSG {
+  public int cmd;
+  public CS_CMD_SINGLG_GAME_GLOBAL_MSG_body body;
+ }
+
+ /// <summary>
+ /// The kinds of message a client sends inside its room, and the tags of the fixed rooms' client
+ /// messages.
+ /// </summary>
+ public enum SubGameMsgType {
+  SUBMSG_ID_CG_MSG = 31
+ }
+
+ public enum FIX_ROOM_CLIENT_TAG {
+  FIX_ROOM_CLIENT_TAG_GAMBLE = 12
+ }
 }

@@ -1,0 +1,28 @@
+/// <summary>
+/// The first hand the Five Joker table dealt since it opened, kept as the table dealt it.
+/// </summary>
+public class UIGame30SitchFruits
+{
+    private static UIGame30SitchFruits sInstance;
+
+    private int[] mCards = new int[0];
+
+    public static UIGame30SitchFruits cmx()
+    {
+        if (sInstance == null)
+        {
+            sInstance = new UIGame30SitchFruits();
+        }
+        return sInstance;
+    }
+
+    public void cna()
+    {
+        mCards = new int[0];
+    }
+
+    public void cmz(int[] cards)
+    {
+        mCards = cards;
+    }
+}
