@@ -19,6 +19,8 @@ public class Player
 		{ "9", new[] { typeof(UIGame9Root), typeof(BandarGameScene) } },
 		{ "10", new[] { typeof(UIGame10Root), typeof(BandarGameScene) } },
 		{ "11", new[] { typeof(UIGame11Root), typeof(BandarGameScene) } },
+		{ "25", new[] { typeof(UIGame25Root) } },
+		{ "30", new[] { typeof(UIGame30Root) } },
 	};
 
 	// Wall time given to each frame of `wait`: a user's time, in which the server's replies arrive.

@@ -16,20 +16,19 @@ public class TextAnimation : MonoBehaviour
     int mTarget;
 
     /// <summary>
-    /// Rolls from one jackpot to the next in the given number of steps of 0.05 s each; amounts are
-    /// in cents and shown in coins.
+    /// Rolls from one jackpot to the next in the given number of steps of 0.05 s each.
     /// </summary>
     public void GetFiveJackpotOnline(int from, int to, int steps)
     {
         EndScroll(0);
         mTarget = to;
-        mText.text = WelrovoUtils.CountByDot(from / 100);
+        mText.text = WelrovoUtils.CountByDot(from);
         mScroll = DOTween.To(delegate (float value)
         {
-            mText.text = WelrovoUtils.CountByDot((long)value / 100);
+            mText.text = WelrovoUtils.CountByDot((long)value);
         }, from, to, steps * 0.05f).SetEase(Ease.Linear).OnComplete(delegate
         {
-            mText.text = WelrovoUtils.CountByDot(mTarget / 100);
+            mText.text = WelrovoUtils.CountByDot(mTarget);
         });
     }
 
@@ -41,7 +40,7 @@ public class TextAnimation : MonoBehaviour
         if (mScroll != null && mScroll.IsActive())
         {
             mScroll.Kill(false);
-            mText.text = WelrovoUtils.CountByDot(mTarget / 100);
+            mText.text = WelrovoUtils.CountByDot(mTarget);
         }
         mScroll = null;
     }

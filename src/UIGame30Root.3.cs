@@ -456,6 +456,11 @@ public partial class UIGame30Root : MonoBehaviour
         init();
         ReloadOdds();
         IsBoltOddsBtn(true);
+        bool win = myWinCoin > 0 && state == STATE.GAME_NORMAL;
+        btnGmable.gameObject.SetActive(win);
+        btnGmableS.gameObject.SetActive(win);
+        saveBtn.gameObject.SetActive(win);
+        saveBtnS.gameObject.SetActive(win);
         ReloadJacked((int)tableInfo.localJackpotScore, (int)tableInfo.onlineJackpotScore);
         ReloadJackedOrd((int)tableInfo.localJackpotScore, (int)tableInfo.onlineJackpotScore);
         if (body.memberlist != null && body.memberlist.Length > 0)
@@ -493,8 +498,6 @@ public partial class UIGame30Root : MonoBehaviour
         else if (status.winScore > 0)
         {
             myWinCoin = status.winScore;
-            btnGmableS.gameObject.SetActive(true);
-            saveBtnS.gameObject.SetActive(true);
         }
     }
 
@@ -623,7 +626,7 @@ public partial class UIGame30Root : MonoBehaviour
     }
 
     /// <summary>
-    /// The landscape view's cards back down, none held.
+    /// The landscape view's cards back down, and both views' hold buttons back, none held.
     /// </summary>
     private void cki()
     {
@@ -633,6 +636,7 @@ public partial class UIGame30Root : MonoBehaviour
             fiveHold[i].transform.Find("ImageC").gameObject.SetActive(false);
             fiveHold[i].GetComponent<Image>().enabled = false;
             fiveHoldBtn[i].gameObject.SetActive(true);
+            fiveHoldBtnS[i].gameObject.SetActive(true);
         }
     }
 

@@ -43,7 +43,7 @@ public class UIRoomFivePageItem : MonoBehaviour
         mModel = model;
         mIdText.text = model.rid.ToString();
         mNameText.text = model.pname;
-        mJackpotText.text = WelrovoUtils.CountByDot(model.chip / 100);
+        mJackpotText.text = WelrovoUtils.CountByDot(model.chip);
     }
 
     /// <summary>
