@@ -21,6 +21,9 @@ public class Player
 		{ "11", new[] { typeof(UIGame11Root), typeof(BandarGameScene) } },
 		{ "25", new[] { typeof(UIGame25Root) } },
 		{ "30", new[] { typeof(UIGame30Root) } },
+		{ "7", new[] { typeof(Game7.UIGame7Root) } },
+		{ "12", new[] { typeof(Game12.UIGame12Root) } },
+		{ "13", new[] { typeof(Game13.UIGame13Root) } },
 	};
 
 	// Wall time given to each frame of `wait`: a user's time, in which the server's replies arrive.
@@ -73,6 +76,20 @@ public class Player
 
 	// Runs one typed line and answers what the user is shown.
 	public string Execute(string line)
+	{
+		try
+		{
+			return Run(line);
+		}
+		catch (Exception e)
+		{
+			// As in the engine, what a script throws on the user's input is reported, and the program goes on.
+			Debug.LogException(e);
+			return "exception: " + e.GetType().Name + ": " + e.Message;
+		}
+	}
+
+	private string Run(string line)
 	{
 		string[] words = line.Trim().Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
 		if (words.Length == 0)
@@ -174,6 +191,14 @@ public class Player
 				return "not interactable " + path;
 			}
 			button.onClick.Invoke();
+			// The click reaches the object's other pointer handlers too (EventTriggerListener).
+			foreach (MonoBehaviour behaviour in go.GetComponents<MonoBehaviour>())
+			{
+				if (!(behaviour is Selectable))
+				{
+					(behaviour as IPointerClickHandler)?.OnPointerClick(new PointerEventData(EventSystem.current) { pointerPress = go });
+				}
+			}
 		}
 		else if (toggle != null)
 		{
@@ -249,6 +274,11 @@ public class Player
 		else if (text != null && !string.IsNullOrEmpty(text.text))
 		{
 			sb.Append(" \"").Append(text.text.Replace("\n", "\\n")).Append('"');
+		}
+		Image image = Get<Image>(t.gameObject);
+		if (image != null && image.sprite != null)
+		{
+			sb.Append(" <").Append(image.sprite.name).Append('>');
 		}
 		sb.Append('\n');
 		for (int i = 0; i < t.childCount; i++)

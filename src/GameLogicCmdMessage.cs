@@ -1,5 +1,6 @@
 using AduQProto;
 using ClientProto;
+using SC_SUBS_ADD_CHIPS = AduQProto.SC_SUBS_ADD_CHIPS;
 using UnityEngine;
 
 /// <summary>

@@ -110,4 +110,6 @@ public partial class UIManager
         }
         return null;
     }
+    // P02: the lobby's own profile page (the head in the lobby opens it).
+    public static string ProfilePage_PATH = "Prefabs/UI/ProfilePage";
 }
