@@ -55,7 +55,9 @@ namespace UnityEngine
 					object value = f.GetValue(c);
 					if (ft.IsArray && ft.GetArrayRank() == 1 && Fillable(ft.GetElementType()))
 					{
-						var arr = value as Array ?? Array.CreateInstance(ft.GetElementType(), Engine.PlaceholderCount);
+						// blank assets (sprites, clips) are no objects of the scene: enough of them for a deck of cards with its jokers and backs
+						int count = typeof(Component).IsAssignableFrom(ft.GetElementType()) || ft.GetElementType() == typeof(GameObject) ? Engine.PlaceholderCount : 64;
+						var arr = value as Array ?? Array.CreateInstance(ft.GetElementType(), count);
 						for (int i = 0; i < arr.Length; i++)
 							if (!(arr.GetValue(i) is Object o && o)) arr.SetValue(Make(c, ft.GetElementType(), i.ToString(), f.Name), i);
 						f.SetValue(c, arr);

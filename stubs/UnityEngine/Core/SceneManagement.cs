@@ -32,7 +32,8 @@ namespace UnityEngine.SceneManagement
 				if (!root.m_DontDestroy) Object.DestroyImmediate(root);
 			s_Active = name;
 			if (Engine.SceneRoots.TryGetValue(name, out Type[] types))
-				foreach (Type t in types) new GameObject(t.Name).AddComponent(t);
+				// the scene's own objects are missing as the prefabs are: its roots are placeholders
+				foreach (Type t in types) Placeholders.NewObject(t.Name, false).AddComponent(t);
 			if (op != null) op.isDone = true;
 		}
 	}
