@@ -208,6 +208,7 @@ public class UIGame25Root : MonoBehaviour
         m_MoneyText.text = WelrovoUtils.CountByDot(msg.allPacketJetton - msg.winScore);
         m_WinText.text = "0";
         m_MultipleText.text = string.Empty;
+        NostrumGemsReelProbabilityRandom.setRandom(8);
         for (int i = 0; i < m_ScrollItems.Length && i < msg.reels.Length; i++)
         {
             List<int> roll = NostrumGemsReelProbabilityRandom.getReelPossibleList(ROLL_COUNT);

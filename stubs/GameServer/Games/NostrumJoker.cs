@@ -21,10 +21,10 @@ namespace GameServer
 
 		public static Random Rng = new Random();
 
-		/// <summary>For a test: the next spin's reels (three rows each, top first) and gems, and the next
+		/// <summary>For a test: the next spins' reels (three rows each, top first) and gems, and the next
 		/// decks (top card first: a deal's, a gamble's), instead of random ones.</summary>
-		public static int[][] StackedReels;
-		public static int[] StackedGems;
+		public static readonly Queue<int[][]> StackedReels = new Queue<int[][]>();
+		public static readonly Queue<int[]> StackedGems = new Queue<int[]>();
 		public static readonly Queue<int[]> StackedDecks = new Queue<int[]>();
 
 		// Nostrum Gems: the room types (bet multipliers), the bets of type 1, the odds of the paying
@@ -288,10 +288,8 @@ namespace GameServer
 				return;
 			}
 			State.ChangeCoin(s.Account, -bet);
-			int[][] reels = StackedReels ?? Enumerable.Range(0, 3).Select(r => Enumerable.Range(0, 3).Select(i => Pick(SymbolWeights)).ToArray()).ToArray();
-			int[] gems = StackedGems ?? Enumerable.Range(0, 3).Select(i => Pick(GemWeights)).ToArray();
-			StackedReels = null;
-			StackedGems = null;
+			int[][] reels = StackedReels.Count > 0 ? StackedReels.Dequeue() : Enumerable.Range(0, 3).Select(r => Enumerable.Range(0, 3).Select(i => Pick(SymbolWeights)).ToArray()).ToArray();
+			int[] gems = StackedGems.Count > 0 ? StackedGems.Dequeue() : Enumerable.Range(0, 3).Select(i => Pick(GemWeights)).ToArray();
 			int multiple = Multiples[gems[1]];
 			long win = GemsWin(reels, bet) * multiple;
 			if (win > 0)
