@@ -439,7 +439,7 @@ public class LobbyManager : RenteZo<LobbyManager>
 		RenteZo<GlobalEventNotify>.GetInstance().FireEvent(SICBO_QUERY_ROOMLIST_EVENT, data);
 	}
 
-	// P07: the player's chair, the quick match, the tables of the game a room page shows
+	// P07: the player's chair, the tables of the game a room page shows
 
 	/// <summary>
 	/// Event fired with the room list of the current game when it arrives.
@@ -473,26 +473,6 @@ public class LobbyManager : RenteZo<LobbyManager>
 			}
 		}
 		return -1;
-	}
-
-	/// <summary>
-	/// Asks for a seat at any table of the game with the stake level and the seat count; -1 takes
-	/// any count or speed.
-	/// </summary>
-	public void StartQuickMatch(string gameId, int roomType, int playerCount, int speed)
-	{
-		CS_CMD_QUICK_MATCH request = new CS_CMD_QUICK_MATCH
-		{
-			cmd = (int)ServerCmd.CMD_QUICK_MATCH,
-			body = new CS_CMD_QUICK_MATCH_body
-			{
-				gameid = gameId,
-				roomType = roomType,
-				playerCount = playerCount,
-				speed = speed
-			}
-		};
-		NetManager.Send(JsonUtility.ToJson(request), false);
 	}
 
 	public string GetCurGameID()
@@ -539,6 +519,89 @@ public class LobbyManager : RenteZo<LobbyManager>
 		}
 		mCurRoomList = JsonUtility.FromJson<SC_SUBS_BANDAR_ROOMLIST>(msg.body.privatedata).roomList;
 		RenteZo<GlobalEventNotify>.GetInstance().FireEvent(EVENT_ROOM_LIST, mCurRoomList);
+	}
+
+	// P08: the Big2 room lists and the table chat
+
+	/// <summary>
+	/// The lobby page under the room pages, null when none is up.
+	/// </summary>
+	public UILobby getLobbyPanelScript()
+	{
+		if (UILobbyForVerticalReal.Ins != null)
+		{
+			return UILobbyForVerticalReal.Ins;
+		}
+		return UILobby.Ins;
+	}
+
+	/// <summary>
+	/// Asks the game's server for its rooms of a room type; the list comes back to the room page as
+	/// LoginEvent.eFree14List.
+	/// </summary>
+	public void SendLobbyPanelProtoMessage(string gameId, int roomType = (int)RoomType.enRoomType_Smallest)
+	{
+		NetManager.AddSubCmdHandler(gameId, 1, new NetManager.EventHandlerNetPkgMsg(OnBig2RoomListRES));
+		NetManager.AddSubCmdHandler(gameId, 2, new NetManager.EventHandlerNetPkgMsg(OnRoomDetailRES));
+		UIManager.SendGameMessage(ServerCmd.CMD_GAME_MESSAGE, gameId, 1, JsonUtility.ToJson(new Big2Proto.CS_SUBS_QUERY_ROOMLIST { roomType = roomType }));
+	}
+
+	/// <summary>
+	/// Asks again for the players of the rooms of a room type (LoginEvent.eFree14RoomDetail).
+	/// </summary>
+	public void RefreshLobbyPanelProtoMessage(string gameId, RoomType roomType)
+	{
+		UIManager.SendGameMessage(ServerCmd.CMD_GAME_MESSAGE, gameId, 2, JsonUtility.ToJson(new Big2Proto.CS_SUBS_QUERY_ROOMLIST { roomType = (int)roomType }));
+	}
+
+	private void OnBig2RoomListRES(NetPkgMsg aHandle)
+	{
+		SC_CMD_GAME_MESSAGE msg = aHandle.Parse<SC_CMD_GAME_MESSAGE>();
+		PushRoomListData data = new PushRoomListData();
+		data.mSC_SUBS_QUERY_ROOMLIST = JsonUtility.FromJson<Big2Proto.SC_SUBS_QUERY_ROOMLIST>(msg.body.privatedata);
+		RenteZo<GlobalEventNotify>.GetInstance().FireEvent((int)LoginEvent.eFree14List, data);
+	}
+
+	private void OnRoomDetailRES(NetPkgMsg aHandle)
+	{
+		SC_CMD_GAME_MESSAGE msg = aHandle.Parse<SC_CMD_GAME_MESSAGE>();
+		PushRoomDetailData data = new PushRoomDetailData();
+		data.mSC_SUBS_QUERY_ROOM_DETAIL = JsonUtility.FromJson<Big2Proto.SC_SUBS_QUERY_ROOM_DETAIL>(msg.body.privatedata);
+		RenteZo<GlobalEventNotify>.GetInstance().FireEvent((int)LoginEvent.eFree14RoomDetail, data);
+	}
+
+	/// <summary>
+	/// The emoticons of the chat pages (sprites named after them).
+	/// </summary>
+	public System.Collections.Generic.List<ChatEmojItem> GetChatEmojLib(string gameId)
+	{
+		System.Collections.Generic.List<ChatEmojItem> list = new System.Collections.Generic.List<ChatEmojItem>();
+		for (int i = 1; i <= 12; i++)
+		{
+			list.Add(new ChatEmojItem { mEmojName = "emoji" + i.ToString("00") });
+		}
+		return list;
+	}
+
+	/// <summary>
+	/// The short phrases of the chat pages, as rows of the common text table.
+	/// </summary>
+	public System.Collections.Generic.List<ChatCommonItem> GetChatLib(string gameId)
+	{
+		System.Collections.Generic.List<ChatCommonItem> list = new System.Collections.Generic.List<ChatCommonItem>();
+		for (int id = (int)GeneralTextId.KEY_CHAT_PHRASE_1; id <= (int)GeneralTextId.KEY_CHAT_PHRASE_4; id++)
+		{
+			list.Add(new ChatCommonItem { mLocID = id });
+		}
+		return list;
+	}
+
+	/// <summary>
+	/// Says an emoticon (by name) or a phrase to the player's table.
+	/// </summary>
+	public void LobbySendChat(bool isEmoji, string content)
+	{
+		NetManager.Send(JsonUtility.ToJson(new CS_CMD_ROOM_CHAT { cmd = (int)ServerCmd.CMD_ROOM_CHAT, isEmoji = isEmoji, content = content }), false);
 	}
 
 	// P13 (box is the same as P03's)

@@ -10,7 +10,6 @@ public enum ServerCmd
 	CMD_SERVERLIST = 4,
 	CMD_ASSET_CHG = 5,
 	CMD_SET_PLAYER_INFO = 6,
-	CMD_QUICK_MATCH = 27,
 	CMD_ROOM_ENTER = 28,
 	CMD_ROOM_SITDOWN = 29,
 	CMD_ROOM_STANDUP = 30,
@@ -32,5 +31,7 @@ public enum ServerCmd
 	CMD_SUBS_ADD_CHIPS = 96,
 	CMD_GET_URL_AD = 83,
 	CMD_OPEN_INPUT_MONEY = 87,
-	CMD_WIN_WINNER = 108
+	CMD_WIN_WINNER = 108,
+	// P08: chat, a number chosen here
+	CMD_ROOM_CHAT = 33
 }

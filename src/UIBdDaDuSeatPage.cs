@@ -257,7 +257,7 @@ public class UIBdDaDuSeatPage : MonoBehaviour
         RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(BanderDaDuSoundId.BANDERDADU_UICLICK));
 
         // The stake level sent to the server is the tab index plus 2, so tab 0 requests level 2.
-        RenteZo<LobbyManager>.GetInstance().StartQuickMatch(mGameId, sTableLimitIndex + 2, people, -1);
+        RenteZo<LobbyManager>.GetInstance().TryQuickSeat(mGameId, sTableLimitIndex + 2, people, -1);
 
     }
 
@@ -319,7 +319,7 @@ public class UIBdDaDuSeatPage : MonoBehaviour
 
         // The stake level sent is the tab index plus 2, so tab 1 sends level 3. people is 5 or 8
         // depending on the player tab.
-        RenteZo<LobbyManager>.GetInstance().StartQuickMatch(mGameId, sTableLimitIndex + 2, people, -1);
+        RenteZo<LobbyManager>.GetInstance().TryQuickSeat(mGameId, sTableLimitIndex + 2, people, -1);
     }
 
     void OnCloseClick()

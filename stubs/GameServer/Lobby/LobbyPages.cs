@@ -42,6 +42,12 @@ namespace GameServer
 				new Table { roomType = 3, maxPlayer = 6 }, new Table { roomType = 3, maxPlayer = 9 },
 				new Table { roomType = 4, maxPlayer = 6 }, new Table { roomType = 5, maxPlayer = 5, isFast = true }, new Table { roomType = 6, maxPlayer = 2 },
 			},
+			// P08: Big2 tables seat four, at every room type (Games/Big2.cs takes the rooms this names)
+			["14"] = new[]
+			{
+				new Table { roomType = 2, maxPlayer = 4 }, new Table { roomType = 2, maxPlayer = 4, isFast = true }, new Table { roomType = 3, maxPlayer = 4 },
+				new Table { roomType = 4, maxPlayer = 4 }, new Table { roomType = 5, maxPlayer = 4 }, new Table { roomType = 6, maxPlayer = 4 },
+			},
 		};
 
 		public static readonly Dictionary<Account, List<BankTrans>> BankRecords = new Dictionary<Account, List<BankTrans>>();
@@ -189,6 +195,10 @@ namespace GameServer
 		static void OnQuickSeat(Session s, Msg m)
 		{
 			string gameid = m.Str("gameid");
+			if (!Tables.ContainsKey(gameid ?? ""))
+			{
+				return;  // a game this file lists no tables of seats the player from its own file (Games/Bandar.cs)
+			}
 			int roomType = m.Int("roomType");
 			int maxPlayer = m.Int("maxPlayer");
 			bool isFast = m.Bool("isFast");
