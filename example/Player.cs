@@ -25,6 +25,8 @@ public class Player
 		{ "14", new[] { typeof(UIGame14Root) } },
 		{ "25", new[] { typeof(UIGame25Root) } },
 		{ "30", new[] { typeof(UIGame30Root) } },
+		// { "4", new[] { typeof(UIGame4Root) } },  (P03: back when UITakeCoinPage is in the build, see src/Game.csproj)
+		{ "6", new[] { typeof(UIGame6Root), typeof(Game6.UIGame6PositionChange) } },
 	};
 
 	// Wall time given to each frame of `wait`: a user's time, in which the server's replies arrive.

@@ -365,6 +365,7 @@ public class LobbyManager : RenteZo<LobbyManager>
 	private void OnRoomEnterRES(NetPkgMsg aHandle)
 	{
 		SC_CMD_ROOM_ENTER res = aHandle.Parse<SC_CMD_ROOM_ENTER>();
+		UIManager.HidePage(UIManager.WaitTipsPage_PATH);
 		if (!res.body.result)
 		{
 			GameManager.ProcessUserBox(res.body.errmsg, GameManager.ProcessEvent.enType_Tip, string.Empty);
@@ -571,32 +572,6 @@ public class LobbyManager : RenteZo<LobbyManager>
 	}
 
 	/// <summary>
-	/// The emoticons of the chat pages (sprites named after them).
-	/// </summary>
-	public System.Collections.Generic.List<ChatEmojItem> GetChatEmojLib(string gameId)
-	{
-		System.Collections.Generic.List<ChatEmojItem> list = new System.Collections.Generic.List<ChatEmojItem>();
-		for (int i = 1; i <= 12; i++)
-		{
-			list.Add(new ChatEmojItem { mEmojName = "emoji" + i.ToString("00") });
-		}
-		return list;
-	}
-
-	/// <summary>
-	/// The short phrases of the chat pages, as rows of the common text table.
-	/// </summary>
-	public System.Collections.Generic.List<ChatCommonItem> GetChatLib(string gameId)
-	{
-		System.Collections.Generic.List<ChatCommonItem> list = new System.Collections.Generic.List<ChatCommonItem>();
-		for (int id = (int)GeneralTextId.KEY_CHAT_PHRASE_1; id <= (int)GeneralTextId.KEY_CHAT_PHRASE_4; id++)
-		{
-			list.Add(new ChatCommonItem { mLocID = id });
-		}
-		return list;
-	}
-
-	/// <summary>
 	/// Says an emoticon (by name) or a phrase to the player's table.
 	/// </summary>
 	public void LobbySendChat(bool isEmoji, string content)
@@ -604,7 +579,17 @@ public class LobbyManager : RenteZo<LobbyManager>
 		NetManager.Send(JsonUtility.ToJson(new CS_CMD_ROOM_CHAT { cmd = (int)ServerCmd.CMD_ROOM_CHAT, isEmoji = isEmoji, content = content }), false);
 	}
 
-	// P13 (box is the same as P03's)
+	// P03: the room lists, the seat and the room's chat.
+
+	private System.Collections.Generic.Queue<string> mBroadcastQueue = new System.Collections.Generic.Queue<string>();
+
+	/// <summary>
+	/// The player left the room: he is in no game.
+	/// </summary>
+	public void LeaveRoom()
+	{
+		mRoomEnterBody = null;
+	}
 
 	/// <summary>
 	/// Asks the game for its rooms of a stake; the game's room page hears the reply.
@@ -612,5 +597,101 @@ public class LobbyManager : RenteZo<LobbyManager>
 	public void box(string gameId, int roomType)
 	{
 		UIManager.SendGameMessage(ServerCmd.CMD_GAME_MESSAGE, gameId, 20, JsonUtility.ToJson(new CS_CMD_QUERY_ROOMLIST { roomType = roomType }));
+	}
+
+	/// <summary>
+	/// Asks for a seat at any table of the game's stake.
+	/// </summary>
+	public void StartQuickMatch(string gameId, int roomType, int maxPlayer, int speed)
+	{
+		CS_CMD_ROOM_ENTER request = new CS_CMD_ROOM_ENTER
+		{
+			cmd = (int)ServerCmd.CMD_ROOM_ENTER,
+			body = new CS_CMD_ROOM_ENTER_body
+			{
+				gameid = mTargetGameId >= 0 ? mTargetGameId.ToString() : gameId,
+				roomid = string.Empty,
+				roomtype = roomType,
+				takeInJetton = -1
+			}
+		};
+		NetManager.Send(JsonUtility.ToJson(request), false);
+	}
+
+	/// <summary>
+	/// The chair of the player in the room entered, -1 while he only watches.
+	/// </summary>
+	public int GetCharId()
+	{
+		AccountBaseInfo info = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
+		if (mRoomEnterBody == null || mRoomEnterBody.memberlist == null || info == null)
+		{
+			return -1;
+		}
+		for (int i = 0; i < mRoomEnterBody.memberlist.Length; i++)
+		{
+			if (mRoomEnterBody.memberlist[i].id == info.id)
+			{
+				return mRoomEnterBody.memberlist[i].chair;
+			}
+		}
+		return -1;
+	}
+
+	/// <summary>
+	/// Leaves the seat (a chair of -1: the player's own).
+	/// </summary>
+	public void SendParameterLeaveRoom(int chair)
+	{
+		NetManager.Send(JsonUtility.ToJson(new CS_CMD_ROOM_STANDUP { cmd = (int)ServerCmd.CMD_ROOM_STANDUP }), false);
+	}
+
+	/// <summary>
+	/// The emotions of the game's chat (table ChatEmoj).
+	/// </summary>
+	public System.Collections.Generic.List<FenbeNex.ChatEmojItem> GetChatEmojLib(string gameId)
+	{
+		GameRes.GetInstance().LoadStaticSettingData<FenbeNex.ChatEmoj, FenbeNex.ChatEmojItem>("ChatEmoj");
+		return GameRes.GetInstance().GetStaticSettingDatas<FenbeNex.ChatEmojItem>().FindAll(x => x.mGameID.ToString() == gameId);
+	}
+
+	/// <summary>
+	/// The short messages of the game's chat (table ChatCommon).
+	/// </summary>
+	public System.Collections.Generic.List<FenbeNex.ChatCommonItem> GetChatLib(string gameId)
+	{
+		GameRes.GetInstance().LoadStaticSettingData<FenbeNex.ChatCommon, FenbeNex.ChatCommonItem>("ChatCommon");
+		return GameRes.GetInstance().GetStaticSettingDatas<FenbeNex.ChatCommonItem>().FindAll(x => x.mGameID.ToString() == gameId);
+	}
+
+	/// <summary>
+	/// Why the player left the game last, shown in the lobby.
+	/// </summary>
+	public void SetBackReasonCod(string reason)
+	{
+		backReason = reason;
+	}
+
+	public string GetBackReasonCod()
+	{
+		return backReason;
+	}
+
+	/// <summary>
+	/// The broadcast lines waiting for the lobby's marquee.
+	/// </summary>
+	public System.Collections.Generic.Queue<string> GetBroadcastQueue()
+	{
+		return mBroadcastQueue;
+	}
+
+	private int mTargetGameId = -1;
+
+	/// <summary>
+	/// The game a quick match looks for (-1: the one asked with it).
+	/// </summary>
+	public void SetTargetGameId(int gameId)
+	{
+		mTargetGameId = gameId;
 	}
 }

@@ -1,5 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
+using FenbeNex;
 
 /// <summary>
 /// A short-phrase button of the Big2 chat page: shows the phrase in the player's language and sends

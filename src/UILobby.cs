@@ -74,6 +74,17 @@ public class UILobby : MonoBehaviour
         if (!string.IsNullOrEmpty(path))
         {
             GameObject page = UIManager.ShowPage(path, false);
+            // P03: the room page's own script, as its prefab holds it.
+            mRoomPagePath = path;
+            if (gameType == "4")
+            {
+                page.GetComponent<UIRoomPage>();
+            }
+            else if (gameType == "6")
+            {
+                RenteZo<Game6.Poker7Client>.GetInstance();
+                page.GetComponent<UIRoomSevenPage>().Reset(gameType);
+            }
             System.Type script = UIManager.GetRoomPageScript(gameType);
             if (page != null && script != null)
             {
@@ -85,6 +96,14 @@ public class UILobby : MonoBehaviour
                 page.GetComponent<UIBig2RoomPage>().OpenRoomPage(gameType, 0);
             }
         }
+    }
+
+    // P03: the room page opened last, closed when its home button takes the player back.
+    private string mRoomPagePath = string.Empty;
+
+    internal void BackToLobby()
+    {
+        UIManager.HidePage(mRoomPagePath);
     }
 
     // P02: the lobby's buttons open the common pages by the paths UIManager names; the player's
@@ -272,13 +291,5 @@ public class UILobby : MonoBehaviour
     internal void OpenPage100()
     {
         UIManager.ShowPage(UIManager.EVROLIA_SETTING_PAGE_SLOTMACHINE, false);
-    }
-
-    /// <summary>
-    /// Closes the room page over the lobby (P08).
-    /// </summary>
-    internal void BackToLobby()
-    {
-        UIManager.HidePage(UIManager.GetTopPageName());
     }
 }

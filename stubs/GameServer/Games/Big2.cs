@@ -13,8 +13,8 @@ namespace GameServer
 		const int Chairs = 4;
 		const int SubRoomList = 1, SubRoomDetail = 2, SubSendBet = 3, SubStatus = 4, SubResult = 5, SubBackRoom = 7, SubStandUp = 8;
 		const int CmdRoomEnter = 28, CmdSitDown = 29, CmdStandUp = 30, CmdChat = 33;
-		/// <summary>The client's bet states and hand kinds (Big2Proto.enTPBetState, enCTType).</summary>
-		const int Wait = 0, Play = 1, Pass = 2;
+		/// <summary>The client's bet states and hand kinds (enTPBetState, Big2Proto.enCTType).</summary>
+		const int Wait = 10, Play = 11, Pass = 12;
 		const int Single = 1, Pair = 2, Triple = 3, Straight = 4, Flush = 5, FullHouse = 6, FourKind = 7, StraightFlush = 8;
 		/// <summary>The first hand of a round holds the weakest card, the 3 of the first suit slot.</summary>
 		const int FirstCard = 3;
