@@ -127,14 +127,22 @@ public partial class UIGame30Root : MonoBehaviour
         _instance = this;
         AccountBaseInfo info = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
         myPlayer = new PlayerInfo { headPageURL = info != null && !string.IsNullOrEmpty(info.icon) ? info.icon : "0" };
-        NetManager.AddSubCmdHandler(GAME_ID, SUB_DEAL, OnDealRES);
-        NetManager.AddSubCmdHandler(GAME_ID, SUB_DRAW, OnDrawRES);
-        NetManager.AddSubCmdHandler(GAME_ID, SUB_GAMBLE, OnGambleRES);
-        NetManager.AddSubCmdHandler(GAME_ID, SUB_GAMBLE_FROM_END, OnGambleRES);
-        NetManager.AddSubCmdHandler(GAME_ID, SUB_GUESS, OnGuessRES);
-        NetManager.AddSubCmdHandler(GAME_ID, SUB_GM, OnGmRES);
-        NetManager.AddSubCmdHandler(GAME_ID, SUB_SAVE, OnMoneyRES);
-        NetManager.AddSubCmdHandler(GAME_ID, SUB_REFRESH, OnMoneyRES);
+        foreach (KeyValuePair<int, NetManager.EventHandlerNetPkgMsg> handler in ReplyHandlers())
+        {
+            NetManager.AddSubCmdHandler(GAME_ID, handler.Key, handler.Value);
+        }
+    }
+
+    /// <summary>
+    /// The table's handlers of the server's replies, by sub-command.
+    /// </summary>
+    private Dictionary<int, NetManager.EventHandlerNetPkgMsg> ReplyHandlers()
+    {
+        return new Dictionary<int, NetManager.EventHandlerNetPkgMsg>
+        {
+            { SUB_DEAL, OnDealRES }, { SUB_DRAW, OnDrawRES }, { SUB_GAMBLE, OnGambleRES }, { SUB_GAMBLE_FROM_END, OnGambleRES },
+            { SUB_GUESS, OnGuessRES }, { SUB_GM, OnGmRES }, { SUB_SAVE, OnMoneyRES }, { SUB_REFRESH, OnMoneyRES }
+        };
     }
 
     private void Start()
@@ -145,14 +153,10 @@ public partial class UIGame30Root : MonoBehaviour
     private void OnDisable()
     {
         CancelInvoke();
-        NetManager.RemoveSubCmdHandler(GAME_ID, SUB_DEAL, OnDealRES);
-        NetManager.RemoveSubCmdHandler(GAME_ID, SUB_DRAW, OnDrawRES);
-        NetManager.RemoveSubCmdHandler(GAME_ID, SUB_GAMBLE, OnGambleRES);
-        NetManager.RemoveSubCmdHandler(GAME_ID, SUB_GAMBLE_FROM_END, OnGambleRES);
-        NetManager.RemoveSubCmdHandler(GAME_ID, SUB_GUESS, OnGuessRES);
-        NetManager.RemoveSubCmdHandler(GAME_ID, SUB_GM, OnGmRES);
-        NetManager.RemoveSubCmdHandler(GAME_ID, SUB_SAVE, OnMoneyRES);
-        NetManager.RemoveSubCmdHandler(GAME_ID, SUB_REFRESH, OnMoneyRES);
+        foreach (KeyValuePair<int, NetManager.EventHandlerNetPkgMsg> handler in ReplyHandlers())
+        {
+            NetManager.RemoveSubCmdHandler(GAME_ID, handler.Key, handler.Value);
+        }
         if (_instance == this)
         {
             _instance = null;

@@ -95,6 +95,11 @@ public class UILobby : MonoBehaviour
             {
                 page.GetComponent<UIBig2RoomPage>().OpenRoomPage(gameType, 0);
             }
+            // P13: Five Joker's room page asks for the rooms of its first ratio
+            else if (gameType == "30")
+            {
+                page.GetComponent<UIRoomFivePage>().RequestRoomDataSubs(gameType);
+            }
         }
     }
 
