@@ -390,7 +390,7 @@ namespace GameServer
 			}
 			Log(t, a, "hold", new Dictionary<string, object>
 			{
-				["bet"] = -t.Bet, ["winscore"] = win, ["winjackpot"] = jackpot, ["holdcardlist"] = CardList(t.Hand), ["cardtype"] = type, ["endbalance"] = a.Coin
+				["bet"] = -t.Bet, ["winscore"] = win > 0 ? win : -t.Bet, ["winjackpot"] = jackpot, ["holdcardlist"] = CardList(t.Hand), ["cardtype"] = type, ["endbalance"] = a.Coin
 			});
 			s.SendGame(Joker, SubDraw, new
 			{
@@ -521,7 +521,8 @@ namespace GameServer
 			}
 		}
 
-		/// <summary>A step of a round's log, as the record page reads it.</summary>
+		/// <summary>A step of a round's log, as the record page reads it: a stake is negative, a hand's
+		/// winscore its win (or, lost, its stake).</summary>
 		static void Log(Table t, Account a, string type, Dictionary<string, object> step)
 		{
 			string key = t.Room.Id + "/" + t.Periode;
