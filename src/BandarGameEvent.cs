@@ -1,5 +1,4 @@
 using DaduProto;
-using SC_SUBS_ADD_CHIPS = DaduProto.SC_SUBS_ADD_CHIPS;
 using UnityEngine;
 
 /// <summary>
