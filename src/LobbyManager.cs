@@ -22,6 +22,10 @@ public class LobbyManager : RenteZo<LobbyManager>
 		NetManager.AddCmdHandler(ServerCmd.CMD_SET_PLAYER_INFO, new NetManager.EventHandlerNetPkgMsg(OnSetPlayerInfoRES));
 		NetManager.AddCmdHandler(ServerCmd.CMD_ROOM_ENTER, new NetManager.EventHandlerNetPkgMsg(OnRoomEnterRES));
 		AddNumberGameHandlers();
+		// P13: the slot's and Five Joker's room lists, the games' words and their history queries
+		gf.Init();
+		KFrame.Init();
+		CSProxySender.Init();
 	}
 
 	/// <summary>
