@@ -4,5 +4,7 @@
 public enum FuncType
 {
 	enFunc_Default,
-	enFunc_NumbergamePage
+	enFunc_NumbergamePage,
+	enFunc_RoomPage,
+	enFunc_SevenPage
 }

@@ -74,11 +74,30 @@ public class UILobby : MonoBehaviour
         if (!string.IsNullOrEmpty(path))
         {
             GameObject page = UIManager.ShowPage(path, false);
+            // P03: the room page's own script, as its prefab holds it.
+            mRoomPagePath = path;
             if (page != null && path == UIManager.NUMBERGAME_ROOM_PAGE_PATH)
             {
                 page.GetComponent<UINumberGameRoomPage>();
             }
+            else if (gameType == "4")
+            {
+                page.GetComponent<UIRoomPage>();
+            }
+            else if (gameType == "6")
+            {
+                RenteZo<Game6.Poker7Client>.GetInstance();
+                page.GetComponent<UIRoomSevenPage>().Reset(gameType);
+            }
         }
+    }
+
+    // P03: the room page opened last, closed when its home button takes the player back.
+    private string mRoomPagePath = string.Empty;
+
+    internal void BackToLobby()
+    {
+        UIManager.HidePage(mRoomPagePath);
     }
 
     // P02: the lobby's buttons open the common pages by the paths UIManager names; the player's
