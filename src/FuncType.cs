@@ -6,5 +6,7 @@ public enum FuncType
 	enFunc_Default,
 	enFunc_NumbergamePage,
 	enFunc_RoomPage,
-	enFunc_SevenPage
+	enFunc_SevenPage,
+	// P10
+	enFunc_FiveDragonNew
 }

@@ -1,4 +1,3 @@
-using BlackJackProto;
 using FenbeNex;
 using System;
 using System.Collections.Generic;
@@ -6,8 +5,9 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.Purchasing;
 using static LoginManager;
-using static RoomManager;
-using static Webservice.Global;
+using LanguageOnKey = LanguageType;
+using SymbleName = Game17New.SymbolKey;
+using FreeTime = Game17New.ReelProbabilityKey;
 using Debug = UnityEngine.Debug;
 
 /// <summary>

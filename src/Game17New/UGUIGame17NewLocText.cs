@@ -3,6 +3,7 @@ using UnityEngine.UI;
 
 namespace Game17New
 {
+    using LocManagerType = Game17NewLocKey;
     public class UGUIGame17NewLocText : MonoBehaviour
     {
         public int locID = 0;

@@ -6,7 +6,8 @@ using DG.Tweening;
 
 namespace Game17New
 {
-    internal sealed class UIGame17NewButton : MonoBehaviour
+    using EffectTypeId = FiveDragonNewSoundId;
+    internal sealed partial class UIGame17NewButton : MonoBehaviour
     {
         #region UI事件
 
@@ -59,10 +60,10 @@ namespace Game17New
 
         private void OnGambleClick()
         {
-            if (UIGame17NewRoot.Instance().IsBaseState())
+            if (UIGame17NewRoot.Instance.IsInMainGame())
             {
                 SoundManager.GetInstance().Play_SE_ByEnum<EffectTypeId>(EffectTypeId.FIVEDRAGON_CLICK);
-                UIGame17NewRoot.Instance().OnGamble();
+                UIGame17NewRoot.Instance.RequestGamble();
             }
         }
 
@@ -70,7 +71,7 @@ namespace Game17New
         {
             SoundManager.GetInstance().Play_SE_ByEnum<EffectTypeId>(EffectTypeId.FIVEDRAGON_CLICK);
             ShowMenuTable(false);
-            UIGame17NewRoot.Instance().GameOver();
+            UIGame17NewRoot.Instance.jar();
         }
 
         private void OnMenuClick()
@@ -108,7 +109,7 @@ namespace Game17New
         {
             SoundManager.GetInstance().Play_SE_ByEnum<EffectTypeId>(EffectTypeId.FIVEDRAGON_CLICK);
             ShowMenuTable(false);
-            UIGame17NewRoot.Instance().OnShowIntroduce();
+            UIGame17NewRoot.Instance.OpenRulePage();
         }
 
         #region Func
@@ -208,9 +209,9 @@ namespace Game17New
         /// <param name="_active">是否啟用</param>
         internal void SetGambleBtn(bool _active)
         {
-            if (UIGame17NewRoot.Instance() != null)
+            if (UIGame17NewRoot.Instance != null)
             {
-                if (!UIGame17NewRoot.Instance().HasBet())
+                if (!UIGame17NewRoot.Instance.OpenGamble)
                 {
                     _active = false;
                 }
@@ -235,11 +236,11 @@ namespace Game17New
 
         private void SetBankButtonActive()
         {
-            m_BankButtonH.gameObject.SetActive(LoginManager.GetInstance().CheckSuperLogin());
-            m_BankButtonH.gameObject.SetActive(!LoginManager.GetInstance().CheckDemoLogin());
+            m_BankButtonH.gameObject.SetActive(LoginManager.GetInstance().IsShowCashier());
+            m_BankButtonH.gameObject.SetActive(!LoginManager.GetInstance().IsOfflineMode());
 
-            m_BankButtonV.gameObject.SetActive(LoginManager.GetInstance().CheckSuperLogin());
-            m_BankButtonV.gameObject.SetActive(!LoginManager.GetInstance().CheckDemoLogin());
+            m_BankButtonV.gameObject.SetActive(LoginManager.GetInstance().IsShowCashier());
+            m_BankButtonV.gameObject.SetActive(!LoginManager.GetInstance().IsOfflineMode());
         }
 
         #endregion
@@ -296,18 +297,18 @@ namespace Game17New
         private void OnBetAddClick()
         {
             SoundManager.GetInstance().Play_SE_ByEnum<EffectTypeId>(EffectTypeId.FIVEDRAGON_CLICK);
-            UIGame17NewRoot.Instance().OnBetChange(1);
+            UIGame17NewRoot.Instance.ChangeBet(1);
         }
 
         private void OnBetCutClick()
         {
             SoundManager.GetInstance().Play_SE_ByEnum<EffectTypeId>(EffectTypeId.FIVEDRAGON_CLICK);
-            UIGame17NewRoot.Instance().OnBetChange(-1);
+            UIGame17NewRoot.Instance.ChangeBet(-1);
         }
 
         private void OnBetMenuItemClick(int index)
         {
-            UIGame17NewRoot.Instance().OnSelectBetIndex(index);
+            UIGame17NewRoot.Instance.SendChangeBet(index);
         }
 
         /// <summary>
@@ -316,11 +317,11 @@ namespace Game17New
         /// </summary>
         private void SelectBetByIndex(int index)
         {
-            if (index < 0 || index >= Utils.BetValues.Length)
+            if (index < 0 || index >= _BetMenuButtonsH.Length)
             {
                 return;
             }
-            UIGame17NewRoot.Instance().OnSelectBet(Utils.BetValues[index]);
+            UIGame17NewRoot.Instance.SendChangeBet(index);
         }
 
         /// <summary>
@@ -419,12 +420,12 @@ namespace Game17New
                 m_BetMenuRootH.SetActive(false);
                 return;
             }
-            if (!UIGame17NewRoot.Instance().CheckBetClickable())
+            if (!UIGame17NewRoot.Instance.canChangeBet())
             {
                 return;
             }
             m_BetMenuRootH.SetActive(true);
-            var curBetName = GetBetRealNum(UIGame17NewRoot.Instance().GetSelectBet());
+            var curBetName = GetBetRealNum(UIGame17NewRoot.Instance.GetBetCount());
             for (int i = 0; i < _BetMenuButtonsH.Length; i++)
             {
                 // Only the entry whose label matches the current bet, formatted the same way,
@@ -545,7 +546,7 @@ namespace Game17New
         private void OnAutoClick()
         {
             // 進行檢查，如果不可按那就return
-            if (!UIGame17NewRoot.Instance().CheckSpinClickable())
+            if (!UIGame17NewRoot.Instance.canSpin())
             {
                 return;
             }
@@ -558,7 +559,7 @@ namespace Game17New
                 }
                 else
                 {
-                    UIGame17NewRoot.Instance().OnAutoStopSpin();
+                    UIGame17NewRoot.Instance.stopAutoSpin();
                     UpdateAutoButtonStatus(false); //改變介面狀態
                 }
             }
@@ -641,7 +642,7 @@ namespace Game17New
         private void OnTurboClick()
         {
             // 這邊需要多一個判斷，根據目前的動畫狀態是否可以Spin，如果UIGameRoot的動畫狀態不符合要求，那就return。
-            if (!UIGame17NewRoot.Instance().CheckTurboClickable())
+            if (!UIGame17NewRoot.Instance.canSpin())
             {
                 return;
             }
@@ -766,7 +767,7 @@ namespace Game17New
 
         private void OnSpinClick()
         {
-            UIGame17NewRoot.Instance().OnReqStartSpin();
+            UIGame17NewRoot.Instance.jax();
         }
 
         #endregion
@@ -785,10 +786,10 @@ namespace Game17New
         /// </summary>
         private void OnFreeGameButtonClick()
         {
-            if (UIGame17NewRoot.Instance().IsBaseState())
+            if (UIGame17NewRoot.Instance.IsInMainGame())
             {
                 SoundManager.GetInstance().Play_SE_ByEnum<EffectTypeId>(EffectTypeId.FIVEDRAGON_CLICK);    // [button control]  FreeGame
-                UIGame17NewRoot.Instance().OnReqStartFreeGame();
+                UIGame17NewRoot.Instance.sendFreeGameStart();
             }
         }
 
@@ -808,10 +809,10 @@ namespace Game17New
         /// </summary>
         private void OnSpecialForSkipAniButtonClick()
         {
-            if (UIGame17NewRoot.Instance().IsBaseState())
+            if (UIGame17NewRoot.Instance.IsInMainGame())
             {
                 SoundManager.GetInstance().Play_SE_ByEnum<EffectTypeId>(EffectTypeId.FIVEDRAGON_CLICK);
-                UIGame17NewRoot.Instance().OnReqStartSpin();
+                UIGame17NewRoot.Instance.jax();
             }
         }
         #endregion
@@ -952,7 +953,7 @@ namespace Game17New
         private void OnRefreshButtonClick()
         {
             SoundManager.GetInstance().Play_SE_ByEnum<EffectTypeId>(EffectTypeId.FIVEDRAGON_CLICK);
-            UIGame17NewRoot.Instance().OnGameOver();
+            UIGame17NewRoot.Instance.sendRefreshBalance();
         }
         /// <summary>
         /// This is the single entry point that redraws spin, auto and turbo controls from the reel

@@ -7,6 +7,8 @@ using UnityEngine.UI;
 
 namespace Game17New
 {
+	using jh = EmGambleColor;
+	using be = FiveDragonNewSoundId;
 	/// <summary>
 	/// Drives one gamble view in two layouts. Every setter and animation updates the horizontal and
 	/// vertical versions of a widget together, and a missing reference skips only that layout.
@@ -199,11 +201,11 @@ namespace Game17New
 		{
 			if (this.m_GambleSuitToWinText != null)
 			{
-				this.m_GambleSuitToWinText.text = mp.bds(value);
+				this.m_GambleSuitToWinText.text = WelrovoUtils.CountByDot(value);
 			}
 			if (this.m_GambleSuitToWinTextV != null)
 			{
-				this.m_GambleSuitToWinTextV.text = mp.bds(value);
+				this.m_GambleSuitToWinTextV.text = WelrovoUtils.CountByDot(value);
 			}
 		}
 
@@ -244,7 +246,7 @@ namespace Game17New
 				// On completion the state removes its tweener from _tweenerLst and writes the
 				// exact formatted value, so the text ends on the target whatever the counter's
 				// rounding.
-				state.tweener = TweenSettingsExtensions.SetDelay<Tweener>(TweenSettingsExtensions.OnComplete<Tweener>(og.isq(this.m_GambleSuitToWinText, currentValue, closure.value, false), new TweenCallback(state.OnTweenComplete)), og.bwl);
+				state.tweener = TweenSettingsExtensions.SetDelay<Tweener>(TweenSettingsExtensions.OnComplete<Tweener>(Game17NewDefine.isq(this.m_GambleSuitToWinText, currentValue, closure.value, false), new TweenCallback(state.OnTweenComplete)), Game17NewDefine.bwl);
 				this._tweenerLst.Add(state.tweener);
 			}
 			if (this.m_GambleSuitToWinTextV)
@@ -254,7 +256,7 @@ namespace Game17New
 				long currentValueV = 0L;
 				long.TryParse(this.m_GambleSuitToWinTextV.text.Replace(",", string.Empty), out currentValueV);
 				stateV.tweener = null;
-				stateV.tweener = TweenSettingsExtensions.SetDelay<Tweener>(TweenSettingsExtensions.OnComplete<Tweener>(og.isq(this.m_GambleSuitToWinTextV, currentValueV, closure.value, false), new TweenCallback(stateV.OnTweenComplete)), og.bwl);
+				stateV.tweener = TweenSettingsExtensions.SetDelay<Tweener>(TweenSettingsExtensions.OnComplete<Tweener>(Game17NewDefine.isq(this.m_GambleSuitToWinTextV, currentValueV, closure.value, false), new TweenCallback(stateV.OnTweenComplete)), Game17NewDefine.bwl);
 				this._tweenerLst.Add(stateV.tweener);
 			}
 		}
@@ -284,11 +286,11 @@ namespace Game17New
 			this._curWinVal = value;
 			if (this.m_GambleLeaveWinText != null)
 			{
-				this.m_GambleLeaveWinText.text = mp.bds(value);
+				this.m_GambleLeaveWinText.text = WelrovoUtils.CountByDot(value);
 			}
 			if (this.m_GambleLeaveWinTextV != null)
 			{
-				this.m_GambleLeaveWinTextV.text = mp.bds(value);
+				this.m_GambleLeaveWinTextV.text = WelrovoUtils.CountByDot(value);
 			}
 		}
 
@@ -307,7 +309,7 @@ namespace Game17New
 				long currentValue = 0L;
 				long.TryParse(this.m_GambleAmountText.text.Replace(",", string.Empty), out currentValue);
 				state.tweener = null;
-				state.tweener = TweenSettingsExtensions.SetDelay<Tweener>(TweenSettingsExtensions.OnComplete<Tweener>(og.isq(this.m_GambleAmountText, currentValue, closure.amount, false), new TweenCallback(state.OnTweenComplete)), og.bwl);
+				state.tweener = TweenSettingsExtensions.SetDelay<Tweener>(TweenSettingsExtensions.OnComplete<Tweener>(Game17NewDefine.isq(this.m_GambleAmountText, currentValue, closure.amount, false), new TweenCallback(state.OnTweenComplete)), Game17NewDefine.bwl);
 				this._tweenerLst.Add(state.tweener);
 			}
 			if (this.m_GambleAmountTextV != null)
@@ -317,7 +319,7 @@ namespace Game17New
 				long currentValueV = 0L;
 				long.TryParse(this.m_GambleAmountTextV.text.Replace(",", string.Empty), out currentValueV);
 				stateV.tweener = null;
-				stateV.tweener = TweenSettingsExtensions.SetDelay<Tweener>(TweenSettingsExtensions.OnComplete<Tweener>(og.isq(this.m_GambleAmountTextV, currentValueV, closure.amount, false), new TweenCallback(stateV.OnTweenComplete)), og.bwl);
+				stateV.tweener = TweenSettingsExtensions.SetDelay<Tweener>(TweenSettingsExtensions.OnComplete<Tweener>(Game17NewDefine.isq(this.m_GambleAmountTextV, currentValueV, closure.amount, false), new TweenCallback(stateV.OnTweenComplete)), Game17NewDefine.bwl);
 				this._tweenerLst.Add(stateV.tweener);
 			}
 		}
@@ -364,7 +366,7 @@ namespace Game17New
 				long currentValue = 0L;
 				long.TryParse(this.m_GambleColorToWinText.text.Replace(",", string.Empty), out currentValue);
 				state.tweener = null;
-				state.tweener = TweenSettingsExtensions.SetDelay<Tweener>(TweenSettingsExtensions.OnComplete<Tweener>(og.isq(this.m_GambleColorToWinText, currentValue, closure.value, false), new TweenCallback(state.OnTweenComplete)), og.bwl);
+				state.tweener = TweenSettingsExtensions.SetDelay<Tweener>(TweenSettingsExtensions.OnComplete<Tweener>(Game17NewDefine.isq(this.m_GambleColorToWinText, currentValue, closure.value, false), new TweenCallback(state.OnTweenComplete)), Game17NewDefine.bwl);
 				this._tweenerLst.Add(state.tweener);
 			}
 			if (this.m_GambleColorToWinTextV)
@@ -374,7 +376,7 @@ namespace Game17New
 				long currentValueV = 0L;
 				long.TryParse(this.m_GambleColorToWinTextV.text.Replace(",", string.Empty), out currentValueV);
 				stateV.tweener = null;
-				stateV.tweener = TweenSettingsExtensions.SetDelay<Tweener>(TweenSettingsExtensions.OnComplete<Tweener>(og.isq(this.m_GambleColorToWinTextV, currentValueV, closure.value, false), new TweenCallback(stateV.OnTweenComplete)), og.bwl);
+				stateV.tweener = TweenSettingsExtensions.SetDelay<Tweener>(TweenSettingsExtensions.OnComplete<Tweener>(Game17NewDefine.isq(this.m_GambleColorToWinTextV, currentValueV, closure.value, false), new TweenCallback(stateV.OnTweenComplete)), Game17NewDefine.bwl);
 				this._tweenerLst.Add(stateV.tweener);
 			}
 		}
@@ -532,7 +534,7 @@ namespace Game17New
 		private void SelectCard(jh selection)
 		{
 			RenteZo<SoundManager>.GetInstance().Play_SE_ByEnum<be>(be.FIVEDRAGON_CLICK);
-			UIGame17NewRoot.ixv().jah(selection);
+			UIGame17NewRoot.Instance.jah(selection);
 		}
 
 		private void OnHeiClickV()
@@ -553,7 +555,7 @@ namespace Game17New
 		{
 			UIGame17NewGamble.LeaveWinClosure closure = new UIGame17NewGamble.LeaveWinClosure();
 			closure.owner = this;
-			closure.value = og.isv(value);
+			closure.value = Game17NewDefine.ConvertToLong(value);
 			// Store the converted value at once, so _curWinVal is current even while the count is
 			// still running or after it is killed.
 			this._curWinVal = closure.value;
@@ -563,7 +565,7 @@ namespace Game17New
 				state.closure = closure;
 				state.countTweener = null;
 				state.scaleTweener = null;
-				state.countTweener = TweenSettingsExtensions.OnComplete<Tweener>(og.isr(this.m_GambleLeaveWinText, 0L, closure.value), new TweenCallback(state.OnCountComplete));
+				state.countTweener = TweenSettingsExtensions.OnComplete<Tweener>(Game17NewDefine.isr(this.m_GambleLeaveWinText, 0L, closure.value), new TweenCallback(state.OnCountComplete));
 				this._tweenerLst.Add(state.countTweener);
 				this._tweenerLst.Add(state.scaleTweener);
 			}
@@ -573,7 +575,7 @@ namespace Game17New
 				stateV.closure = closure;
 				stateV.countTweener = null;
 				stateV.scaleTweener = null;
-				stateV.countTweener = TweenSettingsExtensions.OnComplete<Tweener>(og.isr(this.m_GambleLeaveWinTextV, 0L, closure.value), new TweenCallback(stateV.OnCountComplete));
+				stateV.countTweener = TweenSettingsExtensions.OnComplete<Tweener>(Game17NewDefine.isr(this.m_GambleLeaveWinTextV, 0L, closure.value), new TweenCallback(stateV.OnCountComplete));
 				this._tweenerLst.Add(stateV.countTweener);
 				this._tweenerLst.Add(stateV.scaleTweener);
 			}
@@ -598,11 +600,11 @@ namespace Game17New
 		{
 			if (this.m_GambleAmountText != null)
 			{
-				this.m_GambleAmountText.text = mp.bds(amount);
+				this.m_GambleAmountText.text = WelrovoUtils.CountByDot(amount);
 			}
 			if (this.m_GambleAmountTextV != null)
 			{
-				this.m_GambleAmountTextV.text = mp.bds(amount);
+				this.m_GambleAmountTextV.text = WelrovoUtils.CountByDot(amount);
 			}
 		}
 
@@ -620,7 +622,7 @@ namespace Game17New
 		{
 			if (this._fLastPlayerDoTime != -1f && this._fLastPlayerDoTime < Time.realtimeSinceStartup)
 			{
-				UIGame17NewRoot.ixv().jai();
+				UIGame17NewRoot.Instance.jai();
 				this._fLastPlayerDoTime = Time.realtimeSinceStartup + 20f;
 			}
 		}
@@ -654,7 +656,7 @@ namespace Game17New
 			this._curShowIndex--;
 			// Restart the idle deadline that Update checks, so the timeout counts from the
 			// player's last card.
-			this._fLastPlayerDoTime = Time.realtimeSinceStartup + og.bwm;
+			this._fLastPlayerDoTime = Time.realtimeSinceStartup + Game17NewDefine.bwm;
 			RenteZo<SoundManager>.GetInstance().Play_SE_ByEnum<be>(be.FIVEDRAGON_GAMBLE_TURN);
 		}
 
@@ -714,13 +716,13 @@ namespace Game17New
 		private void OnLeaveClick()
 		{
 			RenteZo<SoundManager>.GetInstance().Play_SE_ByEnum<be>(be.FIVEDRAGON_CLICK);
-			if (UIGame17NewRoot.ixv().ixg())
+			if (UIGame17NewRoot.Instance.isMyPlay())
 			{
-				UIGame17NewRoot.ixv().jai();
+				UIGame17NewRoot.Instance.jai();
 			}
 			else
 			{
-				UIGame17NewRoot.ixv().jar();
+				UIGame17NewRoot.Instance.jar();
 			}
 		}
 
@@ -745,7 +747,7 @@ namespace Game17New
 				}
 			}
 			this._curShowIndex = 4;
-			this._fLastPlayerDoTime = Time.realtimeSinceStartup + og.bwm;
+			this._fLastPlayerDoTime = Time.realtimeSinceStartup + Game17NewDefine.bwm;
 			if (this.m_GambleRedButton != null)
 			{
 				this.m_GambleRedButton.onClick.AddListener(new UnityAction(this.OnRedClick));
@@ -833,11 +835,11 @@ namespace Game17New
 		{
 			if (this.m_GambleColorToWinText != null)
 			{
-				this.m_GambleColorToWinText.text = mp.bds(value);
+				this.m_GambleColorToWinText.text = WelrovoUtils.CountByDot(value);
 			}
 			if (this.m_GambleColorToWinTextV != null)
 			{
-				this.m_GambleColorToWinTextV.text = mp.bds(value);
+				this.m_GambleColorToWinTextV.text = WelrovoUtils.CountByDot(value);
 			}
 		}
 
@@ -868,7 +870,7 @@ namespace Game17New
 					this.closure.owner._tweenerLst.Remove(this.tweener);
 				}
 				this.tweener = null;
-				this.closure.owner.m_GambleAmountText.text = mp.bds(this.closure.amount);
+				this.closure.owner.m_GambleAmountText.text = WelrovoUtils.CountByDot(this.closure.amount);
 			}
 		}
 
@@ -885,7 +887,7 @@ namespace Game17New
 					this.closure.owner._tweenerLst.Remove(this.tweener);
 				}
 				this.tweener = null;
-				this.closure.owner.m_GambleAmountTextV.text = mp.bds(this.closure.amount);
+				this.closure.owner.m_GambleAmountTextV.text = WelrovoUtils.CountByDot(this.closure.amount);
 			}
 		}
 
@@ -909,7 +911,7 @@ namespace Game17New
 					this.closure.owner._tweenerLst.Remove(this.tweener);
 				}
 				this.tweener = null;
-				this.closure.owner.m_GambleSuitToWinText.text = mp.bds(this.closure.value);
+				this.closure.owner.m_GambleSuitToWinText.text = WelrovoUtils.CountByDot(this.closure.value);
 			}
 		}
 
@@ -926,7 +928,7 @@ namespace Game17New
 					this.closure.owner._tweenerLst.Remove(this.tweener);
 				}
 				this.tweener = null;
-				this.closure.owner.m_GambleSuitToWinTextV.text = mp.bds(this.closure.value);
+				this.closure.owner.m_GambleSuitToWinTextV.text = WelrovoUtils.CountByDot(this.closure.value);
 			}
 		}
 
@@ -950,7 +952,7 @@ namespace Game17New
 					this.closure.owner._tweenerLst.Remove(this.tweener);
 				}
 				this.tweener = null;
-				this.closure.owner.m_GambleColorToWinText.text = mp.bds(this.closure.value);
+				this.closure.owner.m_GambleColorToWinText.text = WelrovoUtils.CountByDot(this.closure.value);
 			}
 		}
 
@@ -967,7 +969,7 @@ namespace Game17New
 					this.closure.owner._tweenerLst.Remove(this.tweener);
 				}
 				this.tweener = null;
-				this.closure.owner.m_GambleColorToWinTextV.text = mp.bds(this.closure.value);
+				this.closure.owner.m_GambleColorToWinTextV.text = WelrovoUtils.CountByDot(this.closure.value);
 			}
 		}
 
@@ -1008,8 +1010,8 @@ namespace Game17New
 			/// </summary>
 			internal void OnCountComplete()
 			{
-				this.closure.owner.m_GambleLeaveWinText.text = mp.bds(this.closure.value);
-				this.scaleTweener = TweenSettingsExtensions.OnComplete<Tweener>(og.iss(this.closure.owner.m_GambleLeaveWinText, 1.5f), new TweenCallback(this.OnScaleComplete));
+				this.closure.owner.m_GambleLeaveWinText.text = WelrovoUtils.CountByDot(this.closure.value);
+				this.scaleTweener = TweenSettingsExtensions.OnComplete<Tweener>(Game17NewDefine.iss(this.closure.owner.m_GambleLeaveWinText, 1.5f), new TweenCallback(this.OnScaleComplete));
 			}
 		}
 
@@ -1023,8 +1025,8 @@ namespace Game17New
 
 			internal void OnCountComplete()
 			{
-				this.closure.owner.m_GambleLeaveWinTextV.text = mp.bds(this.closure.value);
-				this.scaleTweener = TweenSettingsExtensions.OnComplete<Tweener>(og.iss(this.closure.owner.m_GambleLeaveWinTextV, 1.5f), new TweenCallback(this.OnScaleComplete));
+				this.closure.owner.m_GambleLeaveWinTextV.text = WelrovoUtils.CountByDot(this.closure.value);
+				this.scaleTweener = TweenSettingsExtensions.OnComplete<Tweener>(Game17NewDefine.iss(this.closure.owner.m_GambleLeaveWinTextV, 1.5f), new TweenCallback(this.OnScaleComplete));
 			}
 
 			internal void OnScaleComplete()

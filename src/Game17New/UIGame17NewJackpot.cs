@@ -7,6 +7,7 @@ using UnityEngine.UI;
 
 namespace Game17New
 {
+    using be = FiveDragonNewSoundId;
     /// <summary>
     /// JackPot
     /// </summary>
@@ -194,7 +195,7 @@ namespace Game17New
 
             // Sets the wait flag only when the call accepts the request. A rejected request leaves
             // clicks enabled.
-            if (UIGame17NewRoot.ixv().jac(_iCurHaveBeenTurnedCard + 1, position))
+            if (UIGame17NewRoot.Instance.SendTurnOverDragon(_iCurHaveBeenTurnedCard + 1, position))
             {
                 _bIsClickAndWait = true;
             }
@@ -231,8 +232,8 @@ namespace Game17New
             m_JackpotImgsV[position].sprite = m_JackpotSpts[result];
 
             //播放
-            m_TurnAniH[position].cdf(true);
-            m_TurnAniV[position].cdf(true);
+            m_TurnAniH[position].Play();
+            m_TurnAniV[position].Play();
 
             yield return new WaitForSeconds(0.8f);
 
@@ -486,7 +487,7 @@ namespace Game17New
 
             // The colour is picked by symbol index, so the colour table needs an entry for every
             // symbol index used.
-            Color temcolor = og.bzu[index];
+            Color temcolor = Game17NewDefine.JackpotColors[index];
             ParticleSystem.MainModule mH = m_SelectPSH[position].main;
             mH.startColor = temcolor;
             // playOnAwake makes the particles start again the next time the object is activated.

@@ -5,6 +5,7 @@ using UnityEngine.UI;
 //此脚本解决的问题：加载头像 加载名字 加载筹码 加减筹码 分正在使用的角色信息和旁观或其他玩家的信息
 namespace Game17New
 {
+    using be = FiveDragonNewSoundId;
     internal sealed class UIGame17NewPlayerInfo : MonoBehaviour
     {
         [Header("Horizontal")]
@@ -58,7 +59,7 @@ namespace Game17New
         // 加钱 不播放数值跳动
         internal void AddChipsWithoutJump(long count)
         {
-            Debug.Log(mr.bed(1, "before add chips count is " + count + " total is " + _curChipsCount));
+            Debug.Log(DragonTigerUtility.Format(1, "before add chips count is " + count + " total is " + _curChipsCount));
             // The sound plays and the count changes, but the displayed text stays as it is until
             // RefreshChips, UpdateChips or a later jump updates it.
             if (count > 0)
@@ -66,13 +67,13 @@ namespace Game17New
                 RenteZo<SoundManager>.GetInstance().Play_SE_ByEnum<be>(be.FIVEDRAGON_CREDIT_WIN);
                 _curChipsCount += count;
             }
-            Debug.Log(mr.bed(2, "after add chips count is " + count + " total is " + _curChipsCount));
+            Debug.Log(DragonTigerUtility.Format(2, "after add chips count is " + count + " total is " + _curChipsCount));
         }
 
         // 加钱
         internal void AddChips(long count)
         {
-            Debug.Log(mr.bed(1, "before add chips count is " + count + " total is " + _curChipsCount));
+            Debug.Log(DragonTigerUtility.Format(1, "before add chips count is " + count + " total is " + _curChipsCount));
             // Amounts of zero or less are ignored, so this method cannot be used to take chips
             // away.
             if (count > 0)
@@ -81,7 +82,7 @@ namespace Game17New
                 _curChipsCount += count;
                 PlayChipsJump();
             }
-            Debug.Log(mr.bed(2, "after add chips count is " + count + " total is " + _curChipsCount));
+            Debug.Log(DragonTigerUtility.Format(2, "after add chips count is " + count + " total is " + _curChipsCount));
         }
 
         // 隐藏
@@ -136,7 +137,7 @@ namespace Game17New
             _textJumpTweenerV = null;
             // The final text is written from _chipsCountForShow, so the end value matches the
             // formatting used by the immediate display.
-            m_PlayerChipsTextV.text = mp.bds(_chipsCountForShow);
+            m_PlayerChipsTextV.text = WelrovoUtils.CountByDot(_chipsCountForShow);
         }
 
         // 显示
@@ -166,7 +167,7 @@ namespace Game17New
         private void OnVerticalJumpComplete()
         {
             _textJumpTweenerV = null;
-            m_PlayerChipsTextV.text = mp.bds(_chipsCountForShow);
+            m_PlayerChipsTextV.text = WelrovoUtils.CountByDot(_chipsCountForShow);
         }
 
         internal void SetPlayerInfo(string icon, long chips, string playerName)
@@ -205,7 +206,7 @@ namespace Game17New
             }
 
             //根据服务器Icon ID设置当前显示的Icon
-            var sprite = mn.baz(num);
+            var sprite = UIManager.GetHeadIconSprite(num);
             // If no sprite is found, or the horizontal head image is missing, both images keep
             // their previous sprite. The vertical image is updated only together with the
             // horizontal one.
@@ -248,7 +249,7 @@ namespace Game17New
         // 减钱
         internal void ReduceChips(long count)
         {
-            Debug.Log(mr.bed(1, "before reduce chips count is " + count + " total is " + _curChipsCount));
+            Debug.Log(DragonTigerUtility.Format(1, "before reduce chips count is " + count + " total is " + _curChipsCount));
             if (count > 0)
             {
                 RenteZo<SoundManager>.GetInstance().Play_SE_ByEnum<be>(be.FIVEDRAGON_CREDIT_CHANGE);
@@ -262,13 +263,13 @@ namespace Game17New
                 PlayChipsJump();
 
             }
-            Debug.Log(mr.bed(2, "after reduce chips count is " + count + " total is " + _curChipsCount));
+            Debug.Log(DragonTigerUtility.Format(2, "after reduce chips count is " + count + " total is " + _curChipsCount));
         }
 
         // 减钱
         internal void SubtractChips(long count)
         {
-            Debug.Log(mr.bed(1, "before reduce chips count is " + count + " total is " + _curChipsCount));
+            Debug.Log(DragonTigerUtility.Format(1, "before reduce chips count is " + count + " total is " + _curChipsCount));
             if (count > 0)
             {
                 RenteZo<SoundManager>.GetInstance().Play_SE_ByEnum<be>(be.FIVEDRAGON_CREDIT_CHANGE);
@@ -279,7 +280,7 @@ namespace Game17New
                 }
                 PlayChipsJump();
             }
-            Debug.Log(mr.bed(2, "after reduce chips count is " + count + " total is " + _curChipsCount));
+            Debug.Log(DragonTigerUtility.Format(2, "after reduce chips count is " + count + " total is " + _curChipsCount));
         }
 
         internal void ShowPlayer()
@@ -298,7 +299,7 @@ namespace Game17New
         // 直接设置筹码数值
         private void SetChipsTextImmediately()
         {
-            _chipsCountForShow = og.isv(_curChipsCount / UIGame17NewRoot.ixv().ixs());
+            _chipsCountForShow = Game17NewDefine.ConvertToLong(_curChipsCount / UIGame17NewRoot.Instance.getRoomType());
 
             if (_textJumpTweener != null)
             {
@@ -312,12 +313,12 @@ namespace Game17New
 
             if (m_PlayerChipsText != null)
             {
-                m_PlayerChipsText.text = mp.bds(_chipsCountForShow);
+                m_PlayerChipsText.text = WelrovoUtils.CountByDot(_chipsCountForShow);
             }
 
             if (m_PlayerChipsTextV != null)
             {
-                m_PlayerChipsTextV.text = mp.bds(_chipsCountForShow);
+                m_PlayerChipsTextV.text = WelrovoUtils.CountByDot(_chipsCountForShow);
             }
 
             FitTextBackground();
@@ -358,14 +359,14 @@ namespace Game17New
         // 这个方法是用来额外给角色加钱的 MaxJackpot乐透奖池结算等
         internal void AddExtraChips(long count)
         {
-            Debug.Log(mr.bed(1, "before add chips count is " + count + " total is " + _curChipsCount));
+            Debug.Log(DragonTigerUtility.Format(1, "before add chips count is " + count + " total is " + _curChipsCount));
             if (count > 0)
             {
                 RenteZo<SoundManager>.GetInstance().Play_SE_ByEnum<be>(be.FIVEDRAGON_CREDIT_WIN);
                 _curChipsCount += count;
                 PlayChipsJump();
             }
-            Debug.Log(mr.bed(2, "after add chips count is " + count + " total is " + _curChipsCount));
+            Debug.Log(DragonTigerUtility.Format(2, "after add chips count is " + count + " total is " + _curChipsCount));
         }
 
         // 检查筹码是否足够
@@ -429,7 +430,7 @@ namespace Game17New
         private void OnHorizontalJumpDone()
         {
             _textJumpTweener = null;
-            m_PlayerChipsText.text = mp.bds(_chipsCountForShow);
+            m_PlayerChipsText.text = WelrovoUtils.CountByDot(_chipsCountForShow);
         }
 
         /// <summary>
@@ -446,7 +447,7 @@ namespace Game17New
         {
             // The display value is the internal chip count divided by the root's ixs() and then
             // passed through og.isv. The text therefore never shows _curChipsCount directly.
-            _chipsCountForShow = og.isv(_curChipsCount / UIGame17NewRoot.ixv().ixs());
+            _chipsCountForShow = Game17NewDefine.ConvertToLong(_curChipsCount / UIGame17NewRoot.Instance.getRoomType());
 
             // 防止之前的tweener还在继续
             if (_textJumpTweener != null)
@@ -461,12 +462,12 @@ namespace Game17New
 
             if (m_PlayerChipsText != null)
             {
-                m_PlayerChipsText.text = mp.bds(_chipsCountForShow);
+                m_PlayerChipsText.text = WelrovoUtils.CountByDot(_chipsCountForShow);
             }
 
             if (m_PlayerChipsTextV != null)
             {
-                m_PlayerChipsTextV.text = mp.bds(_chipsCountForShow);
+                m_PlayerChipsTextV.text = WelrovoUtils.CountByDot(_chipsCountForShow);
             }
 
             FitTextBackground();
@@ -484,7 +485,7 @@ namespace Game17New
             {
                 _textJumpTweenerV.Kill();
             }
-            _chipsCountForShow = og.isv(_curChipsCount / UIGame17NewRoot.ixv().ixs());
+            _chipsCountForShow = Game17NewDefine.ConvertToLong(_curChipsCount / UIGame17NewRoot.Instance.getRoomType());
             long result = 0;
             long.TryParse(m_PlayerChipsText.text.Replace(",", string.Empty), out result);
             if (m_PlayerChipsText)
@@ -492,12 +493,12 @@ namespace Game17New
                 // Animates from the value currently displayed on the horizontal text, with commas
                 // stripped, to the new target. If that text does not parse as a number, TryParse
                 // leaves result at 0 and the count runs up from zero.
-                _textJumpTweener = og.isq(m_PlayerChipsText, result, _chipsCountForShow).OnComplete(OnHorizontalJumpComplete);
+                _textJumpTweener = Game17NewDefine.isq(m_PlayerChipsText, result, _chipsCountForShow).OnComplete(OnHorizontalJumpComplete);
             }
 
             if (m_PlayerChipsTextV)
             {
-                _textJumpTweenerV = og.isq(m_PlayerChipsTextV, result, _chipsCountForShow).OnComplete(OnVerticalJumpComplete);
+                _textJumpTweenerV = Game17NewDefine.isq(m_PlayerChipsTextV, result, _chipsCountForShow).OnComplete(OnVerticalJumpComplete);
             }
         }
 
@@ -523,26 +524,26 @@ namespace Game17New
 
             // The target is recomputed after the kill, so a jump that interrupts another one
             // continues from whatever number was on screen when it was cut off.
-            _chipsCountForShow = og.isv(_curChipsCount / UIGame17NewRoot.ixv().ixs());
+            _chipsCountForShow = Game17NewDefine.ConvertToLong(_curChipsCount / UIGame17NewRoot.Instance.getRoomType());
             long result = 0;
             long.TryParse(m_PlayerChipsText.text.Replace(",", string.Empty), out result);
             if (m_PlayerChipsText)
             {
                 // Both layouts start from the horizontal text's value, so the vertical count
                 // starts from the same number even if its own text shows something else.
-                _textJumpTweener = og.isq(m_PlayerChipsText, result, _chipsCountForShow).OnComplete(OnHorizontalJumpComplete);
+                _textJumpTweener = Game17NewDefine.isq(m_PlayerChipsText, result, _chipsCountForShow).OnComplete(OnHorizontalJumpComplete);
             }
 
             if (m_PlayerChipsTextV)
             {
-                _textJumpTweenerV = og.isq(m_PlayerChipsTextV, result, _chipsCountForShow).OnComplete(OnVerticalJumpComplete);
+                _textJumpTweenerV = Game17NewDefine.isq(m_PlayerChipsTextV, result, _chipsCountForShow).OnComplete(OnVerticalJumpComplete);
             }
         }
 
         private void OnHorizontalJumpComplete()
         {
             _textJumpTweener = null;
-            m_PlayerChipsText.text = mp.bds(_chipsCountForShow);
+            m_PlayerChipsText.text = WelrovoUtils.CountByDot(_chipsCountForShow);
         }
 
         // 设置头像
@@ -560,7 +561,7 @@ namespace Game17New
             }
 
             //根据服务器Icon ID设置当前显示的Icon
-            var sprite = mn.baz(num);
+            var sprite = UIManager.GetHeadIconSprite(num);
             if (sprite != null && m_PlayerHeadImg != null)
             {
                 m_PlayerHeadImg.sprite = sprite;
@@ -575,13 +576,13 @@ namespace Game17New
         // 加钱 不播放数值跳动
         internal void AddChipsCountOnly(long count)
         {
-            Debug.Log(mr.bed(1, "before add chips count is " + count + " total is " + _curChipsCount));
+            Debug.Log(DragonTigerUtility.Format(1, "before add chips count is " + count + " total is " + _curChipsCount));
             if (count > 0)
             {
                 RenteZo<SoundManager>.GetInstance().Play_SE_ByEnum<be>(be.FIVEDRAGON_CREDIT_WIN);
                 _curChipsCount += count;
             }
-            Debug.Log(mr.bed(2, "after add chips count is " + count + " total is " + _curChipsCount));
+            Debug.Log(DragonTigerUtility.Format(2, "after add chips count is " + count + " total is " + _curChipsCount));
         }
 
         // 显示筹码或显示名字

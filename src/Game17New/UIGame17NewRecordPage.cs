@@ -120,7 +120,7 @@ namespace Game17New
         {
             if (m_ScorllIconSprites != null)
             {
-                var symbolKeys = RenteZo<LocManager>.GetInstance().GetLocManager<TableString>().GetGame17NewKeyList();
+                var symbolKeys = RenteZo<LocManager>.GetInstance().GetLocManager<Game17NewManager>().GetSymbolDatasShunhand();
                 if (symbolKeys != null)
                 {
                     _scrollIconDic = new Dictionary<string, Sprite>();
@@ -176,12 +176,12 @@ namespace Game17New
 
             if (m_WhirlScp != null)
             {
-                m_WhirlScp.AddValueChangedListener(OnValueChanged);
+                m_WhirlScp.onWhirlChange += OnValueChanged;
             }
 
             // Every CSNotifySubGameMsg reaches this page. OnNotifySubGameMsg filters for the
             // history-detail reply.
-            GlobalEventNotify.GetInstance().AddEventListener((int)MessageId.CSNotifySubGameMsg, OnNotifySubGameMsg);
+            GlobalEventNotify.GetInstance().AddListener((int)MessageId.CSNotifySubGameMsg, OnNotifySubGameMsg);
 
             Dragons5Proto.CS_SUBS_QUERY_ROOM_HISTROY_DETAIL param = new Dragons5Proto.CS_SUBS_QUERY_ROOM_HISTROY_DETAIL()
             {
@@ -205,12 +205,12 @@ namespace Game17New
             };
 
             string str = JsonUtility.ToJson(param2);
-            AppMain.SendSocketMessage(str, false);
+            NetManager.Send(str, false);
         }
 
         void OnClickCloseButton()
         {
-            UIViewSystem.Close(LoginPlatformData.GameKind.FiveDragonNew, UIViewSystem.PageType.RecordPage, 0);
+            UIManager.ScratchClosePage(GameUtility.Game.FiveDragonNew, UIManager.ScratchPageName.RecordPage, 0);
         }
 
         void OnNotifySubGameMsg(int evtID, object data)
@@ -229,7 +229,7 @@ namespace Game17New
                 notification.message.body.recode);
         }
 
-        void OnValueChanged(UIWhirlScp.HorizontalRoll type)
+        void OnValueChanged(UIWhirlScp.DisplayDirection type)
         {
             // The resize is delayed two frames so the layout after the orientation switch has
             // settled before child heights are read.
@@ -250,7 +250,7 @@ namespace Game17New
                 m_UniqueIdTextV.text = uniqueId.ToString();
             }
 
-            string gameId = LoginPlatformData.GetGameId(record.gi);
+            string gameId = GameTypeUtil.GetLabelByGameType(record.gi);
             if (m_GameIdText != null)
             {
                 m_GameIdText.text = gameId;
@@ -278,7 +278,7 @@ namespace Game17New
                 m_EndBalanceTextV.text = endBalance.ToString();
             }
 
-            gameId = UtilityTools.GetFloatStr(record.we) + " coin";
+            gameId = WelrovoUtils.CountByDot(record.we) + " coin";
             if (m_WinScoreText != null)
             {
                 m_WinScoreText.text = gameId;
@@ -346,7 +346,7 @@ namespace Game17New
             {
                 // Only the visible orientation's content is resized. This reads m_WhirlScp without
                 // a null check.
-                if(m_WhirlScp.GetCurType() == UIWhirlScp.HorizontalRoll.Horizontal)
+                if(m_WhirlScp.GetCurDD() == UIWhirlScp.DisplayDirection.Horizontal)
                 {
                     if (m_ScrollContent != null)
                     {
@@ -638,7 +638,7 @@ namespace Game17New
             // down.
             if(GlobalEventNotify.GetInstanceWithoutCreate() != null)
             {
-                GlobalEventNotify.GetInstanceWithoutCreate().RemoveEventListener((int)MessageId.CSNotifySubGameMsg, OnNotifySubGameMsg);
+                GlobalEventNotify.GetInstanceWithoutCreate().RemoveListener((int)MessageId.CSNotifySubGameMsg, OnNotifySubGameMsg);
             }
         }
     }

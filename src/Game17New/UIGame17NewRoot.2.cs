@@ -4,10 +4,12 @@ using UnityEngine;
 using Dragons5Proto;
 using ClientProto;
 using DG.Tweening;
-using CMD;
 
 namespace Game17New
 {
+    using JsonData_Slot_ThreeReel = Dragons5Proto.GameState;
+    using JsonData_Slot_PlayerState = Dragons5Proto.PlayerState;
+    using BetDragonSoundEvent = FiveDragonNewSoundId;
     /// <summary>
     /// 游戏根
     /// </summary>
@@ -24,14 +26,14 @@ namespace Game17New
 
             if (refLastItem.subCmd == (int)GameSubCmd.SUBS_GAME_START)
             {
-                if (isSmallGameStart(refLastItem.gameStart.logicSeq) == true)
+                if (iye(refLastItem.gameStart.logicSeq) == true)
                 {
                     bRet = true;
                 }
             }
             else if (refLastItem.subCmd == (int)GameSubCmd.SUBS_GAME_SMALLGAME_START)
             {
-                if (isSmallGameStart(refLastItem.smallGameStart.logicSeq) == true)
+                if (iye(refLastItem.smallGameStart.logicSeq) == true)
                 {
                     bRet = true;
                 }
@@ -39,7 +41,7 @@ namespace Game17New
 
             else if (refLastItem.subCmd == (int)GameSubCmd.SUBS_GAME_SMALLGAME_SELECT_DRAGON)
             {
-                if (isSmallGameStart(refLastItem.selectDragon.logicSeq) == true)
+                if (iye(refLastItem.selectDragon.logicSeq) == true)
                 {
                     bRet = true;
                 }
@@ -47,7 +49,7 @@ namespace Game17New
 
             else if (refLastItem.subCmd == (int)GameSubCmd.SUBS_GAME_JACKPOT_TURNOVER_DRAGON)
             {
-                if (isSmallGameStart(refLastItem.turnOverDragon.logicSeq) == true)
+                if (iye(refLastItem.turnOverDragon.logicSeq) == true)
                 {
                     bRet = true;
                 }
@@ -55,42 +57,42 @@ namespace Game17New
 
             else if (refLastItem.subCmd == (int)GameSubCmd.SUBS_GAME_START_JACKPOT)
             {
-                if (isSmallGameStart(refLastItem.startJackpot.logicSeq) == true)
+                if (iye(refLastItem.startJackpot.logicSeq) == true)
                 {
                     bRet = true;
                 }
             }
             else if (refLastItem.subCmd == (int)GameSubCmd.SUBS_BROAD_CHANGE_BET)
             {
-                if (isSmallGameStart(refLastItem.betChange.logicSeq) == true)
+                if (iye(refLastItem.betChange.logicSeq) == true)
                 {
                     bRet = true;
                 }
             }
             else if (refLastItem.subCmd == (int)GameSubCmd.SUBS_SET_AUTO_TIMES)
             {
-                if (isSmallGameStart(refLastItem.autoTimes.logicSeq) == true)
+                if (iye(refLastItem.autoTimes.logicSeq) == true)
                 {
                     bRet = true;
                 }
             }
             else if (refLastItem.subCmd == (int)GameSubCmd.SUBS_GAMBLE_SELECT_START)
             {
-                if (isSmallGameStart(refLastItem.gambleStart.logicSeq) == true)
+                if (iye(refLastItem.gambleStart.logicSeq) == true)
                 {
                     bRet = true;
                 }
             }
             else if (refLastItem.subCmd == (int)GameSubCmd.SUBS_GAMBLE_SELECT)
             {
-                if (isSmallGameStart(refLastItem.gambleSelect.logicSeq) == true)
+                if (iye(refLastItem.gambleSelect.logicSeq) == true)
                 {
                     bRet = true;
                 }
             }
             else if (refLastItem.subCmd == (int)GameSubCmd.SUBS_UPDATE_JACKPOT_POOL)
             {
-                if (isSmallGameStart(refLastItem.jackpotPool.logicSeq) == true)
+                if (iye(refLastItem.jackpotPool.logicSeq) == true)
                 {
                     bRet = true;
                 }
@@ -111,9 +113,9 @@ namespace Game17New
         {
             yield return new WaitForSeconds(0.2f);
 
-            ManagerBehaviour<MessageBoxManager2>.getInstance().showMessageBoxOk("Confirm", new Action<MsgBoxButtonType>(operateA), MsgBoxButtonType.Yes, true);
-            _setButtonStatus();
-            _restartAuto();
+            UIManager.ShowPage(UIManager.MessageBoxPagePath, false).GetComponent<UIMessageBoxPage>().SetMsgBox(enMessageBoxType.enMessageBoxType_OKCANCEL, "Confirm", RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_BACKPAGE_BACK_MAKESURE), new enMessageBoxCallBack(operateA));
+            RestoreButtonState();
+            RestoreButtonState();
 
         }
 
@@ -126,15 +128,15 @@ namespace Game17New
         /// Yes leaves the game. Any other button closes the box and clears the reference, so the
         /// box can be opened again.
         /// </summary>
-        private void operateA(MsgBoxButtonType msgboxbutton)
+        private void operateA(enMessageBoxCallBackEvent msgboxbutton)
         {
-            if (msgboxbutton == MsgBoxButtonType.Yes)
+            if (msgboxbutton == enMessageBoxCallBackEvent.OK)
             {
-                OnExit();
+                BackToLobby();
             }
             else
             {
-                GameModuleHelper.ClosePanelById(GameModuleHelper.GetMessageBoxPanelId());
+                UIManager.HidePage(UIManager.MessageBoxPagePath);
                 _gTuichuBox = null;
             }
         }
@@ -159,7 +161,7 @@ namespace Game17New
 
 
             // Messages for another game id are ignored.
-            if ((int)(refPublicFreeMsg.gameid) != _getGameId())
+            if (refPublicFreeMsg.gameid != _getGameId())
             {
                 return;
             }
@@ -183,14 +185,14 @@ namespace Game17New
                         // 100 gives 12500. Convert.ToInt64 rounds a fractional result to the
                         // nearest even integer. It throws OverflowException when the value is out
                         // of range, and the catch below logs that.
-                        m_PlayerInfoScp.updateWinScore(System.Convert.ToInt64(_iBetCount*_iLineCount* _getFExchangeRate()));
-                        m_PlayerInfoScp.updateBalance(tmpItem.gameStart.iTotalWinScore);
-                        m_PlayerInfoScp.updateJetton(tmpItem.gameStart.curJetton);
+                        m_PlayerInfoScp.AddExtraChips(System.Convert.ToInt64(_iBetCount*_iLineCount* getRoomType()));
+                        m_PlayerInfoScp.ReduceChips(tmpItem.gameStart.iTotalWinScore);
+                        m_PlayerInfoScp.SetServerChips(tmpItem.gameStart.curJetton);
                         break;
                     case GameSubCmd.SUBS_GAME_SMALLGAME_START:
                         tmpItem.smallGameStart = JsonUtility.FromJson<SC_SUBS_GAME_SMALLGAME_START>(refPublicFreeMsg.body.privatedata);
                         tmpItem.smallGameStart.winPayLineInfo = null;
-                        m_GameTextScp.setCurrTurnWin(GameConstants7zi.toGoldInt(tmpItem.smallGameStart.iTotalWinScore / _getFExchangeRate()));
+                        m_GameTextScp._SetCurWinTotalScore(Game17NewDefine.ConvertToLong(tmpItem.smallGameStart.iTotalWinScore / getRoomType()));
                         // When used minus total free spins is zero and no dragon picks remain, the
                         // free game is over. The item is dropped, nothing is dispatched, and the
                         // view goes back to the common game.
@@ -202,7 +204,7 @@ namespace Game17New
                         }
                         else
                         {
-                            m_PlayerInfoScp.updateBalance(tmpItem.smallGameStart.iTotalWinScore);
+                            m_PlayerInfoScp.ReduceChips(tmpItem.smallGameStart.iTotalWinScore);
                         }
                         break;
                     case GameSubCmd.SUBS_UPDATE_JACKPOT_POOL:
@@ -293,11 +295,11 @@ namespace Game17New
         {
             if (state != JsonData_Slot_ThreeReel.enGameState_In_Select_Dragons)
             {
-                hideSelectDragonPage();
+                CloseSelectDragonPage();
             }
             if (state != JsonData_Slot_ThreeReel.enGameState_In_GAMBLE)
             {
-                closeGambleChoiceDragonPage();
+                jbh();
             }
             if (state != JsonData_Slot_ThreeReel.enGameState_In_SmallGame)
             {
@@ -314,7 +316,7 @@ namespace Game17New
 
 
             // Widgets are switched off for every state. Nothing in this method turns them back on.
-            m_GameButtonScp._setWidgetOnOff(false);
+            m_GameButtonScp.SetGambleBtn(false);
             m_MainGameRoot.SetActive(false);
             if (m_MainGameRootV != null)
             {
@@ -353,7 +355,7 @@ namespace Game17New
                         m_MainGameRootV.SetActive(true);
                         m_MainGameRootV.transform.parent.gameObject.SetActive(true);
                     }
-                    m_GameButtonScp._setMultiVisible(true);
+                    m_GameButtonScp.DefaultBtn(true);
                     break;
                 case JsonData_Slot_ThreeReel.enGameState_In_SmallGame:
                    
@@ -365,7 +367,7 @@ namespace Game17New
                         m_FreeGameRootV.SetActive(true);
                         m_FreeGameRootV.transform.parent.gameObject.SetActive(true);
                     }
-                    m_GameButtonScp._setMultiVisible(false);
+                    m_GameButtonScp.DefaultBtn(false);
                     break;
                 case JsonData_Slot_ThreeReel.enGameState_In_Select_Dragons:
                     {
@@ -392,7 +394,7 @@ namespace Game17New
                        // Only the jackpot root is re-enabled here. The main and free roots stay
                        // hidden from the reset above.
                        m_JackpotRoot.SetActive(true);
-                    m_JackpotScp.showRollerProcessView();
+                    m_JackpotScp.HideAllCards();
                     break;
 
                 case JsonData_Slot_ThreeReel.enGameState_In_GAMBLE:
@@ -442,12 +444,12 @@ namespace Game17New
                 m_GambleRoot.SetActive(true);
                 return;
             }
-            m_GambleRoot = GameModuleHelper.ShowPanel(Res7ziManager.UIPanel_ID.FiveDragonNew, GameModuleHelper.PanelType.ExtraPage, 1);
+            m_GambleRoot = UIManager.OpenScratchPage((int)GameUtility.Game.FiveDragonNew, UIManager.ScratchPageName.ExtraPage, 1);
             if (m_GambleRoot != null)
             {
                 m_GambleScp = m_GambleRoot.GetComponent<UIGame17NewGamble>();
-                m_GambleScp._initJackPot();
-                m_GambleScp.setGambleIsMyPlayNow(_bIsMyPlayNow);
+                m_GambleScp.KillAllTweens();
+                m_GambleScp.SetOnlyPlayerHaveActive(_bIsMyPlayNow);
             }
         }
 
@@ -484,8 +486,8 @@ namespace Game17New
                 }
                 // Widgets are re-enabled before the spin click, so the spin is issued with
                 // interactive controls.
-                m_GameButtonScp._setWidgetOnOff(true);
-                _onClickBetSpin();
+                m_GameButtonScp.SetGambleBtn(true);
+                RequestSpin();
                 Debug.Log("fix_BugForFreeGameAndJackPotCrash");
             }
 
@@ -533,15 +535,15 @@ namespace Game17New
             }
             m_FreeWinCountText.text = _iFreeTimes + "";
 
-            m_FreeWinGoldText.text = GameConstants7zi.toGoldInt(totalWin / _getFExchangeRate()).ToString();
+            m_FreeWinGoldText.text = Game17NewDefine.ConvertToLong(totalWin / getRoomType()).ToString();
 
             if (m_FreeWinAnimScp != null)
             {
-                m_FreeWinAnimScp.playOnce();
+                m_FreeWinAnimScp.Play();
             }
             if (m_FreeWinAnimScpV != null)
             {
-                m_FreeWinAnimScpV.playOnce();
+                m_FreeWinAnimScpV.Play();
             }
             // A running max-bet coroutine is replaced, so only one is pending.
             if (_freeGameShowAniCor != null)
@@ -553,12 +555,12 @@ namespace Game17New
 
         #endregion
 
-        internal bool playVerticalWhirlScrollAnimation(int index, UIGame17NewFrameAnimation.AnimType type)
+        internal bool playVerticalWhirlScrollAnimation(int index, UIGame17NewFrameAnimation.SymbolType type)
         {
             bool bRet = false;
             if (m_FrameAniScpV != null)
             {
-                bRet = m_FrameAniScpV.playFrameAnimation(index, type);
+                bRet = m_FrameAniScpV._PlayCurFrameAni(index, type);
             }
             return bRet;
         }
@@ -569,7 +571,7 @@ namespace Game17New
         /// </summary>
         private void OnRestSeatCallBack(int funcid, object msg)
         {
-            ClientProto.SC_CMD_ROOM_ENTER_body rboInfo = RenteZo<LobbyManager>.GetInstance().getLastEnterBody();
+            ClientProto.SC_CMD_ROOM_ENTER_body rboInfo = RenteZo<LobbyManager>.GetInstance().GetRoomEnterBody();
             if (null == rboInfo)
             {
                 return;
@@ -584,7 +586,7 @@ namespace Game17New
                     return;
                 }
             }
-            reSettlement();
+            InitFromRoomInfo();
         }
 
         /// <summary>
@@ -599,7 +601,7 @@ namespace Game17New
             CS_SUBS_SET_AUTO_TIMES body = new CS_SUBS_SET_AUTO_TIMES();
             string json = JsonUtility.ToJson(body);
             int subCmd = 12;
-            GameModuleHelper.SendGameMessage(MainCmd.CMD_GAME_MESSAGE, _getGameId(), subCmd, json);
+            UIManager.SendGameMessage(ServerCmd.CMD_GAME_MESSAGE, _getGameId(), subCmd, json);
             _increaseSeqID();
         }
 
@@ -610,11 +612,11 @@ namespace Game17New
 
         private void _ensurePlayerReady()
         {
-            if (_isPlayerReady() == true)
+            if (isMyPlay() == true)
             {
                 return;
             }
-            _requestPlayerReady();
+            sendRefreshBalance();
         }
 
         #region jackpot翻牌
@@ -629,7 +631,7 @@ namespace Game17New
         private void showJackpotPage(long GrandScore, long MajorScore, long MinorScore, long MiniScore,bool bImmediately = false)
         {
             // Sets the earliest time of the next jackpot pool refresh.
-            _fUpdateJackpotPoolTime = Time.time + GameConstants7zi.STATIC_UPDATEJACKPOT_TIME;
+            _fUpdateJackpotPoolTime = Time.time + Game17NewDefine.STATIC_UPDATEJACKPOT_TIME;
          
             m_GameTextScp.SetJackPotValue(GrandScore, MajorScore, MinorScore, MiniScore, false);
 
@@ -682,19 +684,19 @@ namespace Game17New
         /// </summary>
         private void _onGambleSelectStart(SC_SUBS_GAMBLE_SELECT_START data)
         {
-            _prepareForServerEvent();
-            m_PlayerInfoScp.updateBalance(data.GambleAmount);
+            _StopAllSpecialReward();
+            m_PlayerInfoScp.ReduceChips(data.GambleAmount);
             _setGameState(JsonData_Slot_ThreeReel.enGameState_In_GAMBLE);
-            _refreshGamblePage();
+            PauseAuto();
             if (m_GambleScp != null)
             {
                 // The three gamble values are the converted amount times 1, 2 and 4. For example,
                 // 15 gives 15, 30 and 60.
-                long gambleValue = GameConstants7zi.toGoldInt(data.GambleAmount / _getFExchangeRate());
-                m_GambleScp.setGambleJackpotValue(gambleValue);
-                m_GambleScp.setGambleJackpotValueMulti2(gambleValue * 2L);
-                m_GambleScp.setGambleJackpotValueMulti4(gambleValue * 4L);
-                m_GambleScp.showGambleHistoryList(data.cardHistory);
+                long gambleValue = Game17NewDefine.ConvertToLong(data.GambleAmount / getRoomType());
+                m_GambleScp.SetAmount(gambleValue);
+                m_GambleScp.SetColorToWin(gambleValue * 2L);
+                m_GambleScp.SetSuitToWin(gambleValue * 4L);
+                m_GambleScp.SetHistory(data.cardHistory);
             }
             // The raw unconverted amount is kept for later gamble steps.
             _lGambleAmount = data.GambleAmount;
@@ -721,15 +723,15 @@ namespace Game17New
             CS_SUBS_GAME_START body = new CS_SUBS_GAME_START();
             string json = JsonUtility.ToJson(body);
             int subCmd = 2;
-            GameModuleHelper.SendGameMessage(MainCmd.CMD_GAME_MESSAGE, _getGameId(), subCmd, json);
+            UIManager.SendGameMessage(ServerCmd.CMD_GAME_MESSAGE, _getGameId(), subCmd, json);
             // The sequence id advances after every game request, so replies can be matched against
             // the current id.
             _increaseSeqID();
             // Buttons are put into spinning mode right away, before the server answers.
-            m_GameButtonScp.setButtonDisableWithMode(false, true, _bIsTurbo, _bIsAuto, _iAutoTimes, false);
+            m_GameButtonScp.SetBetState(false, true, _bIsTurbo, _bIsAuto, _iAutoTimes, false);
             // The deadline uses realtimeSinceStartup, so it keeps running when Time.timeScale
             // changes.
-            _fLocalResendOrRecetStartTime = Time.realtimeSinceStartup + GameConstants7zi.STATIC_STARTRECVNFO_RESET_TIMEOUT;
+            _fLocalResendOrRecetStartTime = Time.realtimeSinceStartup + Game17NewDefine.UPDATE_JACKPOT_POOL_GAP;
         }
 
         private bool _isAuto()
@@ -739,13 +741,13 @@ namespace Game17New
 
         internal void showTips(string message)
         {
-            GameObject tipsObj = GameModuleHelper.ShowPanelById(GameModuleHelper.GetTipsPanelId(), false);
+            GameObject tipsObj = UIManager.ShowPage(UIManager.TipsPagePath, false);
             if (tipsObj != null)
             {
                 UITipsPage tipsPage = tipsObj.GetComponent<UITipsPage>();
                 if (tipsPage != null)
                 {
-                    tipsPage.showTips(message, 1f);
+                    tipsPage.OpenTipsPage(message, 1f);
                 }
             }
         }
@@ -760,13 +762,13 @@ namespace Game17New
             SC_SUBS_REFRESH_BALANCE body = new SC_SUBS_REFRESH_BALANCE();
             string json = JsonUtility.ToJson(body);
             int subCmd = 18;
-            GameModuleHelper.SendGameMessage(MainCmd.CMD_GAME_MESSAGE, _getGameId(), subCmd, json);
+            UIManager.SendGameMessage(ServerCmd.CMD_GAME_MESSAGE, _getGameId(), subCmd, json);
         }
 
         private void _onCommonGameShowScene(string data)
         {
             CommonGame_Show_Scene scene = JsonUtility.FromJson<CommonGame_Show_Scene>(data);
-            _showCommonGameScene(false);
+            ResumeAuto(false);
         }
 
         #region 刷新自动次数文字
@@ -803,7 +805,7 @@ namespace Game17New
                 }
                 else
                 {
-                    _fAutoNextTime = Time.realtimeSinceStartup + GameConstants7zi.STATIC_AUTO_NEXT_TIME_PRIOD;
+                    _fAutoNextTime = Time.realtimeSinceStartup + Game17NewDefine.STATIC_AUTO_NEXT_TIME_PRIOD;
                 }
             }
             else
@@ -819,7 +821,7 @@ namespace Game17New
         {
             if (m_RuleRoot != null)
             {
-                GameModuleHelper.RecyclePanel(Res7ziManager.UIPanel_ID.FiveDragonNew, GameModuleHelper.PanelType.RulePage, 0);
+                UIManager.ScratchClosePage(GameUtility.Game.FiveDragonNew, UIManager.ScratchPageName.RulePage, 0);
 
                 m_RuleRoot = null;
             }
@@ -834,20 +836,20 @@ namespace Game17New
 
         private void _setGameStart_SelectWild(SC_SUBS_GAME_SMALLGAME_SELECT_DRAGON data)
         {
-            _prepareForServerEvent();
+            _StopAllSpecialReward();
             _setGameState(JsonData_Slot_ThreeReel.enGameState_In_Select_Dragons);
             if (m_SelectDragonPage != null)
             {
-                m_SelectDragonPage.showSelectResult(data.SelectWildName, new Action(_onSelectDragonFinished));
+                m_SelectDragonPage.showSelectResult(data.SelectWildName, new Action(EnterSmallGameState));
             }
-            m_GameTextScp.setPayLineNum(data.PayLineNum);
-            m_GameTextScp.setSelectDragonTimes(data.rmaindSelectDragonTimes);
+            m_GameTextScp._SetPayLineNum(data.PayLineNum);
+            m_GameTextScp._SetLRemainTriggerTime(data.rmaindSelectDragonTimes);
             // The bet is divided by 10 for display. For example, 250 is shown as 25.
             m_GameTextScp.setBetValue(data.iBet / 10f, _iLineCount);
             showJackpotPage(data.GrandScore, data.MajorScore, data.MinorScore, data.MiniScore, false);
-            m_GameTextScp.setFreeTimes(data.curFreeTimes, data.curTotalFreeTimes);
-            m_GameTextScp.setCurrTurnWin(GameConstants7zi.toGoldInt(_lFreeGameTotalWin / _getFExchangeRate()));
-            _setSelectWildName(data.SelectWildName);
+            m_GameTextScp._SetFreeAddTrigger(data.curFreeTimes, data.curTotalFreeTimes);
+            m_GameTextScp._SetCurWinTotalScore(Game17NewDefine.ConvertToLong(_lFreeGameTotalWin / getRoomType()));
+            ixl(data.SelectWildName);
             // The remaining picks are stored here so that a page built later by
             // showSelectDragonPage is initialized with them.
             _iFreeGameAllowTimes = data.rmaindSelectDragonTimes;
@@ -859,7 +861,7 @@ namespace Game17New
             CS_SUBS_SET_AUTO_TIMES body = new CS_SUBS_SET_AUTO_TIMES();
             string json = JsonUtility.ToJson(body);
             int subCmd = 3;
-            GameModuleHelper.SendGameMessage(MainCmd.CMD_GAME_MESSAGE, _getGameId(), subCmd, json);
+            UIManager.SendGameMessage(ServerCmd.CMD_GAME_MESSAGE, _getGameId(), subCmd, json);
             _increaseSeqID();
         }
 
@@ -880,19 +882,19 @@ namespace Game17New
             {
                 // In the free game, or whenever canChangeBet refuses, the displayed bet is rolled
                 // back and nothing is sent.
-                m_GameButtonScp.restoreBetValue();
+                m_GameButtonScp.HideBetMenuH();
                 return;
             }
             if (canChangeBet() == false)
             {
-                m_GameButtonScp.restoreBetValue();
+                m_GameButtonScp.HideBetMenuH();
                 return;
             }
             // The index is used directly into _iBetAray.
             CS_SUBS_BROAD_CHANGE_BET body = new CS_SUBS_BROAD_CHANGE_BET() { bet = _iBetAray[index] };
             string json = JsonUtility.ToJson(body);
             int subCmd = 10;
-            GameModuleHelper.SendGameMessage(MainCmd.CMD_GAME_MESSAGE, _getGameId(), subCmd, json);
+            UIManager.SendGameMessage(ServerCmd.CMD_GAME_MESSAGE, _getGameId(), subCmd, json);
             _increaseSeqID();
         }
 
@@ -921,10 +923,10 @@ namespace Game17New
         /// </summary>
         internal void stopAutoSpin()
         {
-            _setAutoSpinTimes(0);
+            setAutoTimes(0);
             m_GameButtonScp.setSpinButtonEnable(true);
             bool bCanSpin = canSpin();
-            m_GameButtonScp.setButtonDisableWithMode(bCanSpin, _bIsWhirlingNow, _bIsTurbo, _bIsAuto, _iAutoTimes, false);
+            m_GameButtonScp.SetBetState(bCanSpin, _bIsWhirlingNow, _bIsTurbo, _bIsAuto, _iAutoTimes, false);
         }
 
         /// <summary>
@@ -937,7 +939,7 @@ namespace Game17New
             {
                 return false;
             }
-            if (_getGameState() == JsonData_Slot_ThreeReel.enGameState_Init || _getGameState() == JsonData_Slot_ThreeReel.enGameState_In_CommonGame)
+            if (CurGameStatus == JsonData_Slot_ThreeReel.enGameState_Init || CurGameStatus == JsonData_Slot_ThreeReel.enGameState_In_CommonGame)
             {
                 bRet = true;
             }
@@ -950,15 +952,15 @@ namespace Game17New
         /// </summary>
         private void OnDestroy()
         {
-            RoomStateReporter.unregisterRoomStateGetter(new Func<int>(_getRoomState));
+            NetManager.UnregisterGetLogicSeq(new Func<int>(_getCurSeqID));
             
             if (RenteZo<LocManager>.HasInstance())
             {
-                RenteZo<LocManager>.GetInstance().UnInit<Game17NewLocText>();
+                RenteZo<LocManager>.GetInstance().UnInit<Game17NewManager>();
             }
             if (m_WhrilScp != null)
             {
-                m_WhrilScp.removeStopListener(new UIWhirlScp.StopHandler(_onNormalStop));
+                m_WhrilScp.onWhirlChange -= new UIWhirlScp.ChangeEvent(ixx);
             }
             
 
@@ -966,8 +968,8 @@ namespace Game17New
             // again.
             if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate())
             {
-                RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().removeEventListener(9, new GlobalEventCallback(_onGameLogicData));
-                RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().removeEventListener(14, new GlobalEventCallback(OnRestSeatCallBack));
+                RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveListener(9, new GlobalEventCallback(_onGameLogicEvent));
+                RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveListener(14, new GlobalEventCallback(OnRestSeatCallBack));
             }
 
             _gTuichuBox = null;
@@ -978,14 +980,14 @@ namespace Game17New
 
             if (m_ScrollWhirlScp != null)
             {
-                m_ScrollWhirlScp.onScrollStatusChangeEvent -= _onScrollStatusChange;
-                m_ScrollWhirlScp.onScrollWinEvent -= _onSrcollWin;
-                m_ScrollWhirlScp.onRedBagFlyEvent -= onWinBagFlyCallBack;
-                m_ScrollWhirlScp.onPlayRechargedEvent -= onWhirlRechargeCallBack;
-                m_ScrollWhirlScp.onPlayScrollAniEvent -= playWhirlScrollAnimation;
+                m_ScrollWhirlScp.onScrollStatusChangeEvent -= OnScrollStatusChanged;
+                m_ScrollWhirlScp.onScrollWinEvent -= OnScrollWin;
+                m_ScrollWhirlScp.onRedBagFlyEvent -= jbm;
+                m_ScrollWhirlScp.onPlayRechargedEvent -= jbn;
+                m_ScrollWhirlScp.onPlayScrollAniEvent -= _ProcessScrollAniPlay;
                 m_ScrollWhirlScp.onPlaySound -= _playTongleSounds;
                 m_ScrollWhirlScp.onPlayLianhuaEvent -= ShowLianhua;
-                m_ScrollWhirlScp.onSetLianhuaValueEvent -= playLianhuaValueAnimation;
+                m_ScrollWhirlScp.onSetLianhuaValueEvent -= jav;
                 m_ScrollWhirlScp.onStopFrameAniEvent -= playTitleAnim;
             }
             if (m_ScrollWhirlScpV != null)
@@ -1005,19 +1007,19 @@ namespace Game17New
             switch (tmpItem.subCmd)
             {
                 case (int)GameSubCmd.SUBS_GAME_START:
-                    _setGameStart_CommonGame(tmpItem.gameStart, bNeedRecv);
+                    OnGameStart(tmpItem.gameStart, bNeedRecv);
                     break;
                 case (int)GameSubCmd.SUBS_GAME_SMALLGAME_START:
-                    _setGameStart_FreeGame(tmpItem.smallGameStart, bNeedRecv);
+                    bgux(tmpItem.smallGameStart, bNeedRecv);
                     break;
                 case (int)GameSubCmd.SUBS_UPDATE_JACKPOT_POOL:
-                    _UpdateJackpotPool(tmpItem.jackpotPool);
+                    OnUpdateJackpotPool(tmpItem.jackpotPool);
                     break;
                 case (int)GameSubCmd.SUBS_GAME_START_JACKPOT:
-                    _setGameStart_StartOpenJackpot(tmpItem.startJackpot);
+                    OnJackpotStart(tmpItem.startJackpot);
                     break;
                 case (int)GameSubCmd.SUBS_GAME_JACKPOT_TURNOVER_DRAGON:
-                    _setGameStart_TurnOverStart(tmpItem.turnOverDragon);
+                    bgva(tmpItem.turnOverDragon);
                     break;
                 case (int)GameSubCmd.SUBS_GAME_SMALLGAME_SELECT_DRAGON:
                     {
@@ -1025,32 +1027,32 @@ namespace Game17New
                         break;
                     }
                 case (int)GameSubCmd.SUBS_LEAVE:
-                    _setGameStart_OnSomeoneLeave(tmpItem.leave);
+                    bgvc(tmpItem.leave);
                     break;
                 case (int)GameSubCmd.SUBS_BROAD_CHANGE_BET:
-                    _setGameStart_OnBetChange(tmpItem.betChange);
+                    OnBroadcastChangeBet(tmpItem.betChange);
                     break;
                 case (int)GameSubCmd.SUBS_GAMBLE_SELECT_START:
-                    _setGameStart_GambleStart(tmpItem.gambleStart);
+                    iyo(tmpItem.gambleStart);
                     break;
                 case (int)GameSubCmd.SUBS_GAMBLE_SELECT:
                     {
-                        _setGameStart_OnGambleSelectDragon(tmpItem.gambleSelect);
+                        iyp(tmpItem.gambleSelect);
                     }
                     break;
                 case (int)GameSubCmd.SUBS_GAMBLE_SELECT_CLOSE_WINDOW:
-                    _setGameStart_OnGambleClosed();
+                    ShowGambleAmount();
                     break;
                 case (int)GameSubCmd.SUBS_SET_AUTO_TIMES:
                     {
-                        _setGameStart_OnSetAutoTimes(tmpItem.autoTimes);
+                        OnSetAutoTimes(tmpItem.autoTimes);
                     }
                     break;
                 case (int)GameSubCmd.SUBS_REFRESH_BALANCE:
-                    _setGameStart_REFRESH_BALANCE(tmpItem.refreshBalance);
+                    OnRefreshBalance(tmpItem.refreshBalance);
                     break;
                 case (int)GameSubCmd.SUBS_GAME_SMALLGAME_END:
-                    _setGameStart_SmallGameEnd();
+                    OnFreeGameWin();
                     break;
 
                 default:
@@ -1072,7 +1074,7 @@ namespace Game17New
                 return true;
             }
             // A new page is initialized with the picks known at this moment.
-            m_SelectDragonRoot = GameModuleHelper.ShowPanel(Res7ziManager.UIPanel_ID.FiveDragonNew, GameModuleHelper.PanelType.ExtraPage, 0);
+            m_SelectDragonRoot = UIManager.OpenScratchPage((int)GameUtility.Game.FiveDragonNew, UIManager.ScratchPageName.ExtraPage, 0);
             if (m_SelectDragonRoot != null)
             {
                 m_SelectDragonPage = m_SelectDragonRoot.GetComponent<UIGame17NewChoiceDragonPage>();
@@ -1092,7 +1094,7 @@ namespace Game17New
             {
                 // Both references are cleared, so the next show builds a fresh page and
                 // initializes it again.
-                GameModuleHelper.RecyclePanel(Res7ziManager.UIPanel_ID.FiveDragonNew, GameModuleHelper.PanelType.ExtraPage, 0);
+                UIManager.ScratchClosePage(GameUtility.Game.FiveDragonNew, UIManager.ScratchPageName.ExtraPage, 0);
                 m_SelectDragonRoot = null;
                 m_SelectDragonPage = null;
             }
@@ -1100,7 +1102,7 @@ namespace Game17New
 
         #endregion
 
-        internal bool playVerticalFrameAnimation(int index, UIGame17NewFrameAnimation.AnimType type)
+        internal bool playVerticalFrameAnimation(int index, UIGame17NewFrameAnimation.SymbolType type)
         {
             return playVerticalWhirlScrollAnimation(index, type);
         }
@@ -1171,7 +1173,7 @@ namespace Game17New
                 {
                     StopCoroutine(_freeGameShowLianhuaCor);
                 }
-                _freeGameShowLianhuaCor = StartCoroutine(playLianhuaEffectCoroutine());
+                _freeGameShowLianhuaCor = StartCoroutine(EmptyRoutine());
             }
         }
         #endregion
@@ -1183,7 +1185,7 @@ namespace Game17New
         internal bool canChangeBet()
         {
             bool bRet = false;
-            if (_isPlayerReady() == false)
+            if (isMyPlay() == false)
             {
                 return false;
             }
@@ -1191,9 +1193,9 @@ namespace Game17New
             {
                 return false;
             }
-            if (_getGameState() == JsonData_Slot_ThreeReel.enGameState_Init || _getGameState() == JsonData_Slot_ThreeReel.enGameState_In_CommonGame)
+            if (CurGameStatus == JsonData_Slot_ThreeReel.enGameState_Init || CurGameStatus == JsonData_Slot_ThreeReel.enGameState_In_CommonGame)
             {
-                if (m_ScrollWhirlScp.getCurStatus() == UIGame17NewScrollWhirlScp.ScrollStatus.ScrollReady)
+                if (m_ScrollWhirlScp.CurStatus == UIGame17NewScrollWhirlScp.WhirlStatus.None)
                 {
                     bRet = true;
                 }
@@ -1209,7 +1211,7 @@ namespace Game17New
         {
             // Toggles turbo. The button mode is refreshed at once so it shows the new setting.
             _bIsTurbo = !_bIsTurbo;
-            m_GameButtonScp.setButtonDisableWithMode(_bIsMyPlayNow, _bIsWhirlingNow, _bIsTurbo, _bIsAuto, _iAutoTimes, false);
+            m_GameButtonScp.SetBetState(_bIsMyPlayNow, _bIsWhirlingNow, _bIsTurbo, _bIsAuto, _iAutoTimes, false);
         }
         #endregion
 
@@ -1224,7 +1226,7 @@ namespace Game17New
                 return;
             }
             QueueItem item = (QueueItem)msg;
-            if (_isEventOutdated(item) == true)
+            if (CheckCommandSeq(item) == true)
             {
                 return;
             }
@@ -1236,25 +1238,25 @@ namespace Game17New
         /// 滚动结束回调
         /// </summary>
         /// <param name="step"></param>
-        private void OnScrollEnd(UIGame17NewScrollWhirlScp.ScrollStatus step)
+        private void OnScrollEnd(UIGame17NewScrollWhirlScp.WhirlStatus step)
         {
        
-            if (step == UIGame17NewScrollWhirlScp.ScrollStatus.ScrollReady)
+            if (step == UIGame17NewScrollWhirlScp.WhirlStatus.None)
             {
           
                 _bIsWhirlingNow = false;
             }
-            else if (step == UIGame17NewScrollWhirlScp.ScrollStatus.Scrolling)
+            else if (step == UIGame17NewScrollWhirlScp.WhirlStatus.Scrolling)
             {
     
                 _bIsWhirlingNow = true;
             }
-            else if (step == UIGame17NewScrollWhirlScp.ScrollStatus.ScrollEnd)
+            else if (step == UIGame17NewScrollWhirlScp.WhirlStatus.ScrollEnd)
             {
    
                 _bIsWhirlingNow = true;
             }
-            else if (step == UIGame17NewScrollWhirlScp.ScrollStatus.Settlement)
+            else if (step == UIGame17NewScrollWhirlScp.WhirlStatus.Settlement)
             {
 
                 _bIsWhirlingNow = true;
@@ -1263,14 +1265,14 @@ namespace Game17New
             // Controls are interactive only when the reels are idle and it is this player's turn.
             if (_bIsWhirlingNow == false && _bIsMyPlayNow == true)
             {
-                m_GameButtonScp.setWidgetEnableInterection();
+                m_GameButtonScp.SafeShowBet();
 
             }
             else
             {
-                m_GameButtonScp.setWidgetDisableInterection();
+                m_GameButtonScp.SafeHideBet();
             }
-            m_GameButtonScp.setButtonDisableWithMode(_bIsMyPlayNow , _bIsWhirlingNow, _bIsTurbo, _bIsAuto, _iAutoTimes , false);
+            m_GameButtonScp.SetBetState(_bIsMyPlayNow , _bIsWhirlingNow, _bIsTurbo, _bIsAuto, _iAutoTimes , false);
         }
 
 

@@ -6,11 +6,15 @@ using System;
 //5龙游戏
 namespace Game17New
 {
+    using jj = Dragons5Proto.GameState;
+    using jk = Dragons5Proto.PlayerState;
+    using jh = EmGambleColor;
+    using be = FiveDragonNewSoundId;
     internal sealed partial class UIGame17NewRoot : MonoBehaviour
     {
         private void bguv(int seq, System.Object data)
         {
-            global::ClientProto.SC_CMD_ROOM_ENTER_body enterBody = global::RenteZo<global::LobbyManager>.GetInstance().bjy();
+            global::ClientProto.SC_CMD_ROOM_ENTER_body enterBody = global::RenteZo<global::LobbyManager>.GetInstance().GetRoomEnterBody();
             if (enterBody == null)
             {
                 return;
@@ -22,12 +26,12 @@ namespace Game17New
                 // On reconnect, a nonzero logicSeq equal to the local one means the client already
                 // holds this table state, so ixz is skipped; a logicSeq of 0 never counts as a
                 // match.
-                if (tableInfo.logicSeq != 0 && tableInfo.logicSeq == this.ixi())
+                if (tableInfo.logicSeq != 0 && tableInfo.logicSeq == this._getCurSeqID())
                 {
                     return;
                 }
             }
-            this.ixz();
+            this.InitFromRoomInfo();
         }
 
         [System.Runtime.CompilerServices.SpecialName]
@@ -49,83 +53,83 @@ namespace Game17New
             // One button acts by reel state: idle in the common game starts a spin, while
             // scrolling it stops the reels, at scroll end it skips ahead, and at settlement it
             // ends the frame animations and the settlement.
-            if ((int)this.m_ScrollWhirlScp.jcp() == 0 && this.ixn() == jj.enGameState_In_CommonGame)
+            if ((int)this.m_ScrollWhirlScp.CurStatus == 0 && this.CurGameStatus == jj.enGameState_In_CommonGame)
             {
-                if (this.izz())
+                if (this.RequestSpin())
                 {
-                    this.m_GameButtonScp.iqt(false, this._bIsWhirlingNow, this._bIsTurbo, this._bIsAuto, this._iAutoTimes, false);
+                    this.m_GameButtonScp.SetBetState(false, this._bIsWhirlingNow, this._bIsTurbo, this._bIsAuto, this._iAutoTimes, false);
                 }
 
             }
-            else if (m_ScrollWhirlScp.jcp() == UIGame17NewScrollWhirlScp.a.Scrolling)
+            else if (m_ScrollWhirlScp.CurStatus == UIGame17NewScrollWhirlScp.WhirlStatus.Scrolling)
             {
                 if ((UnityEngine.Object)this.m_ScrollWhirlScp != (UnityEngine.Object)null)
                 {
-                    this.m_ScrollWhirlScp.jcw();
+                    this.m_ScrollWhirlScp.Click2SuspendAction();
                 }
                 if ((UnityEngine.Object)this.m_ScrollWhirlScpV != (UnityEngine.Object)null)
                 {
-                    this.m_ScrollWhirlScpV.jcw();
+                    this.m_ScrollWhirlScpV.Click2SuspendAction();
                 }
 
                 // Stopping the reels also calls jam, only when ixg() holds.
-                if (this.ixg())
+                if (this.isMyPlay())
                 {
-                    this.jam();
+                    this.SendSetAutoTimes();
                 }
             }
-            else if (this.m_ScrollWhirlScp.jcp() == UIGame17NewScrollWhirlScp.a.ScrollEnd)
+            else if (this.m_ScrollWhirlScp.CurStatus == UIGame17NewScrollWhirlScp.WhirlStatus.ScrollEnd)
             {
                 if ((UnityEngine.Object)this.m_ScrollWhirlScp != (UnityEngine.Object)null)
                 {
-                    this.m_ScrollWhirlScp.jcx();
+                    this.m_ScrollWhirlScp.RequestSuspendAction();
                 }
                 if ((UnityEngine.Object)this.m_ScrollWhirlScpV != (UnityEngine.Object)null)
                 {
-                    this.m_ScrollWhirlScpV.jcx();
+                    this.m_ScrollWhirlScpV.RequestSuspendAction();
                 }
 
             }
 
-            else if (this.m_ScrollWhirlScp.jcp() == UIGame17NewScrollWhirlScp.a.Settlement)
+            else if (this.m_ScrollWhirlScp.CurStatus == UIGame17NewScrollWhirlScp.WhirlStatus.Settlement)
             {
                 if ((UnityEngine.Object)this.m_FrameAniScp != (UnityEngine.Object)null)
                 {
-                    this.m_FrameAniScp.itq();
+                    this.m_FrameAniScp._StopCurFrameAni();
                 }
                 if ((UnityEngine.Object)this.m_FrameAniScpV != (UnityEngine.Object)null)
                 {
-                    this.m_FrameAniScpV.itq();
+                    this.m_FrameAniScpV._StopCurFrameAni();
                 }
 
                 if ((UnityEngine.Object)this.m_ScrollWhirlScp != (UnityEngine.Object)null)
                 {
-                    this.m_ScrollWhirlScp.jcy();
+                    this.m_ScrollWhirlScp.HandlerScrollWin();
                 }
 
                 if ((UnityEngine.Object)this.m_ScrollWhirlScpV != (UnityEngine.Object)null)
                 {
-                    this.m_ScrollWhirlScpV.jcy();
+                    this.m_ScrollWhirlScpV.HandlerScrollWin();
                 }
             }
         }
 
         private void iyo(global::Dragons5Proto.SC_SUBS_GAMBLE_SELECT_START msg)
         {
-            this.izt();
-            this.m_PlayerInfoScp.iws(msg.GambleAmount);
-            this.ize(jj.enGameState_In_GAMBLE);
-            this.izk();
+            this._StopAllSpecialReward();
+            this.m_PlayerInfoScp.ReduceChips(msg.GambleAmount);
+            this._setGameState(jj.enGameState_In_GAMBLE);
+            this.PauseAuto();
             if (((UnityEngine.Object)this.m_GambleScp) != ((UnityEngine.Object)null))
             {
                 // The gamble amount is shown in units of ixs(), with the two higher tiers at two
                 // and four times that value. Example: amount 1000 with ixs() of 10 gives 100, 200
                 // and 400.
-                Int64 baseCoin = global::og.isv(msg.GambleAmount / this.ixs());
-                this.m_GambleScp.iuo(baseCoin);
-                this.m_GambleScp.iuq(baseCoin * 2L);
-                this.m_GambleScp.ius(baseCoin * 4);
-                this.m_GambleScp.iui(msg.cardHistory);
+                Int64 baseCoin = Game17NewDefine.ConvertToLong(msg.GambleAmount / this.getRoomType());
+                this.m_GambleScp.SetAmount(baseCoin);
+                this.m_GambleScp.SetColorToWin(baseCoin * 2L);
+                this.m_GambleScp.SetSuitToWin(baseCoin * 4);
+                this.m_GambleScp.SetHistory(msg.cardHistory);
             }
             // Kept for jah, which refuses to send a guess when this is zero or below, and for
             // bgvh, which shows it as a win.
@@ -165,8 +169,8 @@ namespace Game17New
             // The request carries no fields; sub command 4 alone selects the jackpot flip.
             System.String json = global::UnityEngine.JsonUtility.ToJson(request);
             int subCmd = 4;
-            global::mn.bbb(il.CMD_GAME_MESSAGE, this.ixk(), subCmd, json);
-            this.izy();
+            global::UIManager.SendGameMessage(global::ServerCmd.CMD_GAME_MESSAGE, this._getGameId(), subCmd, json);
+            this._increaseSeqID();
         }
 
         private void bgwn()
@@ -192,7 +196,7 @@ namespace Game17New
             {
                 this.StopCoroutine(this._gambleLeaveCor);
             }
-            this._gambleLeaveCor = this.StartCoroutine(this.izq());
+            this._gambleLeaveCor = this.StartCoroutine(this.RunFreeGame());
         }
 
         internal void jah(jh suit)
@@ -204,7 +208,7 @@ namespace Game17New
             // No card guess is sent without a positive gamble amount; a tip is shown instead.
             if (this._lGambleAmount <= 0)
             {
-                this.jas(global::RenteZo<global::LocManager>.GetInstance().GetText(global::FiveDragonTextId.KEY_EVROLIA_TIPS_COIN_SHORTAGE));
+                this.ShowTips(global::RenteZo<global::LocManager>.GetInstance().GetText(global::FiveDragonTextId.KEY_EVROLIA_TIPS_COIN_SHORTAGE));
                 return;
             }
             global::Dragons5Proto.CS_SUBS_GAMBLE_SELECT request = new global::Dragons5Proto.CS_SUBS_GAMBLE_SELECT();
@@ -212,8 +216,8 @@ namespace Game17New
             request.selectNextCardSuit = (int)suit;
             System.String json = global::UnityEngine.JsonUtility.ToJson(request);
             int subCmd = 13;
-            global::mn.bbb(il.CMD_GAME_MESSAGE, this.ixk(), subCmd, json);
-            this.izy();
+            global::UIManager.SendGameMessage(global::ServerCmd.CMD_GAME_MESSAGE, this._getGameId(), subCmd, json);
+            this._increaseSeqID();
         }
 
         internal void jav(int value, char sign)
@@ -253,17 +257,17 @@ namespace Game17New
                     this.m_LianhuaCharV.gameObject.SetActive(false);
                 }
             }
-            this.m_GameTextScp.jfo(value);
+            this.m_GameTextScp._SetWinRedEnvelope(value);
         }
 
         internal void bgxd()
         {
-            this.m_GameButtonScp.iqu(true);
-            this.m_GameButtonScp.iqt(this._bIsMyPlayNow, this._bIsWhirlingNow, this._bIsTurbo, this._bIsAuto, this._iAutoTimes, false);
+            this.m_GameButtonScp.ShowAutoSelect(true);
+            this.m_GameButtonScp.SetBetState(this._bIsMyPlayNow, this._bIsWhirlingNow, this._bIsTurbo, this._bIsAuto, this._iAutoTimes, false);
             // A nonzero auto count after the buttons are restored calls izl(false).
             if (_iAutoTimes > 0)
             {
-                this.izl(false);
+                this.ResumeAuto(false);
             }
         }
 
@@ -303,7 +307,7 @@ namespace Game17New
             bool canSpin = false;
             // Manual spin is refused in auto mode and allowed only from the initial or common game
             // state with idle reels.
-            if (!this.ixg())
+            if (!this.isMyPlay())
             {
                 return false;
             }
@@ -311,9 +315,9 @@ namespace Game17New
             {
                 return false;
             }
-            if (this.ixn() == jj.enGameState_Init || this.ixn() == jj.enGameState_In_CommonGame)
+            if (this.CurGameStatus == jj.enGameState_Init || this.CurGameStatus == jj.enGameState_In_CommonGame)
             {
-                if ((int)this.m_ScrollWhirlScp.jcp() == 0)
+                if ((int)this.m_ScrollWhirlScp.CurStatus == 0)
                 {
                     canSpin = true;
                 }
@@ -325,7 +329,7 @@ namespace Game17New
         {
             if ((UnityEngine.Object)this.m_RuleRoot != (UnityEngine.Object)null)
             {
-                global::mn.bar(global::mr.a.FiveDragonNew, global::mn.a.RulePage, 0);
+                global::UIManager.ScratchClosePage(global::GameUtility.Game.FiveDragonNew, global::UIManager.ScratchPageName.RulePage, 0);
                 // The reference is dropped after closing so jbc builds a new rule page next time.
                 this.m_RuleRoot = null;
             }
@@ -345,12 +349,12 @@ namespace Game17New
 
         internal void jar()
         {
-            if (this.ixg())
+            if (this.isMyPlay())
             {
                 // Leaving is refused during the free game, with a tip.
-                if (this.ixn() == jj.enGameState_In_SmallGame)
+                if (this.CurGameStatus == jj.enGameState_In_SmallGame)
                 {
-                    this.jas(global::RenteZo<global::LocManager>.GetInstance().GetText(global::FiveDragonTextId.KEY_EVROLIA_FREEGAME_LEAVE_LIMIT));
+                    this.ShowTips(global::RenteZo<global::LocManager>.GetInstance().GetText(global::FiveDragonTextId.KEY_EVROLIA_FREEGAME_LEAVE_LIMIT));
                     return;
                 }
             }
@@ -358,15 +362,15 @@ namespace Game17New
             // another.
             if ((UnityEngine.Object)this._gTuichuBox != (UnityEngine.Object)null)
             {
-                global::mn.bas(global::mn.zt());
+                global::UIManager.HidePage(global::UIManager.MessageBoxPagePath);
                 this._gTuichuBox = null;
                 return;
             }
-            this._gTuichuBox = global::mn.bax(global::mn.zt(), false);
+            this._gTuichuBox = global::UIManager.ShowPage(global::UIManager.MessageBoxPagePath, false);
             global::UIMessageBoxPage messageBox = this._gTuichuBox.GetComponent<global::UIMessageBoxPage>();
             if ((UnityEngine.Object)messageBox != (UnityEngine.Object)null)
             {
-                messageBox.ccp(global::nf.enMessageBoxType_OK_CACNEL, global::RenteZo<global::LocManager>.GetInstance().GetText(global::GeneralTextId.KEY_NOTICE_TITLE), global::RenteZo<global::LocManager>.GetInstance().GetText(global::GeneralTextId.KEY_BACKPAGE_BACK_MAKESURE), new global::nh(this.jbs));
+                messageBox.SetMsgBox(global::enMessageBoxType.enMessageBoxType_OKCANCEL, global::RenteZo<global::LocManager>.GetInstance().GetText(global::GeneralTextId.KEY_NOTICE_TITLE), global::RenteZo<global::LocManager>.GetInstance().GetText(global::GeneralTextId.KEY_BACKPAGE_BACK_MAKESURE), new global::enMessageBoxCallBack(this.bgyi));
             }
 
         }
@@ -383,11 +387,11 @@ namespace Game17New
             this.asp = value;
         }
 
-        private void ixx(UIWhirlScp.a state)
+        private void ixx(UIWhirlScp.DisplayDirection state)
         {
         }
 
-        private void bguj(UIWhirlScp.a state)
+        private void bguj(UIWhirlScp.DisplayDirection state)
         {
         }
 
@@ -395,48 +399,48 @@ namespace Game17New
         {
             if ((UnityEngine.Object)this.m_GambleScp != (UnityEngine.Object)null)
             {
-                this.m_GambleScp.iui(msg.cardHistory);
-                this.m_GambleScp.iuj((jh)msg.selectNextCardSuit, msg.cardValue);
+                this.m_GambleScp.SetHistory(msg.cardHistory);
+                this.m_GambleScp.TurnCard((jh)msg.selectNextCardSuit, msg.cardValue);
 
                 // After each guess the same base amount and its 2x and 4x tiers are recomputed
                 // from the new gamble amount.
-                Int64 iCoinDiff = global::og.isv(msg.GambleAmount / this.ixs());
-                this.m_GambleScp.iup(iCoinDiff);
-                this.m_GambleScp.iur(iCoinDiff * 2);
-                this.m_GambleScp.iut(iCoinDiff * 4);
+                Int64 iCoinDiff = Game17NewDefine.ConvertToLong(msg.GambleAmount / this.getRoomType());
+                this.m_GambleScp.AnimateAmount(iCoinDiff);
+                this.m_GambleScp.AnimateColorToWin(iCoinDiff * 2);
+                this.m_GambleScp.AnimateSuitToWin(iCoinDiff * 4);
             }
             this._lGambleAmount = msg.GambleAmount;
         }
 
-        private void bgyi(global::ng result)
+        private void bgyi(global::enMessageBoxCallBackEvent result)
         {
             // Only OK goes on to jae; any other result closes the prompt and forgets it.
-            if (result == global::ng.enMessageBoxResult_OK)
+            if (result == global::enMessageBoxCallBackEvent.OK)
             {
-                this.jae();
+                this.BackToLobby();
             }
             else
             {
-                global::mn.bas(global::mn.zt());
+                global::UIManager.HidePage(global::UIManager.MessageBoxPagePath);
                 this._gTuichuBox = null;
             }
         }
 
         private void bgva(global::Dragons5Proto.SC_SUBS_GAME_JACKPOT_TURNOVER_DRAGON msg)
         {
-            this.m_JackpotScp.ivz(msg.posX, msg.dragonSeqIndex, msg.dragon);
-            this.m_PlayerInfoScp.iwm(msg.curJetton);
+            this.m_JackpotScp.TurnCard(msg.posX, msg.dragonSeqIndex, msg.dragon);
+            this.m_PlayerInfoScp.SetServerChips(msg.curJetton);
 
             // The award reveal and win display run only when bAward is set; the gamble flag is
             // taken from the message either way.
             if (msg.bAward)
             {
-                this.m_JackpotScp.iwd(msg.JackPotDragon);
-                this.jat(msg.totalWin, msg.jackPotScore);
+                this.m_JackpotScp.SetWinTitle(msg.JackPotDragon);
+                this.OnScrollWin(msg.totalWin, msg.jackPotScore);
             }
             else
             {
-                this.m_PlayerInfoScp.iwn(false);
+                this.m_PlayerInfoScp.SyncChipsFromServer(false);
             }
             this._bOpenGamble = msg.bOpenGamble;
         }
@@ -454,20 +458,20 @@ namespace Game17New
         {
             // Accepts the incoming seq only when it equals the stored one or runs one or two
             // ahead. Example: stored 10 accepts seq 10, 11 or 12 and rejects 9 or 13.
-            UnityEngine.Debug.LogError(("ISEQ:" + seq + ":" + this.ixi()));
-            if (this.ixi() != seq && this.ixi() != seq - 1 && this.ixi() != seq - 2)
+            UnityEngine.Debug.LogError(("ISEQ:" + seq + ":" + this._getCurSeqID()));
+            if (this._getCurSeqID() != seq && this._getCurSeqID() != seq - 1 && this._getCurSeqID() != seq - 2)
             {
-                UnityEngine.Debug.LogError(("ProcessNeedRevertGame:" + seq + ":" + this.ixi()));
+                UnityEngine.Debug.LogError(("ProcessNeedRevertGame:" + seq + ":" + this._getCurSeqID()));
                 // On a mismatch the stored seq is set to -1, mz.byr is given a time two seconds
                 // from now and mz.bzi is called; true tells the caller not to apply the message.
-                this.ixh(-1);
+                this._setCurSeqID(-1);
                 global::NetManager.SetLastSendHeartBeatTime(UnityEngine.Time.realtimeSinceStartup + 2f);
                 global::NetManager.SendRevertGame();
                 return true;
             }
             // An accepted seq becomes the new stored value, so the next message is checked against
             // this one.
-            this.ixh(seq);
+            this._setCurSeqID(seq);
             return false;
         }
 
@@ -483,11 +487,11 @@ namespace Game17New
 
         private System.Collections.IEnumerator bgwf(long totalWin, long winScore)
         {
-            return new UIGame17NewRoot.d
+            return new UIGame17NewRoot.JackpotWinRoutine
             {
-                bxp = winScore,
-                bxq = totalWin,
-                t = this
+                JackpotWin = winScore,
+                ScoreWin = totalWin,
+                Root = this
             };
         }
 
@@ -510,32 +514,32 @@ namespace Game17New
         {
             // A leave message for some other player only resets the seat display and the bet and
             // line text, and returns.
-            if (msg.levelPlayerId.CompareTo(global::RenteZo<global::LoginManager>.GetInstance().bxj().id) != 0)
+            if (msg.levelPlayerId.CompareTo(global::RenteZo<global::LoginManager>.GetInstance().GetAccountBaseInfo().id) != 0)
             {
                 this.izf(jk.enPlayerState_Init, System.String.Empty);
-                this.m_GameTextScp.jfg(0);
-                this.m_GameTextScp.jfe(0);
-                this.jaw(true);
+                this.m_GameTextScp._SetCurWinTotalScore(0);
+                this.m_GameTextScp._SetCenterTotalCredit(0);
+                this.SetMyPlayNow(true);
                 return;
             }
             // For the local player any exit prompt and the page held by mn.sm are closed first,
             // whatever the result.
-            global::mn.bas(global::mn.zt());
+            global::UIManager.HidePage(global::UIManager.MessageBoxPagePath);
             this._gTuichuBox = null;
-            global::mn.bas(global::mn.sm);
+            global::UIManager.HidePage(global::UIManager.NetTipsPage_PATH);
             if (msg.result)
             {
                 // A jetton at or below -999999999 is not passed to LoginManager.
                 if (msg.jetton > -999999999)
                 {
-                    global::RenteZo<global::LoginManager>.GetInstance().bxk(msg.jetton);
+                    global::RenteZo<global::LoginManager>.GetInstance().SetAllCoin(msg.jetton);
                 }
                 this._sKnickReason = msg.reason;
                 // If the reels are not idle during the common or free game, leaving is deferred by
                 // setting the flag so it happens after the scroll ends.
-                if ((int)this.m_ScrollWhirlScp.jcp() != 0)
+                if ((int)this.m_ScrollWhirlScp.CurStatus != 0)
                 {
-                    if (this.ixn() == jj.enGameState_In_CommonGame || this.ixn() == jj.enGameState_In_SmallGame)
+                    if (this.CurGameStatus == jj.enGameState_In_CommonGame || this.CurGameStatus == jj.enGameState_In_SmallGame)
                     {
                         this._bKnickFromServerForGetoutAfterScroll = true;
                         return;
@@ -545,7 +549,7 @@ namespace Game17New
                 // way as a running scroll.
                 if (msg.bMustOut)
                 {
-                    this.iya();
+                    this.ExitToHome();
                     return;
                 }
                 this._bKnickFromServerForGetoutAfterScroll = true;
@@ -554,7 +558,7 @@ namespace Game17New
             else
             {
                 // A failed leave only shows the reason as a tip.
-                global::GameManager.bga(msg.reason, global::GameManager.a.enType_Tip, System.String.Empty);
+                global::GameManager.ProcessUserBox(msg.reason, global::GameManager.ProcessEvent.enType_Tip, System.String.Empty);
             }
         }
         
@@ -565,53 +569,53 @@ namespace Game17New
                 this.m_RuleRoot.SetActive(true);
                 return;
             }
-            this.m_RuleRoot = global::mn.baq(global::mr.a.FiveDragonNew, global::mn.a.RulePage, 0);
+            this.m_RuleRoot = global::UIManager.OpenScratchPage((int)global::GameUtility.Game.FiveDragonNew, global::UIManager.ScratchPageName.RulePage, 0);
         }
 
         internal void MyStart()
         {
-            this.ixj(17.ToString());
-            global::RenteZo<global::LocManager>.GetInstance().Init<global::oh>();
-            global::NetManager.RegisterGetLogicSeq(new System.Func<int>(this.ixw));
-            global::RenteZo<global::GameManager>.GetInstance().bfo(global::mw.enFunc_FiveDragonNew);
-            global::RenteZo<global::GameManager>.GetInstance().bfm(1017.ToString());
-            global::RenteZo<global::SoundManager>.GetInstance().AddSoundGroup(global::mr.a.FiveDragonNew, typeof(global::be));
-            global::RenteZo<global::SoundManager>.GetInstance().Play_BGM_ByEnum<global::be>(global::be.FIVEDRAGON_BG_DRAGON, true);
+            this.SetGameId(17.ToString());
+            global::RenteZo<global::LocManager>.GetInstance().Init<global::Game17NewManager>();
+            global::NetManager.RegisterGetLogicSeq(new System.Func<int>(this._getCurSeqID));
+            global::RenteZo<global::GameManager>.GetInstance().SetCurrentFunc(global::FuncType.enFunc_FiveDragonNew);
+            global::RenteZo<global::GameManager>.GetInstance().Set_InMyGameID(1017.ToString());
+            global::RenteZo<global::SoundManager>.GetInstance().AddSoundGroup(global::GameDefine.GameEnum.FiveDragonNew, typeof(global::FiveDragonNewSoundId));
+            global::RenteZo<global::SoundManager>.GetInstance().Play_BGM_ByEnum<global::FiveDragonNewSoundId>(global::FiveDragonNewSoundId.FIVEDRAGON_BG_DRAGON, true);
             this._bKnickFromServerForGetoutAfterScroll = false;
             this.m_GameButtonScp.MyStart();
-            this.m_GameButtonScp.onAutoClickCheck = new System.Func<bool>(this.jbp);
+            this.m_GameButtonScp.onAutoClickCheck = new System.Func<bool>(this.IsAutoOn);
             this.m_GameButtonScp.onTurboClick = new System.Action(this.jbq);
-            this.m_GameButtonScp.onAutoSelectClick = new System.Action<int>(this.jbr);
+            this.m_GameButtonScp.onAutoSelectClick = new System.Action<int>(this.ApplyAutoTimes);
             this.m_ScrollWhirlScp.MyStart();
             this.m_ScrollWhirlScpV.MyStart();
             this.m_JackpotScp.MyStart();
             if ((UnityEngine.Object)this.m_ScrollWhirlScp != (UnityEngine.Object)null)
             {
-                this.m_ScrollWhirlScp.onScrollStatusChangeEvent += new UIGame17NewScrollWhirlScp.e(this.izu);
-                this.m_ScrollWhirlScp.onScrollWinEvent += new UIGame17NewScrollWhirlScp.f(this.jat);
-                this.m_ScrollWhirlScp.onRedBagFlyEvent += new UIGame17NewScrollWhirlScp.g(this.jbm);
-                this.m_ScrollWhirlScp.onPlayRechargedEvent += new UIGame17NewScrollWhirlScp.h(this.jbn);
-                this.m_ScrollWhirlScp.onPlayScrollAniEvent += new UIGame17NewScrollWhirlScp.i(this.jbk);
-                this.m_ScrollWhirlScp.onPlaySound += new UIGame17NewScrollWhirlScp.j(this.jbo);
-                this.m_ScrollWhirlScp.onPlayLianhuaEvent += new System.Action<bool>(this.jau);
+                this.m_ScrollWhirlScp.onScrollStatusChangeEvent += new UIGame17NewScrollWhirlScp.ScrollStatusChangeDelegate(this.OnScrollStatusChanged);
+                this.m_ScrollWhirlScp.onScrollWinEvent += new UIGame17NewScrollWhirlScp.ScrollWinDelegate(this.OnScrollWin);
+                this.m_ScrollWhirlScp.onRedBagFlyEvent += new UIGame17NewScrollWhirlScp.RedBagFlyDelegate(this.jbm);
+                this.m_ScrollWhirlScp.onPlayRechargedEvent += new UIGame17NewScrollWhirlScp.RechargedAniDelegate(this.jbn);
+                this.m_ScrollWhirlScp.onPlayScrollAniEvent += new UIGame17NewScrollWhirlScp.PlayScrollAniDelegate(this._ProcessScrollAniPlay);
+                this.m_ScrollWhirlScp.onPlaySound += new UIGame17NewScrollWhirlScp.PlaySoundDelegate(this._playTongleSounds);
+                this.m_ScrollWhirlScp.onPlayLianhuaEvent += new System.Action<bool>(this.ShowLianhua);
                 this.m_ScrollWhirlScp.onSetLianhuaValueEvent += new System.Action<int, char>(this.jav);
-                this.m_ScrollWhirlScp.onStopFrameAniEvent += new System.Action(this.izs);
+                this.m_ScrollWhirlScp.onStopFrameAniEvent += new System.Action(this.playTitleAnim);
             }
             if ((UnityEngine.Object)this.m_ScrollWhirlScpV != (UnityEngine.Object)null)
             {
-                this.m_ScrollWhirlScpV.onPlayScrollAniEvent += new UIGame17NewScrollWhirlScp.i(this.jbl);
+                this.m_ScrollWhirlScpV.onPlayScrollAniEvent += new UIGame17NewScrollWhirlScp.PlayScrollAniDelegate(this.playVerticalWhirlScrollAnimation);
             }
             // The lobby list is cleared before events 9 and 14 are registered, and ixz runs only
             // after jbd.
-            global::RenteZo<global::LobbyManager>.GetInstance().bkh().Clear();
-            global::RenteZo<global::GlobalEventNotify>.GetInstance().tc(9, new global::go(this.iyb));
-            global::RenteZo<global::GlobalEventNotify>.GetInstance().tc(14, new global::go(this.iyf));
-            this.jbd();
-            this.ixz();
-            this.m_GameTextScp.jfr(System.String.Empty);
+            global::RenteZo<global::LobbyManager>.GetInstance().GetBroadcastQueue().Clear();
+            global::RenteZo<global::GlobalEventNotify>.GetInstance().AddListener(9, new global::GlobalEventCallback(this._onGameLogicEvent));
+            global::RenteZo<global::GlobalEventNotify>.GetInstance().AddListener(14, new global::GlobalEventCallback(this.OnRestSeatCallBack));
+            this.eventCloseRuleWindow();
+            this.InitFromRoomInfo();
+            this.m_GameTextScp._ShowUITestInfo(System.String.Empty);
             if ((UnityEngine.Object)this.m_WhrilScp != (UnityEngine.Object)null)
             {
-                this.m_WhrilScp.mok(new UIWhirlScp.d(this.ixx));
+                this.m_WhrilScp.onWhirlChange += new UIWhirlScp.ChangeEvent(this.ixx);
             }
         }
 
@@ -632,7 +636,7 @@ namespace Game17New
                         // The schedule is cleared before the spin starts so the same time cannot
                         // trigger twice.
                         this._fAutoNextTime = -1f;
-                        this.izz();
+                        this.RequestSpin();
                     }
                 }
                 else if (this._curGameStatus == jj.enGameState_In_SmallGame)
@@ -641,7 +645,7 @@ namespace Game17New
                     if (this._iFreeTimes > 0)
                     {
                         this._fAutoNextTime = -1f;
-                        this.jaa();
+                        this.sendFreeGameStart();
                     }
                 }
             }
@@ -651,8 +655,8 @@ namespace Game17New
             // for the spin deadline.
             if (this._fUpdateJackpotPoolTime < UnityEngine.Time.time)
             {
-                this.jak();
-                this._fUpdateJackpotPoolTime = UnityEngine.Time.time + og.bvc;
+                this.sendJackpotPoolRequest();
+                this._fUpdateJackpotPoolTime = UnityEngine.Time.time + Game17NewDefine.UPDATE_JACKPOT_POOL_GAP;
             }
 
             // Once the request deadline passes, only the pending auto schedule is cleared; the
@@ -683,7 +687,7 @@ namespace Game17New
         {
             if ((UnityEngine.Object)this.m_GambleRoot != (UnityEngine.Object)null)
             {
-                global::mn.bar(global::mr.a.FiveDragonNew, global::mn.a.ExtraPage, 1);
+                global::UIManager.ScratchClosePage(global::GameUtility.Game.FiveDragonNew, global::UIManager.ScratchPageName.ExtraPage, 1);
                 // Both the root and its script are cleared so gamble calls skip the closed page.
                 this.m_GambleRoot = null;
                 this.m_GambleScp = null;
@@ -717,11 +721,11 @@ namespace Game17New
                 }
                 if ((UnityEngine.Object)this.m_FrameAniScp != (UnityEngine.Object)null)
                 {
-                    this.m_FrameAniScp.itp(true);
+                    this.m_FrameAniScp.playOnceFreezeIntertevalByLianhuaFrame(true);
                 }
                 if ((UnityEngine.Object)this.m_FrameAniScpV != (UnityEngine.Object)null)
                 {
-                    this.m_FrameAniScpV.itp(true);
+                    this.m_FrameAniScpV.playOnceFreezeIntertevalByLianhuaFrame(true);
                 }
                 if ((UnityEngine.Object)this.m_FreeMuliteRoot != (UnityEngine.Object)null)
                 {
@@ -739,7 +743,7 @@ namespace Game17New
                 {
                     this.StopCoroutine(this._freeGameShowLianhuaCor);
                 }
-                this._freeGameShowLianhuaCor = this.StartCoroutine(this.izr());
+                this._freeGameShowLianhuaCor = this.StartCoroutine(this.EmptyRoutine());
             }
         }
 
@@ -749,12 +753,12 @@ namespace Game17New
             {
                 this.StopCoroutine(this._jackpotWinCor);
             }
-            this._jackpotWinCor = this.StartCoroutine(this.izp(totalWin, winScore));
+            this._jackpotWinCor = this.StartCoroutine(this.bgwf(totalWin, winScore));
         }
 
         private int bguh()
         {
-            return this.ixi();
+            return this._getCurSeqID();
         }
         internal void bgyc(int[][] positions)
         {
@@ -766,30 +770,30 @@ namespace Game17New
             {
                 this.m_FrameAniScpV.itk(positions);
             }
-            global::RenteZo<global::SoundManager>.GetInstance().Play_SE_ByEnum<global::be>(global::be.FIVEDRAGON_WIN_REDBAG_FREEGAME);
+            global::RenteZo<global::SoundManager>.GetInstance().Play_SE_ByEnum<global::FiveDragonNewSoundId>(global::FiveDragonNewSoundId.FIVEDRAGON_WIN_REDBAG_FREEGAME);
         }
 
         private void iza()
         {
-            this.ize(jj.enGameState_In_SmallGame);
-            this.izj(false);
+            this._setGameState(jj.enGameState_In_SmallGame);
+            this._updateAutoSpinText(false);
         }
 
         private bool iye(int seq)
         {
             // Same window as bguu: the stored seq must equal seq, seq - 1 or seq - 2.
-            UnityEngine.Debug.LogError(("ISEQ:" + seq + ":" + this.ixi()));
-            if (this.ixi() != seq && this.ixi() != seq - 1 && this.ixi() != seq - 2)
+            UnityEngine.Debug.LogError(("ISEQ:" + seq + ":" + this._getCurSeqID()));
+            if (this._getCurSeqID() != seq && this._getCurSeqID() != seq - 1 && this._getCurSeqID() != seq - 2)
             {
-                UnityEngine.Debug.LogError(("ProcessNeedRevertGame:" + seq + ":" + this.ixi()));
+                UnityEngine.Debug.LogError(("ProcessNeedRevertGame:" + seq + ":" + this._getCurSeqID()));
                 // A rejected seq clears the stored value to -1 and returns true so the caller
                 // drops the message.
-                this.ixh(-1);
+                this._setCurSeqID(-1);
                 global::NetManager.SetLastSendHeartBeatTime(UnityEngine.Time.realtimeSinceStartup + 2f);
                 global::NetManager.SendRevertGame();
                 return true;
             }
-            this.ixh(seq);
+            this._setCurSeqID(seq);
             return false;
         }
 
@@ -797,62 +801,62 @@ namespace Game17New
         {
             // Same dispatch as bgxn: spin when idle in the common game, otherwise stop, skip or
             // settle by reel state.
-            if ((int)this.m_ScrollWhirlScp.jcp() == 0 && this.ixn() == jj.enGameState_In_CommonGame)
+            if ((int)this.m_ScrollWhirlScp.CurStatus == 0 && this.CurGameStatus == jj.enGameState_In_CommonGame)
             {
-                if (this.izz())
+                if (this.RequestSpin())
                 {
-                    this.m_GameButtonScp.iqt(false, this._bIsWhirlingNow, this._bIsTurbo, this._bIsAuto, this._iAutoTimes, false);
+                    this.m_GameButtonScp.SetBetState(false, this._bIsWhirlingNow, this._bIsTurbo, this._bIsAuto, this._iAutoTimes, false);
                 }
 
             }
-            else if (m_ScrollWhirlScp.jcp() == UIGame17NewScrollWhirlScp.a.Scrolling)
-            {
-                if ((UnityEngine.Object)this.m_ScrollWhirlScp != (UnityEngine.Object)null)
-                {
-                    this.m_ScrollWhirlScp.jcw();
-                }
-                if ((UnityEngine.Object)this.m_ScrollWhirlScpV != (UnityEngine.Object)null)
-                {
-                    this.m_ScrollWhirlScpV.jcw();
-                }
-
-                if (this.ixg())
-                {
-                    this.jam();
-                }
-            }
-            else if (this.m_ScrollWhirlScp.jcp() == UIGame17NewScrollWhirlScp.a.ScrollEnd)
+            else if (m_ScrollWhirlScp.CurStatus == UIGame17NewScrollWhirlScp.WhirlStatus.Scrolling)
             {
                 if ((UnityEngine.Object)this.m_ScrollWhirlScp != (UnityEngine.Object)null)
                 {
-                    this.m_ScrollWhirlScp.jcx();
+                    this.m_ScrollWhirlScp.Click2SuspendAction();
                 }
                 if ((UnityEngine.Object)this.m_ScrollWhirlScpV != (UnityEngine.Object)null)
                 {
-                    this.m_ScrollWhirlScpV.jcx();
+                    this.m_ScrollWhirlScpV.Click2SuspendAction();
+                }
+
+                if (this.isMyPlay())
+                {
+                    this.SendSetAutoTimes();
+                }
+            }
+            else if (this.m_ScrollWhirlScp.CurStatus == UIGame17NewScrollWhirlScp.WhirlStatus.ScrollEnd)
+            {
+                if ((UnityEngine.Object)this.m_ScrollWhirlScp != (UnityEngine.Object)null)
+                {
+                    this.m_ScrollWhirlScp.RequestSuspendAction();
+                }
+                if ((UnityEngine.Object)this.m_ScrollWhirlScpV != (UnityEngine.Object)null)
+                {
+                    this.m_ScrollWhirlScpV.RequestSuspendAction();
                 }
 
             }
 
-            else if (this.m_ScrollWhirlScp.jcp() == UIGame17NewScrollWhirlScp.a.Settlement)
+            else if (this.m_ScrollWhirlScp.CurStatus == UIGame17NewScrollWhirlScp.WhirlStatus.Settlement)
             {
                 if ((UnityEngine.Object)this.m_FrameAniScp != (UnityEngine.Object)null)
                 {
-                    this.m_FrameAniScp.itq();
+                    this.m_FrameAniScp._StopCurFrameAni();
                 }
                 if ((UnityEngine.Object)this.m_FrameAniScpV != (UnityEngine.Object)null)
                 {
-                    this.m_FrameAniScpV.itq();
+                    this.m_FrameAniScpV._StopCurFrameAni();
                 }
 
                 if ((UnityEngine.Object)this.m_ScrollWhirlScp != (UnityEngine.Object)null)
                 {
-                    this.m_ScrollWhirlScp.jcy();
+                    this.m_ScrollWhirlScp.HandlerScrollWin();
                 }
 
                 if ((UnityEngine.Object)this.m_ScrollWhirlScpV != (UnityEngine.Object)null)
                 {
-                    this.m_ScrollWhirlScpV.jcy();
+                    this.m_ScrollWhirlScpV.HandlerScrollWin();
                 }
             }
         }
@@ -864,9 +868,9 @@ namespace Game17New
 
         private void bgux(global::Dragons5Proto.SC_SUBS_GAME_SMALLGAME_START msg, bool isReconnect)
         {
-            this.m_GameButtonScp.iqw();
-            this.m_PlayerInfoScp.iwm(msg.curJetton);
-            this.izt();
+            this.m_GameButtonScp.HideBetMenuH();
+            this.m_PlayerInfoScp.SetServerChips(msg.curJetton);
+            this._StopAllSpecialReward();
             this._fLocalResendOrRecetStartTime = -1f;
             // On a reconnect the stored server timestamp is left as it was.
             if (!isReconnect)
@@ -879,11 +883,11 @@ namespace Game17New
             // the gain of this spin only.
             long winDiff = msg.iTotalWinScore - this._lCurTotalWin;
             this._lCurTotalWin = msg.iTotalWinScore;
-            this.ize(jj.enGameState_In_SmallGame);
-            this.izv(msg.GrandScore, msg.MajorScore, msg.MinorScore, msg.MiniScore, true);
-            this.m_GameTextScp.jfe(System.Convert.ToInt64((this._iBetCount * this._iLineCount)));
-            this.m_GameTextScp.jfd(msg.PayLineNum);
-            this.m_GameTextScp.jfm(msg.curUseFreeTimes, msg.curTotalFreeTimes);
+            this._setGameState(jj.enGameState_In_SmallGame);
+            this.showJackpotPage(msg.GrandScore, msg.MajorScore, msg.MinorScore, msg.MiniScore, true);
+            this.m_GameTextScp._SetCenterTotalCredit(System.Convert.ToInt64((this._iBetCount * this._iLineCount)));
+            this.m_GameTextScp._SetPayLineNum(msg.PayLineNum);
+            this.m_GameTextScp._SetFreeAddTrigger(msg.curUseFreeTimes, msg.curTotalFreeTimes);
             this._iFreeGameAllowTimes = msg.rmaindSelectDragonTimes;
             // The '+' marker is shown only when RedEnvelopeTimes is above 1, and the same test is
             // passed to both reel views.
@@ -902,15 +906,15 @@ namespace Game17New
             }
             // Both reel views get the same block, win lines and timestamp; the second view is
             // optional and checked for null.
-            this.m_ScrollWhirlScp.jcs(this.izh(msg.iLineBolck), msg.RedEnvelopeTimes > 1);
-            this.m_ScrollWhirlScp.jct(msg.winPayLineInfo, this._lCurTotalWin, winDiff);
-            this.m_ScrollWhirlScp.jcr(msg.timestamp, this._bIsTurbo);
+            this.m_ScrollWhirlScp.StartPlayNoOtherResult(this.BuildSymbolGrid(msg.iLineBolck), msg.RedEnvelopeTimes > 1);
+            this.m_ScrollWhirlScp.SetWinData(msg.winPayLineInfo, this._lCurTotalWin, winDiff);
+            this.m_ScrollWhirlScp.SetEndValue(msg.timestamp, this._bIsTurbo);
 
             if ((UnityEngine.Object)this.m_ScrollWhirlScpV != (UnityEngine.Object)null)
             {
-                this.m_ScrollWhirlScpV.jcs(this.izh(msg.iLineBolck), msg.RedEnvelopeTimes > 1);
-                this.m_ScrollWhirlScpV.jct(msg.winPayLineInfo, this._lCurTotalWin, winDiff);
-                this.m_ScrollWhirlScpV.jcr(msg.timestamp, this._bIsTurbo);
+                this.m_ScrollWhirlScpV.StartPlayNoOtherResult(this.BuildSymbolGrid(msg.iLineBolck), msg.RedEnvelopeTimes > 1);
+                this.m_ScrollWhirlScpV.SetWinData(msg.winPayLineInfo, this._lCurTotalWin, winDiff);
+                this.m_ScrollWhirlScpV.SetEndValue(msg.timestamp, this._bIsTurbo);
             }
 
 
@@ -937,18 +941,18 @@ namespace Game17New
                     final += "combination : " + msg.winPayLineInfo[i].WinSymbol + "\n";
 
 
-                    final += "Bet amount : " + this.ixt() + "\n";
+                    final += "Bet amount : " + this._ProcessGetBetValueByPoint() + "\n";
                     final += "Odds : " + msg.winPayLineInfo[i].winScore * msg.winPayLineInfo[i].SelectMultiplier + "\n";
-                    final += "Win total : " + msg.winPayLineInfo[i].winScore * msg.winPayLineInfo[i].SelectMultiplier * this.ixt() + "\n";
+                    final += "Win total : " + msg.winPayLineInfo[i].winScore * msg.winPayLineInfo[i].SelectMultiplier * this._ProcessGetBetValueByPoint() + "\n";
                     final += "......................................\n";
                 }
-                m_GameTextScp.jfr(final);
+                m_GameTextScp._ShowUITestInfo(final);
             }
         }
 
         private void bgvh()
         {
-            this.jat(this._lGambleAmount, this._lGambleAmount);
+            this.OnScrollWin(this._lGambleAmount, this._lGambleAmount);
         }
 
         private void bguz(global::Dragons5Proto.SC_SUBS_GAME_START_JACKPOT msg)
@@ -959,10 +963,10 @@ namespace Game17New
             {
                 return;
             }
-            this.izt();
-            this.izk();
-            this.ize(jj.enGameState_In_TURNOVER_DRAGON);
-            this.m_JackpotScp.ivy(msg.showDragonSeq);
+            this._StopAllSpecialReward();
+            this.PauseAuto();
+            this._setGameState(jj.enGameState_In_TURNOVER_DRAGON);
+            this.m_JackpotScp.SetJackpotValues(msg.showDragonSeq);
         }
         internal bool bgwp()
         {
@@ -984,20 +988,20 @@ namespace Game17New
             }
             // The cost of one spin is bet times lines times ixs(). Example: bet 0.5 and 30 lines
             // with ixs() of 10 need 150.
-            if (!this.m_PlayerInfoScp.iwt(System.Convert.ToInt64((this._iBetCount * this._iLineCount) * this.ixs())))
+            if (!this.m_PlayerInfoScp.HasEnoughChips(System.Convert.ToInt64((this._iBetCount * this._iLineCount) * this.getRoomType())))
             {
                 if (this._bIsAuto)
                 {
                     // Running short of coins during auto play calls jao before the shortage tip is
                     // shown.
-                    this.jao();
+                    this.ResetAutoButtons();
                 }
-                this.jas(global::RenteZo<global::LocManager>.GetInstance().GetText(global::FiveDragonTextId.KEY_EVROLIA_TIPS_COIN_SHORTAGE));
+                this.ShowTips(global::RenteZo<global::LocManager>.GetInstance().GetText(global::FiveDragonTextId.KEY_EVROLIA_TIPS_COIN_SHORTAGE));
                 return false;
             }
             // The buttons are locked as whirling before the request goes out, so a second tap
             // cannot start another spin while this one is pending.
-            this.m_GameButtonScp.iqt(false, true, this._bIsTurbo, this._bIsAuto, this._iAutoTimes, false);
+            this.m_GameButtonScp.SetBetState(false, true, this._bIsTurbo, this._bIsAuto, this._iAutoTimes, false);
             if (this._bIsAuto)
             {
                 // When the remaining auto count is already 0, auto mode turns off, yet this spin
@@ -1022,12 +1026,12 @@ namespace Game17New
             request.bIsAuto = this._bIsAuto;
             System.String json = global::UnityEngine.JsonUtility.ToJson(request);
             int subCmd = 1;
-            global::mn.bbb(il.CMD_GAME_MESSAGE, this.ixk(), subCmd, json);
-            this.izy();
+            global::UIManager.SendGameMessage(global::ServerCmd.CMD_GAME_MESSAGE, this._getGameId(), subCmd, json);
+            this._increaseSeqID();
 
             // Starts the wait deadline for the server reply; bgun holds back the next auto or free
             // spin while this value is not -1.
-            this._fLocalResendOrRecetStartTime = UnityEngine.Time.realtimeSinceStartup + og.bvc;
+            this._fLocalResendOrRecetStartTime = UnityEngine.Time.realtimeSinceStartup + Game17NewDefine.UPDATE_JACKPOT_POOL_GAP;
 
             return true;
         }
@@ -1044,36 +1048,36 @@ namespace Game17New
             switch (state)
             {
                 case jk.enPlayerState_Init:
-                    this.m_PlayerInfoScp.iwj();
-                    this.ize(jj.enGameState_In_CommonGame);
+                    this.m_PlayerInfoScp.HidePlayer();
+                    this._setGameState(jj.enGameState_In_CommonGame);
                     break;
                 case jk.enPlayerState_Sit:
-                    this.m_PlayerInfoScp.iwo(false);
-                    this.ize(jj.enGameState_In_CommonGame);
+                    this.m_PlayerInfoScp.RefreshChips(false);
+                    this._setGameState(jj.enGameState_In_CommonGame);
                     break;
                 case jk.enPlayerState_Playing_CommonGame_Show:
-                    this.m_PlayerInfoScp.iwo(false);
-                    this.ize(jj.enGameState_In_CommonGame);
-                    this.iyu(content);
+                    this.m_PlayerInfoScp.RefreshChips(false);
+                    this._setGameState(jj.enGameState_In_CommonGame);
+                    this.OnCommonGameShowScene(content);
                     break;
                 case jk.enPlayerState_Playing_Small_Game_Show:
-                    this.m_PlayerInfoScp.iwo(false);
-                    this.ize(jj.enGameState_In_SmallGame);
-                    this.iyw(content);
+                    this.m_PlayerInfoScp.RefreshChips(false);
+                    this._setGameState(jj.enGameState_In_SmallGame);
+                    this.RestoreFreeGameScene(content);
                     break;
                 case jk.enPlayerState_TurnOver_Dragon:
-                    this.m_PlayerInfoScp.iwo(false);
-                    this.ize(jj.enGameState_In_TURNOVER_DRAGON);
-                    this.iyx(content);
+                    this.m_PlayerInfoScp.RefreshChips(false);
+                    this._setGameState(jj.enGameState_In_TURNOVER_DRAGON);
+                    this.OnTurnOverDragonScene(content);
                     break;
                 case jk.enPlayerState_Gamble:
-                    this.m_PlayerInfoScp.iwo(false);
-                    this.ize(jj.enGameState_In_GAMBLE);
-                    this.iyv(content);
+                    this.m_PlayerInfoScp.RefreshChips(false);
+                    this._setGameState(jj.enGameState_In_GAMBLE);
+                    this.RestoreGambleScene(content);
                     break;
                 // Going offline only resets the player view and leaves the game state unchanged.
                 case jk.enPlayerState_OffLine:
-                    this.m_PlayerInfoScp.iwj();
+                    this.m_PlayerInfoScp.HidePlayer();
                     break;
                 default:
                     break;
@@ -1083,7 +1087,7 @@ namespace Game17New
         private void jbq()
         {
             this._bIsTurbo = !this._bIsTurbo;
-            this.m_GameButtonScp.iqt(this._bIsMyPlayNow, this._bIsWhirlingNow, this._bIsTurbo, this._bIsAuto, this._iAutoTimes, false);
+            this.m_GameButtonScp.SetBetState(this._bIsMyPlayNow, this._bIsWhirlingNow, this._bIsTurbo, this._bIsAuto, this._iAutoTimes, false);
         }
     }
 }

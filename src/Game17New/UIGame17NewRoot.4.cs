@@ -8,15 +8,13 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.Events;
 
-using Assets.Scripts.Common.DesignPattern;
-using Assets.Scripts.Common.DesignPattern.Action;
-using Assets.Scripts.Common.Extensions;
 
-using LmUtils;
-using LuaInterface;
 
 namespace Game17New
 {
+    using SubCommand = GameSubCmd;
+    using PendingCommand = QueueItem;
+    using SoundEffect = FiveDragonNewSoundId;
     internal sealed partial class UIGame17NewRoot : MonoBehaviour
     {
         /// <summary>
@@ -24,14 +22,14 @@ namespace Game17New
         /// </summary>
         internal void OnScrollWin(long winScore, long extraScore)
         {
-            m_GameTextScp.jew();
+            m_GameTextScp._StopFreeTrigger();
             if (m_GambleScp != null)
             {
-                m_GambleScp.iuh();
+                m_GambleScp.KillAllTweens();
             }
             long winAmount = winScore;
             long extraAmount = extraScore;
-            this.m_GameTextScp.jfh(BetMath.isv(winAmount / this.ixs()), 0f, false);
+            this.m_GameTextScp.jfh(Game17NewDefine.ConvertToLong(winAmount / this.getRoomType()), 0f, false);
             this._bIsWhirlingNow = false;
             // In the common game a pending free game takes precedence over a pending jackpot when
             // both flags are set. The win is credited before either trigger starts.
@@ -41,7 +39,7 @@ namespace Game17New
                 {
                     if (this.m_PlayerInfoScp != null && winAmount > 0L)
                     {
-                        this.m_PlayerInfoScp.iwq(winAmount);
+                        this.m_PlayerInfoScp.AddChips(winAmount);
                     }
                     this.StartFreeGameTrigger(true);
                 }
@@ -49,7 +47,7 @@ namespace Game17New
                 {
                     if (this.m_PlayerInfoScp != null && winAmount > 0L)
                     {
-                        this.m_PlayerInfoScp.iwq(winAmount);
+                        this.m_PlayerInfoScp.AddChips(winAmount);
                     }
                     this.StartJackpotTrigger(winScore > 0L);
                 }
@@ -59,23 +57,23 @@ namespace Game17New
                     // spin is scheduled.
                     if (this._iAutoTimes <= 0)
                     {
-                        this.jao();
+                        this.ResetAutoButtons();
                     }
                     else
                     {
-                        this.izj(false);
+                        this._updateAutoSpinText(false);
                     }
-                    this.m_GameButtonScp.ipx(winAmount > 0f);
+                    this.m_GameButtonScp.SetGambleBtn(winAmount > 0f);
                     if (this.m_PlayerInfoScp != null && winAmount > 0L)
                     {
-                        this.m_PlayerInfoScp.iwn(true);
+                        this.m_PlayerInfoScp.SyncChipsFromServer(true);
                     }
                 }
                 // A server kick is acted on only after the spin result has been shown and
                 // credited.
                 if (this._bKnickFromServerForGetoutAfterScroll)
                 {
-                    this.iya();
+                    this.ExitToHome();
                 }
                 // The running total is cleared after every common-game spin, so it never carries
                 // into the next spin.
@@ -83,19 +81,19 @@ namespace Game17New
             }
             else if (this._curGameStatus == GameState.enGameState_In_SmallGame)
             {
-                this.m_GameTextScp.jfn(this._iFreeGameAllowTimes);
+                this.m_GameTextScp._SetLRemainTriggerTime(this._iFreeGameAllowTimes);
                 // No free spins are left, so the free game is wound up instead of scheduling
                 // another spin.
                 if (this._iFreeTimes == 0)
                 {
-                    this.izb();
+                    this.OnFreeGameWin();
                 }
                 else
                 {
-                    this.izj(false);
+                    this._updateAutoSpinText(false);
                     if (this._bKnickFromServerForGetoutAfterScroll)
                     {
-                        this.iya();
+                        this.ExitToHome();
                     }
                 }
             }
@@ -108,13 +106,13 @@ namespace Game17New
             {
                 if (this.m_PlayerInfoScp != null && extraAmount > 0L)
                 {
-                    this.m_PlayerInfoScp.iwr(extraAmount);
+                    this.m_PlayerInfoScp.AddExtraChips(extraAmount);
                 }
-                this.izd();
+                this._StartGambleLeave();
             }
             else if (this._bKnickFromServerForGetoutAfterScroll)
             {
-                this.iya();
+                this.ExitToHome();
             }
         }
 
@@ -126,13 +124,13 @@ namespace Game17New
         /// <summary>
         /// The request carries no fields set here. It goes out as game sub-command 3.
         /// </summary>
-        internal void SendSetAutoTimes()
+        internal void SendJackpotPoolQuery()
         {
             var msg = new CS_SUBS_SET_AUTO_TIMES();
             string sendStr = JsonUtility.ToJson(msg);
             int subgamecmd = 3;
-            BankPageLocator.bbb(CommandId.CMD_GAME_MESSAGE, ixk(), subgamecmd, sendStr);
-            this.izy();
+            UIManager.SendGameMessage(ServerCmd.CMD_GAME_MESSAGE, _getGameId(), subgamecmd, sendStr);
+            this._increaseSeqID();
         }
 
         private void SetGameId(string gameId)
@@ -180,36 +178,36 @@ namespace Game17New
             return array;
         }
 
-        private void OnScrollStatusChanged(UIGame17NewScrollWhirlScp.ScrollWhirlState state)
+        private void OnScrollStatusChanged(UIGame17NewScrollWhirlScp.WhirlStatus state)
         {
             // Only Init clears the spinning flag. Scrolling, ScrollEnd and Settlement all count as
             // spinning, and any state not listed keeps the previous value.
-            if (state == UIGame17NewScrollWhirlScp.ScrollWhirlState.Init)
+            if (state == UIGame17NewScrollWhirlScp.WhirlStatus.None)
             {
                 this._bIsWhirlingNow = false;
             }
-            else if (state == UIGame17NewScrollWhirlScp.ScrollWhirlState.Scrolling)
+            else if (state == UIGame17NewScrollWhirlScp.WhirlStatus.Scrolling)
             {
                 this._bIsWhirlingNow = true;
             }
-            else if (state == UIGame17NewScrollWhirlScp.ScrollWhirlState.ScrollEnd)
+            else if (state == UIGame17NewScrollWhirlScp.WhirlStatus.ScrollEnd)
             {
                 this._bIsWhirlingNow = true;
             }
-            else if (state == UIGame17NewScrollWhirlScp.ScrollWhirlState.Settlement)
+            else if (state == UIGame17NewScrollWhirlScp.WhirlStatus.Settlement)
             {
                 this._bIsWhirlingNow = true;
             }
             // Buttons stay locked while the reels move or while it is not this player's turn.
             if (this._bIsWhirlingNow || !this._bIsMyPlayNow)
             {
-                this.m_GameButtonScp.iqb();
+                this.m_GameButtonScp.SafeHideBet();
             }
             else
             {
-                this.m_GameButtonScp.iqa();
+                this.m_GameButtonScp.SafeShowBet();
             }
-            this.m_GameButtonScp.iqt(this._bIsMyPlayNow, this._bIsWhirlingNow, this._bIsTurbo, this._bIsAuto, this._iAutoTimes, false);
+            this.m_GameButtonScp.SetBetState(this._bIsMyPlayNow, this._bIsWhirlingNow, this._bIsTurbo, this._bIsAuto, this._iAutoTimes, false);
         }
 
         private void SwitchGameState(GameState state)
@@ -238,7 +236,7 @@ namespace Game17New
             
             // Every root is hidden before the switch, so a state with no case (default) ends with
             // all of them hidden.
-            this.m_GameButtonScp.ipx(false);
+            this.m_GameButtonScp.SetGambleBtn(false);
             this.m_MainGameRoot.SetActive(false);
             if (this.m_MainGameRootV != null)
             {
@@ -272,7 +270,7 @@ namespace Game17New
                         this.m_MainGameRootV.SetActive(true);
                         this.m_MainGameRootV.transform.parent.gameObject.SetActive(true);
                     }
-                    this.m_GameButtonScp.iqy(true);
+                    this.m_GameButtonScp.DefaultBtn(true);
                     break;
                 case GameState.enGameState_In_SmallGame:
                     RenteZo<SoundManager>.GetInstance().backgroundSoundPlay_ByEnum<SoundEffect>(SoundEffect.FIVEDRAGON_BG_FREEGAME);
@@ -283,7 +281,7 @@ namespace Game17New
                         this.m_FreeGameRootV.SetActive(true);
                         this.m_FreeGameRootV.transform.parent.gameObject.SetActive(true);
                     }
-                    this.m_GameButtonScp.iqy(false);
+                    this.m_GameButtonScp.DefaultBtn(false);
                     break;
                 // Picking a dragon shows the main reels in the background without changing the iqy
                 // button mode.
@@ -295,7 +293,7 @@ namespace Game17New
                         this.m_MainGameRootV.SetActive(true);
                         this.m_MainGameRootV.transform.parent.gameObject.SetActive(true);
                     }
-                    if (this.jbe())
+                    if (this.showSelectDragonPage())
                     {
                         RenteZo<SoundManager>.GetInstance().backgroundSoundPlay_ByEnum<SoundEffect>(SoundEffect.FIVEDRAGON_BG_CHOOSEDRAGON);
                     }
@@ -303,11 +301,11 @@ namespace Game17New
                 case GameState.enGameState_In_TURNOVER_DRAGON:
                     RenteZo<SoundManager>.GetInstance().backgroundSoundPlay_ByEnum<SoundEffect>(SoundEffect.FIVEDRAGON_BG_GAMBLE);
                     this.m_JackpotRoot.SetActive(true);
-                    this.m_JackpotScp.ivw();
+                    this.m_JackpotScp.HideAllCards();
                     break;
                 case GameState.enGameState_In_GAMBLE:
                     RenteZo<SoundManager>.GetInstance().backgroundSoundPlay_ByEnum<SoundEffect>(SoundEffect.FIVEDRAGON_BG_DRAGON);
-                    this.jbg();
+                    this.showGambleChoiceDragonPage();
                     break;
                 default:
                     break;
@@ -327,7 +325,7 @@ namespace Game17New
             {
                 return result;
             }
-            if (this.ixn() == GameState.enGameState_Init || this.ixn() == GameState.enGameState_In_CommonGame)
+            if (this.CurGameStatus == GameState.enGameState_Init || this.CurGameStatus == GameState.enGameState_In_CommonGame)
             {
                 result = true;
             }
@@ -346,7 +344,7 @@ namespace Game17New
                 // A null list replays nothing.
                 for (int i = 0; i < turnOverDragon_Scene.haveTurnOver.Length; i++)
                 {
-                    this.m_JackpotScp.iwb(turnOverDragon_Scene.haveTurnOver[i].posX, turnOverDragon_Scene.haveTurnOver.Length, turnOverDragon_Scene.haveTurnOver[i].Dragon);
+                    this.m_JackpotScp.ShowCard(turnOverDragon_Scene.haveTurnOver[i].posX, turnOverDragon_Scene.haveTurnOver.Length, turnOverDragon_Scene.haveTurnOver[i].Dragon);
                 }
             }
         }
@@ -357,7 +355,7 @@ namespace Game17New
             {
                 base.StopCoroutine(this._jackpotWinCor);
             }
-            this._jackpotWinCor = base.StartCoroutine(izp(winScore, totalScore));
+            this._jackpotWinCor = base.StartCoroutine(bgwf(winScore, totalScore));
         }
 
         private bool IsAutoOn()
@@ -373,10 +371,10 @@ namespace Game17New
             }
             if (this._curGameStatus == GameState.enGameState_In_SmallGame)
             {
-                this.m_GameButtonScp.iqw();
+                this.m_GameButtonScp.HideBetMenuH();
                 return;
             }
-            if (!this.jaz())
+            if (!this.canChangeBet())
             {
                 return;
             }
@@ -408,8 +406,8 @@ namespace Game17New
             cs_SUBS_BROAD_CHANGE_BET.bet = this._iBetAray[index];
             string message = JsonUtility.ToJson(cs_SUBS_BROAD_CHANGE_BET);
             int subgamecmd = 10;
-            BankPageLocator.bbb(CommandId.CMD_GAME_MESSAGE, ixk(), subgamecmd, message);
-            this.izy();
+            UIManager.SendGameMessage(ServerCmd.CMD_GAME_MESSAGE, _getGameId(), subgamecmd, message);
+            this._increaseSeqID();
         }
 
         private void OnGameMessage(string messageJson)
@@ -421,60 +419,60 @@ namespace Game17New
             SC_CMD_GAME_MESSAGE sc_CMD_GAME_MESSAGE = JsonUtility.FromJson<SC_CMD_GAME_MESSAGE>(messageJson);
             // Replies for other games on the same connection are dropped before any parsing of the
             // body.
-            if (sc_CMD_GAME_MESSAGE.gameid.CompareTo(this.ixk()) != 0)
+            if (sc_CMD_GAME_MESSAGE.gameid.CompareTo(this._getGameId()) != 0)
             {
                 return;
             }
             try
             {
                 PendingCommand pendingCommand = new PendingCommand();
-                pendingCommand.nc = (int)sc_CMD_GAME_MESSAGE.subcmd;
+                pendingCommand.subCmd = (int)sc_CMD_GAME_MESSAGE.subcmd;
                 bool bIsContinue = true;
                 SubCommand subCommand = (SubCommand)sc_CMD_GAME_MESSAGE.subcmd;
                 switch (subCommand)
                 {
                     case SubCommand.SUBS_GAME_START:
-                        pendingCommand.nv = JsonUtility.FromJson<SC_SUBS_GAME_START>(sc_CMD_GAME_MESSAGE.body.privatedata);
+                        pendingCommand.gameStart = JsonUtility.FromJson<SC_SUBS_GAME_START>(sc_CMD_GAME_MESSAGE.body.privatedata);
                         // Payline info is kept only when the spin also starts the jackpot round or
                         // the free game, and is cleared for every plain spin.
-                        if (pendingCommand.nv.bHaveJackPot)
+                        if (pendingCommand.gameStart.bHaveJackPot)
                         {
                         }
-                        else if (!pendingCommand.nv.bHaveSmallGame)
+                        else if (!pendingCommand.gameStart.bHaveSmallGame)
                         {
-                            pendingCommand.nv.winPayLineInfo = null;
+                            pendingCommand.gameStart.winPayLineInfo = null;
                         }
                         // The stake is the line bet times the line count times ixs(), the same
                         // product RequestSpin checks against the balance.
-                        m_PlayerInfoScp.iwr(Convert.ToInt64((this._iBetCount * this._iLineCount) * this.ixs()));
-                        m_PlayerInfoScp.iws(pendingCommand.nv.iTotalWinScore);
-                        m_PlayerInfoScp.iwm(pendingCommand.nv.curJetton);
+                        m_PlayerInfoScp.AddExtraChips(Convert.ToInt64((this._iBetCount * this._iLineCount) * this.getRoomType()));
+                        m_PlayerInfoScp.ReduceChips(pendingCommand.gameStart.iTotalWinScore);
+                        m_PlayerInfoScp.SetServerChips(pendingCommand.gameStart.curJetton);
                         break;
 
                     case SubCommand.SUBS_GAME_SMALLGAME_START:
-                        pendingCommand.pc = JsonUtility.FromJson<SC_SUBS_GAME_SMALLGAME_START>(sc_CMD_GAME_MESSAGE.body.privatedata);
-                        pendingCommand.pc.winPayLineInfo = null;
-                        this.m_GameTextScp.jfg(BetMath.isv(pendingCommand.pc.iTotalWinScore / this.ixs()));
+                        pendingCommand.smallGameStart = JsonUtility.FromJson<SC_SUBS_GAME_SMALLGAME_START>(sc_CMD_GAME_MESSAGE.body.privatedata);
+                        pendingCommand.smallGameStart.winPayLineInfo = null;
+                        this.m_GameTextScp._SetCurWinTotalScore(Game17NewDefine.ConvertToLong(pendingCommand.smallGameStart.iTotalWinScore / this.getRoomType()));
                         // No free spins remain and no dragon picks are left, so the small game is
                         // over. The reply goes back to the common game and is not queued.
-                        if (pendingCommand.pc.curUseFreeTimes - pendingCommand.pc.curTotalFreeTimes == 0 && pendingCommand.pc.rmaindSelectDragonTimes < 1)
+                        if (pendingCommand.smallGameStart.curUseFreeTimes - pendingCommand.smallGameStart.curTotalFreeTimes == 0 && pendingCommand.smallGameStart.rmaindSelectDragonTimes < 1)
                         {
-                            pendingCommand.pc = null;
+                            pendingCommand.smallGameStart = null;
                             bIsContinue = false;
-                            this.ize(GameState.enGameState_In_CommonGame);
+                            this._setGameState(GameState.enGameState_In_CommonGame);
                         }
                         else
                         {
-                            m_PlayerInfoScp.iws(pendingCommand.pc.iTotalWinScore);
+                            m_PlayerInfoScp.ReduceChips(pendingCommand.smallGameStart.iTotalWinScore);
                         }
                         break;
 
                     case SubCommand.SUBS_UPDATE_JACKPOT_POOL:
-                        pendingCommand.pd = JsonUtility.FromJson<SC_SUBS_UPDATE_JACKPOT_POOL>(sc_CMD_GAME_MESSAGE.body.privatedata);
+                        pendingCommand.jackpotPool = JsonUtility.FromJson<SC_SUBS_UPDATE_JACKPOT_POOL>(sc_CMD_GAME_MESSAGE.body.privatedata);
                         break;
 
                     case SubCommand.SUBS_GAME_START_JACKPOT:
-                        pendingCommand.pe = JsonUtility.FromJson<SC_SUBS_GAME_START_JACKPOT>(sc_CMD_GAME_MESSAGE.body.privatedata);
+                        pendingCommand.startJackpot = JsonUtility.FromJson<SC_SUBS_GAME_START_JACKPOT>(sc_CMD_GAME_MESSAGE.body.privatedata);
                         break;
 
                     case SubCommand.SUBS_GAME_JACKPOT_TURNOVER_DRAGON:
@@ -482,7 +480,7 @@ namespace Game17New
                         // state. At any other time they return without queuing.
                         if (this._curPlayerStatus == PlayerState.enPlayerState_TurnOver_Dragon)
                         {
-                            pendingCommand.pf = JsonUtility.FromJson<SC_SUBS_GAME_JACKPOT_TURNOVER_DRAGON>(sc_CMD_GAME_MESSAGE.body.privatedata);
+                            pendingCommand.turnOverDragon = JsonUtility.FromJson<SC_SUBS_GAME_JACKPOT_TURNOVER_DRAGON>(sc_CMD_GAME_MESSAGE.body.privatedata);
                         }
                         else
                         {
@@ -492,20 +490,20 @@ namespace Game17New
 
                     case SubCommand.SUBS_GAME_SMALLGAME_SELECT_DRAGON:
                         {
-                            pendingCommand.pg = JsonUtility.FromJson<SC_SUBS_GAME_SMALLGAME_SELECT_DRAGON>(sc_CMD_GAME_MESSAGE.body.privatedata);
+                            pendingCommand.selectDragon = JsonUtility.FromJson<SC_SUBS_GAME_SMALLGAME_SELECT_DRAGON>(sc_CMD_GAME_MESSAGE.body.privatedata);
                             // A positive remaining-pick count is raised by one before queuing, so
                             // 2 becomes 3. Zero stays zero.
-                            if (pendingCommand.pg.rmaindSelectDragonTimes > 0)
-                                pendingCommand.pg.rmaindSelectDragonTimes += 1;
+                            if (pendingCommand.selectDragon.rmaindSelectDragonTimes > 0)
+                                pendingCommand.selectDragon.rmaindSelectDragonTimes += 1;
                         }
                             break;
 
                     case SubCommand.SUBS_LEAVE:
-                        pendingCommand.ot = JsonUtility.FromJson<SC_SUBS_LEAVE>(sc_CMD_GAME_MESSAGE.body.privatedata);
+                        pendingCommand.leave = JsonUtility.FromJson<SC_SUBS_LEAVE>(sc_CMD_GAME_MESSAGE.body.privatedata);
                         break;
 
                     case SubCommand.SUBS_BROAD_CHANGE_BET:
-                        pendingCommand.ph = JsonUtility.FromJson<SC_SUBS_BROAD_CHANGE_BET>(sc_CMD_GAME_MESSAGE.body.privatedata);
+                        pendingCommand.betChange = JsonUtility.FromJson<SC_SUBS_BROAD_CHANGE_BET>(sc_CMD_GAME_MESSAGE.body.privatedata);
                         break;
 
                     case SubCommand.SUBS_BROAD_CHANGE_LINE:
@@ -522,7 +520,7 @@ namespace Game17New
                         break;
 
                     case SubCommand.SUBS_SET_AUTO_TIMES:
-                        pendingCommand.pk = JsonUtility.FromJson<SC_SUBS_SET_AUTO_TIMES>(sc_CMD_GAME_MESSAGE.body.privatedata);
+                        pendingCommand.autoTimes = JsonUtility.FromJson<SC_SUBS_SET_AUTO_TIMES>(sc_CMD_GAME_MESSAGE.body.privatedata);
                         break;
 
                     default:
@@ -533,7 +531,7 @@ namespace Game17New
                 // close-window and unknown sub-commands stop here.
                 if (bIsContinue)
                 {
-                    this.iyc(pendingCommand, true);
+                    this._doACommand(pendingCommand, true);
                 }
             }
             catch (Exception ex)
@@ -558,9 +556,9 @@ namespace Game17New
         /// This leaves through the room command channel with command 32, not through a game
         /// sub-command.
         /// </summary>
-        internal void BackToLobby()
+        internal void LeaveToLobby()
         {
-            BankPageLocator.bax(BankPageLocator.sm, false);
+            UIManager.ShowPage(UIManager.NetTipsPage_PATH, false);
             ClientProto.CS_CMD_ROOM_BACKLOBBY cs_CMD_ROOM_BACKLOBBY = new ClientProto.CS_CMD_ROOM_BACKLOBBY();
             cs_CMD_ROOM_BACKLOBBY.cmd = 32;
             string sendStr = JsonUtility.ToJson(cs_CMD_ROOM_BACKLOBBY);
@@ -574,52 +572,52 @@ namespace Game17New
             // start, 3 jackpot pool, 4 jackpot start, 5 turn over, 6 select dragon, 10 bet change,
             // 15 auto times. Each number that reaches here needs its matching payload field set,
             // or reading logicSeq throws.
-            switch (command.nc)
+            switch (command.subCmd)
             {
                 case 1:
-                    result = iye(command.nv.logicSeq);
+                    result = iye(command.gameStart.logicSeq);
                     break;
                 case 2:
-                    result = iye(command.pc.logicSeq);
+                    result = iye(command.smallGameStart.logicSeq);
                     break;
                 case 3:
-                    result = iye(command.pd.logicSeq);
+                    result = iye(command.jackpotPool.logicSeq);
                     break;
                 case 4:
-                    result = iye(command.pe.logicSeq);
+                    result = iye(command.startJackpot.logicSeq);
                     break;
                 case 5:
-                    result = iye(command.pf.logicSeq);
+                    result = iye(command.turnOverDragon.logicSeq);
                     break;
                 case 6:
-                    result = iye(command.pg.logicSeq);
+                    result = iye(command.selectDragon.logicSeq);
                     break;
                 // Any command number not listed returns false.
                 default:
-                    if (command.nc != 10)
+                    if (command.subCmd != 10)
                     {
-                        if (command.nc != 12)
+                        if (command.subCmd != 12)
                         {
-                            if (command.nc != 13)
+                            if (command.subCmd != 13)
                             {
-                                if (command.nc == 15)
+                                if (command.subCmd == 15)
                                 {
-                                    result = iye(command.pk.logicSeq);
+                                    result = iye(command.autoTimes.logicSeq);
                                 }
                             }
                             else
                             {
-                                result = iye(command.pj.logicSeq);
+                                result = iye(command.gambleSelect.logicSeq);
                             }
                         }
                         else
                         {
-                            result = iye(command.pi.logicSeq);
+                            result = iye(command.gambleStart.logicSeq);
                         }
                     }
                     else
                     {
-                        result = iye(command.ph.logicSeq);
+                        result = iye(command.betChange.logicSeq);
                     }
                     break;
             }
@@ -631,17 +629,17 @@ namespace Game17New
             // The kick flag is cleared before any handlers are wired, so a kick from an earlier
             // session is not acted on.
             SetGameId(17.ToString());
-            RenteZo<LocManager>.GetInstance().Init<LocalizationTable>();
-            NetManager.RegisterGetLogicSeq(new Func<int>(this.ixw));
-            RenteZo<GameManager>.GetInstance().bfo(GameFunction.enFunc_FiveDragonNew);
-            RenteZo<GameManager>.GetInstance().bfm(1017.ToString());
-            RenteZo<SoundManager>.GetInstance().AddSoundGroup(GameSceneId.a.FiveDragonNew, typeof(SoundEffect));
+            RenteZo<LocManager>.GetInstance().Init<Game17NewManager>();
+            NetManager.RegisterGetLogicSeq(new Func<int>(this._getCurSeqID));
+            RenteZo<GameManager>.GetInstance().SetCurrentFunc(FuncType.enFunc_FiveDragonNew);
+            RenteZo<GameManager>.GetInstance().Set_InMyGameID(1017.ToString());
+            RenteZo<SoundManager>.GetInstance().AddSoundGroup(GameDefine.GameEnum.FiveDragonNew, typeof(SoundEffect));
             RenteZo<SoundManager>.GetInstance().Play_BGM_ByEnum<SoundEffect>(SoundEffect.FIVEDRAGON_BG_DRAGON, true);
             this._bKnickFromServerForGetoutAfterScroll = false;
             this.m_GameButtonScp.MyStart();
             this.m_GameButtonScp.onAutoClickCheck = new Func<bool>(this.IsAutoOn);
             this.m_GameButtonScp.onTurboClick = new Action(this.jbq);
-            this.m_GameButtonScp.onAutoSelectClick = new Action<int>(this.jbr);
+            this.m_GameButtonScp.onAutoSelectClick = new Action<int>(this.ApplyAutoTimes);
             this.m_ScrollWhirlScp.MyStart();
             this.m_ScrollWhirlScpV.MyStart();
             this.m_JackpotScp.MyStart();
@@ -653,27 +651,27 @@ namespace Game17New
                 this.m_ScrollWhirlScp.onScrollWinEvent += this.OnScrollWin;
                 this.m_ScrollWhirlScp.onRedBagFlyEvent += this.jbm;
                 this.m_ScrollWhirlScp.onPlayRechargedEvent += this.jbn;
-                this.m_ScrollWhirlScp.onPlayScrollAniEvent += this.jbk;
-                this.m_ScrollWhirlScp.onPlaySound += this.jbo;
-                this.m_ScrollWhirlScp.onPlayLianhuaEvent += new Action<bool>(this.jau);
+                this.m_ScrollWhirlScp.onPlayScrollAniEvent += this._ProcessScrollAniPlay;
+                this.m_ScrollWhirlScp.onPlaySound += this._playTongleSounds;
+                this.m_ScrollWhirlScp.onPlayLianhuaEvent += new Action<bool>(this.ShowLianhua);
                 this.m_ScrollWhirlScp.onSetLianhuaValueEvent += new Action<int, char>(jav);
-                this.m_ScrollWhirlScp.onStopFrameAniEvent += new Action(this.izs);
+                this.m_ScrollWhirlScp.onStopFrameAniEvent += new Action(this.playTitleAnim);
             }
             if (this.m_ScrollWhirlScpV != null)
             {
-                this.m_ScrollWhirlScpV.onPlayScrollAniEvent += this.jbl;
+                this.m_ScrollWhirlScpV.onPlayScrollAniEvent += this.playVerticalWhirlScrollAnimation;
             }
 
-            RenteZo<LobbyManager>.GetInstance().bkh().Clear();
-            RenteZo<GlobalEventNotify>.GetInstance().tc(GameReceiveEventType.GE_MissionChange, new EventCallback(this.iyb));
-            RenteZo<GlobalEventNotify>.GetInstance().tc(GameReceiveEventType.GE_FunctionOpen_Finished, new EventCallback(this.iyf));
+            RenteZo<LobbyManager>.GetInstance().GetBroadcastQueue().Clear();
+            RenteZo<GlobalEventNotify>.GetInstance().AddListener((int)enGlobalEvents.GAME_MESSAGE_NOTIFY, new GlobalEventCallback(this._onGameLogicEvent));
+            RenteZo<GlobalEventNotify>.GetInstance().AddListener((int)enGlobalEvents.ROOM_REVERT, new GlobalEventCallback(this.OnRestSeatCallBack));
 
-            this.jbd();
-            this.ixz();
-            this.m_GameTextScp.jfr(string.Empty);
+            this.eventCloseRuleWindow();
+            this.InitFromRoomInfo();
+            this.m_GameTextScp._ShowUITestInfo(string.Empty);
             if (this.m_WhrilScp != null)
             {
-                this.m_WhrilScp.mok(new WhirlScrollScript.WhirlStateHandler(this.ixx));
+                this.m_WhrilScp.onWhirlChange += new UIWhirlScp.ChangeEvent(this.ixx);
             }
         }
                 
@@ -701,28 +699,28 @@ namespace Game17New
             }
             // If the balance does not cover bet times lines times ixs(), auto play is switched off
             // and a shortage tip is shown. Nothing is sent in that case.
-            if (!this.m_PlayerInfoScp.iwt(Convert.ToInt64((this._iBetCount * this._iLineCount) * this.ixs())))
+            if (!this.m_PlayerInfoScp.HasEnoughChips(Convert.ToInt64((this._iBetCount * this._iLineCount) * this.getRoomType())))
             {
                 if (this._bIsAuto)
                 {
-                    this.jao();
+                    this.ResetAutoButtons();
                 }
-                this.jas(RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_EVROLIA_TIPS_COIN_SHORTAGE));
+                this.ShowTips(RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_EVROLIA_TIPS_COIN_SHORTAGE));
                 return false;
             }
-            this.m_GameButtonScp.iqt(false, true, this._bIsTurbo, this._bIsAuto, this._iAutoTimes, false);
+            this.m_GameButtonScp.SetBetState(false, true, this._bIsTurbo, this._bIsAuto, this._iAutoTimes, false);
             // The count is reduced before the request goes out. With 1 left this spin still runs
             // as auto and leaves 0. The next spin then turns auto off and sends bIsAuto as false.
             if (this._bIsAuto)
             {
                 if (this._iAutoTimes <= 0L)
                 {
-                    this._iAutoTimes = 0L;
+                    this._iAutoTimes = 0;
                     this._bIsAuto = false;
                 }
                 else
                 {
-                    this._iAutoTimes -= 1L;
+                    this._iAutoTimes -= 1;
                 }
             }
             CS_SUBS_GAME_START cs_SUBS_GAME_START = new CS_SUBS_GAME_START();
@@ -733,10 +731,10 @@ namespace Game17New
             string message = JsonUtility.ToJson(cs_SUBS_GAME_START);
             // Sub-command 1 is the spin, matching command number 1 in CheckCommandSeq.
             int subgamecmd = 1;
-            BankPageLocator.bbb(CommandId.CMD_GAME_MESSAGE, this.ixk(), subgamecmd, message);
-            this.izy();
+            UIManager.SendGameMessage(ServerCmd.CMD_GAME_MESSAGE, this._getGameId(), subgamecmd, message);
+            this._increaseSeqID();
             // This uses real time, so the deadline is not affected by Time.timeScale.
-            this._fLocalResendOrRecetStartTime = Time.realtimeSinceStartup + BetMath.bvc;
+            this._fLocalResendOrRecetStartTime = Time.realtimeSinceStartup + Game17NewDefine.UPDATE_JACKPOT_POOL_GAP;
             return true;
         }
 
@@ -746,12 +744,12 @@ namespace Game17New
             // button is reset.
             if (this._bIsAutoPasume || this._iAutoTimes == 0L)
             {
-                this.m_GameButtonScp.iqu(false);
+                this.m_GameButtonScp.ShowAutoSelect(false);
             }
             else
             {
-                this.izk();
-                this.m_GameButtonScp.iqt(this._bIsMyPlayNow, this._bIsWhirlingNow, this._bIsTurbo, this._bIsAuto, this._iAutoTimes, false);
+                this.PauseAuto();
+                this.m_GameButtonScp.SetBetState(this._bIsMyPlayNow, this._bIsWhirlingNow, this._bIsTurbo, this._bIsAuto, this._iAutoTimes, false);
             }
         }
 
@@ -760,7 +758,7 @@ namespace Game17New
             if (this.m_SelectDragonRoot != null)
             {
                 // The references are cleared after closing, so a second call does nothing.
-                BankPageLocator.bar(GameSceneId.a.FiveDragonNew, BankPageLocator.a.ExtraPage, 0);
+                UIManager.ScratchClosePage(GameUtility.Game.FiveDragonNew, UIManager.ScratchPageName.ExtraPage, 0);
                 this.m_SelectDragonRoot = null;
                 this.m_SelectDragonPage = null;
             }
@@ -770,15 +768,15 @@ namespace Game17New
         {
             // The pool time is set ahead by BetMath.bva. OnScrollWin sets it to the current time
             // in the turn-over state.
-            this._fUpdateJackpotPoolTime = Time.time + BetMath.bva;
-            this.m_GameTextScp.jex(grandPool, majorPool, minorPool, miniPool, false);
-            this.m_GameTextScp.jey(grandPool, majorPool, minorPool, miniPool, false);
+            this._fUpdateJackpotPoolTime = Time.time + Game17NewDefine.STATIC_UPDATEJACKPOT_TIME;
+            this.m_GameTextScp.SetJackPotValue(grandPool, majorPool, minorPool, miniPool, false);
+            this.m_GameTextScp.SetShowJackPotValue(grandPool, majorPool, minorPool, miniPool, false);
         }
 
         /// <summary>
         /// Setting the next-auto time to -1 clears any spin already scheduled.
         /// </summary>
-        private void PauseAuto()
+        private void PauseAutoSpin()
         {
             this._bIsAutoPasume = true;
             this._fAutoNextTime = -1f;
@@ -805,29 +803,29 @@ namespace Game17New
             Gamble_Scene gamble_Scene = JsonUtility.FromJson<Gamble_Scene>(sceneJson);
             if (this.m_GambleScp != null)
             {
-                this.m_GambleScp.iui(gamble_Scene.cardColorHistory);
-                this.m_GambleScp.iuk(gamble_Scene.haveShowCard);
+                this.m_GambleScp.SetHistory(gamble_Scene.cardColorHistory);
+                this.m_GambleScp.ShowOpenedCards(gamble_Scene.haveShowCard);
                 // The gamble panel gets the amount after division by ixs(). The player panel below
                 // gets the raw GambleAmount. An amount of 100 gives 400 to iuq and 200 to ius.
-                long amount = BetMath.isv(gamble_Scene.GambleAmount / this.ixs());
-                this.m_GambleScp.iuo(amount);
-                this.m_GambleScp.iuq(amount * 4L);
-                this.m_GambleScp.ius(amount * 2L);
+                long amount = Game17NewDefine.ConvertToLong(gamble_Scene.GambleAmount / this.getRoomType());
+                this.m_GambleScp.SetAmount(amount);
+                this.m_GambleScp.SetColorToWin(amount * 4L);
+                this.m_GambleScp.SetSuitToWin(amount * 2L);
             }
-            this.m_PlayerInfoScp.iws(gamble_Scene.GambleAmount);
+            this.m_PlayerInfoScp.ReduceChips(gamble_Scene.GambleAmount);
             this._lGambleAmount = gamble_Scene.GambleAmount;
         }
 
         internal void SettleWin(long winScore, long extraScore)
         {
-            this.m_GameTextScp.jew();
+            this.m_GameTextScp._StopFreeTrigger();
             if (this.m_GambleScp != null)
             {
-                this.m_GambleScp.iuh();
+                this.m_GambleScp.KillAllTweens();
             }
             long winAmount = winScore;
             long extraAmount = extraScore;
-            this.m_GameTextScp.jfh(BetMath.isv(winAmount / this.ixs()), 0f, false);
+            this.m_GameTextScp.jfh(Game17NewDefine.ConvertToLong(winAmount / this.getRoomType()), 0f, false);
             this._bIsWhirlingNow = false;
             if (this._curGameStatus == GameState.enGameState_In_CommonGame)
             {
@@ -835,7 +833,7 @@ namespace Game17New
                 {
                     if (this.m_PlayerInfoScp != null && winAmount > 0L)
                     {
-                        this.m_PlayerInfoScp.iwq(winAmount);
+                        this.m_PlayerInfoScp.AddChips(winAmount);
                     }
                     this.StartFreeGameTrigger(true);
                 }
@@ -843,7 +841,7 @@ namespace Game17New
                 {
                     if (this.m_PlayerInfoScp != null && winAmount > 0L)
                     {
-                        this.m_PlayerInfoScp.iwq(winAmount);
+                        this.m_PlayerInfoScp.AddChips(winAmount);
                     }
                     this.StartJackpotTrigger(winScore > 0L);
                 }
@@ -851,37 +849,37 @@ namespace Game17New
                 {
                     if (this._iAutoTimes <= 0L)
                     {
-                        this.jao();
+                        this.ResetAutoButtons();
                     }
                     else
                     {
-                        this.izj(false);
+                        this._updateAutoSpinText(false);
                     }
-                    this.m_GameButtonScp.ipx(winAmount > 0f);
+                    this.m_GameButtonScp.SetGambleBtn(winAmount > 0f);
                     if (this.m_PlayerInfoScp != null && winAmount > 0L)
                     {
-                        this.m_PlayerInfoScp.iwn(true);
+                        this.m_PlayerInfoScp.SyncChipsFromServer(true);
                     }
                 }
                 if (this._bKnickFromServerForGetoutAfterScroll)
                 {
-                    this.iya();
+                    this.ExitToHome();
                 }
                 this._lCurTotalWin = 0L;
             }
             else if (this._curGameStatus == GameState.enGameState_In_SmallGame)
             {
-                this.m_GameTextScp.jfn(this._iFreeGameAllowTimes);
+                this.m_GameTextScp._SetLRemainTriggerTime(this._iFreeGameAllowTimes);
                 if (this._iFreeTimes == 0L)
                 {
-                    this.izb();
+                    this.OnFreeGameWin();
                 }
                 else
                 {
-                    this.izj(false);
+                    this._updateAutoSpinText(false);
                     if (this._bKnickFromServerForGetoutAfterScroll)
                     {
-                        this.iya();
+                        this.ExitToHome();
                     }
                 }
             }
@@ -894,21 +892,21 @@ namespace Game17New
             {
                 if (this.m_PlayerInfoScp != null && extraAmount > 0L)
                 {
-                    this.m_PlayerInfoScp.iwr(extraAmount);
+                    this.m_PlayerInfoScp.AddExtraChips(extraAmount);
                 }
-                this.izd();
+                this._StartGambleLeave();
             }
             else if (this._bKnickFromServerForGetoutAfterScroll)
             {
-                this.iya();
+                this.ExitToHome();
             }
         }
 
-        private void ResumeAuto(bool immediate)
+        private void ResumeAutoSpin(bool immediate)
         {
             // The pause flag is cleared before rescheduling, so izj sees auto as running.
             this._bIsAutoPasume = false;
-            this.izj(immediate);
+            this._updateAutoSpinText(immediate);
         }
 
         /// <summary>
@@ -952,11 +950,11 @@ namespace Game17New
             this._gambleLeaveCor = null;
             if (this.m_GameTextScp != null)
             {
-                this.m_GameTextScp.jew();
+                this.m_GameTextScp._StopFreeTrigger();
             }
             if (this.m_GambleScp != null)
             {
-                this.m_GambleScp.iuh();
+                this.m_GambleScp.KillAllTweens();
             }
             if (this._jackpotTriggerCor != null)
             {
@@ -967,26 +965,26 @@ namespace Game17New
                 base.StopCoroutine(this._jackpotWinCor);
             }
 
-            this.m_JackpotScp.ivu();
+            this.m_JackpotScp.StopAllAnimations();
             if (this.m_ScrollWhirlScp != null)
             {
-                this.m_ScrollWhirlScp.jcv();
+                this.m_ScrollWhirlScp.StopAndResetWinShow();
             }
             if (this.m_ScrollWhirlScpV != null)
             {
-                this.m_ScrollWhirlScpV.jcv();
+                this.m_ScrollWhirlScpV.StopAndResetWinShow();
             }
             if (this.m_SelectDragonPage != null)
             {
-                this.m_SelectDragonPage.isd();
+                this.m_SelectDragonPage._CancelNowHaveSelectPanel();
             }
             if (this.m_FrameAniScp != null)
             {
-                this.m_FrameAniScp.itq();
+                this.m_FrameAniScp._StopCurFrameAni();
             }
             if (this.m_FrameAniScpV != null)
             {
-                this.m_FrameAniScpV.itq();
+                this.m_FrameAniScpV._StopCurFrameAni();
             }
         }
 
@@ -1006,8 +1004,8 @@ namespace Game17New
             cs_SUBS_GAME_JACKPOT_TURNOVER_DRAGON.posY = 0;
             string message = JsonUtility.ToJson(cs_SUBS_GAME_JACKPOT_TURNOVER_DRAGON);
             int subgamecmd = 5;
-            BankPageLocator.bbb(CommandId.CMD_GAME_MESSAGE, ixk(), subgamecmd, message);
-            this.izy();
+            UIManager.SendGameMessage(ServerCmd.CMD_GAME_MESSAGE, _getGameId(), subgamecmd, message);
+            this._increaseSeqID();
             return true;
         }
 
@@ -1017,11 +1015,11 @@ namespace Game17New
             // The server sends the bet scaled by ten, the same unit as the bet table, so 25
             // becomes 2.5 here.
             this._iBetCount = changeBet.bet / 10f;
-            this.m_GameTextScp.jfq(this._iBetCount, this._iLineCount);
+            this.m_GameTextScp.setBetValue(this._iBetCount, this._iLineCount);
             // Convert.ToInt64 rounds halves to the even neighbour, so a bet of 2.5 on 9 lines
             // (22.5) shows as 22.
-            this.m_GameTextScp.jfe(Convert.ToInt64(this._iBetCount * this._iLineCount));
-            this.m_GameButtonScp.iqw();
+            this.m_GameTextScp._SetCenterTotalCredit(Convert.ToInt64(this._iBetCount * this._iLineCount));
+            this.m_GameButtonScp.HideBetMenuH();
         }
 
         internal void SetFrameAniIndex(int index)
@@ -1041,8 +1039,8 @@ namespace Game17New
             FreeGame_Scene freeGame_Scene = JsonUtility.FromJson<FreeGame_Scene>(sceneJson);
             this._lCurTotalWin = freeGame_Scene.totalWin;
             this._lFreeGameTotalWin = freeGame_Scene.totalWin;
-            this.m_GameTextScp.jfm(freeGame_Scene.curFreeTimes, freeGame_Scene.TotalFreeTimes);
-            this.m_GameTextScp.jfn(freeGame_Scene.rmaindSelectDragonTimes);
+            this.m_GameTextScp._SetFreeAddTrigger(freeGame_Scene.curFreeTimes, freeGame_Scene.TotalFreeTimes);
+            this.m_GameTextScp._SetLRemainTriggerTime(freeGame_Scene.rmaindSelectDragonTimes);
             // The remaining free spins are the total minus the spins already used. With 10 total
             // and 3 used, 7 remain.
             this._iFreeTimes = freeGame_Scene.TotalFreeTimes - freeGame_Scene.curFreeTimes;
@@ -1050,7 +1048,7 @@ namespace Game17New
             this.ixl(freeGame_Scene.selectDragonName);
             if (freeGame_Scene.curFreeTimes - freeGame_Scene.TotalFreeTimes <= 0)
             {
-                this.ize(GameState.enGameState_In_CommonGame);
+                this._setGameState(GameState.enGameState_In_CommonGame);
             }
         }
 
@@ -1064,21 +1062,21 @@ namespace Game17New
             {
                 base.StopCoroutine(this._freeGameWinCor);
             }
-            this._freeGameWinCor = base.StartCoroutine(izn());
+            this._freeGameWinCor = base.StartCoroutine(RunFreeWin());
         }
 
         private void OnRefreshBalance(SC_SUBS_REFRESH_BALANCE refreshBalance)
         {
-            this.m_PlayerInfoScp.iwm(refreshBalance.allPacketJetton);
-            this.m_PlayerInfoScp.iwn(false);
+            this.m_PlayerInfoScp.SetServerChips(refreshBalance.allPacketJetton);
+            this.m_PlayerInfoScp.SyncChipsFromServer(false);
         }
 
         internal void ResetAutoButtons()
         {
-            this.izi(0);
-            this.m_GameButtonScp.iqu(true);
-            bool isEnableAuto = this.jba();
-            this.m_GameButtonScp.iqt(isEnableAuto, this._bIsWhirlingNow, this._bIsTurbo, this._bIsAuto, this._iAutoTimes, false);
+            this.setAutoTimes(0);
+            this.m_GameButtonScp.ShowAutoSelect(true);
+            bool isEnableAuto = this.canSpin();
+            this.m_GameButtonScp.SetBetState(isEnableAuto, this._bIsWhirlingNow, this._bIsTurbo, this._bIsAuto, this._iAutoTimes, false);
         }
 
     }

@@ -1,11 +1,6 @@
 using System;
 using System.Collections;
 using DG.Tweening;
-using _galtalioCtrl;
-using _galtalioNetMessageHandle;
-using _galtalioNetMessageReceive;
-using _galtalioNetMessageSend;
-using UICommon;
 using Dragons5Proto;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -13,6 +8,8 @@ using UnityEngine.UI;
 
 namespace Game17New
 {
+    using EmGame17InGameStage = Dragons5Proto.GameState;
+    using EmPlayerState = Dragons5Proto.PlayerState;
     /// <summary>
     /// Evrolia 进程管理的文件
     /// </summary>
@@ -32,7 +29,7 @@ namespace Game17New
                         // The timer is disarmed before sending so that the request is not sent
                         // again on every frame while the reply is pending.
                         _fAutoNextTime = -1;
-                        _ProcessClickEventNew();
+                        RequestSpin();
                     }
                 }
                 else if(_curGameStatus == EmGame17InGameStage.enGameState_In_SmallGame && _iFreeTimes > 0)
@@ -40,15 +37,15 @@ namespace Game17New
                     // The timer is disarmed first for the same reason; free spins continue
                     // automatically even when _bIsAuto is false.
                     _fAutoNextTime = -1;
-                    _ProcessSmallClickAvtive();
+                    sendFreeGameStart();
                 }
             }
             // The jackpot poll uses scaled Time.time, unlike the realtime timers above, so it
             // pauses while the time scale is 0.
             if(_fUpdateJackpotPoolTime < Time.time)       // 定时更新 有几率出现新彩池钻到老彩池问题
             {
-                _ProcessUpdateJackPotPool();
-                _fUpdateJackpotPoolTime = Time.time + UIGame17NewDefines.UPDATE_JACKPOT_POOL_GAP;
+                sendJackpotPoolRequest();
+                _fUpdateJackpotPoolTime = Time.time + Game17NewDefine.UPDATE_JACKPOT_POOL_GAP;
             }
             // 按钮不受控制时 若发生本地播放时间超过服务器同步时间时 手动排除
             if(_fLocalResendOrRecetStartTime != -1 && _fLocalResendOrRecetStartTime < Time.realtimeSinceStartup)
@@ -65,7 +62,7 @@ namespace Game17New
 
             if(UnityEngine.Input.GetKeyDown(KeyCode.Escape))      // 调用关闭页面    
             {
-                _ProcessEscapeKeyEvent();
+                _ProcessBackButtonEvent();
             }
         }
         /// <summary>
@@ -76,38 +73,38 @@ namespace Game17New
         {// 请求返回，是否可以退出；如果退出原因不为空则构造对应的弹框(服务器端自己负责退出游戏，客户端需要收到此消息，构造返回离开的过程)
             // A leave by another player resets the shared table display to the idle state instead
             // of running the local leave flow.
-            if(moParam.levelPlayerId.CompareTo(RenteZo<LoginManager>.GetInstance().m_RoleData.id) != 0)        //和自己无关
+            if(moParam.levelPlayerId.CompareTo(RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id) != 0)        //和自己无关
             {
-                _ProcessPlayerStateChange(EmPlayerState.enPlayerState_Init, string.Empty);
+                izf(EmPlayerState.enPlayerState_Init, string.Empty);
                 m_GameTextScp._SetCurWinTotalScore(0);
                 m_GameTextScp._SetCenterTotalCredit(0);
-                _ProcessMainGameControlButtonsShow(true);
+                SetMyPlayNow(true);
                 return;
             }
 
             // These panels are closed first so that an earlier prompt or tip does not stay over
             // the leave flow. The stored exit-box reference is dropped with it.
-            UIHelper.ClosePanel(UIHelper.GetMessageBoxPanelId());        // 轮询数据时会发生自动退出时将其他提示关掉
+            UIManager.HidePage(UIManager.MessageBoxPagePath);        // 轮询数据时会发生自动退出时将其他提示关掉
             _gTuichuBox = null;
-            UIHelper.ClosePanel(UIHelper.TipPanelId);
+            UIManager.HidePage(UIManager.TipsPagePath);
             if(moParam.result)
             {//服务器说可以退出游戏
                 // Values at or below the sentinel mean this was an info update, so the stored
                 // credit is left as it is.
                 if(moParam.jetton > -999999999)     // 如果很小说明是更新信息时发生的
                 {// 更新玩家筹码
-                    RenteZo<LoginManager>.GetInstance()._ProcessSetPlayerCredit(moParam.jetton);
+                    RenteZo<LoginManager>.GetInstance().SetAllCoin(moParam.jetton);
                 }
                 _sKnickReason = moParam.reason;     // 增加是否正式踢出
                 // 增加开蛋滚动时不处理点击踢出问题
-                if(m_ScrollWhirlScp._GetCurScrollState() != UIGame17NewScrollWhirlScp.emCmpState.Init &&       // 开蛋滚动时不退出
-                    (_ProcessGetCurGameStage() == EmGame17InGameStage.enGameState_In_CommonGame || _ProcessGetCurGameStage() == EmGame17InGameStage.enGameState_In_SmallGame)) // 当处于0 2阶段
+                if(m_ScrollWhirlScp.CurStatus != UIGame17NewScrollWhirlScp.WhirlStatus.None &&       // 开蛋滚动时不退出
+                    (CurGameStatus == EmGame17InGameStage.enGameState_In_CommonGame || CurGameStatus == EmGame17InGameStage.enGameState_In_SmallGame)) // 当处于0 2阶段
                 {
                     _bKnickFromServerForGetoutAfterScroll = true;
                 }
                 else if(moParam.bMustOut)
                 {
-                    _ProcessLeaveGameNow();
+                    ExitToHome();
                 }
                 else
                 {
@@ -117,7 +114,7 @@ namespace Game17New
             else
             {
                 // A refused leave only shows the server's reason as a tip.
-                GameManager.ShowTipMessage(moParam.reason, GameManager.EmTipType.enType_Tip, string.Empty);	            //显示提示文字，隐藏原来的提示摆设
+                GameManager.ProcessUserBox(moParam.reason, GameManager.ProcessEvent.enType_Tip, string.Empty);	            //显示提示文字，隐藏原来的提示摆设
             }
         }
         /// <summary>
@@ -128,7 +125,7 @@ namespace Game17New
             SC_SUBS_REFRESH_BALANCE moMessageStruct = new SC_SUBS_REFRESH_BALANCE();
             string msSendString = UnityEngine.JsonUtility.ToJson(moMessageStruct);
             int miMessageID = 18;
-            UIHelper.SendGameMessage(NetCmd.CMD_GAME_MESSAGE, _ProcessGetGameServerSeqNo(), miMessageID, msSendString);
+            UIManager.SendGameMessage(ServerCmd.CMD_GAME_MESSAGE, _getGameId(), miMessageID, msSendString);
         }
         /// <summary>
         /// 自动按钮设置信息
@@ -137,9 +134,9 @@ namespace Game17New
         private void _ProcessSetAutoTimes(SC_SUBS_SET_AUTO_TIMES moParam)
         {// "SC_SUBS_SET_AUTO_TIMES"
             _SetAutoInfoToTemp(moParam.autoTimes);
-            m_GameButtonScp._UpdateControlButtonsStatus(_bIsMyPlayNow, _bIsWhirlingNow, _bIsTurbo, _bIsAuto, _iAutoTimes, true);  // 发送成功之后设置为自动状态
-            m_GameButtonScp._ShowSetAutoTimesButton(true);
-            _ShowAutoNumberSet(true);
+            m_GameButtonScp.SetBetState(_bIsMyPlayNow, _bIsWhirlingNow, _bIsTurbo, _bIsAuto, _iAutoTimes, true);  // 发送成功之后设置为自动状态
+            m_GameButtonScp.ShowAutoSelect(true);
+            ResumeAuto(true);
         }
         /// <summary>
         /// 改变线注信息
@@ -155,10 +152,10 @@ namespace Game17New
             }
             if(_curGameStatus == EmGame17InGameStage.enGameState_In_SmallGame)
             {
-                m_GameButtonScp._ShowAllButton();       // 小游戏中无法改变时重新激活按钮
+                m_GameButtonScp.HideBetMenuH();       // 小游戏中无法改变时重新激活按钮
                 return;
             }
-            if(!_ProcessJudgeCanChangeBetCount())
+            if(!canChangeBet())
             {
                 return;
             }
@@ -196,8 +193,8 @@ namespace Game17New
             int miMessageID = 10;
             // The new bet is only requested here; the local bet value changes when the server's
             // start result arrives.
-            UIHelper.SendGameMessage(NetCmd.CMD_GAME_MESSAGE, _ProcessGetGameServerSeqNo(), miMessageID, msSendString);            // 信息都在服务器上
-            _AddPlayResendMethod();
+            UIManager.SendGameMessage(ServerCmd.CMD_GAME_MESSAGE, _getGameId(), miMessageID, msSendString);            // 信息都在服务器上
+            _increaseSeqID();
         }
         /// <summary>
         /// 表格版本
@@ -213,8 +210,8 @@ namespace Game17New
         private void _ProcessChangeBetCountforAddAndMinus(int iTimes)
         {
             _SetAutoInfoToTemp(iTimes);
-            _RefreshAutoNumberShow(true);
-            m_GameButtonScp._UpdateControlButtonsStatus(_bIsMyPlayNow, _bIsWhirlingNow, _bIsTurbo, _bIsAuto, _iAutoTimes, false);
+            _updateAutoSpinText(true);
+            m_GameButtonScp.SetBetState(_bIsMyPlayNow, _bIsWhirlingNow, _bIsTurbo, _bIsAuto, _iAutoTimes, false);
         }
         /// <summary>
         /// 销毁本界面的时候对其内部变量进行处理
@@ -224,40 +221,40 @@ namespace Game17New
             // Every registration and event subscription is removed so that callbacks do not reach
             // this destroyed instance. Singletons are checked first because they may already be
             // gone during teardown.
-            NetManager.UnregisterGetLogicSeq(_ProcessGetGameSeqId);
+            NetManager.UnregisterGetLogicSeq(_getCurSeqID);
             if(RenteZo<LocManager>.HasInstance())
             {
-                RenteZo<LocManager>.GetInstance().UnInit<UIGame17NewLocManager>();
+                RenteZo<LocManager>.GetInstance().UnInit<Game17NewManager>();
             }
             if(m_WhrilScp != null)
             {
-                m_WhrilScp._CleanProtoDataEvent(_ProcessGetProtoDataVer);
+                m_WhrilScp.onWhirlChange -= ixx;
             }
 
             // GetInstanceWithoutCreate avoids creating the notifier again while the scene is
             // tearing down.
             if(RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate())
             {
-                RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate()._RemoveListener(9, _ProcessReconnetEvent);			// 重连消息
-                RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate()._RemoveListener(14, _ResetBeforeLFollwInit);			// 登录切换provide监听
+                RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveListener(9, _onGameLogicEvent);			// 重连消息
+                RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveListener(14, OnRestSeatCallBack);			// 登录切换provide监听
             }
             _gTuichuBox = null;
             _instance = null;
             if(m_ScrollWhirlScp != null)
             {
-                m_ScrollWhirlScp.onScrollStatusChangeEvent -= _ProcessScrollStatus;
-                m_ScrollWhirlScp.onScrollWinEvent -= _ProcessScrollWinEvent;
-                m_ScrollWhirlScp.onRedBagFlyEvent -= _ProcessRedBagFly;
-                m_ScrollWhirlScp.onPlayRechargedEvent -= _ProcessRechargeAniPlay;
+                m_ScrollWhirlScp.onScrollStatusChangeEvent -= OnScrollStatusChanged;
+                m_ScrollWhirlScp.onScrollWinEvent -= OnScrollWin;
+                m_ScrollWhirlScp.onRedBagFlyEvent -= jbm;
+                m_ScrollWhirlScp.onPlayRechargedEvent -= jbn;
                 m_ScrollWhirlScp.onPlayScrollAniEvent -= _ProcessScrollAniPlay;
-                m_ScrollWhirlScp.onPlaySound -= _PlaySpecialSound;
-                m_ScrollWhirlScp.onPlayLianhuaEvent -= _ShowFreeLianhuaPanel;
-                m_ScrollWhirlScp.onSetLianhuaValueEvent -= _SetFreeLianhuaValue;
-                m_ScrollWhirlScp.onStopFrameAniEvent -= _StopAllAdditionAniamtion;
+                m_ScrollWhirlScp.onPlaySound -= _playTongleSounds;
+                m_ScrollWhirlScp.onPlayLianhuaEvent -= ShowLianhua;
+                m_ScrollWhirlScp.onSetLianhuaValueEvent -= jav;
+                m_ScrollWhirlScp.onStopFrameAniEvent -= playTitleAnim;
             }
             if(m_ScrollWhirlScpV != null)
             {
-                m_ScrollWhirlScpV.onPlayScrollAniEvent -= _ProcessScrollAniVPlay;
+                m_ScrollWhirlScpV.onPlayScrollAniEvent -= playVerticalWhirlScrollAnimation;
             }
             _sKnickReason = null;
         }
@@ -273,9 +270,9 @@ namespace Game17New
             CS_SUBS_SET_AUTO_TIMES gMessageStruct = new CS_SUBS_SET_AUTO_TIMES();
             string msSendString = UnityEngine.JsonUtility.ToJson(gMessageStruct);
             int miMessageID = 12;
-            UIHelper.SendGameMessage(NetCmd.CMD_GAME_MESSAGE, _ProcessGetGameServerSeqNo(), miMessageID, msSendString);            // 信息都在服务器上
+            UIManager.SendGameMessage(ServerCmd.CMD_GAME_MESSAGE, _getGameId(), miMessageID, msSendString);            // 信息都在服务器上
 
-            _AddPlayResendMethod();
+            _increaseSeqID();
         }
         /// <summary>
         /// 轮询 更新jackpot信息
@@ -283,7 +280,7 @@ namespace Game17New
         /// <param name="moParam"></param>
         private void _ProcessUpdatePoolingScore(SC_SUBS_UPDATE_JACKPOT_POOL moParam)
         {// "SC_SUBS_UPDATE_JACKPOT_POOL"
-            _SetJackpotInfo(moParam.GrandScore,moParam.MajorScore,moParam.MinorScore,moParam.MiniScore,true);      // 进入阶段时更新主界面显示
+            showJackpotPage(moParam.GrandScore,moParam.MajorScore,moParam.MinorScore,moParam.MiniScore,true);      // 进入阶段时更新主界面显示
         }
         /// <summary>
         /// 关闭所有已经存在的特殊动画
@@ -319,7 +316,7 @@ namespace Game17New
             }
             if(m_GambleScp != null)
             {
-                m_GambleScp._RestartGambleCard();   // 重新开始翻牌
+                m_GambleScp.KillAllTweens();   // 重新开始翻牌
             }
             // The jackpot coroutine handles are stopped but not cleared here. _ProcessJackpotWin
             // checks its handle again before restarting.
@@ -332,16 +329,16 @@ namespace Game17New
                 StopCoroutine(_jackpotWinCor);
             }
             // m_JackpotScp is used without a null check, unlike the other sub-controllers here.
-            m_JackpotScp._StopAnimation();
+            m_JackpotScp.StopAllAnimations();
             if(m_ScrollWhirlScp != null)
             {   // 关闭连线结算 不能关闭的动画
                 // Both horizontal and vertical reel layouts are skipped together so they stay in
                 // the same state.
-                m_ScrollWhirlScp._ClickForSkipAction();
+                m_ScrollWhirlScp.StopAndResetWinShow();
             }
             if(m_ScrollWhirlScpV != null)
             {   // 关闭连线结算 不能关闭的动画
-                m_ScrollWhirlScpV._ClickForSkipAction();
+                m_ScrollWhirlScpV.StopAndResetWinShow();
             }
             if(m_SelectDragonPage != null)
             {   // 注销上次可能存在的动画界面
@@ -365,7 +362,7 @@ namespace Game17New
             {
                 return;
             }
-            _ProcessPanelHideEvent();
+            StopFrameAnimation();
         }
         /// <summary>
         /// 启动创建选龙面板
@@ -380,14 +377,14 @@ namespace Game17New
                 return;
             }
             // 创建选择龙的额外界面
-            m_GambleRoot = UIHelper.OpenExtraPanel(ExtraPanelConfig.EmExtraPanel.FiveDragonNew, UIHelper.EmPageType.ExtraPage, 1);
+            m_GambleRoot = UIManager.OpenScratchPage((int)GameUtility.Game.FiveDragonNew, UIManager.ScratchPageName.ExtraPage, 1);
             if(m_GambleRoot != null)
             {
                 m_GambleScp = m_GambleRoot.GetComponent<UIGame17NewGamble>();
                 // The component's previous content is cleared before it is initialized for the
                 // current player role.
-                m_GambleScp._CancelUIGameGamble();      // 注销内容
-                m_GambleScp._startBase(_bIsMyPlayNow);
+                m_GambleScp.KillAllTweens();      // 注销内容
+                m_GambleScp.SetOnlyPlayerHaveActive(_bIsMyPlayNow);
             }
         }
         /// <summary>
@@ -409,8 +406,8 @@ namespace Game17New
             };
             string msSendString = UnityEngine.JsonUtility.ToJson(gMessageStruct);
             int miMessageID = 5;
-            UIHelper.SendGameMessage(NetCmd.CMD_GAME_MESSAGE, _ProcessGetGameServerSeqNo(), miMessageID, msSendString);
-            _AddPlayResendMethod();
+            UIManager.SendGameMessage(ServerCmd.CMD_GAME_MESSAGE, _getGameId(), miMessageID, msSendString);
+            _increaseSeqID();
             return true;
         }
         /// <summary>
@@ -419,8 +416,8 @@ namespace Game17New
         /// <param name="moParam"></param>
         private void _RefreshColdCreditByServer(SC_SUBS_REFRESH_BALANCE moParam)
         {
-            m_PlayerInfoScp._SetLeftHaveCredit(moParam.allPacketJetton);
-            m_PlayerInfoScp._ShowLeftHaveCredit(false);
+            m_PlayerInfoScp.SetServerChips(moParam.allPacketJetton);
+            m_PlayerInfoScp.SyncChipsFromServer(false);
         }
         /// <summary>
         /// 主游戏开始发送啥玩意？
@@ -428,8 +425,8 @@ namespace Game17New
         /// <param name="moParam"></param>
         private void _GameSmallGameStart(SC_SUBS_GAME_SMALLGAME_START moParam,bool isResend)
         {  // "SC_SUBS_GAME_SMALLGAME_START"
-            m_GameButtonScp._ShowAllButton();
-            m_PlayerInfoScp._SetLeftHaveCredit(moParam.curJetton);               // 更新剩余数量
+            m_GameButtonScp.HideBetMenuH();
+            m_PlayerInfoScp.SetServerChips(moParam.curJetton);               // 更新剩余数量
 
             _StopAllSpecialReward();
             // Clearing the guard here lets the auto timer in Update fire again once this result
@@ -451,8 +448,8 @@ namespace Game17New
             // the win added by this spin, e.g. a total going from 500 to 800 gives 300.
             long lCratedScore = moParam.iTotalWinScore - _lCurTotalWin;
             _lCurTotalWin = moParam.iTotalWinScore;
-            _ChangeGameCurrentStatus(EmGame17InGameStage.enGameState_In_SmallGame);
-            _SetJackpotInfo(moParam.GrandScore, moParam.MajorScore, moParam.MinorScore, moParam.MiniScore, true);      // 进入阶段时更新主界面显示
+            _setGameState(EmGame17InGameStage.enGameState_In_SmallGame);
+            showJackpotPage(moParam.GrandScore, moParam.MajorScore, moParam.MinorScore, moParam.MiniScore, true);      // 进入阶段时更新主界面显示
             // During free games the center must show bet times lines, e.g. 2.5 × 20 = 50.
             m_GameTextScp._SetCenterTotalCredit(System.Convert.ToInt64(_iBetCount * _iLineCount));      // 免费游戏阶段必须显示本次线注的值
             m_GameTextScp._SetPayLineNum(moParam.PayLineNum);
@@ -463,7 +460,7 @@ namespace Game17New
             // flags the reel blocks.
             if(moParam.RedEnvelopeTimes > 1)
             {//	保存免费游戏翻倍的倍数
-                _SetFreeLianhuaValue(moParam.RedEnvelopeTimes, '+');
+                jav(moParam.RedEnvelopeTimes, '+');
             }
             if(m_FreeLianhuaRoot != null)
             {
@@ -474,16 +471,16 @@ namespace Game17New
                 m_FreeLianhuaRootV.SetActive(false);
             }
 
-            m_ScrollWhirlScp._SetBlocksInfo(_ProcessSwitchBlocksFormat(moParam.iLineBolck), (moParam.RedEnvelopeTimes > 1));         // 设置标识块
+            m_ScrollWhirlScp.StartPlayNoOtherResult(BuildSymbolGrid(moParam.iLineBolck), (moParam.RedEnvelopeTimes > 1));         // 设置标识块
             // The small game passes the per-spin delta as the last argument, while _GameStartEvent
             // passes the full total for both values.
-            m_ScrollWhirlScp._SetWinLineInfo(moParam.winPayLineInfo, _lCurTotalWin, lCratedScore);
-            m_ScrollWhirlScp._StartScrollTimer(moParam.timestamp, _bIsTurbo);        // 开始加入定时器
+            m_ScrollWhirlScp.SetWinData(moParam.winPayLineInfo, _lCurTotalWin, lCratedScore);
+            m_ScrollWhirlScp.SetEndValue(moParam.timestamp, _bIsTurbo);        // 开始加入定时器
             if(m_ScrollWhirlScpV != null)
             {
-                m_ScrollWhirlScpV._SetBlocksInfo(_ProcessSwitchBlocksFormat(moParam.iLineBolck), (moParam.RedEnvelopeTimes > 1));         // 设置标识块
-                m_ScrollWhirlScpV._SetWinLineInfo(moParam.winPayLineInfo, _lCurTotalWin, lCratedScore);
-                m_ScrollWhirlScpV._StartScrollTimer(moParam.timestamp, _bIsTurbo);        // 开始加入定时器
+                m_ScrollWhirlScpV.StartPlayNoOtherResult(BuildSymbolGrid(moParam.iLineBolck), (moParam.RedEnvelopeTimes > 1));         // 设置标识块
+                m_ScrollWhirlScpV.SetWinData(moParam.winPayLineInfo, _lCurTotalWin, lCratedScore);
+                m_ScrollWhirlScpV.SetEndValue(moParam.timestamp, _bIsTurbo);        // 开始加入定时器
             }
 
             // When free spins are added during the free game, the countdown is not reduced a
@@ -524,16 +521,16 @@ namespace Game17New
             Gamble_Scene gGambleScene = UnityEngine.JsonUtility.FromJson<Gamble_Scene>(sJson);
             if(m_GambleScp != null)
             {
-                m_GambleScp._UpdateGambleColor(gGambleScene.cardColorHistory);
-                m_GambleScp._SetGambleToWait(gGambleScene.haveShowCard);
+                m_GambleScp.SetHistory(gGambleScene.cardColorHistory);
+                m_GambleScp.ShowOpenedCards(gGambleScene.haveShowCard);
                 // The base win is the gamble amount divided by the bet point value. The doors then
                 // pay 1×, 4× and 2× of it, e.g. a base of 50 gives 50, 200 and 100.
-                long jettonGet = UIGame17NewDefines.ConvertToLong(gGambleScene.GambleAmount / _ProcessGetBetPointValue());
-                m_GambleScp._SetBlackRedDoorWinNumber(jettonGet);
-                m_GambleScp._SetLuckyNumberDoorWinNumber(jettonGet * 4);
-                m_GambleScp._SetHeartSlipperDoorWin(jettonGet * 2);
+                long jettonGet = Game17NewDefine.ConvertToLong(gGambleScene.GambleAmount / getRoomType());
+                m_GambleScp.SetAmount(jettonGet);
+                m_GambleScp.SetSuitToWin(jettonGet * 4);
+                m_GambleScp.SetColorToWin(jettonGet * 2);
             }
-            m_PlayerInfoScp._ChangeGambleText(gGambleScene.GambleAmount);      // 设置选龙时显示的余额    判断需要加不需要加
+            m_PlayerInfoScp.ReduceChips(gGambleScene.GambleAmount);      // 设置选龙时显示的余额    判断需要加不需要加
             // This stored amount gates _ProcessSelectCardChoice, which refuses to send while it is
             // 0 or below.
             _lGambleAmount = gGambleScene.GambleAmount;
@@ -545,29 +542,29 @@ namespace Game17New
         {// 这个是动画中需要改变的 一定要杜绝客户端随意发送
             // Each click advances the reels one step: scrolling skips to the end, the end goes to
             // settlement, and settlement stops the frame animations and continues.
-            if(m_ScrollWhirlScp._GetCurScrollState() == UIGame17NewScrollWhirlScp.emCmpState.Scrolling)     // 滚动中点击
+            if(m_ScrollWhirlScp.CurStatus == UIGame17NewScrollWhirlScp.WhirlStatus.Scrolling)     // 滚动中点击
             {
                 if(m_ScrollWhirlScp != null)
                 {
-                    m_ScrollWhirlScp._SkipScrolling();      // 跳过滚动
+                    m_ScrollWhirlScp.Click2SuspendAction();      // 跳过滚动
                 }
                 if(m_ScrollWhirlScpV != null)
                 {
-                    m_ScrollWhirlScpV._SkipScrolling();      // 跳过滚动
+                    m_ScrollWhirlScpV.Click2SuspendAction();      // 跳过滚动
                 }
             }
-            else if(m_ScrollWhirlScp._GetCurScrollState() == UIGame17NewScrollWhirlScp.emCmpState.ScrollEnd)     // 滚动完毕后点击
+            else if(m_ScrollWhirlScp.CurStatus == UIGame17NewScrollWhirlScp.WhirlStatus.ScrollEnd)     // 滚动完毕后点击
             {
                 if(m_ScrollWhirlScp != null)
                 {
-                    m_ScrollWhirlScp._GotoSettlement();      // 跳转结算界面
+                    m_ScrollWhirlScp.RequestSuspendAction();      // 跳转结算界面
                 }
                 if(m_ScrollWhirlScpV != null)
                 {
-                    m_ScrollWhirlScpV._GotoSettlement();      // 跳转结算界面
+                    m_ScrollWhirlScpV.RequestSuspendAction();      // 跳转结算界面
                 }
             }
-            else if(m_ScrollWhirlScp._GetCurScrollState() == UIGame17NewScrollWhirlScp.emCmpState.Settlement)      // 架打结算中 （差不多）
+            else if(m_ScrollWhirlScp.CurStatus == UIGame17NewScrollWhirlScp.WhirlStatus.Settlement)      // 架打结算中 （差不多）
             {
                 if(m_FrameAniScp != null)
                 {
@@ -579,11 +576,11 @@ namespace Game17New
                 }
                 if(m_ScrollWhirlScp != null)
                 {
-                    m_ScrollWhirlScp._ContinueAfterSettlement();      // 继续进行后续
+                    m_ScrollWhirlScp.HandlerScrollWin();      // 继续进行后续
                 }
                 if(m_ScrollWhirlScpV != null)
                 {
-                    m_ScrollWhirlScpV._ContinueAfterSettlement();      // 继续进行后续
+                    m_ScrollWhirlScpV.HandlerScrollWin();      // 继续进行后续
                 }
             }
         }
@@ -597,7 +594,7 @@ namespace Game17New
             // of them keeps running into the next round.
             _StopAllSpecialReward();
 
-            _ChangeGameCurrentStatus(EmGame17InGameStage.enGameState_In_CommonGame);
+            _setGameState(EmGame17InGameStage.enGameState_In_CommonGame);
         }
         /// <summary>
         /// 动画控制机 根据传递的判断返回值
@@ -605,7 +602,7 @@ namespace Game17New
         /// <param name="actIndex"></param>
         /// <param name="status"></param>
         /// <returns></returns>
-        internal bool _ProcessScrollAniPlay(int actIndex, UIGame17NewFrameAnimation.emAnimationState status)
+        internal bool _ProcessScrollAniPlay(int actIndex, UIGame17NewFrameAnimation.SymbolType status)
         {
             bool bIfHaveAni = false;
             if(m_FrameAniScp != null)
@@ -635,7 +632,7 @@ namespace Game17New
         {
             if(m_GambleRoot != null)
             {
-                UIHelper.CloseExtraPanel(ExtraPanelConfig.EmExtraPanel.FiveDragonNew, UIHelper.EmPageType.ExtraPage, 1);
+                UIManager.ScratchClosePage(GameUtility.Game.FiveDragonNew, UIManager.ScratchPageName.ExtraPage, 1);
                 m_GambleRoot = null;
                 m_GambleScp = null;
             }
@@ -646,26 +643,26 @@ namespace Game17New
         internal void _ProcessBackButtonEvent()
         {
             // Leaving is blocked during one's own free game.
-            if(IsMyPlayNow && _ProcessGetCurGameStage() == EmGame17InGameStage.enGameState_In_SmallGame)
+            if(IsMyPlayNow && CurGameStatus == EmGame17InGameStage.enGameState_In_SmallGame)
             {
-                _AddPlayerAttentionTest(RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_EVROLIA_FREEGAME_LEAVE_LIMIT));
+                ShowTips(RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_EVROLIA_FREEGAME_LEAVE_LIMIT));
                 return;
             }
             // The back button toggles the exit confirmation, and a second press closes it.
             if(_gTuichuBox != null)
             {
                 // 取消退出游戏，关闭确认弹框
-                UIHelper.ClosePanel(UIHelper.GetMessageBoxPanelId());
+                UIManager.HidePage(UIManager.MessageBoxPagePath);
                 _gTuichuBox = null;
             }
             else
             {
                 // 退出游戏
-                _gTuichuBox = UIHelper.ShowPanel(UIHelper.GetMessageBoxPanelId(), false);
+                _gTuichuBox = UIManager.ShowPage(UIManager.MessageBoxPagePath, false);
                 UIMessageBoxPage gMessageBoxPage = _gTuichuBox.GetComponent<UIMessageBoxPage>();
                 if(gMessageBoxPage != null)
                 {
-                    gMessageBoxPage._SetMessageBoxInfoByStandard(MessageBoxType.enMessageBoxType_OK_CACNEL, RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_NOTICE_TITLE), RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_BACKPAGE_BACK_MAKESURE), _ProcessBackMakesureEvent);
+                    gMessageBoxPage.SetMsgBox(enMessageBoxType.enMessageBoxType_OKCANCEL, RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_NOTICE_TITLE), RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_BACKPAGE_BACK_MAKESURE), bgyi);
                 }
             }
         }
@@ -681,7 +678,7 @@ namespace Game17New
                 m_SelectDragonRoot.SetActive(true);
                 return true;
             }
-            m_SelectDragonRoot = UIHelper.OpenExtraPanel(ExtraPanelConfig.EmExtraPanel.FiveDragonNew, UIHelper.EmPageType.ExtraPage, 0);
+            m_SelectDragonRoot = UIManager.OpenScratchPage((int)GameUtility.Game.FiveDragonNew, UIManager.ScratchPageName.ExtraPage, 0);
             if(m_SelectDragonRoot != null)
             {
                 m_SelectDragonPage = m_SelectDragonRoot.GetComponent<UIGame17NewChoiceDragonPage>();
@@ -712,8 +709,8 @@ namespace Game17New
             };
             string msSendString = UnityEngine.JsonUtility.ToJson(gMessageStruct);
             int miMessageID = 6;
-            UIHelper.SendGameMessage(NetCmd.CMD_GAME_MESSAGE, _ProcessGetGameServerSeqNo(), miMessageID, msSendString);
-            _AddPlayResendMethod();
+            UIManager.SendGameMessage(ServerCmd.CMD_GAME_MESSAGE, _getGameId(), miMessageID, msSendString);
+            _increaseSeqID();
             return true;
         }
         /// <summary>
@@ -732,12 +729,12 @@ namespace Game17New
             // The remaining free spins are total minus current, e.g. 10 and 4 leave 6.
             _iFreeTimes = gFreeGameScene.TotalFreeTimes - gFreeGameScene.curFreeTimes;
             _iFreeGameAllowTimes = gFreeGameScene.rmaindSelectDragonTimes;
-            _SetLongDescriptionValue(gFreeGameScene.selectDragonName);
+            ixl(gFreeGameScene.selectDragonName);
             // The state switches to the common game whenever the current count does not exceed the
             // total.
             if(gFreeGameScene.curFreeTimes - gFreeGameScene.TotalFreeTimes <= 0)      // 免费游戏结束
             {
-                _ChangeGameCurrentStatus(EmGame17InGameStage.enGameState_In_CommonGame);
+                _setGameState(EmGame17InGameStage.enGameState_In_CommonGame);
             }
         }
         /// <summary>
@@ -752,8 +749,8 @@ namespace Game17New
             CS_SUBS_GAME_JACKPOT_TURNOVER_DRAGON gMessageStruct = new CS_SUBS_GAME_JACKPOT_TURNOVER_DRAGON();
             string msSendString = UnityEngine.JsonUtility.ToJson(gMessageStruct);
             int miMessageID = 4;
-            UIHelper.SendGameMessage(NetCmd.CMD_GAME_MESSAGE, _ProcessGetGameServerSeqNo(), miMessageID, msSendString);
-            _AddPlayResendMethod();
+            UIManager.SendGameMessage(ServerCmd.CMD_GAME_MESSAGE, _getGameId(), miMessageID, msSendString);
+            _increaseSeqID();
         }
 
         /// <summary>
@@ -780,23 +777,23 @@ namespace Game17New
             CS_SUBS_GAME_START gMessageStruct = new CS_SUBS_GAME_START();
             string msSendString = UnityEngine.JsonUtility.ToJson(gMessageStruct);
             int miMessageID = 2;
-            UIHelper.SendGameMessage(NetCmd.CMD_GAME_MESSAGE, _ProcessGetGameServerSeqNo(), miMessageID, msSendString);
-            _AddPlayResendMethod();
+            UIManager.SendGameMessage(ServerCmd.CMD_GAME_MESSAGE, _getGameId(), miMessageID, msSendString);
+            _increaseSeqID();
             // The buttons are shown as not-mine and spinning until the server result comes back.
-            m_GameButtonScp._UpdateControlButtonsStatus(false, true, _bIsTurbo, _bIsAuto, _iAutoTimes, false);
+            m_GameButtonScp.SetBetState(false, true, _bIsTurbo, _bIsAuto, _iAutoTimes, false);
             // This sets the reply-wait deadline. It uses the jackpot poll gap as its length, and
             // it blocks auto-play in Update until the deadline passes or a result arrives.
-            _fLocalResendOrRecetStartTime = Time.realtimeSinceStartup + UIGame17NewDefines.UPDATE_JACKPOT_POOL_GAP;                    // 重开轮训时间
+            _fLocalResendOrRecetStartTime = Time.realtimeSinceStartup + Game17NewDefine.UPDATE_JACKPOT_POOL_GAP;                    // 重开轮训时间
         }
         /// <summary>
         /// 游戏开始事件
         /// </summary>
         private void _GameStartEvent(SC_SUBS_GAME_START moParam,bool isResend)
         {    // "SC_SUBS_GAME_START"
-            m_GameButtonScp._ShowAllButton();
-            m_PlayerInfoScp._SetLeftHaveCredit(moParam.curJetton);               // 更新剩余数量
+            m_GameButtonScp.HideBetMenuH();
+            m_PlayerInfoScp.SetServerChips(moParam.curJetton);               // 更新剩余数量
             _lFreeGameTotalWin = 0;
-            _SetLongDescriptionValue(string.Empty);   // 条件于使用一次后清空选择的色值信息
+            ixl(string.Empty);   // 条件于使用一次后清空选择的色值信息
             // The guard is cleared on every start result so the auto timer can fire again.
             _fLocalResendOrRecetStartTime = -1;
             if(!isResend)
@@ -812,24 +809,24 @@ namespace Game17New
 
             m_GameTextScp._SetCurWinTotalScore(0);        // 必须设置下一轮的显示值重置0
 
-            _ChangeGameCurrentStatus(EmGame17InGameStage.enGameState_In_CommonGame);     // 滚动过程中还可以认为正常游戏阶段
+            _setGameState(EmGame17InGameStage.enGameState_In_CommonGame);     // 滚动过程中还可以认为正常游戏阶段
 
-            _SetJackpotInfo(moParam.GrandScore, moParam.MajorScore, moParam.MinorScore, moParam.MiniScore, true);      // 进入阶段时更新主界面显示
+            showJackpotPage(moParam.GrandScore, moParam.MajorScore, moParam.MinorScore, moParam.MiniScore, true);      // 进入阶段时更新主界面显示
             // The center shows bet times lines, e.g. 2.5 × 20 = 50; Convert.ToInt64 rounds rather
             // than truncates.
             m_GameTextScp._SetCenterTotalCredit(System.Convert.ToInt64(_iBetCount * _iLineCount));
             // The gamble text shows the same stake converted by the bet point value, e.g. 2.5 × 20
             // × 0.1 = 5.
-            m_PlayerInfoScp._ChangeGambleText(System.Convert.ToInt64(_iBetCount * _iLineCount * _ProcessGetBetPointValue()));
-            string[,] gBlock = _ProcessSwitchBlocksFormat(moParam.iLineBolck);
-            m_ScrollWhirlScp._SetBlocksInfo(gBlock,false);
-            m_ScrollWhirlScp._SetWinLineInfo(moParam.winPayLineInfo, _lCurTotalWin, _lCurTotalWin);
-            m_ScrollWhirlScp._StartScrollTimer(moParam.timestamp, _bIsTurbo);        // 开始加入定时器
+            m_PlayerInfoScp.ReduceChips(System.Convert.ToInt64(_iBetCount * _iLineCount * getRoomType()));
+            string[,] gBlock = BuildSymbolGrid(moParam.iLineBolck);
+            m_ScrollWhirlScp.StartPlayNoOtherResult(gBlock,false);
+            m_ScrollWhirlScp.SetWinData(moParam.winPayLineInfo, _lCurTotalWin, _lCurTotalWin);
+            m_ScrollWhirlScp.SetEndValue(moParam.timestamp, _bIsTurbo);        // 开始加入定时器
             if(m_ScrollWhirlScpV != null)
             {
-                m_ScrollWhirlScpV._SetBlocksInfo(gBlock, false);
-                m_ScrollWhirlScpV._SetWinLineInfo(moParam.winPayLineInfo, _lCurTotalWin, _lCurTotalWin);
-                m_ScrollWhirlScpV._StartScrollTimer(moParam.timestamp, _bIsTurbo);        // 开始加入定时器
+                m_ScrollWhirlScpV.StartPlayNoOtherResult(gBlock, false);
+                m_ScrollWhirlScpV.SetWinData(moParam.winPayLineInfo, _lCurTotalWin, _lCurTotalWin);
+                m_ScrollWhirlScpV.SetEndValue(moParam.timestamp, _bIsTurbo);        // 开始加入定时器
             }
 
 
@@ -838,9 +835,9 @@ namespace Game17New
             // The small-game check runs only when the server announces a small game for this spin.
             if(_bIsFreeGameWill)
             {
-                _JudgeIfHaveSmallGane();
+                PauseAuto();
             }
-            m_GameButtonScp._UpdateControlButtonsStatus(_bIsMyPlayNow, _bIsWhirlingNow, _bIsTurbo, _bIsAuto, _iAutoTimes, true);  
+            m_GameButtonScp.SetBetState(_bIsMyPlayNow, _bIsWhirlingNow, _bIsTurbo, _bIsAuto, _iAutoTimes, true);  
             m_GameTextScp._SetPeriodNumber(moParam.periode.ToString());      // 调试打印本局场次信息
             // 调试信息
             m_GameTextScp._SetSpinPanelVale(moParam.periode.ToString());      
@@ -874,7 +871,7 @@ namespace Game17New
             // A gamble choice is refused locally when there is nothing to gamble.
             if(_lGambleAmount <= 0)
             {
-                _AddPlayerAttentionTest(RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_EVROLIA_TIPS_COIN_SHORTAGE));
+                ShowTips(RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_EVROLIA_TIPS_COIN_SHORTAGE));
                 return;
             }
             CS_SUBS_GAMBLE_SELECT gMessageStruct = new CS_SUBS_GAMBLE_SELECT()
@@ -883,8 +880,8 @@ namespace Game17New
             };
             string msSendString = UnityEngine.JsonUtility.ToJson(gMessageStruct);
             int miMessageID = 13;
-            UIHelper.SendGameMessage(NetCmd.CMD_GAME_MESSAGE, _ProcessGetGameServerSeqNo(), miMessageID, msSendString);
-            _AddPlayResendMethod();
+            UIManager.SendGameMessage(ServerCmd.CMD_GAME_MESSAGE, _getGameId(), miMessageID, msSendString);
+            _increaseSeqID();
         }
         /// <summary>
         /// 控制动画处理
@@ -892,7 +889,7 @@ namespace Game17New
         /// <param name="actIndex"></param>
         /// <param name="status"></param>
         /// <returns></returns>
-        internal bool _JudgeNeedFrameAnimationOrNot(int actIndex, UIGame17NewFrameAnimation.emAnimationState status)
+        internal bool _JudgeNeedFrameAnimationOrNot(int actIndex, UIGame17NewFrameAnimation.SymbolType status)
         {
             bool bIfHaveAni = false;
             if(m_FrameAniScp != null)
@@ -907,7 +904,7 @@ namespace Game17New
         internal void _HideSelectDragonPage()
         {
             _StopAllSpecialReward();      // 因为选龙界面是激活状态下的界面 从后台切出之后回来回报错   StopCoroutine failed because the coroutine doesn't exist on this game object:  UnityEngine.MonoBehaviour:StopCoroutine(IEnumerator)
-            _ChangeGameCurrentStatus(EmGame17InGameStage.enGameState_In_CommonGame);
+            _setGameState(EmGame17InGameStage.enGameState_In_CommonGame);
         }
         /// <summary>
         /// 设置连花倍数的符号及数值
@@ -965,7 +962,7 @@ namespace Game17New
 
             if(m_PlayerInfoScp != null)
             {
-                m_PlayerInfoScp._ChangerGambleColor(_bIsMyPlayNow);
+                m_PlayerInfoScp.ShowChipsOrName(_bIsMyPlayNow);
             }
             if(m_PlayerHaveMainGameBetRoot != null)
             {
@@ -993,19 +990,19 @@ namespace Game17New
             }
             if(m_GambleScp != null)
             {
-                m_GambleScp._startBase(_bIsMyPlayNow);
+                m_GambleScp.SetOnlyPlayerHaveActive(_bIsMyPlayNow);
             }
             if(m_GameButtonScp != null)
             {
                 if(_bIsMyPlayNow)
                 {
-                    m_GameButtonScp._BecomeStatusMine();
+                    m_GameButtonScp.SafeShowBet();
                 }
                 else
                 {
-                    m_GameButtonScp._BecomeStatusOthers();
+                    m_GameButtonScp.SafeHideBet();
                 }
-                m_GameButtonScp._ShowJackpotBuyButton(isMine);                  // 彩池购买按钮
+                m_GameButtonScp.ChangeBankInteractable(isMine);                  // 彩池购买按钮
             }
         }
         /// <summary>
@@ -1020,7 +1017,7 @@ namespace Game17New
             {
                 StopCoroutine(_jackpotTriggerCor);
             }
-            _jackpotTriggerCor = StartCoroutine(_PlayJackPotTriggerAnimation(bIsWin));
+            _jackpotTriggerCor = StartCoroutine(izo(bIsWin));
         }
         /// <summary>
         /// 设置自动按钮信息
@@ -1030,7 +1027,7 @@ namespace Game17New
             CS_SUBS_SET_AUTO_TIMES gMessageStruct = new CS_SUBS_SET_AUTO_TIMES();
             string msSendString = UnityEngine.JsonUtility.ToJson(gMessageStruct);
             int miMessageID = 19;
-            UIHelper.SendGameMessage(NetCmd.CMD_GAME_MESSAGE, _ProcessGetGameServerSeqNo(), miMessageID, msSendString);            // 信息都在服务器上
+            UIManager.SendGameMessage(ServerCmd.CMD_GAME_MESSAGE, _getGameId(), miMessageID, msSendString);            // 信息都在服务器上
         }
         /// <summary>
         /// 赋值自动模式时的数值
@@ -1061,7 +1058,7 @@ namespace Game17New
             {
                 StopCoroutine(_gambleLeaveCor);
             }
-            _gambleLeaveCor = StartCoroutine(_GambleLeaveAction());
+            _gambleLeaveCor = StartCoroutine(RunFreeGame());
         }
     }
 }

@@ -1,10 +1,10 @@
 using Dragons5Proto;
-using LMJson;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
 namespace Game17New {
+    using SoundEffect = FiveDragonNewSoundId;
     internal sealed partial class UIGame17NewRoot : MonoBehaviour {
         /// <summary>
         /// Tap handler. The current state of m_ScrollWhirlScp picks a single action, which is sent
@@ -12,46 +12,46 @@ namespace Game17New {
         /// nothing.
         /// </summary>
         internal void HandleScrollState() {
-            if (m_ScrollWhirlScp.jcp() == UIGame17NewScrollWhirlScp.ScrollWhirlState.Scrolling) {
+            if (m_ScrollWhirlScp.CurStatus == UIGame17NewScrollWhirlScp.WhirlStatus.Scrolling) {
                 if (m_ScrollWhirlScp != null) {
-                    m_ScrollWhirlScp.jcw();
+                    m_ScrollWhirlScp.Click2SuspendAction();
                 }
                 if (m_ScrollWhirlScpV != null) {
-                    m_ScrollWhirlScpV.jcw();
+                    m_ScrollWhirlScpV.Click2SuspendAction();
                 }
-            } else if (m_ScrollWhirlScp.jcp() == UIGame17NewScrollWhirlScp.ScrollWhirlState.ScrollEnd) {
+            } else if (m_ScrollWhirlScp.CurStatus == UIGame17NewScrollWhirlScp.WhirlStatus.ScrollEnd) {
                 if (m_ScrollWhirlScp != null) {
-                    m_ScrollWhirlScp.jcx();
+                    m_ScrollWhirlScp.RequestSuspendAction();
                 }
                 if (m_ScrollWhirlScpV != null) {
-                    m_ScrollWhirlScpV.jcx();
+                    m_ScrollWhirlScpV.RequestSuspendAction();
                 }
-            } else if (m_ScrollWhirlScp.jcp() == UIGame17NewScrollWhirlScp.ScrollWhirlState.Settlement) {
+            } else if (m_ScrollWhirlScp.CurStatus == UIGame17NewScrollWhirlScp.WhirlStatus.Settlement) {
                 // In Settlement the frame animations get itq before either reel set gets jcy.
                 if (m_FrameAniScp != null) {
-                    m_FrameAniScp.itq();
+                    m_FrameAniScp._StopCurFrameAni();
                 }
                 if (m_FrameAniScpV != null) {
-                    m_FrameAniScpV.itq();
+                    m_FrameAniScpV._StopCurFrameAni();
                 }
                 if (m_ScrollWhirlScp != null) {
-                    m_ScrollWhirlScp.jcy();
+                    m_ScrollWhirlScp.HandlerScrollWin();
                 }
                 if (m_ScrollWhirlScpV != null) {
-                    m_ScrollWhirlScpV.jcy();
+                    m_ScrollWhirlScpV.HandlerScrollWin();
                 }
             }
         }
         private void OnJackpotTurnover(SC_SUBS_GAME_JACKPOT_TURNOVER_DRAGON message) {
-            m_JackpotScp.ivz(message.posX, message.dragonSeqIndex, message.dragon);
-            m_PlayerInfoScp.iwm(message.curJetton);
+            m_JackpotScp.TurnCard(message.posX, message.dragonSeqIndex, message.dragon);
+            m_PlayerInfoScp.SetServerChips(message.curJetton);
             // Only an awarding pick calls jat with the total win and the jackpot score; otherwise
             // iwn(false) is called. The credit display takes curJetton in both cases.
             if (message.bAward) {
-                m_JackpotScp.iwd(message.JackPotDragon);
-                jat(message.totalWin, message.jackPotScore);
+                m_JackpotScp.SetWinTitle(message.JackPotDragon);
+                OnScrollWin(message.totalWin, message.jackPotScore);
             } else {
-                m_PlayerInfoScp.iwn(false);
+                m_PlayerInfoScp.SyncChipsFromServer(false);
             }
             // This is stored after the award handling, so jat runs while _bOpenGamble still holds
             // its earlier value.
@@ -124,10 +124,10 @@ namespace Game17New {
                 this.State = -1;
                 switch (state) {
                 case 0:
-                    this.Root.m_GameButtonScp.iqt(false, this.Root._bIsWhirlingNow, this.Root._bIsTurbo, this.Root._bIsAuto, this.Root._iAutoTimes, false);
-                    this.Root.m_PlayerInfoScp.iwn(true);
+                    this.Root.m_GameButtonScp.SetBetState(false, this.Root._bIsWhirlingNow, this.Root._bIsTurbo, this.Root._bIsAuto, this.Root._iAutoTimes, false);
+                    this.Root.m_PlayerInfoScp.SyncChipsFromServer(true);
                     this.Root.m_GameTextScp.jfh(0d, 0f, true);
-                    this.CurrentValue = new WaitForSeconds(BetMath.bvx);
+                    this.CurrentValue = new WaitForSeconds(Game17NewDefine.bvx);
                     if (!this.IsDisposed) {
                         this.State = 1;
                     }
@@ -135,7 +135,7 @@ namespace Game17New {
                 case 1:
                     // The reel positions are read only after the first delay, and the same array
                     // is given to both frame sets.
-                    this.ReelPositions = this.Root.m_ScrollWhirlScp.jcz();
+                    this.ReelPositions = this.Root.m_ScrollWhirlScp.FindCoinSymbolPsForBonusGame();
                     this.Root.m_FrameAniScp.ith(this.ReelPositions);
                     this.Root.m_FrameAniScpV.ith(this.ReelPositions);
                     this.CurrentValue = new WaitForSeconds(4f);
@@ -144,13 +144,13 @@ namespace Game17New {
                     }
                     return true;
                 case 2:
-                    this.Root.m_GameTextScp.jfn(this.Root._iFreeGameAllowTimes);
+                    this.Root.m_GameTextScp._SetLRemainTriggerTime(this.Root._iFreeGameAllowTimes);
                     // When HasFreeGames is false, the remaining count is still shown but the game
                     // state is left unchanged. _bIsFreeGameWill is cleared either way.
                     if (this.HasFreeGames) {
-                        this.Root.izt();
-                        this.Root.ize(GameState.enGameState_In_Select_Dragons);
-                        this.Root.m_GameTextScp.jfn(1);
+                        this.Root._StopAllSpecialReward();
+                        this.Root._setGameState(GameState.enGameState_In_Select_Dragons);
+                        this.Root.m_GameTextScp._SetLRemainTriggerTime(1);
                         this.Root._iFreeTimes = 1;
                         RenteZo<SoundManager>.GetInstance().Play_SE_ByEnum<SoundEffect>(SoundEffect.FIVEDRAGON_CHOOSE_OVER);
                     }
@@ -215,7 +215,7 @@ namespace Game17New {
                     if (this.Root.m_FreeWinRoot == null) {
                         return false;
                     }
-                    this.CurrentValue = new WaitForSeconds(BetMath.bvx);
+                    this.CurrentValue = new WaitForSeconds(Game17NewDefine.bvx);
                     if (!this.IsDisposed) {
                         this.State = 1;
                     }
@@ -229,9 +229,9 @@ namespace Game17New {
                         }
                         // The total shown is _lFreeGameTotalWin divided by ixs(), formatted by
                         // BetMath.isv.
-                        this.Root.m_GameTextScp.jfp(BetMath.isv(this.Root._lFreeGameTotalWin / this.Root.ixs()));
+                        this.Root.m_GameTextScp.jfp(Game17NewDefine.ConvertToLong(this.Root._lFreeGameTotalWin / this.Root.getRoomType()));
                         RenteZo<SoundManager>.GetInstance().Play_SE_ByEnum<SoundEffect>(SoundEffect.FIVEDRAGON_FREEGAME_OVER);
-                        this.CurrentValue = new WaitForSeconds(BetMath.bwb);
+                        this.CurrentValue = new WaitForSeconds(Game17NewDefine.bwb);
                         if (!this.IsDisposed) {
                             this.State = 2;
                         }
@@ -242,7 +242,7 @@ namespace Game17New {
                     state = 3;
                 }
                 if (state == 2) {
-                    this.CurrentValue = new WaitForSeconds(BetMath.bvz);
+                    this.CurrentValue = new WaitForSeconds(Game17NewDefine.bvz);
                     if (!this.IsDisposed) {
                         this.State = 3;
                     }
@@ -255,27 +255,27 @@ namespace Game17New {
                 if (this.Root.m_FreeWinRootV != null) {
                     this.Root.m_FreeWinRootV.SetActive(value: false);
                 }
-                this.Root.izt();
+                this.Root._StopAllSpecialReward();
                 // Zero or fewer remaining free games ends the feature: the free total is reset and
                 // the game returns to the common state. Otherwise the next round goes back to
                 // dragon selection with the counter at 1.
                 if (this.Root._iFreeGameAllowTimes <= 0) {
-                    this.Root.m_PlayerInfoScp.iwn(true);
+                    this.Root.m_PlayerInfoScp.SyncChipsFromServer(true);
                     this.Root._lFreeGameTotalWin = 0L;
-                    this.Root.m_GameTextScp.jfg(BetMath.isv(this.Root._lCurTotalWin / this.Root.ixs()));
-                    this.Root.ize(GameState.enGameState_In_CommonGame);
-                    this.Root.m_GameButtonScp.ipx(this.Root._lCurTotalWin > 0L);
-                    this.Root.jan();
+                    this.Root.m_GameTextScp._SetCurWinTotalScore(Game17NewDefine.ConvertToLong(this.Root._lCurTotalWin / this.Root.getRoomType()));
+                    this.Root._setGameState(GameState.enGameState_In_CommonGame);
+                    this.Root.m_GameButtonScp.SetGambleBtn(this.Root._lCurTotalWin > 0L);
+                    this.Root.RestoreButtonState();
                     this.Root.ixl(string.Empty);
                 } else {
-                    this.Root.ize(GameState.enGameState_In_Select_Dragons);
-                    this.Root.m_GameTextScp.jfn(this.Root._iFreeGameAllowTimes);
+                    this.Root._setGameState(GameState.enGameState_In_Select_Dragons);
+                    this.Root.m_GameTextScp._SetLRemainTriggerTime(this.Root._iFreeGameAllowTimes);
                     this.Root._iFreeTimes = 1;
                 }
                 // The server's kick-after-spin flag is acted on only here, after the panel has
                 // been hidden and the game state set.
                 if (this.Root._bKnickFromServerForGetoutAfterScroll) {
-                    this.Root.iya();
+                    this.Root.ExitToHome();
                 }
                 return false;
             }
@@ -327,7 +327,7 @@ namespace Game17New {
                         return false;
                     }
                     if (this.HasGamble) {
-                        this.Root.m_GameButtonScp.iqt(false, this.Root._bIsWhirlingNow, this.Root._bIsTurbo, this.Root._bIsAuto, this.Root._iAutoTimes, false);
+                        this.Root.m_GameButtonScp.SetBetState(false, this.Root._bIsWhirlingNow, this.Root._bIsTurbo, this.Root._bIsAuto, this.Root._iAutoTimes, false);
                         this.CurrentValue = new WaitForSeconds(1.5f);
                         if (!this.IsDisposed) {
                             this.State = 1;
@@ -339,9 +339,9 @@ namespace Game17New {
                     state = 2;
                 }
                 if (state == 1) {
-                    this.Root.m_PlayerInfoScp.iwn(true);
+                    this.Root.m_PlayerInfoScp.SyncChipsFromServer(true);
                     this.Root.m_GameTextScp.jfh(0d, 0f, true);
-                    this.CurrentValue = new WaitForSeconds(BetMath.bwc);
+                    this.CurrentValue = new WaitForSeconds(Game17NewDefine.bwc);
                     if (!this.IsDisposed) {
                         this.State = 2;
                     }
@@ -349,7 +349,7 @@ namespace Game17New {
                 }
                 if (state == 2) {
                     RenteZo<SoundManager>.GetInstance().Play_SE_ByEnum<SoundEffect>(SoundEffect.FIVEDRAGON_GAMBLE_TRIGGER);
-                    this.ReelPositions = this.Root.m_ScrollWhirlScp.jdb();
+                    this.ReelPositions = this.Root.m_ScrollWhirlScp.FindCoinSymbolPsToGoJackpot();
                     if (this.Root.m_FrameAniScp != null) {
                         // jdb must return at least two entries; the first two go to iti on each
                         // frame set that exists.
@@ -360,19 +360,19 @@ namespace Game17New {
                         this.Root.m_FrameAniScpV.iti(this.ReelPositions[0], this.ReelPositions[1]);
                         this.Root.m_FrameAniScpV.itn();
                     }
-                    this.CurrentValue = new WaitForSeconds(BetMath.bvp);
+                    this.CurrentValue = new WaitForSeconds(Game17NewDefine.bvp);
                     if (!this.IsDisposed) {
                         this.State = 3;
                     }
                     return true;
                 }
                 if (state == 3) {
-                    this.Root.izt();
+                    this.Root._StopAllSpecialReward();
                     // The bet field shows the bet count multiplied by the line count, for example
                     // 5 × 25 = 125.
                     this.Root.m_GameTextScp.jff(System.Convert.ToInt64(this.Root._iBetCount * this.Root._iLineCount));
                     this.Root.m_GameTextScp.jfi(0L);
-                    this.Root.ize(GameState.enGameState_In_TURNOVER_DRAGON);
+                    this.Root._setGameState(GameState.enGameState_In_TURNOVER_DRAGON);
                     this.Root.jab();
                     // Cleared only when the final step runs; if the routine is disposed earlier,
                     // the flag stays set.
@@ -445,22 +445,22 @@ namespace Game17New {
                     if (this.Root.m_JackpotScp == null) {
                         return false;
                     }
-                    this.Root.m_JackpotScp.ivv();
+                    this.Root.m_JackpotScp.ShowWinRoot();
                     this.CurrentValue = new WaitForSeconds(0.8f);
                     if (!this.IsDisposed) {
                         this.State = 1;
                     }
                     return true;
                 case 1:
-                    this.Root.m_JackpotScp.iwf();
-                    this.CurrentValue = new WaitForSeconds(BetMath.bwe);
+                    this.Root.m_JackpotScp.ShowWinEffects();
+                    this.CurrentValue = new WaitForSeconds(Game17NewDefine.bwe);
                     if (!this.IsDisposed) {
                         this.State = 2;
                     }
                     return true;
                 case 2:
                     RenteZo<SoundManager>.GetInstance().Play_SE_ByEnum<SoundEffect>(SoundEffect.FIVEDRAGON_GAMBLE_WIN);
-                    this.Root.m_JackpotScp.iwe();
+                    this.Root.m_JackpotScp.PlayWinEffects();
                     if (this.Root.m_FrameAniScp != null) {
                         this.Root.m_FrameAniScp.itn();
                     }
@@ -471,7 +471,7 @@ namespace Game17New {
                     // scaling.
                     this.Root.m_GameTextScp.jfl(this.JackpotWin);
                     this.Root.m_GameTextScp.jfj(this.ScoreWin);
-                    this.CurrentValue = new WaitForSeconds(BetMath.bwg);
+                    this.CurrentValue = new WaitForSeconds(Game17NewDefine.bwg);
                     if (!this.IsDisposed) {
                         this.State = 3;
                     }
@@ -485,15 +485,15 @@ namespace Game17New {
                     }
                     // The frame effects get ito before the jackpot view is closed and the game
                     // returns to the common state.
-                    this.Root.m_JackpotScp.ivu();
-                    this.Root.izt();
-                    this.Root.m_GameTextScp.jfg(this.ScoreWin);
-                    this.Root.m_PlayerInfoScp.iwn(true);
-                    this.Root.ize(GameState.enGameState_In_CommonGame);
-                    this.Root.m_GameButtonScp.ipx(this.Root._lCurTotalWin > 0f);
-                    this.Root.jan();
+                    this.Root.m_JackpotScp.StopAllAnimations();
+                    this.Root._StopAllSpecialReward();
+                    this.Root.m_GameTextScp._SetCurWinTotalScore(this.ScoreWin);
+                    this.Root.m_PlayerInfoScp.SyncChipsFromServer(true);
+                    this.Root._setGameState(GameState.enGameState_In_CommonGame);
+                    this.Root.m_GameButtonScp.SetGambleBtn(this.Root._lCurTotalWin > 0f);
+                    this.Root.RestoreButtonState();
                     if (this.Root._bKnickFromServerForGetoutAfterScroll) {
-                        this.Root.iya();
+                        this.Root.ExitToHome();
                     }
                     break;
                 }
@@ -597,10 +597,10 @@ namespace Game17New {
                         if (this.Root._lGambleAmount > 0L) {
                             // Both gamble displays take _lGambleAmount divided by ixs(), and the
                             // other gamble display is reset to zero.
-                            this.Root.m_GambleScp.iul((long)(this.Root._lGambleAmount / this.Root.ixs()));
-                            this.Root.m_GambleScp.iuu(0L);
-                            this.Root.m_GambleScp.iuv(this.Root._lGambleAmount / this.Root.ixs());
-                            this.CurrentValue = new WaitForSeconds(BetMath.bwo);
+                            this.Root.m_GambleScp.ShowGambleWin((long)(this.Root._lGambleAmount / this.Root.getRoomType()));
+                            this.Root.m_GambleScp.SetLeaveWin(0L);
+                            this.Root.m_GambleScp.AnimateLeaveWin(this.Root._lGambleAmount / this.Root.getRoomType());
+                            this.CurrentValue = new WaitForSeconds(Game17NewDefine.bwo);
                             if (!this.IsDisposed) {
                                 this.State = 1;
                             }
@@ -612,25 +612,25 @@ namespace Game17New {
                     }
                 } else if (state == 1) {
                     this.Root.izx();
-                    this.CurrentValue = new WaitForSeconds(BetMath.bwk);
+                    this.CurrentValue = new WaitForSeconds(Game17NewDefine.bwk);
                     if (!this.IsDisposed) {
                         this.State = 2;
                     }
                     return true;
                 }
                 if (state == 2) {
-                    this.Root.m_GambleScp.ium();
-                    this.Root.izt();
-                    this.Root.ize(GameState.enGameState_In_CommonGame);
+                    this.Root.m_GambleScp.HideGambleWin();
+                    this.Root._StopAllSpecialReward();
+                    this.Root._setGameState(GameState.enGameState_In_CommonGame);
                     // The closing win shown is the gamble amount, scaled by ixs() and formatted by
                     // BetMath.isv.
-                    this.Root.m_GameTextScp.jfg(BetMath.isv(this.Root._lGambleAmount / this.Root.ixs()));
-                    this.Root.jan();
+                    this.Root.m_GameTextScp._SetCurWinTotalScore(Game17NewDefine.ConvertToLong(this.Root._lGambleAmount / this.Root.getRoomType()));
+                    this.Root.RestoreButtonState();
                 } else if (state != 0) {
                     return false;
                 }
                 if (this.Root._bKnickFromServerForGetoutAfterScroll) {
-                    this.Root.iya();
+                    this.Root.ExitToHome();
                 }
                 return false;
             }
@@ -642,7 +642,7 @@ namespace Game17New {
             }
         }
 
-        private sealed partial class EmptyRoutine : IEnumerator, System.IDisposable, IEnumerator<object> {
+        private sealed partial class LianhuaRoutine : IEnumerator, System.IDisposable, IEnumerator<object> {
             internal UIGame17NewRoot Owner;
             internal object Current;
             internal bool IsDisposed;

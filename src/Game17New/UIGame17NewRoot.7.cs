@@ -20,13 +20,13 @@ namespace Game17New
             if (this.m_FreeMuliteRootV != (GameObject) null)
                 this.m_FreeMuliteRootV.SetActive(false);
             if (this.m_FrameAniScp != null)
-                this.m_FrameAniScp.itp(false);
+                this.m_FrameAniScp.playOnceFreezeIntertevalByLianhuaFrame(false);
             if (this.m_FrameAniScpV != null)
-                this.m_FrameAniScpV.itp(false);
+                this.m_FrameAniScpV.playOnceFreezeIntertevalByLianhuaFrame(false);
             this.m_FreeMuliteRoot.SetActive(false);
             if (this.m_FreeMuliteRootV != (GameObject) null)
                 this.m_FreeMuliteRootV.SetActive(false);
-            yield return (object) new WaitForSeconds(BetMath.RuleFrameDelay);
+            yield return (object) new WaitForSeconds(Game17NewDefine.RuleFrameDelay);
             this.m_FreeMuliteRoot.SetActive(true);
             if (this.m_FreeMuliteRootV != (GameObject) null)
                 this.m_FreeMuliteRootV.SetActive(true);

@@ -5,6 +5,11 @@ using UnityEngine.UI;
 
 namespace Game17New
 {
+    using jj = Dragons5Proto.GameState;
+    using jk = Dragons5Proto.PlayerState;
+    using be = FiveDragonNewSoundId;
+    using fk = QueueItem;
+    using jh = EmGambleColor;
     internal sealed partial class UIGame17NewRoot : MonoBehaviour
     {
         [SerializeField]
@@ -206,8 +211,8 @@ namespace Game17New
 
         private void EnterSmallGameState()
         {
-            ize(jj.enGameState_In_SmallGame);
-            izj(false);
+            _setGameState(jj.enGameState_In_SmallGame);
+            _updateAutoSpinText(false);
         }
         /// <summary>
         /// open rule 
@@ -220,34 +225,34 @@ namespace Game17New
                 m_RuleRoot.SetActive(true);
                 return;
             }
-            m_RuleRoot = mn.baq(mr.a.FiveDragonNew, mn.a.RulePage, 0);
+            m_RuleRoot = UIManager.OpenScratchPage((int)GameUtility.Game.FiveDragonNew, UIManager.ScratchPageName.RulePage, 0);
         }
       	
 		private void OnSetAutoTimes(Dragons5Proto.SC_SUBS_SET_AUTO_TIMES a)
 		{
 			// The auto count is applied first so the button refresh below shows the new value.
-			izi(a.autoTimes);
-			m_GameButtonScp.iqt(_bIsMyPlayNow, _bIsWhirlingNow, _bIsTurbo, _bIsAuto, _iAutoTimes, true);
-			m_GameButtonScp.iqu(true);
+			setAutoTimes(a.autoTimes);
+			m_GameButtonScp.SetBetState(_bIsMyPlayNow, _bIsWhirlingNow, _bIsTurbo, _bIsAuto, _iAutoTimes, true);
+			m_GameButtonScp.ShowAutoSelect(true);
 			ResumeAuto(true);
 		}
         internal void ShowTips(string a)
         {
-            GameObject gameObject = mn.bax(mn.zx(), false);
+            GameObject gameObject = UIManager.ShowPage(UIManager.TipsPagePath, false);
             if (gameObject != null)
             {
                 UITipsPage component = gameObject.GetComponent<UITipsPage>();
                 if (component != null)
                 {
-                    component.ceo(a, 1f);
+                    component.OpenTipsPage(a, 1f);
                 }
 
             }
         }
         internal void RestoreButtonState()
         {
-            m_GameButtonScp.iqu(true);
-            m_GameButtonScp.iqt(_bIsMyPlayNow, _bIsWhirlingNow, _bIsTurbo, _bIsAuto, _iAutoTimes, false);
+            m_GameButtonScp.ShowAutoSelect(true);
+            m_GameButtonScp.SetBetState(_bIsMyPlayNow, _bIsWhirlingNow, _bIsTurbo, _bIsAuto, _iAutoTimes, false);
             // Auto play resumes only when auto spins remain.
             if (_iAutoTimes > 0)
             {
@@ -269,36 +274,36 @@ namespace Game17New
 			// A default value is handled the same as the initial state.
 			case default(jk):
 			case jk.enPlayerState_Init:
-				m_PlayerInfoScp.iwj();
-				ize(jj.enGameState_In_CommonGame);
+				m_PlayerInfoScp.HidePlayer();
+				_setGameState(jj.enGameState_In_CommonGame);
 				break;
 			case jk.enPlayerState_Sit:
-				m_PlayerInfoScp.iwo(false);
-				ize(jj.enGameState_In_CommonGame);
+				m_PlayerInfoScp.RefreshChips(false);
+				_setGameState(jj.enGameState_In_CommonGame);
 				break;
 			case jk.enPlayerState_Playing_CommonGame_Show:
-				m_PlayerInfoScp.iwo(false);
-				ize(jj.enGameState_In_CommonGame);
-				iyu(b);
+				m_PlayerInfoScp.RefreshChips(false);
+				_setGameState(jj.enGameState_In_CommonGame);
+				OnCommonGameShowScene(b);
 				break;
 			case jk.enPlayerState_Playing_Small_Game_Show:
-				m_PlayerInfoScp.iwo(false);
-				ize(jj.enGameState_In_SmallGame);
-				iyw(b);
+				m_PlayerInfoScp.RefreshChips(false);
+				_setGameState(jj.enGameState_In_SmallGame);
+				RestoreFreeGameScene(b);
 				break;
 			case jk.enPlayerState_TurnOver_Dragon:
-				m_PlayerInfoScp.iwo(false);
-				ize(jj.enGameState_In_TURNOVER_DRAGON);
+				m_PlayerInfoScp.RefreshChips(false);
+				_setGameState(jj.enGameState_In_TURNOVER_DRAGON);
 				OnTurnOverDragonScene(b);
 				break;
 			case jk.enPlayerState_Gamble:
-				m_PlayerInfoScp.iwo(false);
-				ize(jj.enGameState_In_GAMBLE);
-				iyv(b);
+				m_PlayerInfoScp.RefreshChips(false);
+				_setGameState(jj.enGameState_In_GAMBLE);
+				RestoreGambleScene(b);
 				break;
 			// Offline only clears the player panel and leaves the game state unchanged.
 			case jk.enPlayerState_OffLine:
-				m_PlayerInfoScp.iwj();
+				m_PlayerInfoScp.HidePlayer();
 				break;
 			}
 		}
@@ -317,11 +322,11 @@ namespace Game17New
         {
             if (m_FrameAniScp != null)
             {
-                m_FrameAniScp.itq();
+                m_FrameAniScp._StopCurFrameAni();
             }
             if (m_FrameAniScpV != null)
             {
-                m_FrameAniScpV.itq();
+                m_FrameAniScpV._StopCurFrameAni();
             }
         }
         internal string RecordInfo
@@ -338,25 +343,25 @@ namespace Game17New
         internal void SetMyPlayNow(bool a)
         {
             _bIsMyPlayNow = a;
-            if (m_PlayerInfoScp != null) {m_PlayerInfoScp.iwi(_bIsMyPlayNow);}
+            if (m_PlayerInfoScp != null) {m_PlayerInfoScp.ShowChipsOrName(_bIsMyPlayNow);}
             if (m_PlayerHaveMainGameBetRoot != null) {m_PlayerHaveMainGameBetRoot.SetActive(_bIsMyPlayNow);}
             if (m_PlayerHaveMainGameBetRootV != null) {m_PlayerHaveMainGameBetRootV.SetActive(_bIsMyPlayNow);}
             if (m_PlayerHaveFreeGameRoot != null) {m_PlayerHaveFreeGameRoot.SetActive(_bIsMyPlayNow);}
             if (m_PlayerHaveFreeGameRootV != null) {m_PlayerHaveFreeGameRootV.SetActive(_bIsMyPlayNow);}
             if (m_ViewRootGo != null) {m_ViewRootGo.SetActive(!_bIsMyPlayNow);}
             if (m_ViewRootGoV != null) {m_ViewRootGoV.SetActive(!_bIsMyPlayNow);}
-            if (m_GambleScp != null) {m_GambleScp.iun(_bIsMyPlayNow);}
+            if (m_GambleScp != null) {m_GambleScp.SetOnlyPlayerHaveActive(_bIsMyPlayNow);}
             if (m_GameButtonScp != null)
             {
                 if (a)
                 {
-                    m_GameButtonScp.iqa();
+                    m_GameButtonScp.SafeShowBet();
                 }
                 else
                 {
-                    m_GameButtonScp.iqb();
+                    m_GameButtonScp.SafeHideBet();
                 }
-                m_GameButtonScp.iqc(a);
+                m_GameButtonScp.ChangeBankInteractable(a);
             }
         }
         /// <summary>
@@ -375,8 +380,8 @@ namespace Game17New
             // Sub-message ids identify the request type to the server: 6 selects a dragon, 10
             // changes the bet, 14 selects gamble, 19 sets auto times.
             int subGameMsg = 6;
-            mn.bbb(il.CMD_GAME_MESSAGE, LogicSeq, subGameMsg, jsonStr);
-            izy();
+            UIManager.SendGameMessage(ServerCmd.CMD_GAME_MESSAGE, _getGameId(), subGameMsg, jsonStr);
+            _increaseSeqID();
         }
 
         #region local function
@@ -402,11 +407,11 @@ namespace Game17New
             }
             fk message = (fk)b;
             // When iyd reports the message as handled, the general dispatch is skipped.
-            if (iyd(message))
+            if (CheckCommandSeq(message))
             {
                 return;
             }
-            iyc(message, false);
+            _doACommand(message, false);
         }
 
         /// <summary>
@@ -422,12 +427,12 @@ namespace Game17New
                 return;
             }
 
-            izt();
+            _StopAllSpecialReward();
             // Auto play stops before the jackpot stage so no spin starts during it.
             PauseAuto();
-            ize(jj.enGameState_In_TURNOVER_DRAGON);
+            _setGameState(jj.enGameState_In_TURNOVER_DRAGON);
             //Show jackpot stage
-            m_JackpotScp.ivy(a.showDragonSeq);
+            m_JackpotScp.SetJackpotValues(a.showDragonSeq);
         }
 
         internal jj CurGameStatus
@@ -437,8 +442,8 @@ namespace Game17New
 
         private void OnGameStart(Dragons5Proto.SC_SUBS_GAME_START a, bool b)
         {
-            m_GameButtonScp.iqw();
-            m_PlayerInfoScp.iwm(a.curJetton);
+            m_GameButtonScp.HideBetMenuH();
+            m_PlayerInfoScp.SetServerChips(a.curJetton);
             _lFreeGameTotalWin = 0L;
 
             ixl(string.Empty);
@@ -451,38 +456,38 @@ namespace Game17New
                 _lLastServerTimestamp = a.timestamp;
             }
             //Reset all bet btn
-            izt();
+            _StopAllSpecialReward();
 
             // The server sends the per-line bet scaled by ten, so dividing gives the per-line
             // value; e.g. iBet 25 becomes 2.5, and with 20 lines the shown total bet is 50.
             _iBetCount = a.iBet / 10f;
             this._iLineCount = a.iLineCnt;
             _lCurTotalWin = a.iTotalWinScore;
-            m_GameTextScp.jfg(0L);
+            m_GameTextScp._SetCurWinTotalScore(0L);
 
-            ize(jj.enGameState_In_CommonGame);
+            _setGameState(jj.enGameState_In_CommonGame);
             //init each jackpot acoording to server result
-            izv(a.GrandScore, a.MajorScore, a.MinorScore, a.MiniScore, true);
+            showJackpotPage(a.GrandScore, a.MajorScore, a.MinorScore, a.MiniScore, true);
 
             // Convert.ToInt64 rounds to the nearest whole value (ties to even), so a fractional
             // bet such as 2.5 x 3 = 7.5 shows as 8.
-            m_GameTextScp.jfe(Convert.ToInt64(_iBetCount * _iLineCount));
+            m_GameTextScp._SetCenterTotalCredit(Convert.ToInt64(_iBetCount * _iLineCount));
             // The player panel shows the total bet scaled by the room type, while the text panel
             // shows it unscaled.
-            m_PlayerInfoScp.iws(Convert.ToInt64(_iBetCount * _iLineCount * RoomType));
+            m_PlayerInfoScp.ReduceChips(Convert.ToInt64(_iBetCount * _iLineCount * RoomType));
 
 
             //Spin
-            string[,] symbols = izh(a.iLineBolck);
-            m_ScrollWhirlScp.jcs(symbols, false);
-            m_ScrollWhirlScp.jct(a.winPayLineInfo, _lCurTotalWin, _lCurTotalWin);
-            m_ScrollWhirlScp.jcr(a.timestamp, _bIsTurbo);
+            string[,] symbols = BuildSymbolGrid(a.iLineBolck);
+            m_ScrollWhirlScp.StartPlayNoOtherResult(symbols, false);
+            m_ScrollWhirlScp.SetWinData(a.winPayLineInfo, _lCurTotalWin, _lCurTotalWin);
+            m_ScrollWhirlScp.SetEndValue(a.timestamp, _bIsTurbo);
 
             if (m_ScrollWhirlScpV != null)
             {
-                m_ScrollWhirlScpV.jcs(symbols, false);
-                m_ScrollWhirlScpV.jct(a.winPayLineInfo, _lCurTotalWin, _lCurTotalWin);
-                m_ScrollWhirlScpV.jcr(a.timestamp, _bIsTurbo);
+                m_ScrollWhirlScpV.StartPlayNoOtherResult(symbols, false);
+                m_ScrollWhirlScpV.SetWinData(a.winPayLineInfo, _lCurTotalWin, _lCurTotalWin);
+                m_ScrollWhirlScpV.SetEndValue(a.timestamp, _bIsTurbo);
             }
             //Prepare pause
             _bIsJackpotWIll = a.bHaveJackPot;
@@ -493,10 +498,10 @@ namespace Game17New
                 PauseAuto();
             }
 
-            m_GameButtonScp.iqt(_bIsMyPlayNow, _bIsWhirlingNow, _bIsTurbo, _bIsAuto, _iAutoTimes, true);
+            m_GameButtonScp.SetBetState(_bIsMyPlayNow, _bIsWhirlingNow, _bIsTurbo, _bIsAuto, _iAutoTimes, true);
 
-            m_GameTextScp.jfa(a.periode.ToString());
-            m_GameTextScp.jfc(a.periode.ToString());
+            m_GameTextScp._SetSpinPanelVale(a.periode.ToString());
+            m_GameTextScp._SetPeriodNumber(a.periode.ToString());
             _bOpenGamble = a.bOpenGamble;
 
             // Builds one record block per winning line; odds are the line score times its
@@ -509,12 +514,12 @@ namespace Game17New
                     str = str + "Periode : " + a.periode.ToString() + "\n";
                     str = str + "Line : " + a.winPayLineInfo[i].iLineNum.ToString() + "\n";
                     str = str + "combination : " + a.winPayLineInfo[i].WinSymbol + "\n";
-                    str = str + "Bet amount : " + ixt().ToString() + "\n";
+                    str = str + "Bet amount : " + _ProcessGetBetValueByPoint().ToString() + "\n";
                     str = str + "Odds : " + (a.winPayLineInfo[i].winScore * a.winPayLineInfo[i].SelectMultiplier).ToString() + "\n";
-                    str = str + "Win total : " + (a.winPayLineInfo[i].winScore * a.winPayLineInfo[i].SelectMultiplier * ixt()).ToString() + "\n";
+                    str = str + "Win total : " + (a.winPayLineInfo[i].winScore * a.winPayLineInfo[i].SelectMultiplier * _ProcessGetBetValueByPoint()).ToString() + "\n";
                     str += "......................................\n";
                 }
-                m_GameTextScp.jfr(str);
+                m_GameTextScp._ShowUITestInfo(str);
             }
         }
 
@@ -540,12 +545,12 @@ namespace Game17New
             {
                 StopCoroutine(_freeGameWinCor);
             }
-            _freeGameWinCor = StartCoroutine(izn());
+            _freeGameWinCor = StartCoroutine(RunFreeWin());
         }
 
         private void OnUpdateJackpotPool(Dragons5Proto.SC_SUBS_UPDATE_JACKPOT_POOL a)
         {
-            izv(a.GrandScore, a.MajorScore, a.MinorScore, a.MiniScore, true);
+            showJackpotPage(a.GrandScore, a.MajorScore, a.MinorScore, a.MiniScore, true);
         }
 
         #endregion
@@ -555,7 +560,7 @@ namespace Game17New
             Dragons5Proto.CS_SUBS_SET_AUTO_TIMES jsonData = new Dragons5Proto.CS_SUBS_SET_AUTO_TIMES();
             string jsonStr = JsonUtility.ToJson(jsonData);
             int subGameMsg = 19;
-            mn.bbb(il.CMD_GAME_MESSAGE, LogicSeq, subGameMsg, jsonStr);
+            UIManager.SendGameMessage(ServerCmd.CMD_GAME_MESSAGE, _getGameId(), subGameMsg, jsonStr);
         }
         /// <summary>
         /// Broadcast bet change
@@ -575,20 +580,20 @@ namespace Game17New
             // The bet cannot change during the small game; the buttons are only refreshed.
             if (_curGameStatus == jj.enGameState_In_SmallGame)
             {
-                m_GameButtonScp.iqw();
+                m_GameButtonScp.HideBetMenuH();
                 return;
             }
-            if(!jaz())
+            if(!canChangeBet())
             {
-                m_GameButtonScp.iqw();
+                m_GameButtonScp.HideBetMenuH();
                 return;
             }
             // The index must be within _iBetAray; an out-of-range index throws here.
             Dragons5Proto.CS_SUBS_BROAD_CHANGE_BET jsonData = new Dragons5Proto.CS_SUBS_BROAD_CHANGE_BET { bet = _iBetAray[a] };
             string jsonStr = JsonUtility.ToJson(jsonData);
             int subGameMsg = 10;
-            mn.bbb(il.CMD_GAME_MESSAGE, LogicSeq, subGameMsg, jsonStr);
-            izy();
+            UIManager.SendGameMessage(ServerCmd.CMD_GAME_MESSAGE, _getGameId(), subGameMsg, jsonStr);
+            _increaseSeqID();
         }
         /// <summary>
         /// Broadcast get into gamble
@@ -602,14 +607,14 @@ namespace Game17New
             Dragons5Proto.CS_SUBS_GAMBLE_SELECT jsonData = new Dragons5Proto.CS_SUBS_GAMBLE_SELECT();
             string jsonStr = JsonUtility.ToJson(jsonData);
             int subGameMsg = 14;
-            mn.bbb(il.CMD_GAME_MESSAGE, LogicSeq, subGameMsg, jsonStr);
+            UIManager.SendGameMessage(ServerCmd.CMD_GAME_MESSAGE, _getGameId(), subGameMsg, jsonStr);
         }
         /// <summary>
         /// Close game
         /// </summary>
         internal void BackToLobby()
         {
-            mn.bax(mn.sm, false);
+            UIManager.ShowPage(UIManager.NetTipsPage_PATH, false);
             string jsonStr = JsonUtility.ToJson(new ClientProto.CS_CMD_ROOM_BACKLOBBY { cmd = 32 }); NetManager.Send(jsonStr, false);
 
         }
@@ -619,13 +624,13 @@ namespace Game17New
         /// </summary>
         private void InitFromRoomInfo()
         {
-            ClientProto.SC_CMD_ROOM_ENTER_body enterInfo = RenteZo<LobbyManager>.GetInstance().bjy();
+            ClientProto.SC_CMD_ROOM_ENTER_body enterInfo = RenteZo<LobbyManager>.GetInstance().GetRoomEnterBody();
             if (enterInfo == null)
             {
                 return;
             }
 
-            izt();
+            _StopAllSpecialReward();
             ClientProto.FixRoomInfo fixRoomInfo = enterInfo.roomInfo;
             if (fixRoomInfo == null)
             {
@@ -642,7 +647,7 @@ namespace Game17New
             Dragons5Proto.TableInfo tableInfo = JsonUtility.FromJson<Dragons5Proto.TableInfo>(privateInfoJson);
             // Assumes this client plays until the member check below proves otherwise.
             _bIsMyPlayNow = true;
-            ixh(tableInfo.logicSeq);
+            _setCurSeqID(tableInfo.logicSeq);
             
             // A room type of zero is treated as one, so later multiplications and the division in
             // OnGambleSelect never use zero.
@@ -664,28 +669,28 @@ namespace Game17New
             // The first member in the list is the seated player; if that id differs from the
             // logged-in user, this client only watches and the play controls stay hidden. With an
             // empty member list the client keeps acting as the player.
-            if(enterInfo.memberlist.Length != 0) { m_PlayerInfoScp.iwl(enterInfo.memberlist[0].icon, enterInfo.memberlist[0].jetton, enterInfo.memberlist[0].name); if (enterInfo.memberlist[0].id.CompareTo(RenteZo<LoginManager>.GetInstance().bxj().id) != 0) { _bIsMyPlayNow = false; } }
+            if(enterInfo.memberlist.Length != 0) { m_PlayerInfoScp.Init(enterInfo.memberlist[0].icon, enterInfo.memberlist[0].jetton, enterInfo.memberlist[0].name); if (enterInfo.memberlist[0].id.CompareTo(RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id) != 0) { _bIsMyPlayNow = false; } }
             // Must run after the member check so every main, free-game and view root matches the
             // final play flag.
             SetMyPlayNow(_bIsMyPlayNow);
             //Init 4 gackpot based on server result
 
-            izv(tableInfo.GrandScore, tableInfo.MajorScore, tableInfo.MinorScore, tableInfo.MiniScore, false);
+            showJackpotPage(tableInfo.GrandScore, tableInfo.MajorScore, tableInfo.MinorScore, tableInfo.MiniScore, false);
 
-            m_GameTextScp.jfa(tableInfo.gameUniqueId.ToString());
-            m_GameTextScp.jfc(tableInfo.gameUniqueId.ToString());
-            m_GameTextScp.jfb(fixRoomInfo.roomId);
+            m_GameTextScp._SetSpinPanelVale(tableInfo.gameUniqueId.ToString());
+            m_GameTextScp._SetPeriodNumber(tableInfo.gameUniqueId.ToString());
+            m_GameTextScp.jfb(fixRoomInfo.roomid);
 
             long priceShow = Convert.ToInt64(_iBetCount * _iLineCount);
-            m_GameTextScp.jfe(priceShow);
+            m_GameTextScp._SetCenterTotalCredit(priceShow);
             m_GameTextScp.jff(priceShow);
-            m_GameTextScp.jfg(0L);
+            m_GameTextScp._SetCurWinTotalScore(0L);
             m_GameTextScp.jfi(0L);
-            ize(tableInfo.gameStatus);
-            m_GameButtonScp.ipx(false);
-            m_GameButtonScp.iqu(true);
-            m_GameButtonScp.iqt(_bIsMyPlayNow, _bIsWhirlingNow, _bIsTurbo, _bIsAuto, _iAutoTimes, false);
-            m_GameButtonScp.iqw();
+            _setGameState(tableInfo.gameStatus);
+            m_GameButtonScp.SetGambleBtn(false);
+            m_GameButtonScp.ShowAutoSelect(true);
+            m_GameButtonScp.SetBetState(_bIsMyPlayNow, _bIsWhirlingNow, _bIsTurbo, _bIsAuto, _iAutoTimes, false);
+            m_GameButtonScp.HideBetMenuH();
             // The buttons show total bets, so each per-line entry is multiplied by the line count;
             // e.g. betArry {1, 2, 5} with 20 lines gives {20, 40, 100}. _iBetAray keeps the
             // per-line values that SendChangeBet sends.
@@ -694,25 +699,25 @@ namespace Game17New
             {
                 curBetArray[i] = tableInfo.betArry[i] * _iLineCount;
             }
-            m_GameButtonScp.ipy(curBetArray);
-            m_GameTextScp.jfd(tableInfo.lineCnt);
-            m_GameTextScp.jfq(_iBetCount,this._iLineCount);
+            m_GameButtonScp.InitBetMenu(curBetArray);
+            m_GameTextScp._SetPayLineNum(tableInfo.lineCnt);
+            m_GameTextScp.setBetValue(_iBetCount,this._iLineCount);
 
 
-            m_JackpotScp.ivx();
+            m_JackpotScp.ResetState();
             // Player state and scene are applied only after the bet, line and jackpot values above
             // are set, because the scene handlers read them.
             izf((jk)tableInfo.playerState, tableInfo.sceneInfo);
-            izg(tableInfo.lastSubMessage);
+            _processPublicMessage(tableInfo.lastSubMessage);
 
-            GameObject _roomInfoTipsGo = mn.bax(mn.zx(), false);
+            GameObject _roomInfoTipsGo = UIManager.ShowPage(UIManager.TipsPagePath, false);
             if (_roomInfoTipsGo != null)
             {        
                 UITipsPage tipsPage = _roomInfoTipsGo.GetComponent<UITipsPage>();
                 if (tipsPage != null)
                 {
                     string tipsTxt = string.Format(RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_EVROLIA_OPEN_ROOM_TIPS), 1, RoomType);
-                    tipsPage.ceo(tipsTxt, 2f);
+                    tipsPage.OpenTipsPage(tipsTxt, 2f);
                 }
             }
         }
@@ -729,19 +734,19 @@ namespace Game17New
         {
             // Leaves only while the game state is active, so a second kick does not switch states
             // again.
-            if (mm.yw() == "CStateGame")
+            if (StateManager.GetCurStateName() == "CStateGame")
             {
-                mm.yn("CStateHome", false);
-                RenteZo<LobbyManager>.GetInstance().bkb(GameManager.bfz(_sKnickReason));
+                StateManager.ChangeState("CStateHome", false);
+                RenteZo<LobbyManager>.GetInstance().SetBackReasonCod(_sKnickReason);
             }
         }
 
         private void ExitToHomeIfInGame()
         {
-            if (mm.yw() == "CStateGame")
+            if (StateManager.GetCurStateName() == "CStateGame")
             {
-                mm.yn("CStateHome", false);
-                RenteZo<LobbyManager>.GetInstance().bkb(GameManager.bfz(_sKnickReason));
+                StateManager.ChangeState("CStateHome", false);
+                RenteZo<LobbyManager>.GetInstance().SetBackReasonCod(_sKnickReason);
             }
         }
 
@@ -762,7 +767,7 @@ namespace Game17New
         private void ResumeAuto(bool a)
         {
             _bIsAutoPasume = false;
-            izj(a);
+            _updateAutoSpinText(a);
         }
 
         internal bool OpenGamble
@@ -785,11 +790,11 @@ namespace Game17New
             if (!_bIsAutoPasume && _iAutoTimes != 0)
             {
                 PauseAuto();
-                m_GameButtonScp.iqt(_bIsMyPlayNow, _bIsWhirlingNow, _bIsTurbo, _bIsAuto, _iAutoTimes, false);
+                m_GameButtonScp.SetBetState(_bIsMyPlayNow, _bIsWhirlingNow, _bIsTurbo, _bIsAuto, _iAutoTimes, false);
             }
             else
             {
-                m_GameButtonScp.iqu(false);
+                m_GameButtonScp.ShowAutoSelect(false);
             }
         }
         #endregion
@@ -808,14 +813,14 @@ namespace Game17New
 
         private int GetAutoValue()
         {
-            return ixi();
+            return _getCurSeqID();
         }
 
         private void ApplyAutoTimes(int a)
         {
-            izi(a);
-            izj(true);
-            m_GameButtonScp.iqt(_bIsMyPlayNow, _bIsWhirlingNow, _bIsTurbo, _bIsAuto, _iAutoTimes, false);
+            setAutoTimes(a);
+            _updateAutoSpinText(true);
+            m_GameButtonScp.SetBetState(_bIsMyPlayNow, _bIsWhirlingNow, _bIsTurbo, _bIsAuto, _iAutoTimes, false);
         }
         #endregion
 
@@ -831,16 +836,16 @@ namespace Game17New
             Dragons5Proto.CS_SUBS_GAMBLE_SELECT jsonData = new Dragons5Proto.CS_SUBS_GAMBLE_SELECT();
             string jsonStr = JsonUtility.ToJson(jsonData);
             int subGameMsg = 14;
-            mn.bbb(il.CMD_GAME_MESSAGE, LogicSeq, subGameMsg, jsonStr);
+            UIManager.SendGameMessage(ServerCmd.CMD_GAME_MESSAGE, _getGameId(), subGameMsg, jsonStr);
         }
 
         private void OnBroadcastChangeBet(Dragons5Proto.SC_SUBS_BROAD_CHANGE_BET a)
         {
             RenteZo<SoundManager>.GetInstance().Play_SE_ByEnum<be>(be.FIVEDRAGON_CREDIT_CHANGE);
             _iBetCount = a.bet / 10f;
-            m_GameTextScp.jfq(_iBetCount,this._iLineCount);
-            m_GameTextScp.jfe(Convert.ToInt64(_iBetCount * _iLineCount));
-            m_GameButtonScp.iqw();
+            m_GameTextScp.setBetValue(_iBetCount,this._iLineCount);
+            m_GameTextScp._SetCenterTotalCredit(Convert.ToInt64(_iBetCount * _iLineCount));
+            m_GameButtonScp.HideBetMenuH();
         }
 
         internal float TotalBet
@@ -850,7 +855,7 @@ namespace Game17New
 
         private void ShowGambleAmount()
         {
-            jat(_lGambleAmount, _lGambleAmount);
+            OnScrollWin(_lGambleAmount, _lGambleAmount);
         }
 
         private void OnTurnOverDragonScene(string a)
@@ -862,7 +867,7 @@ namespace Game17New
             {
                 for (int i = 0; i < scene.haveTurnOver.Length; i++)
                 {
-                    m_JackpotScp.iwb(scene.haveTurnOver[i].posX, scene.haveTurnOver.Length, scene.haveTurnOver[i].Dragon);
+                    m_JackpotScp.ShowCard(scene.haveTurnOver[i].posX, scene.haveTurnOver.Length, scene.haveTurnOver[i].Dragon);
                 }
             }
         }
@@ -871,15 +876,15 @@ namespace Game17New
         {
             if (m_GambleScp != null)
             {
-                m_GambleScp.iui(a.cardHistory);
-                m_GambleScp.iuj((jh)a.selectNextCardSuit, a.cardValue);
+                m_GambleScp.SetHistory(a.cardHistory);
+                m_GambleScp.TurnCard((jh)a.selectNextCardSuit, a.cardValue);
                 // The amount is divided by the room type before display; the double and quadruple
                 // choices are derived from that shown value, e.g. 300 in room type 3 shows 100,
                 // 200 and 400.
-                long amount = og.isv(a.GambleAmount / RoomType);
-                m_GambleScp.iup(amount);
-                m_GambleScp.iur(amount * 2L);
-                m_GambleScp.iut(amount * 4L);
+                long amount = Game17NewDefine.ConvertToLong(a.GambleAmount / RoomType);
+                m_GambleScp.AnimateAmount(amount);
+                m_GambleScp.AnimateColorToWin(amount * 2L);
+                m_GambleScp.AnimateSuitToWin(amount * 4L);
             }
             // The unscaled server amount is kept for ShowGambleAmount.
             _lGambleAmount = a.GambleAmount;

@@ -4,6 +4,7 @@ using UnityEngine.UI;
 
 namespace Game17New
 {
+    using SoundEffect = FiveDragonNewSoundId;
     /// <summary>
     /// Rule page with a horizontal and a vertical layout. A ViewForDragons sits in each layout, and
     /// both are kept on the same value when the whirl orientation changes.
@@ -19,17 +20,17 @@ namespace Game17New
         [Header("Vertical")] [SerializeField] private Button m_RuleCloseButtonV;
         [SerializeField] private ViewForDragons m_ViewForDragonV;
         [SerializeField] private GameObject m_GamblePageV;
-        [Header("Special")] [SerializeField] private WhirlScrollScript m_whirlScp;
+        [Header("Special")] [SerializeField] private UIWhirlScp m_whirlScp;
 
-        private void OnWhirlPanelChangedAlt(WhirlScrollScript.WhirlOrientation orientation)
+        private void OnWhirlPanelChangedAlt(UIWhirlScp.DisplayDirection orientation)
         {
-            if (orientation == WhirlScrollScript.WhirlOrientation.Horizontal)
+            if (orientation == UIWhirlScp.DisplayDirection.Horizontal)
             {
                 this.m_ViewForDragon.lgl(this.m_ViewForDragonV.lgm());
             }
             else
             {
-                if (orientation != WhirlScrollScript.WhirlOrientation.Vertical)
+                if (orientation != UIWhirlScp.DisplayDirection.Vertical)
                     return;
                 this.m_ViewForDragonV.lgl(this.m_ViewForDragon.lgm());
             }
@@ -49,13 +50,13 @@ namespace Game17New
         private void OnRuleCloseClicked()
         {
             SoundManager.GetInstance().Play_SE_ByEnum<SoundEffect>(SoundEffect.FIVEDRAGON_CLICK);
-            UIGame17NewRoot.ixv().jbd();
+            UIGame17NewRoot.Instance.eventCloseRuleWindow();
         }
 
         private void OnRuleCloseClickedAlt()
         {
             SoundManager.GetInstance().Play_SE_ByEnum<SoundEffect>(SoundEffect.FIVEDRAGON_CLICK);
-            UIGame17NewRoot.ixv().jbd();
+            UIGame17NewRoot.Instance.eventCloseRuleWindow();
         }
 
         private void InitPage()
@@ -64,7 +65,7 @@ namespace Game17New
                 this.m_RuleCloseButton.onClick.AddListener(new UnityEngine.Events.UnityAction(this.OnRuleCloseClicked));
             if ((Object) this.m_RuleCloseButtonV != (Object) null)
                 this.m_RuleCloseButtonV.onClick.AddListener(new UnityEngine.Events.UnityAction(this.OnRuleCloseClicked));
-            if (UIGame17NewRoot.ixv().ixq())
+            if (UIGame17NewRoot.Instance.ixq())
             {
             }
             else
@@ -91,7 +92,7 @@ namespace Game17New
 
             if (!((Object) this.m_whirlScp != (Object) null))
                 return;
-            this.m_whirlScp.mok(new WhirlScrollScript.WhirlStateHandler(this.OnWhirlPanelChanged));
+            this.m_whirlScp.onWhirlChange += new UIWhirlScp.ChangeEvent(this.OnWhirlPanelChanged);
         }
 
         /// <summary>
@@ -105,7 +106,7 @@ namespace Game17New
                 this.m_RuleCloseButtonV.onClick.AddListener(new UnityEngine.Events.UnityAction(this.OnRuleCloseClicked));
             // When ixq on the root is false, both gamble pages are destroyed at once and their
             // fields are set to null. Later null checks then skip them.
-            if (UIGame17NewRoot.ixv().ixq())
+            if (UIGame17NewRoot.Instance.ixq())
             {
             }
             else
@@ -135,7 +136,7 @@ namespace Game17New
             // the value between the two views.
             if (!((Object) this.m_whirlScp != (Object) null))
                 return;
-            this.m_whirlScp.mok(new WhirlScrollScript.WhirlStateHandler(this.OnWhirlPanelChanged));
+            this.m_whirlScp.onWhirlChange += new UIWhirlScp.ChangeEvent(this.OnWhirlPanelChanged);
         }
 
         /// <summary>
@@ -143,15 +144,15 @@ namespace Game17New
         /// does the reverse. Any other orientation leaves both views untouched. Both views must be
         /// assigned, because neither is null-checked here.
         /// </summary>
-        private void OnWhirlPanelChanged(WhirlScrollScript.WhirlOrientation orientation)
+        private void OnWhirlPanelChanged(UIWhirlScp.DisplayDirection orientation)
         {
-            if (orientation == WhirlScrollScript.WhirlOrientation.Horizontal)
+            if (orientation == UIWhirlScp.DisplayDirection.Horizontal)
             {
                 this.m_ViewForDragon.lgl(this.m_ViewForDragonV.lgm());
             }
             else
             {
-                if (orientation != WhirlScrollScript.WhirlOrientation.Vertical)
+                if (orientation != UIWhirlScp.DisplayDirection.Vertical)
                     return;
                 this.m_ViewForDragonV.lgl(this.m_ViewForDragon.lgm());
             }

@@ -10,6 +10,8 @@ using UnityEngine.UI;
 
 namespace Game17New
 {
+    using SoundEnum = FiveDragonNewSoundId;
+    using Game17NewGameState = Dragons5Proto.GameState;
     internal sealed class UIGame17NewScrollWhirlScp : MonoBehaviour
     {
         internal enum WhirlStatus
@@ -162,7 +164,7 @@ namespace Game17New
             }
             else
             {
-                long num = UIGame17NewRoot.GetInstance().GetCurRecvGameTime();
+                long num = UIGame17NewRoot.Instance.LastServerTimestamp;
                 // The time already spent, taken as the received game time minus winValue. It is
                 // clamped to [0, _eachWhirlTime + 5 * _eachDelayTime]; for example, 6 + 5 * 0.4 =
                 // 8 seconds.
@@ -171,7 +173,7 @@ namespace Game17New
                 num2 = Mathf.Clamp(num2, 0f, delayStopTime);
                 if (this.onPlaySound != null)
                 {
-                    if (UIGame17NewRoot.GetInstance().GetCurSceneState() == Game17NewGameState.enGameState_In_SmallGame)
+                    if (UIGame17NewRoot.Instance.CurGameStatus == Game17NewGameState.enGameState_In_SmallGame)
                     {
                         this.onPlaySound(SoundEnum.WHIRL_START_FREE, true);
                     }
@@ -264,7 +266,7 @@ namespace Game17New
             string sptname = string.Empty;
             if (this._symbolToIconDataDic.ContainsKey(sOriSymbol))
             {
-                Game17NewGameState curSceneState = UIGame17NewRoot.GetInstance().GetCurSceneState();
+                Game17NewGameState curSceneState = UIGame17NewRoot.Instance.CurGameStatus;
                 switch (curSceneState)
                 {
                     case Game17NewGameState.enGameState_Init:
@@ -274,23 +276,23 @@ namespace Game17New
                     case Game17NewGameState.enGameState_In_SmallGame:
                         // Bonus-game art is picked by comparing the current level with the five
                         // entries of FiveDargonLevelName in order.
-                        if (UIGame17NewRoot.GetInstance().GetCurSmallLevel().Equals(Game17NewDefine.FiveDargonLevelName[0]))
+                        if (UIGame17NewRoot.Instance.GetCurSmallLevel().Equals(Game17NewDefine.FiveDargonLevelName[0]))
                         {
                             sptname = this._symbolToIconDataDic[sOriSymbol].s5CannonSptName;
                         }
-                        else if (UIGame17NewRoot.GetInstance().GetCurSmallLevel().Equals(Game17NewDefine.FiveDargonLevelName[1]))
+                        else if (UIGame17NewRoot.Instance.GetCurSmallLevel().Equals(Game17NewDefine.FiveDargonLevelName[1]))
                         {
                             sptname = this._symbolToIconDataDic[sOriSymbol].s10CannonSptName;
                         }
-                        else if (UIGame17NewRoot.GetInstance().GetCurSmallLevel().Equals(Game17NewDefine.FiveDargonLevelName[2]))
+                        else if (UIGame17NewRoot.Instance.GetCurSmallLevel().Equals(Game17NewDefine.FiveDargonLevelName[2]))
                         {
                             sptname = this._symbolToIconDataDic[sOriSymbol].s50CannonSptName;
                         }
-                        else if (UIGame17NewRoot.GetInstance().GetCurSmallLevel().Equals(Game17NewDefine.FiveDargonLevelName[3]))
+                        else if (UIGame17NewRoot.Instance.GetCurSmallLevel().Equals(Game17NewDefine.FiveDargonLevelName[3]))
                         {
                             sptname = this._symbolToIconDataDic[sOriSymbol].s100CannonSptName;
                         }
-                        else if (UIGame17NewRoot.GetInstance().GetCurSmallLevel().Equals(Game17NewDefine.FiveDargonLevelName[4]))
+                        else if (UIGame17NewRoot.Instance.GetCurSmallLevel().Equals(Game17NewDefine.FiveDargonLevelName[4]))
                         {
                             sptname = this._symbolToIconDataDic[sOriSymbol].s500CannonSptName;
                         }
@@ -444,7 +446,7 @@ namespace Game17New
 
         private void ShowNormalSoundSymbol(ScrollRect whirlTarget, ReelProbabilityKey reelKey)
         {
-            FenbeNex.Dragon_ReelProbabilityNewItem probability = RenteZo<LocManager>.GetInstance().GetLocManager<FiveDragonJsonReader>().Get_ReelByEnKey(reelKey);
+            FenbeNex.Dragon_ReelProbabilityNewItem probability = RenteZo<LocManager>.GetInstance().GetLocManager<Game17NewManager>().GetReelProbabilityDatasByFreeGameMax(reelKey);
             if (probability != null)
             {
                 UIGame17NewScrollWhirlItem[] array = whirlTarget.content.GetComponentsInChildren<UIGame17NewScrollWhirlItem>(true);
@@ -523,15 +525,15 @@ namespace Game17New
                         // every count at -1.
                         while (num6 <= 0)
                         {
-                            int num8 = this._rdmNum.Next(0, RenteZo<LocManager>.GetInstance().GetLocManager<FiveDragonJsonReader>().Get_ReelProbabilityItemCount());
+                            int num8 = this._rdmNum.Next(0, RenteZo<LocManager>.GetInstance().GetLocManager<Game17NewManager>().GetSymbolDatasCount());
                             text = this._symbolSortName[num8];
                             if (this._symbolPoolDataDic.ContainsKey(text))
                             {
-                                if (UIGame17NewRoot.GetInstance().GetCurSceneState() == Game17NewGameState.enGameState_In_CommonGame)
+                                if (UIGame17NewRoot.Instance.CurGameStatus == Game17NewGameState.enGameState_In_CommonGame)
                                 {
                                     num6 = this._symbolPoolDataDic[text].mainGame[(int)reelKey];
                                 }
-                                else if (UIGame17NewRoot.GetInstance().GetCurSceneState() == Game17NewGameState.enGameState_In_SmallGame)
+                                else if (UIGame17NewRoot.Instance.CurGameStatus == Game17NewGameState.enGameState_In_SmallGame)
                                 {
                                     num6 = this._symbolPoolDataDic[text].freeGame[(int)reelKey];
                                 }
@@ -574,12 +576,12 @@ namespace Game17New
                     // copy also changes the entry in the dictionary.
                     if (this._symbolPoolDataDic.ContainsKey(text))
                     {
-                        if (UIGame17NewRoot.GetInstance().GetCurSceneState() == Game17NewGameState.enGameState_In_CommonGame)
+                        if (UIGame17NewRoot.Instance.CurGameStatus == Game17NewGameState.enGameState_In_CommonGame)
                         {
                             UIGame17NewScrollWhirlScp.SymbolData2 value = this._symbolPoolDataDic[text];
                             value.mainGame[(int)reelKey] -= num7;
                         }
-                        else if (UIGame17NewRoot.GetInstance().GetCurSceneState() == Game17NewGameState.enGameState_In_SmallGame)
+                        else if (UIGame17NewRoot.Instance.CurGameStatus == Game17NewGameState.enGameState_In_SmallGame)
                         {
                             UIGame17NewScrollWhirlScp.SymbolData2 value2 = this._symbolPoolDataDic[text];
                             value2.freeGame[(int)reelKey] -= num7;
@@ -603,7 +605,7 @@ namespace Game17New
         private void SetScrollWhirlData()
         {
             this._symbolPoolDataDic.Clear();
-            Dragon_SymbolPoolNewItem[] array = RenteZo<LocManager>.GetInstance().GetLocManager<FiveDragonJsonReader>().Get_SymbolPoolArray();
+            Dragon_SymbolPoolNewItem[] array = RenteZo<LocManager>.GetInstance().GetLocManager<Game17NewManager>().GetSymbolPoolDatas();
             if (array != null)
             {
                 for (int i = 0; i < array.Length; i++)
@@ -872,14 +874,14 @@ namespace Game17New
             // together do not share the same filler sequence.
             int seed = BitConverter.ToInt32(Guid.NewGuid().ToByteArray(), 0);
             this._rdmNum = new System.Random(seed);
-            FiveDragonJsonReader jsonSystem = RenteZo<LocManager>.GetInstance().GetLocManager<FiveDragonJsonReader>();
-            this._symbolSortName = jsonSystem.Get_SymbolName();
+            Game17NewManager jsonSystem = RenteZo<LocManager>.GetInstance().GetLocManager<Game17NewManager>();
+            this._symbolSortName = jsonSystem.GetSymbolDatasShunhand();
             this._symbolToIconDataDic = new Dictionary<string, UIGame17NewScrollWhirlScp.SymbolData>();
             this._symbolPoolDataDic = new Dictionary<string, UIGame17NewScrollWhirlScp.SymbolData2>();
             this._scrollIconDic = new Dictionary<string, Sprite>();
             this._curTweenerList = new List<DG.Tweening.Tweener>();
             SymbolKey firstKey = SymbolKey.KEY_Phoenix;
-            int num = jsonSystem.Get_ReelProbabilityItemCount();
+            int num = jsonSystem.GetSymbolDatasCount();
             for (int i = 0; i < num; i++)
             {
                 try
@@ -889,7 +891,7 @@ namespace Game17New
                     // Symbol keys are taken as consecutive enum values from KEY_Phoenix. Each row
                     // has the symbol name at [0], art names at [1..7] and the replace symbol at
                     // [8].
-                    string[] array = jsonSystem.Get_SymbolStrArray((SymbolKey)((int)firstKey + i));
+                    string[] array = jsonSystem.GetSymbolDatas((SymbolKey)((int)firstKey + i));
                     value.sCommonSptName = array[1];
                     value.sBlessSptName = array[2];
                     value.s5CannonSptName = array[3];
@@ -937,13 +939,13 @@ namespace Game17New
                 this.m_SkipButton.onClick.AddListener(new UnityAction(this.ResultWin));
                 this.m_SkipButton.gameObject.SetActive(false);
             }
-            this._sPhoenix = jsonSystem.Get_SymbolStrArray(SymbolKey.KEY_Phoenix)[0];
-            this._sFish = jsonSystem.Get_SymbolStrArray(SymbolKey.KEY_Fish)[0];
-            this._sKirin = jsonSystem.Get_SymbolStrArray(SymbolKey.KEY_Kirin)[0];
-            this._sTurtle = jsonSystem.Get_SymbolStrArray(SymbolKey.KEY_Turtle)[0];
-            this._sScatter = jsonSystem.Get_SymbolStrArray(SymbolKey.KEY_Scatter)[0];
-            this._sRedEnvelope = jsonSystem.Get_SymbolStrArray(SymbolKey.KEY_RedEnvelope)[0];
-            this._sWildStr = jsonSystem.Get_SymbolStrArray(SymbolKey.KEY_Wild)[0];
+            this._sPhoenix = jsonSystem.GetSymbolDatas(SymbolKey.KEY_Phoenix)[0];
+            this._sFish = jsonSystem.GetSymbolDatas(SymbolKey.KEY_Fish)[0];
+            this._sKirin = jsonSystem.GetSymbolDatas(SymbolKey.KEY_Kirin)[0];
+            this._sTurtle = jsonSystem.GetSymbolDatas(SymbolKey.KEY_Turtle)[0];
+            this._sScatter = jsonSystem.GetSymbolDatas(SymbolKey.KEY_Scatter)[0];
+            this._sRedEnvelope = jsonSystem.GetSymbolDatas(SymbolKey.KEY_RedEnvelope)[0];
+            this._sWildStr = jsonSystem.GetSymbolDatas(SymbolKey.KEY_Wild)[0];
         }
 
         internal void SetWinData(Dragons5Proto.PayLineData[] runWinPayLineInfo, long totalScore, long roundloveScore)
@@ -1047,9 +1049,9 @@ namespace Game17New
                 UIGame17NewScrollWhirlItem[] componentsInChildren = this.m_ScrollOne.content.GetComponentsInChildren<UIGame17NewScrollWhirlItem>();
                 if (componentsInChildren != null)
                 {
-                    componentsInChildren[componentsInChildren.Length - 1].HideShangSprite();
-                    componentsInChildren[componentsInChildren.Length - 2].HideShangSprite();
-                    componentsInChildren[componentsInChildren.Length - 3].HideShangSprite();
+                    componentsInChildren[componentsInChildren.Length - 1].ShowChildImage();
+                    componentsInChildren[componentsInChildren.Length - 2].ShowChildImage();
+                    componentsInChildren[componentsInChildren.Length - 3].ShowChildImage();
                 }
                 this.m_ScrollOne.verticalNormalizedPosition = 0f;
                 this.m_ScrollOne.content.anchoredPosition = Vector2.zero;
@@ -1065,9 +1067,9 @@ namespace Game17New
                 UIGame17NewScrollWhirlItem[] componentsInChildren2 = this.m_ScrollTwo.content.GetComponentsInChildren<UIGame17NewScrollWhirlItem>();
                 if (componentsInChildren2 != null)
                 {
-                    componentsInChildren2[componentsInChildren2.Length - 1].HideShangSprite();
-                    componentsInChildren2[componentsInChildren2.Length - 2].HideShangSprite();
-                    componentsInChildren2[componentsInChildren2.Length - 3].HideShangSprite();
+                    componentsInChildren2[componentsInChildren2.Length - 1].ShowChildImage();
+                    componentsInChildren2[componentsInChildren2.Length - 2].ShowChildImage();
+                    componentsInChildren2[componentsInChildren2.Length - 3].ShowChildImage();
                 }
                 this.m_ScrollTwo.verticalNormalizedPosition = 0f;
                 this.m_ScrollTwo.content.anchoredPosition = Vector2.zero;
@@ -1083,9 +1085,9 @@ namespace Game17New
                 UIGame17NewScrollWhirlItem[] componentsInChildren3 = this.m_ScrollThree.content.GetComponentsInChildren<UIGame17NewScrollWhirlItem>();
                 if (componentsInChildren3 != null)
                 {
-                    componentsInChildren3[componentsInChildren3.Length - 1].HideShangSprite();
-                    componentsInChildren3[componentsInChildren3.Length - 2].HideShangSprite();
-                    componentsInChildren3[componentsInChildren3.Length - 3].HideShangSprite();
+                    componentsInChildren3[componentsInChildren3.Length - 1].ShowChildImage();
+                    componentsInChildren3[componentsInChildren3.Length - 2].ShowChildImage();
+                    componentsInChildren3[componentsInChildren3.Length - 3].ShowChildImage();
                 }
                 this.m_ScrollThree.verticalNormalizedPosition = 0f;
                 this.m_ScrollThree.content.anchoredPosition = Vector2.zero;
@@ -1101,9 +1103,9 @@ namespace Game17New
                 UIGame17NewScrollWhirlItem[] componentsInChildren4 = this.m_ScrollFour.content.GetComponentsInChildren<UIGame17NewScrollWhirlItem>();
                 if (componentsInChildren4 != null)
                 {
-                    componentsInChildren4[componentsInChildren4.Length - 1].HideShangSprite();
-                    componentsInChildren4[componentsInChildren4.Length - 2].HideShangSprite();
-                    componentsInChildren4[componentsInChildren4.Length - 3].HideShangSprite();
+                    componentsInChildren4[componentsInChildren4.Length - 1].ShowChildImage();
+                    componentsInChildren4[componentsInChildren4.Length - 2].ShowChildImage();
+                    componentsInChildren4[componentsInChildren4.Length - 3].ShowChildImage();
                 }
                 this.m_ScrollFour.verticalNormalizedPosition = 0f;
                 this.m_ScrollFour.content.anchoredPosition = Vector2.zero;
@@ -1119,9 +1121,9 @@ namespace Game17New
                 UIGame17NewScrollWhirlItem[] componentsInChildren5 = this.m_ScrollFive.content.GetComponentsInChildren<UIGame17NewScrollWhirlItem>();
                 if (componentsInChildren5 != null)
                 {
-                    componentsInChildren5[componentsInChildren5.Length - 1].HideShangSprite();
-                    componentsInChildren5[componentsInChildren5.Length - 2].HideShangSprite();
-                    componentsInChildren5[componentsInChildren5.Length - 3].HideShangSprite();
+                    componentsInChildren5[componentsInChildren5.Length - 1].ShowChildImage();
+                    componentsInChildren5[componentsInChildren5.Length - 2].ShowChildImage();
+                    componentsInChildren5[componentsInChildren5.Length - 3].ShowChildImage();
                 }
                 this.m_ScrollFive.verticalNormalizedPosition = 0f;
                 this.m_ScrollFive.content.anchoredPosition = Vector2.zero;
@@ -1271,7 +1273,7 @@ namespace Game17New
             // times.
             if (target == this.m_ScrollOne && preTime >= 0f && this.onPlaySound != null)
             {
-                if (UIGame17NewRoot.GetInstance().GetCurSceneState() == Game17NewGameState.enGameState_In_SmallGame)
+                if (UIGame17NewRoot.Instance.CurGameStatus == Game17NewGameState.enGameState_In_SmallGame)
                 {
                     this.onPlaySound(SoundEnum.WHIRL_END_FREE, false);
                 }
@@ -1394,7 +1396,7 @@ namespace Game17New
                 else if (this._curWinSymbol[reel_x, reel_y] == this._sWildStr && this.onPlayScrollAniEvent(num, UIGame17NewFrameAnimation.SymbolType.Dragon))
                 {
                     this.HideReelSymbol(reel_x, reel_y);
-                    if (UIGame17NewRoot.GetInstance().GetCurSceneState() == Game17NewGameState.enGameState_In_SmallGame)
+                    if (UIGame17NewRoot.Instance.CurGameStatus == Game17NewGameState.enGameState_In_SmallGame)
                     {
                         result = UIGame17NewScrollWhirlScp.FrameType.Dragon;
                     }
@@ -1431,7 +1433,7 @@ namespace Game17New
                         break;
                 }
                 UIGame17NewScrollWhirlItem[] componentsInChildren = target.content.GetComponentsInChildren<UIGame17NewScrollWhirlItem>();
-                componentsInChildren[componentsInChildren.Length - 3 + reel_y].HideSymbol();
+                componentsInChildren[componentsInChildren.Length - 3 + reel_y].ClearChildColor();
             }
             catch (Exception ex)
             {
@@ -1481,7 +1483,7 @@ namespace Game17New
 
         private long GetLineWinScore(Dragons5Proto.PayLineData lineData)
         {
-            return Convert.ToInt64(lineData.winScore * lineData.SelectMultiplier * UIGame17NewRoot.GetInstance().GetCurBaseScoreValue() * UIGame17NewRoot.GetInstance().GetCurRateValue());
+            return Convert.ToInt64(lineData.winScore * lineData.SelectMultiplier * UIGame17NewRoot.Instance.getBetCount() * UIGame17NewRoot.Instance.getRoomType());
         }
 
         private IEnumerator ShowLinesAndValue()
@@ -1574,7 +1576,7 @@ namespace Game17New
             yield return new WaitForSeconds((float)winLen);
             // Round win divided by base score and level score, compared to the big-win threshold.
             // Only an object whose name ends in "h" shows the big-win page.
-            if (this._lCurRoundWin / UIGame17NewRoot.GetInstance().GetCurBaseScoreValue() / UIGame17NewRoot.GetInstance().GetLevelScoreValue() > Game17NewDefine.BigWinSocreVale2 && base.gameObject.name.EndsWith("h"))
+            if (this._lCurRoundWin / UIGame17NewRoot.Instance.getBetCount() / UIGame17NewRoot.Instance.GetLevelScoreValue() > Game17NewDefine.BigWinSocreVale2 && base.gameObject.name.EndsWith("h"))
             {
                 UIGame17NewBigWinPage.ShowBigWinFiveDragon(this._lCurRoundWin);
                 yield return UIGame17NewBigWinPage.GetAniWaitTime();
@@ -1616,7 +1618,7 @@ namespace Game17New
                     // A -1 there would not be a valid text index, so reel one must always have
                     // matched.
                     this.m_WinValueText[yPs[i, 0]].gameObject.SetActive(true);
-                    this.m_WinValueText[yPs[i, 0]].text = ScoreUtility.ToShowString(this.GetLineWinScore(this._curWinPayLineInfo[i]));
+                    this.m_WinValueText[yPs[i, 0]].text = WelrovoUtils.CountByDot(this.GetLineWinScore(this._curWinPayLineInfo[i]));
                     // Colours wrap around the palette. For example, with a 4-colour palette, line
                     // 5 reuses colour 1.
                     Color color = Game17NewDefine.ConfigLineBgColor[i % Game17NewDefine.ConfigLineBgColor.Length];
@@ -1648,7 +1650,7 @@ namespace Game17New
                     if (this._curWinPayLineInfo[lineIndex] != null && this.m_WinValueText != null && 0 <= lineIndex && lineIndex < this.m_WinValueText.Length)
                     {
                         this.m_WinValueText[linePs[0]].gameObject.SetActive(true);
-                        this.m_WinValueText[linePs[0]].text = ScoreUtility.ToShowString(this._curWinPayLineInfo[lineIndex].winScore);
+                        this.m_WinValueText[linePs[0]].text = WelrovoUtils.CountByDot(this._curWinPayLineInfo[lineIndex].winScore);
                         this.ShowLineNumValue(this._curWinPayLineInfo[lineIndex], color);
                         if (this._curWinPayLineInfo[lineIndex].WildCnt > 0 && this._curWinPayLineInfo[lineIndex].SelectMultiplier > 1 && this.onSetLianhuaValueEvent != null)
                         {

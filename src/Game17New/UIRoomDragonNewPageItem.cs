@@ -178,7 +178,7 @@ namespace Game17New
             RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(SevenPokerSoundId.SevenPoker_CLICK));
             // The join request uses the room id from the last UpdateData call, not the row's
             // index.
-            RenteZo<LobbyManager>.GetInstance().TryJoinRoom_TargetRoomID(UIRoomSlotMachine.GameDragonId, _roomId.ToString());
+            RenteZo<LobbyManager>.GetInstance().JoinFixRoom(UIRoomDragonNewPage.GAME_ID, _roomId.ToString(), -1);
         }
 
         void OnDestroy()

@@ -1,0 +1,30 @@
+/// <summary>
+/// Rows of the new five-dragon slot's sound table Resources/Tables/5DragonNewSound, read by
+/// Game17NewManager.GetSoundName: the value is the row's position. The game registers it with
+/// SoundManager.AddSoundGroup(GameDefine.GameEnum.FiveDragonNew, ...).
+/// </summary>
+public enum FiveDragonNewSoundId
+{
+	FIVEDRAGON_BG_DRAGON = 0,
+	FIVEDRAGON_BG_FREEGAME = 1,
+	FIVEDRAGON_BG_CHOOSEDRAGON = 2,
+	FIVEDRAGON_BG_GAMBLE = 3,
+	FIVEDRAGON_CHOOSE_OVER = 4,
+	FIVEDRAGON_CLICK = 5,
+	FIVEDRAGON_CREDIT_CHANGE = 6,
+	FIVEDRAGON_CREDIT_WIN = 7,
+	FIVEDRAGON_FREEGAME_OVER = 8,
+	FIVEDRAGON_GAMBLE_TRIGGER = 9,
+	FIVEDRAGON_GAMBLE_TURN = 10,
+	FIVEDRAGON_GAMBLE_WIN = 11,
+	FIVEDRAGON_NONE = 12,
+	FIVEDRAGON_SCATTER_HAVE = 13,
+	FIVEDRAGON_WHIRL_END = 14,
+	FIVEDRAGON_WHIRL_START = 15,
+	FIVEDRAGON_WIN_LINE = 16,
+	FIVEDRAGON_WIN_MEDIUM = 17,
+	FIVEDRAGON_WIN_REDBAG_FREEGAME = 18,
+	FIVEDRAGON_WIN_WILD_FREEGAME = 19,
+	WHIRL_END_FREE = 20,
+	WHIRL_START_FREE = 21,
+}
