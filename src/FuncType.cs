@@ -4,9 +4,9 @@
 public enum FuncType
 {
 	enFunc_Default,
-	enFunc_NumbergamePage,
 	enFunc_RoomPage,
 	enFunc_SevenPage,
+	enFunc_NumbergamePage,
 	// P10
 	enFunc_FiveDragonNew
 }

@@ -357,15 +357,6 @@ public class LobbyManager : RenteZo<LobbyManager>
 	/// <summary>
 	/// The room the player asked for took them in: its game's scene comes up, or, already at that
 	/// table (a revert), the table reads the room again.
-	// P03: entering a room, the room lists and the room's chat.
-
-	private string mBackReason = string.Empty;
-
-	private System.Collections.Generic.Queue<string> mBroadcastQueue = new System.Collections.Generic.Queue<string>();
-
-	/// <summary>
-	/// The server took the player into a room: its room page closes and the game's scene loads;
-	/// a player already in the game gets the room's data again (event 6).
 	/// </summary>
 	private void OnRoomEnterRES(NetPkgMsg aHandle)
 	{
@@ -381,7 +372,6 @@ public class LobbyManager : RenteZo<LobbyManager>
 		if (atTable)
 		{
 			RenteZo<GlobalEventNotify>.GetInstance().FireEvent((int)enGlobalEvents.ROOM_REVERT, null);
-			RenteZo<GlobalEventNotify>.GetInstance().FireEvent(6, null);
 			return;
 		}
 		UIManager.HidePage(UIManager.GetRoomPagePath(res.body.gameid));
@@ -445,6 +435,10 @@ public class LobbyManager : RenteZo<LobbyManager>
 		SICBOMsg data = new SICBOMsg { QueryRoomListRep = JsonUtility.FromJson<SICBOProto.SC_SUBS_QUERY_ROOMLIST>(msg.body.privatedata) };
 		RenteZo<GlobalEventNotify>.GetInstance().FireEvent(SICBO_QUERY_ROOMLIST_EVENT, data);
 	}
+
+	// P03: the room lists, the seat and the room's chat.
+
+	private System.Collections.Generic.Queue<string> mBroadcastQueue = new System.Collections.Generic.Queue<string>();
 
 	/// <summary>
 	/// The player left the room: he is in no game.
@@ -542,12 +536,12 @@ public class LobbyManager : RenteZo<LobbyManager>
 	/// </summary>
 	public void SetBackReasonCod(string reason)
 	{
-		mBackReason = reason;
+		backReason = reason;
 	}
 
 	public string GetBackReasonCod()
 	{
-		return mBackReason;
+		return backReason;
 	}
 
 	/// <summary>

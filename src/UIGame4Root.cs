@@ -94,7 +94,7 @@ public class UIGame4Root : MonoBehaviour
 		NetManager.AddCmdHandler(ServerCmd.CMD_ROOM_STANDUP, OnStandUp);
 		NetManager.AddCmdHandler(ServerCmd.CMD_ROOM_BACKLOBBY, OnBackLobby);
 		NetManager.AddCmdHandler(ServerCmd.CMD_ROOM_CHAT, OnChat);
-		RenteZo<GlobalEventNotify>.GetInstance().AddListener(6, OnRoomDataEvent);
+		RenteZo<GlobalEventNotify>.GetInstance().AddListener((int)enGlobalEvents.ROOM_REVERT, OnRoomDataEvent);
 		mMenuButton.onClick.AddListener(OnMenuClick);
 		mChatButton.onClick.AddListener(OnChatClick);
 		mJackpotButton.onClick.AddListener(OnJackpotClick);
@@ -125,7 +125,7 @@ public class UIGame4Root : MonoBehaviour
 		NetManager.RemoveCmdHandler(ServerCmd.CMD_ROOM_CHAT, OnChat);
 		if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
 		{
-			RenteZo<GlobalEventNotify>.GetInstance().RemoveListener(6, OnRoomDataEvent);
+			RenteZo<GlobalEventNotify>.GetInstance().RemoveListener((int)enGlobalEvents.ROOM_REVERT, OnRoomDataEvent);
 		}
 		if (_instance == this)
 		{

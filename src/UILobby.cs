@@ -76,11 +76,7 @@ public class UILobby : MonoBehaviour
             GameObject page = UIManager.ShowPage(path, false);
             // P03: the room page's own script, as its prefab holds it.
             mRoomPagePath = path;
-            if (page != null && path == UIManager.NUMBERGAME_ROOM_PAGE_PATH)
-            {
-                page.GetComponent<UINumberGameRoomPage>();
-            }
-            else if (gameType == "4")
+            if (gameType == "4")
             {
                 page.GetComponent<UIRoomPage>();
             }
@@ -88,6 +84,10 @@ public class UILobby : MonoBehaviour
             {
                 RenteZo<Game6.Poker7Client>.GetInstance();
                 page.GetComponent<UIRoomSevenPage>().Reset(gameType);
+            }
+            if (page != null && path == UIManager.NUMBERGAME_ROOM_PAGE_PATH)
+            {
+                page.GetComponent<UINumberGameRoomPage>();
             }
         }
     }
