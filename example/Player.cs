@@ -20,6 +20,7 @@ public class Player
 		{ "13", new[] { typeof(Game13.UIGame13Root) } },
 		// { "4", new[] { typeof(UIGame4Root) } },  (P03: back when UITakeCoinPage is in the build, see src/Game.csproj)
 		{ "6", new[] { typeof(UIGame6Root), typeof(Game6.UIGame6PositionChange) } },
+		{ "17", new[] { System.Type.GetType("Game17New.UIGame17NewRoot, Game") } },
 	};
 
 	// Wall time given to each frame of `wait`: a user's time, in which the server's replies arrive.

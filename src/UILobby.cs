@@ -89,6 +89,12 @@ public class UILobby : MonoBehaviour
             {
                 page.GetComponent<UINumberGameRoomPage>();
             }
+            // P10: the slot list's new five-dragon item opens the game's room page (UIRoomSlotMachine.OnSubGameToOpen
+            // with "1017"); until that list is in the build the lobby's item opens it over the slot lobby.
+            if (gameType == "17")
+            {
+                UIManager.OpenScratchPage((int)GameUtility.Game.FiveDragonNew, UIManager.ScratchPageName.RoomPage).GetComponent<Game17New.UIRoomDragonNewPage>();
+            }
         }
     }
 

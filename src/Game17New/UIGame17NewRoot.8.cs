@@ -50,10 +50,11 @@ namespace Game17New
         private static readonly GameSubCmd[] s_GameSubCmds = (GameSubCmd[])System.Enum.GetValues(typeof(GameSubCmd));
 
         /// <summary>
-        /// The scene's root starts the game and takes its messages.
+        /// The scene's root closes the room page, starts the game and takes its messages.
         /// </summary>
         private void Start()
         {
+            UIManager.ScratchClosePage(GameUtility.Game.FiveDragonNew, UIManager.ScratchPageName.RoomPage);
             MyStart();
             for (int i = 0; i < s_GameSubCmds.Length; i++)
             {

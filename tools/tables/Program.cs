@@ -50,7 +50,9 @@ static class Program
 					for (int c = 0; c < header.Length && c < cells.Length; c++)
 					{
 						PropertyInfo p = rowType.GetProperty(header[c]);
-						object value = p.PropertyType == typeof(int) ? Number(cells[c], rows.Count, file) : (object)cells[c].Replace("\\n", "\n");
+						object value = p.PropertyType == typeof(int) ? Number(cells[c], rows.Count, file)
+							: p.PropertyType == typeof(float) ? float.Parse(cells[c].Length == 0 ? "0" : cells[c], System.Globalization.CultureInfo.InvariantCulture) // P10: the reel odds
+							: (object)cells[c].Replace("\\n", "\n");
 						p.SetValue(row, value);
 					}
 					rows.Add(row);
