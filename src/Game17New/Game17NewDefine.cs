@@ -53,7 +53,7 @@ namespace Game17New
         /// <summary>
         /// At most this many winning lines are drawn one after the other after a spin.
         /// </summary>
-        internal const int MaxLinePerResult = 5;
+        internal const int MaxLinePerResult = 3;
 
         /// <summary>
         /// A round's win above this many times the total bet shows the big-win page.
@@ -89,11 +89,11 @@ namespace Game17New
         /// </summary>
         internal const float RuleFrameDelay = 1f;
 
-        // The shows' waits in seconds: bwl a number's count, bwm the gamble's turn, bvx before the
+        // The shows' waits in seconds: bwl a number's count, bwm the gamble idle before it is left, bvx before the
         // free game or its win, bvz and bwb the free win's stay, bwc and bvp the jackpot's trigger,
         // bwe and bwg the jackpot's win, bwo and bwk the gamble's collect.
         internal const float bwl = 0.3f;
-        internal const float bwm = 1f;
+        internal const float bwm = 30f;
         internal const float bvx = 1f;
         internal const float bvz = 1f;
         internal const float bwb = 2f;

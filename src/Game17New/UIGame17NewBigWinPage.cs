@@ -60,9 +60,9 @@ namespace Game17New
         }
 
         /// <summary>
-        /// Shows the gamble's win until ipo.
+        /// Shows the gamble's win until HideGambleBigWin.
         /// </summary>
-        internal static void ipn(long win)
+        internal static void ShowGambleBigWin(long win)
         {
             GameObject page = Open();
             if (page != null)
@@ -71,7 +71,7 @@ namespace Game17New
             }
         }
 
-        internal static void ipo()
+        internal static void HideGambleBigWin()
         {
             Close();
         }

@@ -267,7 +267,7 @@ namespace Game17New
 		/// </summary>
 		internal void ShowGambleWin(long amount)
 		{
-			UIGame17NewBigWinPage.ipn(amount);
+			UIGame17NewBigWinPage.ShowGambleBigWin(amount);
 			if (this.m_GambleWinRoot != null)
 			{
 				this.m_GambleWinRoot.SetActive(true);
@@ -820,7 +820,7 @@ namespace Game17New
 
 		internal void HideGambleWin()
 		{
-			UIGame17NewBigWinPage.ipo();
+			UIGame17NewBigWinPage.HideGambleBigWin();
 			if (this.m_GambleWinRoot != null)
 			{
 				this.m_GambleWinRoot.SetActive(false);

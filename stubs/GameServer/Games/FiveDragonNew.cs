@@ -27,8 +27,11 @@ namespace GameServer
 
 		public static Random Rng = new Random();
 
-		/// <summary>For a test: the next spin's rows (top, middle, bottom; five symbols each) instead of drawn ones.</summary>
-		public static string[][] StackedRows;
+		/// <summary>For a test: the next spins' rows (top, middle, bottom; five symbols each) instead of drawn ones.</summary>
+		public static readonly Queue<string[][]> StackedRows = new Queue<string[][]>();
+
+		/// <summary>For a test: the next gamble cards' suits (0 diamonds, 1 hearts, 2 clubs, 3 spades) and the next jackpots won (1 grand .. 4 mini).</summary>
+		public static readonly Queue<int> StackedSuits = new Queue<int>(), StackedJackpots = new Queue<int>();
 
 		/// <summary>The pay lines as the client draws them: a row a reel, 0 the bottom.</summary>
 		static readonly int[][] PayLines =
@@ -78,12 +81,13 @@ namespace GameServer
 			public int FreeTotal, FreeUsed, DragonPicks;
 			public long FreeWin;
 			// the jackpot stage
-			public int[] Cards;
+			public int[] JackpotCards;
 			public int Turned;
 			public readonly List<(int pos, int dragon)> TurnedCards = new List<(int, int)>();
 			// the gamble
 			public long GambleAmount;
-			public readonly List<int> CardHistory = new List<int>();
+			/// <summary>The gamble's cards turned, and their suits (the history the client shows).</summary>
+			public readonly List<int> Cards = new List<int>(), Suits = new List<int>();
 
 			public Table(int roomId, int roomType, long buyIn)
 			{
@@ -127,11 +131,9 @@ namespace GameServer
 		/// <summary>The rows of a spin, top first: each reel's cells drawn by the pool's counts for that reel.</summary>
 		static string[][] Draw(bool free)
 		{
-			if (StackedRows != null)
+			if (StackedRows.Count > 0)
 			{
-				string[][] stacked = StackedRows;
-				StackedRows = null;
-				return stacked;
+				return StackedRows.Dequeue();
 			}
 			string[][] rows = { new string[5], new string[5], new string[5] };
 			for (int reel = 0; reel < 5; reel++)
@@ -207,12 +209,25 @@ namespace GameServer
 				return;
 			}
 			Table table = tables.FirstOrDefault(t => t.RoomId.ToString() == m.Str("roomid"));
+			if (table != null && table.Player != null && table.Player != s.Account && table.Player.Session == null)
+			{
+				// a player gone offline gives the room up
+				State.StandUp(table.Player);
+			}
 			string error = table == null ? "No such room" : table.Player != null && table.Player != s.Account ? "The room is in use"
 				: s.Account.Coin < table.BuyIn ? "Not enough coins for this room" : null;
 			if (error != null)
 			{
 				s.Send(new { cmd = RoomEnter, body = new { result = false, errmsg = error, gameid = Game } });
 				return;
+			}
+			if (table.Player == null)
+			{
+				// a new player starts at the base game
+				table.Stage = Common;
+				table.LastWin = 0;
+				table.JackpotWill = false;
+				table.GambleAmount = 0;
 			}
 			State.SitDown(s.Account, table.Room, 0);
 			SendEnter(s, table, false);
@@ -225,7 +240,7 @@ namespace GameServer
 			Account a = s.Account;
 			int playerState = t.Stage == SmallGame || t.Stage == SelectDragons ? PlayerFreeGame : t.Stage == TurnOver ? PlayerTurnOver : t.Stage == Gamble ? PlayerGamble : PlayerSit;
 			object scene = t.Stage == TurnOver ? new { totalWin = t.SpinWin, haveTurnOver = t.TurnedCards.Select(c => new { posX = c.pos, Dragon = c.dragon }).ToArray() }
-				: t.Stage == Gamble ? new { GambleAmount = t.GambleAmount, cardColorHistory = t.CardHistory.ToArray(), haveShowCard = t.CardHistory.ToArray() }
+				: t.Stage == Gamble ? new { GambleAmount = t.GambleAmount, cardColorHistory = t.Suits.ToArray(), haveShowCard = t.Cards.ToArray() }
 				: t.Stage == SmallGame || t.Stage == SelectDragons ? new { curFreeTimes = t.FreeUsed, TotalFreeTimes = t.FreeTotal, rmaindSelectDragonTimes = t.DragonPicks, totalWin = t.FreeWin, selectDragonName = t.Dragon }
 				: (object)new { };
 			object info = new
@@ -466,7 +481,7 @@ namespace GameServer
 			}
 			t.JackpotWill = false;
 			int roll = Rng.Next(JackpotWeight.Sum());
-			int won = Enumerable.Range(1, 4).First(j => (roll -= JackpotWeight[j]) < 0);
+			int won = StackedJackpots.Count > 0 ? StackedJackpots.Dequeue() : Enumerable.Range(1, 4).First(j => (roll -= JackpotWeight[j]) < 0);
 			List<int> before = new List<int> { won, won };
 			foreach (int other in Enumerable.Range(1, 4).Where(j => j != won))
 			{
@@ -478,11 +493,11 @@ namespace GameServer
 			{
 				cards.Add(1 + Rng.Next(4));
 			}
-			t.Cards = cards.ToArray();
+			t.JackpotCards = cards.ToArray();
 			t.Turned = 0;
 			t.TurnedCards.Clear();
 			t.Stage = TurnOver;
-			s.SendGame(Game, SubJackpotStart, new { logicSeq = t.LogicSeq, showDragonSeq = t.Cards });
+			s.SendGame(Game, SubJackpotStart, new { logicSeq = t.LogicSeq, showDragonSeq = t.JackpotCards });
 		}
 
 		[Game(Game, SubTurnOver)]
@@ -499,7 +514,7 @@ namespace GameServer
 			{
 				return;
 			}
-			int dragon = t.Cards[t.Turned++];
+			int dragon = t.JackpotCards[t.Turned++];
 			t.TurnedCards.Add((m.Int("posX"), dragon));
 			bool award = t.TurnedCards.Count(c => c.dragon == dragon) == 3;
 			long jackpot = 0;
@@ -531,9 +546,10 @@ namespace GameServer
 			}
 			t.GambleAmount = t.LastWin;
 			t.LastWin = 0;
-			t.CardHistory.Clear();
+			t.Cards.Clear();
+			t.Suits.Clear();
 			t.Stage = Gamble;
-			s.SendGame(Game, SubGambleStart, new { logicSeq = t.LogicSeq, GambleAmount = t.GambleAmount, cardHistory = t.CardHistory.ToArray() });
+			s.SendGame(Game, SubGambleStart, new { logicSeq = t.LogicSeq, GambleAmount = t.GambleAmount, cardHistory = t.Suits.ToArray() });
 		}
 
 		/// <summary>A guess of the next card (suit * 16 + rank; diamonds and hearts red): the colour doubles the amount,
@@ -552,14 +568,15 @@ namespace GameServer
 				return;
 			}
 			int guess = m.Int("selectNextCardSuit");
-			int suit = Rng.Next(4);
+			int suit = StackedSuits.Count > 0 ? StackedSuits.Dequeue() : Rng.Next(4);
 			int card = suit * 16 + 1 + Rng.Next(13);
 			bool red = suit < 2;
 			int[] suitOf = { -1, -1, 1, 0, 2, 3 };
 			bool right = guess == 0 ? red : guess == 1 ? !red : suitOf[Math.Clamp(guess, 0, 5)] == suit;
 			t.GambleAmount = right ? t.GambleAmount * (guess < 2 ? 2 : 4) : 0;
-			t.CardHistory.Add(card);
-			s.SendGame(Game, SubGambleSelect, new { logicSeq = t.LogicSeq, selectNextCardSuit = guess, cardValue = card, GambleAmount = t.GambleAmount, cardHistory = t.CardHistory.ToArray() });
+			t.Cards.Add(card);
+			t.Suits.Add(suit);
+			s.SendGame(Game, SubGambleSelect, new { logicSeq = t.LogicSeq, selectNextCardSuit = guess, cardValue = card, GambleAmount = t.GambleAmount, cardHistory = t.Suits.ToArray() });
 			if (!right)
 			{
 				t.Stage = Common;
