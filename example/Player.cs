@@ -16,8 +16,13 @@ public class Player
 	public static readonly Dictionary<string, Type[]> Scenes = new Dictionary<string, Type[]>
 	{
 		{ "7", new[] { typeof(Game7.UIGame7Root) } },
+		{ "8", new[] { typeof(UIGame8Root), typeof(BandarGameScene) } },
+		{ "9", new[] { typeof(UIGame9Root), typeof(BandarGameScene) } },
+		{ "10", new[] { typeof(UIGame10Root), typeof(BandarGameScene) } },
+		{ "11", new[] { typeof(UIGame11Root), typeof(BandarGameScene) } },
 		{ "12", new[] { typeof(Game12.UIGame12Root) } },
 		{ "13", new[] { typeof(Game13.UIGame13Root) } },
+		{ "14", new[] { typeof(UIGame14Root) } },
 		// { "4", new[] { typeof(UIGame4Root) } },  (P03: back when UITakeCoinPage is in the build, see src/Game.csproj)
 		{ "6", new[] { typeof(UIGame6Root), typeof(Game6.UIGame6PositionChange) } },
 		{ "17", new[] { System.Type.GetType("Game17New.UIGame17NewRoot, Game") } },

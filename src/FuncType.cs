@@ -4,9 +4,13 @@
 public enum FuncType
 {
 	enFunc_Default,
+	enFunc_NumbergamePage,
+	enFunc_BanderDaDu,
+	enFunc_BanderQ,
+	enFunc_BanderADuQ,
+	enFunc_BanderSK,
 	enFunc_RoomPage,
 	enFunc_SevenPage,
-	enFunc_NumbergamePage,
 	// P10
 	enFunc_FiveDragonNew
 }

@@ -436,6 +436,145 @@ public class LobbyManager : RenteZo<LobbyManager>
 		RenteZo<GlobalEventNotify>.GetInstance().FireEvent(SICBO_QUERY_ROOMLIST_EVENT, data);
 	}
 
+	// P07: the player's chair, the tables of the game a room page shows
+
+	/// <summary>
+	/// Event fired with the room list of the current game when it arrives.
+	/// </summary>
+	public const int EVENT_ROOM_LIST = 1;
+
+	/// <summary>
+	/// The sub-command a room page asks its game's tables with, and the reply carries.
+	/// </summary>
+	public const int SUBCMD_ROOM_LIST = 20;
+
+	private string mCurGameID = string.Empty;
+
+	private FixRoomInfo[] mCurRoomList;
+
+	/// <summary>
+	/// The player's chair in the room entered, or -1 when not seated.
+	/// </summary>
+	public int GetSelfChair()
+	{
+		AccountBaseInfo info = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
+		if (mRoomEnterBody == null || mRoomEnterBody.memberlist == null || info == null)
+		{
+			return -1;
+		}
+		for (int i = 0; i < mRoomEnterBody.memberlist.Length; i++)
+		{
+			if (mRoomEnterBody.memberlist[i].id == info.id)
+			{
+				return mRoomEnterBody.memberlist[i].chair;
+			}
+		}
+		return -1;
+	}
+
+	public string GetCurGameID()
+	{
+		return mCurGameID;
+	}
+
+	/// <summary>
+	/// Another game's tables are dropped until its own list arrives.
+	/// </summary>
+	public void SetCurGameID(string gameId)
+	{
+		if (mCurGameID != gameId)
+		{
+			mCurRoomList = null;
+		}
+		mCurGameID = gameId;
+	}
+
+	/// <summary>
+	/// The tables of the current game, null until they arrive.
+	/// </summary>
+	public FixRoomInfo[] GetCurRoomList()
+	{
+		return mCurRoomList;
+	}
+
+	/// <summary>
+	/// Asks the game for its tables; the reply is kept and fired as EVENT_ROOM_LIST.
+	/// </summary>
+	public void SendRoomListReq(string gameId)
+	{
+		SetCurGameID(gameId);
+		NetManager.AddSubCmdHandler(gameId, SUBCMD_ROOM_LIST, new NetManager.EventHandlerNetPkgMsg(OnRoomListRES));
+		UIManager.SendGameMessage(ServerCmd.CMD_GAME_MESSAGE, gameId, SUBCMD_ROOM_LIST, "{}");
+	}
+
+	private void OnRoomListRES(NetPkgMsg aHandle)
+	{
+		SC_CMD_GAME_MESSAGE msg = aHandle.Parse<SC_CMD_GAME_MESSAGE>();
+		if (msg.gameid != mCurGameID)
+		{
+			return;
+		}
+		mCurRoomList = JsonUtility.FromJson<SC_SUBS_BANDAR_ROOMLIST>(msg.body.privatedata).roomList;
+		RenteZo<GlobalEventNotify>.GetInstance().FireEvent(EVENT_ROOM_LIST, mCurRoomList);
+	}
+
+	// P08: the Big2 room lists and the table chat
+
+	/// <summary>
+	/// The lobby page under the room pages, null when none is up.
+	/// </summary>
+	public UILobby getLobbyPanelScript()
+	{
+		if (UILobbyForVerticalReal.Ins != null)
+		{
+			return UILobbyForVerticalReal.Ins;
+		}
+		return UILobby.Ins;
+	}
+
+	/// <summary>
+	/// Asks the game's server for its rooms of a room type; the list comes back to the room page as
+	/// LoginEvent.eFree14List.
+	/// </summary>
+	public void SendLobbyPanelProtoMessage(string gameId, int roomType = (int)RoomType.enRoomType_Smallest)
+	{
+		NetManager.AddSubCmdHandler(gameId, 1, new NetManager.EventHandlerNetPkgMsg(OnBig2RoomListRES));
+		NetManager.AddSubCmdHandler(gameId, 2, new NetManager.EventHandlerNetPkgMsg(OnRoomDetailRES));
+		UIManager.SendGameMessage(ServerCmd.CMD_GAME_MESSAGE, gameId, 1, JsonUtility.ToJson(new Big2Proto.CS_SUBS_QUERY_ROOMLIST { roomType = roomType }));
+	}
+
+	/// <summary>
+	/// Asks again for the players of the rooms of a room type (LoginEvent.eFree14RoomDetail).
+	/// </summary>
+	public void RefreshLobbyPanelProtoMessage(string gameId, RoomType roomType)
+	{
+		UIManager.SendGameMessage(ServerCmd.CMD_GAME_MESSAGE, gameId, 2, JsonUtility.ToJson(new Big2Proto.CS_SUBS_QUERY_ROOMLIST { roomType = (int)roomType }));
+	}
+
+	private void OnBig2RoomListRES(NetPkgMsg aHandle)
+	{
+		SC_CMD_GAME_MESSAGE msg = aHandle.Parse<SC_CMD_GAME_MESSAGE>();
+		PushRoomListData data = new PushRoomListData();
+		data.mSC_SUBS_QUERY_ROOMLIST = JsonUtility.FromJson<Big2Proto.SC_SUBS_QUERY_ROOMLIST>(msg.body.privatedata);
+		RenteZo<GlobalEventNotify>.GetInstance().FireEvent((int)LoginEvent.eFree14List, data);
+	}
+
+	private void OnRoomDetailRES(NetPkgMsg aHandle)
+	{
+		SC_CMD_GAME_MESSAGE msg = aHandle.Parse<SC_CMD_GAME_MESSAGE>();
+		PushRoomDetailData data = new PushRoomDetailData();
+		data.mSC_SUBS_QUERY_ROOM_DETAIL = JsonUtility.FromJson<Big2Proto.SC_SUBS_QUERY_ROOM_DETAIL>(msg.body.privatedata);
+		RenteZo<GlobalEventNotify>.GetInstance().FireEvent((int)LoginEvent.eFree14RoomDetail, data);
+	}
+
+	/// <summary>
+	/// Says an emoticon (by name) or a phrase to the player's table.
+	/// </summary>
+	public void LobbySendChat(bool isEmoji, string content)
+	{
+		NetManager.Send(JsonUtility.ToJson(new CS_CMD_ROOM_CHAT { cmd = (int)ServerCmd.CMD_ROOM_CHAT, isEmoji = isEmoji, content = content }), false);
+	}
+
 	// P03: the room lists, the seat and the room's chat.
 
 	private System.Collections.Generic.Queue<string> mBroadcastQueue = new System.Collections.Generic.Queue<string>();
@@ -501,16 +640,6 @@ public class LobbyManager : RenteZo<LobbyManager>
 	public void SendParameterLeaveRoom(int chair)
 	{
 		NetManager.Send(JsonUtility.ToJson(new CS_CMD_ROOM_STANDUP { cmd = (int)ServerCmd.CMD_ROOM_STANDUP }), false);
-	}
-
-	public void LobbySendChat(bool isEmoji, string content)
-	{
-		CS_CMD_ROOM_CHAT request = new CS_CMD_ROOM_CHAT
-		{
-			cmd = (int)ServerCmd.CMD_ROOM_CHAT,
-			body = new CS_CMD_ROOM_CHAT_body { isEmoji = isEmoji, content = content }
-		};
-		NetManager.Send(JsonUtility.ToJson(request), false);
 	}
 
 	/// <summary>

@@ -1007,4 +1007,13 @@ public sealed class LoginManager : RenteZo<LoginManager>
 	{
 		mAccountBaseInfo.coin = jetton;
 	}
+
+	// P08
+	/// <summary>
+	/// Logged in while the server's account answer is held.
+	/// </summary>
+	public bool IsLogin()
+	{
+		return this.mAccountBaseInfo != null;
+	}
 }

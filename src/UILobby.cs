@@ -75,7 +75,6 @@ public class UILobby : MonoBehaviour
         {
             GameObject page = UIManager.ShowPage(path, false);
             // P03: the room page's own script, as its prefab holds it.
-            mRoomPagePath = path;
             if (gameType == "4")
             {
                 page.GetComponent<UIRoomPage>();
@@ -85,9 +84,15 @@ public class UILobby : MonoBehaviour
                 RenteZo<Game6.Poker7Client>.GetInstance();
                 page.GetComponent<UIRoomSevenPage>().Reset(gameType);
             }
-            if (page != null && path == UIManager.NUMBERGAME_ROOM_PAGE_PATH)
+            System.Type script = UIManager.GetRoomPageScript(gameType);
+            if (page != null && script != null)
             {
-                page.GetComponent<UINumberGameRoomPage>();
+                page.AddComponent(script);
+            }
+            // P08: the Big2 room page lists the rooms of its first room type
+            else if (gameType == "14")
+            {
+                page.GetComponent<UIBig2RoomPage>().OpenRoomPage(gameType, 0);
             }
             // P10: the slot list's new five-dragon item opens the game's room page (UIRoomSlotMachine.OnSubGameToOpen
             // with "1017"); until that list is in the build the lobby's item opens it over the slot lobby.
@@ -98,12 +103,12 @@ public class UILobby : MonoBehaviour
         }
     }
 
-    // P03: the room page opened last, closed when its home button takes the player back.
-    private string mRoomPagePath = string.Empty;
-
+    /// <summary>
+    /// Closes the room page over the lobby, the top page when its home button is clicked.
+    /// </summary>
     internal void BackToLobby()
     {
-        UIManager.HidePage(mRoomPagePath);
+        UIManager.HidePage(UIManager.GetTopPageName());
     }
 
     // P02: the lobby's buttons open the common pages by the paths UIManager names; the player's

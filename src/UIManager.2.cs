@@ -93,4 +93,28 @@ public partial class UIManager
 
     // P02: the lobby's own profile page (the head in the lobby opens it).
     public static string ProfilePage_PATH = "Prefabs/UI/ProfilePage";
+
+    /// <summary>
+    /// The script of the room page GetRoomPagePath gives for a game type, or null; the lobby adds
+    /// it to the page it opens.
+    /// </summary>
+    public static System.Type GetRoomPageScript(string gameType)
+    {
+        switch (gameType)
+        {
+            case "7":
+            case "12":
+            case "13":
+                return typeof(UINumberGameRoomPage);
+            case "8":
+                return typeof(UIRoomBanderDaDuPage);
+            case "9":
+                return typeof(UIRoomBanderQPage);
+            case "10":
+                return typeof(UIRoomBanderADQPage);
+            case "11":
+                return typeof(UIRoomBanderSaKongPage);
+        }
+        return null;
+    }
 }

@@ -294,14 +294,13 @@ namespace ClientProto {
  }
 
  [Serializable]
- public class SC_CMD_ROOM_ENTER_body {
+ public partial class SC_CMD_ROOM_ENTER_body {
   public string gameid;
   public bool result;
   public string errmsg;
   public string roomid;
   public bool isReconnect;
   public FixRoomInfo roomInfo;
-  // P03
   public RoomMember[] memberlist;
  }
 
@@ -313,12 +312,12 @@ namespace ClientProto {
  }
 
  [Serializable]
- public class FixRoomInfo {
+ public partial class FixRoomInfo {
   public int roomtype;
+  public int maxmember;
   public string fixRoomPrivate;
   // P03
   public string roomid;
-  public int maxmember;
  }
 
  [Serializable]
@@ -646,7 +645,23 @@ namespace ClientProto {
   public long chargeTotal;
  }
 
- // P03
+ // P07
+ /// <summary>
+ /// The room entered: who is in it, and the countdown running at the table.
+ /// </summary>
+ public partial class SC_CMD_ROOM_ENTER_body {
+  public bool isCountDownStart;
+  public int countDownTime;
+ }
+
+ /// <summary>
+ /// A table: its id, its seats and the players sitting there.
+ /// </summary>
+ public partial class FixRoomInfo {
+  public string roomId;
+  public int playerCount;
+ }
+
  [Serializable]
  public class RoomMember {
   public string id;
@@ -656,6 +671,145 @@ namespace ClientProto {
   public long jetton;
  }
 
+ /// <summary>
+ /// The stake level of a room; the seat pages send their tab index plus 2.
+ /// </summary>
+ public enum RoomType {
+  enRoomType_Smallest = 2,
+  enRoomType_Small = 3,
+  enRoomType_Medium = 4,
+  enRoomType_Large = 5,
+  enRoomType_VIP = 6,
+ }
+
+ /// <summary>
+ /// The tables of a Bandar game, answered to its room page.
+ /// </summary>
+ [Serializable]
+ public class SC_SUBS_BANDAR_ROOMLIST {
+  public FixRoomInfo[] roomList;
+ }
+
+ [Serializable]
+ public class CS_OPEN_INPUT_MONEY {
+  public int cmd;
+  public string gameid;
+  public int sitNum;
+ }
+
+ [Serializable]
+ public class CS_CMD_ROOM_SITDOWN {
+  public int cmd;
+  public CS_CMD_ROOM_SITDOWN_body body;
+ }
+
+ [Serializable]
+ public class CS_CMD_ROOM_SITDOWN_body {
+  public int chair;
+  public string roomid;
+  public long takeInJetton;
+ }
+
+ /// <summary>
+ /// A player sat down (chair -1: the request was refused); sent to everyone at the table.
+ /// The seats after a player sat down (cmd 29) or stood up (cmd 30); a refusal goes to the asker only.
+ /// </summary>
+ [Serializable]
+ public class SC_CMD_ROOM_SITDOWN {
+  public int cmd;
+  public SC_CMD_ROOM_SITDOWN_body body;
+ }
+
+ [Serializable]
+ public class SC_CMD_ROOM_SITDOWN_body {
+  public int chair;
+  public RoomMember member;
+  public bool isPlaying;
+  public int logicSeq;
+  public bool result;
+  public string errmsg;
+  public string playerid;
+  public RoomMember[] memberlist;
+ }
+
+ /// <summary>
+ /// A player left the seat; reason is a text id shown to that player when positive.
+ /// </summary>
+ [Serializable]
+ public class SC_CMD_ROOM_STANDUP {
+  public int cmd;
+  public SC_CMD_ROOM_STANDUP_body body;
+ }
+
+ [Serializable]
+ public class SC_CMD_ROOM_STANDUP_body {
+  public int chair;
+  public string reason;
+  public int logicSeq;
+ }
+
+ /// <summary>
+ /// The player's last rounds at a Bandar table, for its history page.
+ /// </summary>
+ [Serializable]
+ public class SC_SUBS_BANDAR_HISTORY {
+  public BandarHistoryItem[] records;
+ }
+
+ [Serializable]
+ public class BandarHistoryItem {
+  public string gameUniqueId;
+  public string roomId;
+  public int bet;
+  public long winJetton;
+  public int[] cards;
+  public int[] bandarCards;
+ }
+
+ /// <summary>
+ /// The player left the table for the lobby, with the coins the server holds.
+ /// </summary>
+ [Serializable]
+ public class SC_CMD_ROOM_BACKLOBBY {
+  public int cmd;
+  public SC_CMD_ROOM_BACKLOBBY_body body;
+ }
+
+ [Serializable]
+ public class SC_CMD_ROOM_BACKLOBBY_body {
+  public long coin;
+  public string reason;
+ }
+
+ // P08
+
+ [Serializable]
+ public class CS_SUBS_LOBBY_WORD_7POKER {
+  public int cmd;
+ }
+
+ [Serializable]
+ public class CS_CMD_ROOM_CHAT {
+  public int cmd;
+  public bool isEmoji;
+  public string content;
+ }
+
+ [Serializable]
+ public class SC_CMD_ROOM_CHAT {
+  public int cmd;
+  public SC_CMD_ROOM_CHAT_body body;
+ }
+
+ [Serializable]
+ public class SC_CMD_ROOM_CHAT_body {
+  public string playerid;
+  public int chair;
+  public bool isEmoji;
+  public string content;
+ }
+
+ // P03
  [Serializable]
  public class FixRoomTexasInfo {
   public long smallBlind;
@@ -693,36 +847,6 @@ namespace ClientProto {
  [Serializable]
  public class CS_CMD_QUERY_ROOMLIST {
   public int roomType;
- }
-
- [Serializable]
- public class CS_CMD_ROOM_CHAT {
-  public int cmd;
-  public CS_CMD_ROOM_CHAT_body body;
- }
-
- [Serializable]
- public class CS_CMD_ROOM_CHAT_body {
-  public bool isEmoji;
-  public string content;
- }
-
- [Serializable]
- public class SC_CMD_ROOM_CHAT {
-  public int cmd;
-  public SC_CMD_ROOM_CHAT_body body;
- }
-
- [Serializable]
- public class SC_CMD_ROOM_CHAT_body {
-  public int chair;
-  public bool isEmoji;
-  public string content;
- }
-
- [Serializable]
- public class CS_SUBS_LOBBY_WORD_7POKER {
-  public int cmd;
  }
 
  [Serializable]
