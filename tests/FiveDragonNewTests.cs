@@ -1,0 +1,191 @@
+using System.Collections.Generic;
+using System.Text.RegularExpressions;
+using GameServer;
+using Xunit;
+
+// Issue 12: the new five-dragon slot (game 17).
+public class FiveDragonNewTests
+{
+	private const string Root = "UIGame17NewRoot/";
+	private const string Buttons = Root + "m_GameButtonScp/";
+
+	private static Account NewPlayer(long coin)
+	{
+		lock (Server.Sync)
+		{
+			Account a = State.AddAccount(Harness.NewName("d"), "pw123", coin);
+			a.NickName = a.Name;
+			return a;
+		}
+	}
+
+	// Logs in, opens the game's room page from the lobby's slot item and enters the room at that index of its list
+	// (1 and 2 count in coins, 3 and 4 in points of 10 coins); ROWS are the next spins' rows (top, middle, bottom).
+	private static List<string> Enter(Account a, int room, params string[][] rows)
+	{
+		lock (Server.Sync)
+		{
+			FiveDragonNew.StackedRows.Clear();
+			foreach (string[] r in rows)
+			{
+				FiveDragonNew.StackedRows.Enqueue(new[] { r[0].Split(' '), r[1].Split(' '), r[2].Split(' ') });
+			}
+		}
+		return new List<string>
+		{
+			"until LoginPage/mLoginButton", "wait 30",
+			"type DyUIRoot/LoginPage/mUserNameInputField " + a.Name,
+			"type DyUIRoot/LoginPage/mPasswordInputField " + a.Password,
+			"click DyUIRoot/LoginPage/mLoginButton", "until LobbyPageVertical/mNameText", "wait 30",
+			"click DyUIRoot/LobbyPageVertical/mLoopView/17", "wait 30", "click DyUIRoot/LobbyPageVertical/mLoopView/17",
+			"until m_Content/" + room + "/m_PlayButton", "click DyUIRoot/UIRoomFiveDragonNewForVertical/m_Content/" + room + "/m_PlayButton",
+			"until " + Root + "m_GameTextScp/m_RoomIdText", "wait 10",
+		};
+	}
+
+	// A spin that pays nothing: each of the first three reels shows a symbol of its own, so no line starts with three alike.
+	private static readonly string[] Loser = { "PH FI KI TU PH", "PH FI KI TU PH", "PH FI KI TU PH" };
+
+	// A spin whose middle row pays three phoenixes (odds 10) on line 1.
+	private static readonly string[] ThreePhoenixes = { "TU FI KI TU FI", "PH PH PH FI KI", "FI KI TU FI KI" };
+
+	// The text a path shows on the screen printed after the mark.
+	private static string Shown(string screen, string mark, string path)
+	{
+		string after = screen.Substring(screen.LastIndexOf(mark));
+		Match m = Regex.Match(after, "^" + Regex.Escape(path) + " \"(.*)\"$", RegexOptions.Multiline);
+		return m.Success ? m.Groups[1].Value : null;
+	}
+
+	private static long Coin(Account a)
+	{
+		lock (Server.Sync)
+		{
+			return a.Coin;
+		}
+	}
+
+	[Fact]
+	public void SpinAndAutoSpinPayTheLinesAndStopWhenTheBalanceIsShort()
+	{
+		Account a = NewPlayer(1100);
+		List<string> lines = Enter(a, 0, ThreePhoenixes, Loser, Loser, Loser, Loser, Loser);
+		lines.AddRange(new[]
+		{
+			"click " + Buttons + "m_TurboH", "wait 5", "click " + Buttons + "m_SpinButtonH", "until m_WinText \"10\"", "wait 10", "echo spun", "show",
+			"click " + Buttons + "m_BetAddButtonH", "wait 5", "click " + Buttons + "m_BetAddButtonH", "wait 5", "click " + Buttons + "m_BetAddButtonH", "wait 5",
+			"click " + Buttons + "m_AutoButtonH", "wait 5", "click " + Buttons + "m_AutoSelectRootGoH/m_AutoSelectItemPrefabH(Clone)",
+			"until Not enough coins.", "echo short", "show",
+		});
+		string screen = Harness.Play(lines.ToArray());
+		Assert.Equal("10", Shown(screen, "spun", Root + "m_GameTextScp/m_WinText"));
+		Assert.Equal("1,085", Shown(screen, "spun", Root + "m_PlayerInfoScp/m_PlayerChipsText"));
+		Assert.Contains("combination : PH", Shown(screen, "spun", Root + "m_GameTextScp/m_TestInfoText"));
+		Assert.Equal("250", Shown(screen, "short", Root + "m_GameTextScp/m_TotalBetText"));
+		Assert.Equal("5", Shown(screen, "short", Root + "m_GameTextScp/m_PeriodText"));
+		Assert.Equal("85", Shown(screen, "short", Root + "m_PlayerInfoScp/m_PlayerChipsText"));
+		Assert.Equal(85, Coin(a));
+	}
+
+	[Fact]
+	public void ScattersStartTheFreeGameOfTheDragonChosen()
+	{
+		Account a = NewPlayer(100000);
+		List<string> lines = Enter(a, 1, new[] { "PH FI KI TU PH", "SC SC SC FI KI", "TU PH FI KI TU" },
+			ThreePhoenixes, ThreePhoenixes, ThreePhoenixes, ThreePhoenixes, ThreePhoenixes);
+		lines.AddRange(new[]
+		{
+			"click " + Buttons + "m_TurboH", "wait 5", "click " + Buttons + "m_SpinButtonH", "until m_DragonButtons/4", "echo choice", "show",
+			"click DyUIRoot/UIGame17NewChoiceDragonPage/m_DragonButtons/4", "wait 100", "echo free", "show",
+			"until m_PlayerChipsText \"100,027\"", "wait 200", "echo done", "show",
+		});
+		string screen = Harness.Play(lines.ToArray());
+		Assert.Contains("combination : SC", Shown(screen, "choice", Root + "m_GameTextScp/m_TestInfoText"));
+		Assert.Equal("100,027", Shown(screen, "done", Root + "m_PlayerInfoScp/m_PlayerChipsText"));
+		Assert.Equal(100027, Coin(a));
+	}
+
+	[Fact]
+	public void TheJackpotPaysTheDragonTurnedThreeTimes()
+	{
+		Account a = NewPlayer(100000);
+		List<string> lines = Enter(a, 2, new[] { "PH SC FI KI TU", "FI KI SC TU PH", "TU FI KI SC FI" });
+		lock (Server.Sync)
+		{
+			FiveDragonNew.StackedJackpots.Clear();
+			FiveDragonNew.StackedJackpots.Enqueue(4);
+		}
+		lines.AddRange(new[] { "click " + Buttons + "m_TurboH", "wait 5", "click " + Buttons + "m_SpinButtonH", "until " + Root + "m_JackpotRoot", "wait 30" });
+		for (int i = 0; i < 12; i++)
+		{
+			lines.AddRange(new[] { "click " + Root + "m_JackpotScp/m_ItemRootH/" + i, "wait 20" });
+		}
+		lines.AddRange(new[] { "wait 200", "echo won", "show" });
+		string screen = Harness.Play(lines.ToArray());
+		// room 3's mini pool is 10,000 coins (shown as the server sends it); the chips count in points of 10 coins
+		Assert.Equal("10,000", Shown(screen, "won", Root + "m_GameTextScp/m_JackpotWinText"));
+		Assert.Equal(100000 - 250 + 50 + 10000, Coin(a));
+		Assert.Equal("10,980", Shown(screen, "won", Root + "m_PlayerInfoScp/m_PlayerChipsText"));
+	}
+
+	[Fact]
+	public void TheGambleDoublesOnTheColourAndQuadruplesOnTheSuitWithTheBigWinShown()
+	{
+		Account a = NewPlayer(100000);
+		List<string> lines = Enter(a, 3, ThreePhoenixes);
+		lock (Server.Sync)
+		{
+			FiveDragonNew.StackedSuits.Clear();
+			FiveDragonNew.StackedSuits.Enqueue(0);
+			FiveDragonNew.StackedSuits.Enqueue(1);
+		}
+		const string Gamble = "DyUIRoot/UIGame17NewGamblePage/";
+		lines.AddRange(new[]
+		{
+			"click " + Buttons + "m_TurboH", "wait 5", "click " + Buttons + "m_SpinButtonH", "until m_WinText \"10\"", "wait 10",
+			"click " + Buttons + "m_GambleButtonH", "until m_GambleAmountText", "wait 10", "echo gamble", "show",
+			"click " + Gamble + "m_GambleRedButton", "wait 90", "echo red", "show",
+			"click " + Gamble + "m_GambleHongButton", "wait 90", "echo hearts", "show",
+			"click " + Gamble + "m_GambleLeaveButton", "wait 30", "echo leave", "show", "wait 300", "echo closed", "show",
+		});
+		string screen = Harness.Play(lines.ToArray());
+		// room 4 counts in points of 10 coins: the spin's 100 coins are 10 points
+		Assert.Equal("10", Shown(screen, "gamble", Gamble + "m_GambleAmountText"));
+		Assert.Equal("20", Shown(screen, "red", Gamble + "m_GambleAmountText"));
+		Assert.Equal("80", Shown(screen, "hearts", Gamble + "m_GambleAmountText"));
+		Assert.Equal("80", Shown(screen, "leave", "DyUIRoot/UIGame17NewBigWinPage/m_WinText"));
+		Assert.Null(Shown(screen, "closed", "DyUIRoot/UIGame17NewBigWinPage/m_WinText"));
+		Assert.Equal("10,055", Shown(screen, "closed", Root + "m_PlayerInfoScp/m_PlayerChipsText"));
+		Assert.Equal(100000 - 250 + 800, Coin(a));
+	}
+
+	[Fact]
+	public void ThePlayersInfoAndTheRulePageShow()
+	{
+		Account a = NewPlayer(5000);
+		List<string> lines = Enter(a, 0);
+		lines.AddRange(new[] { "echo info", "show", "click " + Buttons + "m_RuleBtnH", "wait 30", "echo rule", "show" });
+		string screen = Harness.Play(lines.ToArray());
+		// the seated player's head and chips (the name shows in their place when it is not the player's turn)
+		Assert.Contains(Root + "m_PlayerInfoScp/m_PlayerHeadImg <actor_head_0>", screen);
+		Assert.Equal("5,000", Shown(screen, "info", Root + "m_PlayerInfoScp/m_PlayerChipsText"));
+		Assert.DoesNotContain("DyUIRoot/UIGame17NewRulePage", screen.Substring(0, screen.LastIndexOf("rule")));
+		Assert.Contains("DyUIRoot/UIGame17NewRulePage", screen.Substring(screen.LastIndexOf("rule")));
+	}
+
+	[Fact]
+	public void BackToTheLobbyWithTheServersBalance()
+	{
+		Account a = NewPlayer(3000);
+		List<string> lines = Enter(a, 1, ThreePhoenixes);
+		lines.AddRange(new[]
+		{
+			"click " + Buttons + "m_TurboH", "wait 5", "click " + Buttons + "m_SpinButtonH", "until m_WinText \"10\"", "wait 30",
+			"click " + Buttons + "m_LeaveButtonH", "until MessageBoxPageVertical/mOkButton", "click DyUIRoot/MessageBoxPageVertical/mOkButton",
+			"until LobbyPageVertical/mCoinText", "wait 10", "echo lobby", "show",
+		});
+		string screen = Harness.Play(lines.ToArray());
+		Assert.Equal(2985, Coin(a));
+		Assert.Equal("2985", Shown(screen, "lobby", "DyUIRoot/LobbyPageVertical/mCoinText"));
+	}
+}
