@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.Text.RegularExpressions;
 using GameServer;
 using Xunit;
@@ -57,6 +58,16 @@ public class FiveDragonNewTests
 		return m.Success ? m.Groups[1].Value : null;
 	}
 
+	// The server's next draws of a kind, for the test.
+	private static void Stack(Queue<int> queue, params int[] values)
+	{
+		lock (Server.Sync)
+		{
+			queue.Clear();
+			values.ToList().ForEach(queue.Enqueue);
+		}
+	}
+
 	private static long Coin(Account a)
 	{
 		lock (Server.Sync)
@@ -96,7 +107,7 @@ public class FiveDragonNewTests
 		lines.AddRange(new[]
 		{
 			"click " + Buttons + "m_TurboH", "wait 5", "click " + Buttons + "m_SpinButtonH", "until m_DragonButtons/4", "echo choice", "show",
-			"click DyUIRoot/UIGame17NewChoiceDragonPage/m_DragonButtons/4", "wait 100", "echo free", "show",
+			"click DyUIRoot/UIGame17NewChoiceDragonPage/m_DragonButtons/4",
 			"until m_PlayerChipsText \"100,027\"", "wait 200", "echo done", "show",
 		});
 		string screen = Harness.Play(lines.ToArray());
@@ -110,11 +121,7 @@ public class FiveDragonNewTests
 	{
 		Account a = NewPlayer(100000);
 		List<string> lines = Enter(a, 2, new[] { "PH SC FI KI TU", "FI KI SC TU PH", "TU FI KI SC FI" });
-		lock (Server.Sync)
-		{
-			FiveDragonNew.StackedJackpots.Clear();
-			FiveDragonNew.StackedJackpots.Enqueue(4);
-		}
+		Stack(FiveDragonNew.StackedJackpots, 4);
 		lines.AddRange(new[] { "click " + Buttons + "m_TurboH", "wait 5", "click " + Buttons + "m_SpinButtonH", "until " + Root + "m_JackpotRoot", "wait 30" });
 		for (int i = 0; i < 12; i++)
 		{
@@ -133,12 +140,7 @@ public class FiveDragonNewTests
 	{
 		Account a = NewPlayer(100000);
 		List<string> lines = Enter(a, 3, ThreePhoenixes);
-		lock (Server.Sync)
-		{
-			FiveDragonNew.StackedSuits.Clear();
-			FiveDragonNew.StackedSuits.Enqueue(0);
-			FiveDragonNew.StackedSuits.Enqueue(1);
-		}
+		Stack(FiveDragonNew.StackedSuits, 0, 1);
 		const string Gamble = "DyUIRoot/UIGame17NewGamblePage/";
 		lines.AddRange(new[]
 		{
