@@ -11,5 +11,9 @@ public enum FuncType
 	enFunc_BanderSK,
 	enFunc_RoomPage,
 	enFunc_SevenPage,
-	enFunc_DominoPage
+	enFunc_DominoPage,
+	// P11
+	enFunc_CashCove,
+	// P10
+	enFunc_FiveDragonNew
 }

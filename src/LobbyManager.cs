@@ -22,6 +22,10 @@ public class LobbyManager : RenteZo<LobbyManager>
 		NetManager.AddCmdHandler(ServerCmd.CMD_SET_PLAYER_INFO, new NetManager.EventHandlerNetPkgMsg(OnSetPlayerInfoRES));
 		NetManager.AddCmdHandler(ServerCmd.CMD_ROOM_ENTER, new NetManager.EventHandlerNetPkgMsg(OnRoomEnterRES));
 		AddNumberGameHandlers();
+		// P13: the slot's and Five Joker's room lists, the games' words and their history queries
+		gf.Init();
+		KFrame.Init();
+		CSProxySender.Init();
 	}
 
 	/// <summary>
@@ -726,5 +730,16 @@ public class LobbyManager : RenteZo<LobbyManager>
 	public void RoomContinue(string gameId, long takeMoney)
 	{
 		UIManager.SendGameMessage(ServerCmd.CMD_GAME_MESSAGE, gameId, 7, JsonUtility.ToJson(new DominoProto.SC_SUBS_ADD_CHIPS { addToJetton = takeMoney }));
+	}
+
+	// P11
+	private List<string> mComGameAssets = new List<string>();
+
+	/// <summary>
+	/// The shared assets the game that runs loaded; a game starting drops those of the last one.
+	/// </summary>
+	public List<string> GetComGameAssets()
+	{
+		return mComGameAssets;
 	}
 }
