@@ -26,6 +26,8 @@ public class LobbyManager : RenteZo<LobbyManager>
 		gf.Init();
 		KFrame.Init();
 		CSProxySender.Init();
+		// P05
+		AddPointHallHandlers();
 	}
 
 	/// <summary>
@@ -741,5 +743,43 @@ public class LobbyManager : RenteZo<LobbyManager>
 	public List<string> GetComGameAssets()
 	{
 		return mComGameAssets;
+	}
+
+	// P05: the point hall's rooms (the domino game when LoginManager.IsSkin11) and their seated counts
+
+	/// <summary>
+	/// The domino game's sub-commands the point hall asks with: its rooms of a stake (as box asks) and
+	/// the players seated in them.
+	/// </summary>
+	public const string POINT_GAME_ID = "5";
+	public const int SUBCMD_ROOM_PLAYER_COUNT = 21;
+
+	private void AddPointHallHandlers()
+	{
+		NetManager.AddSubCmdHandler(POINT_GAME_ID, SUBCMD_ROOM_LIST, new NetManager.EventHandlerNetPkgMsg(OnPointRoomListRES));
+		NetManager.AddSubCmdHandler(POINT_GAME_ID, SUBCMD_ROOM_PLAYER_COUNT, new NetManager.EventHandlerNetPkgMsg(OnPointRoomPlayerCountRES));
+	}
+
+	/// <summary>
+	/// Asks for the players seated in each room of the stake; the hall hears the reply.
+	/// </summary>
+	public void QueryRoomPlayerCount(string gameId, RoomType roomType)
+	{
+		UIManager.SendGameMessage(ServerCmd.CMD_GAME_MESSAGE, gameId, SUBCMD_ROOM_PLAYER_COUNT, JsonUtility.ToJson(new CS_CMD_QUERY_ROOM_PLAYER_COUNT { cmd = (int)ServerCmd.CMD_GAME_MESSAGE, gameid = gameId, roomType = (int)roomType }));
+	}
+
+	private void OnPointRoomListRES(NetPkgMsg aHandle)
+	{
+		SC_CMD_GAME_MESSAGE msg = aHandle.Parse<SC_CMD_GAME_MESSAGE>();
+		SC_CMD_QUERY_ROOMLIST list = new SC_CMD_QUERY_ROOMLIST { cmd = msg.cmd, body = JsonUtility.FromJson<SC_CMD_QUERY_ROOMLIST_body>(msg.body.privatedata) };
+		SetRoomList(list);
+		RenteZo<GlobalEventNotify>.GetInstance().FireEvent((int)GameEventFile.EGameEventTypeCore.QUERY_ROOM_LIST_NOTIFY, new RoomListEvent { roomData = list });
+	}
+
+	private void OnPointRoomPlayerCountRES(NetPkgMsg aHandle)
+	{
+		SC_CMD_GAME_MESSAGE msg = aHandle.Parse<SC_CMD_GAME_MESSAGE>();
+		SC_CMD_QUERY_ROOM_PLAYER_COUNT count = new SC_CMD_QUERY_ROOM_PLAYER_COUNT { cmd = msg.cmd, body = JsonUtility.FromJson<SC_CMD_QUERY_ROOM_PLAYER_COUNT_body>(msg.body.privatedata) };
+		RenteZo<GlobalEventNotify>.GetInstance().FireEvent((int)GameEventFile.EGameEventTypeCore.QUERY_ROOM_PLAYER_COUNT_NOTIFY, new RoomPlayerCountEvent { playerCount = count });
 	}
 }

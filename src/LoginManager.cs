@@ -1016,4 +1016,13 @@ public sealed class LoginManager : RenteZo<LoginManager>
 	{
 		return this.mAccountBaseInfo != null;
 	}
+
+	// P05
+	/// <summary>
+	/// An agent sells coins to players: the point hall shows him the cashier even when it is closed.
+	/// </summary>
+	public bool IsAgentUser()
+	{
+		return this.mAccountBaseInfo != null && this.mAccountBaseInfo.isAgent;
+	}
 }

@@ -141,7 +141,7 @@ public class UIPointGameHallPage : MonoBehaviour
 		mNowSortType = TYPE_SORT_NORMAL;
 		mRoomList = null;
 		mNowRoomType = roomType + 2;
-		LobbyManager.GetInstance().QueryRoomList(mGameID, roomType + 2);
+		LobbyManager.GetInstance().box(mGameID, roomType + 2);
 	}
 	void HandleChipsChange(string chips)
 	{
@@ -196,9 +196,9 @@ public class UIPointGameHallPage : MonoBehaviour
             GlobalEventNotify.GetInstanceWithoutCreate().RemoveListener((int)GameEventFile.EGameEventTypeCore.QUERY_ROOM_LIST_NOTIFY, QueryRoomListNotify);
             GlobalEventNotify.GetInstanceWithoutCreate().RemoveListener((int)GameEventFile.EGameEventTypeCore.QUERY_ROOM_PLAYER_COUNT_NOTIFY, QueryRoomPlayerCountNotify);
         }
-        if (UILobbyForVerticalReal.GetInstance() != null)
+        if (UILobbyForVerticalReal.Ins != null)
         {
-            UILobbyForVerticalReal.GetInstance().BackToLobby();
+            UILobbyForVerticalReal.Ins.BackToLobby();
         }
     }
     private void QuickSeatButtonEvent()
@@ -206,7 +206,7 @@ public class UIPointGameHallPage : MonoBehaviour
         SoundManager.GetInstance().Play_SE(CommonSound.CLICK);
         Debug.Log("快速开始");
 
-        GameObject obj = ResManager.LoadPanel(ResManager.QUICK_SEAT_PANEL);
+        GameObject obj = UIManager.ShowPage(UIManager.QuickSeatPage_PATH, false);
         if (obj != null)
         {
             UIQuickSeatPage page = obj.GetComponent<UIQuickSeatPage>();
@@ -223,7 +223,7 @@ public class UIPointGameHallPage : MonoBehaviour
         if (Application.identifier != LoginManager.NORMAL_APP_LIVE_ID || Application.platform == RuntimePlatform.WindowsPlayer)
         {
             //正常线上版本
-            GameObject obj = ResManager.LoadPanel(ResManager.PANEL_NAME_AGENT_BANK_PAGE);
+            GameObject obj = UIManager.ShowPage(UIManager.BankPagePath, false);
             if (obj != null)
             {
                 // LoginManager.IsBankRequireRule decides which bank page component is looked up on
@@ -245,7 +245,7 @@ public class UIPointGameHallPage : MonoBehaviour
         else
         {
             //正式线上版本-终结版
-            GameObject obj = ResManager.LoadPanel(ResManager.BANK_PAGE_GARTARO_ID);
+            GameObject obj = UIManager.ShowPage(UIManager.BankPage2Path, false);
             if (obj != null)
             {
                 UIBankGartaroPage page = obj.GetComponent<UIBankGartaroPage>();
@@ -271,7 +271,7 @@ public class UIPointGameHallPage : MonoBehaviour
 		GlobalEventNotify.GetInstance().AddListener((int)GameEventFile.EGameEventTypeCore.QUERY_ROOM_PLAYER_COUNT_NOTIFY, QueryRoomPlayerCountNotify);
 
 		// Agent users always get the cashier button, even when the cashier is closed.
-		if (LoginManager.GetInstance().IsCashierOpen())
+		if (LoginManager.GetInstance().IsShowCashier())
 		{
 			mCashierButton.gameObject.SetActive(true);
 		}
@@ -304,9 +304,9 @@ public class UIPointGameHallPage : MonoBehaviour
 		mNextQueryJeackPotTime = Time.time + 10.0f;
 		mGameID = gameID;
 		ChangeRoomType(gameID, -10);
-		if (LobbyManager.GetInstance().GetCurrentGameInfo() == null)
+		if (LobbyManager.GetInstance().GetCurGameID() == null)
 		{
-			LobbyManager.GetInstance().QueryGameInfo(gameID);
+			LobbyManager.GetInstance().SetCurGameID(gameID);
 		}
 	}
 	//切换房间类型并请求房间列表
@@ -319,12 +319,12 @@ public class UIPointGameHallPage : MonoBehaviour
 			return;
 		ChangeRoomTapShow(roomTap);
 		mNowRoomType = roomTap + 2;
-		LobbyManager.GetInstance().QueryRoomList(gameID, roomTap + 2);
+		LobbyManager.GetInstance().box(gameID, roomTap + 2);
 	}
 	//提示框确定按钮
 	void EscapeOutButtonButtonEnter(enMessageBoxCallBackEvent result)
 	{
-		ResManager.ClosePanel(ResManager.COMMON_MESSAGEBOX_PANEL);
+		UIManager.HidePage(UIManager.MessageBoxPagePath);
 	}
 	/// <summary>
 	/// 接收到房间列表
@@ -349,7 +349,7 @@ public class UIPointGameHallPage : MonoBehaviour
 			}
 			if (showMessage != null && showMessage != string.Empty)
 			{
-				GameObject obj = ResManager.LoadPanel(ResManager.COMMON_MESSAGEBOX_PANEL);
+				GameObject obj = UIManager.ShowPage(UIManager.MessageBoxPagePath, false);
 				if (obj != null)
 				{
 					UIMessageBoxPage page = obj.GetComponent<UIMessageBoxPage>();
@@ -384,7 +384,7 @@ public class UIPointGameHallPage : MonoBehaviour
 			if (haveJp)
 			{
 				mJackpotNameText.text = j_name;
-				mJackpotVlaueText.text = DataCore.MoneyExchangeUtil.QblToMoneyHalfUp(j_value);
+				mJackpotVlaueText.text = NumberFormatter.bds(j_value);
 			}
 			else
 			{
@@ -396,7 +396,7 @@ public class UIPointGameHallPage : MonoBehaviour
 			//向左滑动列表
 			mTableScroll.horizontalNormalizedPosition = 0.0f;
 			//变更玩家金币信息
-			LoginManager.GetInstance().UpdateMoneyData(body.body.allCoin);
+			LoginManager.GetInstance().SetAllCoin(body.body.allCoin);
 			//刷新大厅金额数据
 			GlobalEventNotify.GetInstance().FireEvent((int)GameEventFile.EGameEventTypeCore.UPDATE_MONEY, null);
 		}
@@ -417,7 +417,7 @@ public class UIPointGameHallPage : MonoBehaviour
 		if (j_value > 999999999)
 			j_value = 999999999;
 
-		string jvStr = DataCore.MoneyExchangeUtil.QblToMoneyHalfUp(j_value);
+		string jvStr = NumberFormatter.bds(j_value);
 		string jrStr = body.body.jackpotName;
 		mJackpotNameText.text = jrStr;
 		mJackpotVlaueText.text = jvStr;

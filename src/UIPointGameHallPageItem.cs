@@ -64,13 +64,13 @@ public class UIPointGameHallPageItem : MonoBehaviour
         // Shows seated over maximum, e.g. 3 and 9 give "3/9".
         mTableMemberCountText.text = roomInfo.playerNumber + "/" + roomInfo.maxNumber;
         //获取盲注
-        mBlindText.text = StringHelper.ToCashString(roomInfo.blindLittle, 1);
+        mBlindText.text = NumberFormatter.bds(roomInfo.blindLittle);
 
         //获取最低最高带入
         long roomMinGold = roomInfo.minCoin;
         long roomMaxGold = roomInfo.maxCoin;
         // Minimum is taken from minCoin while the maximum is taken from maxCoin.
-        mMinMaxText.text = StringHelper.ToCashString(roomMinGold, 1) + "/" + StringHelper.ToCashString(roomMaxGold, 1);
+        mMinMaxText.text = NumberFormatter.bds(roomMinGold) + "/" + NumberFormatter.bds(roomMaxGold);
         //fast图标是否显示
         if (roomInfo.mShowPre)
         {

@@ -67,7 +67,7 @@ namespace ClientProto {
 
  // p01a
  [Serializable]
- public class AccountBaseInfo {
+ public partial class AccountBaseInfo {
   public string id;
   public string name;
   public string icon;
@@ -957,6 +957,10 @@ namespace ClientProto {
  public partial class RoomMember {
   public string ip;
   public bool bReady;
+ }
+
+ public partial class AccountBaseInfo {
+  public bool isAgent;
  }
 
  // P11
