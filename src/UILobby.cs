@@ -84,7 +84,7 @@ public class UILobby : MonoBehaviour
                 RenteZo<Game6.Poker7Client>.GetInstance();
                 page.GetComponent<UIRoomSevenPage>().Reset(gameType);
             }
-            else if (gameType == "5")
+            else if (gameType == "5" && !LoginManager.IsSkin11)
             {
                 page.GetComponent<UIRoomDuominoPage>();
             }

@@ -114,6 +114,9 @@ public partial class UIManager
                 return typeof(UIRoomBanderADQPage);
             case "11":
                 return typeof(UIRoomBanderSaKongPage);
+            // P05: skin 11 shows the domino game's rooms in the point hall
+            case "5":
+                return LoginManager.IsSkin11 ? typeof(UIPointGameHallPage) : null;
         }
         return null;
     }

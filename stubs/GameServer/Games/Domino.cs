@@ -14,7 +14,8 @@ namespace GameServer
 		public const string GameId = "5";
 		const int RoomEnter = 28, SitDown = 29, StandUp = 30, BackLobby = 32, Chat = 33;
 		const int SubGameStart = 1, SubSendBet = 2, SubNoticeBet = 3, SubSendCard = 4, SubCompCards = 5, SubBuyJackpot = 6, SubAddChips = 7, SubHistory = 10, SubShowLastCard = 16;
-		const int Seats = 5, Bots = 2, TurnSeconds = 15;
+		internal const int Seats = 5;
+		const int Bots = 2, TurnSeconds = 15;
 		const int Fold = 1, Check = 2, AllIn = 3, Call = 4, Bet = 5, Raise = 8;
 
 		public static Random Rng = new Random();
@@ -30,7 +31,7 @@ namespace GameServer
 		static readonly JsonSerializerOptions Options = new JsonSerializerOptions { IncludeFields = true };
 
 		/// <summary>Blind, take-in limits and jackpot stakes by stake tier (RoomType 2 to 6).</summary>
-		static readonly int[] Blinds = { 100, 500, 1000, 5000, 20000 };
+		internal static readonly int[] Blinds = { 100, 500, 1000, 5000, 20000 };
 
 		public sealed class Table
 		{
@@ -116,7 +117,7 @@ namespace GameServer
 			{
 				return;
 			}
-			int tier = Math.Clamp(m.Int("roomtype") - 1, 1, Blinds.Length);
+			int tier = Math.Clamp(PointGame.RoomType(m.Str("roomid")) ?? m.Int("roomtype") - 1, 1, Blinds.Length);
 			Room room = State.GetRoom(GameId, "D" + tier, Seats);
 			Table t = room.Game as Table ?? (Table)(room.Game = new Table { Room = room, Blind = Blinds[tier - 1] });
 			Leave(Of(s), s.Account, false);
