@@ -754,6 +754,21 @@ public class LobbyManager : RenteZo<LobbyManager>
 	public const string POINT_GAME_ID = "5";
 	public const int SUBCMD_ROOM_PLAYER_COUNT = 21;
 
+	private int mSelectSeat = -1;
+
+	/// <summary>
+	/// The chair the player chose at the point table; -1 when he chose none (a new table, leaving).
+	/// </summary>
+	public void SetSelectSeat(int chair)
+	{
+		mSelectSeat = chair;
+	}
+
+	public int GetSelectSeat()
+	{
+		return mSelectSeat;
+	}
+
 	private void AddPointHallHandlers()
 	{
 		NetManager.AddSubCmdHandler(POINT_GAME_ID, SUBCMD_ROOM_LIST, new NetManager.EventHandlerNetPkgMsg(OnPointRoomListRES));
