@@ -70,7 +70,7 @@ namespace PointGame
             //展示对应的项
             if (cmpPlayerRes[0].cardType - 1 < mResultItemArray.Length)
             {
-                mResultItemArray[cmpPlayerRes[0].cardType - 1].ShowCardType(showKeyCard, objNoticeType);
+                mResultItemArray[cmpPlayerRes[0].cardType - 1].ShowResult(showKeyCard, objNoticeType);
             }
             else
             {

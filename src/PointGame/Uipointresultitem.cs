@@ -28,7 +28,7 @@ public class UIPointResultItem : MonoBehaviour
 		{
 			if (i < dataList.Length)
 			{
-				mPokerArray[i].text = StarUtil.ConverIntValue2Str(dataList[i]);
+				mPokerArray[i].text = UIPokerCardManager.GetCardText(dataList[i]);
 			}
 			else
 			{
@@ -49,7 +49,7 @@ public class UIPointResultItem : MonoBehaviour
 		if (mFlushImage != null)
 		{
 			// The suit image uses the first value, so dataList must hold at least one element.
-			mFlushImage.sprite = StarUtil.GetSpriteByPoke(dataList[0]);
+			mFlushImage.sprite = UIPokerCardManager.GetColorImage(dataList[0]);
 		}
 		base.gameObject.SetActive(true);
 	}
@@ -67,7 +67,7 @@ public class UIPointResultItem : MonoBehaviour
 		{
 			if (i < _pokerValues.Length)
 			{
-				mPokerArray[i].text = StarUtil.ConverIntValue2Str(_pokerValues[i]);
+				mPokerArray[i].text = UIPokerCardManager.GetCardText(_pokerValues[i]);
 			}
 			else
 			{
@@ -85,7 +85,7 @@ public class UIPointResultItem : MonoBehaviour
 		}
 		if (mFlushImage != null)
 		{
-			mFlushImage.sprite = StarUtil.GetSpriteByPoke(_pokerValues[0]);
+			mFlushImage.sprite = UIPokerCardManager.GetColorImage(_pokerValues[0]);
 		}
 		base.gameObject.SetActive(true);
 	}
