@@ -1,8 +1,0 @@
-using UnityEngine;
-
-namespace PointGame
-{
-	public class Point3DController : MonoBehaviour
-	{
-	}
-}
