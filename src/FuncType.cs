@@ -8,5 +8,9 @@ public enum FuncType
 	enFunc_BanderDaDu,
 	enFunc_BanderQ,
 	enFunc_BanderADuQ,
-	enFunc_BanderSK
+	enFunc_BanderSK,
+	// P12
+	enFunc_SuperDragon,
+	enFunc_SDDeluxe,
+	enFunc_BirdParty
 }

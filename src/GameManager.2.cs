@@ -71,4 +71,19 @@ public partial class GameManager
     {
         mLastRoomType = roomType;
     }
+
+    // P12
+    /// <summary>
+    /// The text of why the server sent the player back to the lobby: a text id, or the words
+    /// themselves; empty for none (the player's own choice).
+    /// </summary>
+    public static string GetKickReasonText(string reason)
+    {
+        int id;
+        if (string.IsNullOrEmpty(reason) || reason == "0")
+        {
+            return string.Empty;
+        }
+        return int.TryParse(reason, out id) ? RenteZo<LocManager>.GetInstance().GetText((GeneralTextId)id) : reason;
+    }
 }

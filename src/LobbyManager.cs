@@ -22,6 +22,7 @@ public class LobbyManager : RenteZo<LobbyManager>
 		NetManager.AddCmdHandler(ServerCmd.CMD_SET_PLAYER_INFO, new NetManager.EventHandlerNetPkgMsg(OnSetPlayerInfoRES));
 		NetManager.AddCmdHandler(ServerCmd.CMD_ROOM_ENTER, new NetManager.EventHandlerNetPkgMsg(OnRoomEnterRES));
 		AddNumberGameHandlers();
+		AddSuperDragonHandlers();
 	}
 
 	/// <summary>
@@ -515,5 +516,60 @@ public class LobbyManager : RenteZo<LobbyManager>
 		}
 		mCurRoomList = JsonUtility.FromJson<SC_SUBS_BANDAR_ROOMLIST>(msg.body.privatedata).roomList;
 		RenteZo<GlobalEventNotify>.GetInstance().FireEvent(EVENT_ROOM_LIST, mCurRoomList);
+	}
+
+	// P12
+	private static readonly string[] SuperDragonGameIds = { "19", "20", "21" };
+
+	/// <summary>
+	/// GlobalEventNotify event of a slot room page's table list.
+	/// </summary>
+	private const int SLOT_ROOM_LIST_EVENT = 40;
+
+	/// <summary>
+	/// The slot games' messages are read for their tables as the number games' are
+	/// (mGameMessageList); their table lists go to the room page.
+	/// </summary>
+	private void AddSuperDragonHandlers()
+	{
+		foreach (string gameId in SuperDragonGameIds)
+		{
+			foreach (GAMESERVER_SUBCMD sub in System.Enum.GetValues(typeof(GAMESERVER_SUBCMD)))
+			{
+				NetManager.AddSubCmdHandler(gameId, (int)sub, sub == GAMESERVER_SUBCMD.SUBS_QUERY_ROOMLIST ? OnSuperDragonRoomList : OnSuperDragonMessage);
+			}
+		}
+	}
+
+	private void OnSuperDragonMessage(NetPkgMsg aHandle)
+	{
+		SC_CMD_GAME_MESSAGE msg = aHandle.Parse<SC_CMD_GAME_MESSAGE>();
+		if (msg.gameid == "19")
+		{
+			mGameMessageList.Add(Solrilor.fm.Parse(msg.subcmd, msg.body.privatedata));
+		}
+		else if (msg.gameid == "20")
+		{
+			mGameMessageList.Add(Game20.SubMessageData.Parse(msg.subcmd, msg.body.privatedata));
+		}
+		else
+		{
+			mGameMessageList.Add(Game21.FrameResponse.Parse(msg.subcmd, msg.body.privatedata));
+		}
+	}
+
+	private void OnSuperDragonRoomList(NetPkgMsg aHandle)
+	{
+		SC_CMD_GAME_MESSAGE msg = aHandle.Parse<SC_CMD_GAME_MESSAGE>();
+		object data;
+		if (msg.gameid == "21")
+		{
+			data = new Game21.BirdsPartyRoomListEvent { data = JsonUtility.FromJson<BirdsPartyProto.SC_SUBS_QUERY_ROOMLIST>(msg.body.privatedata) };
+		}
+		else
+		{
+			data = new Game20.gd { pq = JsonUtility.FromJson<SuperDragonDeluxeProto.SC_SUBS_QUERY_ROOMLIST>(msg.body.privatedata) };
+		}
+		RenteZo<GlobalEventNotify>.GetInstance().FireEvent(SLOT_ROOM_LIST_EVENT, data);
 	}
 }

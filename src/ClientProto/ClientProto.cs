@@ -771,4 +771,24 @@ namespace ClientProto {
   public long coin;
   public string reason;
  }
+
+ // P12
+ /// <summary>
+ /// Asks the lobby of a game for its word (a notice shown over its room page), cmd 109.
+ /// </summary>
+ [Serializable]
+ public class CS_CMD_LOBBY_WORD_GAME {
+  public int cmd;
+  public CS_CMD_LOBBY_WORD_GAME_body body;
+ }
+
+ [Serializable]
+ public class CS_CMD_LOBBY_WORD_GAME_body {
+  public string gameId;
+ }
+
+ [Serializable]
+ public class SC_CMD_LOBBY_WORD_GAME_body {
+  public string word;
+ }
 }

@@ -22,22 +22,22 @@ namespace Game20
 			// Remove every listener added in MyStart, so destroyed screens receive no callbacks.
 			if (this.m_WhrilScp != null)
 			{
-				this.m_WhrilScp.RemoveStateChangedListener(new UIWhirlScp.WhirlStateChangedHandler(this.onScreenWhirlEvent));
+				this.m_WhrilScp.onWhirlChange -= new UIWhirlScp.ChangeEvent(this.onScreenWhirlEvent);
 			}
 			if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
 			{
-				RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(9, new GlobalEventHandler(this.onGameMessageNotifyEvent));
-				RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(14, new GlobalEventHandler(this.onNetDisconnectReconnect));
+				RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveListener(9, new GlobalEventCallback(this.onGameMessageNotifyEvent));
+				RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveListener(14, new GlobalEventCallback(this.onNetDisconnectReconnect));
 			}
 			this._gTuichuBox = null;
 			UIGame20Root._instance = null;
 			if (this.m_ScrollWhirlScp != null)
 			{
-				this.m_ScrollWhirlScp.onScrollStatusChangeEvent -= new UIGame20ScrollWhirlScp.ScrollStatusChangeEventHandle(this.onScrollStatusChange);
-				this.m_ScrollWhirlScp.onScrollWinEvent -= new UIGame20ScrollWhirlScp.ScrollWinEventHandle(this.onScrollSettlementReview);
-				this.m_ScrollWhirlScp.onPlayScrollAniEvent -= new UIGame20ScrollWhirlScp.PlayScrollFrameAniEventHandle(this.onPlayScrollUpendAni_Game20);
-				this.m_ScrollWhirlScp.onPlaySound -= new UIGame20ScrollWhirlScp.SoundEventHandle(this.onPlayScrollAniSound_Game20);
-				this.m_ScrollWhirlScp.onStopSound -= new UIGame20ScrollWhirlScp.SoundEventHandle(this.onStopScrollAniSound_Game20);
+				this.m_ScrollWhirlScp.onScrollStatusChangeEvent -= new UIGame20ScrollWhirlScp.ScrollStatusChangeHandler(this.onScrollStatusChange);
+				this.m_ScrollWhirlScp.onScrollWinEvent -= new UIGame20ScrollWhirlScp.ScrollWinHandler(this.onScrollSettlementReview);
+				this.m_ScrollWhirlScp.onPlayScrollAniEvent -= new UIGame20ScrollWhirlScp.PlayScrollAniHandler(this.onPlayScrollUpendAni_Game20);
+				this.m_ScrollWhirlScp.onPlaySound -= new UIGame20ScrollWhirlScp.SoundHandler(this.onPlayScrollAniSound_Game20);
+				this.m_ScrollWhirlScp.onStopSound -= new UIGame20ScrollWhirlScp.SoundHandler(this.onStopScrollAniSound_Game20);
 				this.m_ScrollWhirlScp.onStopFrameAniEvent -= new Action(this.onStopScrollUpEndAniEvent);
 				this.m_ScrollWhirlScp.onBigWinAniPlay -= new Action(this.onStartScrollBigWinAniEvent);
 				this.m_ScrollWhirlScp.onBigWinAniStop -= new Action(this.onStopScrollBigWinAniEvent);
@@ -68,7 +68,7 @@ namespace Game20
 						this.OnSetAutoTimeModule(this._iAutoTimes);
 						this.OnClickStartGame();
 					}
-					else if (this.m_SpinButton != null && this.m_SpinButton.GetOnTouchStatus() == UIGame20SpinButton.enumStatus.LongStatus)
+					else if (this.m_SpinButton != null && this.m_SpinButton.GetButtonSpinType() == UIGame20SpinButton.ClickStatus.LongStatus)
 					{
 						this._fAutoNextTime = -1f;
 						this.OnClickStartGame();
@@ -111,40 +111,40 @@ namespace Game20
 			}
 			if (this.m_ScrollWhirlScp != null)
 			{
-				this.m_ScrollWhirlScp.onScrollStatusChangeEvent += new UIGame20ScrollWhirlScp.ScrollStatusChangeEventHandle(this.onScrollStatusChange);
-				this.m_ScrollWhirlScp.onScrollWinEvent += new UIGame20ScrollWhirlScp.ScrollWinEventHandle(this.onScrollSettlementReview);
-				this.m_ScrollWhirlScp.onPlayScrollAniEvent += new UIGame20ScrollWhirlScp.PlayScrollFrameAniEventHandle(this.onPlayScrollUpendAni_Game20);
-				this.m_ScrollWhirlScp.onPlaySound += new UIGame20ScrollWhirlScp.SoundEventHandle(this.onPlayScrollAniSound_Game20);
-				this.m_ScrollWhirlScp.onStopSound += new UIGame20ScrollWhirlScp.SoundEventHandle(this.onStopScrollAniSound_Game20);
+				this.m_ScrollWhirlScp.onScrollStatusChangeEvent += new UIGame20ScrollWhirlScp.ScrollStatusChangeHandler(this.onScrollStatusChange);
+				this.m_ScrollWhirlScp.onScrollWinEvent += new UIGame20ScrollWhirlScp.ScrollWinHandler(this.onScrollSettlementReview);
+				this.m_ScrollWhirlScp.onPlayScrollAniEvent += new UIGame20ScrollWhirlScp.PlayScrollAniHandler(this.onPlayScrollUpendAni_Game20);
+				this.m_ScrollWhirlScp.onPlaySound += new UIGame20ScrollWhirlScp.SoundHandler(this.onPlayScrollAniSound_Game20);
+				this.m_ScrollWhirlScp.onStopSound += new UIGame20ScrollWhirlScp.SoundHandler(this.onStopScrollAniSound_Game20);
 				this.m_ScrollWhirlScp.onStopFrameAniEvent += new Action(this.onStopScrollUpEndAniEvent);
 				this.m_ScrollWhirlScp.onBigWinAniPlay += new Action(this.onStartScrollBigWinAniEvent);
 				this.m_ScrollWhirlScp.onBigWinAniStop += new Action(this.onStopScrollBigWinAniEvent);
 			}
 			this.mPlayGameID = "20";
-			RenteZo<LobbyManager>.GetInstance().GetGameMessageCache().Clear();
+			RenteZo<LobbyManager>.GetInstance().mGameMessageList.Clear();
 			// Clear the message cache before subscribing, so messages from an earlier session are
 			// not delivered to this screen.
-			RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(9, new GlobalEventHandler(this.onGameMessageNotifyEvent));
-			RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(14, new GlobalEventHandler(this.onNetDisconnectReconnect));
+			RenteZo<GlobalEventNotify>.GetInstance().AddListener(9, new GlobalEventCallback(this.onGameMessageNotifyEvent));
+			RenteZo<GlobalEventNotify>.GetInstance().AddListener(14, new GlobalEventCallback(this.onNetDisconnectReconnect));
 			this.onClickCloseGameRulePage();
 			this.ActionEnterGame();
 			this.m_GameTextScp.ActionSetResultLog(string.Empty);
 			if (this.m_WhrilScp != null)
 			{
-				this.m_WhrilScp.AddStateChangedListener(new UIWhirlScp.WhirlStateChangedHandler(this.onScreenWhirlEvent));
+				this.m_WhrilScp.onWhirlChange += new UIWhirlScp.ChangeEvent(this.onScreenWhirlEvent);
 			}
 		}
 
-		private void onScreenWhirlEvent(UIWhirlScp.WhirlType nWhirlType)
+		private void onScreenWhirlEvent(UIWhirlScp.DisplayDirection nWhirlType)
 		{
-			if (nWhirlType == UIWhirlScp.WhirlType.Hengping)
+			if (nWhirlType == UIWhirlScp.DisplayDirection.Horizontal)
 			{
 				if (this.m_GameButtonScp != null)
 				{
 					this.m_GameButtonScp.OnSetOperaBtVisibleWithScreenWhirl(!GameConst.IsScreenRotated());
 				}
 			}
-			else if (nWhirlType == UIWhirlScp.WhirlType.Vertical && this.m_GameButtonScpV != null)
+			else if (nWhirlType == UIWhirlScp.DisplayDirection.Vertical && this.m_GameButtonScpV != null)
 			{
 				this.m_GameButtonScpV.OnSetOperaBtVisibleWithScreenWhirl(!GameConst.IsScreenRotated());
 			}
@@ -253,10 +253,10 @@ namespace Game20
 				{
 					this.m_GameButtonScpV.OnSetMainBtVisible(true);
 				}
-				this.m_SpinButton.SetBetweenClickAllowInterval();
+				this.m_SpinButton.EnableButton();
 				if (this.m_SpinButtonV != null)
 				{
-					this.m_SpinButtonV.SetBetweenClickAllowInterval();
+					this.m_SpinButtonV.EnableButton();
 				}
 				break;
 			}
@@ -295,7 +295,7 @@ namespace Game20
 
 		private void ActionEnterGame()
 		{
-			ClientProto.SC_CMD_ROOM_ENTER_body enterRoom = RenteZo<LobbyManager>.GetInstance().tempEnterRoom;
+			ClientProto.SC_CMD_ROOM_ENTER_body enterRoom = RenteZo<LobbyManager>.GetInstance().GetRoomEnterBody();
 			if (enterRoom == null)
 			{
 				return;
@@ -335,7 +335,7 @@ namespace Game20
 			if (enterRoom.memberlist.Length > 0)
 			{
 				this.m_PlayerInfoScp.OnInitialWithPlayerData(enterRoom.memberlist[0].icon, enterRoom.memberlist[0].jetton, enterRoom.memberlist[0].name);
-				if (enterRoom.memberlist[0].id.CompareTo(RenteZo<LoginManager>.GetInstance().GetMyPlayerData().id) != 0)
+				if (enterRoom.memberlist[0].id.CompareTo(RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id) != 0)
 				{
 					this._bIsMyPlayNow = false;
 				}
@@ -370,7 +370,7 @@ namespace Game20
 			// Replays the server's last sub-message so that a spin or setting change interrupted
 			// by leaving or reconnecting is shown again.
 			this.onRevertLastSubMessage(tableInfo.lastSubMessage);
-			GameObject gameObject = UIPageManager.ShowPage(UIPageManager.GetTipsPage(), false);
+			GameObject gameObject = UIManager.ShowPage(UIManager.TipsPagePath, false);
 			if (gameObject != null)
 			{
 				UITipsPage component = gameObject.GetComponent<UITipsPage>();
@@ -378,20 +378,20 @@ namespace Game20
 				{
 					// The room tip shows a ratio of 1 to the room type.
 					string msg = string.Format(RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_EVROLIA_OPEN_ROOM_TIPS), 1, this.mRoomtype);
-					component.ShowTips2(msg, 2f);
+					component.OpenTipsPage(msg, 2f);
 				}
 			}
 		}
 
-		private void onClientExit2Lobby(enMessageBoxEventType i_nSelect)
+		private void onClientExit2Lobby(enMessageBoxCallBackEvent i_nSelect)
 		{
-			if (i_nSelect == enMessageBoxEventType.enMessageBoxEventType_OK)
+			if (i_nSelect == enMessageBoxCallBackEvent.OK)
 			{
 				this.ClientExit2Lobby();
 			}
 			else
 			{
-				UIPageManager.ClosePage(UIPageManager.GetMessageBoxPage());
+				UIManager.HidePage(UIManager.MessageBoxPagePath);
 				this._gTuichuBox = null;
 			}
 		}
@@ -401,22 +401,22 @@ namespace Game20
 			// Back toggles the exit dialog: a second press closes it.
 			if (this._gTuichuBox != null)
 			{
-				UIPageManager.ClosePage(UIPageManager.GetMessageBoxPage());
+				UIManager.HidePage(UIManager.MessageBoxPagePath);
 				this._gTuichuBox = null;
 				return;
 			}
-			this._gTuichuBox = UIPageManager.ShowPage(UIPageManager.GetMessageBoxPage(), false);
+			this._gTuichuBox = UIManager.ShowPage(UIManager.MessageBoxPagePath, false);
 			UIMessageBoxPage component = this._gTuichuBox.GetComponent<UIMessageBoxPage>();
 			if (component != null)
 			{
-				component.SetMessageBoxInfo(enMessageBoxType.enMessageBoxType_OK_CACNEL, RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_NOTICE_TITLE), RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_BACKPAGE_BACK_MAKESURE), new MessageBoxEventHandler(this.onClientExit2Lobby));
+				component.SetMsgBox(enMessageBoxType.enMessageBoxType_OKCANCEL, RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_NOTICE_TITLE), RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_BACKPAGE_BACK_MAKESURE), new enMessageBoxCallBack(this.onClientExit2Lobby));
 			}
 		}
 
 		internal void ClientExit2Lobby()
 		{
-			RenteZo<GameManager>.GetInstance().ExitGameFunction(enFunction.enFunc_SDDeluxe);
-			UIPageManager.ShowPage(UIPageManager.LoadingPage, false);
+			RenteZo<GameManager>.GetInstance().SetCurrentFunc(FuncType.enFunc_SDDeluxe);
+			UIManager.ShowPage(UIManager.WaitTipsPage_PATH, false);
 			string text = JsonUtility.ToJson(new ClientProto.CS_CMD_ROOM_BACKLOBBY
 			{
 				cmd = 32
@@ -428,10 +428,10 @@ namespace Game20
 		{
 			// The switch to the lobby state happens only from the game state, so a repeated exit
 			// has no effect.
-			if (GameStateMachine.GetCurStateName() == "CStateGame")
+			if (StateManager.GetCurStateName() == "CStateGame")
 			{
-				GameStateMachine.ChangeState("CStateHome", false);
-				RenteZo<LobbyManager>.GetInstance().ShowBackLobbyTips(GameManager.GetKickReasonText(this._sKnickReason));
+				StateManager.ChangeState("CStateHome", false);
+				RenteZo<LobbyManager>.GetInstance().backReason = GameManager.GetKickReasonText(this._sKnickReason);
 			}
 		}
 
@@ -442,13 +442,13 @@ namespace Game20
 				this.m_RuleRoot.SetActive(true);
 				return;
 			}
-			this.m_RuleRoot = UIPageManager.CreateGamePage(UIPageManager.RulePage, GameDefine.GameId.SuperDragonDeluxe.ToString());
+			this.m_RuleRoot = UIManager.baw(UIManager.GAME20_RULE_PAGE_PATH, GameDefine.GameEnum.SuperDragonDeluxe.ToString());
 			if (this.m_RuleRoot != null)
 			{
 				UIGame20RulePage component = this.m_RuleRoot.GetComponent<UIGame20RulePage>();
 				if (component != null)
 				{
-					component.OnOpenRulePage(this._oddsCache);
+					component.SetOdds(this._oddsCache);
 				}
 			}
 		}
@@ -457,7 +457,7 @@ namespace Game20
 		{
 			if (this.m_RuleRoot != null)
 			{
-				UIPageManager.ClosePage(UIPageManager.RulePage);
+				UIManager.HidePage(UIManager.GAME20_RULE_PAGE_PATH);
 				this.m_RuleRoot = null;
 			}
 		}
@@ -479,7 +479,7 @@ namespace Game20
 			// A held spin button overrides an auto pause. Example: after OnClickPauseAuto sets the
 			// pause, a long press still schedules the next start.
 			bool bAllowNext = !this._bIsAutoPasume;
-			if (this.m_SpinButton != null && this.m_SpinButton.GetOnTouchStatus() == UIGame20SpinButton.enumStatus.LongStatus)
+			if (this.m_SpinButton != null && this.m_SpinButton.GetButtonSpinType() == UIGame20SpinButton.ClickStatus.LongStatus)
 			{
 				bAllowNext = true;
 			}
@@ -536,7 +536,7 @@ namespace Game20
 			cs_SUBS_GAME_START.bIsAuto = this._bIsAuto;
 			string text = JsonUtility.ToJson(cs_SUBS_GAME_START);
 			int nSubCmd = 1;
-			UIPageManager.SendGameMessage(enClientCmd.CMD_GAME_MESSAGE, this.mPlayGameID, nSubCmd, text);
+			UIManager.SendGameMessage(ServerCmd.CMD_GAME_MESSAGE, this.mPlayGameID, nSubCmd, text);
 			// Increment the local counter after the request has been sent, so the server echo is
 			// expected one ahead.
 			this.subMessageCountAdd();
@@ -570,7 +570,7 @@ namespace Game20
 			cs_SUBS_BROAD_CHANGE_BET.bet = this._iBetAray[index];
 			string text = JsonUtility.ToJson(cs_SUBS_BROAD_CHANGE_BET);
 			int nSubCmd = 10;
-			UIPageManager.SendGameMessage(enClientCmd.CMD_GAME_MESSAGE, this.mPlayGameID, nSubCmd, text);
+			UIManager.SendGameMessage(ServerCmd.CMD_GAME_MESSAGE, this.mPlayGameID, nSubCmd, text);
 			this.subMessageCountAdd();
 		}
 
@@ -612,7 +612,7 @@ namespace Game20
 			cs_SUBS_BROAD_CHANGE_BET.bet = this._iBetAray[num];
 			string text = JsonUtility.ToJson(cs_SUBS_BROAD_CHANGE_BET);
 			int nSubCmd = 10;
-			UIPageManager.SendGameMessage(enClientCmd.CMD_GAME_MESSAGE, this.mPlayGameID, nSubCmd, text);
+			UIManager.SendGameMessage(ServerCmd.CMD_GAME_MESSAGE, this.mPlayGameID, nSubCmd, text);
 			this.subMessageCountAdd();
 			result = true;
 			return result;
@@ -643,9 +643,9 @@ namespace Game20
 				SubMessageData data = new SubMessageData();
 				data.subCmd = sc_CMD_GAME_MESSAGE.subcmd;
 				bool flag = true;
-				switch ((SDDeluxeSubCmd)sc_CMD_GAME_MESSAGE.subcmd)
+				switch ((GAMESERVER_SUBCMD)sc_CMD_GAME_MESSAGE.subcmd)
 				{
-				case SDDeluxeSubCmd.SUBS_GAME_START:
+				case GAMESERVER_SUBCMD.SUBS_GAME_START:
 					data.gameStart = JsonUtility.FromJson<SuperDragonDeluxeProto.SC_SUBS_GAME_START>(sc_CMD_GAME_MESSAGE.body.privatedata);
 					// On replay the win lines are dropped, so the spin is redrawn without a win
 					// log or win-line data.
@@ -656,13 +656,13 @@ namespace Game20
 					this.m_PlayerInfoScp.OnSetPlayerWinBalance(data.gameStart.iTotalWinScore);
 					this.m_PlayerInfoScp.OnSetPlayerBalance(data.gameStart.curJetton);
 					break;
-				case SDDeluxeSubCmd.SUBS_LEAVE:
+				case GAMESERVER_SUBCMD.SUBS_LEAVE:
 					data.leave = JsonUtility.FromJson<SuperDragonDeluxeProto.SC_SUBS_LEAVE>(sc_CMD_GAME_MESSAGE.body.privatedata);
 					break;
-				case SDDeluxeSubCmd.SUBS_BROAD_CHANGE_BET:
+				case GAMESERVER_SUBCMD.SUBS_BROAD_CHANGE_BET:
 					data.changeBet = JsonUtility.FromJson<SuperDragonDeluxeProto.SC_SUBS_BROAD_CHANGE_BET>(sc_CMD_GAME_MESSAGE.body.privatedata);
 					break;
-				case SDDeluxeSubCmd.SUBS_SET_AUTO_TIMES:
+				case GAMESERVER_SUBCMD.SUBS_SET_AUTO_TIMES:
 					data.setAutoTimes = JsonUtility.FromJson<SuperDragonDeluxeProto.SC_SUBS_SET_AUTO_TIMES>(sc_CMD_GAME_MESSAGE.body.privatedata);
 					break;
 				default:
@@ -699,7 +699,7 @@ namespace Game20
 
 		private void onNetDisconnectReconnect(int event_type, object arg)
 		{
-			ClientProto.SC_CMD_ROOM_ENTER_body sc_CMD_ROOM_ENTER_body = RenteZo<LobbyManager>.GetInstance().tempEnterRoom;
+			ClientProto.SC_CMD_ROOM_ENTER_body sc_CMD_ROOM_ENTER_body = RenteZo<LobbyManager>.GetInstance().GetRoomEnterBody();
 			if (sc_CMD_ROOM_ENTER_body == null)
 			{
 				return;
@@ -823,11 +823,11 @@ namespace Game20
 			this.m_GameTextScp.ActionSetWinBalance(Convert.ToInt64(this._iBetCount * (float)this._iLineCount));
 			this.m_PlayerInfoScp.OnSetPlayerWinBalance(Convert.ToInt64(this._iBetCount * (float)this._iLineCount * this.mRoomtype));
 			int[][] tableData = this.ConvertSymbolTable(_message.iLineBolck);
-			this.m_ScrollWhirlScp.SetTableData(tableData);
+			this.m_ScrollWhirlScp.SetWinSymbol(tableData);
 			this.m_ScrollWhirlScp.SetWinInfo(_message.winPayLineInfo, this._lCurTotalWin, _message.winType);
 			// Start the reel spin only after the table and win data are set; StartScroll uses
 			// them.
-			this.m_ScrollWhirlScp.StartScroll(_message.timestamp);
+			this.m_ScrollWhirlScp.StartSpin(_message.timestamp);
 			if (this.m_GameButtonScp != null)
 			{
 				this.m_GameButtonScp.OnSetHoldReelStatus(null);
@@ -867,7 +867,7 @@ namespace Game20
 		{
 			// If the leaver is another player, the seat is now empty. The view resets and this
 			// client takes the player role.
-			if (_message.levelPlayerId.CompareTo(RenteZo<LoginManager>.GetInstance().GetMyPlayerData().id) != 0)
+			if (_message.levelPlayerId.CompareTo(RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id) != 0)
 			{
 				this.OnSetPlayerStatus(enPlayerState.enPlayerState_Init, string.Empty);
 				this.m_GameTextScp.ActionSetPresentWin(0L);
@@ -875,23 +875,23 @@ namespace Game20
 				this.OnSetIsMyPlayNow(true);
 				return;
 			}
-			UIPageManager.ClosePage(UIPageManager.GetMessageBoxPage());
+			UIManager.HidePage(UIManager.MessageBoxPagePath);
 			this._gTuichuBox = null;
-			UIPageManager.ClosePage(UIPageManager.LoadingPage);
+			UIManager.HidePage(UIManager.WaitTipsPage_PATH);
 			if (_message.result)
 			{
 				// This value appears to mean "no balance sent", so the stored jetton is updated
 				// only when the value is above it.
 				if (_message.jetton > -999999999L)
 				{
-					RenteZo<LoginManager>.GetInstance().SetMyJetton(_message.jetton);
+					RenteZo<LoginManager>.GetInstance().SetAllCoin(_message.jetton);
 				}
 				this._sKnickReason = _message.reason;
 				if (!this.mIsMyPlayNow)
 				{
 					this.ExitToLobbyState();
 				}
-				else if (this.m_ScrollWhirlScp.GetScrollStatus() != UIGame20ScrollWhirlScp.ScrollStatus.Reset && this.mGameState == enGameState.enGameState_In_CommonGame)
+				else if (this.m_ScrollWhirlScp.GetWhirlStatus() != UIGame20ScrollWhirlScp.WhirlStatus.None && this.mGameState == enGameState.enGameState_In_CommonGame)
 				{
 					this._bKnickFromServerForGetoutAfterScroll = true;
 				}
@@ -906,7 +906,7 @@ namespace Game20
 			}
 			else
 			{
-				GameManager.ShowNoticeMessage(_message.reason, GameManager.NoticeType.enType_Tip, string.Empty);
+				GameManager.ProcessUserBox(_message.reason, GameManager.ProcessEvent.enType_Tip, string.Empty);
 			}
 		}
 
@@ -958,7 +958,7 @@ namespace Game20
 			}
 			if (this.m_ScrollWhirlScp != null)
 			{
-				this.m_ScrollWhirlScp.OnScrollReset();
+				this.m_ScrollWhirlScp.ResetAll();
 			}
 			if (this.m_FrameAniScp != null)
 			{
@@ -989,7 +989,7 @@ namespace Game20
 			cs_SUBS_HOLD_REEL.reel = reel;
 			string text = JsonUtility.ToJson(cs_SUBS_HOLD_REEL);
 			int nSubCmd = 19;
-			UIPageManager.SendGameMessage(enClientCmd.CMD_GAME_MESSAGE, this.mPlayGameID, nSubCmd, text);
+			UIManager.SendGameMessage(ServerCmd.CMD_GAME_MESSAGE, this.mPlayGameID, nSubCmd, text);
 			result = true;
 			return result;
 		}
@@ -1004,7 +1004,7 @@ namespace Game20
 			}
 			if (this.m_ScrollWhirlScp != null)
 			{
-				this.m_ScrollWhirlScp.OnSetHoldReel(_message.haveHoldReel);
+				this.m_ScrollWhirlScp.StopScrolls(_message.haveHoldReel);
 			}
 			if (this.m_GameButtonScp != null)
 			{
@@ -1110,7 +1110,7 @@ namespace Game20
 			{
 				this.ResumeDelaySendCmdStart(false);
 			}
-			if (this.m_SpinButton != null && this.m_SpinButton.GetOnTouchStatus() == UIGame20SpinButton.enumStatus.LongStatus)
+			if (this.m_SpinButton != null && this.m_SpinButton.GetButtonSpinType() == UIGame20SpinButton.ClickStatus.LongStatus)
 			{
 				this.DelaySendCmdStart(false);
 			}
@@ -1126,7 +1126,7 @@ namespace Game20
 			cs_SUBS_SET_AUTO_TIMES.autoTimes = i_t;
 			string text = JsonUtility.ToJson(cs_SUBS_SET_AUTO_TIMES);
 			int nSubCmd = 15;
-			UIPageManager.SendGameMessage(enClientCmd.CMD_GAME_MESSAGE, this.mPlayGameID, nSubCmd, text);
+			UIManager.SendGameMessage(ServerCmd.CMD_GAME_MESSAGE, this.mPlayGameID, nSubCmd, text);
 			this.subMessageCountAdd();
 		}
 
@@ -1157,52 +1157,52 @@ namespace Game20
 		internal void OnClickRefreshBalance()
 		{
 			// A balance refresh is requested only between spins.
-			if (this.m_ScrollWhirlScp.GetScrollStatus() != UIGame20ScrollWhirlScp.ScrollStatus.Reset)
+			if (this.m_ScrollWhirlScp.GetWhirlStatus() != UIGame20ScrollWhirlScp.WhirlStatus.None)
 			{
 				return;
 			}
 			SuperDragonDeluxeProto.SC_SUBS_REFRESH_BALANCE refreshBalance = new SuperDragonDeluxeProto.SC_SUBS_REFRESH_BALANCE();
 			string text = JsonUtility.ToJson(refreshBalance);
 			int nSubCmd = 18;
-			UIPageManager.SendGameMessage(enClientCmd.CMD_GAME_MESSAGE, this.mPlayGameID, nSubCmd, text);
+			UIManager.SendGameMessage(ServerCmd.CMD_GAME_MESSAGE, this.mPlayGameID, nSubCmd, text);
 		}
 
-		private void onScrollStatusChange(UIGame20ScrollWhirlScp.ScrollStatus songrState)
+		private void onScrollStatusChange(UIGame20ScrollWhirlScp.WhirlStatus songrState)
 		{
-			if (songrState == UIGame20ScrollWhirlScp.ScrollStatus.Reset)
+			if (songrState == UIGame20ScrollWhirlScp.WhirlStatus.None)
 			{
 				this.mIsScrolling = false;
 				if (this.m_SpinButton != null)
 				{
-					this.m_SpinButton.OnSetOnClickStatus(UIGame20SpinButton.ClickStatus.Defalut);
+					this.m_SpinButton.ChangeButtonStatus(UIGame20SpinButton.ButtonStatus.Defalut);
 				}
 				if (this.m_SpinButtonV != null)
 				{
-					this.m_SpinButtonV.OnSetOnClickStatus(UIGame20SpinButton.ClickStatus.Defalut);
+					this.m_SpinButtonV.ChangeButtonStatus(UIGame20SpinButton.ButtonStatus.Defalut);
 				}
 			}
-			else if (songrState == UIGame20ScrollWhirlScp.ScrollStatus.Scrolling)
+			else if (songrState == UIGame20ScrollWhirlScp.WhirlStatus.Scrolling)
 			{
 				this.mIsScrolling = true;
 				if (this.m_SpinButton != null)
 				{
-					this.m_SpinButton.OnSetOnClickStatus(UIGame20SpinButton.ClickStatus.StopScroll);
+					this.m_SpinButton.ChangeButtonStatus(UIGame20SpinButton.ButtonStatus.StopScroll);
 				}
 				if (this.m_SpinButtonV != null)
 				{
-					this.m_SpinButtonV.OnSetOnClickStatus(UIGame20SpinButton.ClickStatus.StopScroll);
+					this.m_SpinButtonV.ChangeButtonStatus(UIGame20SpinButton.ButtonStatus.StopScroll);
 				}
 			}
-			else if (songrState == UIGame20ScrollWhirlScp.ScrollStatus.Settlement)
+			else if (songrState == UIGame20ScrollWhirlScp.WhirlStatus.Settlement)
 			{
 				this.mIsScrolling = true;
 				if (this.m_SpinButton != null)
 				{
-					this.m_SpinButton.OnSetOnClickStatus(UIGame20SpinButton.ClickStatus.StopSettlement);
+					this.m_SpinButton.ChangeButtonStatus(UIGame20SpinButton.ButtonStatus.StopSettlement);
 				}
 				if (this.m_SpinButtonV != null)
 				{
-					this.m_SpinButtonV.OnSetOnClickStatus(UIGame20SpinButton.ClickStatus.StopSettlement);
+					this.m_SpinButtonV.ChangeButtonStatus(UIGame20SpinButton.ButtonStatus.StopSettlement);
 				}
 			}
 		}
@@ -1257,19 +1257,19 @@ namespace Game20
 			}
 		}
 
-		internal void OnSetSpinTouchStatus(UIGame20SpinButton.enumStatus status)
+		internal void OnSetSpinTouchStatus(UIGame20SpinButton.ClickStatus status)
 		{
 			if (this._curGameStatus == enGameState.enGameState_In_CommonGame)
 			{
 				if (this.m_SpinButton != null)
 				{
-					this.m_SpinButton.OnSetOnTouchStatus(status);
+					this.m_SpinButton.ChangeClickStatus(status);
 				}
 				if (this.m_SpinButtonV != null)
 				{
-					this.m_SpinButtonV.OnSetOnTouchStatus(status);
+					this.m_SpinButtonV.ChangeClickStatus(status);
 				}
-				if (status == UIGame20SpinButton.enumStatus.LongStatus)
+				if (status == UIGame20SpinButton.ClickStatus.LongStatus)
 				{
 					this.OnClickStartGame();
 				}
@@ -1280,26 +1280,26 @@ namespace Game20
 		{
 			// A new spin starts only from Reset. During Scrolling the button requests holds on all
 			// reels, and during Settlement it cuts the win animation short.
-			if (this.m_ScrollWhirlScp.GetScrollStatus() == UIGame20ScrollWhirlScp.ScrollStatus.Reset && this.mGameState == enGameState.enGameState_In_CommonGame && this.m_SpinButton.GetOnClickStatus() != UIGame20SpinButton.ClickStatus.CanNotClick)
+			if (this.m_ScrollWhirlScp.GetWhirlStatus() == UIGame20ScrollWhirlScp.WhirlStatus.None && this.mGameState == enGameState.enGameState_In_CommonGame && this.m_SpinButton.GetButtonStatus() != UIGame20SpinButton.ButtonStatus.CanNotClick)
 			{
 				if (this.OnClickStartGame())
 				{
 					// After a successful send, the button is locked until onScrollStatusChange
 					// sets it again.
-					this.m_SpinButton.OnSetOnClickStatus(UIGame20SpinButton.ClickStatus.CanNotClick);
+					this.m_SpinButton.ChangeButtonStatus(UIGame20SpinButton.ButtonStatus.CanNotClick);
 					if (this.m_SpinButtonV != null)
 					{
-						this.m_SpinButtonV.OnSetOnClickStatus(UIGame20SpinButton.ClickStatus.CanNotClick);
+						this.m_SpinButtonV.ChangeButtonStatus(UIGame20SpinButton.ButtonStatus.CanNotClick);
 					}
 				}
 			}
-			else if (this.m_ScrollWhirlScp.GetScrollStatus() == UIGame20ScrollWhirlScp.ScrollStatus.Scrolling)
+			else if (this.m_ScrollWhirlScp.GetWhirlStatus() == UIGame20ScrollWhirlScp.WhirlStatus.Scrolling)
 			{
 				this.OnHoldMessageSend(0, false);
 				this.OnHoldMessageSend(1, false);
 				this.OnHoldMessageSend(2, false);
 			}
-			else if (this.m_ScrollWhirlScp.GetScrollStatus() == UIGame20ScrollWhirlScp.ScrollStatus.Settlement)
+			else if (this.m_ScrollWhirlScp.GetWhirlStatus() == UIGame20ScrollWhirlScp.WhirlStatus.Settlement)
 			{
 				if (this.m_FrameAniScp != null)
 				{
@@ -1311,29 +1311,29 @@ namespace Game20
 				}
 				if (this.m_ScrollWhirlScp != null)
 				{
-					this.m_ScrollWhirlScp.OnStopSettlement();
+					this.m_ScrollWhirlScp.SkipWinAni();
 				}
 			}
 		}
 
 		internal void OnClickSkip()
 		{
-			if (this.m_ScrollWhirlScp.GetScrollStatus() == UIGame20ScrollWhirlScp.ScrollStatus.Scrolling)
+			if (this.m_ScrollWhirlScp.GetWhirlStatus() == UIGame20ScrollWhirlScp.WhirlStatus.Scrolling)
 			{
 				if (this.m_ScrollWhirlScp != null)
 				{
 					// Skip holds all three reels locally, without telling the server.
-					this.m_ScrollWhirlScp.OnSetHoldReel(new int[] { 0, 1, 2 });
+					this.m_ScrollWhirlScp.StopScrolls(new int[] { 0, 1, 2 });
 				}
 			}
-			else if (this.m_ScrollWhirlScp.GetScrollStatus() == UIGame20ScrollWhirlScp.ScrollStatus.ScrollEnd)
+			else if (this.m_ScrollWhirlScp.GetWhirlStatus() == UIGame20ScrollWhirlScp.WhirlStatus.ScrollEnd)
 			{
 				if (this.m_ScrollWhirlScp != null)
 				{
-					this.m_ScrollWhirlScp.OnSkipScrollEnd();
+					this.m_ScrollWhirlScp.SkipWin();
 				}
 			}
-			else if (this.m_ScrollWhirlScp.GetScrollStatus() == UIGame20ScrollWhirlScp.ScrollStatus.Settlement)
+			else if (this.m_ScrollWhirlScp.GetWhirlStatus() == UIGame20ScrollWhirlScp.WhirlStatus.Settlement)
 			{
 				if (this.m_FrameAniScp != null)
 				{
@@ -1345,7 +1345,7 @@ namespace Game20
 				}
 				if (this.m_ScrollWhirlScp != null)
 				{
-					this.m_ScrollWhirlScp.OnStopSettlement();
+					this.m_ScrollWhirlScp.SkipWinAni();
 				}
 			}
 		}
@@ -1353,18 +1353,18 @@ namespace Game20
 		internal bool OnClickReel(int reel)
 		{
 			bool result = false;
-			if (this.m_ScrollWhirlScp.GetScrollStatus() == UIGame20ScrollWhirlScp.ScrollStatus.Reset)
+			if (this.m_ScrollWhirlScp.GetWhirlStatus() == UIGame20ScrollWhirlScp.WhirlStatus.None)
 			{
 				if (this.OnClickStartGame())
 				{
 					result = true;
 					if (this.m_SpinButton != null)
 					{
-						this.m_SpinButton.OnSetOnClickStatus(UIGame20SpinButton.ClickStatus.CanNotClick);
+						this.m_SpinButton.ChangeButtonStatus(UIGame20SpinButton.ButtonStatus.CanNotClick);
 					}
 					if (this.m_SpinButtonV != null)
 					{
-						this.m_SpinButtonV.OnSetOnClickStatus(UIGame20SpinButton.ClickStatus.CanNotClick);
+						this.m_SpinButtonV.ChangeButtonStatus(UIGame20SpinButton.ButtonStatus.CanNotClick);
 					}
 				}
 			}
@@ -1382,7 +1382,7 @@ namespace Game20
 			{
 				return false;
 			}
-			if ((this.mGameState == enGameState.enGameState_Init || this.mGameState == enGameState.enGameState_In_CommonGame) && this.m_ScrollWhirlScp.GetScrollStatus() == UIGame20ScrollWhirlScp.ScrollStatus.Reset)
+			if ((this.mGameState == enGameState.enGameState_Init || this.mGameState == enGameState.enGameState_In_CommonGame) && this.m_ScrollWhirlScp.GetWhirlStatus() == UIGame20ScrollWhirlScp.WhirlStatus.None)
 			{
 				result = true;
 			}
@@ -1448,13 +1448,13 @@ namespace Game20
 
 		internal void ActionShowTipsPanel(string _msg)
 		{
-			GameObject gameObject = UIPageManager.ShowPage(UIPageManager.GetTipsPage(), false);
+			GameObject gameObject = UIManager.ShowPage(UIManager.TipsPagePath, false);
 			if (gameObject != null)
 			{
 				UITipsPage component = gameObject.GetComponent<UITipsPage>();
 				if (component != null)
 				{
-					component.ShowTips2(_msg, 1f);
+					component.OpenTipsPage(_msg, 1f);
 				}
 			}
 		}
@@ -1591,8 +1591,8 @@ namespace Game20
 		private IEnumerator FreeGameTriggerCoroutine(bool bTrigger)
 		{
 			// Unlike the other uses, this dereferences m_SpinButtonV without a null check.
-			this.m_SpinButton.OnSetOnClickStatus(UIGame20SpinButton.ClickStatus.CanNotClick);
-			this.m_SpinButtonV.OnSetOnClickStatus(UIGame20SpinButton.ClickStatus.CanNotClick);
+			this.m_SpinButton.ChangeButtonStatus(UIGame20SpinButton.ButtonStatus.CanNotClick);
+			this.m_SpinButtonV.ChangeButtonStatus(UIGame20SpinButton.ButtonStatus.CanNotClick);
 			yield return new WaitForSeconds(1.5f);
 		}
 

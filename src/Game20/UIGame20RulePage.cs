@@ -54,7 +54,7 @@ namespace Game20
             //Special
             if (m_whirlScp != null)
             {
-                m_whirlScp.mok (OnWhirlChanged);
+                m_whirlScp.onWhirlChange += OnWhirlChanged;
             }
 
         }
@@ -168,7 +168,7 @@ namespace Game20
             }
         }
 		
-        private void OnWhirlSelected (UIWhirlScp.a item)
+        private void OnWhirlSelected (UIWhirlScp.DisplayDirection item)
         {
             
         }
@@ -177,7 +177,7 @@ namespace Game20
         private void OnRuleCloseClicked ()
         {
             RenteZo<SoundManager>.GetInstance ().Play_SE (RenteZo<LocManager>.GetInstance ().GetSoundName (SDDeluxeSoundId.SDDELUXE_CLICK));
-            UIGame20Root.kvc().kxn();
+            UIGame20Root.Instance.onClickCloseGameRulePage();
         }
 
 		// On click of close button of rule
@@ -185,7 +185,7 @@ namespace Game20
         {
             // Plays the click sound before the page is closed.
             RenteZo<SoundManager>.GetInstance ().Play_SE (RenteZo<LocManager>.GetInstance ().GetSoundName (SDDeluxeSoundId.SDDELUXE_CLICK));
-            UIGame20Root.kvc().kxn();
+            UIGame20Root.Instance.onClickCloseGameRulePage();
         }
 
 		// Remove listeners for the horizontal close button
@@ -217,10 +217,10 @@ namespace Game20
             {
                 // The handler is handed over on every enable and nothing in OnDisable takes it
                 // back.
-                m_whirlScp.mok (OnWhirlChanged);
+                m_whirlScp.onWhirlChange += OnWhirlChanged;
             }
         }
-        private void OnWhirlChanged (UIWhirlScp.a item)
+        private void OnWhirlChanged (UIWhirlScp.DisplayDirection item)
         {
 
         }

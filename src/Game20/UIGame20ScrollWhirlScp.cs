@@ -11,8 +11,8 @@ namespace Game20
     {
         internal delegate void ScrollStatusChangeHandler(WhirlStatus status);
         internal delegate void ScrollWinHandler(long totalWin, long showWin);
-        internal delegate bool PlayScrollAniHandler(int index, UIGame20FrameAnimation.a aniType);
-        internal delegate void SoundHandler(bu sound, bool loop = false);
+        internal delegate bool PlayScrollAniHandler(int index, UIGame20FrameAnimation.AniType aniType);
+        internal delegate void SoundHandler(SDDeluxeSoundId sound, bool loop = false);
 
         internal ScrollStatusChangeHandler onScrollStatusChangeEvent;
         internal ScrollWinHandler onScrollWinEvent;
@@ -229,7 +229,7 @@ namespace Game20
             _curWinSymbol = symbols;
 
             if (m_NewAniForScroll2 != null)
-                m_NewAniForScroll2.kym(_curWinSymbol);
+                m_NewAniForScroll2.SetWinAni(_curWinSymbol);
         }
 
         /// <summary>
@@ -246,7 +246,7 @@ namespace Game20
             _curWinSymbol = symbols;
 
             if (m_NewAniForScroll2 != null)
-                m_NewAniForScroll2.kym(_curWinSymbol);
+                m_NewAniForScroll2.SetWinAni(_curWinSymbol);
         }
 
         private int[] BuildFakeSymbols(UIGame20ScrollWhirlItem[] items, UIGame20ScrollWhirlItem[] itemsV, int count, int[] symbolCounts)
@@ -304,14 +304,14 @@ namespace Game20
         private void StartScrollStop(int index, ScrollRect scroll, float reboundTime, float reboundElapsed, DG.Tweening.TweenCallback callback = null)
         {
             if (onPlaySound != null)
-                onPlaySound(bu.SDDELUXE_WHIRL_END);
+                onPlaySound(SDDeluxeSoundId.SDDELUXE_WHIRL_END);
 
             // From the third stop on (two reels already stopped), the looping start sound is
             // stopped.
             if (_curStopScrollCount >= 2 && reboundTime >= 0f)
             {
                 if (onStopSound != null)
-                    onStopSound(bu.SDDELUXE_WHIRL_START);
+                    onStopSound(SDDeluxeSoundId.SDDELUXE_WHIRL_START);
             }
             _enCurWhirlStatus[index] = WhirlStatus.ScrollEnd;
             // The position briefly snaps to down0 and is then set to down1. down1 is the value the
@@ -401,7 +401,7 @@ namespace Game20
             }
             catch (Exception ex)
             {
-                Debug.Log(mr.bed(4, ex.Message + " " + step + " " + scroll.name));
+                Debug.Log(GameDefine.ColorText(4, ex.Message + " " + step + " " + scroll.name));
             }
         }
 
@@ -455,12 +455,12 @@ namespace Game20
                     onBigWinAniPlay();
                 }
                 if (onPlaySound != null)
-                    onPlaySound(bu.SDDELUXE_WIN_WILD);
+                    onPlaySound(SDDeluxeSoundId.SDDELUXE_WIN_WILD);
             }
             else
             {
                 if (onPlaySound != null)
-                    onPlaySound(bu.SDDELUXE_WIN_LINE);
+                    onPlaySound(SDDeluxeSoundId.SDDELUXE_WIN_LINE);
             }
 
             yield return new WaitForSeconds(0.5f);
@@ -482,17 +482,17 @@ namespace Game20
             {
                 // The displayed win is the total divided by the value from kva(). This is integer
                 // division on long, so any remainder is dropped before the count-up.
-                var totleWin = ol.kte(_lCurTotalWin / UIGame20Root.kvc().kva());
-                _curTweenerList.Add(ol.kta(m_WinText, 0L, totleWin, ol.bwr));
+                var totleWin = ScoreTool.GetShowScore(_lCurTotalWin / UIGame20Root.Instance.mRoomtype);
+                _curTweenerList.Add(ScoreTool.DoScoreTween(m_WinText, 0L, totleWin, ScoreTool.ScoreTweenTime));
                 if (m_WinTextV != null)
-                    _curTweenerList.Add(ol.kta(m_WinTextV, 0L, totleWin, ol.bwr));
+                    _curTweenerList.Add(ScoreTool.DoScoreTween(m_WinTextV, 0L, totleWin, ScoreTool.ScoreTweenTime));
                 // dWin tracks how much of the count-up time is still left once the flicker loop
                 // finishes.
-                dWin += ol.bwr;
+                dWin += ScoreTool.ScoreTweenTime;
             }
 
             //中奖图片闪烁
-            var winItems = m_NewAniForScroll2.kyp();
+            var winItems = m_NewAniForScroll2.GetWinTypeRoot();
 
             // Each flicker round starts new tweens and waits _cubeFlickerWaiteTime. With the
             // defaults that is 5 rounds of 0.5s, 2.5s in total.
@@ -540,10 +540,10 @@ namespace Game20
                 yield return new WaitForSeconds(dWin);
 
             // FinishWin reports the result before the panel is hidden. The count-up text stays
-            // visible for one more ol.bwr period.
+            // visible for one more ScoreTool.ScoreTweenTime period.
             FinishWin();
 
-            yield return new WaitForSeconds(ol.bwr);
+            yield return new WaitForSeconds(ScoreTool.ScoreTweenTime);
 
             if (m_WinText != null)
                 m_WinText.text = "0";
@@ -613,12 +613,12 @@ namespace Game20
                     // Same sound rule as StartScrollStop: the loop sound stops once two reels have
                     // already stopped.
                     if (onPlaySound != null)
-                        onPlaySound(bu.SDDELUXE_WHIRL_END);
+                        onPlaySound(SDDeluxeSoundId.SDDELUXE_WHIRL_END);
 
                     if (_curStopScrollCount >= 2)
                     {
                         if (onStopSound != null)
-                            onStopSound(bu.SDDELUXE_WHIRL_START);
+                            onStopSound(SDDeluxeSoundId.SDDELUXE_WHIRL_START);
                     }
                     break;
                 case UIGame20ScrollReal.a.ScrollEnd:
@@ -659,7 +659,7 @@ namespace Game20
                 {
                     _tweenerForScrollLst[index].ForEach(KillScrollTween);
 
-                    m_NewAniForScroll2.kyo(index);
+                    m_NewAniForScroll2.DoStop(index);
                 }
                 else
                 {
@@ -680,7 +680,7 @@ namespace Game20
             {
                 if (_enCurWhirlStatus[i] == WhirlStatus.Scrolling)
                 {
-                    UIGame20Root.kvc().kwx(i);
+                    UIGame20Root.Instance.OnHoldMessageSend(i);
                     break;
                 }
             }
@@ -896,7 +896,7 @@ namespace Game20
                 {
                     _tweenerForScrollLst[index].ForEach(KillScrollTween);
 
-                    m_NewAniForScroll2.kyo(index);
+                    m_NewAniForScroll2.DoStop(index);
                 }
                 else
                 {
@@ -909,8 +909,8 @@ namespace Game20
         private void FinishWin()
         {
             // This is called without null checks, so onStopSound must be set before a spin ends.
-            onStopSound(bu.SDDELUXE_WHIRL_START);
-            onStopSound(bu.SDDELUXE_WHIRL_END);
+            onStopSound(SDDeluxeSoundId.SDDELUXE_WHIRL_START);
+            onStopSound(SDDeluxeSoundId.SDDELUXE_WHIRL_END);
 
             ClearWinDisplay();
             for (int i = 0; i < _enCurWhirlStatus.Length; i++)
@@ -999,14 +999,14 @@ namespace Game20
         }
         internal void StartSpin(long betValue)
         {
-            long totalValue = UIGame20Root.kvc().kuy();
+            long totalValue = UIGame20Root.Instance.mLastServerTimestamp;
             // The value sent to the reel animator is the total from kuy() minus the bet, converted
             // to float.
             float scrollValue = totalValue - betValue;
-            if (onPlaySound != null) onPlaySound(bu.SDDELUXE_WHIRL_START, true);
+            if (onPlaySound != null) onPlaySound(SDDeluxeSoundId.SDDELUXE_WHIRL_START, true);
             PrepareSpin();
             _iWindCount = 0;
-            m_NewAniForScroll2.kyn(scrollValue);
+            m_NewAniForScroll2.DoBegin(scrollValue);
             // All three reels are marked Scrolling before the status event, so listeners see
             // Scrolling.
             for (int i = 0; i < _enCurWhirlStatus.Length; i++)
@@ -1021,12 +1021,12 @@ namespace Game20
         }
         internal void StartWhirl(long betValue)
         {
-            long totalValue = UIGame20Root.kvc().kuy();
+            long totalValue = UIGame20Root.Instance.mLastServerTimestamp;
             float scrollValue = totalValue - betValue;
-            if (onPlaySound != null) onPlaySound(bu.SDDELUXE_WHIRL_START, true);
+            if (onPlaySound != null) onPlaySound(SDDeluxeSoundId.SDDELUXE_WHIRL_START, true);
             PrepareSpin();
             _iWindCount = 0;
-            m_NewAniForScroll2.kyn(scrollValue);
+            m_NewAniForScroll2.DoBegin(scrollValue);
             for (int i = 0; i < _enCurWhirlStatus.Length; i++)
             {
                 _enCurWhirlStatus[i] = WhirlStatus.Scrolling;
@@ -1103,11 +1103,11 @@ namespace Game20
         {
             if (onStopSound != null)
             {
-                onStopSound(bu.SDDELUXE_WHIRL_START);
-                onStopSound(bu.SDDELUXE_WHIRL_END);
-                onStopSound(bu.SDDELUXE_WIN_WILD);
-                onStopSound(bu.SDDELUXE_WIN_LINE);
-                onStopSound(bu.SDDELUXE_WIN_COIN_FLY);
+                onStopSound(SDDeluxeSoundId.SDDELUXE_WHIRL_START);
+                onStopSound(SDDeluxeSoundId.SDDELUXE_WHIRL_END);
+                onStopSound(SDDeluxeSoundId.SDDELUXE_WIN_WILD);
+                onStopSound(SDDeluxeSoundId.SDDELUXE_WIN_LINE);
+                onStopSound(SDDeluxeSoundId.SDDELUXE_WIN_COIN_FLY);
             }
             if (_tweenerForScrollLst != null)
             {
@@ -1152,11 +1152,11 @@ namespace Game20
         {
             if (onStopSound != null)
             {
-                onStopSound(bu.SDDELUXE_WHIRL_START);
-                onStopSound(bu.SDDELUXE_WHIRL_END);
-                onStopSound(bu.SDDELUXE_WIN_WILD);
-                onStopSound(bu.SDDELUXE_WIN_LINE);
-                onStopSound(bu.SDDELUXE_WIN_COIN_FLY);
+                onStopSound(SDDeluxeSoundId.SDDELUXE_WHIRL_START);
+                onStopSound(SDDeluxeSoundId.SDDELUXE_WHIRL_END);
+                onStopSound(SDDeluxeSoundId.SDDELUXE_WIN_WILD);
+                onStopSound(SDDeluxeSoundId.SDDELUXE_WIN_LINE);
+                onStopSound(SDDeluxeSoundId.SDDELUXE_WIN_COIN_FLY);
             }
             if (_tweenerForScrollLst != null)
             {
@@ -1266,7 +1266,7 @@ namespace Game20
             if (m_WinRootV != null)
                 m_WinRootV.gameObject.SetActive(false);
 
-            var winItems = m_NewAniForScroll2.kyp();
+            var winItems = m_NewAniForScroll2.GetWinTypeRoot();
 
             if (winItems != null)
             {
@@ -1312,11 +1312,11 @@ namespace Game20
                 var items = scroll.content.GetComponentsInChildren<UIGame20ScrollWhirlItem>();
                 // row is 0..2 counted from the last three items. The same row is hidden on both
                 // reel sets. Failures are only logged.
-                items[items.Length - 3 + row].kys();
+                items[items.Length - 3 + row].HideIcon();
 
                 scroll = m_ScrollV[index];
                 items = scroll.content.GetComponentsInChildren<UIGame20ScrollWhirlItem>();
-                items[items.Length - 3 + row].kys();
+                items[items.Length - 3 + row].HideIcon();
 
             }
             catch (Exception ex)

@@ -262,7 +262,7 @@ namespace Game20
 
             // A hold that already toggled auto-spin leaves _clickDuringTime at the threshold, so
             // this release only clears it and does not also count as a tap.
-            if (_clickDuringTime >= ol.bww)
+            if (_clickDuringTime >= GameConst.LongPressTime)
             {
                 //已經自動Spin了
                 _clickDuringTime = -1;
@@ -283,7 +283,7 @@ namespace Game20
             if (_clickStartTime != -1.0f)
             {
                 _clickDuringTime = Time.time - _clickStartTime;
-                if (_clickDuringTime >= ol.bww)
+                if (_clickDuringTime >= GameConst.LongPressTime)
                 {
                     // Timing stops here, so AutoSpin fires once per hold however long the finger
                     // stays down.
@@ -291,7 +291,7 @@ namespace Game20
                     // Clamping to the threshold is what lets OnPointerUp tell that the hold
                     // already fired; resetting it to -1 here would make the release also call
                     // SpinClick.
-                    _clickDuringTime = ol.bww;
+                    _clickDuringTime = GameConst.LongPressTime;
 
                     //長按觸發事件
                     AutoSpin();
@@ -311,7 +311,7 @@ namespace Game20
             RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(SDDeluxeSoundId.SDDELUXE_CLICK_SPIN));
           
             if(_game17Root!=null)
-                _game17Root.SpinButtonClickCallBack();
+                _game17Root.OnClickSpin();
 
         }
 
@@ -330,7 +330,7 @@ namespace Game20
 
             // The root is optional; without it the mode still flips here but nothing else is told.
             if(_game17Root!=null)
-                _game17Root.SwitchAutoSpinCallBack(_enClickStatus);
+                _game17Root.OnSetSpinTouchStatus(_enClickStatus);
             
         }
 

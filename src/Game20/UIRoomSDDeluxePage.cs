@@ -536,14 +536,14 @@ namespace Game20
         /// </summary>
         private void OnMusicButtonClick()
         {
-            if (ol.kti())
+            if (Game21.Game21Helper.IsMute())
             {
-                ol.ktj(true);
+                Game21.Game21Helper.SetSoundOn(true);
                 this.SetMusicLimitImage(true);
             }
             else
             {
-                ol.ktj(false);
+                Game21.Game21Helper.SetSoundOn(false);
                 this.SetMusicLimitImage(false);
             }
         }
@@ -626,7 +626,7 @@ namespace Game20
         private void OnBankButtonClick()
         {
             RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(SDDeluxeSoundId.SDDELUXE_CLICK));
-            ol.OpenBankPage(false);
+            UIBankruptcySecondaryPage.OpenBankPage(false);
         }
 
         /// <summary>
@@ -657,10 +657,10 @@ namespace Game20
 
         private void OnHomeButtonClick()
         {
-            if (UIRoomSlotMachine.lev())
+            if (UIRoomSlotMachine.Instance())
             {
                 RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(SDDeluxeSoundId.SDDELUXE_CLICK));
-                UIRoomSlotMachine.lev().lfp();
+                UIRoomSlotMachine.Instance().BackButtonClick();
             }
         }
 
@@ -857,13 +857,13 @@ namespace Game20
             string word_Holder = ((ClientProto.SC_CMD_LOBBY_WORD_GAME_body)obj).word;
             if (string.IsNullOrEmpty(word_Holder))
                 return;
-            GameManager.bga(word_Holder, GameManager.a.enType_Box, string.Empty);
+            GameManager.ProcessUserBox(word_Holder, GameManager.ProcessEvent.enType_Box, string.Empty);
         }
         private void Start()
         {
             if (m_UIWhirlScp != null)
             {
-                m_UIWhirlScp.mok(OnWhirlChanged);
+                m_UIWhirlScp.onWhirlChange += OnWhirlChanged;
             }
         }
 
@@ -871,19 +871,19 @@ namespace Game20
         /// When the orientation changes, the newly shown scroll view takes the other view's
         /// normalized position and rebinds, so the visible rows stay in step.
         /// </summary>
-        private void OnWhirlChanged(UIWhirlScp.a type)
+        private void OnWhirlChanged(UIWhirlScp.DisplayDirection type)
         {
             if (m_ScrollRect == null || m_ScrollRectV == null)
             {
                 return;
             }
 
-            if (type == UIWhirlScp.a.Horizontal)
+            if (type == UIWhirlScp.DisplayDirection.Horizontal)
             {
                 m_ScrollRect.normalizedPosition = m_ScrollRectV.normalizedPosition;
                 OnScrollValueChanged(m_ScrollRect.normalizedPosition);
             }
-            else if (type == UIWhirlScp.a.Vertical)
+            else if (type == UIWhirlScp.DisplayDirection.Vertical)
             {
                 m_ScrollRectV.normalizedPosition = m_ScrollRect.normalizedPosition;
                 OnScrollValueChangedV(m_ScrollRectV.normalizedPosition);
@@ -894,7 +894,7 @@ namespace Game20
         {
             if (m_UIWhirlScp != null)
             {
-                m_UIWhirlScp.mol(OnWhirlChanged);
+                m_UIWhirlScp.onWhirlChange -= OnWhirlChanged;
             }
 
             if (m_DataItems != null)
@@ -921,7 +921,7 @@ namespace Game20
             // before the request so that only one query goes out per interval.
             if (_nextQueryRoomList < Time.time && _nextQueryRoomList != -1f)
             {
-                _nextQueryRoomList = Time.time + ol.bvw;
+                _nextQueryRoomList = Time.time + GameConst.RoomListRefreshTime;
                 RequestRoomList();
             }
         }
@@ -935,8 +935,8 @@ namespace Game20
             if ((m_MusicButton != null)) m_MusicButton.onClick.AddListener(OnMusicButtonClick);
             if ((m_MusicButtonV != null)) m_MusicButtonV.onClick.AddListener(OnMusicButtonClick);
             //转账按钮
-            if ((m_TranButton != null)) m_TranButton.onClick.AddListener(UIRoomSlotMachine.lev().lfq);
-            if ((m_TranButtonV != null)) m_TranButtonV.onClick.AddListener(UIRoomSlotMachine.lev().lfq);
+            if ((m_TranButton != null)) m_TranButton.onClick.AddListener(UIRoomSlotMachine.Instance().OpenBankRecorder);
+            if ((m_TranButtonV != null)) m_TranButtonV.onClick.AddListener(UIRoomSlotMachine.Instance().OpenBankRecorder);
 
             if (m_ScrollRect != null)
             {
@@ -1054,23 +1054,23 @@ namespace Game20
 
             UpdateRoomInfos(roomInfoPlayer.roomList);
 
-            m_PlayerChipsText.text = mp.bds(roomInfo.pq.showJetton);
+            m_PlayerChipsText.text = WelrovoUtils.CountByDot(roomInfo.pq.showJetton);
             if (m_PlayerChipsTextV != null)
             {
-                m_PlayerChipsTextV.text = mp.bds(roomInfo.pq.showJetton);
+                m_PlayerChipsTextV.text = WelrovoUtils.CountByDot(roomInfo.pq.showJetton);
             }
 
-            RenteZo<GlobalEventNotify>.GetInstance().te(18, null);
+            RenteZo<GlobalEventNotify>.GetInstance().FireEvent(18, null);
 
             if (!string.IsNullOrEmpty(roomInfoPlayer.willShowMessage))
             {
-                GameObject obj = mn.bax(mn.zx(), false);
+                GameObject obj = UIManager.ShowPage(UIManager.TipsPagePath, false);
                 if (obj != null)
                 {
                     UITipsPage comp = obj.GetComponent<UITipsPage>();
                     if (comp)
                     {
-                        comp.ceo(roomInfoPlayer.willShowMessage, 2f);
+                        comp.OpenTipsPage(roomInfoPlayer.willShowMessage, 2f);
                     }
                 }
             }
@@ -1247,22 +1247,22 @@ namespace Game20
             RefreshRoomTypeButtons();
             RequestRoomList();
 
-            RenteZo<GlobalEventNotify>.GetInstance().tc(40, OnRoomListQueried);
-            RenteZo<GlobalEventNotify>.GetInstance().tc(26, OnLobbyWordGame);
+            RenteZo<GlobalEventNotify>.GetInstance().AddListener(40, OnRoomListQueried);
+            RenteZo<GlobalEventNotify>.GetInstance().AddListener(26, OnLobbyWordGame);
 
             //update room list query time
-            _nextQueryRoomList = Time.time + ol.bvw;
+            _nextQueryRoomList = Time.time + GameConst.RoomListRefreshTime;
 
             // Coins are divided by 100 before display. Integer division drops the remainder, so
             // 12345 shows as 123.
-            m_PlayerChipsText.text = mp.bds(RenteZo<LoginManager>.GetInstance().bxj().coin / 100);
+            m_PlayerChipsText.text = WelrovoUtils.CountByDot(RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin / 100);
             if (m_PlayerChipsTextV != null)   
             {
-                m_PlayerChipsTextV.text = mp.bds(RenteZo<LoginManager>.GetInstance().bxj().coin / 100);
+                m_PlayerChipsTextV.text = WelrovoUtils.CountByDot(RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin / 100);
             }
 
             RequestLobbyWordGame();
-            SetMusicLimitImage(!ol.kti());
+            SetMusicLimitImage(!Game21.Game21Helper.IsMute());
         }
 
         private void OnDisable()
@@ -1271,8 +1271,8 @@ namespace Game20
             // does not recreate the singleton.
             if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
             {
-                RenteZo<GlobalEventNotify>.GetInstance().td(40, OnRoomListQueried);
-                RenteZo<GlobalEventNotify>.GetInstance().td(26, OnLobbyWordGame);
+                RenteZo<GlobalEventNotify>.GetInstance().RemoveListener(40, OnRoomListQueried);
+                RenteZo<GlobalEventNotify>.GetInstance().RemoveListener(26, OnLobbyWordGame);
             }
 
             RemoveListeners();
@@ -1283,7 +1283,7 @@ namespace Game20
         /// </summary>
         protected virtual void RefreshRoomScene(int index)
         {
-            RenteZo<LobbyManager>.GetInstance().bpm(UIRoomSlotMachine.GameSuperDragonDeluxeId, index.ToString(), -1);
+            RenteZo<LobbyManager>.GetInstance().JoinFixRoom(UIRoomSlotMachine.GameSuperDragonDeluxeId, index.ToString(), -1);
         }
 
         /// <summary>
@@ -1306,11 +1306,28 @@ namespace Game20
         /// </summary>
         protected void _RefreshPlayerChips(long fV)
         {
-            m_PlayerChipsText.text = mp.bds(fV);
+            m_PlayerChipsText.text = WelrovoUtils.CountByDot(fV);
             if (m_PlayerChipsTextV != null)
             {
-                m_PlayerChipsTextV.text = mp.bds(fV);
+                m_PlayerChipsTextV.text = WelrovoUtils.CountByDot(fV);
             }
+        }
+
+        // P12: the room page's other hooks, which a game's room page (UIRoomBirdsPartyPage) fills.
+        protected virtual void OnRoomListResult(int idx, object parms)
+        {
+        }
+
+        protected virtual void OnSwitch()
+        {
+        }
+
+        protected virtual void OnQuickStart(int scene)
+        {
+        }
+
+        protected virtual void OnLeaveLobby()
+        {
         }
     }
 }

@@ -303,7 +303,7 @@ namespace Game21
         }
         internal void SetWinNum(long p_WinNumValue)
         {
-            m_WinText.text = "WIN " + CurrencyFormater.NoShrink(p_WinNumValue);
+            m_WinText.text = "WIN " + WelrovoUtils.CountByDot(p_WinNumValue);
             m_WinTextV.text = m_WinText.text;
         }
         internal void SetWinNumText(long p_WinNumValue)
@@ -331,7 +331,7 @@ namespace Game21
         private void _ruleClick()
         {
             RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(BirdsPartySoundId.BIRDSPARTY_BUTTON_CLICL));
-            StatisticsHelper.UpdateNoParameterCount(StatisticsHelper.Player_Operationg, LM.GameName.BirdsParty.ToString());
+            StatisticsHelper.UpdateNoParameterCount(StatisticsHelper.Player_Operationg, GameDefine.GameEnum.BirdsParty.ToString());
         }
         private void _soundClick()
         {
@@ -575,9 +575,9 @@ namespace Game21
             m_FreeTriggerMoveRt.gameObject.SetActive(false);
             m_FreeTriggerMoveRtV.gameObject.SetActive(false);
             m_FreeTriggerAni.gameObject.SetActive(true);
-            m_FreeTriggerAni.PauseToPlay(true);
+            m_FreeTriggerAni.SetSize(true);
             m_FreeTriggerAniV.gameObject.SetActive(true);
-            m_FreeTriggerAniV.PauseToPlay(true);
+            m_FreeTriggerAniV.SetSize(true);
             m_FreeTriggerText.text = p_FreeTriggerAmt.ToString();
             m_FreeTriggerTextV.text = m_FreeTriggerText.text;
             m_FreeTriggerText.gameObject.SetActive(true);
@@ -621,8 +621,8 @@ namespace Game21
             _aniTwLst.Add(m_ImageForLevelV[_l].m_LevelSpriteGo.transform.DOScale(Vector3.zero, Game21Helper.LevelLightScaleTime));
             m_LevelEliminateAni.gameObject.SetActive(true);
             m_LevelEliminateAniV.gameObject.SetActive(true);
-            m_LevelEliminateAni.PauseToPlay(true);
-            m_LevelEliminateAniV.PauseToPlay(true);
+            m_LevelEliminateAni.SetSize(true);
+            m_LevelEliminateAniV.SetSize(true);
             yield return new WaitForSeconds(_g);
             m_LevelEliminateAni.Stop();
             m_LevelEliminateAniV.Stop();
@@ -653,8 +653,8 @@ namespace Game21
             m_FreeGameWinTextV.text = "0";
             // Counts up from 0 over _freeWinTextJumpTime. After it the panel stays three more
             // seconds, then hides.
-            _aniTwLst.Add(Game21Helper.ToNumber(m_FreeGameWinText, 0, p_TotalWinMoney, _freeWinTextJumpTime));
-            _aniTwLst.Add(Game21Helper.ToNumber(m_FreeGameWinTextV, 0, p_TotalWinMoney, _freeWinTextJumpTime));
+            _aniTwLst.Add(ScoreTool.DoScoreTween(m_FreeGameWinText, 0, p_TotalWinMoney, _freeWinTextJumpTime));
+            _aniTwLst.Add(ScoreTool.DoScoreTween(m_FreeGameWinTextV, 0, p_TotalWinMoney, _freeWinTextJumpTime));
             yield return new WaitForSeconds(_freeWinTextJumpTime);
             _aniTwLst.Clear();
             yield return new WaitForSeconds(3f);

@@ -944,8 +944,8 @@ namespace Game21 {
             m_BigWinText.text = "0";
             m_BigWinTextV.text = "0";
             // Counts up to the round win from all groups, not to the total win.
-            _bigwinTw[1] = Constant.ImageNumberTextCounting(m_BigWinText, 0L, _curRoundWin, m_BigWinTextJumpTime);
-            _bigwinTw[3] = Constant.ImageNumberTextCounting(m_BigWinTextV, 0L, _curRoundWin, m_BigWinTextJumpTime);
+            _bigwinTw[1] = ScoreTool.DoScoreTween(m_BigWinText, 0L, _curRoundWin, m_BigWinTextJumpTime);
+            _bigwinTw[3] = ScoreTool.DoScoreTween(m_BigWinTextV, 0L, _curRoundWin, m_BigWinTextJumpTime);
 
             yield return _bigwinTw[1].WaitForCompletion();
             _bigwinTw[1] = null;
@@ -1022,9 +1022,9 @@ namespace Game21 {
             if (m_SpriteFrameAniScp[index].SpriteFrames.Count > 0)
             {
                 m_SpriteFrameAniScp[index].gameObject.SetActive(true);
-                m_SpriteFrameAniScp[index].OnPlay(false);
+                m_SpriteFrameAniScp[index].SetSize(false);
                 m_SpriteFrameAniScpV[index].gameObject.SetActive(true);
-                m_SpriteFrameAniScpV[index].OnPlay(false);
+                m_SpriteFrameAniScpV[index].SetSize(false);
             }
         }
         /// <summary> 顯示右上最大連線動畫 </summary>
@@ -1037,7 +1037,7 @@ namespace Game21 {
             m_RightWinSpriteImgV.sprite = m_RightWinSpriteImg.sprite;
             m_RightWinCountText.text = "x" + count.ToString();
             m_RightWinCountTextV.text = m_RightWinCountText.text;
-            m_RightWinScoreText.text = StringUtility.FormatThousands(score);
+            m_RightWinScoreText.text = WelrovoUtils.CountByDot(score);
             m_RightWinScoreTextV.text = m_RightWinScoreText.text;
             m_RightWinRoot.SetActive(true);
             m_RightWinRootV.SetActive(true);
@@ -1054,9 +1054,9 @@ namespace Game21 {
             _curSpriteStatus = Status.Settlement;
             if (onDropStatusChange != null)
                 onDropStatusChange(_curSpriteStatus);
-            UnityEngine.Debug.Log(DebugLogUtility.Colorize(11, " --------------- Odds is " + _curRoundWinOdds.ToString()));
+            UnityEngine.Debug.Log(GameDefine.ColorText(11, " --------------- Odds is " + _curRoundWinOdds.ToString()));
             // The big win depends on the best single-group multiple, not on the round total.
-            if (_curRoundWinOdds >= Constant.BIRDSPARTY_BIGWIN_ODDS)
+            if (_curRoundWinOdds >= BirdsPartyDataManager.BIRDSPARTY_BIGWIN_ODDS)
             {
                 // The coroutine is not kept in _bigwinCor, so DropTween_Kill does not stop it.
                 StartCoroutine(leavesDropShowRunwayAndBigwin());
@@ -1214,7 +1214,7 @@ namespace Game21 {
             // hidden; leaf and right-win slots stay visible when idle.
             if (m_SpriteFrameAniScp != null && m_SpriteFrameAniScp.Length > index)
             {
-                if (m_SpriteFrameAniScp[index].SpriteFrames != null && m_SpriteFrameAniScp[index].GetFrameCount() > 0)
+                if (m_SpriteFrameAniScp[index].SpriteFrames != null && m_SpriteFrameAniScp[index].SpriteFramesCount > 0)
                 {
                     if (m_SpriteFrameAniScp[index].IsPlaying || m_SpriteFrameAniScpV[index].IsPlaying)
                     {

@@ -196,7 +196,7 @@ namespace Game21
         {
             // The tweens are killed here as well, so an unfinished jump cannot overwrite the text
             // set now.
-            _chipsCountForShow = _curChipsCount / UIGame21Root.GetInstance().GetChipsRatio();
+            _chipsCountForShow = _curChipsCount / UIGame21Root.Instance.PlayType;
 
             if(_textJumpTweener != null)
             {
@@ -208,16 +208,16 @@ namespace Game21
             }
             if(m_PlayerChipsText != null)
             {
-                m_PlayerChipsText.text = NumberFormat.FormatChips(_chipsCountForShow);
+                m_PlayerChipsText.text = WelrovoUtils.CountByDot(_chipsCountForShow);
             }
             if(m_PlayerChipsTextV != null)
             {
-                m_PlayerChipsTextV.text = NumberFormat.FormatChips(_chipsCountForShow);
+                m_PlayerChipsTextV.text = WelrovoUtils.CountByDot(_chipsCountForShow);
             }
         }
         private void SetChipsTextImmediately()
         {
-            _chipsCountForShow = _curChipsCount / UIGame21Root.GetInstance().GetChipsRatio();
+            _chipsCountForShow = _curChipsCount / UIGame21Root.Instance.PlayType;
 
             if(_textJumpTweener != null)
             {
@@ -229,11 +229,11 @@ namespace Game21
             }
             if(m_PlayerChipsText != null)
             {
-                m_PlayerChipsText.text = NumberFormat.FormatChips(_chipsCountForShow);
+                m_PlayerChipsText.text = WelrovoUtils.CountByDot(_chipsCountForShow);
             }
             if(m_PlayerChipsTextV != null)
             {
-                m_PlayerChipsTextV.text = NumberFormat.FormatChips(_chipsCountForShow);
+                m_PlayerChipsTextV.text = WelrovoUtils.CountByDot(_chipsCountForShow);
             }
         }
         private void PlayChipsJump()
@@ -249,7 +249,7 @@ namespace Game21
 
             // The target is computed after the old tweens are killed, so a tween that is cut short
             // never writes its value.
-            _chipsCountForShow = _curChipsCount / UIGame21Root.GetInstance().GetChipsRatio();
+            _chipsCountForShow = _curChipsCount / UIGame21Root.Instance.PlayType;
 
             long shownChips = 0L;
             long.TryParse(m_PlayerChipsText.text.Replace(",", string.Empty), out shownChips);
@@ -266,12 +266,12 @@ namespace Game21
         private void OnChipsJumpComplete()
         {
             _textJumpTweener = null;
-            m_PlayerChipsText.text = NumberFormat.FormatChips(_chipsCountForShow);
+            m_PlayerChipsText.text = WelrovoUtils.CountByDot(_chipsCountForShow);
         }
         private void OnChipsJumpCompleteV()
         {
             _textJumpTweenerV = null;
-            m_PlayerChipsTextV.text = NumberFormat.FormatChips(_chipsCountForShow);
+            m_PlayerChipsTextV.text = WelrovoUtils.CountByDot(_chipsCountForShow);
         }
         private void AnimateChipsText()
         {
@@ -290,7 +290,7 @@ namespace Game21
             // The displayed value is the raw count divided by the root's chips ratio using integer
             // division, so the fraction is dropped: with a ratio of 100, a count of 1,234 shows as
             // 12. A ratio of zero throws DivideByZeroException.
-            _chipsCountForShow = _curChipsCount / UIGame21Root.GetInstance().GetChipsRatio();
+            _chipsCountForShow = _curChipsCount / UIGame21Root.Instance.PlayType;
 
             long shownChips = 0L;
             // The tween starts from the number currently shown in the horizontal text, with its
@@ -315,12 +315,12 @@ namespace Game21
         private void OnChipsTextTweenComplete()
         {
             _textJumpTweener = null;
-            m_PlayerChipsText.text = NumberFormat.FormatChips(_chipsCountForShow);
+            m_PlayerChipsText.text = WelrovoUtils.CountByDot(_chipsCountForShow);
         }
         private void OnChipsTextTweenCompleteV()
         {
             _textJumpTweenerV = null;
-            m_PlayerChipsTextV.text = NumberFormat.FormatChips(_chipsCountForShow);
+            m_PlayerChipsTextV.text = WelrovoUtils.CountByDot(_chipsCountForShow);
         }
         /// <summary>
         /// Exactly one of the play and view roots is active in each layout, and both layouts always
@@ -349,7 +349,7 @@ namespace Game21
         /// </summary>
         internal void ReduceChips(long chips)
         {
-            UnityEngine.Debug.Log(LogFormat.Format(1, "before reduce chips count is " + chips + " total is " + _curChipsCount));
+            UnityEngine.Debug.Log(GameDefine.ColorText(1, "before reduce chips count is " + chips + " total is " + _curChipsCount));
             if (chips > 0)
             {
                 _curChipsCount -= chips;
@@ -360,11 +360,11 @@ namespace Game21
 
                 AnimateChipsText();
             }
-            UnityEngine.Debug.Log(LogFormat.Format(2, "after reduce chips count is " + chips + " total is " + _curChipsCount));
+            UnityEngine.Debug.Log(GameDefine.ColorText(2, "after reduce chips count is " + chips + " total is " + _curChipsCount));
         }
         internal void DeductChips(long chips)
         {
-            UnityEngine.Debug.Log(LogFormat.Format(1, "before reduce chips count is " + chips + " total is " + _curChipsCount));
+            UnityEngine.Debug.Log(GameDefine.ColorText(1, "before reduce chips count is " + chips + " total is " + _curChipsCount));
             if (chips > 0)
             {
                 _curChipsCount -= chips;
@@ -375,7 +375,7 @@ namespace Game21
 
                 AnimateChipsText();
             }
-            UnityEngine.Debug.Log(LogFormat.Format(2, "after reduce chips count is " + chips + " total is " + _curChipsCount));
+            UnityEngine.Debug.Log(GameDefine.ColorText(2, "after reduce chips count is " + chips + " total is " + _curChipsCount));
         }
         /// <summary>
         /// A null or empty icon maps to id 0. Any other string goes through int.Parse, which throws
@@ -399,7 +399,7 @@ namespace Game21
                     break;
             }
 
-            Sprite sprite = HeadIconLoader.GetHeadSprite(iconId);
+            Sprite sprite = UIManager.GetHeadIconSprite(iconId);
             // The sprites are left unchanged when the loader returns null. The vertical image is
             // set only when the horizontal one exists.
             if(sprite != null && m_PlayerHeadImg != null)
@@ -430,7 +430,7 @@ namespace Game21
                     break;
             }
 
-            Sprite sprite = HeadIconLoader.GetHeadSprite(iconId);
+            Sprite sprite = UIManager.GetHeadIconSprite(iconId);
             if (sprite != null && m_PlayerHeadImg != null)
             {
                 m_PlayerHeadImg.sprite = sprite;
@@ -446,13 +446,13 @@ namespace Game21
         /// </summary>
         internal void AddChipsAnimated(long chips)
         {
-            UnityEngine.Debug.Log(LogFormat.Format(1, "before add chips count is " + chips + " total is " + _curChipsCount));
+            UnityEngine.Debug.Log(GameDefine.ColorText(1, "before add chips count is " + chips + " total is " + _curChipsCount));
             if (chips > 0)
             {
                 _curChipsCount += chips;
                 AnimateChipsText();
             }
-            UnityEngine.Debug.Log(LogFormat.Format(2, "after add chips count is " + chips + " total is " + _curChipsCount));
+            UnityEngine.Debug.Log(GameDefine.ColorText(2, "after add chips count is " + chips + " total is " + _curChipsCount));
         }
         /// <summary>
         /// This changes the count but not the text. The display stays stale until RefreshChips or
@@ -461,12 +461,12 @@ namespace Game21
         /// </summary>
         internal void AddChips(long chips)
         {
-            UnityEngine.Debug.Log(LogFormat.Format(1, "before add chips count is " + chips + " total is " + _curChipsCount));
+            UnityEngine.Debug.Log(GameDefine.ColorText(1, "before add chips count is " + chips + " total is " + _curChipsCount));
             if (chips > 0)
             {
                 _curChipsCount += chips;
             }
-            UnityEngine.Debug.Log(LogFormat.Format(2, "after add chips count is " + chips + " total is " + _curChipsCount));
+            UnityEngine.Debug.Log(GameDefine.ColorText(2, "after add chips count is " + chips + " total is " + _curChipsCount));
         }
         internal void RefreshChipsDisplay(bool animate = false)
         {
@@ -485,23 +485,23 @@ namespace Game21
         /// </summary>
         internal void AddChipsSilently(long chips)
         {
-            UnityEngine.Debug.Log(LogFormat.Format(1, "before add chips count is " + chips + " total is " + _curChipsCount));
+            UnityEngine.Debug.Log(GameDefine.ColorText(1, "before add chips count is " + chips + " total is " + _curChipsCount));
             if (chips > 0)
             {
                 _curChipsCount += chips;
             }
-            UnityEngine.Debug.Log(LogFormat.Format(2, "after add chips count is " + chips + " total is " + _curChipsCount));
+            UnityEngine.Debug.Log(GameDefine.ColorText(2, "after add chips count is " + chips + " total is " + _curChipsCount));
         }
         internal void IncreaseChips(long chips)
         {
-            UnityEngine.Debug.Log(LogFormat.Format(1, "before add chips count is " + chips + " total is " + _curChipsCount));
+            UnityEngine.Debug.Log(GameDefine.ColorText(1, "before add chips count is " + chips + " total is " + _curChipsCount));
             if (chips > 0)
             {
                 _curChipsCount += chips;
 
                 AnimateChipsText();
             }
-            UnityEngine.Debug.Log(LogFormat.Format(2, "after add chips count is " + chips + " total is " + _curChipsCount));
+            UnityEngine.Debug.Log(GameDefine.ColorText(2, "after add chips count is " + chips + " total is " + _curChipsCount));
         }
     }
 }

@@ -107,7 +107,7 @@ namespace Game21
             }
             if (m_WhrilScp != null)
             {
-                m_WhrilScp.UnSubOperateFinEvent(OnReturnWhrilMainPanel);
+                m_WhrilScp.onWhirlChange -= OnReturnWhrilMainPanel;
             }
         }
 
@@ -132,7 +132,7 @@ namespace Game21
             CurGameId = "21";
             // The cached game messages are cleared before the listeners are added, so messages
             // from an earlier session are not replayed.
-            RenteZo<LobbyManager>.GetInstance().GetGameMessageCache().Clear();
+            RenteZo<LobbyManager>.GetInstance().mGameMessageList.Clear();
             RenteZo<GlobalEventNotify>.GetInstance().AddListener(9, EventGameMessage);
             RenteZo<GlobalEventNotify>.GetInstance().AddListener(14, EventRoomEnter);
             // Runs after the listeners are added, so enter data and live messages both pass
@@ -140,7 +140,7 @@ namespace Game21
             FromServer_HandlePlayerEnter();
             if (m_WhrilScp != null)
             {
-                m_WhrilScp.SubOperateFinEvent(OnReturnWhrilMainPanel);
+                m_WhrilScp.onWhirlChange += OnReturnWhrilMainPanel;
             }
         }
 
@@ -148,8 +148,8 @@ namespace Game21
         {
             // Sends the lobby enter request, then shows the loading page while the back-to-lobby
             // command is sent for statistics.
-            RenteZo<GameManager>.GetInstance().SendEnterMessageForBirdParty(FuncType.enFunc_BirdParty);
-            ToolsExpand.CreateUIPageStatic(ToolsExpand.LoadingPagePath, false);
+            RenteZo<GameManager>.GetInstance().SetCurrentFunc(FuncType.enFunc_BirdParty);
+            UIManager.ShowPage(UIManager.WaitTipsPage_PATH, false);
             ClientProto.CS_CMD_ROOM_BACKLOBBY quitCmd = new ClientProto.CS_CMD_ROOM_BACKLOBBY()
             {
                 cmd = 32
@@ -167,7 +167,7 @@ namespace Game21
 
             string stringData = JsonUtility.ToJson(msgBody);
             int socketType = 10;
-            ToolsExpand.SendMessageToServer(CMDID.CMD_GAME_MESSAGE, CurGameId, socketType, stringData);
+            UIManager.SendGameMessage(ServerCmd.CMD_GAME_MESSAGE, CurGameId, socketType, stringData);
             SendInfoOneStep();
         }
 
@@ -184,29 +184,29 @@ namespace Game21
             // one.
             if (_gTuichuBox != null)
             {
-                ToolsExpand.DestroyUIPageStatic(ToolsExpand.GetConfirmQuitPath());
+                UIManager.HidePage(UIManager.MessageBoxPagePath);
                 _gTuichuBox = null;
             }
             else
             {
-                _gTuichuBox = ToolsExpand.CreateUIPageStatic(ToolsExpand.GetConfirmQuitPath(), false);
+                _gTuichuBox = UIManager.ShowPage(UIManager.MessageBoxPagePath, false);
                 UIMessageBoxPage msgBox = _gTuichuBox.GetComponent<UIMessageBoxPage>();
                 if (msgBox != null)
                 {
-                    msgBox.ShowMessageBox(enMessageBoxType.enMessageBoxType_OK_CACNEL, RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_NOTICE_TITLE), RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_BACKPAGE_BACK_MAKESURE), OnConfirmQuitResult);
+                    msgBox.SetMsgBox(enMessageBoxType.enMessageBoxType_OKCANCEL, RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_NOTICE_TITLE), RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_BACKPAGE_BACK_MAKESURE), OnConfirmQuitResult);
                 }
             }
         }
 
         internal void ShowTipsInRoom(string tips)
         {
-            var tipsTmp = ToolsExpand.CreateUIPageStatic(ToolsExpand.GetTipsPagePath(), false);
+            var tipsTmp = UIManager.ShowPage(UIManager.TipsPagePath, false);
             if (tipsTmp != null)
             {
                 UITipsPage tipPage = tipsTmp.GetComponent<UITipsPage>();
                 if (tipPage != null)
                 {
-                    tipPage.ShowMyToast(tips, 1f);
+                    tipPage.OpenTipsPage(tips, 1f);
                 }
             }
         }
@@ -281,20 +281,20 @@ namespace Game21
             m_SpinButtonScpV.SetSpinEnable(UIGame21SpinButton.IsCanBeClick.CanNotClick);
             yield return new WaitForSeconds(BirdsPartyDataManager.WaitTimeBeforeEffect);
             RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(BirdsPartySoundId.BIRDSPARTY_LEVEL_CHANGE));
-            float curGameSymbolCount = m_MidSpriteScp.GetNotCurGameLevelSymbolCount();
+            float curGameSymbolCount = m_MidSpriteScp.SpriteExplosionMove();
             curGameSymbolCount = BirdsPartyDataManager.GetSymbolColumn(_curGameLevel) * curGameSymbolCount;
-            yield return m_UIScp.Play_EffLevelChange(_curGameLevel, curGameSymbolCount);
-            yield return m_UIScp.PlayUpAndDown(_curGameLevel, _willGameLevel);
+            yield return m_UIScp.RunLightAni_LevelX(_curGameLevel, curGameSymbolCount);
+            yield return m_UIScp.RunLevelLight(_curGameLevel, _willGameLevel);
 
             PlayBetAddEffect();
             ChooiseGameStatus(_curGameStatus);
             UpdateMidSpriteContent(_curGameLevel, _curGameSymbolCount, _curGameSymbolTotal);
-            m_UIScp.UpdateData(_curGameSymbolCount, _curGameSymbolTotal);
+            m_UIScp.ShowRule(_curGameSymbolCount, _curGameSymbolTotal);
             // Level 1 waits on Play_RotateCcwForever. If that never completes, the buttons are not
             // reset.
             if (_willGameLevel == 1)
             {
-                yield return m_MidSpriteScp.Play_RotateCcwForever();
+                yield return m_MidSpriteScp.LeavesRootDropFromTop();
             }
 
             SetButtonShowAs(false);
@@ -307,7 +307,7 @@ namespace Game21
 
         private void ProcessExplosionAnimation_MoneyExplosion(long arg1, int arg2, int arg3)
         {
-            m_UIScp.PlaySetCurWin(arg1);
+            m_UIScp.SetWinTextWithTween(arg1);
 
             // Explosions with five or fewer symbols (arg2) only update the win display and add
             // nothing to the stage progress.
@@ -332,14 +332,14 @@ namespace Game21
 
                 for (int i = 0; i < arg3 && index >= 0; index--, i++)
                 {
-                    m_MidSpriteScp.SendValueToSymbol(index, _curGameStatus == GameState.enGameState_In_SmallGame ? BirdsPartyDataManager.TotalGameLevelCount + 1 : _curGameLevel);
+                    m_MidSpriteScp.LeavesPlayFrameAni(index, _curGameStatus == GameState.enGameState_In_SmallGame ? BirdsPartyDataManager.TotalGameLevelCount + 1 : _curGameLevel);
                 }
             }
 
             // The progress counter may exceed the stage total here. FormatLevelAndCount later
             // folds any overflow into a level change.
             _curGameSymbolCount += arg3;
-            m_UIScp.UpdateData(_curGameSymbolCount, _curGameSymbolTotal);
+            m_UIScp.ShowRule(_curGameSymbolCount, _curGameSymbolTotal);
         }
 
         /// <summary>
@@ -348,7 +348,7 @@ namespace Game21
         /// </summary>
         private bool CheckIfChange()
         {
-            if (m_MidSpriteScp.GetCurDropStatus() != UIGame21MidSprite.DropStatus.Default)
+            if (m_MidSpriteScp.CurSpriteStatus != UIGame21MidSprite.Status.Default)
             {
                 return false;
             }
@@ -372,7 +372,7 @@ namespace Game21
 
         private void FromServer_HandlePlayerEnter()
         {
-            ClientProto.SC_CMD_ROOM_ENTER_body playerEnterBody = RenteZo<LobbyManager>.GetInstance().GetSelfRoomEnterInfo();
+            ClientProto.SC_CMD_ROOM_ENTER_body playerEnterBody = RenteZo<LobbyManager>.GetInstance().GetRoomEnterBody();
             if (playerEnterBody == null)
             {
                 return;
@@ -418,25 +418,25 @@ namespace Game21
             ChooiseGameStatus(tableInfo.gameStatus);
             if (playerEnterBody.memberlist.Length > 0)
             {
-                m_PlayerInfoScp.UpdatePlayerHead(playerEnterBody.memberlist[0].icon, playerEnterBody.memberlist[0].jetton, playerEnterBody.memberlist[0].name);
+                m_PlayerInfoScp.SetPlayerInfo(playerEnterBody.memberlist[0].icon, playerEnterBody.memberlist[0].jetton, playerEnterBody.memberlist[0].name);
                 // The first member in the list is the active player. Every other client only
                 // watches.
-                _bIsPlayByMyself = playerEnterBody.memberlist[0].id.Equals(RenteZo<LoginManager>.GetInstance().GetSelfPlayerInfo().id);
+                _bIsPlayByMyself = playerEnterBody.memberlist[0].id.Equals(RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id);
             }
 
             UpdatePlayOrder(_bIsPlayByMyself);
 
             //UpdateGameUniqueID
-            m_UIScp.SetGameUniqueID(tableInfo.gameUniqueId);
+            m_UIScp.Set_IdShow(tableInfo.gameUniqueId);
 
             // update room id
-            m_UIScp.SetRoomID(roomInfo.roomId);
+            m_UIScp.SetRoomId(roomInfo.roomId);
 
-            m_UIScp.SetCurRoomBet(_curBetCount);
-            m_UIScp.SetCurWin(0);
-            m_UIScp.ChangeBetBackground();
-            m_UIScp.UpdateRecent(tableInfo.betArry);
-            m_UIScp.UpdateData(_curGameSymbolCount, _curGameSymbolTotal);
+            m_UIScp.SetBet(_curBetCount);
+            m_UIScp.SetWinNum(0);
+            m_UIScp.ClearMenu();
+            m_UIScp.InitBetMenu(tableInfo.betArry);
+            m_UIScp.ShowRule(_curGameSymbolCount, _curGameSymbolTotal);
 
             SortPlayerStatus((PlayerState)tableInfo.playerState, tableInfo.sceneInfo);
             m_SpinButtonScp.SetSpinEnable(UIGame21SpinButton.IsCanBeClick.Defalut);
@@ -447,14 +447,14 @@ namespace Game21
 
             UpdateMidSpriteContent(_curGameLevel, _curGameSymbolCount, _curGameSymbolTotal);
 
-            var roomTip = ToolsExpand.CreateUIPageStatic(ToolsExpand.GetTipsPagePath(), false);
+            var roomTip = UIManager.ShowPage(UIManager.TipsPagePath, false);
             if (roomTip != null)
             {
                 UITipsPage tipPage = roomTip.GetComponent<UITipsPage>();
                 if (tipPage != null)
                 {
                     string tip = string.Format(RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_EVROLIA_OPEN_ROOM_TIPS), 1, PlayType);
-                    tipPage.ShowMyToast(tip, 2f);
+                    tipPage.OpenTipsPage(tip, 2f);
                 }
             }
         }
@@ -492,15 +492,15 @@ namespace Game21
                         }
                         else
                         {
-                            m_PlayerInfoScp.ShowBetAmount(_curBetCount * PlayType);
-                            m_PlayerInfoScp.ShowWinAmount(response.SC_SUBS_GAME_START.iTotalWinScore * PlayType);
-                            m_PlayerInfoScp.UpdatePlayerJetton(response.SC_SUBS_GAME_START.curJetton);
+                            m_PlayerInfoScp.AddChipsSilently(_curBetCount * PlayType);
+                            m_PlayerInfoScp.ReduceChips(response.SC_SUBS_GAME_START.iTotalWinScore * PlayType);
+                            m_PlayerInfoScp.SetServerChips(response.SC_SUBS_GAME_START.curJetton);
                         }
                         break;
 
                     case GAMESERVER_SUBCMD.SUBS_GAME_SMALLGAME_START:
                         response.SC_SUBS_GAME_SMALLGAME_START = JsonUtility.FromJson<BirdsPartyProto.SC_SUBS_GAME_SMALLGAME_START>(info.body.privatedata);
-                        m_UIScp.SetCurWin(response.SC_SUBS_GAME_SMALLGAME_START.iTotalWinScore);
+                        m_UIScp.SetWinNum(response.SC_SUBS_GAME_SMALLGAME_START.iTotalWinScore);
 
                         // When every free round is already used, nothing is replayed and the
                         // screen returns straight to the common game.
@@ -513,7 +513,7 @@ namespace Game21
                         }
                         else
                         {
-                            m_PlayerInfoScp.ShowWinAmount(response.SC_SUBS_GAME_SMALLGAME_START.iTotalWinScore * PlayType);
+                            m_PlayerInfoScp.ReduceChips(response.SC_SUBS_GAME_SMALLGAME_START.iTotalWinScore * PlayType);
                             _curTotalWin = response.SC_SUBS_GAME_SMALLGAME_START.iTotalWinScore;
                             // The winnings of this round's deletions are subtracted, so the
                             // replayed drop can add them back on screen without counting them
@@ -526,7 +526,7 @@ namespace Game21
                                 }
                             }
 
-                            m_UIScp.SetCurWin(_curTotalWin);
+                            m_UIScp.SetWinNum(_curTotalWin);
                         }
 
                         break;
@@ -669,24 +669,24 @@ namespace Game21
             _freeGameOverride = serverData.freeGameOverride;
 
             ResetPlayEffect();
-            m_UIScp.SetCurWin(0);
+            m_UIScp.SetWinNum(0);
             ChooiseGameStatus(GameState.enGameState_In_CommonGame);
 
-            m_UIScp.UpdateData(_curGameSymbolCount, _curGameSymbolTotal);
-            m_UIScp.SetCurRoomBet(serverData.iBet);
-            m_UIScp.SetGameUniqueID(serverData.periode);
-            m_UIScp.SetFreeGameOverride(serverData.freeGameOverride);
+            m_UIScp.ShowRule(_curGameSymbolCount, _curGameSymbolTotal);
+            m_UIScp.SetBet(serverData.iBet);
+            m_UIScp.Set_IdShow(serverData.periode);
+            m_UIScp.SetFreeLightXTimes(serverData.freeGameOverride);
 
-            m_PlayerInfoScp.UpdatePlayerJetton(serverData.curJetton);
-            m_PlayerInfoScp.ShowWinAmount(_curBetCount * PlayType);
+            m_PlayerInfoScp.SetServerChips(serverData.curJetton);
+            m_PlayerInfoScp.ReduceChips(_curBetCount * PlayType);
             // 设位置
-            m_MidSpriteScp.SetSymbolValue(SaveSymbolsToShowData(serverData.allSymbol));
+            m_MidSpriteScp.UpdateMidSpriteDrop(SaveSymbolsToShowData(serverData.allSymbol));
 
             // 设value
             ProcessDelSymbol(serverData.delInfo);
 
             // 加动画
-            m_MidSpriteScp.Play_Drop(serverData.delInfo, serverData.iTotalWinScore, _curGameSymbol, 0, _curBetCount);
+            m_MidSpriteScp.StartSpriteDrop(serverData.delInfo, serverData.iTotalWinScore, _curGameSymbol, 0, _curBetCount);
         }
 
         /// <summary>
@@ -706,27 +706,27 @@ namespace Game21
 
             ResetPlayEffect();
             ChooiseGameStatus(GameState.enGameState_In_SmallGame);
-            m_PlayerInfoScp.UpdatePlayerJetton(serverData.curJetton);
-            m_UIScp.SetCurRoomBet(_curBetCount);
-            m_UIScp.UpdateData(_curGameSymbolCount, _curGameSymbolTotal);
-            m_UIScp.SetFreeTime(serverData.curUseFreeTimes, serverData.curTotalFreeTimes);
+            m_PlayerInfoScp.SetServerChips(serverData.curJetton);
+            m_UIScp.SetBet(_curBetCount);
+            m_UIScp.ShowRule(_curGameSymbolCount, _curGameSymbolTotal);
+            m_UIScp.SetFreeGameLeftAndTotalTimes(serverData.curUseFreeTimes, serverData.curTotalFreeTimes);
 
-            m_UIScp.SetFreeGameOverride(serverData.freeGameOverride);
+            m_UIScp.SetFreeLightXTimes(serverData.freeGameOverride);
 
             // 设位置
-            m_MidSpriteScp.SetSymbolValue(SaveSymbolsToShowData(serverData.allSymbol));
+            m_MidSpriteScp.UpdateMidSpriteDrop(SaveSymbolsToShowData(serverData.allSymbol));
 
             // 设value
             ProcessDelSymbol(serverData.delInfo);
 
             // 加动画
-            m_MidSpriteScp.Play_Drop(serverData.delInfo, serverData.iTotalWinScore, _curGameSymbol, _curTotalWin, _curBetCount);
+            m_MidSpriteScp.StartSpriteDrop(serverData.delInfo, serverData.iTotalWinScore, _curGameSymbol, _curTotalWin, _curBetCount);
             _curTotalWin = serverData.iTotalWinScore;
         }
 
         private void EventRoomEnter(int arg1, object arg2)
         {
-            ClientProto.SC_CMD_ROOM_ENTER_body playerEnterBody = RenteZo<LobbyManager>.GetInstance().GetSelfRoomEnterInfo();
+            ClientProto.SC_CMD_ROOM_ENTER_body playerEnterBody = RenteZo<LobbyManager>.GetInstance().GetRoomEnterBody();
             if (playerEnterBody == null)
             {
                 return;
@@ -772,8 +772,8 @@ namespace Game21
         /// </summary>
         private void ResetPlayEffect()
         {
-            m_MidSpriteScp.StopAnimation();
-            m_UIScp.StopAnimation();
+            m_MidSpriteScp.StopWinDetailUI();
+            m_UIScp.ClearAll();
             if (_freeGameCor != null)
             {
                 StopCoroutine(_freeGameCor);
@@ -789,10 +789,10 @@ namespace Game21
 
         private void HandleGetOutResultAfterScolled()
         {
-            if (SceneMgrSys.GetCurState() == "CStateGame")
+            if (StateManager.GetCurStateName() == "CStateGame")
             {
-                SceneMgrSys.PopQueuedState("CStateHome", false);
-                RenteZo<LobbyManager>.GetInstance().SendLeaveMessage(GameManager.GetEnteredRoomIdFromServer(_sKnickReason));
+                StateManager.ChangeState("CStateHome", false);
+                RenteZo<LobbyManager>.GetInstance().backReason = GameManager.GetKickReasonText(_sKnickReason);
             }
         }
 
@@ -812,22 +812,22 @@ namespace Game21
 
         private IEnumerator PlayCoroutineForGainFree()
         {
-            m_PlayerInfoScp.UpdatePlayerJettonLockState(true);
-            m_UIScp.PlaySetCurWin(0);
+            m_PlayerInfoScp.RestoreChipsFromServer(true);
+            m_UIScp.SetWinTextWithTween(0);
             m_SpinButtonScp.gameObject.SetActive(false);
             m_SpinButtonScpV.gameObject.SetActive(false);
             yield return new WaitForSeconds(BirdsPartyDataManager.WaitTimeBeforeEffect);
             RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(BirdsPartySoundId.BIRDSPARTY_WIN_FREE));
-            var pos = m_MidSpriteScp.GetDownAndCenterRectPos();
-            yield return m_UIScp.Play_MovePos(_freeGameOverride, pos.Item1, pos.Item2);
-            m_MidSpriteScp.StopAllEffect();
-            yield return m_UIScp.PlayUpAndDown(_curGameLevel, BirdsPartyDataManager.TotalGameLevelCount + 1);
+            var pos = m_MidSpriteScp.ResetSettleProcess();
+            yield return m_UIScp.RunFreeTrigger(_freeGameOverride, pos.Item1, pos.Item2);
+            m_MidSpriteScp.ResetAllSpriteAndTw();
+            yield return m_UIScp.RunLevelLight(_curGameLevel, BirdsPartyDataManager.TotalGameLevelCount + 1);
             PlayBetAddEffect();
             ChooiseGameStatus(GameState.enGameState_In_SmallGame);
             UpdateMidSpriteContent(_curGameLevel, _curGameSymbolCount, _curGameSymbolTotal);
             // The free-game counter starts at 0 of 10. The value 10 is fixed here, not taken from
             // the server.
-            m_UIScp.SetFreeTime(0, 10);
+            m_UIScp.SetFreeGameLeftAndTotalTimes(0, 10);
             _curTotalWin = 0;
             SetButtonShowAs(false);
         }
@@ -841,17 +841,17 @@ namespace Game21
             RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(BirdsPartySoundId.BIRDSPARTY_COIN_RAINING));
 
             // ShowRedWithAnimate
-            yield return m_UIScp.ScoreAddWithAnimation(_curTotalWin);
+            yield return m_UIScp.TakeWinGoldForFreeGameTimes(_curTotalWin);
 
             // 变回去
             FormatLevelAndCount(ref _willGameLevel, ref _willGameSymbolCount, _willGameSymbolTotal);
-            yield return m_UIScp.PlayUpAndDown(BirdsPartyDataManager.TotalGameLevelCount + 1, _curGameLevel);
+            yield return m_UIScp.RunLevelLight(BirdsPartyDataManager.TotalGameLevelCount + 1, _curGameLevel);
 
             // 更新表格
             ChooiseGameStatus(GameState.enGameState_In_CommonGame);
             UpdateMidSpriteContent(_curGameLevel, _curGameSymbolCount, _curGameSymbolTotal);
 
-            m_PlayerInfoScp.UpdatePlayerJettonLockState(true);
+            m_PlayerInfoScp.RestoreChipsFromServer(true);
             if (_curTotalWin > 0)
             {
                 RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(BirdsPartySoundId.BIRDSPARTY_BET_ADD));
@@ -868,7 +868,7 @@ namespace Game21
 
             PlayBetAddEffect();
             UpdateMidSpriteContent(_curGameLevel, _curGameSymbolCount, _curGameSymbolTotal);
-            m_UIScp.UpdateData(_willGameSymbolCount, _willGameSymbolTotal);
+            m_UIScp.ShowRule(_willGameSymbolCount, _willGameSymbolTotal);
             SetButtonShowAs(false);
         }
 
@@ -915,7 +915,7 @@ namespace Game21
             };
             var socketType = 1;
             var stringData = JsonUtility.ToJson(serverData);
-            ToolsExpand.SendMessageToServer(CMDID.CMD_GAME_MESSAGE, CurGameId, socketType, stringData);
+            UIManager.SendGameMessage(ServerCmd.CMD_GAME_MESSAGE, CurGameId, socketType, stringData);
 
             SendInfoOneStep();
             fAutoNextTime = -1;
@@ -933,7 +933,7 @@ namespace Game21
             BirdsPartyProto.CS_SUBS_GAME_START serverData = new BirdsPartyProto.CS_SUBS_GAME_START();
             var socketType = 2;
             var stringData = JsonUtility.ToJson(serverData);
-            ToolsExpand.SendMessageToServer(CMDID.CMD_GAME_MESSAGE, CurGameId, socketType, stringData);
+            UIManager.SendGameMessage(ServerCmd.CMD_GAME_MESSAGE, CurGameId, socketType, stringData);
 
             SendInfoOneStep();
         }
@@ -972,33 +972,33 @@ namespace Game21
             }
         }
 
-        private void OnReturnWhrilMainPanel(UIWhirlScp.OperateType obj)
+        private void OnReturnWhrilMainPanel(UIWhirlScp.DisplayDirection obj)
         {
             switch (obj)
             {
-                case UIWhirlScp.OperateType.Horizontal:
+                case UIWhirlScp.DisplayDirection.Horizontal:
                     break;
-                case UIWhirlScp.OperateType.Vertical:
+                case UIWhirlScp.DisplayDirection.Vertical:
                     break;
             }
         }
 
-        private void OnStopClick(UIGame21MidSprite.DropStatus status)
+        private void OnStopClick(UIGame21MidSprite.Status status)
         {
             switch (status)
             {
-                case UIGame21MidSprite.DropStatus.Default:
+                case UIGame21MidSprite.Status.Default:
                     m_SpinButtonScp.SetSpinEnable(UIGame21SpinButton.IsCanBeClick.Defalut);
                     m_SpinButtonScpV.SetSpinEnable(UIGame21SpinButton.IsCanBeClick.Defalut);
                     break;
 
-                case UIGame21MidSprite.DropStatus.Drop:
-                case UIGame21MidSprite.DropStatus.Explosion:
+                case UIGame21MidSprite.Status.Drop:
+                case UIGame21MidSprite.Status.Explosion:
                     m_SpinButtonScp.SetSpinEnable(UIGame21SpinButton.IsCanBeClick.StopScroll);
                     m_SpinButtonScpV.SetSpinEnable(UIGame21SpinButton.IsCanBeClick.StopScroll);
                     break;
 
-                case UIGame21MidSprite.DropStatus.Settlement:
+                case UIGame21MidSprite.Status.Settlement:
                     m_SpinButtonScp.SetSpinEnable(UIGame21SpinButton.IsCanBeClick.StopSettlement);
                     m_SpinButtonScpV.SetSpinEnable(UIGame21SpinButton.IsCanBeClick.StopSettlement);
                     break;
@@ -1019,10 +1019,10 @@ namespace Game21
         {
             ResetPlayEffect();
             UpdateMidSpriteContent(_curGameLevel, _curGameSymbolCount, _curGameSymbolTotal);
-            m_UIScp.PlaySetCurWin(_curTotalWin);
+            m_UIScp.SetWinTextWithTween(_curTotalWin);
             if (_curGameStatus == GameState.enGameState_Init || _curGameStatus == GameState.enGameState_In_CommonGame)
             {
-                m_PlayerInfoScp.UpdatePlayerJettonLockState(true);
+                m_PlayerInfoScp.RestoreChipsFromServer(true);
                 if (_curTotalWin > 0)
                 {
                     RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(BirdsPartySoundId.BIRDSPARTY_BET_ADD));
@@ -1064,15 +1064,15 @@ namespace Game21
             }
         }
 
-        private void OnConfirmQuitResult(ENUM_MSGBOX_EVENT result)
+        private void OnConfirmQuitResult(enMessageBoxCallBackEvent result)
         {
-            if (result == ENUM_MSGBOX_EVENT.OK)
+            if (result == enMessageBoxCallBackEvent.OK)
             {
                 Back2GameHall();
             }
             else
             {
-                ToolsExpand.DestroyUIPageStatic(ToolsExpand.GetConfirmQuitPath());
+                UIManager.HidePage(UIManager.MessageBoxPagePath);
                 _gTuichuBox = null;
             }
         }
@@ -1080,32 +1080,32 @@ namespace Game21
         private void HandleGetOutResult(BirdsPartyProto.SC_SUBS_LEAVE mesg)
         {
             // A leave by another player frees the seat, so this client becomes the active player.
-            if (mesg.levelPlayerId.CompareTo(RenteZo<LoginManager>.GetInstance().GetSelfPlayerInfo().id) != 0)
+            if (mesg.levelPlayerId.CompareTo(RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id) != 0)
             {
                 SortPlayerStatus(PlayerState.enPlayerState_Init, string.Empty);
-                m_UIScp.SetCurWin(0);
-                m_UIScp.SetCurRoomBet(_curBetCount);
+                m_UIScp.SetWinNum(0);
+                m_UIScp.SetBet(_curBetCount);
                 UpdatePlayOrder(true);
                 return;
             }
 
-            ToolsExpand.DestroyUIPageStatic(ToolsExpand.GetConfirmQuitPath());
+            UIManager.HidePage(UIManager.MessageBoxPagePath);
             _gTuichuBox = null;
-            ToolsExpand.DestroyUIPageStatic(ToolsExpand.LoadingPagePath);
+            UIManager.HidePage(UIManager.WaitTipsPage_PATH);
 
             if (mesg.result)
             {
                 // The jetton value is applied only when it is above -999999999.
                 if (mesg.jetton > -999999999L)
                 {
-                    RenteZo<LoginManager>.GetInstance().UpdatePlayerJetton(mesg.jetton);
+                    RenteZo<LoginManager>.GetInstance().SetAllCoin(mesg.jetton);
                 }
                 _sKnickReason = mesg.reason;
                 if (!_bIsPlayByMyself)
                 {
                     HandleGetOutResultAfterScolled();
                 }
-                else if ((m_MidSpriteScp.GetCurDropStatus() != UIGame21MidSprite.DropStatus.Default) && (_curGameStatus == GameState.enGameState_In_CommonGame))
+                else if ((m_MidSpriteScp.CurSpriteStatus != UIGame21MidSprite.Status.Default) && (_curGameStatus == GameState.enGameState_In_CommonGame))
                 {
                     _bKnickFromServerForGetoutAfterScroll = true;
                 }
@@ -1120,7 +1120,7 @@ namespace Game21
             }
             else
             {
-                GameManager.ShowFloatText(mesg.reason, GameManager.enTextType.enType_Tip, string.Empty);
+                GameManager.ProcessUserBox(mesg.reason, GameManager.ProcessEvent.enType_Tip, string.Empty);
             }
         }
 
@@ -1138,7 +1138,7 @@ namespace Game21
             // A tap spins only when the board is idle, the free game is not running, and the
             // button is clickable. Both buttons are locked after a successful send, until
             // OnStopClick or SetButtonShowAs unlocks them.
-            if (m_MidSpriteScp.GetCurDropStatus() == UIGame21MidSprite.DropStatus.Default
+            if (m_MidSpriteScp.CurSpriteStatus == UIGame21MidSprite.Status.Default
                 && _curGameStatus != GameState.enGameState_In_SmallGame && m_SpinButtonScp.GetButtonClickableStatus() != UIGame21SpinButton.IsCanBeClick.CanNotClick)
             {
                 if (OnClickSpin())
@@ -1153,7 +1153,7 @@ namespace Game21
         private void ChooiseGameStatus(GameState status)
         {
             _curGameStatus = status;
-            m_UIScp.SwitchGameStatus(status, _curGameLevel);
+            m_UIScp.ToLevel(status, _curGameLevel);
             // In the free game the spin buttons are hidden, because rounds are started by the
             // Update timer.
             if (status == GameState.enGameState_In_SmallGame)
@@ -1236,8 +1236,8 @@ namespace Game21
         private void UpdatePlayOrder(bool isMe)
         {
             _bIsPlayByMyself = isMe;
-            m_UIScp.SetCanPlay(isMe);
-            m_PlayerInfoScp.UpdateBetAmountIsMyTurnOrNot(isMe);
+            m_UIScp.SetPlayerOrView(isMe);
+            m_PlayerInfoScp.SetPlayMode(isMe);
         }
 
         private void EventGameMessage(int arg1, object arg2)
@@ -1285,7 +1285,7 @@ namespace Game21
                 arg1 = BirdsPartyDataManager.TotalGameLevelCount + 1;
             }
 
-            m_MidSpriteScp.UpdateFormationDisplay(index, arg1);
+            m_MidSpriteScp.LeavesRootResetRightLeaves(index, arg1);
         }
 
         private void OnChangeBet(int index)
@@ -1314,7 +1314,7 @@ namespace Game21
                 // head and shows the common game.
                 case default(PlayerState):
                 case PlayerState.enPlayerState_Init:
-                    m_PlayerInfoScp.UpdatePlayerHeadContent();
+                    m_PlayerInfoScp.RefreshChips();
                     ChooiseGameStatus(GameState.enGameState_In_CommonGame);
                     break;
 
@@ -1332,7 +1332,7 @@ namespace Game21
                     break;
 
                 case PlayerState.enPlayerState_OffLine:
-                    m_PlayerInfoScp.UpdatePlayerHeadContent();
+                    m_PlayerInfoScp.RefreshChips();
                     break;
             }
         }
@@ -1340,8 +1340,8 @@ namespace Game21
         private void UpdateFreeGame(string sceneInfo)
         {
             var freeScene = JsonUtility.FromJson<BirdsPartyProto.FreeGame_Scene>(sceneInfo);
-            m_UIScp.SetCurWin(freeScene.totalWin);
-            m_UIScp.SetFreeTime(freeScene.curFreeTimes, freeScene.TotalFreeTimes);
+            m_UIScp.SetWinNum(freeScene.totalWin);
+            m_UIScp.SetFreeGameLeftAndTotalTimes(freeScene.curFreeTimes, freeScene.TotalFreeTimes);
         }
 
         private void OnChangeBetBySideBtn(int direction)
@@ -1380,14 +1380,14 @@ namespace Game21
         {
             RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(BirdsPartySoundId.BIRDSPARTY_BET));
             _curBetCount = mesg.bet;
-            m_UIScp.SetCurRoomBet(_curBetCount);
-            m_UIScp.ChangeBetBackground();
+            m_UIScp.SetBet(_curBetCount);
+            m_UIScp.ClearMenu();
         }
 
         private void ResetPlayerJetton(BirdsPartyProto.SC_SUBS_REFRESH_BALANCE serverData)
         {
-            m_PlayerInfoScp.UpdatePlayerJetton(serverData.allPacketJetton);
-            m_PlayerInfoScp.UpdatePlayerJettonLockState(false);
+            m_PlayerInfoScp.SetServerChips(serverData.allPacketJetton);
+            m_PlayerInfoScp.RestoreChipsFromServer(false);
         }
 
         private bool ProcessNeedRevertGame(int iSeq)

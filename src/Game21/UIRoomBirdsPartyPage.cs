@@ -14,11 +14,11 @@ namespace Game21
 		{
 		}
 
-		protected override void OnQueryRoomList(int idx, object parms)
+		protected override void OnRoomListQueried(int idx, object parms)
 		{
 			BirdsPartyRoomListEvent roomListEvent = (BirdsPartyRoomListEvent)parms;
 			BirdsPartyProto.SC_SUBS_QUERY_ROOMLIST protoData = roomListEvent.data;
-			ResetRoomView();
+			ResetSortButtons();
 			// The server picks the active room type, so the local tab index follows each reply
 			// rather than the user's last click.
 			_iRoomTypeIndex = protoData.roomType;
@@ -27,7 +27,7 @@ namespace Game21
 			// message are refreshed.
 			if (protoData.roomTypeList != null)
 			{
-				SetRoomTypeList(protoData.roomTypeList);
+				CreateRoomTypeButtons(protoData.roomTypeList);
 				for (int i = 0; i < protoData.roomTypeList.Length; i++)
 				{
 					if (protoData.roomTypeList[i] == _iRoomTypeIndex)
@@ -37,24 +37,24 @@ namespace Game21
 					}
 				}
 			}
-			RefreshRoomTypeTabs();
-			SetSearchText(string.Empty);
+			RefreshRoomTypeButtons();
+			_SetSearchContent(string.Empty);
 			// Room units must be converted before the tip is shown so the list is already in place
 			// under it.
 			OnHandleRoomUnitList(protoData.roomList);
-			ShowJetton(roomListEvent.data.showJetton);
-			RenteZo<GlobalEventNotify>.GetInstance().Dispatch(GlobalEventType.ON_NEW_BIE_CONTROl, null);
+			_RefreshPlayerChips(roomListEvent.data.showJetton);
+			RenteZo<GlobalEventNotify>.GetInstance().FireEvent((int)GlobalEventType.ON_NEW_BIE_CONTROl, null);
 			if (!string.IsNullOrEmpty(protoData.willShowMessage))
 			{
 				// A tip page is created only when the server sends a non-empty message, and it
 				// closes after 2 seconds.
-				UnityEngine.GameObject gameObject = UIManager.CreateTipsPage(UIManager.GetCanvas(), false);
+				UnityEngine.GameObject gameObject = UIManager.ShowPage(UIManager.TipsPagePath, false);
 				if (gameObject != null)
 				{
 					UITipsPage component = gameObject.GetComponent<UITipsPage>();
 					if (component)
 					{
-						component.ShowTips(protoData.willShowMessage, 2f);
+						component.OpenTipsPage(protoData.willShowMessage, 2f);
 					}
 				}
 			}
@@ -63,10 +63,10 @@ namespace Game21
 		protected override void OnQuickStart(int scene)
 		{
 			// The game id is always sent as the text "21"; -1 is passed as the last argument.
-			RenteZo<LobbyManager>.GetInstance().QuickPlayGame(21.ToString(), scene.ToString(), -1L);
+			RenteZo<LobbyManager>.GetInstance().JoinFixRoom(21.ToString(), scene.ToString(), -1L);
 		}
 
-		protected override void OnEnterLobby()
+		protected override void RequestLobbyWordGame()
 		{
 			// Command 109 is sent both on entering and on leaving, with the same body.
 			CS_CMD_LOBBY_WORD_GAME obj = new CS_CMD_LOBBY_WORD_GAME
@@ -92,12 +92,12 @@ namespace Game21
 			// BirdsPartyRoomListEvent, and any other payload type throws on the cast.
 			BirdsPartyRoomListEvent roomListEvent = (BirdsPartyRoomListEvent)parms;
 			BirdsPartyProto.SC_SUBS_QUERY_ROOMLIST protoData = roomListEvent.data;
-			ResetRoomView();
+			ResetSortButtons();
 			_iRoomTypeIndex = protoData.roomType;
 			int num = 0;
 			if (protoData.roomTypeList != null)
 			{
-				SetRoomTypeList(protoData.roomTypeList);
+				CreateRoomTypeButtons(protoData.roomTypeList);
 				for (int i = 0; i < protoData.roomTypeList.Length; i++)
 				{
 					if (protoData.roomTypeList[i] == _iRoomTypeIndex)
@@ -107,20 +107,20 @@ namespace Game21
 					}
 				}
 			}
-			RefreshRoomTypeTabs();
-			SetSearchText(string.Empty);
+			RefreshRoomTypeButtons();
+			_SetSearchContent(string.Empty);
 			OnHandleRoomUnitList(protoData.roomList);
-			ShowJetton(roomListEvent.data.showJetton);
-			RenteZo<GlobalEventNotify>.GetInstance().Dispatch(GlobalEventType.ON_NEW_BIE_CONTROl, null);
+			_RefreshPlayerChips(roomListEvent.data.showJetton);
+			RenteZo<GlobalEventNotify>.GetInstance().FireEvent((int)GlobalEventType.ON_NEW_BIE_CONTROl, null);
 			if (!string.IsNullOrEmpty(protoData.willShowMessage))
 			{
-				UnityEngine.GameObject gameObject = UIManager.CreateTipsPage(UIManager.GetCanvas(), false);
+				UnityEngine.GameObject gameObject = UIManager.ShowPage(UIManager.TipsPagePath, false);
 				if (gameObject != null)
 				{
 					UITipsPage component = gameObject.GetComponent<UITipsPage>();
 					if (component)
 					{
-						component.ShowTips(protoData.willShowMessage, 2f);
+						component.OpenTipsPage(protoData.willShowMessage, 2f);
 					}
 				}
 			}
@@ -130,7 +130,7 @@ namespace Game21
 		{
 			// Switching re-requests the list for the current type; the reply then overwrites the
 			// type index.
-			RenteZo<LobbyManager>.GetInstance().GetRoomListInfo(21.ToString(), _iRoomTypeIndex);
+			RenteZo<LobbyManager>.GetInstance().box(21.ToString(), _iRoomTypeIndex);
 		}
 
 		private void OnHandleRoomUnitList(BirdsPartyProto.RoomUnit[] roomUnits)
@@ -176,14 +176,14 @@ namespace Game21
 					item.roomId = roomUnits[i].roomId;
 					item.playerName = roomUnits[i].playerName;
 					// bIsCanPlay is stored as gameIsStart.
-					item.gameIsStart = roomUnits[i].bIsCanPlay;
+					item.bIsCanPlay = roomUnits[i].bIsCanPlay;
 					_roomInfobothLst.Add(item);
 				}
 			}
 			// The shown list starts as a full copy of the combined list; search filtering can
 			// narrow it later.
 			_roomInfobothLst.ForEach(AddInfoItemToShowList);
-			RefreshRoomItems();
+			RefreshScrollContent();
 		}
 
 		protected override void OnLeaveLobby()
@@ -203,17 +203,17 @@ namespace Game21
 		/// <summary>
 		///   <para>快速加入</para>
 		/// </summary>
-		protected override void OnQuickJoin(int scene)
+		protected override void RefreshRoomScene(int scene)
 		{
-			RenteZo<LobbyManager>.GetInstance().QuickPlayGame(21.ToString(), scene.ToString(), -1L);
+			RenteZo<LobbyManager>.GetInstance().JoinFixRoom(21.ToString(), scene.ToString(), -1L);
 		}
 
 		/// <summary>
 		///   <para>访问房间列表信息</para>
 		/// </summary>
-		protected override void OnQueryRoomList()
+		protected override void RequestRoomList()
 		{
-			RenteZo<LobbyManager>.GetInstance().GetRoomListInfo(21.ToString(), _iRoomTypeIndex);
+			RenteZo<LobbyManager>.GetInstance().box(21.ToString(), _iRoomTypeIndex);
 		}
 	}
 }

@@ -1,4 +1,3 @@
-using Bridge;
 using UnityEngine;
 using UnityEngine.UI;
 namespace Solrilor

@@ -4,6 +4,7 @@ using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
 using SuperDragonProto;
+using Game20;
 
 namespace Solrilor
 {
@@ -112,9 +113,9 @@ namespace Solrilor
         [NonSerialized]
         private float _roomType = 1f;
 
-        ma _curGameStatus = ma.enGameState_Init;
+        enGameState _curGameStatus = enGameState.enGameState_Init;
 
-        mb _curPlayerStatus = mb.enPlayerState_Init;
+        enPlayerState _curPlayerStatus = enPlayerState.enPlayerState_Init;
 
         int[] _iBetAray = null;
 
@@ -173,7 +174,7 @@ namespace Solrilor
             if (_fAutoNextTime != -1 && _fAutoNextTime < Time.realtimeSinceStartup && !IsScrolling && _fLocalResendOrRecetStartTime == -1)
             {
                 //通用场景
-                if (_curGameStatus == ma.enGameState_In_CommonGame || _curGameStatus == ma.enGameState_Init)
+                if (_curGameStatus == enGameState.enGameState_In_CommonGame || _curGameStatus == enGameState.enGameState_Init)
                 {
                     // A real auto run counts down through UpdateAutoTimes. Holding the spin button
                     // down spins in the same way but leaves the auto count unchanged.
@@ -183,7 +184,7 @@ namespace Solrilor
                         UpdateAutoTimes(_iAutoTimes);
                         RequestGameStart();
                     }
-                    else if(m_SpinButton != null && m_SpinButton.kpm() == UIGame19SpinButton.b.LongStatus)
+                    else if(m_SpinButton != null && m_SpinButton.GetButtonSpinType() == UIGame19SpinButton.ClickStatus.LongStatus)
                     {
                         _fAutoNextTime = -1;
                         RequestGameStart();
@@ -195,7 +196,7 @@ namespace Solrilor
             if (_fLocalResendOrRecetStartTime != -1 && _fLocalResendOrRecetStartTime < Time.realtimeSinceStartup)
             {
                 //通用场景
-                if (_curGameStatus == ma.enGameState_In_CommonGame || _curGameStatus == ma.enGameState_Init)
+                if (_curGameStatus == enGameState.enGameState_In_CommonGame || _curGameStatus == enGameState.enGameState_Init)
                 {
                     //先移除自动
                     _fAutoNextTime = -1;
@@ -214,7 +215,7 @@ namespace Solrilor
         /// Hides both layouts and their parents first, then shows them again only for the init and
         /// common states. Any other state leaves the screen hidden.
         /// </summary>
-        private void SetGameState(ma state)
+        private void SetGameState(enGameState state)
         {
             //通用场景
             if (m_MainGameRoot != null)
@@ -230,8 +231,8 @@ namespace Solrilor
             _curGameStatus = state;
             switch (state)
             {
-                case ma.enGameState_Init:
-                case ma.enGameState_In_CommonGame://玩家正在玩游戏
+                case enGameState.enGameState_Init:
+                case enGameState.enGameState_In_CommonGame://玩家正在玩游戏
                     {
                         m_MainGameRoot.SetActive(true);
                         m_MainGameRoot.transform.parent.gameObject.SetActive(true);
@@ -240,15 +241,15 @@ namespace Solrilor
                             m_MainGameRootV.SetActive(true);
                             m_MainGameRootV.transform.parent.gameObject.SetActive(true);
                         }
-                        m_GameButtonScp.kgh(true);
+                        m_GameButtonScp.OnSetMainBtVisible(true);
                         if (m_GameButtonScpV != null)
                         {
-                            m_GameButtonScpV.kgh(true);
+                            m_GameButtonScpV.OnSetMainBtVisible(true);
                         }
-                        m_SpinButton.kpn();
+                        m_SpinButton.EnableButton();
                         if (m_SpinButtonV != null)
                         {
-                            m_SpinButtonV.kpn();
+                            m_SpinButtonV.EnableButton();
                         }
                     }
                     break;
@@ -259,7 +260,7 @@ namespace Solrilor
         /// Does nothing when the player-info component is missing, so the state is not recorded in
         /// that case. An unset state value is handled the same as init.
         /// </summary>
-        private void SetPlayerState(mb state, string sceneInfo)
+        private void SetPlayerState(enPlayerState state, string sceneInfo)
         {
             if (!m_PlayerInfoScp)
             {
@@ -269,29 +270,29 @@ namespace Solrilor
             _curPlayerStatus = state;
             switch (state)
             {
-                case default(mb):
-                case mb.enPlayerState_Init:
+                case default(enPlayerState):
+                case enPlayerState.enPlayerState_Init:
                     {
-                        m_PlayerInfoScp.khz();
-                        SetGameState(ma.enGameState_In_CommonGame);
+                        m_PlayerInfoScp.OnInitUI();
+                        SetGameState(enGameState.enGameState_In_CommonGame);
                     }
                     break;
-                case mb.enPlayerState_Sit:
+                case enPlayerState.enPlayerState_Sit:
                     {
-                        m_PlayerInfoScp.kie(false);
-                        SetGameState(ma.enGameState_In_CommonGame);
+                        m_PlayerInfoScp.OnShowPlayerPageWithOutLeaveEntity(false);
+                        SetGameState(enGameState.enGameState_In_CommonGame);
                     }
                     break;
-                case mb.enPlayerState_Playing_CommonGame_Show:
+                case enPlayerState.enPlayerState_Playing_CommonGame_Show:
                     {
-                        m_PlayerInfoScp.kie(false);
-                        SetGameState(ma.enGameState_In_CommonGame);
+                        m_PlayerInfoScp.OnShowPlayerPageWithOutLeaveEntity(false);
+                        SetGameState(enGameState.enGameState_In_CommonGame);
                         RestoreCommonGameScene(sceneInfo);
                     }
                     break;
-                case mb.enPlayerState_OffLine:
+                case enPlayerState.enPlayerState_OffLine:
                     {
-                        m_PlayerInfoScp.khz();
+                        m_PlayerInfoScp.OnInitUI();
                     }
                     break;
             }
@@ -320,30 +321,30 @@ namespace Solrilor
                 fm innerCmdInfo = new fm();
                 innerCmdInfo.nc = recvRawInfo.subcmd;
                 bool needProcess = true;
-                switch ((lv)recvRawInfo.subcmd)
+                switch ((GAMESERVER_SUBCMD)recvRawInfo.subcmd)
                 {
-                    case lv.SUBS_GAME_START://返回开始游戏
+                    case GAMESERVER_SUBCMD.SUBS_GAME_START://返回开始游戏
                         {
                             innerCmdInfo.nv = JsonUtility.FromJson<SC_SUBS_GAME_START>(recvRawInfo.body.privatedata);
                             // The win pay lines are cleared on replay, so OnGameStart builds no
                             // win text and the reel view gets null pay lines for this result.
                             innerCmdInfo.nv.winPayLineInfo = null;//这个会有情况,所以这样修改了
-                            m_PlayerInfoScp.kih(System.Convert.ToInt64(_iBetCount * _iLineCount * RoomType));
-                            m_PlayerInfoScp.kii(innerCmdInfo.nv.iTotalWinScore);
-                            m_PlayerInfoScp.kic(innerCmdInfo.nv.curJetton);
+                            m_PlayerInfoScp.OnSubPlayBalanceBet(System.Convert.ToInt64(_iBetCount * _iLineCount * RoomType));
+                            m_PlayerInfoScp.OnSetPlayerWinBalance(innerCmdInfo.nv.iTotalWinScore);
+                            m_PlayerInfoScp.OnSetPlayerBalance(innerCmdInfo.nv.curJetton);
                         }
                         break;
-                    case lv.SUBS_LEAVE://广播离开
+                    case GAMESERVER_SUBCMD.SUBS_LEAVE://广播离开
                         {
                             innerCmdInfo.ot = JsonUtility.FromJson<SC_SUBS_LEAVE>(recvRawInfo.body.privatedata);
                         }
                         break;
-                    case lv.SUBS_BROAD_CHANGE_BET://通知广播，下注改变
+                    case GAMESERVER_SUBCMD.SUBS_BROAD_CHANGE_BET://通知广播，下注改变
                         {
                             innerCmdInfo.ph = JsonUtility.FromJson<SC_SUBS_BROAD_CHANGE_BET>(recvRawInfo.body.privatedata);
                         }
                         break;
-                    case lv.SUBS_SET_AUTO_TIMES:       // 设置自动次数
+                    case GAMESERVER_SUBCMD.SUBS_SET_AUTO_TIMES:       // 设置自动次数
                         {
                             innerCmdInfo.pk = JsonUtility.FromJson<SC_SUBS_SET_AUTO_TIMES>(recvRawInfo.body.privatedata);
                         }
@@ -413,13 +414,13 @@ namespace Solrilor
             {
                 _bIsAuto = true;
                 _iAutoTimes = autoTimes;
-                Debug.Log(mr.bed(4, "change auto bool to true" + _iAutoTimes.ToString()));
+                Debug.Log(GameDefine.ColorText(4, "change auto bool to true" + _iAutoTimes.ToString()));
             }
         }
 
         /// <summary>
         /// A paused auto run schedules nothing, except that holding the spin button down always
-        /// schedules a spin. With bImmediately false, the next spin waits ok.bvv seconds after now.
+        /// schedules a spin. With bImmediately false, the next spin waits GameConst.AutoNextDelay seconds after now.
         /// </summary>
         private void ScheduleNextAuto(bool bImmediately)
         {
@@ -433,7 +434,7 @@ namespace Solrilor
                 bRealAuto = true;
             }
 
-            if (m_SpinButton != null && m_SpinButton.kpm() == UIGame19SpinButton.b.LongStatus)
+            if (m_SpinButton != null && m_SpinButton.GetButtonSpinType() == UIGame19SpinButton.ClickStatus.LongStatus)
             {
                 bRealAuto = true;
             }
@@ -446,7 +447,7 @@ namespace Solrilor
                 }
                 else
                 {
-                    _fAutoNextTime = Time.realtimeSinceStartup + ok.bvv;
+                    _fAutoNextTime = Time.realtimeSinceStartup + GameConst.AutoNextDelay;
                 }
             }
             else
@@ -471,11 +472,11 @@ namespace Solrilor
         {
             if (m_FrameAniScp != null)
             {
-                m_FrameAniScp.khu();
+                m_FrameAniScp.StopAllAni();
             }
             if (m_FrameAniScpV != null)
             {
-                m_FrameAniScpV.khu();//停止所有的图片序列动画
+                m_FrameAniScpV.StopAllAni();//停止所有的图片序列动画
             }
         }
 
@@ -502,59 +503,59 @@ namespace Solrilor
             //恢复界面
             if (m_GameTextScp != null)
             {
-                m_GameTextScp.kqd();
+                m_GameTextScp.KillAllEffTimer();
             }
             if (m_ScrollWhirlScp != null)
             {
-                m_ScrollWhirlScp.knp();
+                m_ScrollWhirlScp.SetScrollbarToReset();
             }
             if (m_FrameAniScp != null)
             {
-                m_FrameAniScp.khu();
+                m_FrameAniScp.StopAllAni();
             }
             if (m_FrameAniScpV != null)
             {
-                m_FrameAniScpV.khu();//停止所有的图片序列动画
+                m_FrameAniScpV.StopAllAni();//停止所有的图片序列动画
             }
         }
 
-        private void OnScrollStatusChange(UIGame19ScrollWhirlScp.a status)
+        private void OnScrollStatusChange(UIGame19ScrollWhirlScp.WhirlStatus status)
         {
-            if (status == UIGame19ScrollWhirlScp.a.Normal)
+            if (status == UIGame19ScrollWhirlScp.WhirlStatus.None)
             {
                 IsScrolling = false;
                 if (m_SpinButton != null)
                 {
-                    m_SpinButton.kpp(UIGame19SpinButton.a.Defalut);
+                    m_SpinButton.ChangeButtonStatus(UIGame19SpinButton.ButtonStatus.Defalut);
                 }
                 if (m_SpinButtonV != null)
                 {
-                    m_SpinButtonV.kpp(UIGame19SpinButton.a.Defalut);
+                    m_SpinButtonV.ChangeButtonStatus(UIGame19SpinButton.ButtonStatus.Defalut);
                 }
             }
-            else if (status == UIGame19ScrollWhirlScp.a.Scrolling)
+            else if (status == UIGame19ScrollWhirlScp.WhirlStatus.Scrolling)
             {
                 IsScrolling = true;
                 if (m_SpinButton != null)
                 {
-                    m_SpinButton.kpp(UIGame19SpinButton.a.StopScroll);
+                    m_SpinButton.ChangeButtonStatus(UIGame19SpinButton.ButtonStatus.StopScroll);
                 }
                 if (m_SpinButtonV != null)
                 {
-                    m_SpinButtonV.kpp(UIGame19SpinButton.a.StopScroll);
+                    m_SpinButtonV.ChangeButtonStatus(UIGame19SpinButton.ButtonStatus.StopScroll);
                 }
 
             }
-            else if (status == UIGame19ScrollWhirlScp.a.Settlement)
+            else if (status == UIGame19ScrollWhirlScp.WhirlStatus.Settlement)
             {
                 IsScrolling = true;
                 if (m_SpinButton != null)
                 {
-                    m_SpinButton.kpp(UIGame19SpinButton.a.StopSettlement);
+                    m_SpinButton.ChangeButtonStatus(UIGame19SpinButton.ButtonStatus.StopSettlement);
                 }
                 if (m_SpinButtonV != null)
                 {
-                    m_SpinButtonV.kpp(UIGame19SpinButton.a.StopSettlement);
+                    m_SpinButtonV.ChangeButtonStatus(UIGame19SpinButton.ButtonStatus.StopSettlement);
                 }
 
             }
@@ -568,13 +569,13 @@ namespace Solrilor
         {
             if (m_WhrilScp != null)
             {
-                m_WhrilScp.mol(OnWhirlChanged);
+                m_WhrilScp.onWhirlChange -= OnWhirlChanged;
             }
 
             if (GlobalEventNotify.GetInstanceWithoutCreate())
             {
-                GlobalEventNotify.GetInstanceWithoutCreate().td(EVENT_NET_SYS_STATUS_MSG, OnGameCommand);
-                GlobalEventNotify.GetInstanceWithoutCreate().td(EVENT_RECONNECT_OK, OnReconnectOk);
+                GlobalEventNotify.GetInstanceWithoutCreate().RemoveListener(EVENT_NET_SYS_STATUS_MSG, OnGameCommand);
+                GlobalEventNotify.GetInstanceWithoutCreate().RemoveListener(EVENT_RECONNECT_OK, OnReconnectOk);
             }
             _gTuichuBox = null;
             _instance = null;
@@ -633,16 +634,16 @@ namespace Solrilor
             }
 
             GameId = "19";
-            LobbyManager.GetInstance().bkh().Clear();
-            GlobalEventNotify.GetInstance().tc(EVENT_NET_SYS_STATUS_MSG, OnGameCommand);
-            GlobalEventNotify.GetInstance().tc(EVENT_RECONNECT_OK, OnReconnectOk);
+            LobbyManager.GetInstance().mGameMessageList.Clear();
+            GlobalEventNotify.GetInstance().AddListener(EVENT_NET_SYS_STATUS_MSG, OnGameCommand);
+            GlobalEventNotify.GetInstance().AddListener(EVENT_RECONNECT_OK, OnReconnectOk);
             CloseRule();
             InitFromRoomInfo();
 
-            m_GameTextScp.kqq(String.Empty);
+            m_GameTextScp.ActionSetResultLog(String.Empty);
             if (m_WhrilScp != null)
             {
-                m_WhrilScp.mok(OnWhirlChanged);
+                m_WhrilScp.onWhirlChange += OnWhirlChanged;
             }
         }
         #endregion
@@ -665,7 +666,7 @@ namespace Solrilor
 
         private void OnReconnectOk(int eventId, object data)
         {
-            ClientProto.SC_CMD_ROOM_ENTER_body lepBody = LobbyManager.GetInstance().bjy();
+            ClientProto.SC_CMD_ROOM_ENTER_body lepBody = LobbyManager.GetInstance().GetRoomEnterBody();
             if (lepBody == null)
             {
                 return;
@@ -691,7 +692,7 @@ namespace Solrilor
         /// </summary>
         private void InitFromRoomInfo()
         {
-            ClientProto.SC_CMD_ROOM_ENTER_body enterBody = LobbyManager.GetInstance().bjy();
+            ClientProto.SC_CMD_ROOM_ENTER_body enterBody = LobbyManager.GetInstance().GetRoomEnterBody();
             if (enterBody == null)
             {
                 return;
@@ -734,43 +735,43 @@ namespace Solrilor
             // this client becomes a watcher, and spin and bet requests are refused.
             if (enterBody.memberlist.Length > 0)
             {
-                m_PlayerInfoScp.kib(enterBody.memberlist[0].icon, enterBody.memberlist[0].jetton, enterBody.memberlist[0].name);
-                if (enterBody.memberlist[0].id.CompareTo(LoginManager.GetInstance().bxj().id) != 0)
+                m_PlayerInfoScp.OnInitialWithPlayerData(enterBody.memberlist[0].icon, enterBody.memberlist[0].jetton, enterBody.memberlist[0].name);
+                if (enterBody.memberlist[0].id.CompareTo(LoginManager.GetInstance().GetAccountBaseInfo().id) != 0)
                 {
                     _bIsMyPlayNow = false;
                 }
             }
             SetIsMyPlayNow(_bIsMyPlayNow);
 
-            m_GameTextScp.kqe(table.gameUniqueId.ToString());
-            m_GameTextScp.kqf(roomInfo.roomId);
+            m_GameTextScp.ActionSetGameUniqueId(table.gameUniqueId.ToString());
+            m_GameTextScp.ActionSetRoomId(roomInfo.roomId);
             long baseScore = System.Convert.ToInt64(_iBetCount * _iLineCount);
-            m_GameTextScp.kqi(baseScore);
-            m_GameTextScp.kqj(0L);
+            m_GameTextScp.ActionSetWinBalance(baseScore);
+            m_GameTextScp.ActionSetPresentWin(0L);
             _oddsCache = table.gameOddsList;
-            m_GameTextScp.kqh(table.gameOddsList);
+            m_GameTextScp.ActionSetOddsInfo(table.gameOddsList);
 
-            m_GameButtonScp.kgd(true);
-            m_GameButtonScp.kgc(false, 0, false);
-            m_GameButtonScp.kge();
-            m_GameButtonScp.kfg(table.betArry);
-            m_GameButtonScp.kgk(table.haveHoldReelList);
+            m_GameButtonScp.OnSetToggleBtVisible(true);
+            m_GameButtonScp.OnSetOtherBtVisible(false, 0, false);
+            m_GameButtonScp.OnSetPrepareControlBt();
+            m_GameButtonScp.OnSetBetNumber(table.betArry);
+            m_GameButtonScp.OnSetHoldReelStatus(table.haveHoldReelList);
             if (m_GameButtonScpV != null)
             {
-                m_GameButtonScpV.kgd(true);
-                m_GameButtonScpV.kgc(false, 0, false);
-                m_GameButtonScpV.kge();
-                m_GameButtonScpV.kfg(table.betArry);
-                m_GameButtonScpV.kgk(table.haveHoldReelList);
+                m_GameButtonScpV.OnSetToggleBtVisible(true);
+                m_GameButtonScpV.OnSetOtherBtVisible(false, 0, false);
+                m_GameButtonScpV.OnSetPrepareControlBt();
+                m_GameButtonScpV.OnSetBetNumber(table.betArry);
+                m_GameButtonScpV.OnSetHoldReelStatus(table.haveHoldReelList);
             }
 
             UpdateAutoTimes(0);
-            m_GameTextScp.kqg(1);
-            m_GameTextScp.kqp(_iBetCount, _iLineCount);
-            SetPlayerState((mb)table.playerState, table.sceneInfo);
+            m_GameTextScp.OnSetWinStreakInfo(1);
+            m_GameTextScp.ActionSetBetInfo(_iBetCount, _iLineCount);
+            SetPlayerState((enPlayerState)table.playerState, table.sceneInfo);
             ReplayLastMessage(table.lastSubMessage);
 
-            GameObject tipsGo = mn.bax(mn.zx(), false);
+            GameObject tipsGo = UIManager.ShowPage(UIManager.TipsPagePath, false);
             if (tipsGo != null)
             {
                 UITipsPage tipsPage = tipsGo.GetComponent<UITipsPage>();
@@ -778,7 +779,7 @@ namespace Solrilor
                 {
                     // The open-room tip takes two format arguments: 1 and the room type.
                     string tips = string.Format(LocManager.GetInstance().GetText(FiveDragonTextId.KEY_EVROLIA_OPEN_ROOM_TIPS), 1, RoomType);
-                    tipsPage.ceo(tips, 2f);
+                    tipsPage.OpenTipsPage(tips, 2f);
                 }
             }
         }
@@ -858,27 +859,27 @@ namespace Solrilor
         /// </summary>
         private void OnLeave(SC_SUBS_LEAVE info)
         {
-            if (info.levelPlayerId.CompareTo(LoginManager.GetInstance().bxj().id) != 0)
+            if (info.levelPlayerId.CompareTo(LoginManager.GetInstance().GetAccountBaseInfo().id) != 0)
             {
-                SetPlayerState(mb.enPlayerState_Init, String.Empty);
-                m_GameTextScp.kqj(0);
-                m_GameTextScp.kqi(0);
+                SetPlayerState(enPlayerState.enPlayerState_Init, String.Empty);
+                m_GameTextScp.ActionSetPresentWin(0);
+                m_GameTextScp.ActionSetWinBalance(0);
                 SetIsMyPlayNow(true);
             }
             else
             {
                 //关闭选择退出
-                mn.bas(mn.zt());
+                UIManager.HidePage(UIManager.MessageBoxPagePath);
                 _gTuichuBox = null;
 
-                mn.bas(mn.sm);
+                UIManager.HidePage(UIManager.NetTipsPage_PATH);
                 if (info.result)
                 {
                     // A jetton at or below -999999999 means there is no balance to store, so the
                     // login balance is left as it is.
                     if (info.jetton > -999999999L)
                     {
-                        LoginManager.GetInstance().bxk(info.jetton);
+                        LoginManager.GetInstance().SetAllCoin(info.jetton);
                     }
 
                     _sKnickReason = info.reason;
@@ -887,7 +888,7 @@ namespace Solrilor
                     {
                         BackToHome();
                     }
-                    else if (m_ScrollWhirlScp.knj() != UIGame19ScrollWhirlScp.a.Normal && CurGameStatus == ma.enGameState_In_CommonGame)//滚动中退出,滚动全了退,不滚动退
+                    else if (m_ScrollWhirlScp.ScrollStatus != UIGame19ScrollWhirlScp.WhirlStatus.None && CurGameStatus == enGameState.enGameState_In_CommonGame)//滚动中退出,滚动全了退,不滚动退
                     {
                         _bKnickFromServerForGetoutAfterScroll = true;
                     }
@@ -902,7 +903,7 @@ namespace Solrilor
                 }
                 else
                 {
-                    GameManager.bga(info.reason, GameManager.a.enType_Tip, String.Empty);
+                    GameManager.ProcessUserBox(info.reason, GameManager.ProcessEvent.enType_Tip, String.Empty);
                 }
             }
         }
@@ -911,10 +912,10 @@ namespace Solrilor
         {
             // Switching scenes only happens from the game state, so calling this twice, or after
             // the state has already changed, does nothing.
-            if (mm.yw() == "CStateGame")
+            if (StateManager.GetCurStateName() == "CStateGame")
             {
-                mm.yn("CStateHome", false);
-                LobbyManager.GetInstance().bkb(GameManager.bfz(_sKnickReason));
+                StateManager.ChangeState("CStateHome", false);
+                LobbyManager.GetInstance().backReason = GameManager.GetKickReasonText(_sKnickReason);
             }
         }
 
@@ -924,26 +925,26 @@ namespace Solrilor
             _iBetCount = info.bet / 10f;
 
             //金币显示改变
-            m_GameTextScp.kqp(_iBetCount, _iLineCount);
-            m_GameTextScp.kqi(System.Convert.ToInt64(_iBetCount * _iLineCount));
+            m_GameTextScp.ActionSetBetInfo(_iBetCount, _iLineCount);
+            m_GameTextScp.ActionSetWinBalance(System.Convert.ToInt64(_iBetCount * _iLineCount));
 
             //可点击的金额变化了
-            m_GameButtonScp.kge();
+            m_GameButtonScp.OnSetPrepareControlBt();
             if (m_GameButtonScpV != null)
             {
-                m_GameButtonScpV.kge();
+                m_GameButtonScpV.OnSetPrepareControlBt();
             }
         }
 
         private void OnSetAutoTimes(SC_SUBS_SET_AUTO_TIMES info)
         {
             UpdateAutoTimes(info.autoTimes);
-            m_GameButtonScp.kgc(_bIsAuto, info.autoTimes, false);
-            m_GameButtonScp.kgd(true);
+            m_GameButtonScp.OnSetOtherBtVisible(_bIsAuto, info.autoTimes, false);
+            m_GameButtonScp.OnSetToggleBtVisible(true);
             if (m_GameButtonScpV != null)
             {
-                m_GameButtonScpV.kgc(_bIsAuto, info.autoTimes, false);
-                m_GameButtonScpV.kgd(true);
+                m_GameButtonScpV.OnSetOtherBtVisible(_bIsAuto, info.autoTimes, false);
+                m_GameButtonScpV.OnSetToggleBtVisible(true);
             }
 
             // Any auto-times change from the server clears the pause and schedules a spin right
@@ -954,8 +955,8 @@ namespace Solrilor
 
         private void OnRefreshBalance(SC_SUBS_REFRESH_BALANCE info)
         {
-            m_PlayerInfoScp.kic(info.allPacketJetton);
-            m_PlayerInfoScp.kid(false);
+            m_PlayerInfoScp.OnSetPlayerBalance(info.allPacketJetton);
+            m_PlayerInfoScp.OnShowTimerCoinFly(false);
         }
 
         /// <summary>
@@ -971,17 +972,17 @@ namespace Solrilor
 
             if (m_ScrollWhirlScp != null)
             {
-                m_ScrollWhirlScp.knq(info.haveHoldReel);
+                m_ScrollWhirlScp.DoStop(info.haveHoldReel);
 
             }
             if (m_GameButtonScp != null)
             {
-                m_GameButtonScp.kgk(info.haveHoldReel);
+                m_GameButtonScp.OnSetHoldReelStatus(info.haveHoldReel);
 
             }
             if (m_GameButtonScpV != null)
             {
-                m_GameButtonScpV.kgk(info.haveHoldReel);
+                m_GameButtonScpV.OnSetHoldReelStatus(info.haveHoldReel);
 
             }
         }
@@ -1016,7 +1017,7 @@ namespace Solrilor
             }
 
             //金额不够时 清0
-            if (!m_PlayerInfoScp.kij(System.Convert.ToInt64(_iBetCount * _iLineCount * RoomType)))
+            if (!m_PlayerInfoScp.OnEnoughPlayerBalance(System.Convert.ToInt64(_iBetCount * _iLineCount * RoomType)))
             {
                 if(_bIsAuto)
                 {
@@ -1039,7 +1040,7 @@ namespace Solrilor
 
             string send_json = JsonUtility.ToJson(start);
             int nCmd = SUBS_GAME_START;
-            mn.bbb(il.CMD_GAME_MESSAGE, GameId, nCmd, send_json);
+            UIManager.SendGameMessage(ServerCmd.CMD_GAME_MESSAGE, GameId, nCmd, send_json);
 
             IncreaseLogicSeq();
             
@@ -1047,28 +1048,28 @@ namespace Solrilor
             //快速点击按钮反馈
             if (!_bIsAuto)
             {
-                m_GameButtonScp.kgi();
+                m_GameButtonScp.OnSetWaitingControl();
                 if (m_GameButtonScpV != null)
                 {
-                    m_GameButtonScpV.kgi();
+                    m_GameButtonScpV.OnSetWaitingControl();
                 }                  
             }
 
             // 安全时间
-            _fLocalResendOrRecetStartTime = Time.realtimeSinceStartup + ok.bvc;
+            _fLocalResendOrRecetStartTime = Time.realtimeSinceStartup + GameConst.ResendWaitTime;
             return true;
         }
 
         internal void RequestRefreshBalance()
         {
-            if (m_ScrollWhirlScp.knj() != UIGame19ScrollWhirlScp.a.Normal)
+            if (m_ScrollWhirlScp.ScrollStatus != UIGame19ScrollWhirlScp.WhirlStatus.None)
             {
                 return;
             }
             SC_SUBS_REFRESH_BALANCE start = new SC_SUBS_REFRESH_BALANCE();
             string send_json = JsonUtility.ToJson(start);
             int nCmd = SUBS_REFRESH_BALANCE;
-            mn.bbb(il.CMD_GAME_MESSAGE, GameId, nCmd, send_json);
+            UIManager.SendGameMessage(ServerCmd.CMD_GAME_MESSAGE, GameId, nCmd, send_json);
         }
 
         internal bool RequestHoldReel(int reel, bool bForce = false)
@@ -1088,7 +1089,7 @@ namespace Solrilor
 
             string send_json = JsonUtility.ToJson(hold);
             int nCmd = SUBS_HOLD_REEL;
-            mn.bbb(il.CMD_GAME_MESSAGE, GameId, nCmd, send_json);
+            UIManager.SendGameMessage(ServerCmd.CMD_GAME_MESSAGE, GameId, nCmd, send_json);
             bSend = true;
             return bSend;
         }
@@ -1096,18 +1097,18 @@ namespace Solrilor
         internal bool SpinOrHoldReel(int reel)
         {
             bool bSend = false;
-            if (m_ScrollWhirlScp.knj() == UIGame19ScrollWhirlScp.a.Normal)
+            if (m_ScrollWhirlScp.ScrollStatus == UIGame19ScrollWhirlScp.WhirlStatus.None)
             {
                 if (RequestGameStart())
                 {
                     bSend = true;
                     if (m_SpinButton != null)
                     {
-                        m_SpinButton.kpp(UIGame19SpinButton.a.CanNotClick);
+                        m_SpinButton.ChangeButtonStatus(UIGame19SpinButton.ButtonStatus.CanNotClick);
                     }
                     if (m_SpinButtonV != null)
                     {
-                        m_SpinButtonV.kpp(UIGame19SpinButton.a.CanNotClick);
+                        m_SpinButtonV.ChangeButtonStatus(UIGame19SpinButton.ButtonStatus.CanNotClick);
                     }
                 }
             }
@@ -1127,30 +1128,30 @@ namespace Solrilor
             // another one.
             if (_gTuichuBox)//二次触发 关闭
             {
-                mn.bas(mn.zt());
+                UIManager.HidePage(UIManager.MessageBoxPagePath);
                 _gTuichuBox = null;
             }
             else
             {
-                _gTuichuBox = mn.bax(mn.zt(), false);
+                _gTuichuBox = UIManager.ShowPage(UIManager.MessageBoxPagePath, false);
                 UIMessageBoxPage messageBox = _gTuichuBox.GetComponent<UIMessageBoxPage>();
                 if (messageBox != null)
                 {
-                    messageBox.ccp(nf.enMessageBoxType_OK_CACNEL,
+                    messageBox.SetMsgBox(enMessageBoxType.enMessageBoxType_OKCANCEL,
                         LocManager.GetInstance().GetText(global::GeneralTextId.KEY_NOTICE_TITLE), LocManager.GetInstance().GetText(global::GeneralTextId.KEY_BACKPAGE_BACK_MAKESURE), OnExitConfirm);
                 }
             }
         }
 
-        private void OnExitConfirm(ng result)
+        private void OnExitConfirm(enMessageBoxCallBackEvent result)
         {
-            if (result == ng.enMessageBoxRes_OK)
+            if (result == enMessageBoxCallBackEvent.OK)
             {
                 RequestBackLobby();
             }
             else
             {
-                mn.bas(mn.zt());
+                UIManager.HidePage(UIManager.MessageBoxPagePath);
                 _gTuichuBox = null;
             }
         }
@@ -1163,13 +1164,13 @@ namespace Solrilor
                 return;
             }
 
-            m_RuleRoot = mn.baw(mn.vj, mr.a.SuperDragon.ToString());
+            m_RuleRoot = UIManager.baw(UIManager.SOLRILOR_RULE_PAGE_PATH, GameDefine.GameEnum.SuperDragon.ToString());
             if (m_RuleRoot)
             {
                 UIGame19RulePage rulePage = m_RuleRoot.GetComponent<UIGame19RulePage>();
                 if (rulePage != null)
                 {
-                    rulePage.kmb(_oddsCache);
+                    rulePage.SetOdds(_oddsCache);
                 }
             }
         }
@@ -1178,7 +1179,7 @@ namespace Solrilor
         {
             if (m_RuleRoot)
             {
-                mn.bas(mn.vj);
+                UIManager.HidePage(UIManager.SOLRILOR_RULE_PAGE_PATH);
                 m_RuleRoot = null;
             }
         }
@@ -1186,7 +1187,7 @@ namespace Solrilor
         internal void ResetToCommonGame()
         {
             ResetView();
-            SetGameState(ma.enGameState_In_CommonGame);
+            SetGameState(enGameState.enGameState_In_CommonGame);
         }
 
         internal bool ChangeBetStep(int step)
@@ -1233,7 +1234,7 @@ namespace Solrilor
 
             string send_json = JsonUtility.ToJson(broad);
             int nCmd = SUBS_BROAD_CHANGE_BET;
-            mn.bbb(il.CMD_GAME_MESSAGE, GameId, nCmd, send_json);
+            UIManager.SendGameMessage(ServerCmd.CMD_GAME_MESSAGE, GameId, nCmd, send_json);
 
             IncreaseLogicSeq();
             bSend = true;
@@ -1260,7 +1261,7 @@ namespace Solrilor
 
             string send_json = JsonUtility.ToJson(broad);
             int nCmd = SUBS_BROAD_CHANGE_BET;
-            mn.bbb(il.CMD_GAME_MESSAGE, GameId, nCmd, send_json);
+            UIManager.SendGameMessage(ServerCmd.CMD_GAME_MESSAGE, GameId, nCmd, send_json);
 
             IncreaseLogicSeq();
         }
@@ -1279,7 +1280,7 @@ namespace Solrilor
 
             string send_json = JsonUtility.ToJson(broad);
             int nCmd = SUBS_SET_AUTO_TIMES;
-            mn.bbb(il.CMD_GAME_MESSAGE, GameId, nCmd, send_json);
+            UIManager.SendGameMessage(ServerCmd.CMD_GAME_MESSAGE, GameId, nCmd, send_json);
 
             IncreaseLogicSeq();
         }
@@ -1289,19 +1290,19 @@ namespace Solrilor
 
             // A new spin needs idle reels, the common game state, and a spin button that is not
             // locked by an earlier request.
-            if (m_ScrollWhirlScp.knj() == UIGame19ScrollWhirlScp.a.Normal && CurGameStatus == ma.enGameState_In_CommonGame && m_SpinButton.kpl() != UIGame19SpinButton.a.CanNotClick)
+            if (m_ScrollWhirlScp.ScrollStatus == UIGame19ScrollWhirlScp.WhirlStatus.None && CurGameStatus == enGameState.enGameState_In_CommonGame && m_SpinButton.GetButtonStatus() != UIGame19SpinButton.ButtonStatus.CanNotClick)
             {
                 if (RequestGameStart())
                 {
-                    m_SpinButton.kpp(UIGame19SpinButton.a.CanNotClick);
+                    m_SpinButton.ChangeButtonStatus(UIGame19SpinButton.ButtonStatus.CanNotClick);
                     if (m_SpinButtonV != null)
                     {
-                        m_SpinButtonV.kpp(UIGame19SpinButton.a.CanNotClick);
+                        m_SpinButtonV.ChangeButtonStatus(UIGame19SpinButton.ButtonStatus.CanNotClick);
                     }
 
                 }
             }
-            else if (m_ScrollWhirlScp.knj() == UIGame19ScrollWhirlScp.a.Scrolling)
+            else if (m_ScrollWhirlScp.ScrollStatus == UIGame19ScrollWhirlScp.WhirlStatus.Scrolling)
             {
                 // Tapping spin while the reels are spinning asks the server to hold every reel,
                 // which stops them one by one.
@@ -1309,21 +1310,21 @@ namespace Solrilor
                 RequestHoldReel(1);
                 RequestHoldReel(2);
             }
-            else if (m_ScrollWhirlScp.knj() == UIGame19ScrollWhirlScp.a.Settlement)
+            else if (m_ScrollWhirlScp.ScrollStatus == UIGame19ScrollWhirlScp.WhirlStatus.Settlement)
             {
 
                 if (m_FrameAniScp != null)
                 {
-                    m_FrameAniScp.khu();
+                    m_FrameAniScp.StopAllAni();
                 }
                 if (m_FrameAniScpV != null)
                 {
-                    m_FrameAniScpV.khu();
+                    m_FrameAniScpV.StopAllAni();
                 }
                 //停夺大动画
                 if (m_ScrollWhirlScp != null)
                 {
-                    m_ScrollWhirlScp.kns();
+                    m_ScrollWhirlScp.RestRuleAniOut();
                 }
             }
         }
@@ -1336,63 +1337,63 @@ namespace Solrilor
             if (!_bIsAutoPasume && _iAutoTimes != 0)
             {
                 SuspendAuto();
-                m_GameButtonScp.kgc(false, _iAutoTimes, false);
+                m_GameButtonScp.OnSetOtherBtVisible(false, _iAutoTimes, false);
                 if (m_GameButtonScpV != null)
                 {
-                    m_GameButtonScpV.kgc(false, _iAutoTimes, false);
+                    m_GameButtonScpV.OnSetOtherBtVisible(false, _iAutoTimes, false);
                 }
             }
             else
             {
-                m_GameButtonScp.kgd(false);
+                m_GameButtonScp.OnSetToggleBtVisible(false);
                 if (m_GameButtonScpV != null)
                 {
-                    m_GameButtonScpV.kgd(false);
+                    m_GameButtonScpV.OnSetToggleBtVisible(false);
                 }
             }
         }
 
         internal void LockButtons()
         {
-            m_GameButtonScp.kgd(false);
+            m_GameButtonScp.OnSetToggleBtVisible(false);
             if (m_GameButtonScpV != null)
             {
-                m_GameButtonScpV.kgd(false);
+                m_GameButtonScpV.OnSetToggleBtVisible(false);
             }
         }
 
         internal void StopAuto()
         {
             UpdateAutoTimes(0);
-            m_GameButtonScp.kgd(true);
+            m_GameButtonScp.OnSetToggleBtVisible(true);
             if (m_GameButtonScpV != null)
             {
-                m_GameButtonScpV.kgd(true);
+                m_GameButtonScpV.OnSetToggleBtVisible(true);
             }
             // Auto is cleared locally right away and then reported to the server, which sends back
             // a set-auto-times reply.
             SetAutoTimes(0);
         }
 
-        internal bool PlayScrollAni(int index, UIGame19FrameAnimation.a aniType)
+        internal bool PlayScrollAni(int index, UIGame19FrameAnimation.AniType aniType)
         {
             bool hasInAni = false;
             if (m_FrameAniScp != null)
             {
-                if (aniType != UIGame19FrameAnimation.a.Fire)
+                if (aniType != UIGame19FrameAnimation.AniType.Fire)
                 {
-                    hasInAni = m_FrameAniScp.khn(index, aniType);
+                    hasInAni = m_FrameAniScp.PlayFrameAni(index, aniType);
                     if (m_FrameAniScpV != null)
                     {
-                        m_FrameAniScpV.khn(index, aniType);
+                        m_FrameAniScpV.PlayFrameAni(index, aniType);
                     }
                 }
                 else
                 {
-                    hasInAni = m_FrameAniScp.khp(index);
+                    hasInAni = m_FrameAniScp.PlayFireAni(index);
                     if (m_FrameAniScpV != null)
                     {
-                        m_FrameAniScpV.khp(index);
+                        m_FrameAniScpV.PlayFireAni(index);
                     }
                 }
 
@@ -1420,11 +1421,11 @@ namespace Solrilor
         {
             if (m_FrameAniScp != null)
             {
-                m_FrameAniScp.khq();
+                m_FrameAniScp.PlayCoinFlyAni();
             }
             if (m_FrameAniScpV != null)
             {
-                m_FrameAniScpV.khq();
+                m_FrameAniScpV.PlayCoinFlyAni();
             }
         }
 
@@ -1432,11 +1433,11 @@ namespace Solrilor
         {
             if (m_FrameAniScp != null)
             {
-                m_FrameAniScp.khr();
+                m_FrameAniScp.StopCoinFlyAni();
             }
             if (m_FrameAniScpV != null)
             {
-                m_FrameAniScpV.khr();
+                m_FrameAniScpV.StopCoinFlyAni();
             }
         }
 
@@ -1444,33 +1445,33 @@ namespace Solrilor
         {
             if (m_FrameAniScp != null)
             {
-                m_FrameAniScp.khs();
+                m_FrameAniScp.PlayBigWinAni();
             }
             if (m_FrameAniScpV != null)
             {
-                m_FrameAniScpV.khs();
+                m_FrameAniScpV.PlayBigWinAni();
             }
         }
         internal void StopBigWinAni()
         {
             if (m_FrameAniScp != null)
             {
-                m_FrameAniScp.kht();
+                m_FrameAniScp.StopBigWinAni();
             }
             if (m_FrameAniScpV != null)
             {
-                m_FrameAniScpV.kht();
+                m_FrameAniScpV.StopBigWinAni();
             }
         }
         internal void UnlockButtonsAndResumeAuto()
         {
             //设置次数并不让数，但是让按钮，更长状态转换
-            m_GameButtonScp.kgd(true);
-            m_GameButtonScp.kgc(_bIsAuto, _iAutoTimes, false);
+            m_GameButtonScp.OnSetToggleBtVisible(true);
+            m_GameButtonScp.OnSetOtherBtVisible(_bIsAuto, _iAutoTimes, false);
             if (m_GameButtonScpV != null)
             {
-                m_GameButtonScpV.kgd(true);
-                m_GameButtonScpV.kgc(_bIsAuto, _iAutoTimes, false);
+                m_GameButtonScpV.OnSetToggleBtVisible(true);
+                m_GameButtonScpV.OnSetOtherBtVisible(_bIsAuto, _iAutoTimes, false);
             }
 
             //自动启动
@@ -1480,7 +1481,7 @@ namespace Solrilor
             }
 
             //长按触发
-            if (m_SpinButton != null && m_SpinButton.kpm() == UIGame19SpinButton.b.LongStatus)
+            if (m_SpinButton != null && m_SpinButton.GetButtonSpinType() == UIGame19SpinButton.ClickStatus.LongStatus)
             {
                 ScheduleNextAuto(false);
             }
@@ -1488,13 +1489,13 @@ namespace Solrilor
 
         internal void ShowTips(string tips)
         {
-            GameObject tipsGo = mn.bax(mn.zx(), false);
+            GameObject tipsGo = UIManager.ShowPage(UIManager.TipsPagePath, false);
             if (tipsGo != null)
             {
                 UITipsPage tipsPage = tipsGo.GetComponent<UITipsPage>();
                 if (tipsPage != null)
                 {
-                    tipsPage.ceo(tips, 1f);
+                    tipsPage.OpenTipsPage(tips, 1f);
                 }
             }
         }
@@ -1504,7 +1505,7 @@ namespace Solrilor
             _bIsMyPlayNow = bIsMyPlay;
             if (m_PlayerInfoScp != null)
             {
-                m_PlayerInfoScp.khy(_bIsMyPlayNow);
+                m_PlayerInfoScp.OnSetIsMyPlay(_bIsMyPlayNow);
             }
             if (m_PlayerHaveMainGameBetRoot != null)
             {
@@ -1534,31 +1535,31 @@ namespace Solrilor
             {
                 if (bIsMyPlay)
                 {
-                    m_GameButtonScp.kfh();
+                    m_GameButtonScp.OnSetPlayerMode();
                     if (m_GameButtonScpV != null)
                     {
-                        m_GameButtonScpV.kfh();
+                        m_GameButtonScpV.OnSetPlayerMode();
                     }
                 }
                 else
                 {
-                    m_GameButtonScp.kfi();
+                    m_GameButtonScp.OnSetAudienceMode();
                     if (m_GameButtonScpV != null)
                     {
-                        m_GameButtonScpV.kfi();
+                        m_GameButtonScpV.OnSetAudienceMode();
                     }
                 }
-                m_GameButtonScp.kfj(bIsMyPlay);
+                m_GameButtonScp.OnSetIsMyPlay(bIsMyPlay);
             }
             if (m_GameButtonScpV != null)
             {
-                m_GameButtonScpV.kfj(bIsMyPlay);
+                m_GameButtonScpV.OnSetIsMyPlay(bIsMyPlay);
             }
         }
 
         internal void OnScrollWin(long winScore, long totalScore)
         {
-            m_GameTextScp.kqd();
+            m_GameTextScp.KillAllEffTimer();
             // After each result, holds on all three reels are sent by force, and the hold buttons
             // are cleared to null so no hold carries over into the next spin.
             RequestHoldReel(0, true);
@@ -1567,11 +1568,11 @@ namespace Solrilor
 
             if (m_GameButtonScp != null)
             {
-                m_GameButtonScp.kgk(null);
+                m_GameButtonScp.OnSetHoldReelStatus(null);
             }
             if (m_GameButtonScpV != null)
             {
-                m_GameButtonScpV.kgk(null);
+                m_GameButtonScpV.OnSetHoldReelStatus(null);
             }
 
             if (winScore > 0L)
@@ -1580,20 +1581,20 @@ namespace Solrilor
             }
 
             // Wins are shown divided by the room type, the same scale used for the bet display.
-            m_GameTextScp.kqk(ok.khd(winScore / RoomType), 0f, false);
+            m_GameTextScp.ActionShowWinScore(GameConst.FormatScore(winScore / RoomType), 0f, false);
             IsScrolling = false;
 
-            if (_curGameStatus == ma.enGameState_In_CommonGame)
+            if (_curGameStatus == enGameState.enGameState_In_CommonGame)
             {
                 ScheduleNextAuto(false);
-                m_GameButtonScp.kgc(_bIsAuto, _iAutoTimes, false);
+                m_GameButtonScp.OnSetOtherBtVisible(_bIsAuto, _iAutoTimes, false);
                 if (m_GameButtonScpV != null)
                 {
-                    m_GameButtonScpV.kgc(_bIsAuto, _iAutoTimes, false);
+                    m_GameButtonScpV.OnSetOtherBtVisible(_bIsAuto, _iAutoTimes, false);
                 }
                 if (m_PlayerInfoScp != null && winScore > 0L)
                 {
-                    m_PlayerInfoScp.kid(true);
+                    m_PlayerInfoScp.OnShowTimerCoinFly(true);
                 }
                 // A delayed server kick is carried out here, once the spin result has been fully
                 // shown.
@@ -1612,20 +1613,20 @@ namespace Solrilor
 
         #region 局内的功能
         #region 旋转
-        internal void OnSpinButtonStatusChange(UIGame19SpinButton.b status)
+        internal void OnSpinButtonStatusChange(UIGame19SpinButton.ClickStatus status)
         {
-            if (_curGameStatus == ma.enGameState_In_CommonGame)//前置条件是在小局内
+            if (_curGameStatus == enGameState.enGameState_In_CommonGame)//前置条件是在小局内
             {
                 if (m_SpinButton != null)
                 {
-                    m_SpinButton.kpq(status);
+                    m_SpinButton.ChangeClickStatus(status);
                 }
                 if (m_SpinButtonV != null)
                 {
-                    m_SpinButtonV.kpq(status);
+                    m_SpinButtonV.ChangeClickStatus(status);
                 }
 
-                if (status == UIGame19SpinButton.b.LongStatus)//长按时，可以得刷新一下金额显示,并开启自动
+                if (status == UIGame19SpinButton.ClickStatus.LongStatus)//长按时，可以得刷新一下金额显示,并开启自动
                 {
                     RequestGameStart();
                 }
@@ -1634,36 +1635,36 @@ namespace Solrilor
 
         internal void StopScroll()
         {
-            if (m_ScrollWhirlScp.knj() == UIGame19ScrollWhirlScp.a.Scrolling)
+            if (m_ScrollWhirlScp.ScrollStatus == UIGame19ScrollWhirlScp.WhirlStatus.Scrolling)
             {
                 if (m_ScrollWhirlScp != null)
                 {
-                    m_ScrollWhirlScp.knq(new int[] { 0, 1, 2 });
+                    m_ScrollWhirlScp.DoStop(new int[] { 0, 1, 2 });
                 }
             }
-            else if (m_ScrollWhirlScp.knj() == UIGame19ScrollWhirlScp.a.ScrollEnd)
+            else if (m_ScrollWhirlScp.ScrollStatus == UIGame19ScrollWhirlScp.WhirlStatus.ScrollEnd)
             {
                 //停止should，进入结算
                 if (m_ScrollWhirlScp != null)
                 {
-                    m_ScrollWhirlScp.knr();
+                    m_ScrollWhirlScp.RestRuleAniOut2();
                 }
             }
-            else if (m_ScrollWhirlScp.knj() == UIGame19ScrollWhirlScp.a.Settlement)
+            else if (m_ScrollWhirlScp.ScrollStatus == UIGame19ScrollWhirlScp.WhirlStatus.Settlement)
             {
 
                 if (m_FrameAniScp != null)
                 {
-                    m_FrameAniScp.khu();
+                    m_FrameAniScp.StopAllAni();
                 }
                 if (m_FrameAniScpV != null)
                 {
-                    m_FrameAniScpV.khu();
+                    m_FrameAniScpV.StopAllAni();
                 }
                 //停夺大动画
                 if (m_ScrollWhirlScp != null)
                 {
-                    m_ScrollWhirlScp.kns();
+                    m_ScrollWhirlScp.RestRuleAniOut();
                 }
             }
         }
@@ -1710,7 +1711,7 @@ namespace Solrilor
         #region 设置
         private void OnGameStart(SC_SUBS_GAME_START rpo, bool rpp)
         {
-            m_PlayerInfoScp.kic(rpo.curJetton);
+            m_PlayerInfoScp.OnSetPlayerBalance(rpo.curJetton);
 
             _lFreeGameTotalWin = 0;
             _fLocalResendOrRecetStartTime = -1;
@@ -1728,40 +1729,40 @@ namespace Solrilor
             // 12500 becomes 125 here.
             _lCurTotalWin = rpo.iTotalWinScore / 100L;
 
-            m_GameTextScp.kqj(0);
+            m_GameTextScp.ActionSetPresentWin(0);
 
-            SetGameState(ma.enGameState_In_CommonGame);
+            SetGameState(enGameState.enGameState_In_CommonGame);
 
             //底分改变界面
-            m_GameTextScp.kqi(System.Convert.ToInt64(_iBetCount * _iLineCount));
-            m_PlayerInfoScp.kii(System.Convert.ToInt64(_iBetCount * _iLineCount * RoomType));
+            m_GameTextScp.ActionSetWinBalance(System.Convert.ToInt64(_iBetCount * _iLineCount));
+            m_PlayerInfoScp.OnSetPlayerWinBalance(System.Convert.ToInt64(_iBetCount * _iLineCount * RoomType));
 
             //滚动图
             int[][] realShow = BuildShowSymbols(rpo.iLineBolck);
-            m_ScrollWhirlScp.knm(realShow);
-            m_ScrollWhirlScp.knn(rpo.winPayLineInfo, _lCurTotalWin, rpo.winType);
-            m_ScrollWhirlScp.knl(rpo.timestamp);
+            m_ScrollWhirlScp.SetWinSymbol(realShow);
+            m_ScrollWhirlScp.GetScrollResult(rpo.winPayLineInfo, _lCurTotalWin, rpo.winType);
+            m_ScrollWhirlScp.DoStartScroll(rpo.timestamp);
 
         
             if (m_GameButtonScp != null)
             {
-                m_GameButtonScp.kgk(null);
+                m_GameButtonScp.OnSetHoldReelStatus(null);
             }
             if (m_GameButtonScpV != null)
             {
-                m_GameButtonScpV.kgk(null);
+                m_GameButtonScpV.OnSetHoldReelStatus(null);
             }
             UpdateAutoTimes(rpo.autoTimes);
             // The auto indicator shows as active only when auto is on and not paused by the
             // player.
-            m_GameButtonScp.kgc(_bIsAuto && !_bIsAutoPasume, rpo.autoTimes, true);
+            m_GameButtonScp.OnSetOtherBtVisible(_bIsAuto && !_bIsAutoPasume, rpo.autoTimes, true);
             if (m_GameButtonScpV != null)
             {
-                m_GameButtonScpV.kgc(_bIsAuto && !_bIsAutoPasume, rpo.autoTimes, true);
+                m_GameButtonScpV.OnSetOtherBtVisible(_bIsAuto && !_bIsAutoPasume, rpo.autoTimes, true);
             }
      
 
-            m_GameTextScp.kqe(rpo.periode.ToString());
+            m_GameTextScp.ActionSetGameUniqueId(rpo.periode.ToString());
             if (rpo.winPayLineInfo != null)
             {
                 StringBuilder builder = new StringBuilder();
@@ -1774,11 +1775,11 @@ namespace Solrilor
                     // entry 0. This needs the odds list from the room info to have been loaded
                     // first.
                     builder.AppendFormat("Odds : {0} \n", _oddsCache[rpo.winType - 1].odds);
-                    builder.AppendFormat("Win total {0} \n", ok.khd(_lCurTotalWin / RoomType));
+                    builder.AppendFormat("Win total {0} \n", GameConst.FormatScore(_lCurTotalWin / RoomType));
                     builder.Append("......................................\n");
                 }
 
-                m_GameTextScp.kqq(builder.ToString());
+                m_GameTextScp.ActionSetResultLog(builder.ToString());
             }
         }
 
@@ -1823,18 +1824,18 @@ namespace Solrilor
         private string GetDragonName(int dragon)
         {
             string name = string.Empty;
-            switch ((ly)dragon)
+            switch ((enDragon)dragon)
             {
-                case ly.enDragon_EMPTY:
+                case enDragon.enDragon_EMPTY:
                     name = "None ";
                     break;
-                case ly.enDragon_BLUE:
+                case enDragon.enDragon_BLUE:
                     name = "Blue ";
                     break;
-                case ly.enDragon_BLACK:
+                case enDragon.enDragon_BLACK:
                     name = "Black ";
                     break;
-                case ly.enDragon_RED:
+                case enDragon.enDragon_RED:
                     name = "Red ";
                     break;
             }
@@ -1865,20 +1866,20 @@ namespace Solrilor
             return name;
         }
 
-        private void OnWhirlChanged(UIWhirlScp.a rpc)
+        private void OnWhirlChanged(UIWhirlScp.DisplayDirection rpc)
         {
-            if (rpc == UIWhirlScp.a.Normal)
+            if (rpc == UIWhirlScp.DisplayDirection.Horizontal)
             {
                 if (m_GameButtonScp != null)
                 {
-                    m_GameButtonScp.kgf(!ok.khh());
+                    m_GameButtonScp.OnSetOperaBtVisibleWithScreenWhirl(!GameConst.IsScreenRotated());
                 }
             }
-            else if (rpc == UIWhirlScp.a.Vertical)
+            else if (rpc == UIWhirlScp.DisplayDirection.Vertical)
             {
                 if (m_GameButtonScpV != null)
                 {
-                    m_GameButtonScpV.kgf(!ok.khh());
+                    m_GameButtonScpV.OnSetOperaBtVisibleWithScreenWhirl(!GameConst.IsScreenRotated());
                 }
             }
         }
@@ -1892,10 +1893,10 @@ namespace Solrilor
             SuperDragonProto.CommonGame_Show_Scene theInfo = JsonUtility.FromJson<SuperDragonProto.CommonGame_Show_Scene>(sceneInfo);
             UpdateAutoTimes(theInfo.remaindAutoTimes);
             ResumeAuto(false);
-            m_GameButtonScp.kgc(_bIsAuto, theInfo.remaindAutoTimes, false);
+            m_GameButtonScp.OnSetOtherBtVisible(_bIsAuto, theInfo.remaindAutoTimes, false);
             if (m_GameButtonScpV != null)
             {
-                m_GameButtonScpV.kgc(_bIsAuto, theInfo.remaindAutoTimes, false);
+                m_GameButtonScpV.OnSetOtherBtVisible(_bIsAuto, theInfo.remaindAutoTimes, false);
             }
         }
         #endregion
@@ -1915,9 +1916,9 @@ namespace Solrilor
                 return false;
             }
 
-            if (CurGameStatus == ma.enGameState_Init || CurGameStatus == ma.enGameState_In_CommonGame)//玩家正在玩游戏
+            if (CurGameStatus == enGameState.enGameState_Init || CurGameStatus == enGameState.enGameState_In_CommonGame)//玩家正在玩游戏
             {
-                if (m_ScrollWhirlScp.knj() == UIGame19ScrollWhirlScp.a.Normal)
+                if (m_ScrollWhirlScp.ScrollStatus == UIGame19ScrollWhirlScp.WhirlStatus.None)
                 {
                     bCanReq = true;
                 }
@@ -1928,14 +1929,14 @@ namespace Solrilor
 
         #region 玩家自己退出
         /// <summary>
-        /// Sends the request to go back to the lobby and shows the overlay at mn.sm. OnLeave closes
+        /// Sends the request to go back to the lobby and shows the overlay at UIManager.NetTipsPage_PATH. OnLeave closes
         /// that overlay again when the server replies.
         /// </summary>
         internal void RequestBackLobby()
         {
-            GameManager.GetInstance().bfo(mw.enFunc_SuperDragon);
+            GameManager.GetInstance().SetCurrentFunc(FuncType.enFunc_SuperDragon);
 
-            mn.bax(mn.sm, false);
+            UIManager.ShowPage(UIManager.NetTipsPage_PATH, false);
  
             string send_json = JsonUtility.ToJson(new ClientProto.CS_CMD_ROOM_BACKLOBBY() { cmd = CMD_ROOM_BACKLOBBY });
             NetManager.Send(send_json, false);
@@ -1972,12 +1973,12 @@ namespace Solrilor
             get { return _lLastServerTimestamp; }
         }
 
-        internal ma CurGameStatus
+        internal enGameState CurGameStatus
         {
             get { return _curGameStatus; }
         }
 
-        internal mb CurPlayerStatus
+        internal enPlayerState CurPlayerStatus
         {
             get { return _curPlayerStatus; }
         }

@@ -29,7 +29,7 @@ namespace Solrilor
 		{
 			// Both close buttons share this handler, so the two layouts always behave the same.
 			RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(SuperDragonSoundId.SUPERDRAGON_CLICK));
-			UIGame19Root.kje().klp();
+			UIGame19Root.Instance.CloseRule();
 		}
 
 		internal void SetOdds(SuperDragonProto.GameOddsUnit[] odds)
@@ -98,11 +98,11 @@ namespace Solrilor
 			bool flag3 = this.m_whirlScp != null;
 			if (flag3)
 			{
-				this.m_whirlScp.mok(new UIWhirlScp.d(this.OnWhirl));
+				this.m_whirlScp.onWhirlChange += new UIWhirlScp.ChangeEvent(this.OnWhirl);
 			}
 		}
 
-		private void OnWhirl(UIWhirlScp.a state)
+		private void OnWhirl(UIWhirlScp.DisplayDirection state)
 		{
 		}
 

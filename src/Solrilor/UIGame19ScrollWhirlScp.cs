@@ -83,9 +83,9 @@ namespace Solrilor
 
         internal delegate void ScrollWinHandler(long curWin, long totalWin);
 
-        internal delegate bool PlayScrollAniHandler(int index, UIGame19FrameAnimation.a aniType);
+        internal delegate bool PlayScrollAniHandler(int index, UIGame19FrameAnimation.AniType aniType);
 
-        internal delegate void SoundHandler(bw sound, bool loop = false);
+        internal delegate void SoundHandler(SuperDragonSoundId sound, bool loop = false);
 
         #region EditorCol
 
@@ -203,11 +203,11 @@ namespace Solrilor
         {
             if (null != onStopSound)
             {
-                onStopSound(bw.SUPERDRAGON_REELSTART);
-                onStopSound(bw.SUPERDRAGON_REELSTOP);
-                onStopSound(bw.SUPERDRAGON_WIN);
-                onStopSound(bw.SUPERDRAGON_WINBIG);
-                onStopSound(bw.SUPERDRAGON_COINFLY);
+                onStopSound(SuperDragonSoundId.SUPERDRAGON_REELSTART);
+                onStopSound(SuperDragonSoundId.SUPERDRAGON_REELSTOP);
+                onStopSound(SuperDragonSoundId.SUPERDRAGON_WIN);
+                onStopSound(SuperDragonSoundId.SUPERDRAGON_WINBIG);
+                onStopSound(SuperDragonSoundId.SUPERDRAGON_COINFLY);
             }
             if (null != _tweenerForScrollLst)
             {
@@ -251,7 +251,7 @@ namespace Solrilor
             }
             catch (Exception ex)
             {
-                Debug.Log(LogTool.Color(4, ex.Message + " " + tempIndex + " " + scroll.name));
+                Debug.Log(GameDefine.ColorText(4, ex.Message + " " + tempIndex + " " + scroll.name));
             }
         }
 
@@ -387,7 +387,7 @@ namespace Solrilor
             {
                 if (_enCurWhirlStatus[i] == WhirlStatus.Scrolling)
                 {
-                    UIGame19Root.Instance.DoStopScroll(i, false);
+                    UIGame19Root.Instance.RequestHoldReel(i, false);
                     // Only one reel is stopped per run; the stop request itself restarts this
                     // coroutine, so the remaining reels are stopped one at a time every interval.
                     break;
@@ -436,13 +436,13 @@ namespace Solrilor
                     break;
                 case UIGame19ScrollReal.a.StartSlowdown:
                     if (null != onPlaySound)
-                        onPlaySound(bw.SUPERDRAGON_REELSTOP);
+                        onPlaySound(SuperDragonSoundId.SUPERDRAGON_REELSTOP);
                     // The looping start sound is stopped when the third reel starts slowing, since
                     // two reels are already counted as stopped by then.
                     if (_curStopScrollCount >= 2)
                     {
                         if (null != onStopSound)
-                            onStopSound(bw.SUPERDRAGON_REELSTART);
+                            onStopSound(SuperDragonSoundId.SUPERDRAGON_REELSTART);
                     }
                     break;
                 case UIGame19ScrollReal.a.ScrollEnd:
@@ -500,8 +500,8 @@ namespace Solrilor
         private void DoBackStateForAllScroll()
         {
             // onStopSound is called without a null check here, unlike the other call sites.
-            onStopSound(bw.SUPERDRAGON_REELSTART);
-            onStopSound(bw.SUPERDRAGON_REELSTOP);
+            onStopSound(SuperDragonSoundId.SUPERDRAGON_REELSTART);
+            onStopSound(SuperDragonSoundId.SUPERDRAGON_REELSTOP);
             ResetWinAni();
             for (int i = 0; i < _enCurWhirlStatus.Length; i++)
             {
@@ -758,13 +758,13 @@ namespace Solrilor
         /// <param name="lastCredit"></param>
         internal void DoStartScroll2(long lastCredit)
         {
-            long nowCredit = UIGame19Root.Instance.currentCredit;
+            long nowCredit = UIGame19Root.Instance.LastServerTimestamp;
             // The credit change since lastCredit is handed to the reel driver as its starting
             // value.
             float changeValue = nowCredit - lastCredit;
 
             if (null != onPlaySound)
-                onPlaySound(bw.SUPERDRAGON_REELSTART, true);
+                onPlaySound(SuperDragonSoundId.SUPERDRAGON_REELSTART, true);
 
             DoDefultWinAni();
             _iWindCount = 0;
@@ -808,7 +808,7 @@ namespace Solrilor
 
             if (null != onPlayScrollAniEvent)
             {
-                onPlayScrollAniEvent(winType, UIGame19FrameAnimation.a.Fire);
+                onPlayScrollAniEvent(winType, UIGame19FrameAnimation.AniType.Fire);
             }
         }
 
@@ -999,7 +999,7 @@ namespace Solrilor
         private void DoScrollUpState(int index, ScrollRect scroll, float downTime, float passTime, TweenCallback callback = null)
         {
             if (null != onPlaySound)
-                onPlaySound(bw.SUPERDRAGON_REELSTOP);
+                onPlaySound(SuperDragonSoundId.SUPERDRAGON_REELSTOP);
             // Once two reels have stopped, the looping reel-start sound is cut as the last reel
             // begins to stop.
             if (_curStopScrollCount >= 2)
@@ -1009,7 +1009,7 @@ namespace Solrilor
 
                 }
                 else if (null != onStopSound)
-                    onStopSound(bw.SUPERDRAGON_REELSTART);
+                    onStopSound(SuperDragonSoundId.SUPERDRAGON_REELSTART);
             }
 
             // The reel is marked ScrollEnd before its bounce finishes, so the combined status may
@@ -1100,12 +1100,12 @@ namespace Solrilor
                 }
                 if (null != onPlaySound)
                 {
-                    onPlaySound(bw.SUPERDRAGON_WINBIG);
+                    onPlaySound(SuperDragonSoundId.SUPERDRAGON_WINBIG);
                 }
             }
             else if (null != onPlaySound)
             {
-                onPlaySound(bw.SUPERDRAGON_WIN);
+                onPlaySound(SuperDragonSoundId.SUPERDRAGON_WIN);
             }
             if (null != m_WinRoot)
             {
@@ -1128,7 +1128,7 @@ namespace Solrilor
             {
                 // The shown win is the total divided by the current rate; a rate of zero would
                 // throw here.
-                long tempShowWin = ScoreTool.GetShowScore(_lCurTotalWin / UIGame19Root.Instance.currentRate);
+                long tempShowWin = ScoreTool.GetShowScore(_lCurTotalWin / UIGame19Root.Instance.RoomType);
                 _curTweenerList.Add(ScoreTool.DoScoreTween(m_WinText, 0L, tempShowWin, ScoreTool.ScoreTweenTime));
                 if (null != m_WinTextV)
                 {
