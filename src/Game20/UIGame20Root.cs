@@ -1857,5 +1857,11 @@ namespace Game20
 		private int tempIndex;
 
 		private int colIndex;
+
+		// P12: the table starts with its scene (the loader that called MyStart is not in this build).
+		private void Start()
+		{
+			MyStart();
+		}
 	}
 }

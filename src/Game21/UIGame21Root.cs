@@ -1412,5 +1412,11 @@ namespace Game21
         }
 
         #endregion Private Methods
+
+        // P12: the table starts with its scene (the loader that called MyStart is not in this build).
+        private void Start()
+        {
+            MyStart();
+        }
     }
 }

@@ -1998,5 +1998,11 @@ namespace Solrilor
             get { return _iBetCount; }
         }
         #endregion
+
+        // P12: the table starts with its scene (the loader that called MyStart is not in this build).
+        private void Start()
+        {
+            MyStart();
+        }
     }
 }
