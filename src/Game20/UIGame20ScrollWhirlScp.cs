@@ -29,9 +29,9 @@ namespace Game20
 
         [Header("Scroll")]
         [SerializeField]
-        private ScrollRect[] m_Scroll;
+        private ScrollRect[] m_Scroll = new ScrollRect[3];
         [SerializeField]
-        private ScrollRect[] m_ScrollV;
+        private ScrollRect[] m_ScrollV = new ScrollRect[3];
 
         //新增滚轮动画监听滚动动画
         [Header("New Scroll Listener")]

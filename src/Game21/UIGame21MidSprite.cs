@@ -21,10 +21,10 @@ namespace Game21 {
         private RectTransform m_LeavesRootRtV;
 
         [SerializeField]
-        private Image[] m_SpriteImg;
+        private Image[] m_SpriteImg = new Image[36];
 
         [SerializeField]
-        private Image[] m_SpriteImgV;
+        private Image[] m_SpriteImgV = new Image[36];
 
         /// <summary>
         /// Frame-animation slots are shared: indexes below m_SpriteImg.Length belong to board
@@ -32,10 +32,10 @@ namespace Game21 {
         /// the right-win panel.
         /// </summary>
         [SerializeField]
-        private UISpriteAnimation[] m_SpriteFrameAniScp;
+        private UISpriteAnimation[] m_SpriteFrameAniScp = new UISpriteAnimation[67];
 
         [SerializeField]
-        private UISpriteAnimation[] m_SpriteFrameAniScpV;
+        private UISpriteAnimation[] m_SpriteFrameAniScpV = new UISpriteAnimation[67];
 
         [Header("Right Win")]
         [SerializeField]

@@ -118,10 +118,10 @@ namespace Solrilor
         private System.Random _rdmNum;
         [Header("Scroll")]
         [SerializeField]
-        private ScrollRect[] m_Scroll = null;
+        private ScrollRect[] m_Scroll = new ScrollRect[3];
         
         [SerializeField]
-        private ScrollRect[] m_ScrollV = null;
+        private ScrollRect[] m_ScrollV = new ScrollRect[3];
         private int[][] _curWinSymbol = null;
         private int[] _curWinPayLineInfo = null;
         /// <summary>
