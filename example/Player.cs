@@ -114,6 +114,8 @@ public class Player
 				return Copy(words.Length > 1 ? words[1] : string.Empty, words.Length > 2 ? words[2] : string.Empty);
 			case "rotate":
 				return Rotate();
+			case "hold":
+				return Hold(words.Length > 1 ? words[1] : string.Empty, words.Length > 2 ? int.Parse(words[2]) : 30);
 			case "echo":
 				return line.Trim().Substring(4).Trim();
 			case "restart":
@@ -241,6 +243,27 @@ public class Player
 	}
 
 	// Turns the device: landscape becomes portrait and back.
+	// Presses the object at PATH and lets go N frames later, as a finger held on a button.
+	private string Hold(string path, int frames)
+	{
+		GameObject go = Find(path);
+		if (go == null)
+		{
+			return "no active object " + path;
+		}
+		PointerEventData data = new PointerEventData(EventSystem.current) { pointerPress = go };
+		foreach (MonoBehaviour behaviour in go.GetComponents<MonoBehaviour>())
+		{
+			(behaviour as IPointerDownHandler)?.OnPointerDown(data);
+		}
+		Wait(frames);
+		foreach (MonoBehaviour behaviour in go.GetComponents<MonoBehaviour>())
+		{
+			(behaviour as IPointerUpHandler)?.OnPointerUp(data);
+		}
+		return string.Empty;
+	}
+
 	private string Rotate()
 	{
 		bool portrait = Screen.width > Screen.height;

@@ -138,7 +138,7 @@ namespace Game20
 		/// </summary>
 		internal void OnSetHoldReelStatus(int[] heldReels)
 		{
-			for (int i = 0; m_HoldReelMarks != null && i < m_HoldReelMarks.Length && i < 3; i++)
+			for (int i = 0; m_HoldReelMarks != null && i < m_HoldReelMarks.Length; i++)
 			{
 				SetActive(m_HoldReelMarks[i], heldReels != null && System.Array.IndexOf(heldReels, i) >= 0);
 			}

@@ -258,7 +258,8 @@ namespace GameServer
 			}
 		}
 
-		/// <summary>A reel held while the reels turn stops; the reels held are kept until the next spin.</summary>
+		/// <summary>A reel held while the reels turn stops; the reels held are kept until all three are (the spin
+		/// is over: the client holds them all when it settles) or the next spin.</summary>
 		[Game(Dragon, SubHoldReel), Game(Deluxe, SubHoldReel)]
 		static void OnHoldReel(Session s, Msg m)
 		{
@@ -273,6 +274,10 @@ namespace GameServer
 				t.Held.Add(reel);
 			}
 			s.SendGame(t.GameId, SubHoldReel, new { logicSeq = t.LogicSeq, haveHoldReel = t.Held.ToArray() });
+			if (t.Held.Count == 3)
+			{
+				t.Held.Clear();
+			}
 		}
 
 		// ------------------------------------------------------------------ the dragon games' spin
