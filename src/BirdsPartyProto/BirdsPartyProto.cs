@@ -44,7 +44,7 @@ namespace BirdsPartyProto {
   public int betCnt;
   public int[] betArry;
   public long gameUniqueId;
-  public Game21.GameState gameStatus;
+  public Game20.enGameState gameStatus;
   public StageInfo stageInfo;
   public int playerState;
   public string sceneInfo;

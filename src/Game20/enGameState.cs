@@ -1,9 +1,9 @@
 namespace Game20
 {
 	/// <summary>
-	/// The part of the Super Dragon slots' game the screen shows (games 19 and 20).
+	/// The part of the slot game the screen shows (games 19, 20 and 21).
 	/// </summary>
-	internal enum enGameState
+	public enum enGameState
 	{
 		enGameState_Init = 0,
 		enGameState_In_CommonGame = 1,
@@ -13,7 +13,7 @@ namespace Game20
 	/// <summary>
 	/// Where the table's player is, as the room-enter reply's playerState numbers it.
 	/// </summary>
-	internal enum enPlayerState
+	public enum enPlayerState
 	{
 		enPlayerState_Null = 0,
 		enPlayerState_Init = 1,

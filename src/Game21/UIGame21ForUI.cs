@@ -7,6 +7,7 @@ using UnityEngine.UI;
 using DG.Tweening;
 using DG.Tweening.Core;
 using Game18;
+using GameState = Game20.enGameState;
 namespace Game21
 {
     internal class UIGame21ForUI : MonoBehaviour

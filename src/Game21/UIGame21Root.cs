@@ -3,6 +3,8 @@ using System.Collections;
 using System.Collections.Generic;
 using ClientProto;
 using UnityEngine;
+using GameState = Game20.enGameState;
+using PlayerState = Game20.enPlayerState;
 
 namespace Game21
 {
