@@ -103,7 +103,7 @@ public class SuperDragonTests
 		string screen = Harness.Play(Lines.Of(AtTable(name, Dragon), "click " + Dragon + "m_GameButtonScp/m_AutoButton",
 			"click " + Dragon + "m_GameButtonScp/m_AutoTimesButtons/0", "until m_AutoTimesText \"8\"", "show"));
 		Assert.Contains(Dragon + "m_GameButtonScp/m_StopAutoButton", screen);
-		Assert.NotEqual(100000, Coin(name));
+		Assert.Contains(Dragon + "m_GameTextScp/m_GameUniqueIdText \"2\"", screen);
 	}
 
 	[Fact]
