@@ -426,21 +426,36 @@ namespace GameServer
 			public bool Free;
 		}
 
-		/// <summary>The board of a drop: columns of the stage's size with as many birds again above them to
-		/// drop in. Groups of three or more alike birds (side by side or one above the other) among the cells
-		/// shown go one at a time, each in the places it has when it goes; the birds above fall into the gaps.
-		/// A group pays bet x bird x (its size - 2) x multiplier. The free-game symbol (when given) is one of
-		/// the cells shown and never goes.</summary>
+		/// <summary>The board of a drop: columns of the stage's size with birds above them to drop in (as many
+		/// as ever fall into a column, so that it stays full). Groups of three or more alike birds (side by side
+		/// or one above the other) among the cells shown go one at a time, each in the places it has when it
+		/// goes; the birds above fall into the gaps. A group pays bet x bird x (its size - 2) x multiplier. The
+		/// free-game symbol (when given) is one of the cells shown and never goes.</summary>
 		static Board Drop(Table t, int bet, int multiplier, bool free)
 		{
 			int n = t.Stage < 3 ? t.Stage + 3 : 6;
-			List<int>[] columns = Enumerable.Range(0, n).Select(_ => Enumerable.Range(0, n * 2).Select(__ => random.Next(1, BirdKinds + 1)).ToList()).ToArray();
+			List<int>[] columns = Enumerable.Range(0, n).Select(_ => new List<int>()).ToArray();
+			List<Cell> all = new List<Cell>();
+			int[] made = new int[n];
+			void Fill()
+			{
+				for (int x = 0; x < n; x++)
+				{
+					while (columns[x].Count < n * 2)
+					{
+						int symbol = random.Next(1, BirdKinds + 1);
+						columns[x].Add(symbol);
+						all.Add(new Cell { posx = x, posy = made[x]++, symbol = symbol });
+					}
+				}
+			}
+			Fill();
 			if (free)
 			{
-				columns[random.Next(n)][random.Next(n)] = FreeSymbol;
+				int fx = random.Next(n), fy = random.Next(n);
+				all.First(c => c.posx == fx && c.posy == fy).symbol = columns[fx][fy] = FreeSymbol;
 			}
 			Board board = new Board { Free = free };
-			board.All = columns.SelectMany((c, x) => c.Select((sym, y) => new Cell { posx = x, posy = y, symbol = sym })).ToArray();
 			List<Group> groups = new List<Group>();
 			for (List<(int x, int y)> found = FindGroup(columns, n); found != null; found = FindGroup(columns, n))
 			{
@@ -452,7 +467,9 @@ namespace GameServer
 				{
 					columns[x].RemoveAt(y);
 				}
+				Fill();
 			}
+			board.All = all.ToArray();
 			board.Groups = groups.ToArray();
 			return board;
 		}
