@@ -22,9 +22,9 @@ public class Player
 		{ "11", new[] { typeof(UIGame11Root), typeof(BandarGameScene) } },
 		{ "12", new[] { typeof(Game12.UIGame12Root) } },
 		{ "13", new[] { typeof(Game13.UIGame13Root) } },
-		{ "19", new[] { System.Type.GetType("Solrilor.UIGame19Root, Game", true) } },
-		{ "20", new[] { System.Type.GetType("Game20.UIGame20Root, Game", true) } },
-		{ "21", new[] { System.Type.GetType("Game21.UIGame21Root, Game", true) } },
+		{ "19", new[] { System.Type.GetType("Solrilor.UIGame19Root, Game") } },
+		{ "20", new[] { System.Type.GetType("Game20.UIGame20Root, Game") } },
+		{ "21", new[] { System.Type.GetType("Game21.UIGame21Root, Game") } },
 	};
 
 	// Wall time given to each frame of `wait`: a user's time, in which the server's replies arrive.
