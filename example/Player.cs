@@ -22,6 +22,9 @@ public class Player
 		{ "11", new[] { typeof(UIGame11Root), typeof(BandarGameScene) } },
 		{ "12", new[] { typeof(Game12.UIGame12Root) } },
 		{ "13", new[] { typeof(Game13.UIGame13Root) } },
+		{ "14", new[] { typeof(UIGame14Root) } },
+		// { "4", new[] { typeof(UIGame4Root) } },  (P03: back when UITakeCoinPage is in the build, see src/Game.csproj)
+		{ "6", new[] { typeof(UIGame6Root), typeof(Game6.UIGame6PositionChange) } },
 		{ "19", new[] { System.Type.GetType("Solrilor.UIGame19Root, Game") } },
 		{ "20", new[] { System.Type.GetType("Game20.UIGame20Root, Game") } },
 		{ "21", new[] { System.Type.GetType("Game21.UIGame21Root, Game") } },

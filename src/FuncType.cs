@@ -9,6 +9,8 @@ public enum FuncType
 	enFunc_BanderQ,
 	enFunc_BanderADuQ,
 	enFunc_BanderSK,
+	enFunc_RoomPage,
+	enFunc_SevenPage,
 	// P12
 	enFunc_SuperDragon,
 	enFunc_SDDeluxe,

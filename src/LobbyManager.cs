@@ -362,6 +362,7 @@ public class LobbyManager : RenteZo<LobbyManager>
 	private void OnRoomEnterRES(NetPkgMsg aHandle)
 	{
 		SC_CMD_ROOM_ENTER res = aHandle.Parse<SC_CMD_ROOM_ENTER>();
+		UIManager.HidePage(UIManager.WaitTipsPage_PATH);
 		if (!res.body.result)
 		{
 			GameManager.ProcessUserBox(res.body.errmsg, GameManager.ProcessEvent.enType_Tip, string.Empty);
@@ -516,6 +517,179 @@ public class LobbyManager : RenteZo<LobbyManager>
 		}
 		mCurRoomList = JsonUtility.FromJson<SC_SUBS_BANDAR_ROOMLIST>(msg.body.privatedata).roomList;
 		RenteZo<GlobalEventNotify>.GetInstance().FireEvent(EVENT_ROOM_LIST, mCurRoomList);
+	}
+
+	// P08: the Big2 room lists and the table chat
+
+	/// <summary>
+	/// The lobby page under the room pages, null when none is up.
+	/// </summary>
+	public UILobby getLobbyPanelScript()
+	{
+		if (UILobbyForVerticalReal.Ins != null)
+		{
+			return UILobbyForVerticalReal.Ins;
+		}
+		return UILobby.Ins;
+	}
+
+	/// <summary>
+	/// Asks the game's server for its rooms of a room type; the list comes back to the room page as
+	/// LoginEvent.eFree14List.
+	/// </summary>
+	public void SendLobbyPanelProtoMessage(string gameId, int roomType = (int)RoomType.enRoomType_Smallest)
+	{
+		NetManager.AddSubCmdHandler(gameId, 1, new NetManager.EventHandlerNetPkgMsg(OnBig2RoomListRES));
+		NetManager.AddSubCmdHandler(gameId, 2, new NetManager.EventHandlerNetPkgMsg(OnRoomDetailRES));
+		UIManager.SendGameMessage(ServerCmd.CMD_GAME_MESSAGE, gameId, 1, JsonUtility.ToJson(new Big2Proto.CS_SUBS_QUERY_ROOMLIST { roomType = roomType }));
+	}
+
+	/// <summary>
+	/// Asks again for the players of the rooms of a room type (LoginEvent.eFree14RoomDetail).
+	/// </summary>
+	public void RefreshLobbyPanelProtoMessage(string gameId, RoomType roomType)
+	{
+		UIManager.SendGameMessage(ServerCmd.CMD_GAME_MESSAGE, gameId, 2, JsonUtility.ToJson(new Big2Proto.CS_SUBS_QUERY_ROOMLIST { roomType = (int)roomType }));
+	}
+
+	private void OnBig2RoomListRES(NetPkgMsg aHandle)
+	{
+		SC_CMD_GAME_MESSAGE msg = aHandle.Parse<SC_CMD_GAME_MESSAGE>();
+		PushRoomListData data = new PushRoomListData();
+		data.mSC_SUBS_QUERY_ROOMLIST = JsonUtility.FromJson<Big2Proto.SC_SUBS_QUERY_ROOMLIST>(msg.body.privatedata);
+		RenteZo<GlobalEventNotify>.GetInstance().FireEvent((int)LoginEvent.eFree14List, data);
+	}
+
+	private void OnRoomDetailRES(NetPkgMsg aHandle)
+	{
+		SC_CMD_GAME_MESSAGE msg = aHandle.Parse<SC_CMD_GAME_MESSAGE>();
+		PushRoomDetailData data = new PushRoomDetailData();
+		data.mSC_SUBS_QUERY_ROOM_DETAIL = JsonUtility.FromJson<Big2Proto.SC_SUBS_QUERY_ROOM_DETAIL>(msg.body.privatedata);
+		RenteZo<GlobalEventNotify>.GetInstance().FireEvent((int)LoginEvent.eFree14RoomDetail, data);
+	}
+
+	/// <summary>
+	/// Says an emoticon (by name) or a phrase to the player's table.
+	/// </summary>
+	public void LobbySendChat(bool isEmoji, string content)
+	{
+		NetManager.Send(JsonUtility.ToJson(new CS_CMD_ROOM_CHAT { cmd = (int)ServerCmd.CMD_ROOM_CHAT, isEmoji = isEmoji, content = content }), false);
+	}
+
+	// P03: the room lists, the seat and the room's chat.
+
+	private System.Collections.Generic.Queue<string> mBroadcastQueue = new System.Collections.Generic.Queue<string>();
+
+	/// <summary>
+	/// The player left the room: he is in no game.
+	/// </summary>
+	public void LeaveRoom()
+	{
+		mRoomEnterBody = null;
+	}
+
+	/// <summary>
+	/// Asks the game for its rooms of a stake; the game's room page hears the reply.
+	/// </summary>
+	public void box(string gameId, int roomType)
+	{
+		UIManager.SendGameMessage(ServerCmd.CMD_GAME_MESSAGE, gameId, 20, JsonUtility.ToJson(new CS_CMD_QUERY_ROOMLIST { roomType = roomType }));
+	}
+
+	/// <summary>
+	/// Asks for a seat at any table of the game's stake.
+	/// </summary>
+	public void StartQuickMatch(string gameId, int roomType, int maxPlayer, int speed)
+	{
+		CS_CMD_ROOM_ENTER request = new CS_CMD_ROOM_ENTER
+		{
+			cmd = (int)ServerCmd.CMD_ROOM_ENTER,
+			body = new CS_CMD_ROOM_ENTER_body
+			{
+				gameid = mTargetGameId >= 0 ? mTargetGameId.ToString() : gameId,
+				roomid = string.Empty,
+				roomtype = roomType,
+				takeInJetton = -1
+			}
+		};
+		NetManager.Send(JsonUtility.ToJson(request), false);
+	}
+
+	/// <summary>
+	/// The chair of the player in the room entered, -1 while he only watches.
+	/// </summary>
+	public int GetCharId()
+	{
+		AccountBaseInfo info = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
+		if (mRoomEnterBody == null || mRoomEnterBody.memberlist == null || info == null)
+		{
+			return -1;
+		}
+		for (int i = 0; i < mRoomEnterBody.memberlist.Length; i++)
+		{
+			if (mRoomEnterBody.memberlist[i].id == info.id)
+			{
+				return mRoomEnterBody.memberlist[i].chair;
+			}
+		}
+		return -1;
+	}
+
+	/// <summary>
+	/// Leaves the seat (a chair of -1: the player's own).
+	/// </summary>
+	public void SendParameterLeaveRoom(int chair)
+	{
+		NetManager.Send(JsonUtility.ToJson(new CS_CMD_ROOM_STANDUP { cmd = (int)ServerCmd.CMD_ROOM_STANDUP }), false);
+	}
+
+	/// <summary>
+	/// The emotions of the game's chat (table ChatEmoj).
+	/// </summary>
+	public System.Collections.Generic.List<FenbeNex.ChatEmojItem> GetChatEmojLib(string gameId)
+	{
+		GameRes.GetInstance().LoadStaticSettingData<FenbeNex.ChatEmoj, FenbeNex.ChatEmojItem>("ChatEmoj");
+		return GameRes.GetInstance().GetStaticSettingDatas<FenbeNex.ChatEmojItem>().FindAll(x => x.mGameID.ToString() == gameId);
+	}
+
+	/// <summary>
+	/// The short messages of the game's chat (table ChatCommon).
+	/// </summary>
+	public System.Collections.Generic.List<FenbeNex.ChatCommonItem> GetChatLib(string gameId)
+	{
+		GameRes.GetInstance().LoadStaticSettingData<FenbeNex.ChatCommon, FenbeNex.ChatCommonItem>("ChatCommon");
+		return GameRes.GetInstance().GetStaticSettingDatas<FenbeNex.ChatCommonItem>().FindAll(x => x.mGameID.ToString() == gameId);
+	}
+
+	/// <summary>
+	/// Why the player left the game last, shown in the lobby.
+	/// </summary>
+	public void SetBackReasonCod(string reason)
+	{
+		backReason = reason;
+	}
+
+	public string GetBackReasonCod()
+	{
+		return backReason;
+	}
+
+	/// <summary>
+	/// The broadcast lines waiting for the lobby's marquee.
+	/// </summary>
+	public System.Collections.Generic.Queue<string> GetBroadcastQueue()
+	{
+		return mBroadcastQueue;
+	}
+
+	private int mTargetGameId = -1;
+
+	/// <summary>
+	/// The game a quick match looks for (-1: the one asked with it).
+	/// </summary>
+	public void SetTargetGameId(int gameId)
+	{
+		mTargetGameId = gameId;
 	}
 
 	// P12

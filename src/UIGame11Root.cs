@@ -1,5 +1,6 @@
 using ClientProto;
 using DaduProto;
+using FixRoomTexasInfo = DaduProto.FixRoomTexasInfo;
 using UnityEngine;
 
 /// <summary>

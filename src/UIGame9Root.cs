@@ -1,6 +1,7 @@
 using System.Collections;
 using AduQProto;
 using ClientProto;
+using FixRoomTexasInfo = AduQProto.FixRoomTexasInfo;
 using UnityEngine;
 using UnityEngine.UI;
 

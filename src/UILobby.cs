@@ -74,12 +74,35 @@ public class UILobby : MonoBehaviour
         if (!string.IsNullOrEmpty(path))
         {
             GameObject page = UIManager.ShowPage(path, false);
+            // P03: the room page's own script, as its prefab holds it.
+            if (gameType == "4")
+            {
+                page.GetComponent<UIRoomPage>();
+            }
+            else if (gameType == "6")
+            {
+                RenteZo<Game6.Poker7Client>.GetInstance();
+                page.GetComponent<UIRoomSevenPage>().Reset(gameType);
+            }
             System.Type script = UIManager.GetRoomPageScript(gameType);
             if (page != null && script != null)
             {
                 page.AddComponent(script);
             }
+            // P08: the Big2 room page lists the rooms of its first room type
+            else if (gameType == "14")
+            {
+                page.GetComponent<UIBig2RoomPage>().OpenRoomPage(gameType, 0);
+            }
         }
+    }
+
+    /// <summary>
+    /// Closes the room page over the lobby, the top page when its home button is clicked.
+    /// </summary>
+    internal void BackToLobby()
+    {
+        UIManager.HidePage(UIManager.GetTopPageName());
     }
 
     // P02: the lobby's buttons open the common pages by the paths UIManager names; the player's

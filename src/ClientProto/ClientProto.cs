@@ -260,6 +260,8 @@ namespace ClientProto {
   public string gameid;
   public string roomid;
   public long takeInJetton;
+  // P03
+  public int roomtype;
  }
 
  [Serializable]
@@ -299,6 +301,7 @@ namespace ClientProto {
   public string roomid;
   public bool isReconnect;
   public FixRoomInfo roomInfo;
+  public RoomMember[] memberlist;
  }
 
  // P06
@@ -311,7 +314,10 @@ namespace ClientProto {
  [Serializable]
  public partial class FixRoomInfo {
   public int roomtype;
+  public int maxmember;
   public string fixRoomPrivate;
+  // P03
+  public string roomid;
  }
 
  [Serializable]
@@ -644,7 +650,6 @@ namespace ClientProto {
  /// The room entered: who is in it, and the countdown running at the table.
  /// </summary>
  public partial class SC_CMD_ROOM_ENTER_body {
-  public RoomMember[] memberlist;
   public bool isCountDownStart;
   public int countDownTime;
  }
@@ -654,7 +659,6 @@ namespace ClientProto {
  /// </summary>
  public partial class FixRoomInfo {
   public string roomId;
-  public int maxmember;
   public int playerCount;
  }
 
@@ -708,6 +712,7 @@ namespace ClientProto {
 
  /// <summary>
  /// A player sat down (chair -1: the request was refused); sent to everyone at the table.
+ /// The seats after a player sat down (cmd 29) or stood up (cmd 30); a refusal goes to the asker only.
  /// </summary>
  [Serializable]
  public class SC_CMD_ROOM_SITDOWN {
@@ -721,6 +726,10 @@ namespace ClientProto {
   public RoomMember member;
   public bool isPlaying;
   public int logicSeq;
+  public bool result;
+  public string errmsg;
+  public string playerid;
+  public RoomMember[] memberlist;
  }
 
  /// <summary>
@@ -770,6 +779,85 @@ namespace ClientProto {
  public class SC_CMD_ROOM_BACKLOBBY_body {
   public long coin;
   public string reason;
+ }
+
+ // P08
+
+ [Serializable]
+ public class CS_SUBS_LOBBY_WORD_7POKER {
+  public int cmd;
+ }
+
+ [Serializable]
+ public class CS_CMD_ROOM_CHAT {
+  public int cmd;
+  public bool isEmoji;
+  public string content;
+ }
+
+ [Serializable]
+ public class SC_CMD_ROOM_CHAT {
+  public int cmd;
+  public SC_CMD_ROOM_CHAT_body body;
+ }
+
+ [Serializable]
+ public class SC_CMD_ROOM_CHAT_body {
+  public string playerid;
+  public int chair;
+  public bool isEmoji;
+  public string content;
+ }
+
+ // P03
+ [Serializable]
+ public class FixRoomTexasInfo {
+  public long smallBlind;
+  public long bigBlind;
+  public long minGold;
+  public long maxGold;
+  public int[] buyJackpot;
+  public int jackpotVal;
+  public int royalFlushTimes;
+  public int straightFlushTimes;
+  public int fourKindTimes;
+  public int fullHouseTimes;
+ }
+
+ [Serializable]
+ public class CS_CMD_ROOM_STANDUP {
+  public int cmd;
+ }
+
+ [Serializable]
+ public class SC_CMD_ROOM_MEMBER {
+  public int cmd;
+  public SC_CMD_ROOM_MEMBER_body body;
+ }
+
+ [Serializable]
+ public class SC_CMD_ROOM_MEMBER_body {
+  public bool result;
+  public string errmsg;
+  public int chair;
+  public RoomMember member;
+  public long jetton;
+ }
+
+ [Serializable]
+ public class CS_CMD_QUERY_ROOMLIST {
+  public int roomType;
+ }
+
+ [Serializable]
+ public class SC_SUBS_LOBBY_WORD_7POKER {
+  public int cmd;
+  public SC_SUBS_LOBBY_WORD_7POKER_body body;
+ }
+
+ [Serializable]
+ public class SC_SUBS_LOBBY_WORD_7POKER_body {
+  public string word;
  }
 
  // P12
