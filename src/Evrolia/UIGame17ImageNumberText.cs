@@ -8,7 +8,7 @@ namespace Evrolia
     /// Shows a number using one Image per digit slot. The slot order in m_TextImgChilds runs left
     /// to right.
     /// </summary>
-    internal sealed class UIGame17ImageNumberText : MonoBehaviour
+    internal class UIGame17ImageNumberText : MonoBehaviour
     {
         [SerializeField]
         private UnityEngine.UI.Image[] m_TextImgChilds;
