@@ -114,6 +114,11 @@ public class SuperDragonTests
 			"until mContentText \"Not enough coins for this bet.\"", "wait 10", "show"));
 		Assert.Contains(Deluxe + "m_GameTextScp/m_GameUniqueIdText \"0\"", screen);
 		Assert.Equal(50, Coin(name));
+		// Birds Party asks the server, which refuses
+		string birds = SeatedPlayer("21", "204", 1);
+		screen = Harness.Play(Lines.Of(AtTable(birds, Birds), "wait 60", "click " + Birds + "m_SpinButtonScp", "until mContentText \"Not enough coins for this bet\"", "show"));
+		Assert.DoesNotContain("Periode: 1", screen);
+		Assert.Equal(1, Coin(birds));
 	}
 
 	[Fact]
