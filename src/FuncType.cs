@@ -15,5 +15,9 @@ public enum FuncType
 	// P11
 	enFunc_CashCove,
 	// P10
-	enFunc_FiveDragonNew
+	enFunc_FiveDragonNew,
+	// P12
+	enFunc_SuperDragon,
+	enFunc_SDDeluxe,
+	enFunc_BirdParty
 }
