@@ -382,7 +382,6 @@ public static partial class NetManager
 		{
 			logicSeq = -1000;
 		}
-#if GAME_ROOTS
 		else if (UIGame4Root.GetInstance() != null)
 		{
 			logicSeq = UIGame4Root.GetInstance().GetLogicSeq();
@@ -393,7 +392,7 @@ public static partial class NetManager
 		}
 		else if (UIGame6Root.GetInstance() != null)
 		{
-			logicSeq = UIGame6Root.GetInstance().GetLogicSeq();
+			logicSeq = UIGame6Root.GetInstance().CurLevelId;
 		}
 		else if (Game7.UIGame7Root.Instance != null)
 		{
@@ -409,7 +408,7 @@ public static partial class NetManager
 		}
 		else if (UIGame10Root.GetInstance() != null)
 		{
-			logicSeq = UIGame10Root.GetInstance().GetLogicSeq();
+			logicSeq = UIGame10Root.GetInstance().GetLogicSeqFromGame();
 		}
 		else if (UIGame11Root.GetInstance() != null)
 		{
@@ -427,25 +426,27 @@ public static partial class NetManager
 		{
 			logicSeq = UIGame14Root.GetInstance().GetLogicSeq();
 		}
+#if GAME_ROOTS // Evrolia (P09) not yet in the build
 		else if (Evrolia.UIGame17Root.GetInstance() != null)
 		{
 			logicSeq = Evrolia.UIGame17Root.GetInstance().GetLogicSeq();
 		}
-		else if (Game18.UIGame18Root.GetInstance() != null)
+#endif
+		else if (Game18.UIGame18Root.Instance != null)
 		{
-			logicSeq = Game18.UIGame18Root.GetInstance().GetLogicSeq();
+			logicSeq = Game18.UIGame18Root.Instance.g_lSeq;
 		}
-		else if (Solrilor.UIGame19Root.GetInstance() != null)
+		else if (Solrilor.UIGame19Root.Instance != null)
 		{
-			logicSeq = Solrilor.UIGame19Root.GetInstance().GetLogicSeq();
+			logicSeq = Solrilor.UIGame19Root.Instance.LogicSeq;
 		}
-		else if (Game20.UIGame20Root.GetInstance() != null)
+		else if (Game20.UIGame20Root.Instance != null)
 		{
-			logicSeq = Game20.UIGame20Root.GetInstance().GetLogicSeq();
+			logicSeq = Game20.UIGame20Root.Instance.mPlayLogicID;
 		}
-		else if (Game21.UIGame21Root.GetInstance() != null)
+		else if (Game21.UIGame21Root.Instance != null)
 		{
-			logicSeq = Game21.UIGame21Root.GetInstance().GetLogicSeq();
+			logicSeq = Game21.UIGame21Root.Instance.LogicSeq;
 		}
 		else if (UIGame25Root.GetInstance() != null)
 		{
@@ -455,6 +456,7 @@ public static partial class NetManager
 		{
 			logicSeq = UIGame30Root.GetInstance().GetUILogicSeq();
 		}
+#if GAME_ROOTS // UIGame40Root (P14), RootForPointGame (P05) not yet in the build
 		else if (UIGame40Root.GetInstance() != null)
 		{
 			logicSeq = UIGame40Root.GetInstance().GetLogicSeq();
@@ -475,9 +477,7 @@ public static partial class NetManager
 		}
 		heartbeat.logicSeq = logicSeq;
 		heartbeat.isInRoom = StateManager.GetCurStateName() == "CStateGame" ? 1 : 0;
-#if GAME_ROOTS
 		Debug.LogError("heartBeatLogicSeq:" + heartbeat.logicSeq + UIGame4Root.GetInstance());
-#endif
 		string text = JsonUtility.ToJson(heartbeat);
 		Send(text);
 	}

@@ -62,6 +62,7 @@ public class UIGame4Root : MonoBehaviour
 	private FixRoomTexasInfo mRoomInfo;
 	private int mMyChair = -1;
 	private int mTurnChair = -1;
+	private int mLogicSeq;
 	private int mSelectUser;
 	private bool mChatPageIsChat = true;
 	private int[] mHandCards = new int[0];
@@ -76,6 +77,14 @@ public class UIGame4Root : MonoBehaviour
 	public static UIGame4Root GetInstance()
 	{
 		return _instance;
+	}
+
+	/// <summary>
+	/// The round's step the server last told (NetManager's heartbeat carries it).
+	/// </summary>
+	public int GetLogicSeq()
+	{
+		return mLogicSeq;
 	}
 
 	private void Awake()
@@ -279,6 +288,7 @@ public class UIGame4Root : MonoBehaviour
 	private void OnGameStart(NetPkgMsg data)
 	{
 		SC_SUBS_GAME_START msg = JsonUtility.FromJson<SC_SUBS_GAME_START>(data.Parse<SC_CMD_GAME_MESSAGE>().body.privatedata);
+		mLogicSeq = msg.logicSeq;
 		mResultControl.SkipView();
 		UIManager.HidePage(UIManager.Result4_PATH);
 		ShowPublicCards(new int[0]);
@@ -313,6 +323,7 @@ public class UIGame4Root : MonoBehaviour
 	private void OnSendBet(NetPkgMsg data)
 	{
 		SC_SUBS_SEND_BET msg = JsonUtility.FromJson<SC_SUBS_SEND_BET>(data.Parse<SC_CMD_GAME_MESSAGE>().body.privatedata);
+		mLogicSeq = msg.logicSeq;
 		UIGame4Player player = mPlayerArray[msg.iCharId];
 		enTPBetState state = (enTPBetState)msg.betType;
 		player.ClearTurnChip();
@@ -339,6 +350,7 @@ public class UIGame4Root : MonoBehaviour
 	private void OnNoticeBet(NetPkgMsg data)
 	{
 		mNotice = JsonUtility.FromJson<SC_SUBS_NOTICE_BET>(data.Parse<SC_CMD_GAME_MESSAGE>().body.privatedata);
+		mLogicSeq = mNotice.logicSeq;
 		mTurnChair = mNotice.iCharId;
 		mPlayerArray[mTurnChair].ShowChipCircle(mTurnChair, mNotice.remaindSec * 1000, TURN_SECONDS * 1000);
 		if (mTurnChair != mMyChair)
@@ -436,6 +448,7 @@ public class UIGame4Root : MonoBehaviour
 	private void OnPublicCards(NetPkgMsg data)
 	{
 		SC_SUBS_PUBLIC_CARDS msg = JsonUtility.FromJson<SC_SUBS_PUBLIC_CARDS>(data.Parse<SC_CMD_GAME_MESSAGE>().body.privatedata);
+		mLogicSeq = msg.logicSeq;
 		for (int i = 0; i < mPlayerArray.Length; i++)
 		{
 			mPlayerArray[i].CollectTurnChip();
@@ -461,6 +474,7 @@ public class UIGame4Root : MonoBehaviour
 	private void OnCompCards(NetPkgMsg data)
 	{
 		SC_SUBS_COMP_CARDS_RES msg = JsonUtility.FromJson<SC_SUBS_COMP_CARDS_RES>(data.Parse<SC_CMD_GAME_MESSAGE>().body.privatedata);
+		mLogicSeq = msg.logicSeq;
 		ShowActions(false);
 		mUserBar.CloseUserBar();
 		mCheckCardButton.gameObject.SetActive(false);
