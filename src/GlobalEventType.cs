@@ -17,5 +17,11 @@ public enum GlobalEventType
 	enGlobalEvent_ApplyLeave = 55,
 	enGlobalEvent_UpdateSitdown = 56,
 	enGlobalEvent_JackPot_Push = 57,
-	enGlobalEvent_GameReconnect = 58
+	enGlobalEvent_GameReconnect = 58,
+
+	// P12
+	/// <summary>
+	/// A room page's table list arrived: the newcomer's guide may go on.
+	/// </summary>
+	ON_NEW_BIE_CONTROl = 43
 }
