@@ -11,5 +11,7 @@ public enum FuncType
 	enFunc_BanderSK,
 	enFunc_RoomPage,
 	enFunc_SevenPage,
-	enFunc_DominoPage
+	enFunc_DominoPage,
+	// P10
+	enFunc_FiveDragonNew
 }
