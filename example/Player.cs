@@ -25,8 +25,8 @@ public class Player
 		{ "14", new[] { typeof(UIGame14Root) } },
 		{ "4", new[] { typeof(UIGame4Root) } },
 		{ "6", new[] { typeof(UIGame6Root), typeof(Game6.UIGame6PositionChange) } },
-<<<<<<< HEAD
 		{ "5", new[] { typeof(UIGame5Root) } },
+		{ "17", new[] { System.Type.GetType("Game17New.UIGame17NewRoot, Game") } },
 	};
 
 	// The elements of the prefabs' arrays the code counts on ("Type.field"), and how many of a script a prefab holds
@@ -39,9 +39,6 @@ public class Player
 		{ "UIGame5PlayerResult.mWinTextImg", 5 }, { "UIGame5ResultPage.mResultItemArray", 4 }, { "UIGame5UserBar.mUserBarItemArray", 8 },
 		{ "UIGame5ConfirmPage.mSliderShowImage", 33 }, { "UIGame5HistoryPage.mHistoryPlayers", 5 },
 		{ "UIGame5ChatPage", 2 }, { "UIGame5ProfilePage", 1 },
-=======
-		{ "17", new[] { System.Type.GetType("Game17New.UIGame17NewRoot, Game") } },
->>>>>>> p10
 	};
 
 	// Wall time given to each frame of `wait`: a user's time, in which the server's replies arrive.

@@ -862,4 +862,21 @@ namespace ClientProto {
  public class SC_SUBS_LOBBY_WORD_7POKER_body {
   public string word;
  }
+ // P09
+ /// <summary>
+ /// A slot game of the slot lobby's list: its players and, for the five dragons, its jackpots
+ /// (privateData, the JSON of a Dragon5SoltInfo).
+ /// </summary>
+ [Serializable]
+ public class SoltUnitInfo {
+  public string gameId;
+  public int playerCnt;
+  public string privateData;
+ }
+
+ [Serializable]
+ public class Dragon5SoltInfo {
+  public long grandJackpot;
+  public long majorJackPot;
+ }
 }

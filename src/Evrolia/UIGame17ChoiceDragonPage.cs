@@ -1,6 +1,5 @@
 using System.Collections;
 using UnityEngine;
-using UnityEngine.Serialization;
 using UnityEngine.UI;
 using DG.Tweening;
 
@@ -97,7 +96,7 @@ namespace Evrolia
             {
                 // Reapplies the fire draw order after each screen size change so the particles
                 // stay in front of the dragon canvas.
-                m_whirlScp.SetEndEvent(GameSizeChagneEvent);
+                m_whirlScp.onWhirlChange += GameSizeChagneEvent;
             }
         }
 
@@ -363,7 +362,7 @@ namespace Evrolia
             Invoke("ChangeParticleSystemOrderLayer", 0.01f);
         }
 
-        void GameSizeChagneEvent(UIWhirlScp.GameResolution r)
+        void GameSizeChagneEvent(UIWhirlScp.DisplayDirection r)
         {
             ChangeParticleSystemOrderLayer();
         }

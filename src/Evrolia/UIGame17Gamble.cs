@@ -6,6 +6,8 @@ using DG.Tweening;
 
 namespace Evrolia
 {
+	using enCardSelect = Game17New.EmGambleColor;
+
 	sealed internal class UIGame17Gamble : MonoBehaviour
 	{
 		[Header("Horizontal")]

@@ -878,7 +878,7 @@ namespace Evrolia
 		/// <summary>
 		/// 点击开始
 		/// </summary>
-		internal void OnSpinPress(UIGame17SpinButton.PressType willSetState)
+		internal void OnSpinPress(UIGame17SpinButton.ClickState willSetState)
 		{
 			if (this._curGameStatus == GameState.enGameState_In_CommonGame)
 			{
@@ -892,7 +892,7 @@ namespace Evrolia
 				}
 				// A long press starts a spin right away. Short presses are left to the button's
 				// own click handling.
-				if (willSetState == UIGame17SpinButton.PressType.LongStatus)
+				if (willSetState == UIGame17SpinButton.ClickState.LongStatus)
 				{
 					this.TrySpin();
 				}

@@ -1,5 +1,3 @@
-using Foundation;
-using GreatArcStudios;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
