@@ -24,8 +24,11 @@ public class Player
 		{ "13", new[] { typeof(Game13.UIGame13Root) } },
 		{ "14", new[] { typeof(UIGame14Root) } },
 		{ "4", new[] { typeof(UIGame4Root) } },
+		{ "25", new[] { typeof(UIGame25Root) } },
+		{ "30", new[] { typeof(UIGame30Root) } },
 		{ "6", new[] { typeof(UIGame6Root), typeof(Game6.UIGame6PositionChange) } },
 		{ "5", new[] { typeof(UIGame5Root) } },
+		{ "18", new[] { typeof(Game18.UIGame18Root), typeof(CashCoveLayout), typeof(Game18.CashCoveGameScene) } },
 		{ "17", new[] { System.Type.GetType("Game17New.UIGame17NewRoot, Game") } },
 	};
 

@@ -12,6 +12,8 @@ public enum FuncType
 	enFunc_RoomPage,
 	enFunc_SevenPage,
 	enFunc_DominoPage,
+	// P11
+	enFunc_CashCove,
 	// P10
 	enFunc_FiveDragonNew
 }

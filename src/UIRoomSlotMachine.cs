@@ -109,12 +109,12 @@ internal sealed class UIRoomSlotMachine : MonoBehaviour
         if (null != m_DragonScroll)
         {
             m_DragonScroll.MyStart();
-            m_DragonScroll.ChangeScrollPosition(1);
+            m_DragonScroll.ForceUpdate(1);
         }
         if (null != m_DragonScrollV)
         {
             m_DragonScrollV.MyStart();
-            m_DragonScrollV.ChangeScrollPosition(1);
+            m_DragonScrollV.ForceUpdate(1);
         }
         if (null != m_BankButton)
             m_BankButton.onClick.AddListener(OpenBankPage);
@@ -335,11 +335,11 @@ internal sealed class UIRoomSlotMachine : MonoBehaviour
             // Items are matched by GetGameID() here, but by gameObject.name in ChangeSlotMachine,
             // RefreshGameStates and StartGame; renaming an item in ChangeSlotMachine is what lets
             // it line up with the server's game id afterwards.
-            if (slotMachineItemTypes[i].GetGameID() == GameDragonId)
+            if (slotMachineItemTypes[i].CurGameId == GameDragonId)
             {
                 list[i] = ChangeSlotMachine(slotMachineItemTypes[i], types3, flagArray);
             }
-            else if (slotMachineItemTypes[i].GetGameID() == GameCashCoveId)
+            else if (slotMachineItemTypes[i].CurGameId == GameCashCoveId)
             {
                 list[i] = ChangeSlotMachine(slotMachineItemTypes[i], types4, flagArray2);
             }
@@ -553,11 +553,11 @@ internal sealed class UIRoomSlotMachine : MonoBehaviour
                 // UpdateSlotMachineItemArray gives them.
                 if (_slotGameList.ContainsKey(item.name))
                 {
-                    item.SetData(_slotGameList[item.name]);
+                    item.UpdatePlayerNum(_slotGameList[item.name]);
                 }
                 else
                 {
-                    item.SetNullData();
+                    item.HidePlayerGame();
                 }
             }
         }
@@ -568,11 +568,11 @@ internal sealed class UIRoomSlotMachine : MonoBehaviour
             {
                 if (_slotGameList.ContainsKey(item.name))
                 {
-                    item.SetData(_slotGameList[item.name]);
+                    item.UpdatePlayerNum(_slotGameList[item.name]);
                 }
                 else
                 {
-                    item.SetNullData();
+                    item.HidePlayerGame();
                 }
             }
         }
@@ -637,14 +637,14 @@ internal sealed class UIRoomSlotMachine : MonoBehaviour
         List<GameObject> gameObject = new List<GameObject>();
         foreach (var item in m_SlotMachineItemArray)
         {
-            if (item.GetGameID() == gameID)
+            if (item.CurGameId == gameID)
             {
                 gameObject.Add(item.gameObject);
             }
         }
         foreach (var item in m_SlotMachineItemArrayV)
         {
-            if (item.GetGameID() == gameID)
+            if (item.CurGameId == gameID)
             {
                 gameObject.Add(item.gameObject);
             }

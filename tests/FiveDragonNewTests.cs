@@ -86,7 +86,7 @@ public class FiveDragonNewTests
 			"click " + Buttons + "m_TurboH", "wait 5", "click " + Buttons + "m_SpinButtonH", "until m_WinText \"10\"", "wait 10", "echo spun", "show",
 			"click " + Buttons + "m_BetAddButtonH", "wait 5", "click " + Buttons + "m_BetAddButtonH", "wait 5", "click " + Buttons + "m_BetAddButtonH", "wait 5",
 			"click " + Buttons + "m_AutoButtonH", "wait 5", "click " + Buttons + "m_AutoSelectRootGoH/m_AutoSelectItemPrefabH(Clone)",
-			"until Not enough coins.", "echo short", "show",
+			"until Not enough coins for this bet.", "echo short", "show",
 		});
 		string screen = Harness.Play(lines.ToArray());
 		Assert.Equal("10", Shown(screen, "spun", Root + "m_GameTextScp/m_WinText"));

@@ -862,6 +862,76 @@ namespace ClientProto {
  public class SC_SUBS_LOBBY_WORD_7POKER_body {
   public string word;
  }
+
+ // P11
+ /// <summary>
+ /// A slot table's player: the name of who plays there, empty when it is free.
+ /// </summary>
+ public partial class FixRoomInfo {
+  public string nickName;
+ }
+
+ // P13
+ /// <summary>
+ /// Asks the lobby of a game for its word (a notice shown over its room page), cmd 109.
+ /// </summary>
+ [Serializable]
+ public class CS_CMD_LOBBY_WORD_GAME {
+  public int cmd;
+  public CS_CMD_LOBBY_WORD_GAME_body body;
+ }
+
+ [Serializable]
+ public class CS_CMD_LOBBY_WORD_GAME_body {
+  public string gameId;
+ }
+
+ [Serializable]
+ public class SC_CMD_LOBBY_WORD_GAME {
+  public int cmd;
+  public SC_CMD_LOBBY_WORD_GAME_body body;
+ }
+
+ [Serializable]
+ public class SC_CMD_LOBBY_WORD_GAME_body {
+  public string word;
+ }
+
+ /// <summary>
+ /// A query of a single-player game outside its table (cmd 302): subMsg is the JSON of the query
+ /// its subMsgId names; the reply carries the answer the same way.
+ /// </summary>
+ [Serializable]
+ public class CS_CMD_SINGLG_GAME_GLOBAL_MSG {
+  public int cmd;
+  public CS_CMD_SINGLG_GAME_GLOBAL_MSG_body body;
+ }
+
+ [Serializable]
+ public class CS_CMD_SINGLG_GAME_GLOBAL_MSG_body {
+  public string gameId;
+  public int subMsgId;
+  public string subMsg;
+ }
+
+ [Serializable]
+ public class SC_CMD_SINGLG_GAME_GLOBAL_MSG {
+  public int cmd;
+  public CS_CMD_SINGLG_GAME_GLOBAL_MSG_body body;
+ }
+
+ /// <summary>
+ /// The kinds of message a client sends inside its room, and the tags of the fixed rooms' client
+ /// messages.
+ /// </summary>
+ public enum SubGameMsgType {
+  SUBMSG_ID_CG_MSG = 31
+ }
+
+ public enum FIX_ROOM_CLIENT_TAG {
+  FIX_ROOM_CLIENT_TAG_GAMBLE = 12
+ }
+
  // P09
  /// <summary>
  /// A slot game of the slot lobby's list: its players and, for the five dragons, its jackpots

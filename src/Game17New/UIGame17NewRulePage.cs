@@ -26,13 +26,13 @@ namespace Game17New
         {
             if (orientation == UIWhirlScp.DisplayDirection.Horizontal)
             {
-                this.m_ViewForDragon.lgl(this.m_ViewForDragonV.lgm());
+                this.m_ViewForDragon.ForceUpdate(this.m_ViewForDragonV.GetShowIndex());
             }
             else
             {
                 if (orientation != UIWhirlScp.DisplayDirection.Vertical)
                     return;
-                this.m_ViewForDragonV.lgl(this.m_ViewForDragon.lgm());
+                this.m_ViewForDragonV.ForceUpdate(this.m_ViewForDragon.GetShowIndex());
             }
         }
 
@@ -81,13 +81,13 @@ namespace Game17New
             if ((Object) this.m_ViewForDragon != (Object) null)
             {
                 this.m_ViewForDragon.MyStart();
-                this.m_ViewForDragon.lgl(0);
+                this.m_ViewForDragon.ForceUpdate(0);
             }
 
             if ((Object) this.m_ViewForDragonV != (Object) null)
             {
                 this.m_ViewForDragonV.MyStart();
-                this.m_ViewForDragonV.lgl(0);
+                this.m_ViewForDragonV.ForceUpdate(0);
             }
 
             if (!((Object) this.m_whirlScp != (Object) null))
@@ -119,17 +119,17 @@ namespace Game17New
                 this.m_GamblePageV = (GameObject) null;
             }
 
-            // MyStart runs before lgl(0) on each view, so both layouts open on the same value.
+            // MyStart runs before ForceUpdate(0) on each view, so both layouts open on the same value.
             if ((Object) this.m_ViewForDragon != (Object) null)
             {
                 this.m_ViewForDragon.MyStart();
-                this.m_ViewForDragon.lgl(0);
+                this.m_ViewForDragon.ForceUpdate(0);
             }
 
             if ((Object) this.m_ViewForDragonV != (Object) null)
             {
                 this.m_ViewForDragonV.MyStart();
-                this.m_ViewForDragonV.lgl(0);
+                this.m_ViewForDragonV.ForceUpdate(0);
             }
 
             // Without a whirl script the page still opens, but orientation changes no longer copy
@@ -140,7 +140,7 @@ namespace Game17New
         }
 
         /// <summary>
-        /// Horizontal copies the vertical view's lgm value into the horizontal view, and Vertical
+        /// Horizontal copies the vertical view's GetShowIndex value into the horizontal view, and Vertical
         /// does the reverse. Any other orientation leaves both views untouched. Both views must be
         /// assigned, because neither is null-checked here.
         /// </summary>
@@ -148,13 +148,13 @@ namespace Game17New
         {
             if (orientation == UIWhirlScp.DisplayDirection.Horizontal)
             {
-                this.m_ViewForDragon.lgl(this.m_ViewForDragonV.lgm());
+                this.m_ViewForDragon.ForceUpdate(this.m_ViewForDragonV.GetShowIndex());
             }
             else
             {
                 if (orientation != UIWhirlScp.DisplayDirection.Vertical)
                     return;
-                this.m_ViewForDragonV.lgl(this.m_ViewForDragon.lgm());
+                this.m_ViewForDragonV.ForceUpdate(this.m_ViewForDragon.GetShowIndex());
             }
         }
 
