@@ -8,7 +8,7 @@ namespace Evrolia
 {
     /// <summary>
     /// Drives the button bar of this game screen. Every click handler hands the action to
-    /// UIGame17Root.ids() and most play a click sound first. Serialized references may be left
+    /// UIGame17Root.Instance() and most play a click sound first. Serialized references may be left
     /// empty: setup, teardown and the show/hide helpers skip null fields. The spin button, auto
     /// buttons and music button are not null-checked in every path.
     /// </summary>
@@ -132,7 +132,7 @@ namespace Evrolia
                 m_SpinButton.transform.Find("text_auto").GetComponent<UnityEngine.UI.Text>().text = autoCount.ToString();
                 // The button is greyed either in auto mode or when the root reports its own
                 // blocking state.
-                if (isAuto || UIGame17Root.ids().idm())
+                if (isAuto || !UIGame17Root.Instance().CanChangeSetting())
                 {
                     GraySpinButton();
                 }
@@ -148,7 +148,7 @@ namespace Evrolia
                 {
                     // A new rotation starts only on request. Without it the icon keeps the state
                     // left by the Kill above.
-                    _spinTurnTW = of.hyh(m_SpinButton.transform.Find("icon_auto").GetComponent<RectTransform>(), null);
+                    _spinTurnTW = UiAnimationHelpers.SpinRectTransform(m_SpinButton.transform.Find("icon_auto").GetComponent<RectTransform>(), null);
                 }
             }
             catch (Exception e)
@@ -293,7 +293,7 @@ namespace Evrolia
         private void OnAutoStop()
         {
             RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(FiveDragonSoundId.FIVEDRAGON_CLICK));
-            UIGame17Root.ids().igp();
+            UIGame17Root.Instance().SendStopAuto();
         }
 
         /// <summary>
@@ -356,13 +356,13 @@ namespace Evrolia
 
         private void OnBetMenuItem(int index)
         {
-            UIGame17Root.ids().igf(index);
+            UIGame17Root.Instance().ChangeBet(index);
         }
 
         private void OnRefresh()
         {
             RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(FiveDragonSoundId.FIVEDRAGON_CLICK));
-            UIGame17Root.ids().igl();
+            UIGame17Root.Instance().RefreshBalance();
         }
 
         internal void SetMuteImage(bool muted)
@@ -383,14 +383,14 @@ namespace Evrolia
         private void OnBetValue(int step)
         {
             RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(FiveDragonSoundId.FIVEDRAGON_CLICK));
-            UIGame17Root.ids().ige(step);
+            UIGame17Root.Instance().ige(step);
         }
 
         internal void ShowGambleButton(bool show)
         {
             // When the root is not available, the requested visibility is used unchanged.
             // Otherwise the root can only force the button hidden, never shown.
-            if (UIGame17Root.ids() != null && !UIGame17Root.ids().ido())
+            if (UIGame17Root.Instance() != null && !UIGame17Root.Instance().IsMyPlayNow())
             {
                 show = false;
             }
@@ -404,7 +404,7 @@ namespace Evrolia
         private void OnSetAuto(int count)
         {
             RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(FiveDragonSoundId.FIVEDRAGON_CLICK));
-            UIGame17Root.ids().igi(count);
+            UIGame17Root.Instance().igi(count);
         }
 
         internal void SetBankButtonsVisible(bool show)
@@ -550,12 +550,12 @@ namespace Evrolia
         private void OnOpenWebPage()
         {
             RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(FiveDragonSoundId.FIVEDRAGON_CLICK));
-            of.OpenBankPage(true);
+            UiAnimationHelpers.OpenBankPage(true);
         }
 
         internal void SetGambleButtonVisible(bool show)
         {
-            if (UIGame17Root.ids() != null && !UIGame17Root.ids().ido())
+            if (UIGame17Root.Instance() != null && !UIGame17Root.Instance().IsMyPlayNow())
             {
                 show = false;
             }
@@ -569,13 +569,13 @@ namespace Evrolia
         private void OnHowToPlay()
         {
             RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(FiveDragonSoundId.FIVEDRAGON_CLICK));
-            UIGame17Root.ids().ihc();
+            UIGame17Root.Instance().ihc();
         }
 
         private void OnSpin()
         {
             // The spin sound plays only when the root accepts the spin.
-            if (UIGame17Root.ids().ify())
+            if (UIGame17Root.Instance().TrySpin())
             {
                 RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(FiveDragonSoundId.FIVEDRAGON_CLICK_SPIN));
             }
@@ -755,10 +755,10 @@ namespace Evrolia
         {
             // The sound and the skip action run only when idc() allows them. Otherwise the click
             // does nothing.
-            if (UIGame17Root.ids().idc())
+            if (UIGame17Root.Instance().IsMyPlayNow())
             {
                 RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(FiveDragonSoundId.FIVEDRAGON_CLICK));
-                UIGame17Root.ids().igy();
+                UIGame17Root.Instance().OnClickSpin();
             }
         }
 
@@ -778,7 +778,7 @@ namespace Evrolia
         private void OnLeave()
         {
             RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(FiveDragonSoundId.FIVEDRAGON_CLICK));
-            UIGame17Root.ids().igs();
+            UIGame17Root.Instance().OnClickBack();
         }
 
         internal void SwitchAutoRoot(bool forceClose = false)
@@ -937,10 +937,10 @@ namespace Evrolia
         {
             // Sound and gamble action run only when idc() returns true. The same check guards free
             // game and animation skip.
-            if (UIGame17Root.ids().idc())
+            if (UIGame17Root.Instance().IsMyPlayNow())
             {
                 RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(FiveDragonSoundId.FIVEDRAGON_CLICK));
-                UIGame17Root.ids().igj();
+                UIGame17Root.Instance().SendGambleSelect();
             }
         }
 
@@ -962,10 +962,10 @@ namespace Evrolia
 
         private void OnFreeGame()
         {
-            if (UIGame17Root.ids().idc())
+            if (UIGame17Root.Instance().IsMyPlayNow())
             {
                 RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(FiveDragonSoundId.FIVEDRAGON_CLICK));
-                UIGame17Root.ids().iha();
+                UIGame17Root.Instance().iha();
             }
         }
 
@@ -975,7 +975,7 @@ namespace Evrolia
             {
                 // When the root refuses, the panel is forced closed with no sound. It never opens
                 // in that state.
-                if (!UIGame17Root.ids().ihb())
+                if (!UIGame17Root.Instance().CanChangeSetting())
                 {
                     m_BetRootGo.SetActive(false);
                     return;
@@ -1048,13 +1048,13 @@ namespace Evrolia
             // The root decides whether this opens the presets or stops auto. This handler only
             // plays the sound and passes the click on.
             RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(FiveDragonSoundId.FIVEDRAGON_CLICK));
-            UIGame17Root.ids().igq();
+            UIGame17Root.Instance().igq();
         }
 
         private void OnAutoStart()
         {
             RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(FiveDragonSoundId.FIVEDRAGON_CLICK));
-            UIGame17Root.ids().igo();
+            UIGame17Root.Instance().SendAutoTimes();
         }
     }
 }

@@ -377,7 +377,7 @@ namespace Evrolia
                 return;
             }
 
-            UIGame17Root.instance.ChoiceDragonType(GameValueManager.SELECT_DRAGON_TYPE[index]);
+            UIGame17Root.Instance().ChoiceDragonType(GameValueManager.SELECT_DRAGON_TYPE[index]);
         }
         // Free game left value update
         public void SetFreeGameLeftValue(int value)
@@ -406,7 +406,7 @@ namespace Evrolia
             // caller is never left waiting.
             if (a != null)
             {
-                a.Play(true);
+                a.Play();
                 yield return new WaitForSeconds(GameValueManager.PLAY_DRAGON_ANI_TIME);
 
                 if (fire != null)

@@ -257,18 +257,18 @@ namespace Evrolia
 		private void OnGambleSelect(enCardSelect card)
 		{
 			SoundManager.GetInstance().Play_SE(LocManager.GetInstance().GetSoundName(FiveDragonSoundId.FIVEDRAGON_CLICK));
-			UIGame17Root.GetInstance().OnGambleSelect(card);
+			UIGame17Root.Instance().OnGambleSelect(card);
 		}
 
 		internal void SetGambleSuitToWin(long amount)
 		{
 			if (m_GambleSuitToWinText != null)
 			{
-				m_GambleSuitToWinText.text = DataConverter.FormatNumber(amount);
+				m_GambleSuitToWinText.text = WelrovoUtils.CountByDot(amount);
 			}
 			if (m_GambleSuitToWinTextV != null)
 			{
-				m_GambleSuitToWinTextV.text = DataConverter.FormatNumber(amount);
+				m_GambleSuitToWinTextV.text = WelrovoUtils.CountByDot(amount);
 			}
 		}
 
@@ -276,11 +276,11 @@ namespace Evrolia
 		{
 			if (m_GambleColorToWinText != null)
 			{
-				m_GambleColorToWinText.text = DataConverter.FormatNumber(amount);
+				m_GambleColorToWinText.text = WelrovoUtils.CountByDot(amount);
 			}
 			if (m_GambleColorToWinTextV != null)
 			{
-				m_GambleColorToWinTextV.text = DataConverter.FormatNumber(amount);
+				m_GambleColorToWinTextV.text = WelrovoUtils.CountByDot(amount);
 			}
 		}
 
@@ -288,11 +288,11 @@ namespace Evrolia
 		{
 			if (m_GambleLeaveWinText != null)
 			{
-				m_GambleLeaveWinText.text = DataConverter.FormatNumber(amount);
+				m_GambleLeaveWinText.text = WelrovoUtils.CountByDot(amount);
 			}
 			if (m_GambleLeaveWinTextV != null)
 			{
-				m_GambleLeaveWinTextV.text = DataConverter.FormatNumber(amount);
+				m_GambleLeaveWinTextV.text = WelrovoUtils.CountByDot(amount);
 			}
 		}
 
@@ -312,11 +312,11 @@ namespace Evrolia
 		{
 			if (m_GambleAmountText != null)
 			{
-				m_GambleAmountText.text = DataConverter.FormatNumber(amount);
+				m_GambleAmountText.text = WelrovoUtils.CountByDot(amount);
 			}
 			if (m_GambleAmountTextV != null)
 			{
-				m_GambleAmountTextV.text = DataConverter.FormatNumber(amount);
+				m_GambleAmountTextV.text = WelrovoUtils.CountByDot(amount);
 			}
 		}
 
@@ -419,13 +419,13 @@ namespace Evrolia
 		{
 			SoundManager.GetInstance().Play_SE(LocManager.GetInstance().GetSoundName(FiveDragonSoundId.FIVEDRAGON_CLICK));
 			// The first press only switches to auto; leave is sent only when auto is already on.
-			if (UIGame17Root.GetInstance().IsGambleAuto())
+			if (UIGame17Root.Instance().IsGambleAuto())
 			{
-				UIGame17Root.GetInstance().GambleLeave();
+				UIGame17Root.Instance().GambleLeave();
 			}
 			else
 			{
-				UIGame17Root.GetInstance().GambleAuto();
+				UIGame17Root.Instance().GambleAuto();
 			}
 		}
 
@@ -434,7 +434,7 @@ namespace Evrolia
 			// -1 means the timer is off; it is set that way in OnDisable.
 			if (_fLastPlayerDoTime != -1f && _fLastPlayerDoTime < Time.realtimeSinceStartup)
 			{
-				UIGame17Root.GetInstance().GambleLeave();
+				UIGame17Root.Instance().GambleLeave();
 				// After leaving by timeout the deadline is pushed 20 seconds on, so leave is
 				// requested again at most every 20 seconds while the screen stays enabled.
 				_fLastPlayerDoTime = Time.realtimeSinceStartup + 20f;
@@ -550,7 +550,7 @@ namespace Evrolia
 					long.TryParse(m_GambleAmountText.text.Replace(",", string.Empty), out target);
 
 					Tweener tweener = null;
-					tweener = m_GambleAmountText.GetCachedTween(target, amount, false).OnComplete(
+					tweener = m_GambleAmountText.TweenTextNumber(target, amount, false).OnComplete(
 						() =>
 						{
 							// The finished tween removes itself from the list so
@@ -560,7 +560,7 @@ namespace Evrolia
 							tweener = null;
 							// The final text is written explicitly so it ends on the exact
 							// formatted amount whatever the tween last displayed.
-							m_GambleAmountText.text = DataConverter.FormatNumber(amount);
+							m_GambleAmountText.text = WelrovoUtils.CountByDot(amount);
 						}).SetDelay(ConstantDragon.fTimeUnit);
 					_tweenerLst.Add(tweener);
 				}
@@ -574,13 +574,13 @@ namespace Evrolia
 					long.TryParse(m_GambleAmountTextV.text.Replace(",", string.Empty), out target);
 
 					Tweener tweener = null;
-					tweener = m_GambleAmountTextV.GetCachedTween(target, amount, false).OnComplete(
+					tweener = m_GambleAmountTextV.TweenTextNumber(target, amount, false).OnComplete(
 						() =>
 						{
 							if (_tweenerLst.Contains(tweener))
 								_tweenerLst.Remove(tweener);
 							tweener = null;
-							m_GambleAmountTextV.text = DataConverter.FormatNumber(amount);
+							m_GambleAmountTextV.text = WelrovoUtils.CountByDot(amount);
 						}).SetDelay(ConstantDragon.fTimeUnit);
 					_tweenerLst.Add(tweener);
 				}
@@ -595,14 +595,14 @@ namespace Evrolia
 				long.TryParse(m_GambleColorToWinText.text.Replace(",", string.Empty), out target);
 
 				Tweener tweener = null;
-				tweener = m_GambleColorToWinText.GetCachedTween(target, amount, false)
+				tweener = m_GambleColorToWinText.TweenTextNumber(target, amount, false)
 					.OnComplete(
 						() =>
 						{
 							if (_tweenerLst.Contains(tweener))
 								_tweenerLst.Remove(tweener);
 							tweener = null;
-							m_GambleColorToWinText.text = DataConverter.FormatNumber(amount);
+							m_GambleColorToWinText.text = WelrovoUtils.CountByDot(amount);
 						}).SetDelay(ConstantDragon.fTimeUnit);
 				_tweenerLst.Add(tweener);
 			}
@@ -613,14 +613,14 @@ namespace Evrolia
 				long.TryParse(m_GambleColorToWinTextV.text.Replace(",", string.Empty), out target);
 
 				Tweener tweener = null;
-				tweener = m_GambleColorToWinTextV.GetCachedTween(target, amount, false)
+				tweener = m_GambleColorToWinTextV.TweenTextNumber(target, amount, false)
 					.OnComplete(
 						() =>
 						{
 							if (_tweenerLst.Contains(tweener))
 								_tweenerLst.Remove(tweener);
 							tweener = null;
-							m_GambleColorToWinTextV.text = DataConverter.FormatNumber(amount);
+							m_GambleColorToWinTextV.text = WelrovoUtils.CountByDot(amount);
 						}).SetDelay(ConstantDragon.fTimeUnit);
 				_tweenerLst.Add(tweener);
 			}
@@ -661,14 +661,14 @@ namespace Evrolia
 				long.TryParse(m_GambleSuitToWinText.text.Replace(",", string.Empty), out target);
 
 				Tweener tweener = null;
-				tweener = m_GambleSuitToWinText.GetCachedTween(target, amount, false)
+				tweener = m_GambleSuitToWinText.TweenTextNumber(target, amount, false)
 					.OnComplete(
 						() =>
 						{
 							if (_tweenerLst.Contains(tweener))
 								_tweenerLst.Remove(tweener);
 							tweener = null;
-							m_GambleSuitToWinText.text = DataConverter.FormatNumber(amount);
+							m_GambleSuitToWinText.text = WelrovoUtils.CountByDot(amount);
 						}).SetDelay(ConstantDragon.fTimeUnit);
 				_tweenerLst.Add(tweener);
 			}
@@ -679,14 +679,14 @@ namespace Evrolia
 				long.TryParse(m_GambleSuitToWinTextV.text.Replace(",", string.Empty), out target);
 
 				Tweener tweener = null;
-				tweener = m_GambleSuitToWinTextV.GetCachedTween(target, amount, false)
+				tweener = m_GambleSuitToWinTextV.TweenTextNumber(target, amount, false)
 					.OnComplete(
 						() =>
 						{
 							if (_tweenerLst.Contains(tweener))
 								_tweenerLst.Remove(tweener);
 							tweener = null;
-							m_GambleSuitToWinTextV.text = DataConverter.FormatNumber(amount);
+							m_GambleSuitToWinTextV.text = WelrovoUtils.CountByDot(amount);
 						}).SetDelay(ConstantDragon.fTimeUnit);
 				_tweenerLst.Add(tweener);
 			}
@@ -703,12 +703,12 @@ namespace Evrolia
 				Tweener tweener2 = null;
 				// Counts up from 0, then pulses the text scale; the scale is set back to one when
 				// the pulse ends.
-				tweener = m_GambleLeaveWinText.GetCachedCountTween(0, amount)
+				tweener = m_GambleLeaveWinText.TweenTextNumberShort(0, amount)
 					.OnComplete(
 						() =>
 						{
-							m_GambleLeaveWinText.text = DataConverter.FormatNumber(amount);
-							tweener2 = m_GambleLeaveWinText.GetCachedScaleTween(1.5f).OnComplete(() =>
+							m_GambleLeaveWinText.text = WelrovoUtils.CountByDot(amount);
+							tweener2 = m_GambleLeaveWinText.PulseTextScale(1.5f).OnComplete(() =>
 								{
 									if (_tweenerLst.Contains(tweener))
 										_tweenerLst.Remove(tweener);
@@ -728,12 +728,12 @@ namespace Evrolia
 			{
 				Tweener tweener = null;
 				Tweener tweener2 = null;
-				tweener = m_GambleLeaveWinTextV.GetCachedCountTween(0, amount)
+				tweener = m_GambleLeaveWinTextV.TweenTextNumberShort(0, amount)
 					.OnComplete(
 						() =>
 						{
-							m_GambleLeaveWinTextV.text = DataConverter.FormatNumber(amount);
-							tweener2 = m_GambleLeaveWinTextV.GetCachedScaleTween(1.5f).OnComplete(() =>
+							m_GambleLeaveWinTextV.text = WelrovoUtils.CountByDot(amount);
+							tweener2 = m_GambleLeaveWinTextV.PulseTextScale(1.5f).OnComplete(() =>
 							{
 								if (_tweenerLst.Contains(tweener))
 									_tweenerLst.Remove(tweener);

@@ -522,7 +522,7 @@ namespace Evrolia
         /// </summary>
         private void _elementPlay(int i)
         {
-            m_LightAni[i].Play(true);
+            m_LightAni[i].Play();
             if (!m_LightAni[i].gameObject.activeSelf) 
                 m_LightAni[i].gameObject.SetActive(true);
             if (i == 0)
@@ -586,7 +586,7 @@ namespace Evrolia
             // The root decides whether card number count+1 may be turned at this position; the
             // local count changes only when it says yes, and the card's value arrives later
             // through an external turn call.
-            if (UIGame17Root.getInstance().getCurTimeAndWitchCanOpenCard(_iCurHaveBeenTurnedCard + 1, pArgElementPosition))
+            if (UIGame17Root.Instance().getCurTimeAndWitchCanOpenCard(_iCurHaveBeenTurnedCard + 1, pArgElementPosition))
             {
                 _iCurHaveBeenTurnedCard++;
                 _iCurHaveBeenTurnedCard = Mathf.Clamp(_iCurHaveBeenTurnedCard, 0, 12);
@@ -602,7 +602,7 @@ namespace Evrolia
         {
             if(m_JackpotImgs == null || pArgElementPosition < 0 || pArgElementPosition >= m_JackpotImgs.Length || _bCurIsWinAndCanNotClick || _positionWithOpen[pArgElementPosition] != 0)
                 return;
-            if (UIGame17Root.getInstance().getCurTimeAndWitchCanOpenCard(_iCurHaveBeenTurnedCard + 1, pArgElementPosition))
+            if (UIGame17Root.Instance().getCurTimeAndWitchCanOpenCard(_iCurHaveBeenTurnedCard + 1, pArgElementPosition))
             {
                 _iCurHaveBeenTurnedCard++;
                 _iCurHaveBeenTurnedCard = Mathf.Clamp(_iCurHaveBeenTurnedCard, 0, 12);
@@ -732,7 +732,7 @@ namespace Evrolia
         /// </summary>
         private void _elementPlayLight(int i)
         {
-            m_LightAni[i].Play(true);
+            m_LightAni[i].Play();
             if (!m_LightAni[i].gameObject.activeSelf)
                 m_LightAni[i].gameObject.SetActive(true);
             if (i == 0)

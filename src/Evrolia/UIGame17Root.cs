@@ -131,7 +131,7 @@ namespace Evrolia
 			{
 				this._bIsAuto = true;
 				this._iAutoTimes = left_auto_times;
-				Debug.Log(LogHelper.Format(4, "change auto bool to true" + this._iAutoTimes.ToString()));
+				Debug.Log(GameSceneId.bed(4, "change auto bool to true" + this._iAutoTimes.ToString()));
 			}
 		}
 

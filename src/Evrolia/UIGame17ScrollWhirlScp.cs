@@ -7,6 +7,8 @@ using UnityEngine.UI;
 
 namespace Evrolia
 {
+    using en_SceneState = Dragons5Proto.GameState;
+
     /// <summary>
     /// 鼓声朵朵转轮界面脚本
     /// </summary>
@@ -668,7 +670,7 @@ namespace Evrolia
             {
                 if (info != null && this.m_WinValueText != null && 0 <= index && index < this.m_WinValueText.Length)
                 {
-                    this.m_WinValueText[index].text = MathUtils.FormatNumWithCommon(info.winScore);
+                    this.m_WinValueText[index].text = WelrovoUtils.CountByDot(info.winScore);
 
                     ShowWinLine(info, win);
                 }
@@ -701,10 +703,10 @@ namespace Evrolia
                 bool isContinue = true;
                 // The line always starts from the left edge of reel 0, because a pay line is read
                 // from the first reel onward.
-                m_WinLineItem[linePoints[0]].SetLine(color, UIGame17WinLineItem.en_LineType.LongLine, UIGame17WinLineItem.en_LineDirection.LeftMid, -1);
-                UIGame17WinLineItem.en_LineDirection direction = UIGame17WinLineItem.en_LineDirection.None;
-                UIGame17WinLineItem.en_LineType lineType = UIGame17WinLineItem.en_LineType.None;
-                UIGame17WinLineItem.en_LineType lastLineType = UIGame17WinLineItem.en_LineType.None;
+                m_WinLineItem[linePoints[0]].ShowLine(color, UIGame17WinLineItem.LineType.LongLine, UIGame17WinLineItem.AngleType.LeftMid, -1);
+                UIGame17WinLineItem.AngleType direction = UIGame17WinLineItem.AngleType.None;
+                UIGame17WinLineItem.LineType lineType = UIGame17WinLineItem.LineType.None;
+                UIGame17WinLineItem.LineType lastLineType = UIGame17WinLineItem.LineType.None;
                 for (int i = 1; i < linePoints.Length; i++)
                 {
                     // Win line items are laid out three per reel, so the index is reel * 3 +
@@ -715,7 +717,7 @@ namespace Evrolia
                     // The step between neighbouring points (-2..2) maps to a direction value of
                     // 1..5, centred on 3. Line 695 uses 8 - offset for the mirrored direction on
                     // the previous cell, so a step of +1 gives 4 going in and 7 coming out.
-                    direction = (UIGame17WinLineItem.en_LineDirection)(3 + offset);
+                    direction = (UIGame17WinLineItem.AngleType)(3 + offset);
                     bool isSame = false;
                     if (isContinue)
                     {
@@ -736,21 +738,21 @@ namespace Evrolia
                     }
                     if (isSame)
                     {
-                        lineType = UIGame17WinLineItem.en_LineType.LongLine;
-                        m_WinLineItem[curIndex].SetLine(color, lineType, direction, -1);
+                        lineType = UIGame17WinLineItem.LineType.LongLine;
+                        m_WinLineItem[curIndex].ShowLine(color, lineType, direction, -1);
                         lastLineType = m_WinLineItem[lastIndex].GetLineType();
-                        m_WinLineItem[lastIndex].SetLine(color, lastLineType, (UIGame17WinLineItem.en_LineDirection)(8 - offset), -1);
-                        m_WinLineItem[lastIndex].RefreshLine();
+                        m_WinLineItem[lastIndex].ShowLine(color, lastLineType, (UIGame17WinLineItem.AngleType)(8 - offset), -1);
+                        m_WinLineItem[lastIndex].ShowNumberValue();
                     }
                     else
                     {
-                        m_WinLineItem[lastIndex].SetLine(color, lineType, UIGame17WinLineItem.en_LineDirection.RightMid, info.iLineNum);
+                        m_WinLineItem[lastIndex].ShowLine(color, lineType, UIGame17WinLineItem.AngleType.RightMid, info.iLineNum);
                         return;
                     }
                 }
                 // This is the last reel's item: 4 * 3 + point, so 12..14. It is reached only when
                 // every cell matched; a break in the line returns early at line 701.
-                m_WinLineItem[linePoints[4] + 12].SetLine(color, lineType, UIGame17WinLineItem.en_LineDirection.RightMid, info.iLineNum);
+                m_WinLineItem[linePoints[4] + 12].ShowLine(color, lineType, UIGame17WinLineItem.AngleType.RightMid, info.iLineNum);
             }
             catch (System.Exception e)
             {
@@ -1182,7 +1184,7 @@ namespace Evrolia
                         // The value text is picked by the line's first point, so lines starting on
                         // the same row share one text.
                         m_WinValueText[linePoints[0]].gameObject.SetActive(true);
-                        m_WinValueText[linePoints[0]].text = MathUtils.FormatNumWithCommon(_curWinPayLineInfo[i].winScore);
+                        m_WinValueText[linePoints[0]].text = WelrovoUtils.CountByDot(_curWinPayLineInfo[i].winScore);
                         ShowWinLine(_curWinPayLineInfo[i], lineColor);
                         if (_curWinPayLineInfo[i].WildCnt > 0 && _curWinPayLineInfo[i].SelectMultiplier > 1 && null != onSetLianhuaValueEvent)
                         {
@@ -1581,7 +1583,7 @@ namespace Evrolia
                         meetSymbolCount = 1;
                         if (reelChilds[i].sprite == null)
                         {
-                            Debug.Log(UtilTools.StringPrint(5, "Will show symbol is " + randomSymbol));
+                            Debug.Log(GameSceneId.bed(5, "Will show symbol is " + randomSymbol));
                         }
                     }
                     //随机是否是转动停下来的方格数t
@@ -1653,7 +1655,7 @@ namespace Evrolia
             }
             catch (System.Exception ex)
             {
-                Debug.Log(UtilTools.StringPrint(4, ex.Message + " " + i + " " + target.name));
+                Debug.Log(GameSceneId.bed(4, ex.Message + " " + i + " " + target.name));
             }
         }
         /// <summary>
@@ -1681,7 +1683,7 @@ namespace Evrolia
             }
             catch (System.Exception ex)
             {
-                Debug.Log(UtilTools.StringPrint(4, ex.Message + " " + i + " " + target.name));
+                Debug.Log(GameSceneId.bed(4, ex.Message + " " + i + " " + target.name));
             }
         }
         /// <summary>

@@ -5,7 +5,7 @@ using UnityEngine.EventSystems;
 namespace Evrolia
 {
 	/// <summary>
-	/// Spin button: a short tap spins or stops, and holding past the threshold in of.bww toggles
+	/// Spin button: a short tap spins or stops, and holding past the threshold in UiAnimationHelpers.HoldTime toggles
 	/// auto-spin. A hold is timed per frame in Update, not in the pointer callbacks.
 	/// </summary>
 	internal sealed class UIGame17SpinButton : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
@@ -77,7 +77,7 @@ namespace Evrolia
 			// A press that reached the threshold already toggled auto-spin in Update, so its
 			// release is swallowed. Clearing the duration to -1 lets the next short tap count as a
 			// click again.
-			if (_clickDuringTime >= of.bww)
+			if (_clickDuringTime >= UiAnimationHelpers.HoldTime)
 			{
 				_clickDuringTime = -1f;
 				return;
@@ -167,10 +167,10 @@ namespace Evrolia
 				// frame. Clamping the duration to the threshold keeps the release check in
 				// OnPointerUp true, so that release does not also spin.
 				_clickDuringTime = Time.time - _clickStartTime;
-				if (_clickDuringTime >= of.bww)
+				if (_clickDuringTime >= UiAnimationHelpers.HoldTime)
 				{
 					_clickStartTime = -1f;
-					_clickDuringTime = of.bww;
+					_clickDuringTime = UiAnimationHelpers.HoldTime;
 					SwitchClickStatus();
 				}
 			}
@@ -215,7 +215,7 @@ namespace Evrolia
 			RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(FiveDragonSoundId.FIVEDRAGON_CLICK_SPIN));
 			if (_game17Root != null)
 			{
-				_game17Root.igy();
+				_game17Root.OnClickSpin();
 			}
 		}
 
@@ -272,7 +272,7 @@ namespace Evrolia
 			}
 			if (_game17Root != null)
 			{
-				_game17Root.igz(_enClickStatus);
+				_game17Root.OnSpinPress(_enClickStatus);
 			}
 		}
 
@@ -290,7 +290,7 @@ namespace Evrolia
 		{
 			// Same handling as OnPointerUp, for callers that forward pointer events.
 			_clickStartTime = -1f;
-			if (_clickDuringTime >= of.bww)
+			if (_clickDuringTime >= UiAnimationHelpers.HoldTime)
 			{
 				_clickDuringTime = -1f;
 				return;

@@ -5,6 +5,8 @@ using System.Collections.Generic;
 
 namespace Evrolia
 {
+    using enGameState = Dragons5Proto.GameState;
+
     /// <summary>
     /// Drives every number and label on the slot screen. Each figure has a landscape field and a
     /// portrait twin ending in "V", and every method writes both, so the two layouts always show
@@ -214,7 +216,7 @@ namespace Evrolia
         {
             if (m_GameTotalBetText)
             {
-                m_GameTotalBetText.text = NumberTool.toBigNumberString(value);
+                m_GameTotalBetText.text = WelrovoUtils.CountByDot(value);
             }
 
             if (m_GameTotalBetTextV)
@@ -229,7 +231,7 @@ namespace Evrolia
         {
             if (m_JackpotTotalBetText)
             {
-                m_JackpotTotalBetText.text = NumberTool.toBigNumberString(value);
+                m_JackpotTotalBetText.text = WelrovoUtils.CountByDot(value);
             }
 
             if (m_JackpotTotalBetTextV)
@@ -242,7 +244,7 @@ namespace Evrolia
         {
             if (m_GameTotalWinText)
             {
-                m_GameTotalWinText.text = NumberTool.toBigNumberString(value);
+                m_GameTotalWinText.text = WelrovoUtils.CountByDot(value);
             }
 
             if (m_GameTotalWinTextV)
@@ -271,7 +273,7 @@ namespace Evrolia
 
                 // In the common game each spin's win restarts from 0. continueFromCurrent lets a
                 // caller keep adding onto the amount already shown.
-                if (UIGame17Root.GetInstance().GetGameState() == enGameState.enGameState_In_CommonGame && !continueFromCurrent)
+                if (UIGame17Root.Instance().GetGameState() == enGameState.enGameState_In_CommonGame && !continueFromCurrent)
                 {
                     curValue = 0;
                 }
@@ -279,8 +281,8 @@ namespace Evrolia
                 Tweener tween = null;
                 // The OnComplete handler writes the exact formatted amount, so the text ends on
                 // the real value rather than the last interpolated step.
-                tween = m_GameTotalWinText.DONumber(curValue, money, false).OnComplete(() => {
-                    m_GameTotalWinText.text = NumberTool.toBigNumberString(money);
+                tween = m_GameTotalWinText.TweenTextNumber(curValue, money, false).OnComplete(() => {
+                    m_GameTotalWinText.text = WelrovoUtils.CountByDot(money);
                     _tweenerLst.Remove(tween);
                 }).SetDelay(delay);
                 _tweenerLst.Add(tween);
@@ -288,8 +290,8 @@ namespace Evrolia
                 Tweener tweenV = null;
                 // The portrait tween starts from the value parsed from the landscape text, so both
                 // layouts count in step.
-                tweenV = m_GameTotalWinTextV.DONumber(curValue, money, false).OnComplete(() => {
-                    m_GameTotalWinTextV.text = NumberTool.toBigNumberString(money);
+                tweenV = m_GameTotalWinTextV.TweenTextNumber(curValue, money, false).OnComplete(() => {
+                    m_GameTotalWinTextV.text = WelrovoUtils.CountByDot(money);
                     _tweenerLst.Remove(tweenV);
                 }).SetDelay(delay);
                 _tweenerLst.Add(tweenV);
@@ -300,7 +302,7 @@ namespace Evrolia
         {
             if (m_JackpotTotalWinText)
             {
-                m_JackpotTotalWinText.text = NumberTool.toBigNumberString(value);
+                m_JackpotTotalWinText.text = WelrovoUtils.CountByDot(value);
             }
 
             if (m_JackpotTotalWinTextV)
@@ -324,8 +326,8 @@ namespace Evrolia
                 long money = ETCFunction.formatDoubleForShow(value);
 
                 Tweener tween = null;
-                tween = m_JackpotTotalWinText.DONumber(curValue, money, true).OnComplete(() => {
-                    m_JackpotTotalWinText.text = NumberTool.toBigNumberString(money);
+                tween = m_JackpotTotalWinText.TweenTextNumber(curValue, money, true).OnComplete(() => {
+                    m_JackpotTotalWinText.text = WelrovoUtils.CountByDot(money);
                     // The Contains check avoids a redundant removal if the list was already
                     // cleared by ClearAllTweens or KillAllTweens.
                     if (_tweenerLst.Contains(tween))
@@ -343,8 +345,8 @@ namespace Evrolia
                 long money = ETCFunction.formatDoubleForShow(value);
 
                 Tweener tween = null;
-                tween = m_JackpotTotalWinTextV.DONumber(curValue, money, true).OnComplete(() => {
-                    m_JackpotTotalWinTextV.text = NumberTool.toBigNumberString(money);
+                tween = m_JackpotTotalWinTextV.TweenTextNumber(curValue, money, true).OnComplete(() => {
+                    m_JackpotTotalWinTextV.text = WelrovoUtils.CountByDot(money);
                     if (_tweenerLst.Contains(tween))
                     {
                         _tweenerLst.Remove(tween);
@@ -367,12 +369,12 @@ namespace Evrolia
                 // The scale tween is only created inside the number tween's completion handler, so
                 // the pulse plays strictly after the count ends.
                 numberTween = m_FreeGameTotalWinText
-                    .DONumber(0, value)
+                    .TweenTextNumber(0, value)
                     .OnComplete(() => 
                     {
-                        m_FreeGameTotalWinText.text = NumberTool.toBigNumberString(value);
+                        m_FreeGameTotalWinText.text = WelrovoUtils.CountByDot(value);
                         scaleTween = m_FreeGameTotalWinText
-                            .DOTextScale(1.5f)
+                            .PulseTextScale(1.5f)
                             .OnComplete(() => 
                             {
                                 if (_tweenerLst.Contains(numberTween))
@@ -397,12 +399,12 @@ namespace Evrolia
                 Tweener numberTween = null;
                 Tweener scaleTween = null;
                 numberTween = m_FreeGameTotalWinTextV
-                    .DONumber(0, value)
+                    .TweenTextNumber(0, value)
                     .OnComplete(() => 
                     {
-                        m_FreeGameTotalWinTextV.text = NumberTool.toBigNumberString(value);
+                        m_FreeGameTotalWinTextV.text = WelrovoUtils.CountByDot(value);
                         scaleTween = m_FreeGameTotalWinTextV
-                            .DOTextScale(1.5f)
+                            .PulseTextScale(1.5f)
                             .OnComplete(() => 
                             {
                                 if (_tweenerLst.Contains(numberTween))
@@ -512,7 +514,7 @@ namespace Evrolia
         {
             if (m_JackpotWinValueText)
             {
-                m_JackpotWinValueText.text = NumberTool.toBigNumberString(value);
+                m_JackpotWinValueText.text = WelrovoUtils.CountByDot(value);
 
                 // The lookup depends on the hierarchy: a parent with a child named
                 // "image_text_bkg" that has a RectTransform. Any failure is logged rather than
@@ -529,7 +531,7 @@ namespace Evrolia
 
             if (m_JackpotWinValueTextV)
             {
-                m_JackpotWinValueTextV.text = NumberTool.toBigNumberString(value);
+                m_JackpotWinValueTextV.text = WelrovoUtils.CountByDot(value);
 
                 try
                 {
@@ -554,13 +556,13 @@ namespace Evrolia
                 Tweener scaleTween = null;
                 long money = ETCFunction.formatDoubleForShow(value);
                 numberTween = m_JackpotWinValueText
-                    .DONumber(0, money)
+                    .TweenTextNumber(0, money)
                     .OnComplete(() =>
                     {
-                        m_JackpotWinValueText.text = NumberTool.toBigNumberString(money);
+                        m_JackpotWinValueText.text = WelrovoUtils.CountByDot(money);
 
                         scaleTween = m_JackpotWinValueText
-                            .DOTextScale(1.5f)
+                            .PulseTextScale(1.5f)
                             .OnComplete(() => 
                             {
                                 if (_tweenerLst.Contains(numberTween))
@@ -584,13 +586,13 @@ namespace Evrolia
                 Tweener scaleTween = null;
                 long money = ETCFunction.formatDoubleForShow(value);
                 numberTween = m_JackpotWinValueTextV
-                    .DONumber(0, money)
+                    .TweenTextNumber(0, money)
                     .OnComplete(() =>
                     {
-                        m_JackpotWinValueTextV.text = NumberTool.toBigNumberString(money);
+                        m_JackpotWinValueTextV.text = WelrovoUtils.CountByDot(money);
 
                         scaleTween = m_JackpotWinValueTextV
-                            .DOTextScale(1.5f)
+                            .PulseTextScale(1.5f)
                             .OnComplete(() => 
                             {
                                 if (_tweenerLst.Contains(numberTween))
@@ -828,8 +830,8 @@ namespace Evrolia
                 long money = ETCFunction.formatDoubleForShow(value);
 
                 Tweener tween = null;
-                tween = m_JackpotTotalWinText.DONumber(curValue, money, true).OnComplete(() => {
-                    m_JackpotTotalWinText.text = NumberTool.toBigNumberString(money);
+                tween = m_JackpotTotalWinText.TweenTextNumber(curValue, money, true).OnComplete(() => {
+                    m_JackpotTotalWinText.text = WelrovoUtils.CountByDot(money);
                     if (_tweenerLst.Contains(tween))
                     {
                         _tweenerLst.Remove(tween);
@@ -845,8 +847,8 @@ namespace Evrolia
                 long money = ETCFunction.formatDoubleForShow(value);
 
                 Tweener tween = null;
-                tween = m_JackpotTotalWinTextV.DONumber(curValue, money, true).OnComplete(() => {
-                    m_JackpotTotalWinTextV.text = NumberTool.toBigNumberString(money);
+                tween = m_JackpotTotalWinTextV.TweenTextNumber(curValue, money, true).OnComplete(() => {
+                    m_JackpotTotalWinTextV.text = WelrovoUtils.CountByDot(money);
                     if (_tweenerLst.Contains(tween))
                     {
                         _tweenerLst.Remove(tween);
@@ -868,21 +870,21 @@ namespace Evrolia
                 long curValue = 0;
                 long.TryParse(m_GameTotalWinText.text.Replace(",", string.Empty), out curValue);
 
-                if (UIGame17Root.GetInstance().GetGameState() == enGameState.enGameState_In_CommonGame && !continueFromCurrent)
+                if (UIGame17Root.Instance().GetGameState() == enGameState.enGameState_In_CommonGame && !continueFromCurrent)
                 {
                     curValue = 0;
                 }
 
                 Tweener tween = null;
-                tween = m_GameTotalWinText.DONumber(curValue, money, false).OnComplete(() => {
-                    m_GameTotalWinText.text = NumberTool.toBigNumberString(money);
+                tween = m_GameTotalWinText.TweenTextNumber(curValue, money, false).OnComplete(() => {
+                    m_GameTotalWinText.text = WelrovoUtils.CountByDot(money);
                     _tweenerLst.Remove(tween);
                 }).SetDelay(delay);
                 _tweenerLst.Add(tween);
 
                 Tweener tweenV = null;
-                tweenV = m_GameTotalWinTextV.DONumber(curValue, money, false).OnComplete(() => {
-                    m_GameTotalWinTextV.text = NumberTool.toBigNumberString(money);
+                tweenV = m_GameTotalWinTextV.TweenTextNumber(curValue, money, false).OnComplete(() => {
+                    m_GameTotalWinTextV.text = WelrovoUtils.CountByDot(money);
                     _tweenerLst.Remove(tweenV);
                 }).SetDelay(delay);
                 _tweenerLst.Add(tweenV);
@@ -897,7 +899,7 @@ namespace Evrolia
         {
             if (m_JackpotWinValueText)
             {
-                m_JackpotWinValueText.text = NumberTool.toBigNumberString(value);
+                m_JackpotWinValueText.text = WelrovoUtils.CountByDot(value);
 
                 try
                 {
@@ -911,7 +913,7 @@ namespace Evrolia
 
             if (m_JackpotWinValueTextV)
             {
-                m_JackpotWinValueTextV.text = NumberTool.toBigNumberString(value);
+                m_JackpotWinValueTextV.text = WelrovoUtils.CountByDot(value);
 
                 try
                 {
@@ -936,13 +938,13 @@ namespace Evrolia
                 Tweener scaleTween = null;
                 long money = ETCFunction.formatDoubleForShow(value);
                 numberTween = m_JackpotWinValueText
-                    .DONumber(0, money)
+                    .TweenTextNumber(0, money)
                     .OnComplete(() =>
                     {
-                        m_JackpotWinValueText.text = NumberTool.toBigNumberString(money);
+                        m_JackpotWinValueText.text = WelrovoUtils.CountByDot(money);
 
                         scaleTween = m_JackpotWinValueText
-                            .DOTextScale(1.5f)
+                            .PulseTextScale(1.5f)
                             .OnComplete(() =>
                             {
                                 if (_tweenerLst.Contains(numberTween))
@@ -966,13 +968,13 @@ namespace Evrolia
                 Tweener scaleTween = null;
                 long money = ETCFunction.formatDoubleForShow(value);
                 numberTween = m_JackpotWinValueTextV
-                    .DONumber(0, money)
+                    .TweenTextNumber(0, money)
                     .OnComplete(() =>
                     {
-                        m_JackpotWinValueTextV.text = NumberTool.toBigNumberString(money);
+                        m_JackpotWinValueTextV.text = WelrovoUtils.CountByDot(money);
 
                         scaleTween = m_JackpotWinValueTextV
-                            .DOTextScale(1.5f)
+                            .PulseTextScale(1.5f)
                             .OnComplete(() =>
                             {
                                 if (_tweenerLst.Contains(numberTween))
@@ -1055,12 +1057,12 @@ namespace Evrolia
                 Tweener numberTween = null;
                 Tweener scaleTween = null;
                 numberTween = m_FreeGameTotalWinText
-                    .DONumber(0, value)
+                    .TweenTextNumber(0, value)
                     .OnComplete(() =>
                     {
-                        m_FreeGameTotalWinText.text = NumberTool.toBigNumberString(value);
+                        m_FreeGameTotalWinText.text = WelrovoUtils.CountByDot(value);
                         scaleTween = m_FreeGameTotalWinText
-                            .DOTextScale(1.5f)
+                            .PulseTextScale(1.5f)
                             .OnComplete(() =>
                             {
                                 if (_tweenerLst.Contains(numberTween))
@@ -1083,12 +1085,12 @@ namespace Evrolia
                 Tweener numberTween = null;
                 Tweener scaleTween = null;
                 numberTween = m_FreeGameTotalWinTextV
-                    .DONumber(0, value)
+                    .TweenTextNumber(0, value)
                     .OnComplete(() =>
                     {
-                        m_FreeGameTotalWinTextV.text = NumberTool.toBigNumberString(value);
+                        m_FreeGameTotalWinTextV.text = WelrovoUtils.CountByDot(value);
                         scaleTween = m_FreeGameTotalWinTextV
-                            .DOTextScale(1.5f)
+                            .PulseTextScale(1.5f)
                             .OnComplete(() =>
                             {
                                 if (_tweenerLst.Contains(numberTween))
@@ -1325,7 +1327,7 @@ namespace Evrolia
         {
             if (m_GameTotalBetText)
             {
-                m_GameTotalBetText.text = NumberTool.toBigNumberString(value);
+                m_GameTotalBetText.text = WelrovoUtils.CountByDot(value);
             }
 
             if (m_GameTotalBetTextV)
@@ -1338,7 +1340,7 @@ namespace Evrolia
         {
             if (m_JackpotTotalBetText)
             {
-                m_JackpotTotalBetText.text = NumberTool.toBigNumberString(value);
+                m_JackpotTotalBetText.text = WelrovoUtils.CountByDot(value);
             }
 
             if (m_JackpotTotalBetTextV)
@@ -1355,7 +1357,7 @@ namespace Evrolia
         {
             if (m_GameTotalWinText)
             {
-                m_GameTotalWinText.text = NumberTool.toBigNumberString(value);
+                m_GameTotalWinText.text = WelrovoUtils.CountByDot(value);
             }
 
             if (m_GameTotalWinTextV)
@@ -1368,7 +1370,7 @@ namespace Evrolia
         {
             if (m_JackpotTotalWinText)
             {
-                m_JackpotTotalWinText.text = NumberTool.toBigNumberString(value);
+                m_JackpotTotalWinText.text = WelrovoUtils.CountByDot(value);
             }
 
             if (m_JackpotTotalWinTextV)
