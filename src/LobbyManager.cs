@@ -742,4 +742,15 @@ public class LobbyManager : RenteZo<LobbyManager>
 	{
 		return mComGameAssets;
 	}
+
+	// P09
+	private List<string> mMessageCache = new List<string>();
+
+	/// <summary>
+	/// Game messages kept for a game's table; the five dragons' root drops those of the last one.
+	/// </summary>
+	public List<string> GetMessageCache()
+	{
+		return mMessageCache;
+	}
 }

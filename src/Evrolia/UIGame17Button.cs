@@ -178,8 +178,8 @@ namespace Evrolia
 
             if (m_BankButton != null)
             {
-                m_BankButton.gameObject.SetActive(RenteZo<LoginManager>.GetInstance().bww());
-                m_BankButton.gameObject.SetActive(!RenteZo<LoginManager>.GetInstance().bws());
+                m_BankButton.gameObject.SetActive(RenteZo<LoginManager>.GetInstance().IsShowCashier());
+                m_BankButton.gameObject.SetActive(!RenteZo<LoginManager>.GetInstance().IsShowChips());
                 m_BankButton.onClick.AddListener(OnOpenWebPage);
             }
 
@@ -383,7 +383,7 @@ namespace Evrolia
         private void OnBetValue(int step)
         {
             RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(FiveDragonSoundId.FIVEDRAGON_CLICK));
-            UIGame17Root.Instance().ige(step);
+            UIGame17Root.Instance().StepBet(step);
         }
 
         internal void ShowGambleButton(bool show)
@@ -404,7 +404,7 @@ namespace Evrolia
         private void OnSetAuto(int count)
         {
             RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(FiveDragonSoundId.FIVEDRAGON_CLICK));
-            UIGame17Root.Instance().igi(count);
+            UIGame17Root.Instance().StartAuto(count);
         }
 
         internal void SetBankButtonsVisible(bool show)
@@ -438,8 +438,8 @@ namespace Evrolia
 
             if (m_BankButton != null)
             {
-                m_BankButton.gameObject.SetActive(RenteZo<LoginManager>.GetInstance().bww());
-                m_BankButton.gameObject.SetActive(!RenteZo<LoginManager>.GetInstance().bws());
+                m_BankButton.gameObject.SetActive(RenteZo<LoginManager>.GetInstance().IsShowCashier());
+                m_BankButton.gameObject.SetActive(!RenteZo<LoginManager>.GetInstance().IsShowChips());
                 m_BankButton.onClick.AddListener(OnOpenWebPage);
             }
 
@@ -569,7 +569,7 @@ namespace Evrolia
         private void OnHowToPlay()
         {
             RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(FiveDragonSoundId.FIVEDRAGON_CLICK));
-            UIGame17Root.Instance().ihc();
+            UIGame17Root.Instance().OpenRulePage();
         }
 
         private void OnSpin()
@@ -965,7 +965,7 @@ namespace Evrolia
             if (UIGame17Root.Instance().IsMyPlayNow())
             {
                 RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(FiveDragonSoundId.FIVEDRAGON_CLICK));
-                UIGame17Root.Instance().iha();
+                UIGame17Root.Instance().StartFreeGame();
             }
         }
 
@@ -1048,13 +1048,22 @@ namespace Evrolia
             // The root decides whether this opens the presets or stops auto. This handler only
             // plays the sound and passes the click on.
             RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(FiveDragonSoundId.FIVEDRAGON_CLICK));
-            UIGame17Root.Instance().igq();
+            UIGame17Root.Instance().OnAutoClick();
         }
 
         private void OnAutoStart()
         {
             RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(FiveDragonSoundId.FIVEDRAGON_CLICK));
             UIGame17Root.Instance().SendAutoTimes();
+        }
+
+        // P09: the root enables the auto button while a setting may change.
+        internal void SetAutoEnable(bool enable)
+        {
+            if (m_AutoButton != null)
+            {
+                m_AutoButton.interactable = enable;
+            }
         }
     }
 }

@@ -4,6 +4,8 @@ using Dragons5Proto;
 using ClientProto;
 namespace Evrolia
 {
+	using SCPKG_CMD_GAME_MESSAGE = ClientProto.SC_CMD_GAME_MESSAGE;
+
 	internal sealed partial class UIGame17Root : MonoBehaviour
 	{
 		/// <summary>
@@ -53,7 +55,7 @@ namespace Evrolia
 				this.m_PlayerInfoScp.SetPlayerInfo(sc_CMD_ROOM_ENTER_body.memberlist[0].icon, sc_CMD_ROOM_ENTER_body.memberlist[0].jetton, sc_CMD_ROOM_ENTER_body.memberlist[0].name);
 				// Only the player in the first seat may act. If that seat belongs to someone else,
 				// this client becomes a spectator and its controls are disabled below.
-				if (sc_CMD_ROOM_ENTER_body.memberlist[0].id.CompareTo(RenteZo<LoginManager>.GetInstance().GetSelfInfo().id) != 0)
+				if (sc_CMD_ROOM_ENTER_body.memberlist[0].id.CompareTo(RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id) != 0)
 				{
 					this._bIsMyPlayNow = false;
 				}
@@ -62,39 +64,39 @@ namespace Evrolia
 			this.SetOperable(this._bIsMyPlayNow);
 			this.SetJackpotScores(tableInfo.GrandScore, tableInfo.MajorScore, tableInfo.MinorScore, tableInfo.MiniScore, false);
 			this.m_GameTextScp.SetGameUniqueId(tableInfo.gameUniqueId.ToString());
-			this.m_GameTextScp.SetRecordId(tableInfo.gameUniqueId.ToString());
+			this.m_GameTextScp.SetJackpotUniqueId(tableInfo.gameUniqueId.ToString());
 			this.m_GameTextScp.SetRoomId(fixRoomInfo.roomId);
 			// Total bet is the per-line bet times the line count, rounded to a whole number. For
 			// example, betCnt 50 and lineCnt 25 give 5 × 25 = 125.
 			long value = Convert.ToInt64((float)this._iBetCount * (float)this._iLineCount);
-			this.m_GameTextScp.SetTotalBet(value);
-			this.m_GameTextScp.SetLastTotalBet(value);
-			this.m_GameTextScp.SetWin(0L);
-			this.m_GameTextScp.SetTotalWin(0L);
+			this.m_GameTextScp.SetGameTotalBet(value);
+			this.m_GameTextScp.SetJackpotTotalBet(value);
+			this.m_GameTextScp.SetJackpotTotalWin(0L);
+			this.m_GameTextScp.SetGameTotalWin(0L);
 			this.SetGameState(tableInfo.gameStatus);
-			this.m_GameButtonScp.SetGambleEnable(false);
+			this.m_GameButtonScp.ShowGambleButton(false);
 			this.m_GameButtonScp.SetAutoEnable(true);
 			this.m_GameButtonScp.SetAutoState(false, 0, false);
-			this.m_GameButtonScp.RefreshBetButtons();
-			this.m_GameButtonScp.SetBetArray(tableInfo.betArry);
+			this.m_GameButtonScp.EnableBetButtons();
+			this.m_GameButtonScp.CreateBetMenu(tableInfo.betArry);
 			if (this.m_GameButtonScpV != null)
 			{
-				this.m_GameButtonScpV.SetGambleEnable(false);
+				this.m_GameButtonScpV.ShowGambleButton(false);
 				this.m_GameButtonScpV.SetAutoEnable(true);
 				this.m_GameButtonScpV.SetAutoState(false, 0, false);
-				this.m_GameButtonScpV.RefreshBetButtons();
-				this.m_GameButtonScpV.SetBetArray(tableInfo.betArry);
+				this.m_GameButtonScpV.EnableBetButtons();
+				this.m_GameButtonScpV.CreateBetMenu(tableInfo.betArry);
 			}
 			this.SetAutoTimes(0);
 			this.m_GameTextScp.SetLineCount(tableInfo.lineCnt);
-			this.m_GameTextScp.SetBetInfo(this._iBetCount, this._iLineCount);
+			this.m_GameTextScp.SetOneBet((float)this._iBetCount, Convert.ToInt64((float)this._iBetCount * (float)this._iLineCount));
 			if (this.m_JackpotScp != null)
 			{
-				this.m_JackpotScp.ResetAll();
+				this.m_JackpotScp._resetAllData();
 			}
 			if (this.m_JackpotScpV != null)
 			{
-				this.m_JackpotScpV.ResetAll();
+				this.m_JackpotScpV._resetAllData();
 			}
 			// The scene for the saved player state is restored only after the text, buttons and
 			// jackpot panels have been reset. If this ran earlier, those resets would wipe the
@@ -103,14 +105,14 @@ namespace Evrolia
 			// The last sub-message is replayed after the scene restore so that it lands on the
 			// restored state.
 			this.ReplayLastSubMessage(tableInfo.lastSubMessage);
-			GameObject gameObject = GameUtil.OpenDialog(GameUtil.GetTipsPageIndex(), false);
+			GameObject gameObject = UIManager.ShowPage(UIManager.TipsPagePath, false);
 			if (gameObject != null)
 			{
 				UITipsPage component = gameObject.GetComponent<UITipsPage>();
 				if (component != null)
 				{
 					string content = string.Format(RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_EVROLIA_OPEN_ROOM_TIPS), 1, this.GetRoomType());
-					component.Show(content, 2f);
+					component.OpenTipsPage(content, 2f);
 				}
 			}
 		}
@@ -143,7 +145,7 @@ namespace Evrolia
 			Dragons5Proto.SC_SUBS_REFRESH_BALANCE sc_SUBS_REFRESH_BALANCE = new Dragons5Proto.SC_SUBS_REFRESH_BALANCE();
 			string content = JsonUtility.ToJson(sc_SUBS_REFRESH_BALANCE);
 			int area_seq = 18;
-			GameUtil.SendGameMessage(CmdType.CMD_GAME_MESSAGE, this.GetTableId(), area_seq, content);
+			UIManager.SendGameMessage(ServerCmd.CMD_GAME_MESSAGE, this.GetTableId(), area_seq, content);
 		}
 
 		/// <summary>
@@ -216,10 +218,10 @@ namespace Evrolia
 				// GambleAmount 1000 in room type 2 gives a bet of 500, with option A paying 1000
 				// and option B paying 2000.
 				long num = MathHelper.FloorToLong(sc.GambleAmount / this.GetRoomType());
-				this.m_GambleScp.SetBetAmount(num);
-				this.m_GambleScp.SetOptionAWin(num * 2L);
-				this.m_GambleScp.SetOptionBWin(num * 4L);
-				this.m_GambleScp.SetCardHistory(sc.cardHistory);
+				this.m_GambleScp.SetGamblePlayerMoney(num);
+				this.m_GambleScp.SetGambleColorToWin(num * 2L);
+				this.m_GambleScp.SetGambleSuitToWin(num * 4L);
+				this.m_GambleScp.SetGambleHistoryData(sc.cardHistory);
 			}
 			this._lGambleAmount = sc.GambleAmount;
 		}
@@ -259,7 +261,7 @@ namespace Evrolia
 				CS_SUBS_GAMBLE_SELECT sc_SUBS_GAMBLE_SELECT = new CS_SUBS_GAMBLE_SELECT();
 				string content = JsonUtility.ToJson(sc_SUBS_GAMBLE_SELECT);
 				int area_seq = 14;
-				GameUtil.SendGameMessage(CmdType.CMD_GAME_MESSAGE, this.GetTableId(), area_seq, content);
+				UIManager.SendGameMessage(ServerCmd.CMD_GAME_MESSAGE, this.GetTableId(), area_seq, content);
 			}
 		}
 
@@ -333,7 +335,7 @@ namespace Evrolia
 			CS_SUBS_SET_AUTO_TIMES sc_SUBS_SET_AUTO_TIMES = new CS_SUBS_SET_AUTO_TIMES();
 			string content = JsonUtility.ToJson(sc_SUBS_SET_AUTO_TIMES);
 			int area_seq = 19;
-			GameUtil.SendGameMessage(CmdType.CMD_GAME_MESSAGE, this.GetTableId(), area_seq, content);
+			UIManager.SendGameMessage(ServerCmd.CMD_GAME_MESSAGE, this.GetTableId(), area_seq, content);
 		}
 
 		/// <summary>
@@ -344,28 +346,28 @@ namespace Evrolia
 			// The spin button does one thing for each reel state. From Static in the common game
 			// it starts a spin, during Scrolling it stops the reels, at ScrollEnd it finishes the
 			// stop, and during Settlement it cuts the win animation short.
-			if (this.m_ScrollWhirlScp.GetState() == UIGame17ScrollWhirlScp.State.Static && this.GetGameState() == GameState.enGameState_In_CommonGame && this.m_SpinButton.GetStatus() != UIGame17SpinButton.SpinBtnStatus.CanNotClick)
+			if (this.m_ScrollWhirlScp.CurWhirlStatus == UIGame17ScrollWhirlScp.EnScrollData_Status.None && this.GetGameState() == GameState.enGameState_In_CommonGame && this.m_SpinButton.ButtonStatus != UIGame17SpinButton.ButtonState.CanNotClick)
 			{
 				// The button is only locked once TrySpin reports that a spin began. This way a
 				// refused spin leaves the button usable.
 				if (this.TrySpin())
 				{
-					this.m_SpinButton.SetStatus(UIGame17SpinButton.SpinBtnStatus.CanNotClick);
+					this.m_SpinButton.ChangeButtonStatus(UIGame17SpinButton.ButtonState.CanNotClick);
 					if (this.m_SpinButtonV != null)
 					{
-						this.m_SpinButtonV.SetStatus(UIGame17SpinButton.SpinBtnStatus.CanNotClick);
+						this.m_SpinButtonV.ChangeButtonStatus(UIGame17SpinButton.ButtonState.CanNotClick);
 					}
 				}
 			}
-			else if (this.m_ScrollWhirlScp.GetState() == UIGame17ScrollWhirlScp.State.Scrolling)
+			else if (this.m_ScrollWhirlScp.CurWhirlStatus == UIGame17ScrollWhirlScp.EnScrollData_Status.Scrolling)
 			{
 				if (this.m_ScrollWhirlScp != null)
 				{
-					this.m_ScrollWhirlScp.StopScroll();
+					this.m_ScrollWhirlScp.SkipToResult();
 				}
 				if (this.m_ScrollWhirlScpV != null)
 				{
-					this.m_ScrollWhirlScpV.StopScroll();
+					this.m_ScrollWhirlScpV.SkipToResult();
 				}
 				// Stopping the reels by hand also cancels auto-spin, but only for a player who may
 				// act.
@@ -374,18 +376,18 @@ namespace Evrolia
 					this.SendStopAuto();
 				}
 			}
-			else if (this.m_ScrollWhirlScp.GetState() == UIGame17ScrollWhirlScp.State.ScrollEnd)
+			else if (this.m_ScrollWhirlScp.CurWhirlStatus == UIGame17ScrollWhirlScp.EnScrollData_Status.ScrollEnd)
 			{
 				if (this.m_ScrollWhirlScp != null)
 				{
-					this.m_ScrollWhirlScp.FinishScroll();
+					this.m_ScrollWhirlScp.StopTwelveMove();
 				}
 				if (this.m_ScrollWhirlScpV != null)
 				{
-					this.m_ScrollWhirlScpV.FinishScroll();
+					this.m_ScrollWhirlScpV.StopTwelveMove();
 				}
 			}
-			else if (this.m_ScrollWhirlScp.GetState() == UIGame17ScrollWhirlScp.State.Settlement)
+			else if (this.m_ScrollWhirlScp.CurWhirlStatus == UIGame17ScrollWhirlScp.EnScrollData_Status.Settlement)
 			{
 				if (this.m_FrameAniScp != null)
 				{
@@ -397,11 +399,11 @@ namespace Evrolia
 				}
 				if (this.m_ScrollWhirlScp != null)
 				{
-					this.m_ScrollWhirlScp.FinishSettlement();
+					this.m_ScrollWhirlScp.StopAndResetWhirl();
 				}
 				if (this.m_ScrollWhirlScpV != null)
 				{
-					this.m_ScrollWhirlScpV.FinishSettlement();
+					this.m_ScrollWhirlScpV.StopAndResetWhirl();
 				}
 			}
 		}
@@ -416,17 +418,17 @@ namespace Evrolia
 			this._lCurTotalWin = scene.totalWin;
 			// The displayed total win starts at 0. The restored total is kept in _lCurTotalWin
 			// until it is settled.
-			this.m_GameTextScp.SetTotalWin(0L);
+			this.m_GameTextScp.SetGameTotalWin(0L);
 			// Each card that was already turned is shown again. The total count is passed with
 			// every call, so the panel can lay out the cards for the whole set.
 			if (scene.haveTurnOver != null)
 			{
 				for (int i = 0; i < scene.haveTurnOver.Length; i++)
 				{
-					this.m_JackpotScp.ShowTurnedDragon(scene.haveTurnOver[i].posX, scene.haveTurnOver.Length, scene.haveTurnOver[i].Dragon);
+					this.m_JackpotScp.openCard(scene.haveTurnOver[i].posX, scene.haveTurnOver.Length, scene.haveTurnOver[i].Dragon);
 					if (this.m_JackpotScpV != null)
 					{
-						this.m_JackpotScpV.ShowTurnedDragon(scene.haveTurnOver[i].posX, scene.haveTurnOver.Length, scene.haveTurnOver[i].Dragon);
+						this.m_JackpotScpV.openCard(scene.haveTurnOver[i].posX, scene.haveTurnOver.Length, scene.haveTurnOver[i].Dragon);
 					}
 				}
 			}
@@ -497,12 +499,12 @@ namespace Evrolia
 			// This uses the same ÷10 scaling as room entry, so a broadcast bet of 50 becomes 5 per
 			// line.
 			this._iBetCount = message.bet / 10f;
-			this.m_GameTextScp.SetBetInfo(this._iBetCount, this._iLineCount);
-			this.m_GameTextScp.SetTotalBet(Convert.ToInt64((float)this._iBetCount * (float)this._iLineCount));
-			this.m_GameButtonScp.RefreshBetButtons();
+			this.m_GameTextScp.SetOneBet((float)this._iBetCount, Convert.ToInt64((float)this._iBetCount * (float)this._iLineCount));
+			this.m_GameTextScp.SetGameTotalBet(Convert.ToInt64((float)this._iBetCount * (float)this._iLineCount));
+			this.m_GameButtonScp.EnableBetButtons();
 			if (this.m_GameButtonScpV != null)
 			{
-				this.m_GameButtonScpV.RefreshBetButtons();
+				this.m_GameButtonScpV.EnableBetButtons();
 			}
 		}
 
@@ -571,20 +573,20 @@ namespace Evrolia
 
 		private void OnJackpotTurnOver(SC_SUBS_GAME_JACKPOT_TURNOVER_DRAGON sc)
 		{
-			this.m_JackpotScp.TurnOverDragon(sc.posX, sc.dragonSeqIndex, sc.dragon);
+			this.m_JackpotScp.turnCard(sc.posX, sc.dragonSeqIndex, sc.dragon);
 			if (this.m_JackpotScpV != null)
 			{
-				this.m_JackpotScpV.TurnOverDragon(sc.posX, sc.dragonSeqIndex, sc.dragon);
+				this.m_JackpotScpV.turnCard(sc.posX, sc.dragonSeqIndex, sc.dragon);
 			}
 			this.m_PlayerInfoScp.SetJetton(sc.curJetton);
 			// When the turn wins, the jackpot card is shown and the win goes through the normal
 			// win display. When it does not win, the win display is hidden.
 			if (sc.bAward)
 			{
-				this.m_JackpotScp.ShowJackpotDragon(sc.JackPotDragon);
+				this.m_JackpotScp.showWinDragon(sc.JackPotDragon);
 				if (this.m_JackpotScpV != null)
 				{
-					this.m_JackpotScpV.ShowJackpotDragon(sc.JackPotDragon);
+					this.m_JackpotScpV.showWinDragon(sc.JackPotDragon);
 				}
 				this.OnScrollWin(sc.totalWin, sc.jackPotScore);
 			}
@@ -605,10 +607,10 @@ namespace Evrolia
 			if (this.m_GambleScp != null)
 			{
 				long num = MathHelper.FloorToLong(sc.GambleAmount / this.GetRoomType());
-				this.m_GambleScp.SetBetAmount(num);
-				this.m_GambleScp.SetOptionAWin(num * 2L);
-				this.m_GambleScp.SetOptionBWin(num * 4L);
-				this.m_GambleScp.SetCardHistory(sc.cardHistory);
+				this.m_GambleScp.SetGamblePlayerMoney(num);
+				this.m_GambleScp.SetGambleColorToWin(num * 2L);
+				this.m_GambleScp.SetGambleSuitToWin(num * 4L);
+				this.m_GambleScp.SetGambleHistoryData(sc.cardHistory);
 			}
 			this._lGambleAmount = sc.GambleAmount;
 		}
@@ -620,10 +622,10 @@ namespace Evrolia
 		{
 			// The client only goes back to the lobby if it is still in the game state. This avoids
 			// a second state change if the confirmation fires after the player has already left.
-			if (StateMachine.GetCurrentStateName() == "CStateGame")
+			if (StateManager.GetCurStateName() == "CStateGame")
 			{
-				StateMachine.ChangeState("CStateHome", false);
-				RenteZo<LobbyManager>.GetInstance().SetKnickTips(GameManager.GetKnickText(this._sKnickReason));
+				StateManager.ChangeState("CStateHome", false);
+				RenteZo<LobbyManager>.GetInstance().SetBackReasonCod(this._sKnickReason);
 			}
 		}
 
@@ -645,10 +647,10 @@ namespace Evrolia
 			// snap back to the current bet, and no request is sent.
 			if (this._curGameStatus == GameState.enGameState_In_SmallGame)
 			{
-				this.m_GameButtonScp.RefreshBetButtons();
+				this.m_GameButtonScp.EnableBetButtons();
 				if (this.m_GameButtonScpV != null)
 				{
-					this.m_GameButtonScpV.RefreshBetButtons();
+					this.m_GameButtonScpV.EnableBetButtons();
 				}
 				return;
 			}
@@ -658,7 +660,7 @@ namespace Evrolia
 			};
 			string content = JsonUtility.ToJson(cs_SUBS_BROAD_CHANGE_BET);
 			int area_seq = 10;
-			GameUtil.SendGameMessage(CmdType.CMD_GAME_MESSAGE, this.GetTableId(), area_seq, content);
+			UIManager.SendGameMessage(ServerCmd.CMD_GAME_MESSAGE, this.GetTableId(), area_seq, content);
 			// The bet shown on screen only changes when the server broadcasts the change back in
 			// OnBroadChangeBet.
 			this.WaitServerResponse();
@@ -675,7 +677,7 @@ namespace Evrolia
 			// This stops bet or auto changes in the middle of a spin.
 			if (this.GetGameState() == GameState.enGameState_Init || this.GetGameState() == GameState.enGameState_In_CommonGame)
 			{
-				if (this.m_ScrollWhirlScp.GetState() == UIGame17ScrollWhirlScp.State.Static)
+				if (this.m_ScrollWhirlScp.CurWhirlStatus == UIGame17ScrollWhirlScp.EnScrollData_Status.None)
 				{
 					result = true;
 				}
@@ -712,19 +714,19 @@ namespace Evrolia
 			}
 			if (this.m_ScrollWhirlScp != null)
 			{
-				this.m_ScrollWhirlScp.onScrollStatusChangeEvent += new UIGame17ScrollWhirlScp.ScrollStatusChangeEvent(this.OnScrollStatusChange);
-				this.m_ScrollWhirlScp.onScrollWinEvent += new UIGame17ScrollWhirlScp.ScrollWinEvent(this.OnScrollWin);
-				this.m_ScrollWhirlScp.onRedBagFlyEvent += new UIGame17ScrollWhirlScp.RedBagFlyEvent(this.OnRedBagFly);
-				this.m_ScrollWhirlScp.onPlayRechargedEvent += new UIGame17ScrollWhirlScp.PlayRechargedEvent(this.OnPlayRecharged);
-				this.m_ScrollWhirlScp.onPlayScrollAniEvent += new UIGame17ScrollWhirlScp.PlayScrollAniEvent(this.OnPlayScrollAni);
-				this.m_ScrollWhirlScp.onPlaySound += new UIGame17ScrollWhirlScp.PlaySound(this.OnPlaySound);
+				this.m_ScrollWhirlScp.onScrollStatusChangeEvent += new UIGame17ScrollWhirlScp.OnScrollStatusChangeEvent(this.OnScrollStatusChange);
+				this.m_ScrollWhirlScp.onScrollWinEvent += new UIGame17ScrollWhirlScp.OnScrollWinEvent(this.OnScrollWin);
+				this.m_ScrollWhirlScp.onRedBagFlyEvent += new UIGame17ScrollWhirlScp.OnRedBagFlyEvent(this.OnRedBagFly);
+				this.m_ScrollWhirlScp.onPlayRechargedEvent += new UIGame17ScrollWhirlScp.OnPlayRechargedEvent(this.OnPlayRecharged);
+				this.m_ScrollWhirlScp.onPlayScrollAniEvent += new UIGame17ScrollWhirlScp.OnPlayScrollAniEvent(this.OnPlayScrollAni);
+				this.m_ScrollWhirlScp.onPlaySound += new UIGame17ScrollWhirlScp.OnPlaySound(this.OnPlaySound);
 				this.m_ScrollWhirlScp.onPlayLianhuaEvent += new Action<bool>(this.ShowFreeLianhua);
 				this.m_ScrollWhirlScp.onSetLianhuaValueEvent += new Action<int, char>(this.SetLianhuaValue);
 				this.m_ScrollWhirlScp.onStopFrameAniEvent += new Action(this.StopFrameAni);
 			}
 			if (this.m_ScrollWhirlScpV != null)
 			{
-				this.m_ScrollWhirlScpV.onPlayScrollAniEvent += new UIGame17ScrollWhirlScp.PlayScrollAniEvent(this.OnPlayScrollAniV);
+				this.m_ScrollWhirlScpV.onPlayScrollAniEvent += new UIGame17ScrollWhirlScp.OnPlayScrollAniEvent(this.OnPlayScrollAniV);
 			}
 			this.SetGameId("17");
 			// Messages cached from an earlier room are dropped before the room is requested again,
@@ -736,10 +738,10 @@ namespace Evrolia
 			// The room is requested after the listeners are registered, so the room-enter reply
 			// cannot arrive before anything is listening for it.
 			this.RequestEnterRoom();
-			this.m_GameTextScp.SetTips(string.Empty);
+			this.m_GameTextScp.SetSpecialWinText(string.Empty);
 			if (this.m_WhrilScp != null)
 			{
-				this.m_WhrilScp.SetControllerStateCallback(new UIWhirlScp.OnControllerState(this.OnWhirlControllerState));
+				this.m_WhrilScp.onWhirlChange += this.OnWhirlControllerState;
 			}
 		}
 
@@ -777,19 +779,19 @@ namespace Evrolia
 			}
 			if (this.m_ScrollWhirlScp != null)
 			{
-				this.m_ScrollWhirlScp.onScrollStatusChangeEvent += new UIGame17ScrollWhirlScp.ScrollStatusChangeEvent(this.OnScrollStatusChange);
-				this.m_ScrollWhirlScp.onScrollWinEvent += new UIGame17ScrollWhirlScp.ScrollWinEvent(this.OnScrollWin);
-				this.m_ScrollWhirlScp.onRedBagFlyEvent += new UIGame17ScrollWhirlScp.RedBagFlyEvent(this.OnRedBagFly);
-				this.m_ScrollWhirlScp.onPlayRechargedEvent += new UIGame17ScrollWhirlScp.PlayRechargedEvent(this.OnPlayRecharged);
-				this.m_ScrollWhirlScp.onPlayScrollAniEvent += new UIGame17ScrollWhirlScp.PlayScrollAniEvent(this.OnPlayScrollAni);
-				this.m_ScrollWhirlScp.onPlaySound += new UIGame17ScrollWhirlScp.PlaySound(this.OnPlaySound);
+				this.m_ScrollWhirlScp.onScrollStatusChangeEvent += new UIGame17ScrollWhirlScp.OnScrollStatusChangeEvent(this.OnScrollStatusChange);
+				this.m_ScrollWhirlScp.onScrollWinEvent += new UIGame17ScrollWhirlScp.OnScrollWinEvent(this.OnScrollWin);
+				this.m_ScrollWhirlScp.onRedBagFlyEvent += new UIGame17ScrollWhirlScp.OnRedBagFlyEvent(this.OnRedBagFly);
+				this.m_ScrollWhirlScp.onPlayRechargedEvent += new UIGame17ScrollWhirlScp.OnPlayRechargedEvent(this.OnPlayRecharged);
+				this.m_ScrollWhirlScp.onPlayScrollAniEvent += new UIGame17ScrollWhirlScp.OnPlayScrollAniEvent(this.OnPlayScrollAni);
+				this.m_ScrollWhirlScp.onPlaySound += new UIGame17ScrollWhirlScp.OnPlaySound(this.OnPlaySound);
 				this.m_ScrollWhirlScp.onPlayLianhuaEvent += new Action<bool>(this.ShowFreeLianhua);
 				this.m_ScrollWhirlScp.onSetLianhuaValueEvent += new Action<int, char>(this.SetLianhuaValue);
 				this.m_ScrollWhirlScp.onStopFrameAniEvent += new Action(this.StopFrameAni);
 			}
 			if (this.m_ScrollWhirlScpV != null)
 			{
-				this.m_ScrollWhirlScpV.onPlayScrollAniEvent += new UIGame17ScrollWhirlScp.PlayScrollAniEvent(this.OnPlayScrollAniV);
+				this.m_ScrollWhirlScpV.onPlayScrollAniEvent += new UIGame17ScrollWhirlScp.OnPlayScrollAniEvent(this.OnPlayScrollAniV);
 			}
 			this.SetGameId("17");
 			RenteZo<LobbyManager>.GetInstance().GetMessageCache().Clear();
@@ -799,10 +801,10 @@ namespace Evrolia
 			// uses them.
 			this.InitDefaultIcons();
 			this.RequestEnterRoom();
-			this.m_GameTextScp.SetTips(string.Empty);
+			this.m_GameTextScp.SetSpecialWinText(string.Empty);
 			if (this.m_WhrilScp != null)
 			{
-				this.m_WhrilScp.SetControllerStateCallback(new UIWhirlScp.OnControllerState(this.OnWhirlControllerState));
+				this.m_WhrilScp.onWhirlChange += this.OnWhirlControllerState;
 			}
 		}
 
@@ -833,7 +835,7 @@ namespace Evrolia
 			CS_SUBS_GAME_JACKPOT_TURNOVER_DRAGON cs_SUBS_GAME_JACKPOT_TURNOVER_DRAGON = new CS_SUBS_GAME_JACKPOT_TURNOVER_DRAGON();
 			string content = JsonUtility.ToJson(cs_SUBS_GAME_JACKPOT_TURNOVER_DRAGON);
 			int area_seq = 4;
-			GameUtil.SendGameMessage(CmdType.CMD_GAME_MESSAGE, this.GetTableId(), area_seq, content);
+			UIManager.SendGameMessage(ServerCmd.CMD_GAME_MESSAGE, this.GetTableId(), area_seq, content);
 			this.WaitServerResponse();
 		}
 
@@ -846,14 +848,14 @@ namespace Evrolia
 			Gamble_Scene message = JsonUtility.FromJson<Gamble_Scene>(DATA);
 			if (this.m_GambleScp != null)
 			{
-				this.m_GambleScp.SetCardHistory(message.cardColorHistory);
-				this.m_GambleScp.SetShownCards(message.haveShowCard);
+				this.m_GambleScp.SetGambleHistoryData(message.cardColorHistory);
+				this.m_GambleScp.OnWinGambleWithAmount(message.haveShowCard);
 				// The gamble amount is shown in room units, rounded down, in the same way as at
 				// gamble start. For example, GambleAmount 1000 in room type 2 gives a bet of 500.
 				long num = MathHelper.FloorToLong(message.GambleAmount / this.GetRoomType());
-				this.m_GambleScp.SetBetAmount(num);
-				this.m_GambleScp.SetOptionAWin(num * 4L);
-				this.m_GambleScp.SetOptionBWin(num * 2L);
+				this.m_GambleScp.SetGamblePlayerMoney(num);
+				this.m_GambleScp.SetGambleColorToWin(num * 4L);
+				this.m_GambleScp.SetGambleSuitToWin(num * 2L);
 			}
 			this.m_PlayerInfoScp.SetGambleAmount(message.GambleAmount);
 			this._lGambleAmount = message.GambleAmount;
@@ -868,7 +870,7 @@ namespace Evrolia
 			{
 				// The dialog is closed and both references are cleared. A later gamble then opens
 				// a new dialog instead of using a destroyed one.
-				GameUtil.CloseDialog(GameUtil.GambleRootPage);
+				UIManager.HidePage(UIManager.EVROLIA_GAMBLE_PAGE_PATH);
 				this.m_GambleRoot = null;
 				this.m_GambleScp = null;
 			}
@@ -884,11 +886,11 @@ namespace Evrolia
 			{
 				if (this.m_SpinButton != null)
 				{
-					this.m_SpinButton.SetPressType(willSetState);
+					this.m_SpinButton.ChangeClickStatus(willSetState);
 				}
 				if (this.m_SpinButtonV != null)
 				{
-					this.m_SpinButtonV.SetPressType(willSetState);
+					this.m_SpinButtonV.ChangeClickStatus(willSetState);
 				}
 				// A long press starts a spin right away. Short presses are left to the button's
 				// own click handling.
@@ -917,29 +919,29 @@ namespace Evrolia
 
 		internal void SkipScroll()
 		{
-			if (this.m_ScrollWhirlScp.GetState() == UIGame17ScrollWhirlScp.State.Scrolling)
+			if (this.m_ScrollWhirlScp.CurWhirlStatus == UIGame17ScrollWhirlScp.EnScrollData_Status.Scrolling)
 			{
 				if (this.m_ScrollWhirlScp != null)
 				{
-					this.m_ScrollWhirlScp.StopScroll();
+					this.m_ScrollWhirlScp.SkipToResult();
 				}
 				if (this.m_ScrollWhirlScpV != null)
 				{
-					this.m_ScrollWhirlScpV.StopScroll();
+					this.m_ScrollWhirlScpV.SkipToResult();
 				}
 			}
-			else if (this.m_ScrollWhirlScp.GetState() == UIGame17ScrollWhirlScp.State.ScrollEnd)
+			else if (this.m_ScrollWhirlScp.CurWhirlStatus == UIGame17ScrollWhirlScp.EnScrollData_Status.ScrollEnd)
 			{
 				if (this.m_ScrollWhirlScp != null)
 				{
-					this.m_ScrollWhirlScp.FinishScroll();
+					this.m_ScrollWhirlScp.StopTwelveMove();
 				}
 				if (this.m_ScrollWhirlScpV != null)
 				{
-					this.m_ScrollWhirlScpV.FinishScroll();
+					this.m_ScrollWhirlScpV.StopTwelveMove();
 				}
 			}
-			else if (this.m_ScrollWhirlScp.GetState() == UIGame17ScrollWhirlScp.State.Settlement)
+			else if (this.m_ScrollWhirlScp.CurWhirlStatus == UIGame17ScrollWhirlScp.EnScrollData_Status.Settlement)
 			{
 				if (this.m_FrameAniScp != null)
 				{
@@ -951,11 +953,11 @@ namespace Evrolia
 				}
 				if (this.m_ScrollWhirlScp != null)
 				{
-					this.m_ScrollWhirlScp.FinishSettlement();
+					this.m_ScrollWhirlScp.StopAndResetWhirl();
 				}
 				if (this.m_ScrollWhirlScpV != null)
 				{
-					this.m_ScrollWhirlScpV.FinishSettlement();
+					this.m_ScrollWhirlScpV.StopAndResetWhirl();
 				}
 			}
 		}
@@ -994,7 +996,7 @@ namespace Evrolia
 			CS_SUBS_SET_AUTO_TIMES sc_SUBS_SET_AUTO_TIMES = new CS_SUBS_SET_AUTO_TIMES();
 			string content = JsonUtility.ToJson(sc_SUBS_SET_AUTO_TIMES);
 			int area_seq = 12;
-			GameUtil.SendGameMessage(CmdType.CMD_GAME_MESSAGE, this.GetTableId(), area_seq, content);
+			UIManager.SendGameMessage(ServerCmd.CMD_GAME_MESSAGE, this.GetTableId(), area_seq, content);
 			this.WaitServerResponse();
 		}
 

@@ -1002,7 +1002,7 @@ namespace Evrolia
                 _HideSpcialSymbolBySituation(reelIndex, posIndex);
                 // The dragon status, and so the wild free-game sound, applies only in the small
                 // game. Elsewhere a wild reports None.
-                if (UIGame17Root.Instance().GetSceneState() == en_SceneState.enGameState_In_SmallGame)
+                if (UIGame17Root.Instance().GetGameState() == en_SceneState.enGameState_In_SmallGame)
                 {
                     status = EnCubeIcon_ScatterHave_Status.Dragon;
                 }
@@ -1309,7 +1309,7 @@ namespace Evrolia
                 // The icon set depends on the scene state. The small game uses the variant for the
                 // current dragon location, and any other state leaves the name empty so null is
                 // returned.
-                switch (UIGame17Root.Instance().GetSceneState())
+                switch (UIGame17Root.Instance().GetGameState())
                 {
                     case en_SceneState.enGameState_Init:
                     case en_SceneState.enGameState_In_CommonGame:
@@ -1557,12 +1557,12 @@ namespace Evrolia
                             if (_symbolPoolDataDic.ContainsKey(randomSymbol))
                             {
                                 //判断当前转轮种类
-                                if (UIGame17Root.Instance().GetSceneState() == en_SceneState.enGameState_In_CommonGame)
+                                if (UIGame17Root.Instance().GetGameState() == en_SceneState.enGameState_In_CommonGame)
                                 {
                                     //读取主游戏数值
                                     initSymbol = _symbolPoolDataDic[randomSymbol].iMainPool[(int)reelType];
                                 }
-                                else if (UIGame17Root.Instance().GetSceneState() == en_SceneState.enGameState_In_SmallGame)
+                                else if (UIGame17Root.Instance().GetGameState() == en_SceneState.enGameState_In_SmallGame)
                                 {
                                     //读取小游戏数值
                                     initSymbol = _symbolPoolDataDic[randomSymbol].iSmallPool[(int)reelType];
@@ -1609,12 +1609,12 @@ namespace Evrolia
                     if (_symbolPoolDataDic.ContainsKey(randomSymbol))
                     {
                         //判断当前转轮种类
-                        if (UIGame17Root.Instance().GetSceneState() == en_SceneState.enGameState_In_CommonGame)
+                        if (UIGame17Root.Instance().GetGameState() == en_SceneState.enGameState_In_CommonGame)
                         {
                             //读取主游戏数值
                             _symbolPoolDataDic[randomSymbol].iMainPool[(int)reelType] -= meetSymbolCount;
                         }
-                        else if (UIGame17Root.Instance().GetSceneState() == en_SceneState.enGameState_In_SmallGame)
+                        else if (UIGame17Root.Instance().GetGameState() == en_SceneState.enGameState_In_SmallGame)
                         {
                             //读取小游戏数值
                             _symbolPoolDataDic[randomSymbol].iSmallPool[(int)reelType] -= meetSymbolCount;
