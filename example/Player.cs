@@ -29,7 +29,7 @@ public class Player
 		{ "6", new[] { typeof(UIGame6Root), typeof(Game6.UIGame6PositionChange) } },
 		{ "5", new[] { typeof(UIGame5Root) } },
 		{ "18", new[] { typeof(Game18.UIGame18Root), typeof(CashCoveLayout), typeof(Game18.CashCoveGameScene) } },
-		{ "17", new[] { System.Type.GetType("Game17New.UIGame17NewRoot, Game") } },
+		{ "17", new[] { System.Type.GetType(NewVersionFourDragon() ? "Game17New.UIGame17NewRoot, Game" : "Evrolia.UIGame17Root, Game") } },
 	};
 
 	// The elements of the prefabs' arrays the code counts on ("Type.field"), and how many of a script a prefab holds
@@ -43,6 +43,12 @@ public class Player
 		{ "UIGame5ConfirmPage.mSliderShowImage", 33 }, { "UIGame5HistoryPage.mHistoryPlayers", 5 },
 		{ "UIGame5ChatPage", 2 }, { "UIGame5ProfilePage", 1 },
 	};
+
+	// The scene "17" holds the five dragons the build's CyveraConst.NewVersionFourDragon names.
+	private static bool NewVersionFourDragon()
+	{
+		return (bool)System.Type.GetType("CyveraConst, Game").GetField("NewVersionFourDragon", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null);
+	}
 
 	// Wall time given to each frame of `wait`: a user's time, in which the server's replies arrive.
 	public int FrameSleepMs = 33;

@@ -105,9 +105,14 @@ public class UILobby : MonoBehaviour
             }
             // P10: the slot list's new five-dragon item opens the game's room page (UIRoomSlotMachine.OnSubGameToOpen
             // with "1017"); until that list is in the build the lobby's item opens it over the slot lobby.
-            if (gameType == "17")
+            if (gameType == "17" && CyveraConst.NewVersionFourDragon)
             {
                 UIManager.OpenScratchPage((int)GameUtility.Game.FiveDragonNew, UIManager.ScratchPageName.RoomPage).GetComponent<Game17New.UIRoomDragonNewPage>();
+            }
+            // P09: with the new version off, the old five dragons' room form, which lists the same rooms.
+            else if (gameType == "17")
+            {
+                CUIUtility.Instantiate(CUIUtility.FiveDragonRoomForm, CyveraConst.FiveDragonGameName).GetComponent<Game17New.UIRoomDragonNewPage>();
             }
         }
     }
