@@ -14,6 +14,11 @@ public static class Program
 		{
 			UnityEngine.Engine.ResourcesPath = args[at + 1];
 		}
+		// --five-dragons-old: a build of the old five dragons (CyveraConst.NewVersionFourDragon off).
+		if (Array.IndexOf(args, "--five-dragons-old") >= 0)
+		{
+			Type.GetType("CyveraConst, Game").GetField("NewVersionFourDragon", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, false);
+		}
 		// GAME_VERBOSE=1: what the scripts log as errors goes to the error stream too.
 		UnityEngine.Engine.Verbose = Environment.GetEnvironmentVariable("GAME_VERBOSE") == "1";
 		Player player = new Player();

@@ -6,7 +6,7 @@ internal static class CyveraConst
 {
     // Which five dragons the slot lobby opens: the new one (Game17New), or with this off the old
     // one (Evrolia); a build holds one of them in its scene "17". The old Cash Cove is the one built.
-    internal static readonly bool NewVersionFourDragon = true;
+    internal static bool NewVersionFourDragon = true;
     internal static readonly bool NewVersionCashCove = false;
 
     internal static readonly string FiveDragonGameName = SlotMachineItemTypes.SlotMachine.ToString();

@@ -5,6 +5,7 @@ using GameServer;
 using Xunit;
 
 // Issue 12: the new five-dragon slot (game 17).
+[Collection("Game17")]
 public class FiveDragonNewTests
 {
 	private const string Root = "UIGame17NewRoot/";

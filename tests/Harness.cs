@@ -39,8 +39,14 @@ public static class Harness
 	// Starts the program, types the lines and answers all it printed; `show` prints what is on screen.
 	public static string Play(params string[] lines)
 	{
+		return PlayWith(string.Empty, lines);
+	}
+
+	// Play with the example's options (e.g. --five-dragons-old).
+	public static string PlayWith(string options, params string[] lines)
+	{
 		StartServer();
-		ProcessStartInfo info = new ProcessStartInfo("dotnet", "Example.dll --resources \"" + resources + "\"")
+		ProcessStartInfo info = new ProcessStartInfo("dotnet", "Example.dll --resources \"" + resources + "\" " + options)
 		{
 			WorkingDirectory = AppContext.BaseDirectory,
 			RedirectStandardInput = true,

@@ -75,9 +75,23 @@ namespace Evrolia
 			return UIGame17Root._instance;
 		}
 
+		private static readonly Game17New.GameSubCmd[] s_GameSubCmds = (Game17New.GameSubCmd[])Enum.GetValues(typeof(Game17New.GameSubCmd));
+
 		private void Start()
 		{
 			this.MyStart();
+			for (int i = 0; i < s_GameSubCmds.Length; i++)
+			{
+				NetManager.AddSubCmdHandler(this.GetTableId(), (int)s_GameSubCmds[i], this.OnGameMessageReceived);
+			}
+		}
+
+		/// <summary>
+		/// A game message of the network goes to the listeners of GAME_MESSAGE_NOTIFY (OnRoomEnterEvent).
+		/// </summary>
+		private void OnGameMessageReceived(NetPkgMsg msg)
+		{
+			RenteZo<GlobalEventNotify>.GetInstance().FireEvent((int)enGlobalEvents.GAME_MESSAGE_NOTIFY, msg.Parse<SCPKG_CMD_GAME_MESSAGE>());
 		}
 
 		private void OnDestroy()
@@ -85,6 +99,10 @@ namespace Evrolia
 			GlobalEventNotify notify = RenteZo<GlobalEventNotify>.GetInstance();
 			notify.RemoveListener(9, new GlobalEventCallback(this.OnRoomEnterEvent));
 			notify.RemoveListener(14, new GlobalEventCallback(this.OnReconnectEvent));
+			for (int i = 0; i < s_GameSubCmds.Length; i++)
+			{
+				NetManager.RemoveSubCmdHandler(this.GetTableId(), (int)s_GameSubCmds[i], this.OnGameMessageReceived);
+			}
 			if (UIGame17Root._instance == this)
 			{
 				UIGame17Root._instance = null;
@@ -521,16 +539,14 @@ namespace Evrolia
 		}
 
 		/// <summary>
-		/// A game message (the network's JSON) for this game.
+		/// A game message for the table (OnServerMessage takes this game's messages only).
 		/// </summary>
 		private void OnRoomEnterEvent(int iEvtType, object param)
 		{
-			SCPKG_CMD_GAME_MESSAGE message = JsonUtility.FromJson<SCPKG_CMD_GAME_MESSAGE>(param as string);
-			if (message == null || message.gameid != this.GetTableId())
+			if (param != null)
 			{
-				return;
+				this.OnServerMessage(iEvtType, param);
 			}
-			this.OnServerMessage(iEvtType, message);
 		}
 
 		private void OnReconnectEvent(int iEvtType, object param)

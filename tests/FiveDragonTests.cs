@@ -1,0 +1,100 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Text.RegularExpressions;
+using GameServer;
+using Xunit;
+
+// Issue 11: the old five-dragon slot (game 17, Evrolia), in a build with CyveraConst.NewVersionFourDragon off.
+[Collection("Game17")]
+public class FiveDragonTests
+{
+	private const string Root = "UIGame17Root/";
+
+	private static Account NewPlayer(long coin)
+	{
+		lock (Server.Sync)
+		{
+			Account a = State.AddAccount(Harness.NewName("e"), "pw123", coin);
+			a.NickName = a.Name;
+			return a;
+		}
+	}
+
+	// Logs in, opens the old room form from the lobby's slot item and enters the room at that index; ROWS are the
+	// next spins' rows (top, middle, bottom).
+	private static List<string> Enter(Account a, int room, params string[][] rows)
+	{
+		lock (Server.Sync)
+		{
+			FiveDragonNew.StackedRows.Clear();
+			foreach (string[] r in rows)
+			{
+				FiveDragonNew.StackedRows.Enqueue(new[] { r[0].Split(' '), r[1].Split(' '), r[2].Split(' ') });
+			}
+		}
+		return new List<string>
+		{
+			"until LoginPage/mLoginButton", "wait 30",
+			"type DyUIRoot/LoginPage/mUserNameInputField " + a.Name,
+			"type DyUIRoot/LoginPage/mPasswordInputField " + a.Password,
+			"click DyUIRoot/LoginPage/mLoginButton", "until LobbyPageVertical/mNameText", "wait 30",
+			"click DyUIRoot/LobbyPageVertical/mLoopView/17", "wait 30", "click DyUIRoot/LobbyPageVertical/mLoopView/17",
+			"until m_Content/" + room + "/m_PlayButton", "click DyUIRoot/SlotMachine/m_Content/" + room + "/m_PlayButton",
+			"until " + Root + "m_PlayerInfoScp/m_NameText", "wait 10",
+		};
+	}
+
+	// A spin whose middle row pays three phoenixes (odds 10) on line 1.
+	private static readonly string[] ThreePhoenixes = { "TU FI KI TU FI", "PH PH PH FI KI", "FI KI TU FI KI" };
+
+	private static string Shown(string screen, string mark, string path)
+	{
+		string after = screen.Substring(screen.LastIndexOf(mark));
+		Match m = Regex.Match(after, "^" + Regex.Escape(path) + " \"(.*)\"$", RegexOptions.Multiline);
+		return m.Success ? m.Groups[1].Value : null;
+	}
+
+	private static long Coin(Account a)
+	{
+		lock (Server.Sync)
+		{
+			return a.Coin;
+		}
+	}
+
+	[Fact]
+	public void SpinStopsOnTheServersSymbolsAndPaysTheLine()
+	{
+		Account a = NewPlayer(1100);
+		List<string> lines = Enter(a, 1, ThreePhoenixes);
+		lines.AddRange(new[] { "echo room", "show", "click " + Root + "m_GameButtonScp/m_SpinButton", "until m_JettonText \"1,085\"", "wait 300", "echo spun", "show" });
+		string screen = Harness.PlayWith("--five-dragons-old", lines.ToArray());
+		Assert.Equal("1,100", Shown(screen, "room", Root + "m_PlayerInfoScp/m_JettonText"));
+		Assert.Equal("1,085", Shown(screen, "spun", Root + "m_PlayerInfoScp/m_JettonText"));
+		Assert.Equal(1085, Coin(a));
+	}
+
+	// A spin that pays nothing: each of the first three reels shows a symbol of its own.
+	private static readonly string[] Loser = { "PH FI KI TU PH", "PH FI KI TU PH", "PH FI KI TU PH" };
+
+	[Fact]
+	public void ASpinPastTheBalanceIsRefused()
+	{
+		Account a = NewPlayer(1000);
+		List<string> lines = Enter(a, 1, Loser, Loser, Loser, Loser);
+		string add = "click " + Root + "m_GameButtonScp/m_BetAddButton";
+		lines.AddRange(new[] { add, "wait 10", add, "wait 10", add, "until m_GameTotalBetText \"250\"" });
+		foreach (string left in new[] { "750", "500", "250", "0" })
+		{
+			lines.AddRange(new[] { "click " + Root + "m_GameButtonScp/m_SpinButton", "until m_JettonText \"" + left + "\"", "wait 300" });
+		}
+		string cut = "click " + Root + "m_GameButtonScp/m_BetCutButton";
+		lines.AddRange(new[] { "click " + Root + "m_GameButtonScp/m_SpinButton", "wait 60", "echo refused", "show" });
+		// the room's bet back to its first (the table keeps it for the next player)
+		lines.AddRange(new[] { cut, "wait 10", cut, "wait 10", cut, "until m_GameTotalBetText \"25\"" });
+		string screen = Harness.PlayWith("--five-dragons-old", lines.ToArray());
+		Assert.Equal("0", Shown(screen, "refused", Root + "m_PlayerInfoScp/m_JettonText"));
+		Assert.Contains("DyUIRoot/TipsPageVertical", screen.Substring(screen.LastIndexOf("refused")));
+		Assert.Equal(0, Coin(a));
+	}
+}
