@@ -97,4 +97,19 @@ public class FiveDragonTests
 		Assert.Contains("DyUIRoot/TipsPageVertical", screen.Substring(screen.LastIndexOf("refused")));
 		Assert.Equal(0, Coin(a));
 	}
+
+	[Fact]
+	public void BackToTheLobbyWithTheServersBalance()
+	{
+		Account a = NewPlayer(3000);
+		List<string> lines = Enter(a, 1, ThreePhoenixes);
+		lines.AddRange(new[]
+		{
+			"click " + Root + "m_GameButtonScp/m_SpinButton", "until m_JettonText \"2,985\"", "wait 300",
+			"click " + Root + "m_GameButtonScp/m_LeaveButton", "until LobbyPageVertical/mCoinText", "wait 10", "echo lobby", "show",
+		});
+		string screen = Harness.PlayWith("--five-dragons-old", lines.ToArray());
+		Assert.Equal(2985, Coin(a));
+		Assert.Equal("2985", Shown(screen, "lobby", "DyUIRoot/LobbyPageVertical/mCoinText"));
+	}
 }

@@ -778,7 +778,7 @@ namespace Evrolia
         private void OnLeave()
         {
             RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(FiveDragonSoundId.FIVEDRAGON_CLICK));
-            UIGame17Root.Instance().OnClickBack();
+            UIGame17Root.Instance().LeaveToLobby();
         }
 
         internal void SwitchAutoRoot(bool forceClose = false)

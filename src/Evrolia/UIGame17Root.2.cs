@@ -331,6 +331,16 @@ namespace Evrolia
 			}
 		}
 
+		/// <summary>
+		/// Leaves the table for the lobby (cmd 32); the server's leave (sub 7) takes the player home.
+		/// </summary>
+		internal void LeaveToLobby()
+		{
+			this.OnClickBack();
+			UIManager.ShowPage(UIManager.NetTipsPage_PATH, false);
+			NetManager.Send(JsonUtility.ToJson(new CS_CMD_ROOM_BACKLOBBY { cmd = 32 }), false);
+		}
+
 		internal void OpenRulePage()
 		{
 			UIManager.ShowPage(UIManager.EVROLIA_RULE_PAGE_PATH, false);
