@@ -112,4 +112,28 @@ public class FiveDragonTests
 		Assert.Equal(2985, Coin(a));
 		Assert.Equal("2985", Shown(screen, "lobby", "DyUIRoot/LobbyPageVertical/mCoinText"));
 	}
+
+	[Fact]
+	public void TheGambleAfterAWinDoublesOnTheColour()
+	{
+		Account a = NewPlayer(3000);
+		List<string> lines = Enter(a, 1, ThreePhoenixes);
+		lock (Server.Sync)
+		{
+			FiveDragonNew.StackedSuits.Clear();
+			FiveDragonNew.StackedSuits.Enqueue(0);
+		}
+		const string Gamble = "DyUIRoot/UIGame17GamblePage/";
+		lines.AddRange(new[]
+		{
+			"click " + Root + "m_GameButtonScp/m_SpinButton", "until m_JettonText \"2,985\"", "wait 300",
+			"click " + Root + "m_GameButtonScp/m_GambleButton", "until m_GambleAmountText", "wait 10", "echo gamble", "show",
+			"click " + Gamble + "m_GambleRedButton", "wait 90", "echo red", "show",
+			"click " + Gamble + "m_GambleLeaveButton", "wait 10", "click " + Gamble + "m_GambleLeaveButton", "wait 90", "echo leave", "show",
+		});
+		string screen = Harness.PlayWith("--five-dragons-old", lines.ToArray());
+		Assert.Equal("10", Shown(screen, "gamble", Gamble + "m_GambleAmountText"));
+		Assert.Equal("20", Shown(screen, "red", Gamble + "m_GambleAmountText"));
+		Assert.Equal(3000 - 25 + 20, Coin(a));
+	}
 }

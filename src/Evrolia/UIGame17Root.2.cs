@@ -716,7 +716,10 @@ namespace Evrolia
 					{
 						this.m_GambleScp.SetGambleGameCard((Game17New.EmGambleColor)sc.selectNextCardSuit, sc.cardValue);
 						this.m_GambleScp.SetGambleHistoryData(sc.cardHistory);
-						this.m_GambleScp.ResultOfTheGamble(MathHelper.FloorToLong(sc.GambleAmount / this.GetRoomType()));
+						long num = MathHelper.FloorToLong(sc.GambleAmount / this.GetRoomType());
+						this.m_GambleScp.OnGambleStartWithAmount(num);
+						this.m_GambleScp.ResultOfTheGamble(num * 2L);
+						this.m_GambleScp.OnGambleStartWithCardAmount(num * 4L);
 					}
 					if (sc.GambleAmount > 0)
 					{
