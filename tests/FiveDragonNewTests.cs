@@ -11,7 +11,7 @@ public class FiveDragonNewTests
 	private const string Root = "UIGame17NewRoot/";
 	private const string Buttons = Root + "m_GameButtonScp/";
 
-	private static Account NewPlayer(long coin)
+	internal static Account NewPlayer(long coin)
 	{
 		lock (Server.Sync)
 		{
@@ -46,13 +46,13 @@ public class FiveDragonNewTests
 	}
 
 	// A spin that pays nothing: each of the first three reels shows a symbol of its own, so no line starts with three alike.
-	private static readonly string[] Loser = { "PH FI KI TU PH", "PH FI KI TU PH", "PH FI KI TU PH" };
+	internal static readonly string[] Loser = { "PH FI KI TU PH", "PH FI KI TU PH", "PH FI KI TU PH" };
 
 	// A spin whose middle row pays three phoenixes (odds 10) on line 1.
-	private static readonly string[] ThreePhoenixes = { "TU FI KI TU FI", "PH PH PH FI KI", "FI KI TU FI KI" };
+	internal static readonly string[] ThreePhoenixes = { "TU FI KI TU FI", "PH PH PH FI KI", "FI KI TU FI KI" };
 
 	// The text a path shows on the screen printed after the mark.
-	private static string Shown(string screen, string mark, string path)
+	internal static string Shown(string screen, string mark, string path)
 	{
 		string after = screen.Substring(screen.LastIndexOf(mark));
 		Match m = Regex.Match(after, "^" + Regex.Escape(path) + " \"(.*)\"$", RegexOptions.Multiline);
@@ -69,7 +69,7 @@ public class FiveDragonNewTests
 		}
 	}
 
-	private static long Coin(Account a)
+	internal static long Coin(Account a)
 	{
 		lock (Server.Sync)
 		{

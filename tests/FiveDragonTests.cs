@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using System.Linq;
-using System.Text.RegularExpressions;
 using GameServer;
 using Xunit;
 
@@ -9,16 +7,6 @@ using Xunit;
 public class FiveDragonTests
 {
 	private const string Root = "UIGame17Root/";
-
-	private static Account NewPlayer(long coin)
-	{
-		lock (Server.Sync)
-		{
-			Account a = State.AddAccount(Harness.NewName("e"), "pw123", coin);
-			a.NickName = a.Name;
-			return a;
-		}
-	}
 
 	// Logs in, opens the old room form from the lobby's slot item and enters the room at that index; ROWS are the
 	// next spins' rows (top, middle, bottom).
@@ -44,44 +32,23 @@ public class FiveDragonTests
 		};
 	}
 
-	// A spin whose middle row pays three phoenixes (odds 10) on line 1.
-	private static readonly string[] ThreePhoenixes = { "TU FI KI TU FI", "PH PH PH FI KI", "FI KI TU FI KI" };
-
-	private static string Shown(string screen, string mark, string path)
-	{
-		string after = screen.Substring(screen.LastIndexOf(mark));
-		Match m = Regex.Match(after, "^" + Regex.Escape(path) + " \"(.*)\"$", RegexOptions.Multiline);
-		return m.Success ? m.Groups[1].Value : null;
-	}
-
-	private static long Coin(Account a)
-	{
-		lock (Server.Sync)
-		{
-			return a.Coin;
-		}
-	}
-
 	[Fact]
 	public void SpinStopsOnTheServersSymbolsAndPaysTheLine()
 	{
-		Account a = NewPlayer(1100);
-		List<string> lines = Enter(a, 1, ThreePhoenixes);
+		Account a = FiveDragonNewTests.NewPlayer(1100);
+		List<string> lines = Enter(a, 1, FiveDragonNewTests.ThreePhoenixes);
 		lines.AddRange(new[] { "echo room", "show", "click " + Root + "m_GameButtonScp/m_SpinButton", "until m_JettonText \"1,085\"", "wait 300", "echo spun", "show" });
 		string screen = Harness.PlayWith("--five-dragons-old", lines.ToArray());
-		Assert.Equal("1,100", Shown(screen, "room", Root + "m_PlayerInfoScp/m_JettonText"));
-		Assert.Equal("1,085", Shown(screen, "spun", Root + "m_PlayerInfoScp/m_JettonText"));
-		Assert.Equal(1085, Coin(a));
+		Assert.Equal("1,100", FiveDragonNewTests.Shown(screen, "room", Root + "m_PlayerInfoScp/m_JettonText"));
+		Assert.Equal("1,085", FiveDragonNewTests.Shown(screen, "spun", Root + "m_PlayerInfoScp/m_JettonText"));
+		Assert.Equal(1085, FiveDragonNewTests.Coin(a));
 	}
-
-	// A spin that pays nothing: each of the first three reels shows a symbol of its own.
-	private static readonly string[] Loser = { "PH FI KI TU PH", "PH FI KI TU PH", "PH FI KI TU PH" };
 
 	[Fact]
 	public void ASpinPastTheBalanceIsRefused()
 	{
-		Account a = NewPlayer(1000);
-		List<string> lines = Enter(a, 1, Loser, Loser, Loser, Loser);
+		Account a = FiveDragonNewTests.NewPlayer(1000);
+		List<string> lines = Enter(a, 1, FiveDragonNewTests.Loser, FiveDragonNewTests.Loser, FiveDragonNewTests.Loser, FiveDragonNewTests.Loser);
 		string add = "click " + Root + "m_GameButtonScp/m_BetAddButton";
 		lines.AddRange(new[] { add, "wait 10", add, "wait 10", add, "until m_GameTotalBetText \"250\"" });
 		foreach (string left in new[] { "750", "500", "250", "0" })
@@ -93,31 +60,31 @@ public class FiveDragonTests
 		// the room's bet back to its first (the table keeps it for the next player)
 		lines.AddRange(new[] { cut, "wait 10", cut, "wait 10", cut, "until m_GameTotalBetText \"25\"" });
 		string screen = Harness.PlayWith("--five-dragons-old", lines.ToArray());
-		Assert.Equal("0", Shown(screen, "refused", Root + "m_PlayerInfoScp/m_JettonText"));
+		Assert.Equal("0", FiveDragonNewTests.Shown(screen, "refused", Root + "m_PlayerInfoScp/m_JettonText"));
 		Assert.Contains("DyUIRoot/TipsPageVertical", screen.Substring(screen.LastIndexOf("refused")));
-		Assert.Equal(0, Coin(a));
+		Assert.Equal(0, FiveDragonNewTests.Coin(a));
 	}
 
 	[Fact]
 	public void BackToTheLobbyWithTheServersBalance()
 	{
-		Account a = NewPlayer(3000);
-		List<string> lines = Enter(a, 1, ThreePhoenixes);
+		Account a = FiveDragonNewTests.NewPlayer(3000);
+		List<string> lines = Enter(a, 1, FiveDragonNewTests.ThreePhoenixes);
 		lines.AddRange(new[]
 		{
 			"click " + Root + "m_GameButtonScp/m_SpinButton", "until m_JettonText \"2,985\"", "wait 300",
 			"click " + Root + "m_GameButtonScp/m_LeaveButton", "until LobbyPageVertical/mCoinText", "wait 10", "echo lobby", "show",
 		});
 		string screen = Harness.PlayWith("--five-dragons-old", lines.ToArray());
-		Assert.Equal(2985, Coin(a));
-		Assert.Equal("2985", Shown(screen, "lobby", "DyUIRoot/LobbyPageVertical/mCoinText"));
+		Assert.Equal(2985, FiveDragonNewTests.Coin(a));
+		Assert.Equal("2985", FiveDragonNewTests.Shown(screen, "lobby", "DyUIRoot/LobbyPageVertical/mCoinText"));
 	}
 
 	[Fact]
 	public void TheGambleAfterAWinDoublesOnTheColour()
 	{
-		Account a = NewPlayer(3000);
-		List<string> lines = Enter(a, 1, ThreePhoenixes);
+		Account a = FiveDragonNewTests.NewPlayer(3000);
+		List<string> lines = Enter(a, 1, FiveDragonNewTests.ThreePhoenixes);
 		lock (Server.Sync)
 		{
 			FiveDragonNew.StackedSuits.Clear();
@@ -132,8 +99,8 @@ public class FiveDragonTests
 			"click " + Gamble + "m_GambleLeaveButton", "wait 10", "click " + Gamble + "m_GambleLeaveButton", "wait 90", "echo leave", "show",
 		});
 		string screen = Harness.PlayWith("--five-dragons-old", lines.ToArray());
-		Assert.Equal("10", Shown(screen, "gamble", Gamble + "m_GambleAmountText"));
-		Assert.Equal("20", Shown(screen, "red", Gamble + "m_GambleAmountText"));
-		Assert.Equal(3000 - 25 + 20, Coin(a));
+		Assert.Equal("10", FiveDragonNewTests.Shown(screen, "gamble", Gamble + "m_GambleAmountText"));
+		Assert.Equal("20", FiveDragonNewTests.Shown(screen, "red", Gamble + "m_GambleAmountText"));
+		Assert.Equal(3000 - 25 + 20, FiveDragonNewTests.Coin(a));
 	}
 }
