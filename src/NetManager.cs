@@ -426,12 +426,10 @@ public static partial class NetManager
 		{
 			logicSeq = UIGame14Root.GetInstance().GetLogicSeq();
 		}
-#if GAME_ROOTS // Evrolia (P09) not yet in the build
-		else if (Evrolia.UIGame17Root.GetInstance() != null)
+		else if (Evrolia.UIGame17Root.Instance() != null)
 		{
-			logicSeq = Evrolia.UIGame17Root.GetInstance().GetLogicSeq();
+			logicSeq = Evrolia.UIGame17Root.Instance().GetLogicSeq();
 		}
-#endif
 		else if (Game18.UIGame18Root.Instance != null)
 		{
 			logicSeq = Game18.UIGame18Root.Instance.g_lSeq;

@@ -1031,4 +1031,22 @@ namespace ClientProto {
  public enum FIX_ROOM_CLIENT_TAG {
   FIX_ROOM_CLIENT_TAG_GAMBLE = 12
  }
+
+ // P09
+ /// <summary>
+ /// A slot game of the slot lobby's list: its players and, for the five dragons, its jackpots
+ /// (privateData, the JSON of a Dragon5SoltInfo).
+ /// </summary>
+ [Serializable]
+ public class SoltUnitInfo {
+  public string gameId;
+  public int playerCnt;
+  public string privateData;
+ }
+
+ [Serializable]
+ public class Dragon5SoltInfo {
+  public long grandJackpot;
+  public long majorJackPot;
+ }
 }

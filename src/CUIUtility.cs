@@ -1,0 +1,65 @@
+using UnityEngine;
+
+/// <summary>
+/// The slot lobby's forms: a form is a page of UIManager, opened and closed by its path.
+/// </summary>
+internal static class CUIUtility
+{
+    internal enum EFormCategory
+    {
+        RoomPage,
+    }
+
+    internal static readonly string FiveDragonRoomForm = UIManager.EVROLIA_SETTING_PAGE_PATH;
+    internal static readonly string CashCoveRoomForm = UIManager.GAME18_SETTING_PAGE_PATH;
+    internal static readonly string SuperDragonRoomForm = UIManager.SOLRILOR_SETTING_PAGE_PATH;
+    internal static readonly string SuperDragonDeluxeRoomForm = UIManager.GAME20_SETTING_PAGE_PATH;
+    internal static readonly string BirdPartyRoomForm = UIManager.GAME21_SETTING_PAGE_PATH;
+    internal static readonly string NostrumGemsRoomForm = UIManager.GAME25_SETTING_PAGE_PATH;
+    internal static readonly string SlotMachineLoadingForm = UIManager.WaitTipsPage_PATH;
+
+    /// <summary>
+    /// Opens the form's page and names it.
+    /// </summary>
+    internal static GameObject Instantiate(string form, string name)
+    {
+        GameObject go = UIManager.ShowPage(form, false);
+        if (go != null)
+        {
+            go.name = name;
+        }
+        return go;
+    }
+
+    internal static void CloseForm(string form)
+    {
+        UIManager.HidePage(form);
+    }
+
+    /// <summary>
+    /// The open page of the form, or null.
+    /// </summary>
+    internal static GameObject GetForm(string form, bool create)
+    {
+        GameObject go = GameObject.Find("DyUIRoot/" + form.Substring(form.LastIndexOf('/') + 1));
+        return go == null && create ? UIManager.ShowPage(form, false) : go;
+    }
+
+    /// <summary>
+    /// The room page of a game id, as the lobby's list names it.
+    /// </summary>
+    internal static string GetFormName(int gameId, EFormCategory category, int index)
+    {
+        return UIManager.GetRoomPagePath(gameId.ToString());
+    }
+
+    internal static string GetMainCanvasFormName()
+    {
+        return UIManager.RecordPagePath;
+    }
+
+    internal static string GetMainFormName()
+    {
+        return UIManager.TipsPagePath;
+    }
+}
