@@ -49,7 +49,7 @@ public class AddToSlipBebas2DGame : GameIDManager
     int maxCoin = 0;
     void Start()
     {
-        ResetPre();
+        __OnLineClear();
     }
     private void OnEnable()
     {
@@ -64,7 +64,7 @@ public class AddToSlipBebas2DGame : GameIDManager
             objSlip[j].GetComponent<GameSlipItem>().SetIndex(j);
             objSlip[j].GetComponent<GameSlipItem>().SetCallBack(DeleteSlip);
         }
-        mask.onClick.AddListener(ClickExit);
+        mask.onClick.AddListener(__OnLineInput);
     }
     /// <summary>
     /// 刷新賠率呈現
@@ -104,7 +104,7 @@ public class AddToSlipBebas2DGame : GameIDManager
         }
     }
 
-    public override void OnClickCal(int num)
+    public override void __OnLineleChange(int num)
     {
         if (num == -1)
         {
@@ -243,7 +243,7 @@ public class AddToSlipBebas2DGame : GameIDManager
     /// 模拟点击事件
     /// </summary>
     /// <param name="num"></param>
-    public override void StimulateClickEvent(int num)
+    public override void __OnRandomNumber(int num)
     {
         int cur = 0;
         // index must point at a digit button here; with index -1 this indexing would throw.
@@ -284,7 +284,7 @@ public class AddToSlipBebas2DGame : GameIDManager
         {
             objSlip[j].GetComponent<GameSlipItem>().UnSetCallBack(DeleteSlip);
         }
-        mask.onClick.RemoveListener(ClickExit);
+        mask.onClick.RemoveListener(__OnLineInput);
     }
     /// <summary>
     /// 設定投注單按鈕狀態
@@ -321,7 +321,7 @@ public class AddToSlipBebas2DGame : GameIDManager
     /// <summary>
     /// 重置預制体
     /// </summary>
-    public override void ResetPre()
+    public override void __OnLineClear()
     {
         for (int i = 0; i < objSlip.Length; i++)
         {
@@ -441,7 +441,7 @@ public class AddToSlipBebas2DGame : GameIDManager
     /// 初始化，外部檢查投注單用
     /// </summary>
     /// <param name="roomDatas"></param>
-    public override void SetBetList(oneRoom roomDatas)
+    public override void __OnRoomDataInit(oneRoom roomDatas)
     {
         this.roomDatas = roomDatas;
         multiple = roomDatas.multiple;
@@ -498,7 +498,7 @@ public class AddToSlipBebas2DGame : GameIDManager
             allJetton.SetActive(false);
         }
     }
-    public override void FillUpHead(int index)
+    public override void __OnLine(int index)
     {
         if (curBtn != null)
         {
@@ -568,7 +568,7 @@ public class AddToSlipBebas2DGame : GameIDManager
     {
         lastAmountAni.GetComponent<LastAmountManager>().ResetFram();
     }
-    public override void ClickExit()
+    public override void __OnLineInput()
     {
         Debug.Log("退出按钮状态");
         UIGame40Root.GetInstance().ResetEnter();
@@ -577,13 +577,13 @@ public class AddToSlipBebas2DGame : GameIDManager
     /// <summary>
     /// 結單
     /// </summary>
-    public override void OnClickFinish()
+    public override void __OnSubmitBet()
     {
         RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(BanderADuQSoundId.BANDERADuQ_UICLICK));
         // The whole slip goes to the server as one JSON message.
         string path = JsonUtility.ToJson(new CS_SUBS_SEND_BET { betLists = bets.ToArray() });
-        mytools.setLoading(mytools.loading, false);
-        mytools.SendMessage(CommandCode.CMD_GAME_MESSAGE, "40", 1, path);
+        UIManager.ShowPage(UIManager.WaitTipsPage_PATH, false);
+        UIManager.SendGameMessage(ServerCmd.CMD_GAME_MESSAGE, "40", 1, path);
     }
 
 

@@ -45,13 +45,13 @@ public class AddToSlipJituGame : GameIDManager {
 	private List<LotteryProto.roomOdds> oddsT = new List<LotteryProto.roomOdds>();
     private new void Start()
     {
-		Clear();
+		__OnLineClear();
     }
 
     /// <summary>
     /// 清空数据并删除金额
     /// </summary>
-    public override void Clear()
+    public override void __OnLineClear()
 	{
 		for (int i = 0; i < objSlip.Length; i++)
 		{
@@ -60,7 +60,7 @@ public class AddToSlipJituGame : GameIDManager {
 		bets.Clear();
 		OnClear();
 	}
-    public override void DataWrite(LotteryProto.oneRoom a)
+    public override void __OnRoomDataInit(LotteryProto.oneRoom a)
     {
 		roomDatas = a;
 		multiple = a.multiple;
@@ -89,7 +89,7 @@ public class AddToSlipJituGame : GameIDManager {
 				objSlip[i].GetComponent<GameSlipItem>().WriteIndex(i);
 				objSlip[i].GetComponent<GameSlipItem>().AddClickSlip(OnGameSlipClick);
 			}
-			mask.onClick.AddListener(OnCloseButton);
+			mask.onClick.AddListener(__OnLineInput);
 		}
 		
 		private void OnDisable()
@@ -104,15 +104,15 @@ public class AddToSlipJituGame : GameIDManager {
 				objSlip[i].GetComponent<GameSlipItem>().RemoveClickSlip(OnGameSlipClick);
 			}
 
-			mask.onClick.RemoveListener(OnCloseButton);
+			mask.onClick.RemoveListener(__OnLineInput);
 		}
 		
 
 
-	public override void OnCloseButton()
+	public override void __OnLineInput()
 	{
 		Debug.Log("退出按钮状态");
-		UIGame40Root.Instance.HideMask();
+		UIGame40Root.GetInstance().HideMask();
 		OnExitBetAnim();
 	}
 	/// <summary>
@@ -126,7 +126,7 @@ public class AddToSlipJituGame : GameIDManager {
 	/// <summary>
 	/// 显示上一注金额动画
 	/// </summary>
-	public override void ShowLastAmount()
+	public override void OnClickLastAmount()
 	{
 		if (bets.Count > 0)
 		{
@@ -166,9 +166,9 @@ public class AddToSlipJituGame : GameIDManager {
 		// odds, type and discount texts stay hidden.
 		if (numType > 0 && b != string.Empty)
 		{
-			var tempOdd = UIGame40Root.Instance.SeekRoomOdds(numType, 3);
+			var tempOdd = UIGame40Root.GetInstance().SeekRoomOdds(numType, 3);
 			WriteAllCoinData.WriteCoinData(odds[0], tempOdd.odds);
-			double num = UIGame40Root.Instance.SeekMoneyOdds(numType, a);
+			double num = UIGame40Root.GetInstance().SeekMoneyOdds(numType, a);
 
 			if (num != 0)
 			{
@@ -182,12 +182,12 @@ public class AddToSlipJituGame : GameIDManager {
 			// disc_normal is divided by 100 before the percent sign, so a value of 500 is shown as
 			// "5%".
 			disc.text = discT.disc_normal / 100 + "%";
-			UIGame40Root.Instance.IsCancleActive(true);
+			UIGame40Root.GetInstance().IsCancleActive(true);
 		}
 		else
 		{
 			SetOddsDisplay(false);
-			UIGame40Root.Instance.IsCancleActive(false);
+			UIGame40Root.GetInstance().IsCancleActive(false);
 		}
 		
 	}
@@ -196,7 +196,7 @@ public class AddToSlipJituGame : GameIDManager {
 		string numBetText = "N/A";
 		betNum = string.Empty;
 		numType = 0;
-		UIGame40Root.Instance.ClearRecord(true);
+		UIGame40Root.GetInstance().ClearRecord(true);
 		// The first chosen position decides the type (101 to 104). WriteMoneyText masks the other
 		// three buttons once a digit is set, so only one position is normally filled.
 		if (numBet[0] != -1)
@@ -241,18 +241,18 @@ public class AddToSlipJituGame : GameIDManager {
 		txtType.text = numBetText;
 	}
 	
-    public override void OnClickSubmit() {
+    public override void __OnSubmitBet() {
         
 		RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(BanderADuQSoundId.BANDERADuQ_UICLICK));
         string tsb = JsonUtility.ToJson(new LotteryProto.CS_SUBS_SEND_BET() { betLists = bets.ToArray() });
-        TsNetworkManage.LoadAnim( TsNetworkManage.UILoadingObj, false);
-        TsNetworkManage.SendSocket(cmdType.CMD_GAME_MESSAGE, "40", 1, tsb);
+        UIManager.ShowPage(UIManager.WaitTipsPage_PATH, false);
+        UIManager.SendGameMessage(ServerCmd.CMD_GAME_MESSAGE, "40", 1, tsb);
 	}
 
 	/// <summary>
 	/// 写入当前下注到空的下注单
 	/// </summary>
-	public override void AddBetSlip()
+	public override void OnClickBet()
 	{
 		Debug.Log("写入当前的预制体数据");
 		for (int i = 0; i < objSlip.Length; i++)
@@ -265,20 +265,20 @@ public class AddToSlipJituGame : GameIDManager {
 				if (long.Parse(curBet) * multiple < minCoin || long.Parse(curBet) * multiple > maxCoin)
 				{
 					string tips = string.Concat(new object[] { "The bet Number must be >= ", minCoin, " and <= ", maxCoin });
-					UIGame40Root.Instance.ShowTips(tips);
+					UIGame40Root.GetInstance().ShowTips(tips);
 					return;
 				}
 				// The bet list and the slip shown get separate CreateBet results built from the
 				// same inputs. When every slip is active, the loop adds nothing, but the input is
 				// still cleared below.
-				bets.Add(UIGame40Root.Instance.CreateBet(roomDatas, betNum, curBet, numType, 0));
-				objSlip[i].GetComponent<GameSlipItem>().WriteSlipData(UIGame40Root.Instance.CreateBet(roomDatas, betNum, curBet, numType, 0), 3);
+				bets.Add(UIGame40Root.GetInstance().CreateBet(roomDatas, betNum, curBet, numType, 0));
+				objSlip[i].GetComponent<GameSlipItem>().WriteSlipData(UIGame40Root.GetInstance().CreateBet(roomDatas, betNum, curBet, numType, 0), 3);
 				break;
 			}
 		}
-		UIGame40Root.Instance.HideMask();
+		UIGame40Root.GetInstance().HideMask();
 		OnClear();
-		UIGame40Root.Instance.WriteAllJetton(allJetton, bets);
+		UIGame40Root.GetInstance().WriteAllJetton(allJetton, bets);
 	}
 
 	/// <summary>
@@ -301,7 +301,7 @@ public class AddToSlipJituGame : GameIDManager {
 			{
 				objSlip[i].GetComponent<GameSlipItem>().WriteSlipData(bets[i], 3);
 			}
-			UIGame40Root.Instance.WriteAllJetton(allJetton, bets);
+			UIGame40Root.GetInstance().WriteAllJetton(allJetton, bets);
 		}
 		else
 		{
@@ -317,7 +317,7 @@ public class AddToSlipJituGame : GameIDManager {
     /// <param name="btnType"></param>
     private void OnClickNumButton(Transform numText, int btnType)
     {
-		UIGame40Root.Instance.btnData = UIGame40Root.BtnData.num;
+		UIGame40Root.GetInstance().btnData = UIGame40Root.BtnData.num;
 		BaseClickDate(numText);
         index = btnType;
         curBtn = numText.gameObject;
@@ -356,7 +356,7 @@ public class AddToSlipJituGame : GameIDManager {
 	/// <param name="numText"></param>
 	private void OnClickNumButton(Transform numText)
 	{
-		UIGame40Root.Instance.btnData = UIGame40Root.BtnData.bet;
+		UIGame40Root.GetInstance().btnData = UIGame40Root.BtnData.bet;
 		BaseClickDate(numText);
 
 		curBtn = numText.gameObject;
@@ -383,15 +383,15 @@ public class AddToSlipJituGame : GameIDManager {
 	private void BaseClickDate(Transform btn)
 	{
 		StopCoroutine("LoopFlash");
-		UIGame40Root.Instance.HideAllPanel();
-		UIGame40Root.Instance.ShowKeyboard();
+		UIGame40Root.GetInstance().HideAllPanel();
+		UIGame40Root.GetInstance().ShowKeyboard();
 		if (bets.Count > 0)
 		{
-			UIGame40Root.Instance.isPutmoney(true);
+			UIGame40Root.GetInstance().isPutmoney(true);
 		}
 		else
 		{
-			UIGame40Root.Instance.isPutmoney(false);
+			UIGame40Root.GetInstance().isPutmoney(false);
 		}
 		btn.Find("ImageBg").gameObject.SetActive(true);
 		btn.Find("Texth").gameObject.SetActive(false);
@@ -433,7 +433,7 @@ public class AddToSlipJituGame : GameIDManager {
 	/// 选择金额界面写入下注额度,并且调整相关数值
 	/// </summary>
 	/// <param name="a"></param>
-	public override void WriteMoneyText(int a)
+	public override void __OnLine(int a)
     {
         if (curBtn != null)
         {
@@ -473,7 +473,7 @@ public class AddToSlipJituGame : GameIDManager {
 	/// <summary>
 	/// 播放数字翻页动画
 	/// </summary>
-	public override void PlayCalendarAni(int a)
+	public override void __OnRandomNumber(int a)
 	{
 		int curNum = 0;
 		if (numBet[index] != -1)
@@ -564,8 +564,8 @@ public class AddToSlipJituGame : GameIDManager {
 		allJetton.SetActive(false);
 		curBtn = null;
 		index = -1;
-		UIGame40Root.Instance.isPutmoney(false);
-		UIGame40Root.Instance.IsCancleActive(false);
+		UIGame40Root.GetInstance().isPutmoney(false);
+		UIGame40Root.GetInstance().IsCancleActive(false);
 		odds[1].gameObject.SetActive(false);
 		odds[2].gameObject.SetActive(false);
 	}
@@ -616,7 +616,7 @@ public class AddToSlipJituGame : GameIDManager {
     #endregion
 
     #region  键盘按键处理
-    public  override void OnKeyboardClick(int btnType)
+    public  override void __OnLineleChange(int btnType)
     {
         if (btnType == -1)
         {
@@ -626,11 +626,11 @@ public class AddToSlipJituGame : GameIDManager {
                 curBet = curBet.Substring(0,curBet.Length-1);
             }
         }
-        else if (curBet == string.Empty && btnType != 0 && curBet.Length < UIGame40Root.Instance.betCount)
+        else if (curBet == string.Empty && btnType != 0 && curBet.Length < UIGame40Root.GetInstance().betCount)
         {
             curBet += btnType;
         }
-		else if (curBet != string.Empty && curBet.Length < UIGame40Root.Instance.betCount)
+		else if (curBet != string.Empty && curBet.Length < UIGame40Root.GetInstance().betCount)
 		{
 			curBet += btnType;
 		}

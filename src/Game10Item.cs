@@ -204,17 +204,17 @@ public class Game10Item : MonoBehaviour
     {
         StopCoroutine("LoopFlash");
         payBet.transform.Find("TextS").gameObject.SetActive(false);
-        UIGame40Root.Instance().ClearSelect();
-        UIGame40Root.Instance().SelectId(curItemId);
+        UIGame40Root.GetInstance().ClearSelect();
+        UIGame40Root.GetInstance().SelectId(curItemId);
         if (a != null && a.name == "ButtonBet")
         {
-            UIGame40Root.Instance().SetSelectTxt();
+            UIGame40Root.GetInstance().SetSelectTxt();
             a.Find("ImageBg").gameObject.SetActive(true);
             a.Find("Texth").gameObject.SetActive(false);
         }
         else
         {
-            UIGame40Root.Instance().SetSelectOdds();
+            UIGame40Root.GetInstance().SetSelectOdds();
             payBet.transform.Find("ImageBg").gameObject.SetActive(false);
             if (curBet == string.Empty)
                 payBet.transform.Find("Texth").gameObject.SetActive(true);
@@ -225,17 +225,17 @@ public class Game10Item : MonoBehaviour
     {
         StopCoroutine("LoopFlash");
         payBet.transform.Find("TextS").gameObject.SetActive(false);
-        UIGame40Root.Instance().ClearSelect();
-        UIGame40Root.Instance().SelectId(curItemId);
+        UIGame40Root.GetInstance().ClearSelect();
+        UIGame40Root.GetInstance().SelectId(curItemId);
         if (a != null && a.name == "ButtonBet")
         {
-            UIGame40Root.Instance().SetSelectTxt();
+            UIGame40Root.GetInstance().SetSelectTxt();
             a.Find("ImageBg").gameObject.SetActive(true);
             a.Find("Texth").gameObject.SetActive(false);
         }
         else
         {
-            UIGame40Root.Instance().SetSelectOdds();
+            UIGame40Root.GetInstance().SetSelectOdds();
             payBet.transform.Find("ImageBg").gameObject.SetActive(false);
             if (curBet == string.Empty)
                 payBet.transform.Find("Texth").gameObject.SetActive(true);
@@ -361,11 +361,11 @@ public class Game10Item : MonoBehaviour
             if (curBet != string.Empty)
                 curBet = curBet.Substring(0, curBet.Length - 1);
         }
-        else if (curBet == string.Empty && key != 0 && curBet.Length < UIGame40Root.Instance().betCount)
+        else if (curBet == string.Empty && key != 0 && curBet.Length < UIGame40Root.GetInstance().betCount)
         {
             curBet += key;
         }
-        else if (curBet != string.Empty && curBet.Length < UIGame40Root.Instance().betCount)
+        else if (curBet != string.Empty && curBet.Length < UIGame40Root.GetInstance().betCount)
         {
             curBet += key;
         }
@@ -398,11 +398,11 @@ public class Game10Item : MonoBehaviour
             if (curBet != string.Empty)
                 curBet = curBet.Substring(0, curBet.Length - 1);
         }
-        else if (curBet == string.Empty && key != 0 && curBet.Length < UIGame40Root.Instance().betCount)
+        else if (curBet == string.Empty && key != 0 && curBet.Length < UIGame40Root.GetInstance().betCount)
         {
             curBet += key;
         }
-        else if (curBet != string.Empty && curBet.Length < UIGame40Root.Instance().betCount)
+        else if (curBet != string.Empty && curBet.Length < UIGame40Root.GetInstance().betCount)
         {
             curBet += key;
         }
@@ -432,7 +432,7 @@ public class Game10Item : MonoBehaviour
     /// </summary>
     private void onClickBet(Transform sender)
     {
-        UIGame40Root.Instance().btnData = UIGame40Root.ButtonEvent.bet;
+        UIGame40Root.GetInstance().btnData = UIGame40Root.BtnData.bet;
         ClickBtn(sender);
         curBtn = sender.gameObject;
         if (curBet != string.Empty)
@@ -449,7 +449,7 @@ public class Game10Item : MonoBehaviour
 
     private void onClickBet1(Transform sender)
     {
-        UIGame40Root.Instance().btnData = UIGame40Root.ButtonEvent.bet;
+        UIGame40Root.GetInstance().btnData = UIGame40Root.BtnData.bet;
         ClickBtn(sender);
         curBtn = sender.gameObject;
         if (curBet != string.Empty)
@@ -549,13 +549,13 @@ public class Game10Item : MonoBehaviour
     {
         var onebet = new oneBet();
 
-        onebet.countryType = UIGame40Root.Instance().curCountryId;
+        onebet.countryType = UIGame40Root.GetInstance().curCountryId;
         // Game ids of 4 and above are sent as the room type directly. Lower ids use the root's
         // speace4D instead.
-        if (UIGame40Root.Instance().curGameId >= 4)
-            onebet.roomType = UIGame40Root.Instance().curGameId;
+        if (UIGame40Root.GetInstance().curGameId >= 4)
+            onebet.roomType = UIGame40Root.GetInstance().curGameId;
         else
-            onebet.roomType = UIGame40Root.Instance().speace4D;
+            onebet.roomType = UIGame40Root.GetInstance().speace4D;
 
         onebet.betType = numType;
         onebet.betNumber = "0";
@@ -570,11 +570,11 @@ public class Game10Item : MonoBehaviour
     {
         var onebet = new oneBet();
 
-        onebet.countryType = UIGame40Root.Instance().curCountryId;
-        if (UIGame40Root.Instance().curGameId >= 4)
-            onebet.roomType = UIGame40Root.Instance().curGameId;
+        onebet.countryType = UIGame40Root.GetInstance().curCountryId;
+        if (UIGame40Root.GetInstance().curGameId >= 4)
+            onebet.roomType = UIGame40Root.GetInstance().curGameId;
         else
-            onebet.roomType = UIGame40Root.Instance().speace4D;
+            onebet.roomType = UIGame40Root.GetInstance().speace4D;
 
         onebet.betType = numType;
         onebet.betNumber = "0";

@@ -291,7 +291,7 @@ public class Game11Item : MonoBehaviour {
     //处理子物体预置体自身的数据和一些特效
     void OnChangeBtn(Transform btnName) {
         // Marks the stake field as the current input target so digit keys reach this row.
-        UIGame40Root.GetInstance().btnData = UIGame40Root.ButtonType.bet;
+        UIGame40Root.GetInstance().btnData = UIGame40Root.BtnData.bet;
         OnSelectId(btnName);
         curBtn = btnName.gameObject;
         // Shows the stored digits if there are any, otherwise flashes the prompt.

@@ -1,4 +1,3 @@
-using Protocol;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
@@ -123,7 +122,7 @@ public class Game13Item : MonoBehaviour {
     /// </summary>
     /// <param name="curBtn"></param>
     void ClickItem(Transform curBtn) {
-        UIGame40Root.getInstance().btnData = UIGame40Root.BtnData.bet;
+        UIGame40Root.GetInstance().btnData = UIGame40Root.BtnData.bet;
         SetItemView(curBtn);
         this.curBtn = curBtn.gameObject;
         if (curBet != string.Empty) {
@@ -136,7 +135,7 @@ public class Game13Item : MonoBehaviour {
 
     }
     void ClickNum_4dpl(Transform curBtn, int index) {
-        UIGame40Root.getInstance().btnData = UIGame40Root.BtnData.num;
+        UIGame40Root.GetInstance().btnData = UIGame40Root.BtnData.num;
         SetItemView(curBtn);
         this.index = index;
         this.curBtn = curBtn.gameObject;
@@ -149,7 +148,7 @@ public class Game13Item : MonoBehaviour {
         }
     }
     void ClickNum_box(Transform curBtn,int index) {
-        UIGame40Root.getInstance().btnData = UIGame40Root.BtnData.num;
+        UIGame40Root.GetInstance().btnData = UIGame40Root.BtnData.num;
         SetItemView(curBtn);
         this.index = index;
         this.curBtn = curBtn.gameObject;
@@ -190,9 +189,9 @@ public class Game13Item : MonoBehaviour {
     void SetItemView(Transform curBtn) {
         // Stops any blinking from the previously focused button before focus moves.
         StopCoroutine("LoopFlash");
-        UIGame40Root.getInstance().showNumBorder();
-        UIGame40Root.getInstance().hideChildClip();
-        UIGame40Root.getInstance().showChildClip(curItemId);
+        UIGame40Root.GetInstance().showNumBorder();
+        UIGame40Root.GetInstance().hideChildClip();
+        UIGame40Root.GetInstance().showChildClip(curItemId);
         curBtn.Find("ImageBg").gameObject.SetActive(true);
         curBtn.Find("Texth").gameObject.SetActive(false);
         // Only when focus moves from another button does the old one lose its background and get
@@ -214,9 +213,9 @@ public class Game13Item : MonoBehaviour {
 
     void SetItemView_4dpl(Transform curBtn) {
         StopCoroutine("LoopFlash");
-        UIGame40Root.getInstance().showNumBorder();
-        UIGame40Root.getInstance().hideChildClip();
-        UIGame40Root.getInstance().showChildClip(curItemId);
+        UIGame40Root.GetInstance().showNumBorder();
+        UIGame40Root.GetInstance().hideChildClip();
+        UIGame40Root.GetInstance().showChildClip(curItemId);
         curBtn.Find("ImageBg").gameObject.SetActive(true);
         curBtn.Find("Texth").gameObject.SetActive(false);
         if (this.curBtn != curBtn.gameObject && this.curBtn != null) {
@@ -276,7 +275,7 @@ public class Game13Item : MonoBehaviour {
     /// </summary>
     /// <param name="curBtn"></param>
     void ClickItemBox(Transform curBtn) {
-        UIGame40Root.getInstance().btnData = UIGame40Root.BtnData.bet;
+        UIGame40Root.GetInstance().btnData = UIGame40Root.BtnData.bet;
         SetItemView(curBtn);
         this.curBtn = curBtn.gameObject;
         if (curBet != string.Empty) {
@@ -320,9 +319,9 @@ public class Game13Item : MonoBehaviour {
         } else {
             // A leading zero is refused, so curBet never starts with 0; length is capped by
             // betCount from the root panel.
-            if (curBet == string.Empty && num != 0&& curBet.Length < UIGame40Root.getInstance().betCount) {
+            if (curBet == string.Empty && num != 0&& curBet.Length < UIGame40Root.GetInstance().betCount) {
                 curBet += num;
-            } else if (curBet != string.Empty && curBet.Length < UIGame40Root.getInstance().betCount) {
+            } else if (curBet != string.Empty && curBet.Length < UIGame40Root.GetInstance().betCount) {
                 curBet += num;
             }
         }
@@ -350,9 +349,9 @@ public class Game13Item : MonoBehaviour {
                 curBet = curBet.Substring(0, curBet.Length - 1);
             }
         } else {
-            if (curBet == string.Empty && num != 0 && curBet.Length < UIGame40Root.getInstance().betCount) {
+            if (curBet == string.Empty && num != 0 && curBet.Length < UIGame40Root.GetInstance().betCount) {
                 curBet += num;
-            } else if (curBet != string.Empty && curBet.Length < UIGame40Root.getInstance().betCount) {
+            } else if (curBet != string.Empty && curBet.Length < UIGame40Root.GetInstance().betCount) {
                 curBet += num;
             }
         }
@@ -616,17 +615,17 @@ public class Game13Item : MonoBehaviour {
     /// </summary>
     void GetDiffNum() {
         if(numBet[0]==-1|| numBet[1] == -1) {
-            UIGame40Root.getInstance().HideSure(false);
+            UIGame40Root.GetInstance().HideSure(false);
         } else {
-            UIGame40Root.getInstance().HideSure(true);
+            UIGame40Root.GetInstance().HideSure(true);
         }
     }
 
     void CheckBtnSelect() {
         if (numBet[0] == -1 || numBet[1] == -1) {
-            UIGame40Root.getInstance().HideSure(false);
+            UIGame40Root.GetInstance().HideSure(false);
         } else {
-            UIGame40Root.getInstance().HideSure(true);
+            UIGame40Root.GetInstance().HideSure(true);
         }
     }
 
@@ -690,12 +689,12 @@ public class Game13Item : MonoBehaviour {
     /// <returns></returns>
     public LotteryProto.oneBet GetBetDetile() {
         LotteryProto.oneBet curOneBet = new LotteryProto.oneBet();
-        curOneBet.countryType = UIGame40Root.getInstance().curCountryId;
+        curOneBet.countryType = UIGame40Root.GetInstance().curCountryId;
         // Game ids of 4 and up are sent as the room type directly; lower ids use speace4D instead.
-        if(UIGame40Root.getInstance().curGameId >= 4) {
-            curOneBet.roomType = UIGame40Root.getInstance().curGameId;
+        if(UIGame40Root.GetInstance().curGameId >= 4) {
+            curOneBet.roomType = UIGame40Root.GetInstance().curGameId;
         } else {
-            curOneBet.roomType = UIGame40Root.getInstance().speace4D;
+            curOneBet.roomType = UIGame40Root.GetInstance().speace4D;
         }
         curOneBet.betType = numType;
         // This row type carries no picked number, so the number field is sent as "0".
@@ -709,11 +708,11 @@ public class Game13Item : MonoBehaviour {
 
     public LotteryProto.oneBet GetBetDetile_4dpl() {
         LotteryProto.oneBet curOneBet = new LotteryProto.oneBet();
-        curOneBet.countryType = UIGame40Root.getInstance().curCountryId;
-        if (UIGame40Root.getInstance().curGameId >= 4) {
-            curOneBet.roomType = UIGame40Root.getInstance().curGameId;
+        curOneBet.countryType = UIGame40Root.GetInstance().curCountryId;
+        if (UIGame40Root.GetInstance().curGameId >= 4) {
+            curOneBet.roomType = UIGame40Root.GetInstance().curGameId;
         } else {
-            curOneBet.roomType = UIGame40Root.getInstance().speace4D;
+            curOneBet.roomType = UIGame40Root.GetInstance().speace4D;
         }
         curOneBet.betType = numType;
         curOneBet.betNumber = "0";

@@ -132,9 +132,9 @@ public class Game14Item : MonoBehaviour
 	private void SelectButton (Transform button)
 	{
 		StopCoroutine ("LoopFlash");
-		UIGame40Root.hjm ().hjo ();
-		UIGame40Root.hjm ().hjx ();
-		UIGame40Root.hjm ().hjr (curItemId);
+		UIGame40Root.GetInstance().hjo ();
+		UIGame40Root.GetInstance().hjx ();
+		UIGame40Root.GetInstance().hjr (curItemId);
 		button.Find ("ImageBg").gameObject.SetActive (true);
 		button.Find ("Texth").gameObject.SetActive (false);
 		// Clicking the same button again skips resetting it.
@@ -152,7 +152,7 @@ public class Game14Item : MonoBehaviour
 
 	private void SelectBetButton (Transform button)
 	{
-		UIGame40Root.hjm ().btnData = UIGame40Root.b.bet;
+		UIGame40Root.GetInstance().btnData = UIGame40Root.BtnData.bet;
 		SelectButton (button);
 		curBtn = button.gameObject;
 		if (curBet != string.Empty) {
@@ -200,12 +200,12 @@ public class Game14Item : MonoBehaviour
 	public LotteryProto.oneBet GetBet ()
 	{
 		LotteryProto.oneBet oneBet = new LotteryProto.oneBet ();
-		oneBet.countryType = UIGame40Root.hjm ().curCountryId;
+		oneBet.countryType = UIGame40Root.GetInstance().curCountryId;
 		// Game ids of 4 and above are sent as the room type. Smaller ids send speace4D instead.
-		if (UIGame40Root.hjm ().curGameId >= 4)
-			oneBet.roomType = UIGame40Root.hjm ().curGameId;
+		if (UIGame40Root.GetInstance().curGameId >= 4)
+			oneBet.roomType = UIGame40Root.GetInstance().curGameId;
 		else
-			oneBet.roomType = UIGame40Root.hjm ().speace4D;
+			oneBet.roomType = UIGame40Root.GetInstance().speace4D;
 		oneBet.betType = numType;
 		oneBet.betNumber = "0";
 		// long.Parse throws if curBet is empty, so call this only after a stake has been typed.
@@ -251,9 +251,9 @@ public class Game14Item : MonoBehaviour
 	{
 		// Reports completion only when both digits are set. -1 marks an unset digit.
 		if (numBet [0] == -1 || numBet [1] == -1)
-			UIGame40Root.hjm ().hjs (false);
+			UIGame40Root.GetInstance().hjs (false);
 		else
-			UIGame40Root.hjm ().hjs (true);
+			UIGame40Root.GetInstance().hjs (true);
 	}
 
 	public int GetNumType ()
@@ -332,7 +332,7 @@ public class Game14Item : MonoBehaviour
 
 	private void SelectNumberButton (Transform button, int numIndex)
 	{
-		UIGame40Root.hjm ().btnData = UIGame40Root.b.num;
+		UIGame40Root.GetInstance().btnData = UIGame40Root.BtnData.num;
 		SelectButton (button);
 		// index is set only after SelectButton, so the previous button is refreshed with its own
 		// slot.
@@ -430,9 +430,9 @@ public class Game14Item : MonoBehaviour
 			if (curBet != string.Empty)
 				curBet = curBet.Substring (0, curBet.Length - 1);
 		} else if (curBet == string.Empty && digit != 0) {
-			if (curBet.Length < UIGame40Root.hjm ().betCount)
+			if (curBet.Length < UIGame40Root.GetInstance().betCount)
 				curBet += digit;
-		} else if (curBet != string.Empty && curBet.Length < UIGame40Root.hjm ().betCount)
+		} else if (curBet != string.Empty && curBet.Length < UIGame40Root.GetInstance().betCount)
 			curBet += digit;
 		// Digits are stored even when no button is selected, but the display and amounts refresh
 		// only while one is.

@@ -63,16 +63,16 @@ public class Game14KembangKempis : GameIDManager
     {
         // The submit listener is added when the panel is enabled and removed when it is disabled,
         // so repeated enabling does not stack handlers.
-        mask.onClick.AddListener(clickToSubmit);
+        mask.onClick.AddListener(__OnLineInput);
     }
 
     void OnDisable()
     {
-        mask.onClick.RemoveListener(clickToSubmit);
+        mask.onClick.RemoveListener(__OnLineInput);
     }
 
     //执行修改当前物品的合法性
-    public override void IsLeagle(bool iteamdId)
+    public override void __OnToggleChange(bool iteamdId)
     {
         // Keeps at most one entry per row. Passing false adds the current row if it is not already
         // in the list. Passing true removes it if it is there.
@@ -95,7 +95,7 @@ public class Game14KembangKempis : GameIDManager
     /// <summary>
     /// 点击提交按钮
     /// </summary>
-    public override void clickToSubmit()
+    public override void __OnLineInput()
     {
         UIGame40Root.GetInstance().clearAllPanel();
         //显示 view 对象
@@ -127,9 +127,9 @@ public class Game14KembangKempis : GameIDManager
         {
             betLists = bets.ToArray()
         });
-        DNModel.OpenUI(DNModel.Scene, false);
-        DNModel.SendData(
-            IL_Main_UI_notify.CMD_GAME_MESSAGE, "40", 1,
+        UIManager.ShowPage(UIManager.WaitTipsPage_PATH, false);
+        UIManager.SendGameMessage(
+            ServerCmd.CMD_GAME_MESSAGE, "40", 1,
             betjson);
     }
 
@@ -144,7 +144,7 @@ public class Game14KembangKempis : GameIDManager
         contentAll.GetComponent<RectTransform>().DOAnchorPosY(435f, 0.2f, false);
     }
 
-    public override void SetRoomList(oneRoom a)
+    public override void __OnRoomDataInit(oneRoom a)
     {
         // Stores the room, resets the totals to "-", then pushes the multiplier and each row's
         // odds to every item. The min and max limits used by SendItemId come from here.
@@ -188,24 +188,24 @@ public class Game14KembangKempis : GameIDManager
     }
 
     #region 更新所有itemId的筹码数
-    public override void SetPlayerBetChip(int a)
+    public override void __OnLine(int a)
     {
         // Only the currently selected row receives the bet amount.
         objItem[ItemId].GetComponent<Game14Item>().WriteBets(a);
     }
-    static void RetryStartGame(enClickType clickType)
+    static void RetryStartGame(enMessageBoxCallBackEvent clickType)
     {
-        if (clickType == enClickType.enClick_OK)
+        if (clickType == enMessageBoxCallBackEvent.OK)
         {
             // The OK-only box just closes. Nothing is sent.
-            DNModel.CloseUI(DNModel.MessageBoxName());
+            UIManager.HidePage(UIManager.MessageBoxPagePath);
         }
     }
     #endregion
 
     #region 更新itemId赔率表
 
-    public override void SendItemId()
+    public override void __OnSubmitBet()
     {
         bets.Clear();
         // The list is rebuilt from zero on every submit. A row with zero stake is skipped. Each
@@ -232,7 +232,7 @@ public class Game14KembangKempis : GameIDManager
                 }
             }
         }
-        GameObject messageBox = DNModel.OpenUI(DNModel.MessageBoxName(), false);
+        GameObject messageBox = UIManager.ShowPage(UIManager.MessageBoxPagePath, false);
 
         // If every row was zero, an OK-only box asks the player to check again. Only a non-empty
         // list gets the OK/Cancel box that can send.
@@ -245,11 +245,11 @@ public class Game14KembangKempis : GameIDManager
                     messageBox.GetComponent<UIMessageBoxPage>();
                 if (messageBoxPageScript != null)
                 {
-                    messageBoxPageScript.SetMessageBox(
-                        enMessageBoxType.enMessageBoxType_OK_CACNEL,
+                    messageBoxPageScript.SetMsgBox(
+                        enMessageBoxType.enMessageBoxType_OKCANCEL,
                         "Confirm",
                         UIGame40Root.GetInstance().sendText,
-                        new messageFun(SendBetInfo));
+                        new enMessageBoxCallBack(SendBetInfo));
                 }
             }
         }
@@ -263,7 +263,7 @@ public class Game14KembangKempis : GameIDManager
                     messageBox.GetComponent<UIMessageBoxPage>();
                 if (messageBoxPageScript != null)
                 {
-                    messageBoxPageScript.SetMessageBox(
+                    messageBoxPageScript.SetMsgBox(
                         enMessageBoxType.enMessageBoxType_OK,
                         "Title",
                         "Please check again the detail",
@@ -275,7 +275,7 @@ public class Game14KembangKempis : GameIDManager
         }
     }
 
-    public override void UpdateBetChip(int a)
+    public override void __OnLineleChange(int a)
     {
         // The room discount is set on the row before its chip, so the new chip value uses the
         // current discount.
@@ -287,7 +287,7 @@ public class Game14KembangKempis : GameIDManager
     /// <summary>
     /// 当清空时 把 之前的押注数量也要更新
     /// </summary>
-    public override void ClearChip()
+    public override void __OnLineDelete()
     {
         objItem[ItemId].GetComponent<Game14Item>().ClearBets();
     }
@@ -332,7 +332,7 @@ public class Game14KembangKempis : GameIDManager
         objAllMoney.Find("TextSubtotal").GetComponent<Text>().text = CountComputing.PlayerChipToText(xiaoji);
     }
 
-    public override void ClickItem(int a)
+    public override void SelectBetItem(int a)
     {
         // Rows from index 6 down sit lower in the panel. When the "Screen" preference is 1,
         // selecting one starts the scroll so the row can be seen.
@@ -354,7 +354,7 @@ public class Game14KembangKempis : GameIDManager
         Debug.Log("当前点击的item为" + a);
     }
 
-    public override void ClearAllChip()
+    public override void __OnLineClear()
     {
         for (int i = 0; i < objItem.Length; i++)
         {
@@ -371,11 +371,11 @@ public class Game14KembangKempis : GameIDManager
     /// <summary>
     /// 发送押注信息
     /// </summary>
-    void SendBetInfo(enClickType clickType)
+    void SendBetInfo(enMessageBoxCallBackEvent clickType)
     {
-        DNModel.CloseUI(DNModel.MessageBoxName());
+        UIManager.HidePage(UIManager.MessageBoxPagePath);
         // The box is closed whichever button was pressed. Only OK goes on to send the bets.
-        if (clickType == enClickType.enClick_OK)
+        if (clickType == enMessageBoxCallBackEvent.OK)
         {
             Debug.Log("向服务器发送 赌注信息");
 

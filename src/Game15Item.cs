@@ -124,7 +124,7 @@ public class Game15Item : MonoBehaviour
 
 	private void OnBetButton(Transform btn)
 	{
-		UIGame40Root.instance().btnData = UIGame40Root.BtnType.bet;
+		UIGame40Root.GetInstance().btnData = UIGame40Root.BtnData.bet;
 		SelectButton(btn);
 		curBtn = btn.gameObject;
 		if (curBet != string.Empty)
@@ -141,9 +141,9 @@ public class Game15Item : MonoBehaviour
 
 	private void SelectButton(Transform btn)
 	{
-		UIGame40Root.instance().ClearSelection();
-		UIGame40Root.instance().ShowKeyboard();
-		UIGame40Root.instance().OnLocGame40(curItemId);
+		UIGame40Root.GetInstance().ClearSelection();
+		UIGame40Root.GetInstance().ShowKeyboard();
+		UIGame40Root.GetInstance().OnLocGame40(curItemId);
 		btn.Find("ImageBg").gameObject.SetActive(value: true);
 		btn.Find("Texth").gameObject.SetActive(value: false);
 		StopCoroutine("LoopFlash");
@@ -213,11 +213,11 @@ public class Game15Item : MonoBehaviour
 				curBet = curBet.Substring(0, curBet.Length - 1);
 			}
 		}
-		else if (curBet == string.Empty && num != 0 && curBet.Length < UIGame40Root.instance().betCount)
+		else if (curBet == string.Empty && num != 0 && curBet.Length < UIGame40Root.GetInstance().betCount)
 		{
 			curBet += num;
 		}
-		else if (curBet != string.Empty && curBet.Length < UIGame40Root.instance().betCount)
+		else if (curBet != string.Empty && curBet.Length < UIGame40Root.GetInstance().betCount)
 		{
 			curBet += num;
 		}
@@ -393,14 +393,14 @@ public class Game15Item : MonoBehaviour
 	public LotteryProto.oneBet GetBet()
 	{
 		LotteryProto.oneBet oneBet = new LotteryProto.oneBet();
-		oneBet.countryType = UIGame40Root.instance().curCountryId;
-		if (UIGame40Root.instance().curGameId >= 4)
+		oneBet.countryType = UIGame40Root.GetInstance().curCountryId;
+		if (UIGame40Root.GetInstance().curGameId >= 4)
 		{
-			oneBet.roomType = UIGame40Root.instance().curGameId;
+			oneBet.roomType = UIGame40Root.GetInstance().curGameId;
 		}
 		else
 		{
-			oneBet.roomType = UIGame40Root.instance().speace4D;
+			oneBet.roomType = UIGame40Root.GetInstance().speace4D;
 		}
 		// Bet type code = position * 4 + guess + 2001; position 1 with guess 2 gives 1*4+2+2001 =
 		// 2007. Needs exactly two picks, so call only when GetTypeCount() is 2.
@@ -423,8 +423,8 @@ public class Game15Item : MonoBehaviour
 			int typeIndex = i;
 			typeObj[i].onValueChanged.AddListener(delegate(int num)
 			{
-				UIGame40Root.instance().OnLocGame40(curItemId);
-				UIGame40Root.instance().HideKeyboard();
+				UIGame40Root.GetInstance().OnLocGame40(curItemId);
+				UIGame40Root.GetInstance().HideKeyboard();
 				OnTypeChanged(num, typeIndex);
 			});
 		}

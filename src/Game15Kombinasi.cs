@@ -67,7 +67,7 @@ public class Game15Kombinasi : GameIDManager
     /// it has no stake and is not LEOPARD_LION, which skips it, or when it is LEOPARD_LION with a
     /// stake inside the limits.
     /// </summary>
-    public override void ValidateBetLines()
+    public override void __OnSubmitBet()
     {
         bets.Clear();
         for (int i = 0; i < objItem.Length; i++)
@@ -76,14 +76,14 @@ public class Game15Kombinasi : GameIDManager
             if (objItem[i].GetComponent<Game15Item>().getBetCoin() > 0 && objItem[i].GetComponent<Game15Item>().getBetType() != (int)Game14Type.LEOPARD_LION)
             {
                 string alert = "Line " + (i + 1) + " has the wrong type";
-                UIGame40Root.Instance().showAlert(alert);
+                UIGame40Root.GetInstance().showAlert(alert);
                 return;
             }
             // The type was chosen but no stake was entered.
             if (objItem[i].GetComponent<Game15Item>().getBetCoin() == 0 && objItem[i].GetComponent<Game15Item>().getBetType() == (int)Game14Type.LEOPARD_LION)
             {
                 string alert = "Line " + (i + 1) + " The bet must be >=" + minCoin + "and less than <=" + maxCoin + "in row" + (i + 1);
-                UIGame40Root.Instance().showAlert(alert);
+                UIGame40Root.GetInstance().showAlert(alert);
                 return;
             }
             if (objItem[i].GetComponent<Game15Item>().getBetCoin() > 0 && objItem[i].GetComponent<Game15Item>().getBetType() == (int)Game14Type.LEOPARD_LION)
@@ -97,14 +97,14 @@ public class Game15Kombinasi : GameIDManager
                 else
                 {
                     string alert = "Line " + (i + 1) + " The bet must be >=" + minCoin + "and less than <=" + maxCoin + "in row" + (i + 1);
-                    UIGame40Root.Instance().showAlert(alert);
+                    UIGame40Root.GetInstance().showAlert(alert);
                     return;
                 }
             }
         }
         // One message box serves both outcomes. If it or its UIMessageBoxPage is missing, nothing
         // is shown.
-        GameObject msgbox = BankPageLocator.bax(BankPageLocator.zt(), false);
+        GameObject msgbox = UIManager.ShowPage(UIManager.MessageBoxPagePath, false);
         // An empty list means no line had both a stake and the LEOPARD_LION type.
         if (bets.Count != 0)
         {
@@ -114,7 +114,7 @@ public class Game15Kombinasi : GameIDManager
                 var boxCom = msgbox.GetComponent<UIMessageBoxPage>();
                 if (boxCom != null)
                 {
-                    boxCom.SetMessageBox(MessageBoxType.enMessageBoxType_OK_CACNEL, "Confirm", UIGame40Root.Instance().sendText, new BetCallback(confirmSendBet));
+                    boxCom.SetMsgBox(enMessageBoxType.enMessageBoxType_OKCANCEL, "Confirm", UIGame40Root.GetInstance().sendText, new enMessageBoxCallBack(confirmSendBet));
                 }
             }
         }
@@ -126,11 +126,11 @@ public class Game15Kombinasi : GameIDManager
                 var boxCom = msgbox.GetComponent<UIMessageBoxPage>();
                 if (boxCom != null)
                 {
-                    boxCom.SetMessageBox(MessageBoxType.enMessageBoxType_OK, "Title", "Please check again the detail ", (BetResult e) =>
+                    boxCom.SetMsgBox(enMessageBoxType.enMessageBoxType_OK, "Title", "Please check again the detail ", (enMessageBoxCallBackEvent e) =>
                       {
-                          if (e == BetResult.MSG_BOX_OPER_YES)
+                          if (e == enMessageBoxCallBackEvent.OK)
                           {
-                              BankPageLocator.bas(BankPageLocator.zt());
+                              UIManager.HidePage(UIManager.MessageBoxPagePath);
                           }
                       });
                 }
@@ -141,7 +141,7 @@ public class Game15Kombinasi : GameIDManager
 
     public override void SubmitBetLines()
     {
-        ValidateBetLines();
+        __OnSubmitBet();
     }
 
     void showAllMoney()
@@ -189,23 +189,23 @@ public class Game15Kombinasi : GameIDManager
         showAllMoney();
     }
 
-    public override void SetItemMultiplier(int buttonID)
+    public override void __OnLine(int buttonID)
     {
         objItem[ItemId].GetComponent<Game15Item>().changeType(buttonID);
     }
 
     public override void ApplyItemMultiplier(int buttonID)
     {
-        SetItemMultiplier(buttonID);
+        __OnLine(buttonID);
     }
 
     /// <summary>
     /// The box is closed before acting, whatever the answer.
     /// </summary>
-    void confirmSendBet(BetResult a)
+    void confirmSendBet(enMessageBoxCallBackEvent a)
     {
-        BankPageLocator.bas(BankPageLocator.zt());
-        if (a == BetResult.MSG_BOX_OPER_YES)
+        UIManager.HidePage(UIManager.MessageBoxPagePath);
+        if (a == enMessageBoxCallBackEvent.OK)
         {
             Debug.Log("向服务器发送 赌注信息");
             sendBet();
@@ -215,7 +215,7 @@ public class Game15Kombinasi : GameIDManager
     /// <summary>
     /// Keeps ItemId in illegalItem at most once. True removes it and false adds it.
     /// </summary>
-    public override void ToggleIllegalItem(bool BetOdds)
+    public override void __OnToggleChange(bool BetOdds)
     {
         if (illegalItem.Contains(ItemId))
         {
@@ -231,13 +231,13 @@ public class Game15Kombinasi : GameIDManager
 
     public override void SetIllegalFlag(bool BetOdds)
     {
-        ToggleIllegalItem(BetOdds);
+        __OnToggleChange(BetOdds);
     }
 
     void OnEnable()
     {
         // Paired with the removal in OnDisable so re-enabling does not stack listeners.
-        mask.onClick.AddListener(OpenBetPanel);
+        mask.onClick.AddListener(__OnLineInput);
     }
 
     public override void SetRoomType(int type)
@@ -258,21 +258,21 @@ public class Game15Kombinasi : GameIDManager
     {
     }
 
-    public override void OpenBetPanel()
+    public override void __OnLineInput()
     {
-        UIGame40Root.Instance().closeWrite();
+        UIGame40Root.GetInstance().closeWrite();
         objItem[ItemId].GetComponent<Game15Item>().closeBetNum();
     }
 
     public override void CloseBetPanel()
     {
-        OpenBetPanel();
+        __OnLineInput();
     }
 
     /// <summary>
     /// Limits and the multiple are stored before init() resets the total labels.
     /// </summary>
-    public override void ApplyRoomConfig(LotteryProto.oneRoom rooms)
+    public override void __OnRoomDataInit(LotteryProto.oneRoom rooms)
     {
         curRoomList = rooms;
         minCoin = rooms.minBet;
@@ -286,10 +286,10 @@ public class Game15Kombinasi : GameIDManager
 
     public override void ApplyRoomInfo(LotteryProto.oneRoom rooms)
     {
-        ApplyRoomConfig(rooms);
+        __OnRoomDataInit(rooms);
     }
 
-    public override void SelectItem(int Id)
+    public override void SelectBetItem(int Id)
     {
         // Items from 6 upward scroll the list, but only when the "Screen" preference is 1.
         if (Id >= 6)
@@ -311,10 +311,10 @@ public class Game15Kombinasi : GameIDManager
 
     public override void ChangeSelectedItem(int Id)
     {
-        SelectItem(Id);
+        SelectBetItem(Id);
     }
 
-    public override void ClearAllBets()
+    public override void __OnLineClear()
     {
         // Reapplies room odds to the selected item before every window is cleared.
         publicOdds();
@@ -329,15 +329,15 @@ public class Game15Kombinasi : GameIDManager
 
     public override void ResetBetState()
     {
-        ClearAllBets();
+        __OnLineClear();
     }
 
     void OnDisable()
     {
-        mask.onClick.RemoveListener(OpenBetPanel);
+        mask.onClick.RemoveListener(__OnLineInput);
     }
 
-    public override void SetCurrentItemAmount(int money)
+    public override void __OnLineleChange(int money)
     {
         objItem[ItemId].GetComponent<Game15Item>().numReader(money);
         showAllMoney();
@@ -345,7 +345,7 @@ public class Game15Kombinasi : GameIDManager
 
     public override void SetCurrentItemValue(int money)
     {
-        SetCurrentItemAmount(money);
+        __OnLineleChange(money);
     }
     List<LotteryProto.oneBet> bets = new List<LotteryProto.oneBet>();
     #region Button Event
@@ -358,8 +358,8 @@ public class Game15Kombinasi : GameIDManager
         string betMessage = JsonUtility.ToJson(new LotteryProto.CS_SUBS_SEND_BET() {
             betLists = bets.ToArray()
         });
-        BankPageLocator.bax(BankPageLocator.sm, false);
-        BankPageLocator.bbb(CommandId.CMD_GAME_MESSAGE, "40", 1, betMessage);
+        UIManager.ShowPage(UIManager.WaitTipsPage_PATH, false);
+        UIManager.SendGameMessage(ServerCmd.CMD_GAME_MESSAGE, "40", 1, betMessage);
     }
     #endregion
 

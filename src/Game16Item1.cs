@@ -6,7 +6,7 @@ using System.Collections.Generic;
 /// <summary>
 /// Odds picker with four options per item. Clicking the selected option again clears the choice.
 /// </summary>
-public class Game16Item1 : MonoBehaviour, IBetSelector
+public class Game16Item1 : MonoBehaviour, Game16BetItem
 {
     [SerializeField]
     Button[] toogleType;
@@ -37,7 +37,7 @@ public class Game16Item1 : MonoBehaviour, IBetSelector
 
     public void ResetBetSelection()
     {
-        UIGame40Root.Instance().closeWrite();
+        UIGame40Root.GetInstance().closeWrite();
         betType = 0;
         odds = 0;
         ResetSelectionState();
@@ -64,15 +64,15 @@ public class Game16Item1 : MonoBehaviour, IBetSelector
                 {
                     typeLast = -1;
                     toogleType[num].transform.Find("Image").gameObject.SetActive(false);
-                    UIGame40Root.Instance().closeWrite();
+                    UIGame40Root.GetInstance().closeWrite();
                     betType = 0;
                     odds = 0;
                 }
                 else
                 {
-                    UIGame40Root.Instance().openWrite();
-                    UIGame40Root.Instance().changeCurGameOdds(curItemId);
-                    UIGame40Root.Instance().openBetNum();
+                    UIGame40Root.GetInstance().openWrite();
+                    UIGame40Root.GetInstance().changeCurGameOdds(curItemId);
+                    UIGame40Root.GetInstance().openBetNum();
                     switch (num)
                     {
                         case 0:
@@ -161,19 +161,19 @@ public class Game16Item1 : MonoBehaviour, IBetSelector
         // Cleared first because Dictionary.Add throws on a key that already exists.
         oddList.Clear();
         int odds = 0;
-        odds = UIGame40Root.Instance().getRoomOddById((int)Welrania40Index.GAME16_1_2+id*4, 10).odds;
+        odds = UIGame40Root.GetInstance().getRoomOddById((int)Welrania40Index.GAME16_1_2+id*4, 10).odds;
         WriteAllCoinData.writeCoin(oddsT[2],odds);
         oddList.Add(2, (float)odds / 10000);
 
-        odds = UIGame40Root.Instance().getRoomOddById((int)Welrania40Index.GAME16_1_3 +id * 4, 10).odds;
+        odds = UIGame40Root.GetInstance().getRoomOddById((int)Welrania40Index.GAME16_1_3 +id * 4, 10).odds;
         WriteAllCoinData.writeCoin(oddsT[3], odds);
         oddList.Add(3, (float)odds / 10000);
 
-        odds = UIGame40Root.Instance().getRoomOddById((int)Welrania40Index.GAME16_1_1 +id * 4, 10).odds;
+        odds = UIGame40Root.GetInstance().getRoomOddById((int)Welrania40Index.GAME16_1_1 +id * 4, 10).odds;
         WriteAllCoinData.writeCoin(oddsT[0], odds);
         oddList.Add(0, (float)odds / 10000);
 
-        odds = UIGame40Root.Instance().getRoomOddById((int)Welrania40Index.GAME16_1_4 +id * 4, 10).odds;
+        odds = UIGame40Root.GetInstance().getRoomOddById((int)Welrania40Index.GAME16_1_4 +id * 4, 10).odds;
         WriteAllCoinData.writeCoin(oddsT[1], odds);
         oddList.Add(1, (float)odds / 10000);
     }

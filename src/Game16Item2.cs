@@ -8,7 +8,7 @@ using UnityEngine.UI;
 /// Panel of four bet-type buttons whose bet type is 700 plus a sub-type taken from typeByIndex, so
 /// button 0 gives 703 and button 2 gives 701.
 /// </summary>
-public class Game16Item2 : MonoBehaviour, IControllerBetItem
+public class Game16Item2 : MonoBehaviour, Game16BetItem
 {
     /// <summary>
     /// Button index to sub-type: index 0 maps to 3, 1 to 4, 2 to 1, 3 to 2. It must match both the
@@ -42,24 +42,24 @@ public class Game16Item2 : MonoBehaviour, IControllerBetItem
 
     public void bdwm()
     {
-        UIGame40Root.hjm().hjp();
+        UIGame40Root.GetInstance().hjp();
         this.betType = 0;
-        this.gym();
+        this.ResetSelection();
     }
 
-    public void gyk()
+    public void ClearSelection()
     {
-        UIGame40Root.hjm().hjp();
+        UIGame40Root.GetInstance().hjp();
         this.betType = 0;
-        this.gym();
+        this.ResetSelection();
     }
 
-    public void gyd(int itemId)
+    public void SetCurrentItem(int itemId)
     {
         this.curItemId = itemId;
     }
 
-    public float gyj()
+    public float GetOdds()
     {
         return this.odds;
     }
@@ -78,10 +78,10 @@ public class Game16Item2 : MonoBehaviour, IControllerBetItem
     {
         // Odds slots follow the same shuffled order as typeByIndex: slot 2 shows type 701, slot 3
         // shows 702, slot 0 shows 703 and slot 1 shows 704.
-        WriteAllCoinData.gmd(this.oddsT[2], UIGame40Root.hjm().hku(701,9).odds);
-        WriteAllCoinData.gmd(this.oddsT[3], UIGame40Root.hjm().hku(702, 9).odds);
-        WriteAllCoinData.gmd(this.oddsT[0], UIGame40Root.hjm().hku(703, 9).odds);
-        WriteAllCoinData.gmd(this.oddsT[1], UIGame40Root.hjm().hku(704, 9).odds);
+        WriteAllCoinData.gmd(this.oddsT[2], UIGame40Root.GetInstance().hku(701,9).odds);
+        WriteAllCoinData.gmd(this.oddsT[3], UIGame40Root.GetInstance().hku(702, 9).odds);
+        WriteAllCoinData.gmd(this.oddsT[0], UIGame40Root.GetInstance().hku(703, 9).odds);
+        WriteAllCoinData.gmd(this.oddsT[1], UIGame40Root.GetInstance().hku(704, 9).odds);
     }
 
     void OnDisable()
@@ -92,12 +92,12 @@ public class Game16Item2 : MonoBehaviour, IControllerBetItem
         }
     }
 
-    public void gyg(oneRoom room)
+    public void ApplyRoomOdds(oneRoom room)
     {
-        WriteAllCoinData.gmd(this.oddsT[2], UIGame40Root.hjm().hku(701, 9).odds);
-        WriteAllCoinData.gmd(this.oddsT[3], UIGame40Root.hjm().hku(702, 9).odds);
-        WriteAllCoinData.gmd(this.oddsT[0], UIGame40Root.hjm().hku(703, 9).odds);
-        WriteAllCoinData.gmd(this.oddsT[1], UIGame40Root.hjm().hku(704, 9).odds);
+        WriteAllCoinData.gmd(this.oddsT[2], UIGame40Root.GetInstance().hku(701, 9).odds);
+        WriteAllCoinData.gmd(this.oddsT[3], UIGame40Root.GetInstance().hku(702, 9).odds);
+        WriteAllCoinData.gmd(this.oddsT[0], UIGame40Root.GetInstance().hku(703, 9).odds);
+        WriteAllCoinData.gmd(this.oddsT[1], UIGame40Root.GetInstance().hku(704, 9).odds);
     }
 
     public void bdwh()
@@ -116,7 +116,7 @@ public class Game16Item2 : MonoBehaviour, IControllerBetItem
 
     }
 
-    public int gyi()
+    public int GetBetType()
     {
         return this.betType;
     }
@@ -135,7 +135,7 @@ public class Game16Item2 : MonoBehaviour, IControllerBetItem
                 {
                     this.typeLast = -1;
                     this.toogleType[index].transform.Find("Image").gameObject.SetActive(false);
-                    UIGame40Root.hjm().hjp();
+                    UIGame40Root.GetInstance().hjp();
                     this.betType = 0;
                     this.odds = 0f;
                 }
@@ -147,9 +147,9 @@ public class Game16Item2 : MonoBehaviour, IControllerBetItem
                     // The whole label is parsed back as the odds, so the label must hold plain
                     // numeric text. A non-numeric label makes float.Parse throw.
                     this.odds = float.Parse(this.oddsT[index].text.Substring(0, this.oddsT[index].text.Length));
-                    UIGame40Root.hjm().hjx();
-                    UIGame40Root.hjm().hjr(curItemId);
-                    UIGame40Root.hjm().hjo();
+                    UIGame40Root.GetInstance().hjx();
+                    UIGame40Root.GetInstance().hjr(curItemId);
+                    UIGame40Root.GetInstance().hjo();
                     switch (index)
                     {
                         case 0:
@@ -176,7 +176,7 @@ public class Game16Item2 : MonoBehaviour, IControllerBetItem
         }
     }
 
-    public void gym()
+    public void ResetSelection()
     {
         this.betType = 0;
         if (this.curBtn != null)

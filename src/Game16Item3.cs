@@ -8,7 +8,7 @@ using UnityEngine.UI;
 /// Two-button panel whose bet types are 601 and 602. typeLast holds the button index here, so the
 /// toggle check compares it directly.
 /// </summary>
-public class Game16Item3 : MonoBehaviour, IControllerBetItem
+public class Game16Item3 : MonoBehaviour, Game16BetItem
 {
     [SerializeField]
     private Button[] toogleType;
@@ -29,9 +29,9 @@ public class Game16Item3 : MonoBehaviour, IControllerBetItem
     public void bdwu(LotteryProto.oneRoom room)
     {
         // Odds slot 0 shows type 601 and slot 1 shows type 602, in the same order as the buttons.
-        int num = UIGame40Root.hjm().hku(601, 8).odds;
+        int num = UIGame40Root.GetInstance().hku(601, 8).odds;
         WriteAllCoinData.gmd(this.oddsT[0], num);
-        num = UIGame40Root.hjm().hku(602, 8).odds;
+        num = UIGame40Root.GetInstance().hku(602, 8).odds;
         WriteAllCoinData.gmd(this.oddsT[1], num);
     }
 
@@ -43,11 +43,11 @@ public class Game16Item3 : MonoBehaviour, IControllerBetItem
         }
     }
 
-    public void gyg(LotteryProto.oneRoom room)
+    public void ApplyRoomOdds(LotteryProto.oneRoom room)
     {
-        int num = UIGame40Root.hjm().hku(601, 8).odds;
+        int num = UIGame40Root.GetInstance().hku(601, 8).odds;
         WriteAllCoinData.gmd(this.oddsT[0], num);
-        num = UIGame40Root.hjm().hku(602, 8).odds;
+        num = UIGame40Root.GetInstance().hku(602, 8).odds;
         WriteAllCoinData.gmd(this.oddsT[1], num);
     }
 
@@ -57,12 +57,12 @@ public class Game16Item3 : MonoBehaviour, IControllerBetItem
     }
 
 
-    public void gyd(int itemId)
+    public void SetCurrentItem(int itemId)
     {
         this.curItemId = itemId;
     }
 
-    public void gyp()
+    public void ResetSelection()
     {
         this.betType = 0;
         // typeLast is reset even when curBtn is null, unlike the reset methods in the other
@@ -91,7 +91,7 @@ public class Game16Item3 : MonoBehaviour, IControllerBetItem
         }
     }
 
-    public int gyi()
+    public int GetBetType()
     {
         return this.betType;
     }
@@ -107,7 +107,7 @@ public class Game16Item3 : MonoBehaviour, IControllerBetItem
                 {
                     this.typeLast = -1;
                     this.toogleType[index].transform.Find("Image").gameObject.SetActive(false);
-                    UIGame40Root.hjm().hjp();
+                    UIGame40Root.GetInstance().hjp();
                     this.betType = 0;
                     this.odds = 0f;
                 }
@@ -121,9 +121,9 @@ public class Game16Item3 : MonoBehaviour, IControllerBetItem
                     // The label text becomes the odds, so it must parse as a float or float.Parse
                     // throws.
                     this.odds = float.Parse(this.oddsT[index].text.Substring(0, this.oddsT[index].text.Length));
-                    UIGame40Root.hjm().hjx();
-                    UIGame40Root.hjm().hjr(curItemId);
-                    UIGame40Root.hjm().hjo();
+                    UIGame40Root.GetInstance().hjx();
+                    UIGame40Root.GetInstance().hjr(curItemId);
+                    UIGame40Root.GetInstance().hjo();
                 }
             }
             else
@@ -133,11 +133,11 @@ public class Game16Item3 : MonoBehaviour, IControllerBetItem
         }
     }
 
-    public void gyk()
+    public void ClearSelection()
     {
-        UIGame40Root.hjm().hjp();
+        UIGame40Root.GetInstance().hjp();
         this.betType = 0;
-        this.gyp();
+        this.ResetSelection();
     }
 
     public float bdww()
@@ -163,12 +163,12 @@ public class Game16Item3 : MonoBehaviour, IControllerBetItem
 
     public void bdwx()
     {
-        UIGame40Root.hjm().hjp();
+        UIGame40Root.GetInstance().hjp();
         this.betType = 0;
-        this.gyp();
+        this.ResetSelection();
     }
 
-    public float gyj()
+    public float GetOdds()
     {
         return this.odds;
     }

@@ -9,7 +9,7 @@ using UnityEngine.UI;
 /// Two-button panel whose bet types depend on itemId: each item uses the pair 901 + 2*id and 902 +
 /// 2*id.
 /// </summary>
-public class Game16Item4 : MonoBehaviour, IControllerBetItem
+public class Game16Item4 : MonoBehaviour, Game16BetItem
 {
     [SerializeField]
     private Button[] toogleType;
@@ -37,11 +37,11 @@ public class Game16Item4 : MonoBehaviour, IControllerBetItem
         }
     }
 
-    public void gyk()
+    public void ClearSelection()
     {
-        UIGame40Root.hjm().hjp();
+        UIGame40Root.GetInstance().hjp();
         this.betType = 0;
-        this.gys();
+        this.ResetSelection();
     }
 
     public void bdxd()
@@ -59,9 +59,9 @@ public class Game16Item4 : MonoBehaviour, IControllerBetItem
 
     public void bdxj()
     {
-        UIGame40Root.hjm().hjp();
+        UIGame40Root.GetInstance().hjp();
         this.betType = 0;
-        this.gys();
+        this.ResetSelection();
     }
 
     void OnDisable()
@@ -82,28 +82,28 @@ public class Game16Item4 : MonoBehaviour, IControllerBetItem
 
     }
 
-    public void gyg(oneRoom room)
+    public void ApplyRoomOdds(oneRoom room)
     {
     }
 
-    public void gyu(List<roomOdds> oddsList, int id)
+    public void RefreshOddsForItem(List<roomOdds> oddsList, int id)
     {
         this.itemId = id;
 
         // Example: id 3 reads types 907 and 908. itemId must be set here before a click, or
         // betType is worked out from a stale or zero id.
-        int num = UIGame40Root.hjm().hku(id * 2 + 901, 11).odds;
+        int num = UIGame40Root.GetInstance().hku(id * 2 + 901, 11).odds;
         WriteAllCoinData.gmd(this.oddsT[0], num);
-        num = UIGame40Root.hjm().hku(id * 2 + 902, 11).odds;
+        num = UIGame40Root.GetInstance().hku(id * 2 + 902, 11).odds;
         WriteAllCoinData.gmd(this.oddsT[1], num);
     }
 
-    public float gyj()
+    public float GetOdds()
     {
         return this.odds;
     }
 
-    public void gys()
+    public void ResetSelection()
     {
         this.betType = 0;
         if (this.curBtn != null)
@@ -133,7 +133,7 @@ public class Game16Item4 : MonoBehaviour, IControllerBetItem
                     this.toogleType[index].transform.Find("Image").gameObject.SetActive(false);
                     this.betType = 0;
                     this.odds = 0f;
-                    UIGame40Root.hjm().hjp();
+                    UIGame40Root.GetInstance().hjp();
                 }
                 else
                 {
@@ -146,9 +146,9 @@ public class Game16Item4 : MonoBehaviour, IControllerBetItem
                     // Parses the displayed label back into odds, so the text must be numeric or
                     // float.Parse throws.
                     this.odds = float.Parse(this.oddsT[index].text.Substring(0, this.oddsT[index].text.Length));
-                    UIGame40Root.hjm().hjx();
-                    UIGame40Root.hjm().hjr(curItemId);
-                    UIGame40Root.hjm().hjo();
+                    UIGame40Root.GetInstance().hjx();
+                    UIGame40Root.GetInstance().hjr(curItemId);
+                    UIGame40Root.GetInstance().hjo();
                 }
             }
             else
@@ -172,18 +172,18 @@ public class Game16Item4 : MonoBehaviour, IControllerBetItem
     {
         this.itemId = id;
 
-        int num = UIGame40Root.hjm().hku(id * 2 + 901, 11).odds;
+        int num = UIGame40Root.GetInstance().hku(id * 2 + 901, 11).odds;
         WriteAllCoinData.gmd(this.oddsT[0], num);
-        num = UIGame40Root.hjm().hku(id * 2 + 902, 11).odds;
+        num = UIGame40Root.GetInstance().hku(id * 2 + 902, 11).odds;
         WriteAllCoinData.gmd(this.oddsT[1], num);
     }
 
-    public int gyi()
+    public int GetBetType()
     {
         return this.betType;
     }
 
-    public void gyd(int id)
+    public void SetCurrentItem(int id)
     {
         this.curItemId = id;
     }

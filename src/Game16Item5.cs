@@ -9,7 +9,7 @@ using UnityEngine.UI;
 /// Three-button panel whose bet types are 1001 + 3*id to 1003 + 3*id, giving each item its own
 /// block of three.
 /// </summary>
-public class Game16Item5 : MonoBehaviour, IControllerBetItem
+public class Game16Item5 : MonoBehaviour, Game16BetItem
 {
     [SerializeField]
     private Button[] toogleType;
@@ -68,7 +68,7 @@ public class Game16Item5 : MonoBehaviour, IControllerBetItem
                     this.toogleType[index].transform.Find("Image").gameObject.SetActive(false);
                     this.betType = 0;
                     this.odds = 0f;
-                    UIGame40Root.hjm().hjp();
+                    UIGame40Root.GetInstance().hjp();
                 }
                 else
                 {
@@ -80,9 +80,9 @@ public class Game16Item5 : MonoBehaviour, IControllerBetItem
                     this.betType = this.itemId * 3 + (1001 + this.typeLast);
                     // Uses the label's text as the odds, so the label must hold a parsable float.
                     this.odds = float.Parse(this.oddsT[index].text.Substring(0, this.oddsT[index].text.Length));
-                    UIGame40Root.hjm().hjx();
-                    UIGame40Root.hjm().hjr(curItemId);
-                    UIGame40Root.hjm().hjo();
+                    UIGame40Root.GetInstance().hjx();
+                    UIGame40Root.GetInstance().hjr(curItemId);
+                    UIGame40Root.GetInstance().hjo();
                 }
             }
             else
@@ -93,11 +93,11 @@ public class Game16Item5 : MonoBehaviour, IControllerBetItem
         }
     }
 
-    public void gyg(oneRoom room)
+    public void ApplyRoomOdds(oneRoom room)
     {
     }
 
-    public void gyd(int id)
+    public void SetCurrentItem(int id)
     {
         this.curItemId = id;
     }
@@ -108,19 +108,19 @@ public class Game16Item5 : MonoBehaviour, IControllerBetItem
 
         // Example: id 2 fills slots with types 1007, 1008 and 1009. Stores id first so that
         // ClickOne builds the matching betType.
-        int num = UIGame40Root.hjm().hku(id * 3 + 1001, 12).odds;
+        int num = UIGame40Root.GetInstance().hku(id * 3 + 1001, 12).odds;
         WriteAllCoinData.gmd(this.oddsT[0], num);
-        num = UIGame40Root.hjm().hku(id * 3 + 1002, 12).odds;
+        num = UIGame40Root.GetInstance().hku(id * 3 + 1002, 12).odds;
         WriteAllCoinData.gmd(this.oddsT[1], num);
-        num = UIGame40Root.hjm().hku(id * 3 + 1003, 12).odds;
+        num = UIGame40Root.GetInstance().hku(id * 3 + 1003, 12).odds;
         WriteAllCoinData.gmd(this.oddsT[2], num);
     }
 
-    public void gyk()
+    public void ClearSelection()
     {
-        UIGame40Root.hjm().hjp();
+        UIGame40Root.GetInstance().hjp();
         this.betType = 0;
-        this.gyw();
+        this.ResetSelection();
     }
 
     void OnEnable()
@@ -138,15 +138,15 @@ public class Game16Item5 : MonoBehaviour, IControllerBetItem
         return this.betType;
     }
 
-    public void gyy(List<roomOdds> oddsList, int id)
+    public void RefreshOddsForItem(List<roomOdds> oddsList, int id)
     {
         this.itemId = id;
 
-        int num = UIGame40Root.hjm().hku(id * 3 + 1001, 12).odds;
+        int num = UIGame40Root.GetInstance().hku(id * 3 + 1001, 12).odds;
         WriteAllCoinData.gmd(this.oddsT[0], num);
-        num = UIGame40Root.hjm().hku(id * 3 + 1002, 12).odds;
+        num = UIGame40Root.GetInstance().hku(id * 3 + 1002, 12).odds;
         WriteAllCoinData.gmd(this.oddsT[1], num);
-        num = UIGame40Root.hjm().hku(id * 3 + 1003, 12).odds;
+        num = UIGame40Root.GetInstance().hku(id * 3 + 1003, 12).odds;
         WriteAllCoinData.gmd(this.oddsT[2], num);
     }
 
@@ -158,12 +158,12 @@ public class Game16Item5 : MonoBehaviour, IControllerBetItem
     public void bdxv()
     {
         // Refreshes the shared panel first, then clears the selection through gyw.
-        UIGame40Root.hjm().hjp();
+        UIGame40Root.GetInstance().hjp();
         this.betType = 0;
-        this.gyw();
+        this.ResetSelection();
     }
 
-    public float gyj()
+    public float GetOdds()
     {
         return this.odds;
     }
@@ -173,7 +173,7 @@ public class Game16Item5 : MonoBehaviour, IControllerBetItem
 
     }
 
-    public void gyw()
+    public void ResetSelection()
     {
         this.betType = 0;
         if (this.curBtn != null)
@@ -189,7 +189,7 @@ public class Game16Item5 : MonoBehaviour, IControllerBetItem
         return this.odds;
     }
 
-    public int gyi()
+    public int GetBetType()
     {
         return this.betType;
     }

@@ -65,7 +65,7 @@ public class Game1Item : MonoBehaviour
     }
 
     void NumBtnSelect(Transform btnT, int t){
-        UIGame40Root.Get().btnData = UIGame40Root.BetBtnType.num;
+        UIGame40Root.GetInstance().btnData = UIGame40Root.BtnData.num;
         BtnSelect(btnT);
         index = t;
         curBtn = btnT.gameObject;
@@ -86,7 +86,7 @@ public class Game1Item : MonoBehaviour
     }
 
 	void BetBtnSelect(Transform btnT){
-        UIGame40Root.Get().btnData = UIGame40Root.BetBtnType.bet;
+        UIGame40Root.GetInstance().btnData = UIGame40Root.BtnData.bet;
         BtnSelect(btnT);
         curBtn = btnT.gameObject;
         if (curBet != string.Empty)
@@ -172,7 +172,7 @@ public class Game1Item : MonoBehaviour
         string str = "N/A";
         numType = 0;
         curDisNum = 0;
-        UIGame40Root.Get().okBtn(true);
+        UIGame40Root.GetInstance().okBtn(true);
         // Pattern to type (index 0 is the leftmost digit): all four digits give 4D (1), the last
         // three give 3D (2), 2 and 3 give 2D Rear (5), 1 and 2 give 2D Middle (4), 0 and 1 give 2D
         // Front (3).
@@ -220,7 +220,7 @@ public class Game1Item : MonoBehaviour
             {
                 // Any other partial pattern, such as digits 0 and 2 only, disables the OK button.
                 // numType then becomes -1 below.
-                UIGame40Root.Get().okBtn(false);
+                UIGame40Root.GetInstance().okBtn(false);
             }
         }
         if (str == "N/A")
@@ -301,9 +301,9 @@ public class Game1Item : MonoBehaviour
     {
         // Stops any flashing from the previously selected field before this one takes focus.
         StopCoroutine("LoopFlash");
-        UIGame40Root.Get().hide();
-        UIGame40Root.Get().hideHead();
-        UIGame40Root.Get().hideTex(curItemId);
+        UIGame40Root.GetInstance().hide();
+        UIGame40Root.GetInstance().hideHead();
+        UIGame40Root.GetInstance().hideTex(curItemId);
         transf.Find("ImageBg").gameObject.SetActive(true);
         transf.Find("Texth").gameObject.SetActive(false);
 
@@ -483,19 +483,19 @@ public class Game1Item : MonoBehaviour
     public oneBet SelectNum()
     {
         oneBet betData = new oneBet();
-        betData.countryType = UIGame40Root.Get().curCountryId;
+        betData.countryType = UIGame40Root.GetInstance().curCountryId;
         // Game ids 4 and above are sent as the room type. Below that, speace4D is used.
-        if (UIGame40Root.Get().curGameId >= 4)
+        if (UIGame40Root.GetInstance().curGameId >= 4)
         {
-            betData.roomType = UIGame40Root.Get().curGameId;
+            betData.roomType = UIGame40Root.GetInstance().curGameId;
         }
         else
         {
-            betData.roomType = UIGame40Root.Get().speace4D;
+            betData.roomType = UIGame40Root.GetInstance().speace4D;
         }
         // betType is numType when speace4D is 1, and numType + 20 otherwise. For example, 3D
         // becomes 22.
-        if (UIGame40Root.Get().speace4D == 1)
+        if (UIGame40Root.GetInstance().speace4D == 1)
         {
             betData.betType = numType;
         }

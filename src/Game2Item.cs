@@ -107,7 +107,7 @@ public class Game2Item : MonoBehaviour
         WriteAllCoinData.SetNumUGUI(txtOdds, bt.odds);
         txtOdds.transform.Find("Texth").gameObject.SetActive(false);
         //判断是否是2D多赔率
-        int speace = UIGame40Root.Instance.speace4D == 2 ? 20 : 0;
+        int speace = UIGame40Root.GetInstance().speace4D == 2 ? 20 : 0;
         // With speace at 20 this matches only betType 21 and 22, the two kinds that show three
         // odds values.
         if (bt.betType >= 1 + speace && bt.betType <= 2 + speace && speace == 20)
@@ -190,7 +190,7 @@ public class Game2Item : MonoBehaviour
     {
         // speace4D 1 sends numType as it is, and any other mode adds 20. For example, 2D front (3)
         // becomes 23.
-        return UIGame40Root.Instance.speace4D == 1 ? numType : numType + 20;
+        return UIGame40Root.GetInstance().speace4D == 1 ? numType : numType + 20;
     }
 
     /// <summary>
@@ -321,7 +321,7 @@ public class Game2Item : MonoBehaviour
     private void ClickBetBtn(Transform parentTr)
     {
         // btnData tells the root which kind of field now takes keypad input.
-        UIGame40Root.Instance.btnData = UIGame40Root.BtnData.bet;
+        UIGame40Root.GetInstance().btnData = UIGame40Root.BtnData.bet;
         UIHighlight(parentTr);
         // curBtn is set after UIHighlight, so that call still sees the previous button and can
         // restore it.
@@ -345,7 +345,7 @@ public class Game2Item : MonoBehaviour
     /// <param name="index"></param>
     private void ClickNumBtn(Transform parentTr, int index)
     {
-        UIGame40Root.Instance.btnData = UIGame40Root.BtnData.num;
+        UIGame40Root.GetInstance().btnData = UIGame40Root.BtnData.num;
         // This must run before index and curBtn are reassigned, because Texthe reads the previous
         // slot through them.
         UIHighlight(parentTr);
@@ -370,9 +370,9 @@ public class Game2Item : MonoBehaviour
         StopCoroutine("LoopFlash");
         // Highlights on every row and table are cleared first, so only this button stays
         // highlighted.
-        UIGame40Root.Instance.CleanAllBtnHighlight();
-        UIGame40Root.Instance.CleanAllTableHighlight();
-        UIGame40Root.Instance.CleanAll2DLuckBtnHighlight(curItemId);
+        UIGame40Root.GetInstance().CleanAllBtnHighlight();
+        UIGame40Root.GetInstance().CleanAllTableHighlight();
+        UIGame40Root.GetInstance().CleanAll2DLuckBtnHighlight(curItemId);
 
         parentTr.Find("ImageBg").gameObject.SetActive(true);
         parentTr.Find("Texth").gameObject.SetActive(false);
@@ -484,7 +484,7 @@ public class Game2Item : MonoBehaviour
         curDisNum = 0;
         // Input is re-enabled before the check, and only an invalid pattern below disables it
         // again.
-        UIGame40Root.Instance.CanBtn(true);
+        UIGame40Root.GetInstance().CanBtn(true);
         // Slot 3 is the last digit. Every bet kind must be a contiguous run, with 4D and 3D
         // anchored at the end.
         if (numBet[3] != -1 && numBet[2] != -1 && numBet[1] != -1 && numBet[0] != -1)
@@ -536,7 +536,7 @@ public class Game2Item : MonoBehaviour
             {
                 // Any other pattern, such as slots 0 and 2 only, blocks input through
                 // CanBtn(false) and is labelled "N/A".
-                UIGame40Root.Instance.CanBtn(false);
+                UIGame40Root.GetInstance().CanBtn(false);
             }
         }
         if (strType == "N/A")
@@ -697,7 +697,7 @@ public class Game2Item : MonoBehaviour
     /// <returns></returns>
     public int GetBetType2()
     {
-        return UIGame40Root.Instance.speace4D == 1 ? numType : numType + 20;
+        return UIGame40Root.GetInstance().speace4D == 1 ? numType : numType + 20;
     }
 
     /// <summary>
@@ -857,11 +857,11 @@ public class Game2Item : MonoBehaviour
         {
             // A first digit of 0 is rejected, so curBet never has a leading zero. Its length never
             // goes past betCount.
-            if (curBet == string.Empty && num != 0 && curBet.Length < UIGame40Root.Instance.betCount)
+            if (curBet == string.Empty && num != 0 && curBet.Length < UIGame40Root.GetInstance().betCount)
             {
                 curBet += num;
             }
-            else if (curBet != string.Empty && curBet.Length < UIGame40Root.Instance.betCount)
+            else if (curBet != string.Empty && curBet.Length < UIGame40Root.GetInstance().betCount)
             {
                 curBet += num;
             }
@@ -1004,7 +1004,7 @@ public class Game2Item : MonoBehaviour
     /// <param name="parentTr"></param>
     private void ClickBetBtn1(Transform parentTr)
     {
-        UIGame40Root.Instance.btnData = UIGame40Root.BtnData.bet;
+        UIGame40Root.GetInstance().btnData = UIGame40Root.BtnData.bet;
         UIHighlight(parentTr);
         curBtn = parentTr.gameObject;
         if (curBet != string.Empty)
@@ -1064,19 +1064,19 @@ public class Game2Item : MonoBehaviour
     public LotteryProto.oneBet GetCurOneBetInf()
     {
         LotteryProto.oneBet onebet = new LotteryProto.oneBet();
-        onebet.countryType = UIGame40Root.Instance.curCountryId;
+        onebet.countryType = UIGame40Root.GetInstance().curCountryId;
         // Games 4 and above send their game id as roomType. Lower ids send speace4D.
-        if (UIGame40Root.Instance.curGameId >= 4)
+        if (UIGame40Root.GetInstance().curGameId >= 4)
         {
-            onebet.roomType = UIGame40Root.Instance.curGameId;
+            onebet.roomType = UIGame40Root.GetInstance().curGameId;
         }
         else
         {
-            onebet.roomType = UIGame40Root.Instance.speace4D;
+            onebet.roomType = UIGame40Root.GetInstance().speace4D;
         }
 
         // The same 20 offset as GetBetType is applied.
-        if (UIGame40Root.Instance.speace4D == 1)
+        if (UIGame40Root.GetInstance().speace4D == 1)
         {
             onebet.betType = numType;
         }
@@ -1114,17 +1114,17 @@ public class Game2Item : MonoBehaviour
     public LotteryProto.oneBet GetCurOneBetInf1()
     {
         LotteryProto.oneBet onebet = new LotteryProto.oneBet();
-        onebet.countryType = UIGame40Root.Instance.curCountryId;
-        if (UIGame40Root.Instance.curGameId >= 4)
+        onebet.countryType = UIGame40Root.GetInstance().curCountryId;
+        if (UIGame40Root.GetInstance().curGameId >= 4)
         {
-            onebet.roomType = UIGame40Root.Instance.curGameId;
+            onebet.roomType = UIGame40Root.GetInstance().curGameId;
         }
         else
         {
-            onebet.roomType = UIGame40Root.Instance.speace4D;
+            onebet.roomType = UIGame40Root.GetInstance().speace4D;
         }
 
-        if (UIGame40Root.Instance.speace4D == 1)
+        if (UIGame40Root.GetInstance().speace4D == 1)
         {
             onebet.betType = numType;
         }
@@ -1202,11 +1202,11 @@ public class Game2Item : MonoBehaviour
         }
         else
         {
-            if (curBet == string.Empty && num != 0 && curBet.Length < UIGame40Root.Instance.betCount)
+            if (curBet == string.Empty && num != 0 && curBet.Length < UIGame40Root.GetInstance().betCount)
             {
                 curBet += num;
             }
-            else if (curBet != string.Empty && curBet.Length < UIGame40Root.Instance.betCount)
+            else if (curBet != string.Empty && curBet.Length < UIGame40Root.GetInstance().betCount)
             {
                 curBet += num;
             }
@@ -1249,7 +1249,7 @@ public class Game2Item : MonoBehaviour
         string strType = "N/A";
         numType = 0;
         curDisNum = 0;
-        UIGame40Root.Instance.CanBtn(true);
+        UIGame40Root.GetInstance().CanBtn(true);
         if (numBet[3] != -1 && numBet[2] != -1 && numBet[1] != -1 && numBet[0] != -1)
         {
             //4D
@@ -1295,7 +1295,7 @@ public class Game2Item : MonoBehaviour
             }
             else
             {
-                UIGame40Root.Instance.CanBtn(false);
+                UIGame40Root.GetInstance().CanBtn(false);
             }
         }
         if (strType == "N/A")

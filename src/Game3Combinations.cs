@@ -81,20 +81,20 @@ public class Game3Combinations : GameIDManager {
     /// 点击item返回自己的索引
     /// </summary>
     /// <param name="item"></param>
-    public override void GetItem(int item)
+    public override void SelectBetItem(int item)
     {
         Debug.Log("当前点击的item为" + item);
     }
     private void OnDisable()
     {
-        mask.onClick.RemoveListener(CloseKeyBorder);
+        mask.onClick.RemoveListener(__OnLineInput);
         for (int i = 0; i < toggleComb.Length; i++)
         {
             toggleComb[i].onValueChanged.RemoveAllListeners();
         }
         numCombination.onClick.RemoveListener(ShowCombination);
         curBet.onClick.RemoveListener(ShowMoney);
-        maskObj.onClick.RemoveListener(CloseKeyBorder);
+        maskObj.onClick.RemoveListener(__OnLineInput);
         generate.onClick.RemoveListener(GenerateNum);
         for (int i = 0; i < objItem.Length; i++)
         {
@@ -149,16 +149,16 @@ public class Game3Combinations : GameIDManager {
     /// <summary>
     /// 关闭键盘
     /// </summary>
-    public override void CloseKeyBorder()
+    public override void __OnLineInput()
     {
-        UIGame40Root.Instance.CloseKeyBoard();
+        UIGame40Root.GetInstance().CloseKeyBoard();
         maskObj.gameObject.SetActive(false);
     }
     /// <summary>
     /// 点击键盘返回一个索引
     /// </summary>
     /// <param name="key"></param>
-    public override void KeyBorderInput(int key)
+    public override void __OnLine(int key)
     {
         if (key == -1)
         {
@@ -196,7 +196,7 @@ public class Game3Combinations : GameIDManager {
     ///点击键盘返回索引下钱
     /// </summary>
     /// <param name="key"></param>
-    public override void MoneyKeyBordInput(int key)
+    public override void __OnLineleChange(int key)
     {
         if (key == -1)
         {
@@ -209,7 +209,7 @@ public class Game3Combinations : GameIDManager {
         {
             curBetNum += key;
         }
-        else if (curBetNum != string.Empty && curBetNum.Length < UIGame40Root.Instance.betCount)
+        else if (curBetNum != string.Empty && curBetNum.Length < UIGame40Root.GetInstance().betCount)
         {
             curBetNum += key;
 
@@ -236,8 +236,8 @@ public class Game3Combinations : GameIDManager {
     void EnableBorder(Transform trans)
     {
         StopCoroutine("LoopFlash");
-        UIGame40Root.Instance.ClearReturn();
-        UIGame40Root.Instance.ClearSendBtnState();
+        UIGame40Root.GetInstance().ClearReturn();
+        UIGame40Root.GetInstance().ClearSendBtnState();
         trans.Find("ImageBg").gameObject.SetActive(true);
         trans.Find("Texth").gameObject.SetActive(false);
         maskObj.gameObject.SetActive(true);
@@ -272,7 +272,7 @@ public class Game3Combinations : GameIDManager {
         string number = "has the wrong type or amount";
         if (illegalItem.Count <= 0 || curBetNum == string.Empty)
         {
-            UIGame40Root.Instance.CreatConfirmAlert(number);
+            UIGame40Root.GetInstance().CreatConfirmAlert(number);
             return;
         }
         // The limits apply to the stake per arrangement (entered amount times room multiple), not
@@ -281,7 +281,7 @@ public class Game3Combinations : GameIDManager {
 
         if (int.Parse(curBetNum) * multiple < minCoin || int.Parse(curBetNum) * multiple > maxCoin)
         {
-            UIGame40Root.Instance.CreatConfirmAlert(number);
+            UIGame40Root.GetInstance().CreatConfirmAlert(number);
             return;
         }
 
@@ -334,14 +334,14 @@ public class Game3Combinations : GameIDManager {
 
         if (ko != GeneralTextId.KEY_NONE)
         {
-            GameObject panel = UIManager.Instance.ShowUIPage(UIManager.ENUM_UIIndex.UIIdx_ErrorMsg, false);
+            GameObject panel = UIManager.ShowPage(UIManager.TipsPagePath, false);
             if (panel != null)
             {
                 UITipsPage txType = panel.GetComponent<UITipsPage>();
                 if (txType != null)
                 {
                     string errorMsg = RenteZo<LocManager>.GetInstance().GetText(ko);
-                    txType.Init(errorMsg, (float)1);
+                    txType.OpenTipsPage(errorMsg, (float)1);
                 }
             }
             return;
@@ -394,7 +394,7 @@ public class Game3Combinations : GameIDManager {
     /// 向服务器接受房间信息
     /// </summary>
     /// <param name="datu"></param>
-    public override void GetRoomInfo(LotteryProto.oneRoom datu)
+    public override void __OnRoomDataInit(LotteryProto.oneRoom datu)
     {
         curRoomList = datu;
         txtMultiple.text = "(x" + datu.multiple.ToString() + ")";
@@ -406,7 +406,7 @@ public class Game3Combinations : GameIDManager {
     /// 自动选中
     /// </summary>
     /// <param name="io"></param>
-    public override void AutoSelect(bool io)
+    public override void __OnToggleChange(bool io)
     {
 
     }
@@ -446,20 +446,20 @@ public class Game3Combinations : GameIDManager {
             objItem[i].SetActive(false);
         }
     }
-    public override void SendBetMsg()
+    public override void __OnSubmitBet()
     {
         oneBet.Clear();
         for (int i = 0; i < allTNums1.Count; i++)
         {
             LotteryProto.oneBet bet = new LotteryProto.oneBet();
-            bet.countryType = UIGame40Root.Instance.curCountryId;
-            if (UIGame40Root.Instance.curGameId >= 4)
+            bet.countryType = UIGame40Root.GetInstance().curCountryId;
+            if (UIGame40Root.GetInstance().curGameId >= 4)
             {
-                bet.roomType = UIGame40Root.Instance.curGameId;
+                bet.roomType = UIGame40Root.GetInstance().curGameId;
             }
             else
             {
-                bet.roomType = UIGame40Root.Instance.speace4D;
+                bet.roomType = UIGame40Root.GetInstance().speace4D;
             }
             //38X,36X...
             if (allTNums1[i].Length == 3)
@@ -493,7 +493,7 @@ public class Game3Combinations : GameIDManager {
             }
             // The +20 offset is applied before the block check, so blocked entries are compared
             // against the offset type.
-            if (UIGame40Root.Instance.speace4D == 2)
+            if (UIGame40Root.GetInstance().speace4D == 2)
             {
                 bet.betType += 20;
             }
@@ -511,7 +511,7 @@ public class Game3Combinations : GameIDManager {
                         if (bet.betNumber == curRoomList.blockNum[j].detail[k].specalNum)
                         {
                             string numSing = bet.betNumber + " is block";
-                            UIGame40Root.Instance.CreatConfirmAlert(numSing);
+                            UIGame40Root.GetInstance().CreatConfirmAlert(numSing);
                             return;
                         }
 
@@ -528,7 +528,7 @@ public class Game3Combinations : GameIDManager {
             oneBet.Add(bet);
 
         }
-        GameObject goPage = UIManager.Instance.ShowUIPage(UIManager.ENUM_UIIndex.UIIdx_MessageBox, false);
+        GameObject goPage = UIManager.ShowPage(UIManager.MessageBoxPagePath, false);
         // The box opens only when at least one bet was built. The actual send happens in
         // SendMessage, and only after OK is chosen.
         if (oneBet.Count != 0 && goPage != null)
@@ -536,7 +536,7 @@ public class Game3Combinations : GameIDManager {
             UIMessageBoxPage page = goPage.GetComponent<UIMessageBoxPage>();
             if (page != null)
             {
-                page.Init(MessageBoxType.enMessageBoxType_OK_CACNEL, "Confirm", UIGame40Root.Instance.sendText, SendMessage);
+                page.SetMsgBox(enMessageBoxType.enMessageBoxType_OKCANCEL, "Confirm", UIGame40Root.GetInstance().sendText, SendMessage);
 
             }
         }
@@ -552,7 +552,7 @@ public class Game3Combinations : GameIDManager {
         {
             // Ticking a type closes the keyboard so that the next input starts from a clean field.
             toggleComb[index].transform.Find("Image").gameObject.SetActive(true);
-            CloseKeyBorder();
+            __OnLineInput();
             illegalItem.Add(index);
             if (curBtn != null && curBtn.transform.Find("ImageBg") != null)
             {
@@ -628,9 +628,9 @@ public class Game3Combinations : GameIDManager {
 
     void OnEnable()
     {
-        btnConbet = UIGame40Root.Instance.ButtonConbet.gameObject;
-        btnConbetS = UIGame40Root.Instance.ButtonConbetS.gameObject;
-        mask.onClick.AddListener(CloseKeyBorder);
+        btnConbet = UIGame40Root.GetInstance().ButtonConbet.gameObject;
+        btnConbetS = UIGame40Root.GetInstance().ButtonConbetS.gameObject;
+        mask.onClick.AddListener(__OnLineInput);
         for (int i = 0; i < toggleComb.Length; i++)
         {
             int a = i;
@@ -641,7 +641,7 @@ public class Game3Combinations : GameIDManager {
         }
         numCombination.onClick.AddListener(ShowCombination);
         curBet.onClick.AddListener(ShowMoney);
-        maskObj.onClick.AddListener(CloseKeyBorder);
+        maskObj.onClick.AddListener(__OnLineInput);
         generate.onClick.AddListener(GenerateNum);
         betList.SetActive(false);
         combinations.SetActive(true);
@@ -655,11 +655,11 @@ public class Game3Combinations : GameIDManager {
         // whichever one was chosen here.
         if (PlayerPrefs.GetInt("Screen") == 1)
         {
-            getBackGenerate = UIGame40Root.Instance.btnReturnScend;
+            getBackGenerate = UIGame40Root.GetInstance().btnReturnScend;
         }
         else
         {
-            getBackGenerate = UIGame40Root.Instance.btnReturnScendS;
+            getBackGenerate = UIGame40Root.GetInstance().btnReturnScendS;
         }
         getBackGenerate.onClick.AddListener(ReturnGenerate);
 
@@ -669,7 +669,7 @@ public class Game3Combinations : GameIDManager {
     /// </summary>
     void ShowCombination()
     {
-        UIGame40Root.Instance.btnData = UIGame40Root.BtnData.num;
+        UIGame40Root.GetInstance().btnData = UIGame40Root.BtnData.num;
         EnableBorder(numCombination.transform);
         curBtn = numCombination.gameObject;
 
@@ -692,7 +692,7 @@ public class Game3Combinations : GameIDManager {
     /// </summary>
     void ShowMoney()
     {
-        UIGame40Root.Instance.btnData = UIGame40Root.BtnData.bet;
+        UIGame40Root.GetInstance().btnData = UIGame40Root.BtnData.bet;
         EnableBorder(curBet.transform);
         curBtn = curBet.gameObject;
 
@@ -743,7 +743,7 @@ public class Game3Combinations : GameIDManager {
     /// <summary>
     /// 重置界面
     /// </summary>
-    public override void ResetView()
+    public override void __OnLineClear()
     {
         numCombination.transform.Find("TextNum").gameObject.SetActive(false);
         numCombination.transform.Find("ImageBg").gameObject.SetActive(false);
@@ -875,10 +875,10 @@ public class Game3Combinations : GameIDManager {
 
     }
 
-    void SendMessage(GameDefine.enMessageBoxRetType type)
+    void SendMessage(enMessageBoxCallBackEvent type)
     {
-        UIManager.Instance.HideUIPage(UIManager.ENUM_UIIndex.UIIdx_MessageBox);
-        if (type == GameDefine.enMessageBoxRetType.EN_TYPE_OK)
+        UIManager.HidePage(UIManager.MessageBoxPagePath);
+        if (type == enMessageBoxCallBackEvent.OK)
         {
             Debug.Log("向服务器发送 赌注信息");
             SendBet();
@@ -971,7 +971,7 @@ public class Game3Combinations : GameIDManager {
         {
             betLists = oneBet.ToArray(),
         });
-        UIManager.Instance.ShowUIPage(UIManager.ENUM_UIIndex.UIIdx_Loading, false);
-        NetworkManager.send(GameDefine.CMD_GAME_MESSAGE, "40", 1, bet);
+        UIManager.ShowPage(UIManager.WaitTipsPage_PATH, false);
+        UIManager.SendGameMessage(ServerCmd.CMD_GAME_MESSAGE, "40", 1, bet);
     }
 }

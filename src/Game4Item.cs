@@ -130,7 +130,7 @@ public class Game4Item : MonoBehaviour
         curBet = money;
         payBet.transform.Find("TextNum").GetComponent<Text>().text = money;
         var curx3Index = 0; //当前的X3下标
-        if (UIGame40Root.sInstance().speace4D == 2)
+        if (UIGame40Root.GetInstance().speace4D == 2)
         {
             curx3Index += 20;
         }
@@ -331,7 +331,7 @@ public class Game4Item : MonoBehaviour
         curBet = money;
         payBet.transform.Find("TextNum").GetComponent<Text>().text = money;
         int curx3Index = 0; //当前的X3下标
-        if (UIGame40Root.sInstance().speace4D == 2)
+        if (UIGame40Root.GetInstance().speace4D == 2)
         {
             curx3Index += 20;
         }

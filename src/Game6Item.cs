@@ -65,10 +65,10 @@ public class Game6Item : MonoBehaviour
 	/// </summary>
 	private void OnPayBetClick()
 	{
-		UIGame40Root.Instance.btnData = UIGame40Root.BtnType.bet;
-		UIGame40Root.Instance.ReSetData();
-		UIGame40Root.Instance.ResetTempLotteryScore();
-		UIGame40Root.Instance.SetCallBet(curItemId);
+		UIGame40Root.GetInstance().btnData = UIGame40Root.BtnData.bet;
+		UIGame40Root.GetInstance().ReSetData();
+		UIGame40Root.GetInstance().ResetTempLotteryScore();
+		UIGame40Root.GetInstance().SetCallBet(curItemId);
 		payBet.transform.Find("ImageBg").gameObject.SetActive(true);
 		payBet.transform.Find("Texth").gameObject.SetActive(false);
 		if (this.curBet != string.Empty)
@@ -91,8 +91,8 @@ public class Game6Item : MonoBehaviour
 	{
 		return new LotteryProto.oneBet
 		{
-			countryType = UIGame40Root.Instance.curCountryId,
-			roomType = ((UIGame40Root.Instance.curGameId < 4) ? ((long)UIGame40Root.Instance.speace4D) : UIGame40Root.Instance.curGameId),
+			countryType = UIGame40Root.GetInstance().curCountryId,
+			roomType = ((UIGame40Root.GetInstance().curGameId < 4) ? ((long)UIGame40Root.GetInstance().speace4D) : UIGame40Root.GetInstance().curGameId),
 			betType = 201L,
 			betNumber = this.curItemId.ToString(),
 			betJetton = long.Parse(this.curBet) * (long)this.multiple
@@ -108,8 +108,8 @@ public class Game6Item : MonoBehaviour
 	{
 		return new LotteryProto.oneBet
 		{
-			countryType = UIGame40Root.Instance.curCountryId,
-			roomType = ((UIGame40Root.Instance.curGameId < 4) ? ((long)UIGame40Root.Instance.speace4D) : UIGame40Root.Instance.curGameId),
+			countryType = UIGame40Root.GetInstance().curCountryId,
+			roomType = ((UIGame40Root.GetInstance().curGameId < 4) ? ((long)UIGame40Root.GetInstance().speace4D) : UIGame40Root.GetInstance().curGameId),
 			betType = 201L,
 			betNumber = this.curItemId.ToString(),
 			betJetton = long.Parse(this.curBet) * (long)this.multiple
@@ -233,11 +233,11 @@ public class Game6Item : MonoBehaviour
 				this.curBet = this.curBet.Substring(0, this.curBet.Length - 1);
 			}
 		}
-		else if (this.curBet == string.Empty && value != 0 && this.curBet.Length < UIGame40Root.Instance.betCount)
+		else if (this.curBet == string.Empty && value != 0 && this.curBet.Length < UIGame40Root.GetInstance().betCount)
 		{
 			this.curBet += value;
 		}
-		else if (this.curBet != string.Empty && this.curBet.Length < UIGame40Root.Instance.betCount)
+		else if (this.curBet != string.Empty && this.curBet.Length < UIGame40Root.GetInstance().betCount)
 		{
 			this.curBet += value;
 		}
@@ -287,11 +287,11 @@ public class Game6Item : MonoBehaviour
 				this.curBet = this.curBet.Substring(0, this.curBet.Length - 1);
 			}
 		}
-		else if (this.curBet == string.Empty && value != 0 && this.curBet.Length < UIGame40Root.Instance.betCount)
+		else if (this.curBet == string.Empty && value != 0 && this.curBet.Length < UIGame40Root.GetInstance().betCount)
 		{
 			this.curBet += value;
 		}
-		else if (this.curBet != string.Empty && this.curBet.Length < UIGame40Root.Instance.betCount)
+		else if (this.curBet != string.Empty && this.curBet.Length < UIGame40Root.GetInstance().betCount)
 		{
 			this.curBet += value;
 		}

@@ -363,7 +363,7 @@ public class Game7Item : MonoBehaviour
     {
         // This tells the shared root that keypad input now targets a digit slot rather than the
         // stake.
-        UIGame40Root.Instance.btnData = UIGame40Root.BetBtnData.num;
+        UIGame40Root.GetInstance().btnData = UIGame40Root.BtnData.num;
         ChangeCurBtn(par);
         index = paras;
         curBtn = par.gameObject;
@@ -467,11 +467,11 @@ public class Game7Item : MonoBehaviour
     {
         // The blink is stopped before curBtn changes, because the coroutine always reads curBtn.
         StopCoroutine("LoopFlash");
-        UIGame40Root.Instance.CloseInputNum();
-        UIGame40Root.Instance.ClearAllCurBtn();
+        UIGame40Root.GetInstance().CloseInputNum();
+        UIGame40Root.GetInstance().ClearAllCurBtn();
         // Other rows are cleared through the root first, so that only one button across all rows
         // looks selected.
-        UIGame40Root.Instance.SetChangeCurId(curItemId);
+        UIGame40Root.GetInstance().SetChangeCurId(curItemId);
         par.Find("ImageBg").gameObject.SetActive(true);
         par.Find("Texth").gameObject.SetActive(false);
         //取消之前的按钮选定状态
@@ -529,7 +529,7 @@ public class Game7Item : MonoBehaviour
     /// </summary>
     private void ClickPayBtn(Transform par)
     {
-        UIGame40Root.Instance.btnData = UIGame40Root.BetBtnData.bet;
+        UIGame40Root.GetInstance().btnData = UIGame40Root.BtnData.bet;
         ChangeCurBtn(par);
         curBtn = par.gameObject;
         if (curBet != string.Empty)
@@ -557,11 +557,11 @@ public class Game7Item : MonoBehaviour
                 curBet = curBet.Substring(0, curBet.Length - 1);
             }
         }
-        else if (curBet == string.Empty && p_num != 0 && curBet.Length < UIGame40Root.Instance.betCount)
+        else if (curBet == string.Empty && p_num != 0 && curBet.Length < UIGame40Root.GetInstance().betCount)
         {
             curBet += p_num;
         }
-        else if (curBet != string.Empty && curBet.Length < UIGame40Root.Instance.betCount)
+        else if (curBet != string.Empty && curBet.Length < UIGame40Root.GetInstance().betCount)
         {
             curBet += p_num;
         }
@@ -600,15 +600,15 @@ public class Game7Item : MonoBehaviour
     public LotteryProto.oneBet SendOneBet()
     {
         LotteryProto.oneBet tempone = new LotteryProto.oneBet();
-        tempone.countryType = UIGame40Root.Instance.curCountryId;
+        tempone.countryType = UIGame40Root.GetInstance().curCountryId;
         // Game ids below 4 take their room type from speace4D instead of curGameId.
-        if (UIGame40Root.Instance.curGameId >= 4)
+        if (UIGame40Root.GetInstance().curGameId >= 4)
         {
-            tempone.roomType = UIGame40Root.Instance.curGameId;
+            tempone.roomType = UIGame40Root.GetInstance().curGameId;
         }
         else
         {
-            tempone.roomType = UIGame40Root.Instance.speace4D;
+            tempone.roomType = UIGame40Root.GetInstance().speace4D;
         }
         tempone.betType = 301;
         if (numBet[0] != -1 && numBet[1] != -1)
@@ -671,11 +671,11 @@ public class Game7Item : MonoBehaviour
                 curBet = curBet.Substring(0, curBet.Length - 1);
             }
         }
-        else if (curBet == string.Empty && p_num != 0 && curBet.Length < UIGame40Root.Instance.betCount)
+        else if (curBet == string.Empty && p_num != 0 && curBet.Length < UIGame40Root.GetInstance().betCount)
         {
             curBet += p_num;
         }
-        else if (curBet != string.Empty && curBet.Length < UIGame40Root.Instance.betCount)
+        else if (curBet != string.Empty && curBet.Length < UIGame40Root.GetInstance().betCount)
         {
             curBet += p_num;
         }
@@ -722,14 +722,14 @@ public class Game7Item : MonoBehaviour
     public LotteryProto.oneBet GetOneBet()
     {
         LotteryProto.oneBet tempone = new LotteryProto.oneBet();
-        tempone.countryType = UIGame40Root.Instance.curCountryId;
-        if (UIGame40Root.Instance.curGameId >= 4)
+        tempone.countryType = UIGame40Root.GetInstance().curCountryId;
+        if (UIGame40Root.GetInstance().curGameId >= 4)
         {
-            tempone.roomType = UIGame40Root.Instance.curGameId;
+            tempone.roomType = UIGame40Root.GetInstance().curGameId;
         }
         else
         {
-            tempone.roomType = UIGame40Root.Instance.speace4D;
+            tempone.roomType = UIGame40Root.GetInstance().speace4D;
         }
         tempone.betType = 301;
         if (numBet[0] != -1 && numBet[1] != -1)

@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using CustomBaseClass;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -171,7 +170,7 @@ public class Game8Item : MonoBehaviour
 
 	private void ButtonClickBet(Transform button)
 	{
-		UIGame40Root.Instance.btnData = UIGame40Root.BtnType.bet;
+		UIGame40Root.GetInstance().btnData = UIGame40Root.BtnData.bet;
 		SendEvent(button);
 		this.curBtn = button.gameObject;
 		if (this.curBet != string.Empty)
@@ -230,16 +229,16 @@ public class Game8Item : MonoBehaviour
 	public LotteryProto.oneBet GetBetValue()
 	{
 		LotteryProto.oneBet result = new LotteryProto.oneBet();
-		result.countryType = UIGame40Root.Instance.curCountryId;
+		result.countryType = UIGame40Root.GetInstance().curCountryId;
 		// Game ids of 4 and up are sent as the room type themselves. Lower ids use speace4D
 		// instead.
-		if (UIGame40Root.Instance.curGameId >= 4)
+		if (UIGame40Root.GetInstance().curGameId >= 4)
 		{
-			result.roomType = UIGame40Root.Instance.curGameId;
+			result.roomType = UIGame40Root.GetInstance().curGameId;
 		}
 		else
 		{
-			result.roomType = UIGame40Root.Instance.speace4D;
+			result.roomType = UIGame40Root.GetInstance().speace4D;
 		}
 		result.betType = 401;
 		// The bet number is left unset unless all three digits are present. The digits join as
@@ -307,7 +306,7 @@ public class Game8Item : MonoBehaviour
 
 	private void ButtonClickNum(Transform button, int onceindex)
 	{
-		UIGame40Root.Instance.btnData = UIGame40Root.BtnType.num;
+		UIGame40Root.GetInstance().btnData = UIGame40Root.BtnData.num;
 		SendEvent(button);
 		this.index = onceindex;
 		this.curBtn = button.gameObject;
@@ -402,11 +401,11 @@ public class Game8Item : MonoBehaviour
 				this.curBet = this.curBet.Substring(0, this.curBet.Length - 1);
 			}
 		}
-		else if (this.curBet == string.Empty && betType != 0 && this.curBet.Length < UIGame40Root.Instance.betCount)
+		else if (this.curBet == string.Empty && betType != 0 && this.curBet.Length < UIGame40Root.GetInstance().betCount)
 		{
 			this.curBet += betType;
 		}
-		else if (this.curBet != string.Empty && this.curBet.Length < UIGame40Root.Instance.betCount)
+		else if (this.curBet != string.Empty && this.curBet.Length < UIGame40Root.GetInstance().betCount)
 		{
 			this.curBet += betType;
 		}
@@ -433,14 +432,14 @@ public class Game8Item : MonoBehaviour
 	public LotteryProto.oneBet GetBetValueFromAutoBet()
 	{
 		LotteryProto.oneBet result = new LotteryProto.oneBet();
-		result.countryType = UIGame40Root.Instance.curCountryId;
-		if (UIGame40Root.Instance.curGameId >= 4)
+		result.countryType = UIGame40Root.GetInstance().curCountryId;
+		if (UIGame40Root.GetInstance().curGameId >= 4)
 		{
-			result.roomType = UIGame40Root.Instance.curGameId;
+			result.roomType = UIGame40Root.GetInstance().curGameId;
 		}
 		else
 		{
-			result.roomType = UIGame40Root.Instance.speace4D;
+			result.roomType = UIGame40Root.GetInstance().speace4D;
 		}
 		result.betType = 401;
 		if (this.numBet[0] != -1 && this.numBet[1] != -1 && this.numBet[2] != -1)
@@ -703,9 +702,9 @@ public class Game8Item : MonoBehaviour
 	private void SendEvent(Transform fatherButton)
 	{
 		StopCoroutine("LoopFlash");
-		UIGame40Root.Instance.GetPoolData();
-		UIGame40Root.Instance.UpdateBetStatus();
-		UIGame40Root.Instance.SetBetKind(this.curItemId);
+		UIGame40Root.GetInstance().GetPoolData();
+		UIGame40Root.GetInstance().UpdateBetStatus();
+		UIGame40Root.GetInstance().SetBetKind(this.curItemId);
 		fatherButton.Find("ImageBg").gameObject.SetActive(true);
 		fatherButton.Find("Texth").gameObject.SetActive(false);
 		// The previous button's name tells the stake button apart from the digit buttons, so

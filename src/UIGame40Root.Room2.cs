@@ -4,7 +4,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using LotteryProto;
 using System.Collections;
-using PokerEnum;
 using TorrenoLottery;
 
 
@@ -43,7 +42,7 @@ public class Game16QuickBet : GameIDManager
     //高度统计
     int contenHeightHor, contenHeightVer;
 
-    public override void InitRoomOdds(oneRoom a)
+    public override void __OnRoomDataInit(oneRoom a)
     {
         allRoomList.Add(a);
         Debug.Log("走了热几次 " + a.roomType);
@@ -69,7 +68,7 @@ public class Game16QuickBet : GameIDManager
     }
 
     //初始化的赔率发生变化
-    public override void ChangeRoomOdds(bool a)
+    public override void __OnToggleChange(bool a)
     {
 
     }
@@ -83,19 +82,19 @@ public class Game16QuickBet : GameIDManager
 
         if (PlayerPrefs.GetInt("Screen") == 1)
         {
-            maskObj = UIGame40Root.Instance.transform.Find("RootH/Game/ImageMask").GetComponent<Button>();
+            maskObj = UIGame40Root.GetInstance().transform.Find("RootH/Game/ImageMask").GetComponent<Button>();
             // The height is the sum added by ShowGameType plus a 100 margin. The panels must
             // therefore be shown before this object is enabled.
             content.GetComponent<RectTransform>().sizeDelta = new Vector2(1077f, contenHeightHor + 100);
         }
         else
         {
-            maskObj = UIGame40Root.Instance.transform.Find("RootV/GamePage/ImageMask").GetComponent<Button>();
+            maskObj = UIGame40Root.GetInstance().transform.Find("RootV/GamePage/ImageMask").GetComponent<Button>();
             content.GetComponent<RectTransform>().sizeDelta = new Vector2(1077f, contenHeightVer + 100);
         }
         // The listener is removed again in OnDisable, so repeated enable cycles do not stack
         // duplicate ClearBet calls.
-        maskObj.onClick.AddListener(ClearBet);
+        maskObj.onClick.AddListener(__OnLineInput);
 
         // The coroutine is stopped and started by name, because StopCoroutine(string) only stops
         // coroutines that were started with a string.
@@ -105,11 +104,11 @@ public class Game16QuickBet : GameIDManager
     void SendBetMess()
     {
         // This switches the root into bet mode before every item is refreshed with its index.
-        UIGame40Root.Instance.btnData = UIGame40Root.ButtonState.bet;
+        UIGame40Root.GetInstance().btnData = UIGame40Root.BtnData.bet;
 
         for (int i = 0; i < objItem.Length; i++)
         {
-            objItem[i].GetComponent<Game16BetItem>().ChangeClickBetState(i);
+            objItem[i].GetComponent<Game16BetItem>().SetCurrentItem(i);
         }
     }
 
@@ -125,7 +124,7 @@ public class Game16QuickBet : GameIDManager
         // Items 0-3 each take a slot 0-3 of the same 50-50 odds list.
         for (int i = 0; i < 4; i++)
         {
-            objItem[i].GetComponent<Game16Item1>().SetOdds(odds, i);
+            objItem[i].GetComponent<Game16Item1>().RefreshOddsForItem(odds, i);
         }
 
         //50-50 标题 初始化抽水率
@@ -143,7 +142,7 @@ public class Game16QuickBet : GameIDManager
                 ItemId = 0;
             }
             //点击下个item把之前的子项恢复默认
-            objItem[ItemId].GetComponent<Game16BetItem>().ChangeIconDefault();
+            objItem[ItemId].GetComponent<Game16BetItem>().ResetSelection();
             ItemId = a;
         }
         //获取房间类型，在缓存中找到相应房间
@@ -165,7 +164,7 @@ public class Game16QuickBet : GameIDManager
         // range.
         for (int i = 6; i < 9; i++)
         {
-            objItem[i].GetComponent<Game16Item4>().SetOdds(odds, i - 6);
+            objItem[i].GetComponent<Game16Item4>().RefreshOddsForItem(odds, i - 6);
         }
 
         //松摸 标题 初始化抽水率
@@ -179,13 +178,13 @@ public class Game16QuickBet : GameIDManager
     }
 
     //确认下注时的处理
-    public override void ConfirmSendBet()
+    public override void __OnSubmitBet()
     {
         SendBetInfo();
     }
 
     //下注中点击数字键盘、清除、自动选择的方法
-    public override void ClickKeyInfo(int a)
+    public override void __OnLine(int a)
     {
 
     }
@@ -194,11 +193,11 @@ public class Game16QuickBet : GameIDManager
     }
 
     //点弹窗以外的区域关闭弹窗
-    public override void ClearBet()
+    public override void __OnLineInput()
     {
         maskObj.gameObject.SetActive(false);
         // This assumes a bet item is selected. An ItemId of -1 would index out of range here.
-        objItem[ItemId].GetComponent<Game16BetItem>().ChangeIconDefault();
+        objItem[ItemId].GetComponent<Game16BetItem>().ResetSelection();
         pay.text = string.Empty;
         payOut.text = string.Empty;
         curBet = string.Empty;
@@ -216,15 +215,15 @@ public class Game16QuickBet : GameIDManager
         {
             // These assignments replace the serialized payBtn with the button for the current
             // screen orientation, using Screen == 1 for the horizontal root.
-            payBtn = UIGame40Root.Instance.transform.Find("RootH/Game/KeyS/GameObjectPay/ButtonBet").gameObject;
-            pay = UIGame40Root.Instance.transform.Find("RootH/Game/KeyS/GameObjectPay/TextPay").GetComponent<Text>();
-            payOut = UIGame40Root.Instance.transform.Find("RootH/Game/KeyS/GameObjectPay/TextPayOut").GetComponent<Text>();
+            payBtn = UIGame40Root.GetInstance().transform.Find("RootH/Game/KeyS/GameObjectPay/ButtonBet").gameObject;
+            pay = UIGame40Root.GetInstance().transform.Find("RootH/Game/KeyS/GameObjectPay/TextPay").GetComponent<Text>();
+            payOut = UIGame40Root.GetInstance().transform.Find("RootH/Game/KeyS/GameObjectPay/TextPayOut").GetComponent<Text>();
         }
         else
         {
-            payBtn = UIGame40Root.Instance.transform.Find("RootV/GamePage/KeyS/GameObjectPay/ButtonBet").gameObject;
-            pay = UIGame40Root.Instance.transform.Find("RootV/GamePage/KeyS/GameObjectPay/TextPay").GetComponent<Text>();
-            payOut = UIGame40Root.Instance.transform.Find("RootV/GamePage/KeyS/GameObjectPay/TextPayOut").GetComponent<Text>();
+            payBtn = UIGame40Root.GetInstance().transform.Find("RootV/GamePage/KeyS/GameObjectPay/ButtonBet").gameObject;
+            pay = UIGame40Root.GetInstance().transform.Find("RootV/GamePage/KeyS/GameObjectPay/TextPay").GetComponent<Text>();
+            payOut = UIGame40Root.GetInstance().transform.Find("RootV/GamePage/KeyS/GameObjectPay/TextPayOut").GetComponent<Text>();
         }
         pay.text = string.Empty;
         payOut.text = string.Empty;
@@ -241,7 +240,7 @@ public class Game16QuickBet : GameIDManager
         // Items 9-11 map to local odds slots 0-2 in the same way as the SH items.
         for (int i = 9; i < 12; i++)
         {
-            objItem[i].GetComponent<Game16Item5>().SetOdds(odds, i - 9);
+            objItem[i].GetComponent<Game16Item5>().RefreshOddsForItem(odds, i - 9);
         }
 
         //周（大周） 标题 初始化抽水率
@@ -251,7 +250,7 @@ public class Game16QuickBet : GameIDManager
     //初始化DASAR赔率
     void InitDasarRoomOdds(oneRoom a)
     {
-        objItem[4].GetComponent<Game16Item2>().SetOddsOneRoomSouYin(a);
+        objItem[4].GetComponent<Game16Item2>().ApplyRoomOdds(a);
 
         //dasar 标题 初始化抽水率
         objDasar.transform.Find("ImageNmaeDasar/TextSubtotal").GetComponent<Text>().text = "Dasar(Disc " + a.disc.disc_normal / 100 + "%)";
@@ -272,7 +271,7 @@ public class Game16QuickBet : GameIDManager
     public override void ClearBetting()
     {
         maskObj.gameObject.SetActive(false);
-        objItem[ItemId].GetComponent<Game16BetItem>().ChangeIconDefault();
+        objItem[ItemId].GetComponent<Game16BetItem>().ResetSelection();
         pay.text = string.Empty;
         payOut.text = string.Empty;
         curBet = string.Empty;
@@ -282,24 +281,24 @@ public class Game16QuickBet : GameIDManager
         StartCoroutine("LoopFlash");
     }
 
-    public override void ClearInfomation()
+    public override void __OnLineClear()
     {
         // Unlike ClearBet, this method is a no-op when no item has been selected yet.
         if (ItemId != -1)
         {
-            objItem[ItemId].GetComponent<Game16BetItem>().ChangeIconDefault();
+            objItem[ItemId].GetComponent<Game16BetItem>().ResetSelection();
         }
 
     }
 
     public override void ResetItemIcon()
     {
-        ClearInfomation();
+        __OnLineClear();
     }
 
     private void OnDisable()
     {
-        maskObj.onClick.RemoveListener(ClearBet);
+        maskObj.onClick.RemoveListener(__OnLineInput);
     }
 
     public override void Clearlayers(int a)
@@ -320,7 +319,7 @@ public class Game16QuickBet : GameIDManager
     //初始化TT赔率
     void InitTTRoomOdds(oneRoom a)
     {
-        objItem[5].GetComponent<Game16Item3>().SetTTOdds(a);
+        objItem[5].GetComponent<Game16Item3>().ApplyRoomOdds(a);
 
         //TT 标题 初始化抽水率
         objTT.transform.Find("ImageNmaeTT/TextSubtotal").GetComponent<Text>().text = "TENGAH TEPI(Disc " + a.disc.disc_normal / 100 + "%)";
@@ -335,7 +334,7 @@ public class Game16QuickBet : GameIDManager
                 ItemId = 0;
             }
             //点击下个item把之前的子项恢复默认
-            objItem[ItemId].GetComponent<Game16BetItem>().ChangeIconDefault();
+            objItem[ItemId].GetComponent<Game16BetItem>().ResetSelection();
             ItemId = a;
         }
         //获取房间类型，在缓存中找到相应房间
@@ -488,7 +487,7 @@ public class Game16QuickBet : GameIDManager
     }
 
     //选择其它各种注码,各处调用此方法
-    public override void ClickKeys(int a)
+    public override void __OnLineleChange(int a)
     {
         // A key value of -1 deletes the last digit. Pressing it on an empty bet does nothing.
         if (a == -1)
@@ -503,11 +502,11 @@ public class Game16QuickBet : GameIDManager
         {
             // A leading zero is refused, so the first key must be 1-9. Later digits, zero
             // included, are only added while the length is below betCount.
-            if (curBet == string.Empty && a != 0 && curBet.Length < UIGame40Root.Instance.betCount)
+            if (curBet == string.Empty && a != 0 && curBet.Length < UIGame40Root.GetInstance().betCount)
             {
                 curBet += a;
             }
-            else if (curBet != string.Empty && curBet.Length < UIGame40Root.Instance.betCount)
+            else if (curBet != string.Empty && curBet.Length < UIGame40Root.GetInstance().betCount)
             {
                 curBet += a;
             }
@@ -552,7 +551,7 @@ public class Game16QuickBet : GameIDManager
 
     public override void InputKey(int a)
     {
-        ClickKeys(a);
+        __OnLineleChange(a);
     }
 
     void SendBetInfo()
@@ -567,7 +566,7 @@ public class Game16QuickBet : GameIDManager
         if (curBet == string.Empty || int.Parse(curBet) * curRoomOne.multiple < curRoomOne.minBet || int.Parse(curBet) * curRoomOne.multiple > curRoomOne.maxBet)
         {
             string a = "The bet Number must be >= " + curRoomOne.minBet + " and <= " + curRoomOne.maxBet;
-            UIGame40Root.Instance.ShowMessageConfirmBid(a);
+            UIGame40Root.GetInstance().ShowMessageConfirmBid(a);
             return;
         }
         RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(BanderADuQSoundId.BANDERADuQ_UICLICK));
@@ -575,7 +574,7 @@ public class Game16QuickBet : GameIDManager
         //发协议
         LotteryProto.CS_SUBS_SEND_BET subs = new LotteryProto.CS_SUBS_SEND_BET();
         LotteryProto.oneBet one = new LotteryProto.oneBet();
-        one.countryType = (int)UIGame40Root.Instance.curCountryId;
+        one.countryType = (int)UIGame40Root.GetInstance().curCountryId;
         one.roomType = gameType;
         one.betType = objItem[ItemId].GetComponent<Game16BetItem>().GetBetType();
         // The amount sent is the same product as the one the limits were checked against, not the
@@ -586,8 +585,8 @@ public class Game16QuickBet : GameIDManager
         subs.betLists = bets.ToArray();
         string data = JsonUtility.ToJson(subs);
 
-        NetworkManager.ShowWaiting(NetworkManager.waitingPanel, false);
-        NetworkManager.SendGameMessage(HotUpdateMsgs.CMD_GAME_MESSAGE, "40", 1, data);
+        UIManager.ShowPage(UIManager.WaitTipsPage_PATH, false);
+        UIManager.SendGameMessage(ServerCmd.CMD_GAME_MESSAGE, "40", 1, data);
     }
     public override void GetKongqueType(int a) { }
 }
