@@ -90,10 +90,14 @@ namespace UnityEngine
 			return t == typeof(Texture) || (!t.IsAbstract && t.GetConstructor(Type.EmptyTypes) != null);
 		}
 
-		// The elements a prefab holds of an array or list field: Engine.PlaceholderCounts["Type.field"], else Engine.PlaceholderCount.
+		// The elements a prefab holds of an array or list field: Engine.PlaceholderCounts["Type.field"], else
+		// Engine.PlaceholderCount; blank assets (sprites, clips) are no objects of the scene: enough of them for a deck of
+		// cards with its jokers and backs.
 		static int Count(FieldInfo f)
 		{
-			return Engine.PlaceholderCounts.TryGetValue(f.DeclaringType.Name + "." + f.Name, out int n) ? n : Engine.PlaceholderCount;
+			Type t = f.FieldType.IsArray ? f.FieldType.GetElementType() : f.FieldType.GetGenericArguments()[0];
+			if (Engine.PlaceholderCounts.TryGetValue(f.DeclaringType.Name + "." + f.Name, out int n)) return n;
+			return typeof(Component).IsAssignableFrom(t) || t == typeof(GameObject) ? Engine.PlaceholderCount : 64;
 		}
 
 		static Transform Container(Component owner, string path)
