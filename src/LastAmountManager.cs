@@ -47,7 +47,7 @@ public class LastAmountManager : MonoBehaviour
 
 	private void recoverState()
 	{
-		UIGame40Root.Instance.RecoverGameUI();
+		UIGame40Root.GetInstance().RecoverGameUI();
 	}
 
 	private void Update()
@@ -64,7 +64,7 @@ public class LastAmountManager : MonoBehaviour
 		{
 			this.localBouns[i].ResetLocalAmount();
 		}
-		UIGame40Root.Instance.ReadBouns(this.target);
+		UIGame40Root.GetInstance().ReadBouns(this.target);
 		base.gameObject.SetActive(false);
 	}
 
@@ -195,7 +195,7 @@ public class LastAmountManager : MonoBehaviour
 		{
 			this.localBouns[i].ResetLocalAmount();
 		}
-		UIGame40Root.Instance.ReadBouns(this.target);
+		UIGame40Root.GetInstance().ReadBouns(this.target);
 		base.gameObject.SetActive(false);
 	}
 }

@@ -26,6 +26,8 @@ public class LobbyManager : RenteZo<LobbyManager>
 		gf.Init();
 		KFrame.Init();
 		CSProxySender.Init();
+		// P14: the lottery's messages
+		LotteryMessage.Init();
 	}
 
 	/// <summary>

@@ -1,7 +1,6 @@
 using ClientProto;
 using System;
 using System.Timers;
-using Nirvana;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -46,7 +45,7 @@ public class UIGame40HisTrans : MonoBehaviour
 
     public void RequestHistory()
     {
-        UIManager.OpenModule(UIManager.NetworkWait, false);
+        UIManager.ShowPage(UIManager.WaitTipsPage_PATH, false);
         var str = JsonUtility.ToJson(new CS_SUBS_QUERY_LOTTERY_HISTORY
         {
             cmd = 106,
@@ -56,8 +55,8 @@ public class UIGame40HisTrans : MonoBehaviour
         NetManager.Send(str, false);
         // Unregistering first keeps repeated requests from stacking duplicate handlers for event
         // 11.
-        RenteZo<GlobalEventNotify>.GetInstance().EventUnRegister(11, OnHistoryTrans);
-        RenteZo<GlobalEventNotify>.GetInstance().EventRegister(11, OnHistoryTrans);
+        RenteZo<GlobalEventNotify>.GetInstance().RemoveListener(11, OnHistoryTrans);
+        RenteZo<GlobalEventNotify>.GetInstance().AddListener(11, OnHistoryTrans);
     }
     // Update is called once per frame
     void Update()
@@ -67,7 +66,7 @@ public class UIGame40HisTrans : MonoBehaviour
 
     void OnDestroy()
     {
-        RenteZo<GlobalEventNotify>.GetInstance().EventUnRegister(11, OnHistoryTrans);
+        RenteZo<GlobalEventNotify>.GetInstance().RemoveListener(11, OnHistoryTrans);
     }
 
     void OnEnable()
@@ -108,7 +107,7 @@ public class UIGame40HisTrans : MonoBehaviour
     void closeClick()
     {
         SoundManager.GetInstance().Play_SE(LocManager.GetInstance().GetSoundName(LotterySoundId.Lottery_CLICK));
-        UIManager.CloseModule(UIManager.Game40HisTrans);
+        UIManager.HidePage(UIManager.GAME40_TRANSACTION_PATH);
     }
     private void lastBtnClick()
     {

@@ -118,10 +118,10 @@ public class UIGame40Keys : MonoBehaviour
         //获取当前游戏ID和btn
         if (UIGame40Root.GetInstance().curGameId == 14)
         {
-            UIGame40Root.GetInstance().btnData = UIGame40Root.btn.bet;
+            UIGame40Root.GetInstance().btnData = UIGame40Root.BtnData.bet;
         }
         //给数据层添加数字
-        UIGame40Root.GetInstance().GetOptions(int.Parse(eventData.pointerPress.name));
+        UIGame40Root.GetInstance().ITouch(int.Parse(eventData.pointerPress.name));
         //可下注，图片不显示，清空。
         if(curImage!=null)
         {
@@ -131,18 +131,18 @@ public class UIGame40Keys : MonoBehaviour
     }
     void LuckClick()
     {
-        UIGame40Root.GetInstance().LuckBuy();
+        UIGame40Root.GetInstance().IbetRandomNumber();
     }
     //删除
     void DeleteClick()
     {
-        UIGame40Root.GetInstance().GetOptions(-1);
+        UIGame40Root.GetInstance().OnDeleteClick();
     }
 
     //确认购买点击事件
     private void BetComfirmClick()
     {
-        UIGame40Root.GetInstance().ExpectToBuy();
+        UIGame40Root.GetInstance().IbetSubmitBet();
     }
     //下注注
     public void SetAddSlip(bool val)
@@ -198,7 +198,7 @@ public class UIGame40Keys : MonoBehaviour
     public void SetLastAmount(bool val)
     {
         // LastAmount is enabled only in bet mode; val alone is not enough.
-        if (UIGame40Root.GetInstance().btnData == UIGame40Root.btn.bet && val)
+        if (UIGame40Root.GetInstance().btnData == UIGame40Root.BtnData.bet && val)
         {
             LastAmount.GetComponent<Image>().color = new Color(1f, 1f, 1f, 1f);
             LastAmount.transform.Find("Text").GetComponent<Text>().color = new Color(1f, 1f, 1f, 1f);
@@ -217,7 +217,7 @@ public class UIGame40Keys : MonoBehaviour
     {
         Debug.Log("当前游戏的ID为：" + UIGame40Root.GetInstance().curGameId + "当前的DrowRowpID为：" + UIGame40Root.GetInstance().currentItem);
         // Lucky pick stays dimmed when currentItem is 2 or 3, or when not in bet mode.
-        if (UIGame40Root.GetInstance().btnData == UIGame40Root.btn.bet && UIGame40Root.GetInstance().currentItem != 2 && UIGame40Root.GetInstance().currentItem != 3)
+        if (UIGame40Root.GetInstance().btnData == UIGame40Root.BtnData.bet && UIGame40Root.GetInstance().currentItem != 2 && UIGame40Root.GetInstance().currentItem != 3)
         {
             luckly.GetComponent<Image>().color = new Color(1f, 1f, 1f, 1f);
             luckly.transform.Find("Text").GetComponent<Text>().color = new Color(1f, 1f, 1f, 1f);

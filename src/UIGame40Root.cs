@@ -5,7 +5,7 @@ using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
 
-public class UIGame40Root : MonoBehaviour
+public partial class UIGame40Root : MonoBehaviour
 {
     public struct OneDate
     {

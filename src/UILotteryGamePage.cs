@@ -1,9 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using UnityEngine.Networking;
 using DG.Tweening;
-using Firebase.Messaging;
 
 public class UILotteryGamePage : MonoBehaviour
 {

@@ -325,8 +325,8 @@ public class UILotteryPage : MonoBehaviour
             UIMessageBoxPage msgBox = gobj.GetComponent<UIMessageBoxPage>();
             if (msgBox != null)
             {
-                msgBox.SetVerticalWrapMode(VerticalWrapMode.Overflow);
-                msgBox.InitMsgBox(UIMessageBoxPage.MsgBoxType.OKCANCEL,
+                msgBox.RefreshMsgBox(VerticalWrapMode.Overflow);
+                msgBox.SetMsgBox(enMessageBoxType.enMessageBoxType_OKCANCEL,
                     RenteZo<LocManager>.GetInstance().GetText(SevenPokerTextId.KEY_GAME6_LOBBY_BOX_TITLE),
                     word, OnConfirmMsgBox);
             }
@@ -1088,10 +1088,10 @@ public class UILotteryPage : MonoBehaviour
         return st;
     }
 
-    static void OnConfirmMsgBox(UIMessageBoxPage.BtnState state)
+    static void OnConfirmMsgBox(enMessageBoxCallBackEvent state)
     {
         // Only Cancel closes the box here. OK does nothing in this callback.
-        if (state == UIMessageBoxPage.BtnState.CancelBtn)
+        if (state == enMessageBoxCallBackEvent.CANCEL)
         {
             RenteZo<UIManager>.GetInstance().CloseUI(UIID.MessageBoxPage);
         }

@@ -46,9 +46,9 @@ public class UISettingGame40Page : MonoBehaviour
     /// The message box is closed whether the player confirms or cancels; logout and the move to the
     /// login state happen only on confirm.
     /// </summary>
-    private void DialogCallback(EnUIEventID a)
+    private void DialogCallback(enMessageBoxCallBackEvent a)
     {
-        if (a == EnUIEventID.MessageBox_Confirm)
+        if (a == enMessageBoxCallBackEvent.OK)
         {
             // The account is logged out before the UI moves to the login state.
             RenteZo<LobbyManager>.GetInstance().LogoutAccount();
@@ -202,9 +202,9 @@ public class UISettingGame40Page : MonoBehaviour
         RenteZo<GlobalEventNotify>.GetInstance().FireEvent((int)EnLobbyEvent.CHANGE_LOCMANAGER, null);
     }
 
-    private void DialogLogOutCallback(EnUIEventID type)
+    private void DialogLogOutCallback(enMessageBoxCallBackEvent type)
     {
-        if (type == EnUIEventID.MessageBox_Confirm)
+        if (type == enMessageBoxCallBackEvent.OK)
         {
             RenteZo<LobbyManager>.GetInstance().LogoutAccount();
             UIManager.GetInstance().ChangeSingleUIState("CStateLogin", false);

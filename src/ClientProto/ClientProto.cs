@@ -931,4 +931,79 @@ namespace ClientProto {
  public enum FIX_ROOM_CLIENT_TAG {
   FIX_ROOM_CLIENT_TAG_GAMBLE = 12
  }
+
+ // P14
+ /// <summary>
+ /// The lottery's winning numbers of a country (cmd 107): each draw's number and the plays it
+ /// won (the flags); shioWinBetType is the zodiac of its last two digits.
+ /// </summary>
+ [Serializable]
+ public class CS_WIN_NUMBER_LOTTERY {
+  public int cmd;
+  public int countryType;
+ }
+
+ [Serializable]
+ public class SC_WIN_NUMBER_LOTTERY {
+  public int cmd;
+  public int countryType;
+  public winNumber_Lottery[] lists;
+ }
+
+ [Serializable]
+ public class winNumber_Lottery {
+  public string periode;
+  public string date;
+  public string number1st;
+  public string number2st;
+  public string number3st;
+  public bool d4d3d2;
+  public bool d3d3d2Specail;
+  public bool jitu;
+  public bool bebas;
+  public bool bebas2d;
+  public bool naga;
+  public bool shio;
+  public bool tepi;
+  public bool dasar;
+  public bool s5050;
+  public bool silangHomo;
+  public bool kembangKempis;
+  public bool kombinasi;
+  public int shioWinBetType;
+ }
+
+ /// <summary>
+ /// The winners of a draw (cmd 108): a line per winning play, gameShow naming the 2D place.
+ /// </summary>
+ [Serializable]
+ public class CS_WIN_WINNER_Lottery {
+  public int cmd;
+  public string periode;
+  public int countryType;
+ }
+
+ [Serializable]
+ public class SC_WIN_WINNER_LOTTERY {
+  public int cmd;
+  public string periode;
+  public int countryType;
+  public winnerDetail_Lottery[] detail;
+ }
+
+ [Serializable]
+ public class winnerDetail_Lottery {
+  public string gameShow;
+  public string winner;
+ }
+
+ /// <summary>
+ /// The player's lottery bets (cmd 106), answered as HistoryWaitProto.
+ /// </summary>
+ [Serializable]
+ public class CS_SUBS_QUERY_LOTTERY_HISTORY {
+  public int cmd;
+  public int countryType;
+  public bool isBetList;
+ }
 }
