@@ -29,6 +29,7 @@ public class Player
 		{ "6", new[] { typeof(UIGame6Root), typeof(Game6.UIGame6PositionChange) } },
 		{ "5", new[] { typeof(UIGame5Root) } },
 		{ "18", new[] { typeof(Game18.UIGame18Root), typeof(CashCoveLayout), typeof(Game18.CashCoveGameScene) } },
+		{ "17", new[] { System.Type.GetType("Game17New.UIGame17NewRoot, Game") } },
 	};
 
 	// The elements of the prefabs' arrays the code counts on ("Type.field"), and how many of a script a prefab holds

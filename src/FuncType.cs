@@ -13,5 +13,7 @@ public enum FuncType
 	enFunc_SevenPage,
 	enFunc_DominoPage,
 	// P11
-	enFunc_CashCove
+	enFunc_CashCove,
+	// P10
+	enFunc_FiveDragonNew
 }
