@@ -560,13 +560,13 @@ public class AddToSlipBebas2DGame : GameIDManager
                 }
             }
             curBet = string.Empty;
-            lastAmountAni.GetComponent<LastAmountManager>().PlayAni(lastAmount.ToString().Length, showNum, (int)lastAmount);
+            lastAmountAni.GetComponent<LastAmountManager>().SetPosAndValue(lastAmount.ToString().Length, showNum, (int)lastAmount);
         }
 
     }
     public override void ResetLastAmountAni()
     {
-        lastAmountAni.GetComponent<LastAmountManager>().ResetFram();
+        lastAmountAni.GetComponent<LastAmountManager>().HidenObj();
     }
     public override void __OnLineInput()
     {

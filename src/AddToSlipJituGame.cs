@@ -86,8 +86,8 @@ public class AddToSlipJituGame : GameIDManager {
 			payBet.onClick.AddListener(OnPayBetClickButton);
 			for (int i = 0; i < objSlip.Length; i++)
 			{
-				objSlip[i].GetComponent<GameSlipItem>().WriteIndex(i);
-				objSlip[i].GetComponent<GameSlipItem>().AddClickSlip(OnGameSlipClick);
+				objSlip[i].GetComponent<GameSlipItem>().SetIndex(i);
+				objSlip[i].GetComponent<GameSlipItem>().SetCallBack(OnGameSlipClick);
 			}
 			mask.onClick.AddListener(__OnLineInput);
 		}
@@ -101,7 +101,7 @@ public class AddToSlipJituGame : GameIDManager {
 			payBet.onClick.RemoveAllListeners();
 			for (int i = 0; i < objSlip.Length; i++)
 			{
-				objSlip[i].GetComponent<GameSlipItem>().RemoveClickSlip(OnGameSlipClick);
+				objSlip[i].GetComponent<GameSlipItem>().UnSetCallBack(OnGameSlipClick);
 			}
 
 			mask.onClick.RemoveListener(__OnLineInput);
@@ -120,7 +120,7 @@ public class AddToSlipJituGame : GameIDManager {
 	/// </summary>
 	public override void CloseOddsValue()
 	{
-		lastAmountAni.GetComponent<LastAmountManager>().RemoveAni();
+		lastAmountAni.GetComponent<LastAmountManager>().HidenObj();
 	}
 
 	/// <summary>
@@ -153,7 +153,7 @@ public class AddToSlipJituGame : GameIDManager {
 			// curBet is emptied before the animation starts, so a later keypress builds a new
 			// stake instead of adding to the old one.
 			curBet = string.Empty;
-			lastAmountAni.GetComponent<LastAmountManager>().PlayAni(lastAmount.ToString().Length, curAmount, (int)lastAmount);
+			lastAmountAni.GetComponent<LastAmountManager>().SetPosAndValue(lastAmount.ToString().Length, curAmount, (int)lastAmount);
 		}
 	}
 
@@ -272,7 +272,7 @@ public class AddToSlipJituGame : GameIDManager {
 				// same inputs. When every slip is active, the loop adds nothing, but the input is
 				// still cleared below.
 				bets.Add(UIGame40Root.GetInstance().CreateBet(roomDatas, betNum, curBet, numType, 0));
-				objSlip[i].GetComponent<GameSlipItem>().WriteSlipData(UIGame40Root.GetInstance().CreateBet(roomDatas, betNum, curBet, numType, 0), 3);
+				objSlip[i].GetComponent<GameSlipItem>().InitSubData(UIGame40Root.GetInstance().CreateBet(roomDatas, betNum, curBet, numType, 0), 3);
 				break;
 			}
 		}
@@ -299,7 +299,7 @@ public class AddToSlipJituGame : GameIDManager {
 			}
 			for (int i = 0; i < bets.Count; i++)
 			{
-				objSlip[i].GetComponent<GameSlipItem>().WriteSlipData(bets[i], 3);
+				objSlip[i].GetComponent<GameSlipItem>().InitSubData(bets[i], 3);
 			}
 			UIGame40Root.GetInstance().WriteAllJetton(allJetton, bets);
 		}

@@ -623,8 +623,8 @@ public class Game10Item : MonoBehaviour
 
         // These coin texts remain only when ResetShow skips its body (the "Screen" pref is 1).
         // Otherwise ResetShow overwrites both labels right after.
-        txtSubtotal.text = CoinFormat.ToCoinText((long) subtoN);
-        txtDiscount.text = CoinFormat.ToCoinText((long) discN);
+        txtSubtotal.text = WelrovoUtils.CountByDot((long) subtoN);
+        txtDiscount.text = WelrovoUtils.CountByDot((long) discN);
 
         // Without a type or stake, the value labels are hidden and the "Texth" placeholders are
         // shown.
@@ -749,8 +749,8 @@ public class Game10Item : MonoBehaviour
             transform.Find("TextType").gameObject.SetActive(active);
 
             txtDiscount.text = dis + "%";
-            txtSubtotal.text = "Subtotal: " + CoinFormat.ToNumberText((int) subtoN);
-            txtDiscountS.text = "Discount: " + CoinFormat.ToNumberText((int) discN);
+            txtSubtotal.text = "Subtotal: " + WelrovoUtils.CountByDot((int) subtoN);
+            txtDiscountS.text = "Discount: " + WelrovoUtils.CountByDot((int) discN);
             var num = 0;
             if (numType == 601)
             {
@@ -783,8 +783,8 @@ public class Game10Item : MonoBehaviour
             transform.Find("TextType").gameObject.SetActive(active);
 
             txtDiscount.text = dis + "%";
-            txtSubtotal.text = "Subtotal: " + CoinFormat.ToNumberText((int) subtoN);
-            txtDiscountS.text = "Discount: " + CoinFormat.ToNumberText((int) discN);
+            txtSubtotal.text = "Subtotal: " + WelrovoUtils.CountByDot((int) subtoN);
+            txtDiscountS.text = "Discount: " + WelrovoUtils.CountByDot((int) discN);
             var num = 0;
             if (numType == 601)
             {
@@ -831,8 +831,8 @@ public class Game10Item : MonoBehaviour
             }
         }
 
-        txtSubtotal.text = CoinFormat.ToCoinText((long) subtoN);
-        txtDiscount.text = CoinFormat.ToCoinText((long) discN);
+        txtSubtotal.text = WelrovoUtils.CountByDot((long) subtoN);
+        txtDiscount.text = WelrovoUtils.CountByDot((long) discN);
 
         if (numType <= 0 || amount == 0)
         {

@@ -465,8 +465,8 @@ public class Game11Item : MonoBehaviour {
         }
         // Only the display is truncated to int; discN and subtoN keep their fractions until the
         // getters cast them.
-        txtSubtotal.text = trs.StringFmt2((int)subtoN);
-        txtDiscount.text = trs.StringFmt2((int)discN);
+        txtSubtotal.text = WelrovoUtils.CountByDot((int)subtoN);
+        txtDiscount.text = WelrovoUtils.CountByDot((int)discN);
         
         // Discount and subtotal stay hidden (placeholders shown) until both a type is chosen and a
         // nonzero amount is entered.

@@ -376,8 +376,8 @@ public class Game12Item : MonoBehaviour
             }
         }
 
-        txtSubtotal.text = MyTools.SwitchNum((long)subtoN);
-        txtDiscount.text = MyTools.SwitchNum((long)discN);
+        txtSubtotal.text = WelrovoUtils.CountByDot((long)subtoN);
+        txtDiscount.text = WelrovoUtils.CountByDot((long)discN);
         // The placeholder "Texth" labels show while no option is picked or the stake is zero.
         // Otherwise the real discount and subtotal labels show.
         if (typeLast == -1 || num == 0)

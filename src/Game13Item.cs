@@ -382,13 +382,13 @@ public class Game13Item : MonoBehaviour {
         if(oddsN >= 0) {
             // The shown text is cut to a whole number through the long cast, while discN and
             // subtoN keep the fraction until the getters cast them.
-            txtDiscount.text= mp.legthCut((long)((bet_num) * (a / 10000)));
-            txtSubtotal.text= mp.legthCut((long)(bet_num - ((bet_num) * (a / 10000))));
+            txtDiscount.text= WelrovoUtils.CountByDot((long)((bet_num) * (a / 10000)));
+            txtSubtotal.text= WelrovoUtils.CountByDot((long)(bet_num - ((bet_num) * (a / 10000))));
             discN =  (bet_num * (a / 10000));
             subtoN =  bet_num - (bet_num * (a / 10000));
         } else {
-            txtDiscount.text = mp.legthCut((long)((bet_num * oddsN * -1 + bet_num) * (a / 10000)));
-            txtSubtotal.text = mp.legthCut((long)(bet_num * oddsN * -1 + bet_num - ((bet_num * oddsN * -1 + bet_num) * (a / 10000))));
+            txtDiscount.text = WelrovoUtils.CountByDot((long)((bet_num * oddsN * -1 + bet_num) * (a / 10000)));
+            txtSubtotal.text = WelrovoUtils.CountByDot((long)(bet_num * oddsN * -1 + bet_num - ((bet_num * oddsN * -1 + bet_num) * (a / 10000))));
             Debug.Log("当前的ODDS: "+oddsN+ " 当前的discount："+ curDisNum);
             discN = ((bet_num * oddsN * -1 + bet_num) * (a / 10000));
             subtoN = bet_num * oddsN * -1 + bet_num - ((bet_num * oddsN * -1 + bet_num) * (a / 10000));
@@ -411,13 +411,13 @@ public class Game13Item : MonoBehaviour {
     void SetDisAndSubtoVal_4dpl(float a, int b) {
         float bet_num = (b * multiple);
         if (oddsN >= 0) {
-            txtDiscount.text = mp.legthCut((long)(bet_num * (a / 10000)));
-            txtSubtotal.text = mp.legthCut((long)(bet_num - (bet_num * (a / 10000))));
+            txtDiscount.text = WelrovoUtils.CountByDot((long)(bet_num * (a / 10000)));
+            txtSubtotal.text = WelrovoUtils.CountByDot((long)(bet_num - (bet_num * (a / 10000))));
             discN = bet_num * (a / 10000);
             subtoN = bet_num - (bet_num * (a / 10000));
         } else {
-            txtDiscount.text = mp.legthCut((long)((bet_num * oddsN * -1 + bet_num) * (a / 10000)));
-            txtSubtotal.text = mp.legthCut((long)(bet_num * oddsN * -1 + bet_num - ((bet_num * oddsN * -1 + bet_num) * (a / 10000))));
+            txtDiscount.text = WelrovoUtils.CountByDot((long)((bet_num * oddsN * -1 + bet_num) * (a / 10000)));
+            txtSubtotal.text = WelrovoUtils.CountByDot((long)(bet_num * oddsN * -1 + bet_num - ((bet_num * oddsN * -1 + bet_num) * (a / 10000))));
             Debug.Log("当前的ODDS: " + oddsN + " 当前的discount：" + curDisNum);
             discN = (bet_num * oddsN * -1 + bet_num) * (a / 10000);
             subtoN = bet_num * oddsN * -1 + bet_num - ((bet_num * oddsN * -1 + bet_num) * (a / 10000));

@@ -63,7 +63,7 @@ public class Game14Item : MonoBehaviour
 
 	public void FinishLuckyAnimation ()
 	{
-		curBtn.transform.Find ("GameObject").GetComponent<CalendarAni> ().gjr ();
+		curBtn.transform.Find ("GameObject").GetComponent<CalendarAni> ().StopAni ();
 	}
 
 	public void SetItemId (int itemId)
@@ -132,9 +132,9 @@ public class Game14Item : MonoBehaviour
 	private void SelectButton (Transform button)
 	{
 		StopCoroutine ("LoopFlash");
-		UIGame40Root.GetInstance().hjo ();
-		UIGame40Root.GetInstance().hjx ();
-		UIGame40Root.GetInstance().hjr (curItemId);
+		UIGame40Root.GetInstance().BetKeys();
+		UIGame40Root.GetInstance().ClearRows();
+		UIGame40Root.GetInstance().SelectRow(curItemId);
 		button.Find ("ImageBg").gameObject.SetActive (true);
 		button.Find ("Texth").gameObject.SetActive (false);
 		// Clicking the same button again skips resetting it.
@@ -251,9 +251,9 @@ public class Game14Item : MonoBehaviour
 	{
 		// Reports completion only when both digits are set. -1 marks an unset digit.
 		if (numBet [0] == -1 || numBet [1] == -1)
-			UIGame40Root.GetInstance().hjs (false);
+			UIGame40Root.GetInstance().SetSureButton(false);
 		else
-			UIGame40Root.GetInstance().hjs (true);
+			UIGame40Root.GetInstance().SetSureButton(true);
 	}
 
 	public int GetNumType ()
@@ -291,15 +291,15 @@ public class Game14Item : MonoBehaviour
         {
             // The casts to long truncate, so the shown values and the stored discN and subtoN can
             // differ by a fraction (4 against 4.5 in the example above).
-            txtDiscount.text = mp.bds((long)(num * (discount / 10000f)));
-            txtSubtotal.text = mp.bds((long)(num - num * (discount / 10000f)));
+            txtDiscount.text = WelrovoUtils.CountByDot((long)(num * (discount / 10000f)));
+            txtSubtotal.text = WelrovoUtils.CountByDot((long)(num - num * (discount / 10000f)));
             discN = num * (discount / 10000f);
             subtoN = num - num * (discount / 10000f);
         }
         else
         {
-            txtDiscount.text = mp.bds((long)((num * oddsN * -1f + num) * (discount / 10000f)));
-            txtSubtotal.text = mp.bds((long)(num * oddsN * -1f + num - (num * oddsN * -1f + num) * (discount / 10000f)));
+            txtDiscount.text = WelrovoUtils.CountByDot((long)((num * oddsN * -1f + num) * (discount / 10000f)));
+            txtSubtotal.text = WelrovoUtils.CountByDot((long)(num * oddsN * -1f + num - (num * oddsN * -1f + num) * (discount / 10000f)));
             discN = (num * oddsN * -1f + num) * (discount / 10000f);
             subtoN = num * oddsN * -1f + num - (num * oddsN * -1f + num) * (discount / 10000f);
         }
@@ -381,7 +381,7 @@ public class Game14Item : MonoBehaviour
 			else
 				target++;
 		stopLucklyNum = target;
-		curBtn.transform.Find ("GameObject").GetComponent<CalendarAni> ().gjs (c, target);
+		curBtn.transform.Find ("GameObject").GetComponent<CalendarAni> ().PlayAni (c, target);
 	}
 
 	private void OnDisable ()

@@ -99,13 +99,13 @@ public class Game14KembangKempis : GameIDManager
     {
         UIGame40Root.GetInstance().clearAllPanel();
         //显示 view 对象
-        objItem[ItemId].GetComponent<Game14Item>().ViewTakeTwoSeconds();
+        objItem[ItemId].GetComponent<Game14Item>().DeselectButton();
     }
     void InitOdds()
     {
         for (int i = 0; i < objItem.Length; i++)
         {
-            objItem[i].GetComponent<Game14Item>().InitGame14itemId(i);
+            objItem[i].GetComponent<Game14Item>().SetItemId(i);
             objItem[i].GetComponent<Game14Item>().writeOdds += AddAllInsMoney;
         }
         //总计文字
@@ -156,9 +156,9 @@ public class Game14KembangKempis : GameIDManager
         maxCoin = a.maxBet;
         for (int i = 0; i < objItem.Length; i++)
         {
-            objItem[i].GetComponent<Game14Item>().SetPlayerChip(a.multiple);
-            objItem[i].GetComponent<Game14Item>().SetbetOdds(UIGame40Root.GetInstance()
-                .GetGameOddValue(objItem[i].GetComponent<Game14Item>().GetItemId(), 12).odds);
+            objItem[i].GetComponent<Game14Item>().SetMultiple(a.multiple);
+            objItem[i].GetComponent<Game14Item>().SetOdds(UIGame40Root.GetInstance()
+                .GetGameOddValue(objItem[i].GetComponent<Game14Item>().GetNumType(), 12).odds);
         }
     }
     // Update is called once per frame
@@ -191,7 +191,7 @@ public class Game14KembangKempis : GameIDManager
     public override void __OnLine(int a)
     {
         // Only the currently selected row receives the bet amount.
-        objItem[ItemId].GetComponent<Game14Item>().WriteBets(a);
+        objItem[ItemId].GetComponent<Game14Item>().SetNumber(a);
     }
     static void RetryStartGame(enMessageBoxCallBackEvent clickType)
     {
@@ -213,13 +213,13 @@ public class Game14KembangKempis : GameIDManager
         // min 10 and max 500, a stake of 5 or 501 stops the submit.
         for (int i = 0; i < objItem.Length; i++)
         {//取得每个itemId对象的Chip 并遍历 条件是大于0
-            if (objItem[i].GetComponent<Game14Item>().GetWriteAmount() > 0)
+            if (objItem[i].GetComponent<Game14Item>().GetBetAmount() > 0)
             {
                 //继续判断
-                if (objItem[i].GetComponent<Game14Item>().GetWriteAmount() >= minCoin
-                    && objItem[i].GetComponent<Game14Item>().GetWriteAmount() <= maxCoin)
+                if (objItem[i].GetComponent<Game14Item>().GetBetAmount() >= minCoin
+                    && objItem[i].GetComponent<Game14Item>().GetBetAmount() <= maxCoin)
                 {//大于最低值 小于最大值
-                    bets.Add(objItem[i].GetComponent<Game14Item>().GetOneBet());
+                    bets.Add(objItem[i].GetComponent<Game14Item>().GetBet());
                 }
                 else
                 {//赌注不在该范围内
@@ -279,8 +279,8 @@ public class Game14KembangKempis : GameIDManager
     {
         // The room discount is set on the row before its chip, so the new chip value uses the
         // current discount.
-        objItem[ItemId].GetComponent<Game14Item>().SetDisc(curRoomList.disc);
-        objItem[ItemId].GetComponent<Game14Item>().SetBetChip(a);
+        objItem[ItemId].GetComponent<Game14Item>().SetRoomDiscount(curRoomList.disc);
+        objItem[ItemId].GetComponent<Game14Item>().InputBetDigit(a);
         SetAllMonery();
     }
 
@@ -289,7 +289,7 @@ public class Game14KembangKempis : GameIDManager
     /// </summary>
     public override void __OnLineDelete()
     {
-        objItem[ItemId].GetComponent<Game14Item>().ClearBets();
+        objItem[ItemId].GetComponent<Game14Item>().ResetItem();
     }
 
     /// <summary>
@@ -305,12 +305,12 @@ public class Game14KembangKempis : GameIDManager
         {
             // Only rows with a stake above zero and an item id above zero are added to the total,
             // ratio and subtotal.
-            if (objItem[i].GetComponent<Game14Item>().GetWriteAmount() > 0
-                && objItem[i].GetComponent<Game14Item>().GetItemId() > 0)
+            if (objItem[i].GetComponent<Game14Item>().GetBetAmount() > 0
+                && objItem[i].GetComponent<Game14Item>().GetNumType() > 0)
             {
-                zongji += objItem[i].GetComponent<Game14Item>().GetWriteAmount();
-                bili += objItem[i].GetComponent<Game14Item>().GetPlayerChip();
-                xiaoji += objItem[i].GetComponent<Game14Item>().GetXiajLatSum();
+                zongji += objItem[i].GetComponent<Game14Item>().GetBetAmount();
+                bili += objItem[i].GetComponent<Game14Item>().GetDiscount();
+                xiaoji += objItem[i].GetComponent<Game14Item>().GetSubtotal();
 
             }
         }
@@ -318,7 +318,7 @@ public class Game14KembangKempis : GameIDManager
         // the ratio and subtotal fields are written.
         if (zongji > 0)
         {
-            objAllMoney.Find("TextNum").GetComponent<Text>().text = CountComputing.SettlingItem(zongji);
+            objAllMoney.Find("TextNum").GetComponent<Text>().text = WelrovoUtils.CountByDot(zongji);
         }
         else
         {//默认值
@@ -328,8 +328,8 @@ public class Game14KembangKempis : GameIDManager
             return;
         }
         //对其设置
-        objAllMoney.Find("TextDis").GetComponent<Text>().text = CountComputing.PlayerChipToText(bili);
-        objAllMoney.Find("TextSubtotal").GetComponent<Text>().text = CountComputing.PlayerChipToText(xiaoji);
+        objAllMoney.Find("TextDis").GetComponent<Text>().text = WelrovoUtils.CountByDot(bili);
+        objAllMoney.Find("TextSubtotal").GetComponent<Text>().text = WelrovoUtils.CountByDot(xiaoji);
     }
 
     public override void SelectBetItem(int a)
@@ -348,7 +348,7 @@ public class Game14KembangKempis : GameIDManager
         // change only after that call.
         if (ItemId != a)
         {
-            objItem[ItemId].GetComponent<Game14Item>().ViewTakeTwoSeconds();
+            objItem[ItemId].GetComponent<Game14Item>().DeselectButton();
             ItemId = a;
         }
         Debug.Log("当前点击的item为" + a);

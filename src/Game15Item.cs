@@ -184,8 +184,8 @@ public class Game15Item : MonoBehaviour
 	{
 		// The stake is scaled by 1000 for display only. Stake 5 with disc 250 shows 5000 - 125 =
 		// 4875 and a discount of 125.
-		txtSubtotal.text = MoneyFormat.ShortenMoney((int)((subTotal1 * 1000) - subTotal1 * 1000 * (sub / 10000f)));
-		txtDiscount.text = MoneyFormat.ShortenMoney((int)(subTotal1 * 1000 * (sub / 10000f)));
+		txtSubtotal.text = WelrovoUtils.CountByDot((int)((subTotal1 * 1000) - subTotal1 * 1000 * (sub / 10000f)));
+		txtDiscount.text = WelrovoUtils.CountByDot((int)(subTotal1 * 1000 * (sub / 10000f)));
 		// A zero stake or zero discount hides both values and shows the placeholder texts instead.
 		if (subTotal1 == 0 || sub == 0f)
 		{

@@ -54,8 +54,8 @@ public class Game15Kombinasi : GameIDManager
     {
         for (int i = 0; i < objItem.Length; i++)
         {
-            objItem[i].GetComponent<Game15Item>().initItem(i);
-            objItem[i].GetComponent<Game15Item>().writeOdds += new Game15Item.WriteOddsCallback(publicOdds);
+            objItem[i].GetComponent<Game15Item>().SetItemId(i);
+            objItem[i].GetComponent<Game15Item>().writeOdds += new Game15Item.WriteOddsHandler(publicOdds);
         }
         objAllMoney.Find("TextNum").GetComponent<Text>().text = "-";
         objAllMoney.Find("TextDis").GetComponent<Text>().text = "-";
@@ -73,26 +73,26 @@ public class Game15Kombinasi : GameIDManager
         for (int i = 0; i < objItem.Length; i++)
         {
             // A stake was entered on a line whose type is not LEOPARD_LION.
-            if (objItem[i].GetComponent<Game15Item>().getBetCoin() > 0 && objItem[i].GetComponent<Game15Item>().getBetType() != (int)Game14Type.LEOPARD_LION)
+            if (objItem[i].GetComponent<Game15Item>().GetBetTotal() > 0 && objItem[i].GetComponent<Game15Item>().GetTypeCount() != (int)Game14Type.LEOPARD_LION)
             {
                 string alert = "Line " + (i + 1) + " has the wrong type";
                 UIGame40Root.GetInstance().showAlert(alert);
                 return;
             }
             // The type was chosen but no stake was entered.
-            if (objItem[i].GetComponent<Game15Item>().getBetCoin() == 0 && objItem[i].GetComponent<Game15Item>().getBetType() == (int)Game14Type.LEOPARD_LION)
+            if (objItem[i].GetComponent<Game15Item>().GetBetTotal() == 0 && objItem[i].GetComponent<Game15Item>().GetTypeCount() == (int)Game14Type.LEOPARD_LION)
             {
                 string alert = "Line " + (i + 1) + " The bet must be >=" + minCoin + "and less than <=" + maxCoin + "in row" + (i + 1);
                 UIGame40Root.GetInstance().showAlert(alert);
                 return;
             }
-            if (objItem[i].GetComponent<Game15Item>().getBetCoin() > 0 && objItem[i].GetComponent<Game15Item>().getBetType() == (int)Game14Type.LEOPARD_LION)
+            if (objItem[i].GetComponent<Game15Item>().GetBetTotal() > 0 && objItem[i].GetComponent<Game15Item>().GetTypeCount() == (int)Game14Type.LEOPARD_LION)
             {
                 // Both bounds are inclusive: with min 10 and max 500, stakes of 10 and 500 are
                 // both accepted.
-                if (objItem[i].GetComponent<Game15Item>().getBetCoin() >= minCoin && objItem[i].GetComponent<Game15Item>().getBetCoin() <= maxCoin)
+                if (objItem[i].GetComponent<Game15Item>().GetBetTotal() >= minCoin && objItem[i].GetComponent<Game15Item>().GetBetTotal() <= maxCoin)
                 {
-                    bets.Add(objItem[i].GetComponent<Game15Item>().getBets());
+                    bets.Add(objItem[i].GetComponent<Game15Item>().GetBet());
                 }
                 else
                 {
@@ -152,19 +152,19 @@ public class Game15Kombinasi : GameIDManager
         long totalSubTotal = 0;
         for (int i = 0; i < objItem.Length; i++)
         {
-            if (objItem[i].GetComponent<Game15Item>().getBetCoin() > 0 && objItem[i].GetComponent<Game15Item>().getBetType() == (int)Game14Type.LEOPARD_LION)
+            if (objItem[i].GetComponent<Game15Item>().GetBetTotal() > 0 && objItem[i].GetComponent<Game15Item>().GetTypeCount() == (int)Game14Type.LEOPARD_LION)
             {
-                totalCoin += objItem[i].GetComponent<Game15Item>().getBetCoin();
-                totalDis += objItem[i].GetComponent<Game15Item>().getDisCoin();
-                totalSubTotal += objItem[i].GetComponent<Game15Item>().getSubTotal();
+                totalCoin += objItem[i].GetComponent<Game15Item>().GetBetTotal();
+                totalDis += objItem[i].GetComponent<Game15Item>().GetDiscount();
+                totalSubTotal += objItem[i].GetComponent<Game15Item>().GetSubtotal();
             }
         }
         // Only lines that would pass validation count. When none do, the labels show dashes.
         if (totalCoin > 0)
         {
-            objAllMoney.Find("TextNum").GetComponent<Text>().text = NumberFormatter.intToMonty(totalCoin);
-            objAllMoney.Find("TextDis").GetComponent<Text>().text = NumberFormatter.intToMonty(totalDis);
-            objAllMoney.Find("TextSubtotal").GetComponent<Text>().text = NumberFormatter.intToMonty(totalSubTotal);
+            objAllMoney.Find("TextNum").GetComponent<Text>().text = WelrovoUtils.CountByDot(totalCoin);
+            objAllMoney.Find("TextDis").GetComponent<Text>().text = WelrovoUtils.CountByDot(totalDis);
+            objAllMoney.Find("TextSubtotal").GetComponent<Text>().text = WelrovoUtils.CountByDot(totalSubTotal);
         }
         else
         {
@@ -180,18 +180,18 @@ public class Game15Kombinasi : GameIDManager
     /// </summary>
     void publicOdds()
     {
-        if (objItem[ItemId].GetComponent<Game15Item>().getBetType() == (int)Game14Type.LEOPARD_LION)
+        if (objItem[ItemId].GetComponent<Game15Item>().GetTypeCount() == (int)Game14Type.LEOPARD_LION)
         {
-            objItem[ItemId].GetComponent<Game15Item>().changeDisCoin(curRoomList.disc);
-            objItem[ItemId].GetComponent<Game15Item>().changeOdds(curRoomList.odds[0].odds);
-            objItem[ItemId].GetComponent<Game15Item>().changeSpecialOdds(curRoomList.specailOdds);
+            objItem[ItemId].GetComponent<Game15Item>().SetDiscount(curRoomList.disc);
+            objItem[ItemId].GetComponent<Game15Item>().SetOdds(curRoomList.odds[0].odds);
+            objItem[ItemId].GetComponent<Game15Item>().SetSpecialOdds(curRoomList.specailOdds);
         }
         showAllMoney();
     }
 
     public override void __OnLine(int buttonID)
     {
-        objItem[ItemId].GetComponent<Game15Item>().changeType(buttonID);
+        objItem[ItemId].GetComponent<Game15Item>().SetTypeIndex(buttonID);
     }
 
     public override void ApplyItemMultiplier(int buttonID)
@@ -261,7 +261,7 @@ public class Game15Kombinasi : GameIDManager
     public override void __OnLineInput()
     {
         UIGame40Root.GetInstance().closeWrite();
-        objItem[ItemId].GetComponent<Game15Item>().closeBetNum();
+        objItem[ItemId].GetComponent<Game15Item>().Deselect();
     }
 
     public override void CloseBetPanel()
@@ -279,7 +279,7 @@ public class Game15Kombinasi : GameIDManager
         maxCoin = rooms.maxBet;
         for (int i = 0; i < objItem.Length; i++)
         {
-            objItem[i].GetComponent<Game15Item>().changeMultiple(rooms.multiple);
+            objItem[i].GetComponent<Game15Item>().SetMultiple(rooms.multiple);
         }
         init();
     }
@@ -303,7 +303,7 @@ public class Game15Kombinasi : GameIDManager
         // leaves it open.
         if (ItemId != Id)
         {
-            objItem[ItemId].GetComponent<Game15Item>().closeBetNum();
+            objItem[ItemId].GetComponent<Game15Item>().Deselect();
             ItemId = Id;
         }
         Debug.Log("当前点击的item为" + Id);
@@ -320,7 +320,7 @@ public class Game15Kombinasi : GameIDManager
         publicOdds();
         for (int i = 0; i < objItem.Length; i++)
         {
-            objItem[i].GetComponent<Game15Item>().clearWindow();
+            objItem[i].GetComponent<Game15Item>().ResetItem();
         }
         objAllMoney.Find("TextNum").GetComponent<Text>().text = "-";
         objAllMoney.Find("TextDis").GetComponent<Text>().text = "-";
@@ -339,7 +339,7 @@ public class Game15Kombinasi : GameIDManager
 
     public override void __OnLineleChange(int money)
     {
-        objItem[ItemId].GetComponent<Game15Item>().numReader(money);
+        objItem[ItemId].GetComponent<Game15Item>().InputNumber(money);
         showAllMoney();
     }
 

@@ -42,14 +42,14 @@ public class Game16Item2 : MonoBehaviour, Game16BetItem
 
     public void bdwm()
     {
-        UIGame40Root.GetInstance().hjp();
+        UIGame40Root.GetInstance().CloseKeys();
         this.betType = 0;
         this.ResetSelection();
     }
 
     public void ClearSelection()
     {
-        UIGame40Root.GetInstance().hjp();
+        UIGame40Root.GetInstance().CloseKeys();
         this.betType = 0;
         this.ResetSelection();
     }
@@ -78,10 +78,10 @@ public class Game16Item2 : MonoBehaviour, Game16BetItem
     {
         // Odds slots follow the same shuffled order as typeByIndex: slot 2 shows type 701, slot 3
         // shows 702, slot 0 shows 703 and slot 1 shows 704.
-        WriteAllCoinData.gmd(this.oddsT[2], UIGame40Root.GetInstance().hku(701,9).odds);
-        WriteAllCoinData.gmd(this.oddsT[3], UIGame40Root.GetInstance().hku(702, 9).odds);
-        WriteAllCoinData.gmd(this.oddsT[0], UIGame40Root.GetInstance().hku(703, 9).odds);
-        WriteAllCoinData.gmd(this.oddsT[1], UIGame40Root.GetInstance().hku(704, 9).odds);
+        WriteAllCoinData.gmd(this.oddsT[2], UIGame40Root.GetInstance().GetRoomOdds(701,9).odds);
+        WriteAllCoinData.gmd(this.oddsT[3], UIGame40Root.GetInstance().GetRoomOdds(702, 9).odds);
+        WriteAllCoinData.gmd(this.oddsT[0], UIGame40Root.GetInstance().GetRoomOdds(703, 9).odds);
+        WriteAllCoinData.gmd(this.oddsT[1], UIGame40Root.GetInstance().GetRoomOdds(704, 9).odds);
     }
 
     void OnDisable()
@@ -94,10 +94,10 @@ public class Game16Item2 : MonoBehaviour, Game16BetItem
 
     public void ApplyRoomOdds(oneRoom room)
     {
-        WriteAllCoinData.gmd(this.oddsT[2], UIGame40Root.GetInstance().hku(701, 9).odds);
-        WriteAllCoinData.gmd(this.oddsT[3], UIGame40Root.GetInstance().hku(702, 9).odds);
-        WriteAllCoinData.gmd(this.oddsT[0], UIGame40Root.GetInstance().hku(703, 9).odds);
-        WriteAllCoinData.gmd(this.oddsT[1], UIGame40Root.GetInstance().hku(704, 9).odds);
+        WriteAllCoinData.gmd(this.oddsT[2], UIGame40Root.GetInstance().GetRoomOdds(701, 9).odds);
+        WriteAllCoinData.gmd(this.oddsT[3], UIGame40Root.GetInstance().GetRoomOdds(702, 9).odds);
+        WriteAllCoinData.gmd(this.oddsT[0], UIGame40Root.GetInstance().GetRoomOdds(703, 9).odds);
+        WriteAllCoinData.gmd(this.oddsT[1], UIGame40Root.GetInstance().GetRoomOdds(704, 9).odds);
     }
 
     public void bdwh()
@@ -135,7 +135,7 @@ public class Game16Item2 : MonoBehaviour, Game16BetItem
                 {
                     this.typeLast = -1;
                     this.toogleType[index].transform.Find("Image").gameObject.SetActive(false);
-                    UIGame40Root.GetInstance().hjp();
+                    UIGame40Root.GetInstance().CloseKeys();
                     this.betType = 0;
                     this.odds = 0f;
                 }
@@ -147,9 +147,9 @@ public class Game16Item2 : MonoBehaviour, Game16BetItem
                     // The whole label is parsed back as the odds, so the label must hold plain
                     // numeric text. A non-numeric label makes float.Parse throw.
                     this.odds = float.Parse(this.oddsT[index].text.Substring(0, this.oddsT[index].text.Length));
-                    UIGame40Root.GetInstance().hjx();
-                    UIGame40Root.GetInstance().hjr(curItemId);
-                    UIGame40Root.GetInstance().hjo();
+                    UIGame40Root.GetInstance().ClearRows();
+                    UIGame40Root.GetInstance().SelectRow(curItemId);
+                    UIGame40Root.GetInstance().BetKeys();
                     switch (index)
                     {
                         case 0:

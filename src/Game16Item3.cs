@@ -29,9 +29,9 @@ public class Game16Item3 : MonoBehaviour, Game16BetItem
     public void bdwu(LotteryProto.oneRoom room)
     {
         // Odds slot 0 shows type 601 and slot 1 shows type 602, in the same order as the buttons.
-        int num = UIGame40Root.GetInstance().hku(601, 8).odds;
+        int num = UIGame40Root.GetInstance().GetRoomOdds(601, 8).odds;
         WriteAllCoinData.gmd(this.oddsT[0], num);
-        num = UIGame40Root.GetInstance().hku(602, 8).odds;
+        num = UIGame40Root.GetInstance().GetRoomOdds(602, 8).odds;
         WriteAllCoinData.gmd(this.oddsT[1], num);
     }
 
@@ -45,9 +45,9 @@ public class Game16Item3 : MonoBehaviour, Game16BetItem
 
     public void ApplyRoomOdds(LotteryProto.oneRoom room)
     {
-        int num = UIGame40Root.GetInstance().hku(601, 8).odds;
+        int num = UIGame40Root.GetInstance().GetRoomOdds(601, 8).odds;
         WriteAllCoinData.gmd(this.oddsT[0], num);
-        num = UIGame40Root.GetInstance().hku(602, 8).odds;
+        num = UIGame40Root.GetInstance().GetRoomOdds(602, 8).odds;
         WriteAllCoinData.gmd(this.oddsT[1], num);
     }
 
@@ -107,7 +107,7 @@ public class Game16Item3 : MonoBehaviour, Game16BetItem
                 {
                     this.typeLast = -1;
                     this.toogleType[index].transform.Find("Image").gameObject.SetActive(false);
-                    UIGame40Root.GetInstance().hjp();
+                    UIGame40Root.GetInstance().CloseKeys();
                     this.betType = 0;
                     this.odds = 0f;
                 }
@@ -121,9 +121,9 @@ public class Game16Item3 : MonoBehaviour, Game16BetItem
                     // The label text becomes the odds, so it must parse as a float or float.Parse
                     // throws.
                     this.odds = float.Parse(this.oddsT[index].text.Substring(0, this.oddsT[index].text.Length));
-                    UIGame40Root.GetInstance().hjx();
-                    UIGame40Root.GetInstance().hjr(curItemId);
-                    UIGame40Root.GetInstance().hjo();
+                    UIGame40Root.GetInstance().ClearRows();
+                    UIGame40Root.GetInstance().SelectRow(curItemId);
+                    UIGame40Root.GetInstance().BetKeys();
                 }
             }
             else
@@ -135,7 +135,7 @@ public class Game16Item3 : MonoBehaviour, Game16BetItem
 
     public void ClearSelection()
     {
-        UIGame40Root.GetInstance().hjp();
+        UIGame40Root.GetInstance().CloseKeys();
         this.betType = 0;
         this.ResetSelection();
     }
@@ -163,7 +163,7 @@ public class Game16Item3 : MonoBehaviour, Game16BetItem
 
     public void bdwx()
     {
-        UIGame40Root.GetInstance().hjp();
+        UIGame40Root.GetInstance().CloseKeys();
         this.betType = 0;
         this.ResetSelection();
     }

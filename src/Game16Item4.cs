@@ -39,7 +39,7 @@ public class Game16Item4 : MonoBehaviour, Game16BetItem
 
     public void ClearSelection()
     {
-        UIGame40Root.GetInstance().hjp();
+        UIGame40Root.GetInstance().CloseKeys();
         this.betType = 0;
         this.ResetSelection();
     }
@@ -59,7 +59,7 @@ public class Game16Item4 : MonoBehaviour, Game16BetItem
 
     public void bdxj()
     {
-        UIGame40Root.GetInstance().hjp();
+        UIGame40Root.GetInstance().CloseKeys();
         this.betType = 0;
         this.ResetSelection();
     }
@@ -92,9 +92,9 @@ public class Game16Item4 : MonoBehaviour, Game16BetItem
 
         // Example: id 3 reads types 907 and 908. itemId must be set here before a click, or
         // betType is worked out from a stale or zero id.
-        int num = UIGame40Root.GetInstance().hku(id * 2 + 901, 11).odds;
+        int num = UIGame40Root.GetInstance().GetRoomOdds(id * 2 + 901, 11).odds;
         WriteAllCoinData.gmd(this.oddsT[0], num);
-        num = UIGame40Root.GetInstance().hku(id * 2 + 902, 11).odds;
+        num = UIGame40Root.GetInstance().GetRoomOdds(id * 2 + 902, 11).odds;
         WriteAllCoinData.gmd(this.oddsT[1], num);
     }
 
@@ -133,7 +133,7 @@ public class Game16Item4 : MonoBehaviour, Game16BetItem
                     this.toogleType[index].transform.Find("Image").gameObject.SetActive(false);
                     this.betType = 0;
                     this.odds = 0f;
-                    UIGame40Root.GetInstance().hjp();
+                    UIGame40Root.GetInstance().CloseKeys();
                 }
                 else
                 {
@@ -146,9 +146,9 @@ public class Game16Item4 : MonoBehaviour, Game16BetItem
                     // Parses the displayed label back into odds, so the text must be numeric or
                     // float.Parse throws.
                     this.odds = float.Parse(this.oddsT[index].text.Substring(0, this.oddsT[index].text.Length));
-                    UIGame40Root.GetInstance().hjx();
-                    UIGame40Root.GetInstance().hjr(curItemId);
-                    UIGame40Root.GetInstance().hjo();
+                    UIGame40Root.GetInstance().ClearRows();
+                    UIGame40Root.GetInstance().SelectRow(curItemId);
+                    UIGame40Root.GetInstance().BetKeys();
                 }
             }
             else
@@ -172,9 +172,9 @@ public class Game16Item4 : MonoBehaviour, Game16BetItem
     {
         this.itemId = id;
 
-        int num = UIGame40Root.GetInstance().hku(id * 2 + 901, 11).odds;
+        int num = UIGame40Root.GetInstance().GetRoomOdds(id * 2 + 901, 11).odds;
         WriteAllCoinData.gmd(this.oddsT[0], num);
-        num = UIGame40Root.GetInstance().hku(id * 2 + 902, 11).odds;
+        num = UIGame40Root.GetInstance().GetRoomOdds(id * 2 + 902, 11).odds;
         WriteAllCoinData.gmd(this.oddsT[1], num);
     }
 

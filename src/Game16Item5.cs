@@ -68,7 +68,7 @@ public class Game16Item5 : MonoBehaviour, Game16BetItem
                     this.toogleType[index].transform.Find("Image").gameObject.SetActive(false);
                     this.betType = 0;
                     this.odds = 0f;
-                    UIGame40Root.GetInstance().hjp();
+                    UIGame40Root.GetInstance().CloseKeys();
                 }
                 else
                 {
@@ -80,9 +80,9 @@ public class Game16Item5 : MonoBehaviour, Game16BetItem
                     this.betType = this.itemId * 3 + (1001 + this.typeLast);
                     // Uses the label's text as the odds, so the label must hold a parsable float.
                     this.odds = float.Parse(this.oddsT[index].text.Substring(0, this.oddsT[index].text.Length));
-                    UIGame40Root.GetInstance().hjx();
-                    UIGame40Root.GetInstance().hjr(curItemId);
-                    UIGame40Root.GetInstance().hjo();
+                    UIGame40Root.GetInstance().ClearRows();
+                    UIGame40Root.GetInstance().SelectRow(curItemId);
+                    UIGame40Root.GetInstance().BetKeys();
                 }
             }
             else
@@ -108,17 +108,17 @@ public class Game16Item5 : MonoBehaviour, Game16BetItem
 
         // Example: id 2 fills slots with types 1007, 1008 and 1009. Stores id first so that
         // ClickOne builds the matching betType.
-        int num = UIGame40Root.GetInstance().hku(id * 3 + 1001, 12).odds;
+        int num = UIGame40Root.GetInstance().GetRoomOdds(id * 3 + 1001, 12).odds;
         WriteAllCoinData.gmd(this.oddsT[0], num);
-        num = UIGame40Root.GetInstance().hku(id * 3 + 1002, 12).odds;
+        num = UIGame40Root.GetInstance().GetRoomOdds(id * 3 + 1002, 12).odds;
         WriteAllCoinData.gmd(this.oddsT[1], num);
-        num = UIGame40Root.GetInstance().hku(id * 3 + 1003, 12).odds;
+        num = UIGame40Root.GetInstance().GetRoomOdds(id * 3 + 1003, 12).odds;
         WriteAllCoinData.gmd(this.oddsT[2], num);
     }
 
     public void ClearSelection()
     {
-        UIGame40Root.GetInstance().hjp();
+        UIGame40Root.GetInstance().CloseKeys();
         this.betType = 0;
         this.ResetSelection();
     }
@@ -142,11 +142,11 @@ public class Game16Item5 : MonoBehaviour, Game16BetItem
     {
         this.itemId = id;
 
-        int num = UIGame40Root.GetInstance().hku(id * 3 + 1001, 12).odds;
+        int num = UIGame40Root.GetInstance().GetRoomOdds(id * 3 + 1001, 12).odds;
         WriteAllCoinData.gmd(this.oddsT[0], num);
-        num = UIGame40Root.GetInstance().hku(id * 3 + 1002, 12).odds;
+        num = UIGame40Root.GetInstance().GetRoomOdds(id * 3 + 1002, 12).odds;
         WriteAllCoinData.gmd(this.oddsT[1], num);
-        num = UIGame40Root.GetInstance().hku(id * 3 + 1003, 12).odds;
+        num = UIGame40Root.GetInstance().GetRoomOdds(id * 3 + 1003, 12).odds;
         WriteAllCoinData.gmd(this.oddsT[2], num);
     }
 
@@ -158,7 +158,7 @@ public class Game16Item5 : MonoBehaviour, Game16BetItem
     public void bdxv()
     {
         // Refreshes the shared panel first, then clears the selection through gyw.
-        UIGame40Root.GetInstance().hjp();
+        UIGame40Root.GetInstance().CloseKeys();
         this.betType = 0;
         this.ResetSelection();
     }

@@ -277,8 +277,8 @@ public class Game1Item : MonoBehaviour
     {
         // curDisNum is in units of 1/10000. Stake 100, multiple 2 and disc 500 give a discount of
         // 200*0.05 = 10 and a subtotal of 190. The casts to long drop any fraction.
-        txtSubtotal.text = CommonTools.ToThousandsUnitString((long)(a * multiple - (a * multiple * (curDisNum / 10000f))));
-        txtDiscount.text = CommonTools.ToThousandsUnitString((long)(a * multiple * (curDisNum / 10000f)));
+        txtSubtotal.text = WelrovoUtils.CountByDot((long)(a * multiple - (a * multiple * (curDisNum / 10000f))));
+        txtDiscount.text = WelrovoUtils.CountByDot((long)(a * multiple * (curDisNum / 10000f)));
 		// A zero discount or a zero stake shows the placeholders instead of the discount and
 		// subtotal values.
 		if (curDisNum == 0||a==0) {

@@ -294,8 +294,8 @@ public class Game2Item : MonoBehaviour
     {
         // The text uses curBet scaled by 1000, with no multiple. Example: stake 10 and disc 500
         // show subtotal 10000 - 500 = 9500 and discount 500.
-        txtSubtotal.text = Tool.SetNumberLengthCount((long)(curBet * 1000 - (curBet * 1000) * (curDis / 10000f)));
-        txtDiscount.text = Tool.SetNumberLengthCount((long)((curBet * 1000) * (curDis / 10000f)));
+        txtSubtotal.text = WelrovoUtils.CountByDot((long)(curBet * 1000 - (curBet * 1000) * (curDis / 10000f)));
+        txtDiscount.text = WelrovoUtils.CountByDot((long)((curBet * 1000) * (curDis / 10000f)));
 
         // A stake of 0 or less shows the placeholders in place of the discount and subtotal
         // values.

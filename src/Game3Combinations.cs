@@ -828,12 +828,12 @@ public class Game3Combinations : GameIDManager {
         // The totals assume disc_2d is in units of 1/10000. For example, a stake of 10, x2, 6
         // entries and disc 500 give a total of 120, a discount of (20*0.05)*6 = 6 and a net of
         // 114.
-        allMoney.transform.Find("TextBet").GetComponent<Text>().text = StringUtils.NumConvert(long.Parse(curBetNum) * multiple * allTNums1.Count);
+        allMoney.transform.Find("TextBet").GetComponent<Text>().text = WelrovoUtils.CountByDot(long.Parse(curBetNum) * multiple * allTNums1.Count);
         // The discount is truncated per bet before it is multiplied by the count. The net amount
         // is truncated once on the whole sum, so discount and net may not add up exactly to the
         // total.
-        allMoney.transform.Find("TextDis").GetComponent<Text>().text = StringUtils.NumConvert((long)(long.Parse(curBetNum) * multiple * (curRoomList.disc.disc_2d / (float)10000)) * allTNums1.Count);
-        allMoney.transform.Find("TextSub").GetComponent<Text>().text = StringUtils.NumConvert((long)(int.Parse(curBetNum) * multiple * (1 - curRoomList.disc.disc_2d / (float)10000) * allTNums1.Count));
+        allMoney.transform.Find("TextDis").GetComponent<Text>().text = WelrovoUtils.CountByDot((long)(long.Parse(curBetNum) * multiple * (curRoomList.disc.disc_2d / (float)10000)) * allTNums1.Count);
+        allMoney.transform.Find("TextSub").GetComponent<Text>().text = WelrovoUtils.CountByDot((long)(int.Parse(curBetNum) * multiple * (1 - curRoomList.disc.disc_2d / (float)10000) * allTNums1.Count));
 
     }
     /// <summary>
@@ -869,9 +869,9 @@ public class Game3Combinations : GameIDManager {
         allMoney.transform.SetParent(mContent.transform);
         allMoney.SetActive(true);
         allMoney.transform.localPosition = new Vector2(571.5f, -allTNums1.Count * 163 - 80);
-        allMoney.transform.Find("TextBet").GetComponent<Text>().text = StringUtils.NumConvert(long.Parse(curBetNum) * multiple * allTNums1.Count);
-        allMoney.transform.Find("TextDis").GetComponent<Text>().text = StringUtils.NumConvert((long)(long.Parse(curBetNum) * multiple * (curRoomList.disc.disc_2d / (float)10000)) * allTNums1.Count);
-        allMoney.transform.Find("TextSub").GetComponent<Text>().text = StringUtils.NumConvert((long)(int.Parse(curBetNum) * multiple * (1 - curRoomList.disc.disc_2d / (float)10000) * allTNums1.Count));
+        allMoney.transform.Find("TextBet").GetComponent<Text>().text = WelrovoUtils.CountByDot(long.Parse(curBetNum) * multiple * allTNums1.Count);
+        allMoney.transform.Find("TextDis").GetComponent<Text>().text = WelrovoUtils.CountByDot((long)(long.Parse(curBetNum) * multiple * (curRoomList.disc.disc_2d / (float)10000)) * allTNums1.Count);
+        allMoney.transform.Find("TextSub").GetComponent<Text>().text = WelrovoUtils.CountByDot((long)(int.Parse(curBetNum) * multiple * (1 - curRoomList.disc.disc_2d / (float)10000) * allTNums1.Count));
 
     }
 

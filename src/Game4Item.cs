@@ -234,9 +234,9 @@ public class Game4Item : MonoBehaviour
                 // 1500 gives a discount of 100*2*0.15 = 30 and a subtotal of 200*0.85 = 170. The
                 // float product is truncated toward zero, not rounded. long.Parse throws if curBet
                 // is empty or not an integer, and it is empty until a Set method has run.
-                txtDiscount.text = MJTools.LongSplice((long)(long.Parse(curBet) * info.multiple *
+                txtDiscount.text = WelrovoUtils.CountByDot((long)(long.Parse(curBet) * info.multiple *
                                                              (info.disc.disc_2d/10000f)));
-                txtSubtotal.text = MJTools.LongSplice((long)(long.Parse(curBet) * info.multiple *
+                txtSubtotal.text = WelrovoUtils.CountByDot((long)(long.Parse(curBet) * info.multiple *
                                                              (1f - (info.disc.disc_2d/10000f))));
                 break;
             }
@@ -271,9 +271,9 @@ public class Game4Item : MonoBehaviour
             {
                 Debug.Log("当前我的钱为 ：" + curBet + " 当前的DISC ：" + info.disc.disc_2d);
                 WriteAllCoinData.WriteText(txtOdds, info.odds[i].odds);
-                txtDiscount.text = MJTools.LongSplice((long)(long.Parse(curBet) * info.multiple *
+                txtDiscount.text = WelrovoUtils.CountByDot((long)(long.Parse(curBet) * info.multiple *
                                                              (info.disc.disc_2d/10000f)));
-                txtSubtotal.text = MJTools.LongSplice((long)(long.Parse(curBet) * info.multiple *
+                txtSubtotal.text = WelrovoUtils.CountByDot((long)(long.Parse(curBet) * info.multiple *
                                                              (1f - (info.disc.disc_2d/10000f))));
 
                 break;

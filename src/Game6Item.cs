@@ -200,8 +200,8 @@ public class Game6Item : MonoBehaviour
 		// disCount is a rate out of 10000, so 500 means 5%. With a stake of 20, multiple 3 and
 		// disc 500, the gross is 60, the discount is 3 and the subtotal is 57. Each result is
 		// truncated to int on its own.
-		this.txtSubtotal.text = BaseData.StringChangeMonty((int)(betJetton * this.multiple - betJetton * this.multiple * (disCount / 10000f)));
-		this.txtDiscount.text = BaseData.StringChangeMonty((int)(betJetton * this.multiple * (disCount / 10000f)));
+		this.txtSubtotal.text = WelrovoUtils.CountByDot((int)(betJetton * this.multiple - betJetton * this.multiple * (disCount / 10000f)));
+		this.txtDiscount.text = WelrovoUtils.CountByDot((int)(betJetton * this.multiple * (disCount / 10000f)));
 		// A zero stake shows the placeholder children in place of the figures.
 		if (betJetton == 0)
 		{

@@ -316,8 +316,8 @@ public class Game7Item : MonoBehaviour
         // The subtotal and discount texts are always written, even when they are then hidden.
         // numType <= 0 resets the odds as well, while a zero stake with both digits chosen keeps
         // the odds visible.
-        txtSubtotal.text = mp.bdr((int)((p_bet * multiple) - (p_bet * multiple) * (p_disNum / 10000f)));
-        txtDiscount.text = mp.bdr((int)(p_bet * multiple * (p_disNum / 10000f)));
+        txtSubtotal.text = WelrovoUtils.CountByDot((int)((p_bet * multiple) - (p_bet * multiple) * (p_disNum / 10000f)));
+        txtDiscount.text = WelrovoUtils.CountByDot((int)(p_bet * multiple * (p_disNum / 10000f)));
         if (numType <= 0)
         {
             ClearDiscountTxt();

@@ -587,10 +587,10 @@ public class Game8Item : MonoBehaviour
 	{
 		// The subtotal is the stake times the multiple, less the discount at disMoney/10000. For
 		// example, a stake of 10, a multiple of 2 and disMoney 500 gives 20 - 20*0.05 = 19.
-		this.txtSubtotal.text = mp.ToCoinsString((int)((float)(curNum * this.multiple) - (float)(curNum * this.multiple) * (disMoney / 10000f)));
+		this.txtSubtotal.text = WelrovoUtils.CountByDot((int)((float)(curNum * this.multiple) - (float)(curNum * this.multiple) * (disMoney / 10000f)));
 		// The discount amount is the part removed from the subtotal above. With the same numbers
 		// it is 1. The cast to int truncates toward zero.
-		this.txtDiscount.text = mp.ToCoinsString((int)((float)(curNum * this.multiple) * (disMoney / 10000f)));
+		this.txtDiscount.text = WelrovoUtils.CountByDot((int)((float)(curNum * this.multiple) * (disMoney / 10000f)));
 		float num = (float)(curNum * this.multiple) - (float)(curNum * this.multiple) * (disMoney / 10000f);
 		UnityEngine.Debug.Log("押注后 实际钱数为：" + num);
 		// numType 0 or -1 means no digits or an incomplete number, so the odds and totals go back
@@ -613,8 +613,8 @@ public class Game8Item : MonoBehaviour
 
 	public void SetSumSubDisMoneyTips(float disMoney, int curNum)
 	{
-		this.txtSubtotal.text = mp.ToCoinsString((int)((float)(curNum * this.multiple) - (float)(curNum * this.multiple) * (disMoney / 10000f)));
-		this.txtDiscount.text = mp.ToCoinsString((int)((float)(curNum * this.multiple) * (disMoney / 10000f)));
+		this.txtSubtotal.text = WelrovoUtils.CountByDot((int)((float)(curNum * this.multiple) - (float)(curNum * this.multiple) * (disMoney / 10000f)));
+		this.txtDiscount.text = WelrovoUtils.CountByDot((int)((float)(curNum * this.multiple) * (disMoney / 10000f)));
 		float num = (float)(curNum * this.multiple) - (float)(curNum * this.multiple) * (disMoney / 10000f);
 		UnityEngine.Debug.Log("押注后 实际钱数为：" + num);
 		if (this.numType <= 0)

@@ -533,11 +533,11 @@ public class Game16QuickBet : GameIDManager
             }
             //赋值 付款的总额                  投注金额*倍率*无折扣-折扣
             long betTotal = (long)((int.Parse(curBet) * outOdds * (1 - curRoomOne.disc.disc_normal / 10000f)));
-            pay.text = Tools.ClearZero(betTotal);
+            pay.text = WelrovoUtils.CountByDot(betTotal);
 
             //返回
             string one = (int.Parse(curBet) * outOdds * odd).ToString();
-            payOut.text = Tools.ClearZero(int.Parse(one) + betTotal);
+            payOut.text = WelrovoUtils.CountByDot(int.Parse(one) + betTotal);
         }
         //无注码，默认值
         else

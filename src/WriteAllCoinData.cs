@@ -297,4 +297,25 @@ public class WriteAllCoinData : MonoBehaviour
 		}
 		return result;
 	}
+	// P15: the names the bet panels write an odds text under (odds in parts of 10000, as above).
+	public static void WriteData(Text Odds, int number) { HuanSuanOdds_CoinToString_shujuOdds(Odds, number); }
+	public static void gmd(Text Odds, int number) { HuanSuanOdds_CoinToString_shujuOdds(Odds, number); }
+	public static void WriteCoin(Text Odds, int number) { HuanSuanOdds_CoinToString_shujuOdds(Odds, number); }
+	public static void writeCoin(Text Odds, int number) { HuanSuanOdds_CoinToString_shujuOdds(Odds, number); }
+	public static void SetNumUGUI(Text Odds, int number) { HuanSuanOdds_CoinToString_shujuOdds(Odds, number); }
+	public static void setAllCoinNum(Text Odds, int number) { HuanSuanOdds_CoinToString_shujuOdds(Odds, number); }
+	public static void WriteText(Text Odds, int number) { HuanSuanOdds_CoinToString_shujuOdds(Odds, number); }
+	public static void WriteCoinChip(Text Odds, int number) { HuanSuanOdds_CoinToString_shujuOdds(Odds, number); }
+	public static void coinAndroidText(Text Odds, int number) { HuanSuanOdds_CoinToString_shujuOdds(Odds, number); }
+	public static void WriteCoinData(Text Odds, int number) { HuanSuanOdds_CoinToString_shujuOdds(Odds, number); }
+	public static void WriteCoinDataB(Text Odds, int number) { HuanSuanOdds_CoinToString_shujuOdds(Odds, number); }
+	public static void WriteOdds(Text Odds, int number) { HuanSuanOdds_CoinToString_shujuOdds(Odds, number); }
+	public static void WriteCoinTxt(Text Odds, int number) { HuanSuanOdds_CoinToString_shujuOdds(Odds, number); }
+	public static void UpdataCash(Text Odds, int number) { HuanSuanOdds_CoinToString_shujuOdds(Odds, number); }
+
+	/// <summary>A coin amount as the panels' headers show it.</summary>
+	public static string ConverCoinData(long number)
+	{
+		return number.D();
+	}
 }

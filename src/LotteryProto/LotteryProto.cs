@@ -30,8 +30,8 @@ namespace LotteryProto {
   public roomDisc disc;
   /// <summary>The coins one unit of a typed stake stands for.</summary>
   public int multiple;
-  public long minBet;
-  public long maxBet;
+  public int minBet;
+  public int maxBet;
  }
 
  /// <summary>
@@ -79,8 +79,8 @@ namespace LotteryProto {
  [Serializable]
  public class oneBet {
   public int countryType;
-  public int roomType;
-  public int betType;
+  public long roomType;
+  public long betType;
   public int betType_2;
   public string betNumber;
   public int odds;
