@@ -380,11 +380,11 @@ public partial class UIGame40Root : MonoBehaviour
             // 返回刷新金币
             if (msg.jetton > -999999999)
             {
-                LoginManager.GetInstance().SetMyCoin(msg.jetton);
+                LoginManager.GetInstance().SetCoin(msg.jetton);
             }
-            if (GameRoot.GetCurState() == "CStateGame")
+            if (StateManager.GetCurStateName() == "CStateGame")
             {
-                GameRoot.Change("CStateHome", false);
+                StateManager.ChangeState("CStateHome", false);
                 LobbyManager.GetInstance().SetBackReasonCod(string.Empty);
                 // An empty reason or "0" means there is no reason. A numeric reason is shown as a
                 // localized error code, and any other text is shown as it is.
@@ -672,10 +672,10 @@ public partial class UIGame40Root : MonoBehaviour
     void onBetCoinResponse(LotteryProto.SC_SUBS_REFRESH_BALANCE msg)
     {
         //请求刷新返回时 解除界面锁定！！
-        GameUtil.ClosePage(GameUtil.RefreshPage);
+        UIManager.HidePage(UIManager.WaitTipsPage_PATH);
 
-        myCoin.text = CoinFormat.NumberToNum(msg.allPacketJetton);
-        myCoinS.text = CoinFormat.NumberToNum(msg.allPacketJetton);
+        myCoin.text = WelrovoUtils.CountByDot(msg.allPacketJetton);
+        myCoinS.text = WelrovoUtils.CountByDot(msg.allPacketJetton);
     }
 
     public void SelectNumber(bool ok)
@@ -762,7 +762,7 @@ public partial class UIGame40Root : MonoBehaviour
     //更新数据  重进请求到的数据
     void onNtfRevertData(int revcmd, object data)
     {
-        ClientProto.SC_CMD_ROOM_ENTER_body mBody = LobbyManager.GetInstance().GetClientRoomEnter();
+        ClientProto.SC_CMD_ROOM_ENTER_body mBody = LobbyManager.GetInstance().GetRoomEnterBody();
         if (mBody == null) return;
         ClientProto.FixRoomInfo info = mBody.roomInfo;
         gameStatus = JsonUtility.FromJson<LotteryProto.SC_SUBS_GAME_STATUS>(info.fixRoomPrivate);
@@ -945,9 +945,9 @@ public partial class UIGame40Root : MonoBehaviour
         imageMaskS.GetComponent<Button>().onClick.AddListener(OnResetInputEvent);
         // Event 6 is lobby enter, 9 is the game message and 14 is the reconnect data. They are
         // removed in OnDestroy. MyStart must run only once, or the handlers are added twice.
-        GlobalEventNotify.GetInstance().Register(6, onNtfLobbyEnter);
-        GlobalEventNotify.GetInstance().Register(9, OnSendNetMsg);
-        GlobalEventNotify.GetInstance().Register(14, onNtfRevertData);
+        GlobalEventNotify.GetInstance().AddListener(6, onNtfLobbyEnter);
+        GlobalEventNotify.GetInstance().AddListener(9, OnSendNetMsg);
+        GlobalEventNotify.GetInstance().AddListener(14, onNtfRevertData);
         btnReturnScend.gameObject.SetActive(false);
         btnReturnScendS.gameObject.SetActive(false);
         addGame();
@@ -985,9 +985,9 @@ public partial class UIGame40Root : MonoBehaviour
 
     void addGame()
     {
-        ClientProto.SC_CMD_ROOM_ENTER_body mBody = LobbyManager.GetInstance().GetClientRoomEnter();
+        ClientProto.SC_CMD_ROOM_ENTER_body mBody = LobbyManager.GetInstance().GetRoomEnterBody();
 
-        GameUtil.ClosePage(GameUtil.WaitingPage);
+        UIManager.HidePage(UIManager.WaitTipsPage_PATH);
         if (mBody != null)
         {
             record.Clear();
@@ -998,13 +998,13 @@ public partial class UIGame40Root : MonoBehaviour
 
             if (mBody.isReconnect)
             {
-                GameObject mErr = GameUtil.OpenPage(GameUtil.TipsPage(), false);
+                GameObject mErr = UIManager.ShowPage(UIManager.TipsPagePath, false);
                 if (mErr != null)
                 {
                     UITipsPage _GTip = mErr.GetComponent<UITipsPage>();
                     if (_GTip != null)
                     {
-                        _GTip.TipShow(LocManager.GetInstance().GetText(GeneralTextId.KEY_GAME4_REVERT_OVER), 1);
+                        _GTip.OpenTipsPage(LocManager.GetInstance().GetText(GeneralTextId.KEY_GAME4_REVERT_OVER), 1);
                     }
                 }
             }
@@ -1060,8 +1060,8 @@ public partial class UIGame40Root : MonoBehaviour
             curCountryId = gameStatus.countryType;
             // The balance comes from the first member in the room enter body. This assumes
             // memberlist is not empty.
-            myCoin.text = CoinFormat.NumberToNum(mBody.memberlist[0].jetton);
-            myCoinS.text = CoinFormat.NumberToNum(mBody.memberlist[0].jetton);
+            myCoin.text = WelrovoUtils.CountByDot(mBody.memberlist[0].jetton);
+            myCoinS.text = WelrovoUtils.CountByDot(mBody.memberlist[0].jetton);
             myName.text = LoginManager.GetInstance().GetAccountInfo().name;
             myNameS.text = LoginManager.GetInstance().GetAccountInfo().name;
 
@@ -1078,7 +1078,7 @@ public partial class UIGame40Root : MonoBehaviour
                 icon = int.Parse(_icon);
             }
 
-            Sprite headIcon = GameUtil.GetHeadSprite(icon);
+            Sprite headIcon = UIManager.GetHeadIconSprite(icon);
             if (headIcon != null)
             {
                 myHead.sprite = headIcon;
@@ -1191,12 +1191,12 @@ public partial class UIGame40Root : MonoBehaviour
         SoundManager.GetInstance().Play_SE(LocManager.GetInstance().GetSoundName(LotterySoundId.Lottery_CLICK));
         // The refresh page stays open until onBetCoinResponse closes it when the balance reply
         // arrives.
-        GameUtil.OpenPage(GameUtil.RefreshPage, false);
+        UIManager.ShowPage(UIManager.WaitTipsPage_PATH, false);
         LotteryProto.SC_SUBS_REFRESH_BALANCE bodyData =
             new LotteryProto.SC_SUBS_REFRESH_BALANCE();
 
         string messageJson = JsonUtility.ToJson(bodyData);
-        GameUtil.SendNetMessage(ClientCmd.CMD_GAME_MESSAGE, "40", 14, messageJson);
+        UIManager.SendGameMessage(ServerCmd.CMD_GAME_MESSAGE, "40", 14, messageJson);
     }
 
     void Awake()
@@ -1225,8 +1225,8 @@ public partial class UIGame40Root : MonoBehaviour
         LotteryProto.CS_SUBS_SEND_BET bodyData = new LotteryProto.CS_SUBS_SEND_BET();
         string messageJson = JsonUtility.ToJson(bodyData);
         // The waiting page stays open until onBetPrePrice or addGame closes it.
-        GameUtil.OpenPage(GameUtil.WaitingPage, false);
-        GameUtil.SendNetMessage(ClientCmd.CMD_GAME_MESSAGE, "40", 1, messageJson);
+        UIManager.ShowPage(UIManager.WaitTipsPage_PATH, false);
+        UIManager.SendGameMessage(ServerCmd.CMD_GAME_MESSAGE, "40", 1, messageJson);
     }
 
     public void DownKeys(bool down)
@@ -1249,7 +1249,7 @@ public partial class UIGame40Root : MonoBehaviour
         allGame[currentItem].GetComponent<GameIDManager>().__OnGameOut();
 
         //显示详情界面
-        GameObject mdetail = GameUtil.ShowPage(GameUtil.DetailsPage, UILayer.Top);
+        GameObject mdetail = UIManager.ShowPage(UIManager.GAME40_SENDBET_PATH, false);
 
         if (mdetail != null)
         {
@@ -1264,12 +1264,12 @@ public partial class UIGame40Root : MonoBehaviour
     public void OnThreeRefershCoinClick()
     {
         SoundManager.GetInstance().Play_SE(LocManager.GetInstance().GetSoundName(LotterySoundId.Lottery_CLICK));
-        GameUtil.OpenPage(GameUtil.RefreshPage, false);
+        UIManager.ShowPage(UIManager.WaitTipsPage_PATH, false);
         LotteryProto.SC_SUBS_REFRESH_BALANCE bodyData =
             new LotteryProto.SC_SUBS_REFRESH_BALANCE();
 
         string messageJson = JsonUtility.ToJson(bodyData);
-        GameUtil.SendNetMessage(ClientCmd.CMD_GAME_MESSAGE, "40", 14, messageJson);
+        UIManager.SendGameMessage(ServerCmd.CMD_GAME_MESSAGE, "40", 14, messageJson);
     }
 
     /// <summary>
@@ -1343,7 +1343,7 @@ public partial class UIGame40Root : MonoBehaviour
         // The spin plays for the 3 seconds that showDetail waits before it closes the masks and
         // opens the detail page. The balance shows the server's totalJetton right away.
         Debug.Log("接收到押注信息,开始等待三秒显示转盘：" + Time.realtimeSinceStartup);
-        GameUtil.ClosePage(GameUtil.WaitingPage);
+        UIManager.HidePage(UIManager.WaitTipsPage_PATH);
         if (msg.isOk)
         {
             rotary.SetActive(true);
@@ -1354,8 +1354,8 @@ public partial class UIGame40Root : MonoBehaviour
             imageMaskS.gameObject.SetActive(true);
             KeysDown();
             StartCoroutine(showDetail(msg));
-            myCoin.text = CoinFormat.NumberToNum(msg.totalJetton);
-            myCoinS.text = CoinFormat.NumberToNum(msg.totalJetton);
+            myCoin.text = WelrovoUtils.CountByDot(msg.totalJetton);
+            myCoinS.text = WelrovoUtils.CountByDot(msg.totalJetton);
         }
         else
         {
@@ -1433,8 +1433,8 @@ public partial class UIGame40Root : MonoBehaviour
         {
             Debug.LogError("ProcessNeedRevertGame:" + logicSeq + ":" + mLogicSeq);
             mLogicSeq = -1;
-            ReconnectManager.InstanceReconnectTime(Time.realtimeSinceStartup + 2.0f);
-            ReconnectManager.ReconnectServerGame();
+            NetManager.SetLastSendHeartBeatTime(Time.realtimeSinceStartup + 2.0f);
+            NetManager.SendRevertGame();
             return true;
         }
 
@@ -1446,13 +1446,13 @@ public partial class UIGame40Root : MonoBehaviour
 
     public void ShowTip(string str)
     {
-        GameObject mErrNet = GameUtil.OpenPage(GameUtil.TipsPage(), false);
+        GameObject mErrNet = UIManager.ShowPage(UIManager.TipsPagePath, false);
         if (mErrNet != null)
         {
             UITipsPage _Err = mErrNet.GetComponent<UITipsPage>();
             if (_Err != null)
             {
-                _Err.TipShow(str, 1);
+                _Err.OpenTipsPage(str, 1);
             }
         }
     }
@@ -1507,9 +1507,9 @@ public partial class UIGame40Root : MonoBehaviour
         // again.
         if (GlobalEventNotify.GetInstanceWithoutCreate() != null)
         {
-            GlobalEventNotify.GetInstance().Unregister(6, onNtfLobbyEnter);
-            GlobalEventNotify.GetInstance().Unregister(9, OnSendNetMsg);
-            GlobalEventNotify.GetInstance().Unregister(14, onNtfRevertData);
+            GlobalEventNotify.GetInstance().RemoveListener(6, onNtfLobbyEnter);
+            GlobalEventNotify.GetInstance().RemoveListener(9, OnSendNetMsg);
+            GlobalEventNotify.GetInstance().RemoveListener(14, onNtfRevertData);
         }
 
         imageMask.GetComponent<Button>().onClick.RemoveListener(ITouchDown);
@@ -1607,9 +1607,9 @@ public partial class UIGame40Root : MonoBehaviour
         }
 
         totalObj.SetActive(true);
-        totalObj.transform.Find("TextNum").GetComponent<Text>().text = CoinFormat.NumberToNum(allJetton);
-        totalObj.transform.Find("TextDis").GetComponent<Text>().text = CoinFormat.NumberToNum(allJetton - allActual);
-        totalObj.transform.Find("TextSubtotal").GetComponent<Text>().text = CoinFormat.NumberToNum(allActual);
+        totalObj.transform.Find("TextNum").GetComponent<Text>().text = WelrovoUtils.CountByDot(allJetton);
+        totalObj.transform.Find("TextDis").GetComponent<Text>().text = WelrovoUtils.CountByDot(allJetton - allActual);
+        totalObj.transform.Find("TextSubtotal").GetComponent<Text>().text = WelrovoUtils.CountByDot(allActual);
         // All three totals are sized from allJetton, the largest value, so the three texts share
         // one font size.
         SetDaCoin(totalObj.transform.Find("TextNum").GetComponent<Text>(), allJetton);

@@ -7,7 +7,7 @@ namespace LotteryProto {
  /// message data. Sub-commands: 1 send bet, 11 country list, 12 back to lobby, 14 balance.
  /// </summary>
  [Serializable]
- public class SC_SUBS_GAME_STATUS {
+ public partial class SC_SUBS_GAME_STATUS {
   public int countryType;
   /// <summary>1: the 4D plays of mode A (global); else mode B (with the middle plays).</summary>
   public bool isPlayModeA;
@@ -21,7 +21,7 @@ namespace LotteryProto {
  /// A play (room type 1 to 13) of a country's draw: its odds, special odds, discounts and stakes.
  /// </summary>
  [Serializable]
- public class oneRoom {
+ public partial class oneRoom {
   public int roomType;
   public roomOdds[] odds;
   public specalNumRoomOdds[] specailOdds;
@@ -39,7 +39,7 @@ namespace LotteryProto {
  /// pays of its second and third prize.
  /// </summary>
  [Serializable]
- public class roomOdds {
+ public partial class roomOdds {
   public int betType;
   public int odds;
   public int odds_1;
@@ -47,7 +47,7 @@ namespace LotteryProto {
  }
 
  [Serializable]
- public class specalNumRoomOdds {
+ public partial class specalNumRoomOdds {
   public int betType;
   public specalNumOdds[] detail;
  }
@@ -56,7 +56,7 @@ namespace LotteryProto {
  /// A number with a pay of its own, in parts of 10000 (95000: 9.5 times).
  /// </summary>
  [Serializable]
- public class specalNumOdds {
+ public partial class specalNumOdds {
   public string specalNum;
   public int odds;
  }
@@ -65,7 +65,7 @@ namespace LotteryProto {
  /// Discounts in parts of 10000 (2500: a quarter off the stake).
  /// </summary>
  [Serializable]
- public class roomDisc {
+ public partial class roomDisc {
   public int disc_normal;
   public int disc_4d;
   public int disc_3d;
@@ -77,7 +77,7 @@ namespace LotteryProto {
  /// discount.
  /// </summary>
  [Serializable]
- public class oneBet {
+ public partial class oneBet {
   public int countryType;
   public int roomType;
   public int betType;
@@ -92,12 +92,12 @@ namespace LotteryProto {
  }
 
  [Serializable]
- public class CS_SUBS_SEND_BET {
+ public partial class CS_SUBS_SEND_BET {
   public oneBet[] betLists;
  }
 
  [Serializable]
- public class SC_SUBS_SEND_BET {
+ public partial class SC_SUBS_SEND_BET {
   public bool isOk;
   public string error;
   public string playerid;
@@ -108,13 +108,13 @@ namespace LotteryProto {
  }
 
  [Serializable]
- public class SC_SUBS_REFRESH_BALANCE {
+ public partial class SC_SUBS_REFRESH_BALANCE {
   public long allPacketJetton;
   public int logicSeq;
  }
 
  [Serializable]
- public class SC_SUBS_ROOM_BACKLOBBY {
+ public partial class SC_SUBS_ROOM_BACKLOBBY {
   public bool result;
   public string levelPlayerId;
   public long jetton;
@@ -122,12 +122,12 @@ namespace LotteryProto {
  }
 
  [Serializable]
- public class CS_SUBS_QUERY_COUNTRYLIST {
+ public partial class CS_SUBS_QUERY_COUNTRYLIST {
   public int queryType;
  }
 
  [Serializable]
- public class SC_SUBS_QUERY_COUNTRYLIST {
+ public partial class SC_SUBS_QUERY_COUNTRYLIST {
   public bool result;
   public string reason;
   /// <summary>The countries (1 to 6) that have a draw: their buttons show.</summary>
@@ -137,7 +137,7 @@ namespace LotteryProto {
  }
 
  [Serializable]
- public class oneCountry {
+ public partial class oneCountry {
   public int countryType;
   public string showName;
   /// <summary>The plays offered; 1 and 2 are the two 4D modes.</summary>
@@ -153,7 +153,7 @@ namespace LotteryProto {
  /// A draw shown live (a stream's address) or as the times of its next draws.
  /// </summary>
  [Serializable]
- public class oneVeido {
+ public partial class oneVeido {
   public int countryType;
   public string countryName;
   public VideoType videoStatus;
