@@ -15,5 +15,7 @@ public enum FuncType
 	// P11
 	enFunc_CashCove,
 	// P10
-	enFunc_FiveDragonNew
+	enFunc_FiveDragonNew,
+	// P14
+	enFunc_Lottery
 }

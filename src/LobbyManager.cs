@@ -744,4 +744,25 @@ public class LobbyManager : RenteZo<LobbyManager>
 	{
 		return mComGameAssets;
 	}
+	// P14
+	/// <summary>
+	/// Asks the lottery for its countries (sub-command 11); its page hears them as a game message.
+	/// </summary>
+	public void SubGame_Lobby_Subs_QueryCountryList(string gameId, int queryType)
+	{
+		UIManager.SendGameMessage(ServerCmd.CMD_GAME_MESSAGE, gameId, LotteryMessage.SUB_COUNTRY_LIST, JsonUtility.ToJson(new LotteryProto.CS_SUBS_QUERY_COUNTRYLIST { queryType = queryType }));
+	}
+
+	/// <summary>
+	/// Asks to enter a game's room by its id and play type (the lottery: a country and its 4D mode).
+	/// </summary>
+	public void SubGame_Lobby_Subs_JoinRoom(string gameId, string roomId, int roomType)
+	{
+		CS_CMD_ROOM_ENTER request = new CS_CMD_ROOM_ENTER
+		{
+			cmd = (int)ServerCmd.CMD_ROOM_ENTER,
+			body = new CS_CMD_ROOM_ENTER_body { gameid = gameId, roomid = roomId, roomtype = roomType, takeInJetton = -1 }
+		};
+		NetManager.Send(JsonUtility.ToJson(request), false);
+	}
 }

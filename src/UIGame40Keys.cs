@@ -245,5 +245,40 @@ public class UIGame40Keys : MonoBehaviour
             }
         }        
     }
+        // P14: what the roots call on the keypad
+    //数字或金额: the pay row shows while the keys enter an amount
+    public void SetNum(bool isNum)
+    {
+        SetPayObj(!isNum);
+    }
+
+    //透明遮罩
+    public void bgMask(bool isdown)
+    {
+        imgMask.SetActive(isdown);
+    }
+
+    //键盘升起: the buttons follow the current mode
+    public void OnUrlClick()
+    {
+        SetLuckly();
+        SetAddSlip(UIGame40Root.GetInstance().btnData == UIGame40Root.BtnData.bet);
+        SetLastAmount(true);
+    }
+
+    //快速下注的背景
+    public void OnUrlClickSpcialBg(bool special)
+    {
+        textTitle.SetActive(special);
+    }
+
+    public void clearKeys()
+    {
+        betNum = string.Empty;
+        if (curImage != null)
+        {
+            curImage.SetActive(false);
+        }
+    }
     #endregion
 }

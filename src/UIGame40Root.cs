@@ -1173,8 +1173,8 @@ public partial class UIGame40Root : MonoBehaviour
             //手机页面
             for (int i = 0; i < gameStatus.roomLists.Length; i++)
             {
-                smallGamePage.initRoomData(i, gameStatus.roomLists[i].roomType, oneAndTwo);
-                smallGamePageS.initRoomData(i, gameStatus.roomLists[i].roomType, oneAndTwo);
+                smallGamePage.gpf(i, gameStatus.roomLists[i].roomType, oneAndTwo);
+                smallGamePageS.gpf(i, gameStatus.roomLists[i].roomType, oneAndTwo);
             }
         }
     }
@@ -1347,9 +1347,9 @@ public partial class UIGame40Root : MonoBehaviour
         if (msg.isOk)
         {
             rotary.SetActive(true);
-            rotary.GetComponent<UISpriteAnimation>().StartSprite(true);
+            rotary.GetComponent<UISpriteAnimation>().Play();
             rotaryS.SetActive(true);
-            rotaryS.GetComponent<UISpriteAnimation>().StartSprite(true);
+            rotaryS.GetComponent<UISpriteAnimation>().Play();
             imageMask.gameObject.SetActive(true);
             imageMaskS.gameObject.SetActive(true);
             KeysDown();
@@ -1736,4 +1736,30 @@ public partial class UIGame40Root : MonoBehaviour
     {
         ShowTip(str);
     }
+    // P14: what the keypad and the last-amount roll call on the root
+    //加入注单: the shown panel adds its pick to the slip
+    public void AddSlip()
+    {
+        allGame[currentItem].GetComponent<GameIDManager>().OnClickBet();
+    }
+
+    //上次金额
+    public void UseLastAmount()
+    {
+        allGame[currentItem].GetComponent<GameIDManager>().OnClickLastAmount();
+    }
+
+    //滚动结束, 恢复界面
+    public void RecoverGameUI()
+    {
+        imageMask.SetActive(false);
+        imageMaskS.SetActive(false);
+    }
+
+    //滚动到的金额作为筹码
+    public void ReadBouns(int value)
+    {
+        allGame[currentItem].GetComponent<GameIDManager>().__OnChipSelect(value);
+    }
 }
+

@@ -280,11 +280,11 @@ public class UIGame40RootV : MonoBehaviour
             if(currentItem==0)
             {
                 imgMask.gameObject.SetActive(true);
-                keysObj.GetComponent<UIGame40Keys>().setKeyBg(true);
+                keysObj.GetComponent<UIGame40Keys>().OnUrlClickSpcialBg(true);
             }
             else
             {
-                keysObj.GetComponent<UIGame40Keys>().setKeyBg(false);
+                keysObj.GetComponent<UIGame40Keys>().OnUrlClickSpcialBg(false);
             }
             
         }
@@ -308,14 +308,14 @@ public class UIGame40RootV : MonoBehaviour
                 UILotteryDetailsPage detailDlgLogic = detailDlg.GetComponent<UILotteryDetailsPage>();
                 if (detailDlgLogic != null)
                 {
-                    detailDlgLogic.SetPage(message);
+                    detailDlgLogic.ShowResult(message);
                 }
             }
         }
         else
         {
             Debug.LogError("当前接收的错误信息为：" + message.error);
-            UIGame40Root.GetInstance().ShowMaleTips(message.error);
+            UIGame40Root.GetInstance().ShowTip(message.error);
         }
     }
 
@@ -386,7 +386,7 @@ public class UIGame40RootV : MonoBehaviour
     }
     private void HandleRoomEnter(int eventID, object param)
     {
-        ClientProto.SC_CMD_ROOM_ENTER_body roomEnterBody = LobbyManager.GetInstance().GetCurrentRoomEnterBody();
+        ClientProto.SC_CMD_ROOM_ENTER_body roomEnterBody = LobbyManager.GetInstance().GetRoomEnterBody();
         if (roomEnterBody == null)
         {
             return;
@@ -542,7 +542,7 @@ public class UIGame40RootV : MonoBehaviour
     /// </summary>
     private void RefreshGame()
     {
-        ClientProto.SC_CMD_ROOM_ENTER_body roomEnterBody = LobbyManager.GetInstance().GetCurrentRoomEnterBody();
+        ClientProto.SC_CMD_ROOM_ENTER_body roomEnterBody = LobbyManager.GetInstance().GetRoomEnterBody();
         if (roomEnterBody != null)
         {
             if (roomEnterBody.isReconnect)

@@ -41,8 +41,8 @@ public class UILotteryGamePage : MonoBehaviour
         // PlayerPrefs.GetInt returns 0 when "Special4D" was never saved.
         speace4D = PlayerPrefs.GetInt("Special4D");
 
-        RenteZo<GameManager>.GetInstance().bfo(mw.enFunc_Lottery);
-        RenteZo<GameManager>.GetInstance().bfm("40");
+        RenteZo<GameManager>.GetInstance().SetCurrentFunc(FuncType.enFunc_Lottery);
+        RenteZo<GameManager>.GetInstance().SetCurrentFuncGame("40");
 
         gameBtn[0].gameObject.SetActive(true);
         // gameBtn[0] is named "0", but its click goes to OnQuick4DClick, not to the name-parsing
@@ -61,7 +61,7 @@ public class UILotteryGamePage : MonoBehaviour
         Debug.Log("发送数据: 当前国家为 " + mCountyrID + " 当前进入的小房间为" + roomID);
         RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(LotterySoundId.Lottery_CLICK));//点击音效
         //发送协议
-        UIGame40Root.hjm().hkh(roomID);
+        UIGame40Root.GetInstance().SetGameId(roomID);
         gameObject.SetActive(false);
     }
 
@@ -78,7 +78,7 @@ public class UILotteryGamePage : MonoBehaviour
         if (gameId <= 2)
         {
             gameBtn[1].gameObject.SetActive(true);
-            gameBtn[1].transform.name = UIGame40Root.hjm().speace4D.ToString();
+            gameBtn[1].transform.name = UIGame40Root.GetInstance().speace4D.ToString();
             gameBtn[1].GetComponent<Image>().sprite = gameSprite[1];
         }
         else if (exists)
@@ -128,7 +128,7 @@ public class UILotteryGamePage : MonoBehaviour
     {
         RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(LotterySoundId.Lottery_CLICK));//点击音效
         Debug.Log("银行存取记录");
-        GameObject bankRecord = mn.bax(mn.bag(), false);
+        GameObject bankRecord = UIManager.ShowPage(UIManager.RecordPagePath, false);
         if (bankRecord != null)
         {
             UIBankRecordPage recordPage = bankRecord.GetComponent<UIBankRecordPage>();
@@ -144,7 +144,7 @@ public class UILotteryGamePage : MonoBehaviour
             bankRecord.AddComponent<UIWhirlSet>(); //返回大厅，旋转页面，也在游戏内部
             if (recordPage != null)
             {
-                recordPage.lvf(UIBankRecordPageWlClick.a.Lobby);
+                recordPage.ShowBankRecordPanel(UIBankRecordPageWlClick.ClickType.Lobby);
             }
         }
     }
@@ -152,14 +152,14 @@ public class UILotteryGamePage : MonoBehaviour
     {
         RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(LotterySoundId.Lottery_CLICK));//点击音效
 
-        mn.bax(mn.sm, false);
+        UIManager.ShowPage(UIManager.NetTipsPage_PATH, false);
 
         // The return value of bjy is not used here, but the call is still made before the state
         // changes that follow.
-        var msg = RenteZo<LobbyManager>.GetInstance().bjy();
+        var msg = RenteZo<LobbyManager>.GetInstance().GetRoomEnterBody();
 
-        RenteZo<GameManager>.GetInstance().bfo(mw.enFunc_Lottery);
-        RenteZo<GameManager>.GetInstance().bfm("40");
+        RenteZo<GameManager>.GetInstance().SetCurrentFunc(FuncType.enFunc_Lottery);
+        RenteZo<GameManager>.GetInstance().SetCurrentFuncGame("40");
 
         // The back-to-lobby request is command 32, serialized with JsonUtility. It is sent after
         // the lobby page from mn.sm is shown and the lottery function and code "40" are set again.
@@ -182,7 +182,7 @@ public class UILotteryGamePage : MonoBehaviour
         if (gameId <= 2)
         {
             gameBtn[1].gameObject.SetActive(true);
-            gameBtn[1].transform.name = UIGame40Root.hjm().speace4D.ToString();
+            gameBtn[1].transform.name = UIGame40Root.GetInstance().speace4D.ToString();
             gameBtn[1].GetComponent<Image>().sprite = gameSprite[1];
         }
         else if (exists)
@@ -211,12 +211,12 @@ public class UILotteryGamePage : MonoBehaviour
     {
         RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(LotterySoundId.Lottery_CLICK));//点击音效
 
-        mn.bax(mn.sm, false);
+        UIManager.ShowPage(UIManager.NetTipsPage_PATH, false);
 
-        var msg = RenteZo<LobbyManager>.GetInstance().bjy();
+        var msg = RenteZo<LobbyManager>.GetInstance().GetRoomEnterBody();
 
-        RenteZo<GameManager>.GetInstance().bfo(mw.enFunc_Lottery);
-        RenteZo<GameManager>.GetInstance().bfm("40");
+        RenteZo<GameManager>.GetInstance().SetCurrentFunc(FuncType.enFunc_Lottery);
+        RenteZo<GameManager>.GetInstance().SetCurrentFuncGame("40");
 
         string com_msg = JsonUtility.ToJson(new ClientProto.CS_CMD_ROOM_BACKLOBBY()
         {
@@ -230,12 +230,12 @@ public class UILotteryGamePage : MonoBehaviour
     private void OnPrizeNumClick()
     {
         RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(LotterySoundId.Lottery_CLICK));//点击音效
-        GameObject openPrizeNum = mn.baw(mn.wd, mr.xm);
+        GameObject openPrizeNum = UIManager.ShowPage(UIManager.GAME40_NUMBAR_PATH, false);
         if (openPrizeNum != null)
         {
             // The number page gets the root's curCountryId, not mCountyrID. mCountyrID is not
             // assigned in this class, so it stays 0 and is only logged.
-            openPrizeNum.GetComponent<UIGame40LotteryNumber>().gog(UIGame40Root.hjm().curCountryId, true);
+            openPrizeNum.GetComponent<UIGame40LotteryNumber>().ClickInquire(UIGame40Root.GetInstance().curCountryId, true);
         }
     }
 
@@ -276,17 +276,17 @@ public class UILotteryGamePage : MonoBehaviour
             // FindObjectOfType returns null when no active UIWhirlSet exists, and then this line
             // throws before hjn runs. The GetComponent on the found object returns that same
             // component.
-            FindObjectOfType<UIWhirlSet>().GetComponent<UIWhirlSet>().glz(false);
+            FindObjectOfType<UIWhirlSet>().GetComponent<UIWhirlSet>().SetScreenLayout(false);
         }
         else
         {
             PlayerPrefs.SetInt("Screen", 1);
-            FindObjectOfType<UIWhirlSet>().GetComponent<UIWhirlSet>().glz(true);
+            FindObjectOfType<UIWhirlSet>().GetComponent<UIWhirlSet>().SetScreenLayout(true);
         }
 
         // hjn runs after the preference is saved and the whirl set is toggled, so it sees the new
         // "Screen" value.
-        UIGame40Root.hjm().hjn();
+        UIGame40Root.GetInstance().ResetGame();
     }
 
     void Start()
@@ -295,8 +295,8 @@ public class UILotteryGamePage : MonoBehaviour
 
         speace4D = PlayerPrefs.GetInt("Special4D");
 
-        RenteZo<GameManager>.GetInstance().bfo(mw.enFunc_Lottery);
-        RenteZo<GameManager>.GetInstance().bfm("40");
+        RenteZo<GameManager>.GetInstance().SetCurrentFunc(FuncType.enFunc_Lottery);
+        RenteZo<GameManager>.GetInstance().SetCurrentFuncGame("40");
 
         gameBtn[0].gameObject.SetActive(true);
         gameBtn[0].transform.name = 0.ToString();
@@ -325,14 +325,14 @@ public class UILotteryGamePage : MonoBehaviour
     private void OpenRules()
     {
         RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(LotterySoundId.Lottery_CLICK));//点击音效
-        mn.baw(mn.wc, mr.xm);
+        UIManager.ShowPage(UIManager.GAME40_GAMEGUIDE_PATH, false);
     }
 
     //邮件
     private void OnMailClick()
     {
         RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(LotterySoundId.Lottery_CLICK));//点击音效
-        GameObject mailPage = mn.bax(mn.zz(), false);
+        GameObject mailPage = UIManager.ShowPage(UIManager.MailPagePath, false);
         if (mailPage != null)
         {
             UIMailPage mail = mailPage.GetComponent<UIMailPage>();
@@ -347,7 +347,7 @@ public class UILotteryGamePage : MonoBehaviour
             if (mail != null)
             {
 
-                mail.mad();
+                mail.OnRefreshMail();
             }
         }
 
@@ -364,7 +364,7 @@ public class UILotteryGamePage : MonoBehaviour
     {
         RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(LotterySoundId.Lottery_CLICK));//点击音效
 
-        mn.baw(mn.wc, mr.xm);
+        UIManager.ShowPage(UIManager.GAME40_GAMEGUIDE_PATH, false);
     }
 
     private void RemoveListeners()
@@ -389,7 +389,7 @@ public class UILotteryGamePage : MonoBehaviour
     {
 
         RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(LotterySoundId.Lottery_CLICK));//点击音效
-        GameObject mailPage = mn.bax(mn.zz(), false);
+        GameObject mailPage = UIManager.ShowPage(UIManager.MailPagePath, false);
         if (mailPage != null)
         {
             UIMailPage mail = mailPage.GetComponent<UIMailPage>();
@@ -402,7 +402,7 @@ public class UILotteryGamePage : MonoBehaviour
             if (mail != null)
             {
 
-                mail.mad();
+                mail.OnRefreshMail();
             }
         }
     }
@@ -411,10 +411,10 @@ public class UILotteryGamePage : MonoBehaviour
     {
         RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(LotterySoundId.Lottery_CLICK));//点击音效
 
-        GameObject openPrizeNum = mn.baw(mn.wd, mr.xm);
+        GameObject openPrizeNum = UIManager.ShowPage(UIManager.GAME40_NUMBAR_PATH, false);
         if (openPrizeNum != null)
         {
-            openPrizeNum.GetComponent<UIGame40LotteryNumber>().gog(UIGame40Root.hjm().curCountryId, true);
+            openPrizeNum.GetComponent<UIGame40LotteryNumber>().ClickInquire(UIGame40Root.GetInstance().curCountryId, true);
         }
     }
 
@@ -447,15 +447,15 @@ public class UILotteryGamePage : MonoBehaviour
         if (PlayerPrefs.GetInt("Screen") == 1)
         {
             PlayerPrefs.SetInt("Screen", 2);
-            FindObjectOfType<UIWhirlSet>().GetComponent<UIWhirlSet>().glz(false);
+            FindObjectOfType<UIWhirlSet>().GetComponent<UIWhirlSet>().SetScreenLayout(false);
         }
         else
         {
             PlayerPrefs.SetInt("Screen", 1);
-            FindObjectOfType<UIWhirlSet>().GetComponent<UIWhirlSet>().glz(true);
+            FindObjectOfType<UIWhirlSet>().GetComponent<UIWhirlSet>().SetScreenLayout(true);
         }
 
-        UIGame40Root.hjm().hjn();
+        UIGame40Root.GetInstance().ResetGame();
     }
 
     #endregion
@@ -464,10 +464,10 @@ public class UILotteryGamePage : MonoBehaviour
     private void OnBetListClick()
     {
         RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(LotterySoundId.Lottery_CLICK));//点击音效
-        GameObject hisbetlist = mn.baw(mn.wa, mr.xm);
+        GameObject hisbetlist = UIManager.ShowPage(UIManager.GAME40_BETLIST_PATH, false);
         if (hisbetlist != null)
         {
-            hisbetlist.GetComponent<UIGame40HisBetList>().gng(UIGame40Root.hjm().curCountryId, true);
+            hisbetlist.GetComponent<UIGame40HisBetList>().OpenPage(UIGame40Root.GetInstance().curCountryId, true);
         }
     }
 
@@ -478,7 +478,7 @@ public class UILotteryGamePage : MonoBehaviour
     {
         RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(LotterySoundId.Lottery_CLICK));//点击音效
         Debug.Log("银行存取记录");
-        GameObject bankRecord = mn.bax(mn.bag(), false);
+        GameObject bankRecord = UIManager.ShowPage(UIManager.RecordPagePath, false);
         if (bankRecord != null)
         {
             UIBankRecordPage recordPage = bankRecord.GetComponent<UIBankRecordPage>();
@@ -490,7 +490,7 @@ public class UILotteryGamePage : MonoBehaviour
             bankRecord.AddComponent<UIWhirlSet>(); //返回大厅，旋转页面，也在游戏内部
             if (recordPage != null)
             {
-                recordPage.lvf(UIBankRecordPageWlClick.a.Lobby);
+                recordPage.ShowBankRecordPanel(UIBankRecordPageWlClick.ClickType.Lobby);
             }
         }
     }
@@ -528,7 +528,7 @@ public class UILotteryGamePage : MonoBehaviour
         Debug.Log("发送数据: 当前国家为 " + mCountyrID + " 当前进入的小房间为" + gameId);
         RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(LotterySoundId.Lottery_CLICK));//点击音效
         //发送协议
-        UIGame40Root.hjm().hkh(gameId);
+        UIGame40Root.GetInstance().SetGameId(gameId);
         // The page hides itself after sending the enter request. Hiding runs OnDisable, which
         // takes off all the button listeners until the page is enabled again.
         gameObject.SetActive(false);
@@ -538,10 +538,10 @@ public class UILotteryGamePage : MonoBehaviour
     private void OpenBetList()
     {
         RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(LotterySoundId.Lottery_CLICK));//点击音效
-        GameObject hisbetlist = mn.baw(mn.wa, mr.xm);
+        GameObject hisbetlist = UIManager.ShowPage(UIManager.GAME40_BETLIST_PATH, false);
         if (hisbetlist != null)
         {
-            hisbetlist.GetComponent<UIGame40HisBetList>().gng(UIGame40Root.hjm().curCountryId, true);
+            hisbetlist.GetComponent<UIGame40HisBetList>().OpenPage(UIGame40Root.GetInstance().curCountryId, true);
         }
     }
     #endregion
@@ -556,7 +556,7 @@ public class UILotteryGamePage : MonoBehaviour
         // platforms gets the Gartaro bank page.
         if (Application.identifier != LoginManager.NORMAL_APP_LIVE_ID || Application.platform == RuntimePlatform.WindowsPlayer)
         {
-            UnityEngine.GameObject bankPage = mn.bax(mn.baf(), false);
+            UnityEngine.GameObject bankPage = UIManager.ShowPage(UIManager.BankPagePath, false);
             if (bankPage != null)
             {
                 UIBankPage bank = bankPage.GetComponent<UIBankPage>();//开启银行部分
@@ -570,7 +570,7 @@ public class UILotteryGamePage : MonoBehaviour
         }
         else
         {
-            GameObject bankPage = mn.bax(mn.bae(), false);
+            GameObject bankPage = UIManager.ShowPage(UIManager.BankPagePath2, false);
             if (bankPage != null)
             {
 
@@ -601,7 +601,7 @@ public class UILotteryGamePage : MonoBehaviour
         RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(LotterySoundId.Lottery_CLICK));//点击音效
         if (Application.identifier != LoginManager.NORMAL_APP_LIVE_ID || Application.platform == RuntimePlatform.WindowsPlayer)
         {
-            UnityEngine.GameObject bankPage = mn.bax(mn.baf(), false);
+            UnityEngine.GameObject bankPage = UIManager.ShowPage(UIManager.BankPagePath, false);
             if (bankPage != null)
             {
                 UIBankPage bank = bankPage.GetComponent<UIBankPage>();//开启银行部分
@@ -613,7 +613,7 @@ public class UILotteryGamePage : MonoBehaviour
         }
         else
         {
-            GameObject bankPage = mn.bax(mn.bae(), false);
+            GameObject bankPage = UIManager.ShowPage(UIManager.BankPagePath2, false);
             if (bankPage != null)
             {
 

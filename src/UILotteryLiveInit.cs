@@ -28,24 +28,24 @@ public class UILotteryLiveInit : MonoBehaviour
 	{
 		this.cn1.transform.Find("ImageCheck").gameObject.SetActive(true);
 		this.cn2.transform.Find("ImageCheck").gameObject.SetActive(false);
-		this.lp.SetLiveRedePackageUIName(0);
+		this.lp.SelectVideo(0);
 	}
 
 	private void onclickMulTi()
 	{
 		this.cn1.transform.Find("ImageCheck").gameObject.SetActive(false);
 		this.cn2.transform.Find("ImageCheck").gameObject.SetActive(true);
-		this.lp.SetLiveRedePackageUIName(1);
+		this.lp.SelectVideo(1);
 	}
 
 	private void SetRedBtnText()
 	{
-		this.lp.SetRedPackageBtnRedPackageBtn(this.cn1.transform.Find("Text").GetComponent<Text>(), this.cn2.transform.Find("Text").GetComponent<Text>());
+		this.lp.SetTitle(this.cn1.transform.Find("Text").GetComponent<Text>(), this.cn2.transform.Find("Text").GetComponent<Text>());
 	}
 
 	private void onclickClose()
 	{
-		this.lp.CloseBtnOnclick();
+		this.lp.CloseVideo();
 	}
 
 	/// <summary>
@@ -69,7 +69,7 @@ public class UILotteryLiveInit : MonoBehaviour
 		if (!this.isStart)
 		{
 			this.isStart = true;
-			this.lp.SetLocalUse8Pro(0);
+			this.lp.InitVideo(0);
 			this.cn1.transform.Find("ImageCheck").gameObject.SetActive(true);
 			this.cn2.transform.Find("ImageCheck").gameObject.SetActive(false);
 			this.SetRedBtnText();

@@ -88,12 +88,12 @@ public class UILotteryLiveStream : MonoBehaviour
 			// The live-off notice is hidden while the stream plays or while the waiting texture is
 			// shown, and is only shown again once neither holds; the flag stops SetActive being
 			// called every frame.
-			if ((m_UMPPlayer.isPlaying && IsShowLiveOffText) || (IsShowLiveOffText && IsShowWaiteTexture))
+			if ((m_UMPPlayer.IsPlaying && IsShowLiveOffText) || (IsShowLiveOffText && IsShowWaiteTexture))
 			{
 				m_LiveOffInfoGo.SetActive(false);
 				IsShowLiveOffText = false;
 			}
-			else if (!m_UMPPlayer.isPlaying && !IsShowLiveOffText && !IsShowWaiteTexture)
+			else if (!m_UMPPlayer.IsPlaying && !IsShowLiveOffText && !IsShowWaiteTexture)
 			{
 				m_LiveOffInfoGo.SetActive(true);
 				IsShowLiveOffText = true;
@@ -111,9 +111,9 @@ public class UILotteryLiveStream : MonoBehaviour
 	{
 		// Only a different path restarts the player, so passing the current URL again does not
 		// interrupt playback.
-		if (m_UMPPlayer.networkPath.CompareTo(str) != 0)
+		if (m_UMPPlayer.Path.CompareTo(str) != 0)
 		{
-			m_UMPPlayer.ChageMediaPath(str, IsFlipx);
+			m_UMPPlayer.Path = str;
 			OnRefreshVedioButton();
 		}
 	}
@@ -140,9 +140,9 @@ public class UILotteryLiveStream : MonoBehaviour
 
 	internal void ChangeLiveUrl2(string str, bool IsFlipx)
 	{
-		if (m_UMPPlayer.networkPath.CompareTo(str) != 0)
+		if (m_UMPPlayer.Path.CompareTo(str) != 0)
 		{
-			m_UMPPlayer.ChageMediaPath(str, IsFlipx);
+			m_UMPPlayer.Path = str;
 			OnRefreshVedioButton();
 		}
 	}
@@ -162,9 +162,9 @@ public class UILotteryLiveStream : MonoBehaviour
 
 	private void CloseThd()
 	{
-		if (UIGame8Root.pThis != null)
+		if (UIGame8Root.GetInstance() != null)
 		{
-			UIGame8Root.pThis.Close();
+			UIGame8Root.GetInstance().Close();
 		}
 	}
 
@@ -275,7 +275,7 @@ public class UILotteryLiveStream : MonoBehaviour
 
 	private void OnPlayVedioButton()
 	{
-		if (m_UMPPlayer.isPlaying)
+		if (m_UMPPlayer.IsPlaying)
 		{
 			m_UMPPlayer.Stop();
 			m_RawImage.texture = null;

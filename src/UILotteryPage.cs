@@ -120,7 +120,7 @@ public class UILotteryPage : MonoBehaviour
         cs.body = new CS_CMD_LOBBY_WORD_GAME_body();
         cs.body.gameId = "40";
         string content = JsonUtility.ToJson(cs);
-        MsgCenter.SendMsg(content, false);
+        NetManager.Send(content, false);
     }
 
     private void Start()
@@ -134,7 +134,7 @@ public class UILotteryPage : MonoBehaviour
         // unsubscribe from it.
         if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
         {
-            RenteZo<GlobalEventNotify>.GetInstance().RemoveEvent(GlobalEventGroup.NETWORK_RESP, onNetMsg);
+            RenteZo<GlobalEventNotify>.GetInstance().RemoveListener((int)enGlobalEvents.GAME_MESSAGE_NOTIFY, onNetMsg);
         }
 
         // Leaving this page restores free rotation in every direction, whatever the orientation
@@ -162,13 +162,13 @@ public class UILotteryPage : MonoBehaviour
         mGameID = gameID;
         // Removing before adding keeps a repeated InitPage call from registering the handler
         // twice.
-        RenteZo<GlobalEventNotify>.GetInstance().RemoveEvent(GlobalEventGroup.NETWORK_RESP, onNetMsg);
-        RenteZo<GlobalEventNotify>.GetInstance().AddEvent(GlobalEventGroup.NETWORK_RESP, onNetMsg);
+        RenteZo<GlobalEventNotify>.GetInstance().RemoveListener((int)enGlobalEvents.GAME_MESSAGE_NOTIFY, onNetMsg);
+        RenteZo<GlobalEventNotify>.GetInstance().AddListener((int)enGlobalEvents.GAME_MESSAGE_NOTIFY, onNetMsg);
         RenteZo<LobbyManager>.GetInstance().SubGame_Lobby_Subs_QueryCountryList(gameID, -8);
         // The word game handler is registered again on every InitPage but removed in OnDisable.
         // After a disable and re-enable, it stays off until InitPage runs again.
-        RenteZo<GlobalEventNotify>.GetInstance().RemoveEvent(GlobalEventGroup.LOBBY_WORD_GAME, onLobbyWordGame);
-        RenteZo<GlobalEventNotify>.GetInstance().AddEvent(GlobalEventGroup.LOBBY_WORD_GAME, onLobbyWordGame);
+        RenteZo<GlobalEventNotify>.GetInstance().RemoveListener((int)enGlobalEvents.LOBBY_WORD_GAME, onLobbyWordGame);
+        RenteZo<GlobalEventNotify>.GetInstance().AddListener((int)enGlobalEvents.LOBBY_WORD_GAME, onLobbyWordGame);
         SendGameTag();
     }
 
@@ -262,7 +262,7 @@ public class UILotteryPage : MonoBehaviour
         typeAS.onClick.RemoveListener(OnClickTypeA);
         typeBS.onClick.RemoveListener(OnClickTypeB);
         closeChooseS.onClick.RemoveListener(OnClickCloseChoose);
-        RenteZo<GlobalEventNotify>.GetInstance().RemoveEvent(GlobalEventGroup.LOBBY_WORD_GAME, onLobbyWordGame);
+        RenteZo<GlobalEventNotify>.GetInstance().RemoveListener((int)enGlobalEvents.LOBBY_WORD_GAME, onLobbyWordGame);
     }
 
     public void CloseVideo()
@@ -291,15 +291,15 @@ public class UILotteryPage : MonoBehaviour
     /// <param name="param"></param>
     void onNetMsg(int eventSub, object param)
     {
-        NetworkDefine.NetMsgEvent netMsg = (NetworkDefine.NetMsgEvent)param;
+        LotteryMessage netMsg = (LotteryMessage)param;
 
-        Debug.Log("显示当前的CMD" + netMsg.cmd);
+        Debug.Log("显示当前的CMD" + netMsg._cmd);
 
         // Only cmd 11 is handled. Every other network message is logged and ignored.
-        switch (netMsg.cmd)
+        switch (netMsg._cmd)
         {
             case 11:
-                onCountyList(netMsg.subsCountryList);
+                onCountyList(netMsg._sc_subs_query_countrylist);
                 break;
         }
     }
@@ -319,7 +319,7 @@ public class UILotteryPage : MonoBehaviour
         {
             return;
         }
-        GameObject gobj = RenteZo<UIManager>.GetInstance().OpenUI(UIID.MessageBoxPage, false);
+        GameObject gobj = UIManager.ShowPage(UIManager.MessageBoxPagePath, false);
         if (gobj != null)
         {
             UIMessageBoxPage msgBox = gobj.GetComponent<UIMessageBoxPage>();
@@ -344,7 +344,7 @@ public class UILotteryPage : MonoBehaviour
         mNextQueryJeackPotTime = Time.time + 10f;
         openLeftSecond.Clear();
 
-        RenteZo<UIManager>.GetInstance().CloseUI(UIID.PreLoading);
+        UIManager.HidePage(UIManager.WaitTipsPage_PATH);
 
         if (scp.haveCountryTypes.Length > 0)
         {
@@ -447,7 +447,7 @@ public class UILotteryPage : MonoBehaviour
         // is.
         if (!scp.result)
         {
-            GameObject gobj = RenteZo<UIManager>.GetInstance().OpenUI(UIID.TipsPage, false);
+            GameObject gobj = UIManager.ShowPage(UIManager.TipsPagePath, false);
 
             if (gobj != null)
             {
@@ -457,11 +457,11 @@ public class UILotteryPage : MonoBehaviour
                 {
                     if (int.TryParse(scp.reason, out tmp))
                     {
-                        tipsPage.ShowUITips(RenteZo<LocManager>.GetInstance().GetText((LotteryTextId)int.Parse(scp.reason)), 1);
+                        tipsPage.OpenTipsPage(RenteZo<LocManager>.GetInstance().GetText((LotteryTextId)int.Parse(scp.reason)), 1);
                     }
                     else
                     {
-                        tipsPage.ShowUITips(scp.reason, 1);
+                        tipsPage.OpenTipsPage(scp.reason, 1);
                     }
                 }
             }
@@ -474,9 +474,9 @@ public class UILotteryPage : MonoBehaviour
     void OnClickBetList()
     {
         RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(LotterySoundId.Lottery_CLICK));
-        RenteZo<UIManager>.GetInstance().OpenUI(UIID.PreLoading, false);
+        UIManager.ShowPage(UIManager.WaitTipsPage_PATH, false);
         //我的注单
-        GameObject gobj = RenteZo<UIManager>.GetInstance().OpenUI(UIID.Game40HisBetList, false);
+        GameObject gobj = UIManager.ShowPage(UIManager.GAME40_BETLIST_PATH, false);
         if (gobj != null)
         {
             gobj.GetComponent<UIGame40HisBetList>().SetCountryNameDic(countryName);
@@ -495,7 +495,7 @@ public class UILotteryPage : MonoBehaviour
         //银行存取
         Debug.Log("银行存取记录");
 
-        GameObject gobj = RenteZo<UIManager>.GetInstance().OpenUI(UIID.BankRecordPage_Lobby, false);
+        GameObject gobj = UIManager.ShowPage(UIManager.RecordPagePath, false);
 
         if (gobj != null)
         {
@@ -512,7 +512,7 @@ public class UILotteryPage : MonoBehaviour
 
             if (tmpPage != null)
             {
-                tmpPage.InitBankRecordPanel(UIBankRecordPageWlClick.EnterType.Lobby);
+                tmpPage.ShowBankRecordPanel(UIBankRecordPageWlClick.ClickType.Lobby);
             }
         }
     }
@@ -524,11 +524,11 @@ public class UILotteryPage : MonoBehaviour
     {
         RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(LotterySoundId.Lottery_CLICK));
 
-        GameObject gobj = RenteZo<UIManager>.GetInstance().OpenUI(UIID.Game40LotteryNumber, false);
+        GameObject gobj = UIManager.ShowPage(UIManager.GAME40_NUMBAR_PATH, false);
         if (gobj != null)
         {
-            gobj.GetComponent<UIGame40LotteryNumber>().SetCountryNameDic(countryName);
-            gobj.GetComponent<UIGame40LotteryNumber>().OpenPage(0, false);
+            gobj.GetComponent<UIGame40LotteryNumber>().AddOption(countryName);
+            gobj.GetComponent<UIGame40LotteryNumber>().ClickInquire(0, false);
         }
     }
 
@@ -675,7 +675,7 @@ public class UILotteryPage : MonoBehaviour
             }
             // The preloading screen opens only on the single play type path. The two-type path
             // returns before this line.
-            RenteZo<UIManager>.GetInstance().OpenUI(UIID.PreLoading, false);
+            UIManager.ShowPage(UIManager.WaitTipsPage_PATH, false);
         }
 
         // Play type 1 joins with 0, and type 2 joins with 1. -1 also maps to 0. An empty or null
@@ -698,7 +698,7 @@ public class UILotteryPage : MonoBehaviour
         RenteZo<SoundManager>.GetInstance().Play_SE(CommonSound.CLICK);
 
         // The click sound plays twice here: the lottery click and then the common button sound.
-        UILobbyForVerticalReal.Instance.Evt_OnBack();
+        UILobby.Ins.BackToLobby();
     }
 
     /// <summary>
@@ -713,7 +713,7 @@ public class UILotteryPage : MonoBehaviour
         if (Application.identifier != LoginManager.NORMAL_APP_LIVE_ID
             || Application.platform == RuntimePlatform.WindowsPlayer)
         {
-            GameObject gobj = RenteZo<UIManager>.GetInstance().OpenUI(UIID.BankPageForVertical, false);
+            GameObject gobj = UIManager.ShowPage(UIManager.BankPagePath, false);
 
             if (gobj != null)
             {
@@ -727,7 +727,7 @@ public class UILotteryPage : MonoBehaviour
         }
         else
         {
-            GameObject gobj = RenteZo<UIManager>.GetInstance().OpenUI(UIID.BankPageGartaRo, false);
+            GameObject gobj = UIManager.ShowPage(UIManager.BankPagePath2, false);
 
             if (gobj != null)
             {
@@ -749,7 +749,7 @@ public class UILotteryPage : MonoBehaviour
         RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(LotterySoundId.Lottery_CLICK));
 
         //邮箱
-        GameObject gobj = RenteZo<UIManager>.GetInstance().OpenUI(UIID.MailPage_Vertical, false);
+        GameObject gobj = UIManager.ShowPage(UIManager.MailPagePath, false);
 
         if (gobj != null)
         {
@@ -763,7 +763,7 @@ public class UILotteryPage : MonoBehaviour
             gobj.AddComponent<UIWhirlSet>();
             if (mailPage != null)
             {
-                mailPage.InitMailPageNetInfo();
+                mailPage.InitMail();
             }
         }
     }
@@ -775,7 +775,7 @@ public class UILotteryPage : MonoBehaviour
     {
         RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(LotterySoundId.Lottery_CLICK));
 
-        RenteZo<UIManager>.GetInstance().OpenUI(UIID.UILotteryRulePage, false);
+        UIManager.ShowPage(UIManager.GAME40_GAMEGUIDE_PATH, false);
     }
 
     void OnClickSetting()
@@ -787,12 +787,12 @@ public class UILotteryPage : MonoBehaviour
         if (PlayerPrefs.GetInt("Screen") == 1)
         {
             PlayerPrefs.SetInt("Screen", 2);
-            this.GetComponent<UIWhirlSet>().PlayRecord400(false);
+            this.GetComponent<UIWhirlSet>().SetScreenLayout(false);
         }
         else
         {
             PlayerPrefs.SetInt("Screen", 1);
-            this.GetComponent<UIWhirlSet>().PlayRecord400(true);
+            this.GetComponent<UIWhirlSet>().SetScreenLayout(true);
         }
     }
 
@@ -850,7 +850,7 @@ public class UILotteryPage : MonoBehaviour
                     titleIndo.SetActive(true);
                 }
 
-                m_LiveStream.SetLiveStreamUrl(gameMsg1[m_index].timeVedioAddress, true); //设置视频播放路径
+                m_LiveStream.ChangeLiveUrl(gameMsg1[m_index].timeVedioAddress, true); //设置视频播放路径
                 Debug.Log("当前播放第：" + m_index + "个视频  地址为：" + gameMsg1[m_index].timeVedioAddress);
 
             }
@@ -900,7 +900,7 @@ public class UILotteryPage : MonoBehaviour
                     titleIndoS.SetActive(true);
                 }
 
-                m_LiveStreamS.SetLiveStreamUrl(gameMsg1[m_index].timeVedioAddress, true); //设置视频播放路径
+                m_LiveStreamS.ChangeLiveUrl(gameMsg1[m_index].timeVedioAddress, true); //设置视频播放路径
 
 
             }
@@ -955,7 +955,7 @@ public class UILotteryPage : MonoBehaviour
                     titleIndo.SetActive(true);
                 }
 
-                m_LiveStream.SetLiveStreamUrl(gameMsg1[m_ID].timeVedioAddress, true); //设置视频播放路径
+                m_LiveStream.ChangeLiveUrl(gameMsg1[m_ID].timeVedioAddress, true); //设置视频播放路径
                 Debug.Log("当前播放第：" + m_ID + "个视频  地址为：" + gameMsg1[m_ID].timeVedioAddress);
 
             }
@@ -1003,7 +1003,7 @@ public class UILotteryPage : MonoBehaviour
                     titleIndoS.SetActive(true);
                 }
 
-                m_LiveStreamS.SetLiveStreamUrl(gameMsg1[m_ID].timeVedioAddress, true); //设置视频播放路径
+                m_LiveStreamS.ChangeLiveUrl(gameMsg1[m_ID].timeVedioAddress, true); //设置视频播放路径
 
 
             }
@@ -1093,7 +1093,7 @@ public class UILotteryPage : MonoBehaviour
         // Only Cancel closes the box here. OK does nothing in this callback.
         if (state == enMessageBoxCallBackEvent.CANCEL)
         {
-            RenteZo<UIManager>.GetInstance().CloseUI(UIID.MessageBoxPage);
+            UIManager.HidePage(UIManager.MessageBoxPagePath);
         }
     }
 

@@ -51,7 +51,7 @@ public class UISettingGame40Page : MonoBehaviour
         if (a == enMessageBoxCallBackEvent.OK)
         {
             // The account is logged out before the UI moves to the login state.
-            RenteZo<LobbyManager>.GetInstance().LogoutAccount();
+            RenteZo<LobbyManager>.GetInstance().ReqLogout();
             UIManager.GetInstance().ChangeSingleUIState("CStateLogin", false);
         }
         UIManager.GetInstance().CloseUIForms(EnUIPath.UIMessageBoxPage);
@@ -206,7 +206,7 @@ public class UISettingGame40Page : MonoBehaviour
     {
         if (type == enMessageBoxCallBackEvent.OK)
         {
-            RenteZo<LobbyManager>.GetInstance().LogoutAccount();
+            RenteZo<LobbyManager>.GetInstance().ReqLogout();
             UIManager.GetInstance().ChangeSingleUIState("CStateLogin", false);
         }
         UIManager.GetInstance().CloseUIForms(EnUIPath.UIMessageBoxPage);
