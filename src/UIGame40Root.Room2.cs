@@ -589,4 +589,8 @@ public class Game16QuickBet : GameIDManager
         UIManager.SendGameMessage(ServerCmd.CMD_GAME_MESSAGE, "40", 1, data);
     }
     public override void GetKongqueType(int a) { }
+
+    // P15: the root's names for BackGameTypes and ShowGameType.
+    public void ClearText() { BackGameTypes(); }
+    public void InitBetUIQuick(int a) { ShowGameType(a); }
 }

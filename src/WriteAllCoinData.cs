@@ -313,6 +313,8 @@ public class WriteAllCoinData : MonoBehaviour
 	public static void WriteCoinTxt(Text Odds, int number) { HuanSuanOdds_CoinToString_shujuOdds(Odds, number); }
 	public static void UpdataCash(Text Odds, int number) { HuanSuanOdds_CoinToString_shujuOdds(Odds, number); }
 
+	public static string GetGameName(int LotteryRoomId) { return HuanSuanLotteryRoomName(LotteryRoomId); }
+
 	/// <summary>A coin amount as the panels' headers show it.</summary>
 	public static string ConverCoinData(long number)
 	{

@@ -1,0 +1,31 @@
+// Part of the start (the Unity player's side): what the lottery's prefabs hold and blank placeholders
+// don't give, for its scene ("40"): each sub-game's prefab (UIGame40Root's AllGame and AllGameS, by
+// room type, the quick bet at 14) with its bet panel. The prefabs are put out of the scene's life, as
+// prefabs are; the root's copies of them live.
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class LotteryLayout : MonoBehaviour
+{
+	// Room type (the prefab's index) -> the panel its prefab holds; 0 to 2 are the 4D/3D/2D slots.
+	public static readonly Dictionary<int, Type> Panels = new Dictionary<int, Type>
+	{
+		{ 0, typeof(Game3Combinations) }, { 1, typeof(Game3Combinations) }, { 2, typeof(Game3Combinations) },
+		{ 3, typeof(AddToSlipJituGame) }, { 5, typeof(AddToSlipBebas2DGame) }, { 12, typeof(Game14KembangKempis) },
+		{ 13, typeof(Game15Kombinasi) }, { 14, typeof(Game16QuickBet) },
+	};
+
+	private void Awake()
+	{
+		Transform root = GameObject.Find("UIGame40Root").transform;
+		foreach (string prefabs in new[] { "AllGame", "AllGameS" })
+		{
+			root.Find(prefabs).gameObject.SetActive(false);
+			foreach (KeyValuePair<int, Type> panel in Panels)
+			{
+				root.Find(prefabs + "/" + panel.Key).gameObject.AddComponent(panel.Value);
+			}
+		}
+	}
+}
