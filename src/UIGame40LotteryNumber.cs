@@ -75,7 +75,7 @@ public class UIGame40LotteryNumber : MonoBehaviour
         tableTxt.text = "1/1";
         tableTxtS.text = "1/1";
         AllGameObj(false);
-        KKUIMgr.ShowLoadingUI(KKUIMgr.UIName.UI_TJDR, false);
+        UIManager.ShowPage(UIManager.WaitTipsPage_PATH, false);
         ClientProto.CS_WIN_NUMBER_LOTTERY send = new ClientProto.CS_WIN_NUMBER_LOTTERY();
         send.cmd = 107;
         if (isHide)
@@ -88,18 +88,18 @@ public class UIGame40LotteryNumber : MonoBehaviour
         {
             send.countryType = curCountr;
         }
-        MonoJavaScriptInterface.AddJS_Number_Send(JsonUtility.ToJson(send), false);
+        NetManager.Send(JsonUtility.ToJson(send), false);
 
         // Unregistering before registering keeps repeated queries from stacking duplicate
         // PrintRank handlers.
-        RenteZo<GlobalEventNotify>.GetInstance().UnRegeistListener(EventCmd.S_GetWinNumberLottery, PrintRank);
-        RenteZo<GlobalEventNotify>.GetInstance().RegeistSpecialListener(EventCmd.S_GetWinNumberLottery, PrintRank);
+        RenteZo<GlobalEventNotify>.GetInstance().RemoveListener((int)enGlobalEvents.LOTTERY_WIN_NUMBER, PrintRank);
+        RenteZo<GlobalEventNotify>.GetInstance().AddListener((int)enGlobalEvents.LOTTERY_WIN_NUMBER, PrintRank);
     }
 
 
     void Close()
     {
-        KKUIMgr.ClostUI(KKUIMgr.UIName.UI_ZJHM);
+        UIManager.HidePage(UIManager.GAME40_NUMBAR_PATH);
     }
     void curTableFunc2()
     {
@@ -258,7 +258,7 @@ public class UIGame40LotteryNumber : MonoBehaviour
         tableTxt.text = "1/1";
         tableTxtS.text = "1/1";
         AllGameObj(false);
-        KKUIMgr.ShowLoadingUI(KKUIMgr.UIName.UI_TJDR, false);
+        UIManager.ShowPage(UIManager.WaitTipsPage_PATH, false);
         ClientProto.CS_WIN_NUMBER_LOTTERY send = new ClientProto.CS_WIN_NUMBER_LOTTERY();
         send.cmd = 107;
         if (isHide)
@@ -271,17 +271,17 @@ public class UIGame40LotteryNumber : MonoBehaviour
         {
             send.countryType = curCountr;
         }
-        MonoJavaScriptInterface.AddJS_Number_Send(JsonUtility.ToJson(send), false);
+        NetManager.Send(JsonUtility.ToJson(send), false);
 
-        RenteZo<GlobalEventNotify>.GetInstance().UnRegeistListener(EventCmd.S_GetWinNumberLottery, PrintRank);
-        RenteZo<GlobalEventNotify>.GetInstance().RegeistSpecialListener(EventCmd.S_GetWinNumberLottery, PrintRank);
+        RenteZo<GlobalEventNotify>.GetInstance().RemoveListener((int)enGlobalEvents.LOTTERY_WIN_NUMBER, PrintRank);
+        RenteZo<GlobalEventNotify>.GetInstance().AddListener((int)enGlobalEvents.LOTTERY_WIN_NUMBER, PrintRank);
     }
     /// <summary>
     /// Drops the event subscription so the singleton does not call into a destroyed object.
     /// </summary>
     void OnDestroy()
     {
-        RenteZo<GlobalEventNotify>.GetInstance().UnRegeistListener(EventCmd.S_GetWinNumberLottery, PrintRank);
+        RenteZo<GlobalEventNotify>.GetInstance().RemoveListener((int)enGlobalEvents.LOTTERY_WIN_NUMBER, PrintRank);
     }
 
     void Update()

@@ -89,7 +89,7 @@ public class UIGame40LotteryNumberData : MonoBehaviour
     void Close()
     {
         RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(LotterySoundId.Lottery_CLICK));
-        KKUIMgr.ClostUI(KKUIMgr.UIName.UI_ZJHMDATA);
+        UIManager.HidePage(UIManager.GAME40_NUMBARDATA_PATH);
     }
 
 

@@ -31,7 +31,7 @@ public class UIGame40LotteryNumberDetails : MonoBehaviour {
     {
         // Drops the handler added by QueryWinners so the event does not call into a destroyed
         // object.
-        RenteZo<GlobalEventNotify>.GetInstance().UnsubscribeOnEvent((int)(NotifyType.WIN_WINNER), this.WinWonner);
+        RenteZo<GlobalEventNotify>.GetInstance().RemoveListener((int)enGlobalEvents.LOTTERY_WIN_WINNER, this.WinWonner);
     }
     void LateUpdate()
     {
@@ -54,7 +54,7 @@ public class UIGame40LotteryNumberDetails : MonoBehaviour {
     {
         Debug.Log("查询中奖号码的人数");
         // 开启转菊花
-        BankPageLocator.LockScreen(BankPageLocator.isLock, false);
+        UIManager.ShowPage(UIManager.WaitTipsPage_PATH, false);
         string msg = JsonUtility.ToJson(new CS_WIN_WINNER_Lottery()
         {
             cmd = (int)ServerCmd.CMD_WIN_WINNER,
@@ -64,8 +64,8 @@ public class UIGame40LotteryNumberDetails : MonoBehaviour {
         NetManager.Send(msg, false);
 
         //注册消息接收
-        RenteZo<GlobalEventNotify>.GetInstance().UnsubscribeOnEvent((int)(NotifyType.WIN_WINNER), this.WinWonner);
-        RenteZo<GlobalEventNotify>.GetInstance().SubscribeOnEvent((int)(NotifyType.WIN_WINNER), this.WinWonner);
+        RenteZo<GlobalEventNotify>.GetInstance().RemoveListener((int)enGlobalEvents.LOTTERY_WIN_WINNER, this.WinWonner);
+        RenteZo<GlobalEventNotify>.GetInstance().AddListener((int)enGlobalEvents.LOTTERY_WIN_WINNER, this.WinWonner);
     }
     // 启动
     void Start()
@@ -154,6 +154,6 @@ public class UIGame40LotteryNumberDetails : MonoBehaviour {
         closeS.onClick.AddListener(closeView);
     }
     void closeView(){ // 关闭界面
-        BankPageLocator.AddModule(BankPageLocator.lottery_number_detail);
+        UIManager.HidePage(UIManager.GAME40_NUMBARDETAILS_PATH);
     }
 }

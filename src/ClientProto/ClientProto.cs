@@ -971,6 +971,7 @@ namespace ClientProto {
   public bool kembangKempis;
   public bool kombinasi;
   public int shioWinBetType;
+  public int countryType;
  }
 
  /// <summary>
