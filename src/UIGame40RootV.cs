@@ -109,12 +109,12 @@ public class UIGame40RootV : MonoBehaviour
     void Start()
     {
         imageMask.GetComponent<Button>().onClick.AddListener(ImgMaskClick);
-        GameManager.GetInstance().EnterFunc(GameFuncDefine.enFunc_Lottery);
+        GameManager.GetInstance().SetCurrentFunc(FuncType.enFunc_Lottery);
         speace4D = PlayerPrefs.GetInt("Special4D");
 
-        GlobalEventNotify.GetInstance().AddEventListener(GlobalEventNotifyID.EventID_Game40_Update_Status, HandleCMDGameStatus);
-        GlobalEventNotify.GetInstance().AddEventListener(GlobalEventNotifyID.EventID_ReceiveCMDMessage_LobbyServer, HandleReceiveCMDMessage);
-        GlobalEventNotify.GetInstance().AddEventListener(GlobalEventNotifyID.EventID_Room_Enter, HandleRoomEnter);
+        GlobalEventNotify.GetInstance().AddListener((int)enGlobalEvents.ROOM_REVERT, HandleCMDGameStatus);
+        GlobalEventNotify.GetInstance().AddListener((int)enGlobalEvents.GAME_MESSAGE_NOTIFY, HandleReceiveCMDMessage);
+        GlobalEventNotify.GetInstance().AddListener((int)enGlobalEvents.ROOM_DATA, HandleRoomEnter);
         RefreshGame();
     }
 
@@ -224,11 +224,11 @@ public class UIGame40RootV : MonoBehaviour
     {
         if (btnData == BtnData.num)
         {
-            allGame[currentItem].GetComponent<GameIDManager>().set_AllKeyNum(num);
+            allGame[currentItem].GetComponent<GameIDManager>().__OnLine(num);
         }
         else
         {
-            allGame[currentItem].GetComponent<GameIDManager>().set_AllKeyBet(num);
+            allGame[currentItem].GetComponent<GameIDManager>().__OnLineleChange(num);
         }
     }
 
@@ -261,7 +261,7 @@ public class UIGame40RootV : MonoBehaviour
             // component exists, though.
             if (gameItem.GetComponent<GameIDManager>() != null)
             {
-                gameItem.GetComponent<GameIDManager>().set_CurGameTypeId(record[i]);
+                gameItem.GetComponent<GameIDManager>().__onInit(record[i]);
             }
         }
     }
@@ -294,15 +294,15 @@ public class UIGame40RootV : MonoBehaviour
     /// </summary>
     public void testBtnClick()
     {
-        allGame[currentItem].GetComponent<GameIDManager>().startClick();
+        allGame[currentItem].GetComponent<GameIDManager>().__OnSubmitBet();
     }
 
     private void PurchaseLottery(LotteryProto.SC_SUBS_SEND_BET message)
     {
         if (message.isOk == true)
         {
-            allGame[currentItem].GetComponent<GameIDManager>().ClearData();
-            GameObject detailDlg = DialogManager.ShowDialogFromBottom(DLGTYPE.UILotteryDetailsPage);
+            allGame[currentItem].GetComponent<GameIDManager>().__OnGameOut();
+            GameObject detailDlg = UIManager.ShowPage(UIManager.GAME40_SENDBET_PATH, false);
             if (detailDlg != null)
             {
                 UILotteryDetailsPage detailDlgLogic = detailDlg.GetComponent<UILotteryDetailsPage>();
@@ -321,13 +321,13 @@ public class UIGame40RootV : MonoBehaviour
 
     public void ShowMaleTips(string str)
     {
-        GameObject tipsDlg = DialogManager.ShowDialogMiddle(DLGTYPE.UITipsPage);
+        GameObject tipsDlg = UIManager.ShowPage(UIManager.TipsPagePath, false);
         if (tipsDlg != null)
         {
             UITipsPage uITips = tipsDlg.GetComponent<UITipsPage>();
             if (uITips != null)
             {
-                uITips.SetTips(str, 1f);
+                uITips.OpenTipsPage(str, 1f);
             }
         }
     }
@@ -360,11 +360,11 @@ public class UIGame40RootV : MonoBehaviour
             // balance is left unchanged.
             if (message.jetton > -999999999)
             {
-                LoginManager.GetInstance().setMyCoin(message.jetton);
+                LoginManager.GetInstance().SetCoin(message.jetton);
             }
-            if (GameManager.GetInstance().getCurrentState() == "CStateGame")
+            if (StateManager.GetCurStateName() == "CStateGame")
             {
-                GameManager.GetInstance().GotoState("CStateHome");
+                StateManager.ChangeState("CStateHome");
                 LobbyManager.GetInstance().backReason = string.Empty;
                 //对话框类型
                 if (!string.IsNullOrEmpty(message.reason) && message.reason != "0")
@@ -547,13 +547,13 @@ public class UIGame40RootV : MonoBehaviour
         {
             if (roomEnterBody.isReconnect)
             {
-                GameObject dialog = DialogManager.ShowDialogMiddle(DLGTYPE.UITipsPage);
+                GameObject dialog = UIManager.ShowPage(UIManager.TipsPagePath, false);
                 if (dialog != null)
                 {
                     UITipsPage tipsDlg = dialog.GetComponent<UITipsPage>();
                     if (tipsDlg != null)
                     {
-                        tipsDlg.SetTips(LocManager.GetInstance().GetText(global::GeneralTextId.KEY_GAME4_REVERT_OVER), 1f);
+                        tipsDlg.OpenTipsPage(LocManager.GetInstance().GetText(global::GeneralTextId.KEY_GAME4_REVERT_OVER), 1f);
                     }
                 }
             }
@@ -562,8 +562,8 @@ public class UIGame40RootV : MonoBehaviour
             gameStatus = JsonUtility.FromJson<LotteryProto.SC_SUBS_GAME_STATUS>(fixRoomInfo.fixRoomPrivate);
             mLogicSeq = gameStatus.logicSeq;
             curCountryId = gameStatus.countryType;
-            myCoin.text = Utils.GetDollStr(LoginManager.GetInstance().getMyData().coin);
-            myName.text = LoginManager.GetInstance().getMyData().name;
+            myCoin.text = WelrovoUtils.CountByDot(LoginManager.GetInstance().GetAccountInfo().coin);
+            myName.text = LoginManager.GetInstance().GetAccountInfo().name;
             // QUICK BET is added first so it always lands at dropdown slot 0, which CreateGameItem
             // and the allGame[0] copy below rely on.
             addOption(14);
@@ -577,17 +577,17 @@ public class UIGame40RootV : MonoBehaviour
             dropDown.AddOptions(options);
             for (int j = 0; j < allGame.Count; j++)
             {
-                allGame[j].GetComponent<GameIDManager>().setBottomItem(gameStatus.countryType, gameStatus.gameUniqueId, gameStatus.dateStr);
+                allGame[j].GetComponent<GameIDManager>().__OnGameInit(gameStatus.countryType, gameStatus.gameUniqueId, gameStatus.dateStr);
                 for (int i = 0; i < gameStatus.roomLists.Length; i++)
                 {
                     if (allGame[j].GetComponent<GameIDManager>().curRoomType == gameStatus.roomLists[i].roomType)
                     {
-                        allGame[j].GetComponent<GameIDManager>().SetSingleItemData(gameStatus.roomLists[i]);
+                        allGame[j].GetComponent<GameIDManager>().__OnRoomDataInit(gameStatus.roomLists[i]);
                         // Room types 8 to 12 also fill the quick-bet page at allGame[0], so it can
                         // offer those bets next to their own pages.
                         if (gameStatus.roomLists[i].roomType == 10 || gameStatus.roomLists[i].roomType == 8 || gameStatus.roomLists[i].roomType == 9 || gameStatus.roomLists[i].roomType == 11 || gameStatus.roomLists[i].roomType == 12)
                         {
-                            allGame[0].GetComponent<GameIDManager>().SetSingleItemData(gameStatus.roomLists[i]);
+                            allGame[0].GetComponent<GameIDManager>().__OnRoomDataInit(gameStatus.roomLists[i]);
                         }
                         // Only the first room whose type matches is applied to each page.
                         break;
@@ -614,8 +614,8 @@ public class UIGame40RootV : MonoBehaviour
             {
                 Debug.LogError("ProcessNeedRevertGame:" + logicSeq + ":" + mLogicSeq);
                 mLogicSeq = -1;
-                LobbyManager.GetInstance().revertTime = Time.realtimeSinceStartup + 2.0f;
-                LobbyManager.GetInstance().StartRevertCoolTime();
+                NetManager.SetLastSendHeartBeatTime(Time.realtimeSinceStartup + 2.0f);
+                NetManager.SendRevertGame();
                 return true;
             }
         }
@@ -639,17 +639,17 @@ public class UIGame40RootV : MonoBehaviour
     /// <param name="param"></param>
     private void HandleReceiveCMDMessage(int eventID, object param)
     {
-        fi cs = (fi)param;
+        LotteryMessage cs = (LotteryMessage)param;
         bool bNeedProcess = false;
-        Debug.Log("显示当前的CMD" + cs.cmd);
-        switch (cs.cmd)
+        Debug.Log("显示当前的CMD" + cs._cmd);
+        switch (cs._cmd)
         {
-            case CommandId.LS_SUBS_SEND_BET:
+            case LotteryMessage.SUB_SEND_BET:
                 // Only bet replies are sequence-checked. When a revert is triggered, the bet reply
                 // is dropped without showing its result.
-                bNeedProcess = ProcessNeedRevertGame(cs.sendBetData.logicSeq);
+                bNeedProcess = ProcessNeedRevertGame(cs._sc_subs_send_bet.logicSeq);
                 break;
-            case CommandId.LS_SUBS_ROOM_BACKLOBBY:
+            case LotteryMessage.SUB_BACK_LOBBY:
                 break;
         }
 
@@ -658,13 +658,13 @@ public class UIGame40RootV : MonoBehaviour
             return;
         }
 
-        switch (cs.cmd)
+        switch (cs._cmd)
         {
-            case CommandId.LS_SUBS_SEND_BET:
-                PurchaseLottery(cs.sendBetData);
+            case LotteryMessage.SUB_SEND_BET:
+                PurchaseLottery(cs._sc_subs_send_bet);
                 break;
-            case CommandId.LS_SUBS_ROOM_BACKLOBBY:
-                receiveBackLobby(cs.backLobbyData);
+            case LotteryMessage.SUB_BACK_LOBBY:
+                receiveBackLobby(cs._sc_subs_room_backlobby);
                 break;
         }
     }
@@ -674,7 +674,7 @@ public class UIGame40RootV : MonoBehaviour
     void ImgMaskClick()
     {
         imageMask.SetActive(false);
-        allGame[currentItem].GetComponent<GameIDManager>().inputIGFClose();
+        allGame[currentItem].GetComponent<GameIDManager>().__OnLineInput();
     }
 
     /// <summary>
@@ -683,7 +683,7 @@ public class UIGame40RootV : MonoBehaviour
     void FanhuiClick()
     {
         allGame[currentItem].SetActive(false);
-        allGame[currentItem].GetComponent<GameIDManager>().ClearData();
+        allGame[currentItem].GetComponent<GameIDManager>().__OnGameOut();
         CloseAllKeyBoard();
         smallGamePage.gameObject.SetActive(true);
         gamePage.SetActive(false);
@@ -701,7 +701,7 @@ public class UIGame40RootV : MonoBehaviour
         int num = BitConverter.ToInt32(seedBytes, 0);
         System.Random random = new System.Random(num);
         num = random.Next(0, 9);
-        allGame[currentItem].GetComponent<GameIDManager>().set_RandomNum(num);
+        allGame[currentItem].GetComponent<GameIDManager>().__OnRandomNumber(num);
     }
 
     /// <summary>
@@ -710,7 +710,7 @@ public class UIGame40RootV : MonoBehaviour
     /// <param name="isOn"></param>
     public void setMultiple(bool isOn)
     {
-        allGame[currentItem].GetComponent<GameIDManager>().setMultiple(isOn);
+        allGame[currentItem].GetComponent<GameIDManager>().__OnToggleChange(isOn);
     }
 
     /// <summary>
@@ -736,7 +736,7 @@ public class UIGame40RootV : MonoBehaviour
             if (curGameId != record[dropDown.value] || curGameId == speace4D)
             {
                 allGame[currentItem].SetActive(false);
-                allGame[currentItem].GetComponent<GameIDManager>().ClearData();
+                allGame[currentItem].GetComponent<GameIDManager>().__OnGameOut();
                 CloseAllKeyBoard();
             }
             currentItem = dropDown.value;
@@ -750,9 +750,9 @@ public class UIGame40RootV : MonoBehaviour
         // Avoids creating the notifier during teardown when it has already been destroyed.
         if (GlobalEventNotify.GetInstanceWithoutCreate() != null)
         {
-            GlobalEventNotify.GetInstance().DelEventListener(GlobalEventNotifyID.EventID_Game40_Update_Status, HandleCMDGameStatus);
-            GlobalEventNotify.GetInstance().DelEventListener(GlobalEventNotifyID.EventID_ReceiveCMDMessage_LobbyServer, HandleReceiveCMDMessage);
-            GlobalEventNotify.GetInstance().DelEventListener(GlobalEventNotifyID.EventID_Room_Enter, HandleRoomEnter);
+            GlobalEventNotify.GetInstance().RemoveListener((int)enGlobalEvents.ROOM_REVERT, HandleCMDGameStatus);
+            GlobalEventNotify.GetInstance().RemoveListener((int)enGlobalEvents.GAME_MESSAGE_NOTIFY, HandleReceiveCMDMessage);
+            GlobalEventNotify.GetInstance().RemoveListener((int)enGlobalEvents.ROOM_DATA, HandleRoomEnter);
         }
         imageMask.GetComponent<Button>().onClick.RemoveListener(ImgMaskClick);
     }
@@ -809,7 +809,7 @@ public class UIGame40RootV : MonoBehaviour
     public void testClick()
     {
         Debug.Log("提交 所有押注");
-        allGame[currentItem].GetComponent<GameIDManager>().testClick();
+        allGame[currentItem].GetComponent<GameIDManager>().__OnSubmitBet();
     }
 
     /// <summary>
@@ -849,8 +849,8 @@ public class UIGame40RootV : MonoBehaviour
     {
         LotteryProto.CS_SUBS_SEND_BET subscribe = new LotteryProto.CS_SUBS_SEND_BET();
         string jsonstr = JsonUtility.ToJson(subscribe);
-        DialogManager.ShowDialogMiddle(DLGTYPE.UILoading);
-        NetworkMgrLotteryServer.GetInstance().SendCMD(CommandId.CMD_GAME_MESSAGE, "40", 1, jsonstr);
+        UIManager.ShowPage(UIManager.WaitTipsPage_PATH, false);
+        UIManager.SendGameMessage(ServerCmd.CMD_GAME_MESSAGE, "40", 1, jsonstr);
     }
 
     #region var
@@ -865,6 +865,6 @@ public class UIGame40RootV : MonoBehaviour
     /// <param name="num"></param>
     public void keyClick(int num)
     {
-        allGame[currentItem].GetComponent<GameIDManager>().set_KeyNumText(num);
+        allGame[currentItem].GetComponent<GameIDManager>().__OnLine(num);
     }
 }
