@@ -52,9 +52,9 @@ public class UISettingGame40Page : MonoBehaviour
         {
             // The account is logged out before the UI moves to the login state.
             RenteZo<LobbyManager>.GetInstance().ReqLogout();
-            UIManager.GetInstance().ChangeSingleUIState("CStateLogin", false);
+            StateManager.ChangeState("CStateLogin", false);
         }
-        UIManager.GetInstance().CloseUIForms(EnUIPath.UIMessageBoxPage);
+        UIManager.HidePage(UIManager.MessageBoxPagePath);
     }
     void Start()
     {
@@ -85,18 +85,18 @@ public class UISettingGame40Page : MonoBehaviour
     {
         // Removing before adding keeps at most one registration when the page is refreshed more
         // than once.
-        RenteZo<GlobalEventNotify>.GetInstance().RemoveEventHandler((int)EnLobbyEvent.CHANGE_LOCMANAGER, DealUW3dGameToUIGame);
-        RenteZo<GlobalEventNotify>.GetInstance().AddEventHandler((int)EnLobbyEvent.CHANGE_LOCMANAGER, DealUW3dGameToUIGame);
+        RenteZo<GlobalEventNotify>.GetInstance().RemoveListener((int)enGlobalEvents.CHANGE_LANGUAGE, DealUW3dGameToUIGame);
+        RenteZo<GlobalEventNotify>.GetInstance().AddListener((int)enGlobalEvents.CHANGE_LANGUAGE, DealUW3dGameToUIGame);
         // Each call appends every language to the dropdown again, so repeated refreshes add
         // duplicate entries unless the dropdown clears itself.
         RefreshLanguageItem();
 
         // Sound and music keys store 1 for off and 0 for on, so an unset key shows the open
         // sprite.
-        int soundState = PlayerPrefs.GetInt(GameSetting.SOUND_ONOFF, 0);
+        int soundState = PlayerPrefs.GetInt(GameDefine.SE_SETTING_KEY, 0);
         mSoundImage.sprite = soundState > 0 ? mCloseSprite : mOpenSprite;
 
-        int musicState = PlayerPrefs.GetInt(GameSetting.MUSIC_ONOFF, 0);
+        int musicState = PlayerPrefs.GetInt(GameDefine.BGM_SETTING_KEY, 0);
         mMusicImage.sprite = musicState > 0 ? mCloseSprite : mOpenSprite;
     }
 
@@ -105,19 +105,19 @@ public class UISettingGame40Page : MonoBehaviour
         Debug.Log("音效设置");
 
         //已处于不可用状态
-        int isClose = PlayerPrefs.GetInt(GameSetting.SOUND_ONOFF, 0);
+        int isClose = PlayerPrefs.GetInt(GameDefine.SE_SETTING_KEY, 0);
         // A stored value above zero means sound is off; the key defaults to 0, so a fresh install
         // starts with sound on.
         if (isClose > 0)
         {
-            PlayerPrefs.SetInt(GameSetting.SOUND_ONOFF, 0);
+            PlayerPrefs.SetInt(GameDefine.SE_SETTING_KEY, 0);
             mSoundImage.sprite = mOpenSprite;
 
         }
         else
         {
             
-            PlayerPrefs.SetInt(GameSetting.SOUND_ONOFF, 1);
+            PlayerPrefs.SetInt(GameDefine.SE_SETTING_KEY, 1);
             mSoundImage.sprite = mCloseSprite;
 
             
@@ -133,13 +133,13 @@ public class UISettingGame40Page : MonoBehaviour
         RenteZo<SoundManager>.GetInstance().Play_SE(CommonSound.CLICK);
         // If the message box cannot be opened or has no UIMessageBoxPage, nothing happens and no
         // logout takes place.
-        GameObject uiObj = UIManager.GetInstance().OpenUIForms(EnUIPath.UIMessageBoxPage, false);
+        GameObject uiObj = UIManager.ShowPage(UIManager.MessageBoxPagePath, false);
         if (uiObj != null)
         {
             UIMessageBoxPage msgBox = uiObj.GetComponent<UIMessageBoxPage>();
             if (msgBox != null)
             {
-                msgBox.SetMessageBox(EnMessageBoxType.OK_CACNEL, RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_NOTICE_TITLE), RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_REGISTER_LOCAL_TIPS_9), DialogCallback);
+                msgBox.SetMsgBox(enMessageBoxType.enMessageBoxType_OKCANCEL, RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_NOTICE_TITLE), RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_REGISTER_LOCAL_TIPS_9), DialogCallback);
             }
         }
     }
@@ -148,7 +148,7 @@ public class UISettingGame40Page : MonoBehaviour
     {
         Debug.Log("退出登录");
         RenteZo<SoundManager>.GetInstance().Play_SE(CommonSound.CLICK);
-        GameObject dialogObj = UIManager.GetInstance().OpenUIForms(EnUIPath.UIMessageBoxPage, false);
+        GameObject dialogObj = UIManager.ShowPage(UIManager.MessageBoxPagePath, false);
         if (dialogObj == null)
         {
             return;
@@ -160,7 +160,7 @@ public class UISettingGame40Page : MonoBehaviour
         }
         string title = RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_NOTICE_TITLE);
         string content = RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_REGISTER_LOCAL_TIPS_9);
-        page.SetMessageBox(EnMessageBoxType.OK_CACNEL, title, content, DialogCallback);
+        page.SetMsgBox(enMessageBoxType.enMessageBoxType_OKCANCEL, title, content, DialogCallback);
     }
 
     void AddEvent()
@@ -182,24 +182,24 @@ public class UISettingGame40Page : MonoBehaviour
         Transform root = mSettingRootObj.transform;
         for (int i = 0; i < root.childCount; i++)
         {
-            root.GetChild(i).GetComponent<UISettingPageItem>().OnItemSelect(false);
+            root.GetChild(i).GetComponent<UISettingPageItem>().SetMarkShow(false);
         }
-        item.OnItemSelect(true);
+        item.SetMarkShow(true);
         // The saved key comes from the item, and the change event fires after the save so
         // listeners read the new value.
-        PlayerPrefs.SetString(GameSetting.SETTING_LANGUAGE, item.GetCurItemLocKey());
-        RenteZo<GlobalEventNotify>.GetInstance().FireEvent((int)EnLobbyEvent.CHANGE_LOCMANAGER, null);
+        PlayerPrefs.SetString(TableManager.APP_LANGS, item.GetTag());
+        RenteZo<GlobalEventNotify>.GetInstance().FireEvent((int)enGlobalEvents.CHANGE_LANGUAGE, null);
     }
 
     private void OnSettingClick(UISettingPageItem pet)
     {
         for (int i = 0; i < mSettingRootObj.transform.childCount; i++)
         {
-            mSettingRootObj.transform.GetChild(i).GetComponent<UISettingPageItem>().OnItemSelect(false);
+            mSettingRootObj.transform.GetChild(i).GetComponent<UISettingPageItem>().SetMarkShow(false);
         }
-        pet.OnItemSelect(true);
-        PlayerPrefs.SetString(GameSetting.SETTING_LANGUAGE, pet.GetCurItemLocKey());
-        RenteZo<GlobalEventNotify>.GetInstance().FireEvent((int)EnLobbyEvent.CHANGE_LOCMANAGER, null);
+        pet.SetMarkShow(true);
+        PlayerPrefs.SetString(TableManager.APP_LANGS, pet.GetTag());
+        RenteZo<GlobalEventNotify>.GetInstance().FireEvent((int)enGlobalEvents.CHANGE_LANGUAGE, null);
     }
 
     private void DialogLogOutCallback(enMessageBoxCallBackEvent type)
@@ -207,9 +207,9 @@ public class UISettingGame40Page : MonoBehaviour
         if (type == enMessageBoxCallBackEvent.OK)
         {
             RenteZo<LobbyManager>.GetInstance().ReqLogout();
-            UIManager.GetInstance().ChangeSingleUIState("CStateLogin", false);
+            StateManager.ChangeState("CStateLogin", false);
         }
-        UIManager.GetInstance().CloseUIForms(EnUIPath.UIMessageBoxPage);
+        UIManager.HidePage(UIManager.MessageBoxPagePath);
     }
 
     /// <summary>
@@ -257,9 +257,9 @@ public class UISettingGame40Page : MonoBehaviour
         // just to remove a handler.
         if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
         {
-            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventHandler((int)EnLobbyEvent.CHANGE_LOCMANAGER, DealUW3dGameToUIGame);
+            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveListener((int)enGlobalEvents.CHANGE_LANGUAGE, DealUW3dGameToUIGame);
         }
-        UIManager.GetInstance().CloseUIForms(EnUIPath.UISetting);
+        UIManager.HidePage(UIManager.GAME40_SETTING_PATH);
     }
 
 
@@ -269,17 +269,17 @@ public class UISettingGame40Page : MonoBehaviour
         RenteZo<SoundManager>.GetInstance().Play_SE(CommonSound.SCROLL);
         if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
         {
-            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventHandler((int)EnLobbyEvent.CHANGE_LOCMANAGER, DealUW3dGameToUIGame);
+            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveListener((int)enGlobalEvents.CHANGE_LANGUAGE, DealUW3dGameToUIGame);
         }
-        UIManager.GetInstance().CloseUIForms(EnUIPath.UISetting);
+        UIManager.HidePage(UIManager.GAME40_SETTING_PATH);
     }
     public void OnEnabel()
     {
-        RenteZo<GlobalEventNotify>.GetInstance().RemoveEventHandler((int)EnLobbyEvent.CHANGE_LOCMANAGER, DealUW3dGameToUIGame);
-        RenteZo<GlobalEventNotify>.GetInstance().AddEventHandler((int)EnLobbyEvent.CHANGE_LOCMANAGER, DealUW3dGameToUIGame);
+        RenteZo<GlobalEventNotify>.GetInstance().RemoveListener((int)enGlobalEvents.CHANGE_LANGUAGE, DealUW3dGameToUIGame);
+        RenteZo<GlobalEventNotify>.GetInstance().AddListener((int)enGlobalEvents.CHANGE_LANGUAGE, DealUW3dGameToUIGame);
         RefreshLanguageItem();
 
-        int isSoundClose = PlayerPrefs.GetInt(GameSetting.SOUND_ONOFF, 0);
+        int isSoundClose = PlayerPrefs.GetInt(GameDefine.SE_SETTING_KEY, 0);
         if (isSoundClose > 0)
         {
             mSoundImage.sprite = mCloseSprite;
@@ -289,7 +289,7 @@ public class UISettingGame40Page : MonoBehaviour
             mSoundImage.sprite = mOpenSprite;
         }
 
-        int isMusicClose = PlayerPrefs.GetInt(GameSetting.MUSIC_ONOFF, 0);
+        int isMusicClose = PlayerPrefs.GetInt(GameDefine.BGM_SETTING_KEY, 0);
         if (isMusicClose > 0)
         {
             mMusicImage.sprite = mCloseSprite;
@@ -305,14 +305,14 @@ public class UISettingGame40Page : MonoBehaviour
     {
         // Falls back to "EN" when no language has been saved; if no item matches, the dropdown's
         // current text is left as it was.
-        string curLang = PlayerPrefs.GetString(GameSetting.SETTING_LANGUAGE, "EN");
+        string curLang = PlayerPrefs.GetString(TableManager.APP_LANGS, "EN");
         List<LocalizationItem> items = RenteZo<LocManager>.GetInstance().GetLocalizationList();
 
         mSettingDropdown.onItemEvent = SelectLanguageEvent;
 
         for (int i = 0; i < items.Count; i++)
         {
-            mSettingDropdown.AddItem(items[i].mLanguageDes);
+            mSettingDropdown.AddValue(items[i].mLanguageDes);
             if (curLang.Equals(items[i].mLanguage))
             {
                 mSettingDropdown.mCurText.text = items[i].mLanguageDes;
@@ -348,7 +348,7 @@ public class UISettingGame40Page : MonoBehaviour
                 {
                     for(int i=0;i< board.Length; i++)
                     {
-                        board[i].CutScreen(isHeng);
+                        board[i].SetScreenLayout(isHeng);
                     }
                 }
               
@@ -379,7 +379,7 @@ public class UISettingGame40Page : MonoBehaviour
                 {
                     for (int i = 0; i < board.Length; i++)
                     {
-                        board[i].CutScreen(isHeng);
+                        board[i].SetScreenLayout(isHeng);
                     }
                 }
 
@@ -394,7 +394,7 @@ public class UISettingGame40Page : MonoBehaviour
     {
         if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
         {
-            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventHandler((int)EnLobbyEvent.CHANGE_LOCMANAGER, DealUW3dGameToUIGame);
+            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveListener((int)enGlobalEvents.CHANGE_LANGUAGE, DealUW3dGameToUIGame);
         }
 
         mOpenSprite = null;
@@ -420,7 +420,7 @@ public class UISettingGame40Page : MonoBehaviour
     {
         // Falls back to "EN" when nothing is saved; the label is only set when an item's mLanguage
         // matches the saved value exactly.
-        string selected = PlayerPrefs.GetString(GameSetting.SETTING_LANGUAGE, "EN");
+        string selected = PlayerPrefs.GetString(TableManager.APP_LANGS, "EN");
         List<LocalizationItem> languages = RenteZo<LocManager>.GetInstance().GetLocalizationList();
 
         mSettingDropdown.onItemEvent = SelectLanguageEvent;
@@ -428,7 +428,7 @@ public class UISettingGame40Page : MonoBehaviour
         for (int i = 0; i < languages.Count; i++)
         {
             LocalizationItem language = languages[i];
-            mSettingDropdown.AddItem(language.mLanguageDes);
+            mSettingDropdown.AddValue(language.mLanguageDes);
             if (selected.Equals(language.mLanguage))
             {
                 mSettingDropdown.mCurText.text = language.mLanguageDes;
@@ -443,10 +443,10 @@ public class UISettingGame40Page : MonoBehaviour
     void SelectLanguageEvent(int index)
     {
         string languageStr=RenteZo<LocManager>.GetInstance().GetLocalizationList()[index].mLanguage;
-        PlayerPrefs.SetString(GameSetting.SETTING_LANGUAGE, languageStr);
+        PlayerPrefs.SetString(TableManager.APP_LANGS, languageStr);
         // Listeners such as DealUW3dGameToUIGame read the new language from the saved setting, so
         // the save must come before the event.
-        RenteZo<GlobalEventNotify>.GetInstance().FireEvent((int)EnLobbyEvent.CHANGE_LOCMANAGER, null);
+        RenteZo<GlobalEventNotify>.GetInstance().FireEvent((int)enGlobalEvents.CHANGE_LANGUAGE, null);
 
         // Scans the whole scene for localized texts, so this cost grows with the number of
         // UGUILocText objects.
@@ -460,8 +460,8 @@ public class UISettingGame40Page : MonoBehaviour
     private void OnSelectLanguage(int index)
     {
         LocalizationItem item = RenteZo<LocManager>.GetInstance().GetLocalizationList()[index];
-        PlayerPrefs.SetString(GameSetting.SETTING_LANGUAGE, item.mLanguage);
-        RenteZo<GlobalEventNotify>.GetInstance().FireEvent((int)EnLobbyEvent.CHANGE_LOCMANAGER, null);
+        PlayerPrefs.SetString(TableManager.APP_LANGS, item.mLanguage);
+        RenteZo<GlobalEventNotify>.GetInstance().FireEvent((int)enGlobalEvents.CHANGE_LANGUAGE, null);
 
         foreach (UGUILocText locText in GameObject.FindObjectsOfType<UGUILocText>())
         {
@@ -487,7 +487,7 @@ public class UISettingGame40Page : MonoBehaviour
     {
         if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
         {
-            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventHandler((int)EnLobbyEvent.CHANGE_LOCMANAGER, DealUW3dGameToUIGame);
+            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveListener((int)enGlobalEvents.CHANGE_LANGUAGE, DealUW3dGameToUIGame);
         }
 
         mOpenSprite = null;
@@ -521,12 +521,12 @@ public class UISettingGame40Page : MonoBehaviour
         Debug.Log("音乐设置");
        
         //已处于不可用状态
-        int isClose = PlayerPrefs.GetInt(GameSetting.MUSIC_ONOFF, 0);
+        int isClose = PlayerPrefs.GetInt(GameDefine.BGM_SETTING_KEY, 0);
         // Same off-is-positive rule as sound: 1 means music is off, so this branch turns music
         // back on and resumes the lobby track.
         if (isClose > 0)
         {
-            PlayerPrefs.SetInt(GameSetting.MUSIC_ONOFF, 0);
+            PlayerPrefs.SetInt(GameDefine.BGM_SETTING_KEY, 0);
             mMusicImage.sprite = mOpenSprite;
             //恢复播放大厅背景音乐
             RenteZo<SoundManager>.GetInstance().Play_BGM(CommonSound.BGM_LOGIN,false);
@@ -534,7 +534,7 @@ public class UISettingGame40Page : MonoBehaviour
         else
         {
             //停止播放大厅背景音乐
-            PlayerPrefs.SetInt(GameSetting.MUSIC_ONOFF, 1);
+            PlayerPrefs.SetInt(GameDefine.BGM_SETTING_KEY, 1);
             mMusicImage.sprite = mCloseSprite;
             //停止播放背景音乐
             RenteZo<SoundManager>.GetInstance().Stop_BGM();
@@ -547,10 +547,10 @@ public class UISettingGame40Page : MonoBehaviour
     {
         Debug.Log("音乐设置");
         //已处于不可用状态
-        int isClose = PlayerPrefs.GetInt(GameSetting.MUSIC_ONOFF, 0);
+        int isClose = PlayerPrefs.GetInt(GameDefine.BGM_SETTING_KEY, 0);
         if (isClose > 0)
         {
-            PlayerPrefs.SetInt(GameSetting.MUSIC_ONOFF, 0);
+            PlayerPrefs.SetInt(GameDefine.BGM_SETTING_KEY, 0);
             mMusicImage.sprite = mOpenSprite;
             //恢复播放大厅背景音乐
             RenteZo<SoundManager>.GetInstance().Play_BGM(CommonSound.BGM_LOGIN, false);
@@ -558,7 +558,7 @@ public class UISettingGame40Page : MonoBehaviour
         else
         {
             //停止播放大厅背景音乐
-            PlayerPrefs.SetInt(GameSetting.MUSIC_ONOFF, 1);
+            PlayerPrefs.SetInt(GameDefine.BGM_SETTING_KEY, 1);
             mMusicImage.sprite = mCloseSprite;
             //停止播放背景音乐
             RenteZo<SoundManager>.GetInstance().Stop_BGM();
@@ -571,17 +571,17 @@ public class UISettingGame40Page : MonoBehaviour
         Debug.Log("音效设置");
 
         //已处于不可用状态
-        int isClose = PlayerPrefs.GetInt(GameSetting.SOUND_ONOFF, 0);
+        int isClose = PlayerPrefs.GetInt(GameDefine.SE_SETTING_KEY, 0);
         if (isClose > 0)
         {
-            PlayerPrefs.SetInt(GameSetting.SOUND_ONOFF, 0);
+            PlayerPrefs.SetInt(GameDefine.SE_SETTING_KEY, 0);
             mSoundImage.sprite = mOpenSprite;
 
         }
         else
         {
             
-            PlayerPrefs.SetInt(GameSetting.SOUND_ONOFF, 1);
+            PlayerPrefs.SetInt(GameDefine.SE_SETTING_KEY, 1);
             mSoundImage.sprite = mCloseSprite;
 
             

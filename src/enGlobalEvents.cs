@@ -10,5 +10,7 @@ public enum enGlobalEvents
 	ROOM_DATA = 6,
 	LOBBY_WORD_GAME = 26,
 	LOTTERY_WIN_NUMBER = 4001,
-	LOTTERY_WIN_WINNER = 4002
+	LOTTERY_WIN_WINNER = 4002,
+	// the language chosen (UISettingPage fires it as 5)
+	CHANGE_LANGUAGE = 5
 }
