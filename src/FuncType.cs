@@ -16,6 +16,10 @@ public enum FuncType
 	enFunc_CashCove,
 	// P10
 	enFunc_FiveDragonNew,
+	// P12
+	enFunc_SuperDragon,
+	enFunc_SDDeluxe,
+	enFunc_BirdParty,
 	// P14
 	enFunc_Lottery
 }

@@ -70,17 +70,65 @@ namespace UnityEngine
 						for (int i = 0; i < Count(f); i++) list.Add(Make(c, ft.GetGenericArguments()[0], i.ToString(), f.Name));
 						f.SetValue(c, list);
 					}
-					else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>) && value is IList plain && plain.Count > 0
+					else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>) && value is IList plain
+						&& (plain.Count > 0 || HoldsObjects(ft.GetGenericArguments()[0]))
 						&& ft.GetGenericArguments()[0].IsClass && ft.GetGenericArguments()[0].IsSerializable && !typeof(Object).IsAssignableFrom(ft.GetGenericArguments()[0]))
 					{
-						// the prefab's entries of a list the code starts with one of: blank ones up to Engine.PlaceholderCount
+						// the prefab's entries of a list the code starts with one of, or of a list of entries that refer to
+						// the prefab's objects: blank ones up to Engine.PlaceholderCount, their objects children "<field>/<i>/..."
 						while (plain.Count < Engine.PlaceholderCount) plain.Add(Activator.CreateInstance(ft.GetGenericArguments()[0]));
+						for (int i = 0; i < plain.Count; i++)
+							if (plain[i] != null) FillEntry(Child(Container(c, f.Name), i.ToString()), plain[i]);
 					}
 					else if (Fillable(ft) && !(value is Object v && v))
 						f.SetValue(c, Make(c, ft, f.Name));
 				}
 			}
 			finally { s_Depth--; }
+		}
+
+		// A [Serializable] class (not an object) whose fields refer to objects: only a prefab fills it.
+		static bool HoldsObjects(Type t)
+		{
+			return t.IsClass && t.IsSerializable && !typeof(Object).IsAssignableFrom(t) && SerializedFields(t, null).Any(f => Fillable(f.FieldType) || IsObjectList(f.FieldType));
+		}
+
+		static bool IsObjectList(Type t)
+		{
+			return t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>) && Fillable(t.GetGenericArguments()[0]);
+		}
+
+		// An entry's null object fields (and missing lists of them) get blank children of the entry's child.
+		static void FillEntry(Transform parent, object entry)
+		{
+			foreach (FieldInfo f in SerializedFields(entry.GetType(), null))
+			{
+				Type ft = f.FieldType;
+				object value = f.GetValue(entry);
+				if (Fillable(ft) && !(value is Object o && o))
+					f.SetValue(entry, MakeUnder(parent, ft, f.Name));
+				else if (IsObjectList(ft) && value == null)
+				{
+					var list = (IList)Activator.CreateInstance(ft);
+					Transform group = NamedChild(parent, f.Name) ?? Child(parent, f.Name);
+					for (int i = 0; i < Engine.PlaceholderCount; i++) list.Add(MakeUnder(group, ft.GetGenericArguments()[0], i.ToString()));
+					f.SetValue(entry, list);
+				}
+			}
+		}
+
+		static Object MakeUnder(Transform parent, Type t, string name)
+		{
+			if (t == typeof(GameObject) || typeof(Component).IsAssignableFrom(t))
+			{
+				Transform child = NamedChild(parent, name) ?? Child(parent, name);
+				if (t == typeof(GameObject)) return child.gameObject;
+				if (typeof(Transform).IsAssignableFrom(t)) return child;
+				return child.gameObject.GetOrAdd(t);
+			}
+			var asset = (Object)Activator.CreateInstance(t == typeof(Texture) ? typeof(Texture2D) : t, true);
+			asset.name = name;
+			return asset;
 		}
 
 		static bool Fillable(Type t)
