@@ -799,6 +799,8 @@ public class LobbyManager : RenteZo<LobbyManager>
 			data = new Game20.gd { pq = JsonUtility.FromJson<SuperDragonDeluxeProto.SC_SUBS_QUERY_ROOMLIST>(msg.body.privatedata) };
 		}
 		RenteZo<GlobalEventNotify>.GetInstance().FireEvent(SLOT_ROOM_LIST_EVENT, data);
+	}
+
 	// P14
 	/// <summary>
 	/// Asks the lottery for its countries (sub-command 11); its page hears them as a game message.
