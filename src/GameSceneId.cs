@@ -14,10 +14,10 @@ internal static class GameSceneId
 	internal const string wu = "GAME_MUSIC_SWITCH";
 
 	/// <summary>
-	/// A log line marked with its level: 1 before a change, 2 after it, 4 a failure.
+	/// GameDefine.ColorText under its short name.
 	/// </summary>
 	internal static string bed(int level, string text)
 	{
-		return "[" + level + "] " + text;
+		return GameDefine.ColorText(level, text);
 	}
 }

@@ -313,11 +313,16 @@ public class WriteAllCoinData : MonoBehaviour
 	public static void WriteCoinTxt(Text Odds, int number) { HuanSuanOdds_CoinToString_shujuOdds(Odds, number); }
 	public static void UpdataCash(Text Odds, int number) { HuanSuanOdds_CoinToString_shujuOdds(Odds, number); }
 
-	public static string GetGameName(int LotteryRoomId) { return HuanSuanLotteryRoomName(LotteryRoomId); }
-
 	/// <summary>A coin amount as the panels' headers show it.</summary>
 	public static string ConverCoinData(long number)
 	{
 		return number.D();
+	}
+
+	// P14: the name of a lottery country (1 to 6) over its pool
+	public static string GetGameName(int countryType)
+	{
+		string[] names = { "", "SINGAPORE", "HONGKONG", "SYDNEY", "TAIWAN", "CHINA", "KOREA" };
+		return countryType > 0 && countryType < names.Length ? names[countryType] : string.Empty;
 	}
 }
