@@ -9,11 +9,10 @@ using UnityEngine;
 public class LotteryLayout : MonoBehaviour
 {
 	// Room type (the prefab's index) -> the panel its prefab holds; 0 to 2 are the 4D/3D/2D slots.
-	public static readonly Dictionary<int, Type> Panels = new Dictionary<int, Type>
+	public static readonly Dictionary<int, string> Panels = new Dictionary<int, string>
 	{
-		{ 0, typeof(Game3Combinations) }, { 1, typeof(Game3Combinations) }, { 2, typeof(Game3Combinations) },
-		{ 3, typeof(AddToSlipJituGame) }, { 5, typeof(AddToSlipBebas2DGame) }, { 12, typeof(Game14KembangKempis) },
-		{ 13, typeof(Game15Kombinasi) }, { 14, typeof(Game16QuickBet) },
+		{ 0, "Game3Combinations" }, { 1, "Game3Combinations" }, { 2, "Game3Combinations" }, { 3, "AddToSlipJituGame" },
+		{ 5, "AddToSlipBebas2DGame" }, { 12, "Game14KembangKempis" }, { 13, "Game15Kombinasi" }, { 14, "Game16QuickBet" },
 	};
 
 	private void Awake()
@@ -22,9 +21,9 @@ public class LotteryLayout : MonoBehaviour
 		foreach (string prefabs in new[] { "AllGame", "AllGameS" })
 		{
 			root.Find(prefabs).gameObject.SetActive(false);
-			foreach (KeyValuePair<int, Type> panel in Panels)
+			foreach (KeyValuePair<int, string> panel in Panels)
 			{
-				root.Find(prefabs + "/" + panel.Key).gameObject.AddComponent(panel.Value);
+				root.Find(prefabs + "/" + panel.Key).gameObject.AddComponent(Type.GetType(panel.Value + ", Game"));
 			}
 		}
 	}

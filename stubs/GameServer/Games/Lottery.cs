@@ -89,10 +89,10 @@ namespace GameServer
 			return new[] { modeA ? 1 : 2 }.Concat(OtherPlays).Select(roomType => roomType <= 2
 				? new Play
 				{
-					roomType = roomType, odds = DigitOdds.Select((o, i) => new Odds { betType = i + 1, odds = o, odds_1 = o / 10, odds_2 = o / 20 }).ToArray(),
-					blockNum = new[] { new SpecialOdds { betType = 1, detail = new[] { new Special { specalNum = BlockedNumber } } } }
+					roomType = roomType, odds = Enumerable.Range(1, 5).Select(t => DigitOdds[4 - Digits(t)]).Select((o, i) => new Odds { betType = (modeA ? 1 : 21) + i, odds = o, odds_1 = o / 10, odds_2 = o / 20 }).ToArray(),
+					blockNum = new[] { new SpecialOdds { betType = modeA ? 1 : 21, detail = new[] { new Special { specalNum = BlockedNumber } } } }
 				}
-				: new Play { roomType = roomType, odds = new[] { new Odds { betType = 1, odds = 19500 }, new Odds { betType = 2, odds = 19500 } } }).ToList();
+				: new Play { roomType = roomType, odds = (PanelBets.TryGetValue(roomType, out int[] types) ? types : new[] { 1, 2 }).Select(t => new Odds { betType = t, odds = 19500 }).ToArray() }).ToList();
 		}
 
 		/// <summary>Draws every country whose time has come (the client's requests look at the draws).</summary>
@@ -114,7 +114,7 @@ namespace GameServer
 			c.Next = DateTime.UtcNow.AddSeconds(DrawSeconds);
 			foreach (Bet b in Bets.Where(b => b.status == "wait" && b.countryType == countryType && b.periode == d.periode))
 			{
-				int odds = Ends(d.number1st, b.betNumber) ? b.odds : Ends(d.number2st, b.betNumber) ? b.odds_1 : Ends(d.number3st, b.betNumber) ? b.odds_2 : 0;
+				int odds = Wins(d.number1st, b) ? b.odds : Wins(d.number2st, b) ? b.odds_1 : Wins(d.number3st, b) ? b.odds_2 : 0;
 				b.winJetton = b.betJetton * odds / 10000;
 				b.status = b.winJetton > 0 ? "win" : "lose";
 				if (b.winJetton > 0)
@@ -126,6 +126,33 @@ namespace GameServer
 		}
 
 		static string Number() { return Random.Next(10000).ToString("D4"); }
+
+		// P15: the bet types the bet panels send. The 4D play: 1 4D, 2 3D, 3 2D front, 4 2D middle, 5 2D rear
+		// (21 to 25 in mode B), each on its own places of the number; Colok Jitu (play 3): 101 to 104, one digit
+		// on the 1st to 4th place; Colok Bebas 2D (play 5): 301, both digits anywhere in the number.
+		static readonly Dictionary<int, int[]> PanelBets = new Dictionary<int, int[]> { { 3, new[] { 101, 102, 103, 104 } }, { 5, new[] { 301 } } };
+
+		/// <summary>The digits a bet of the 4D play reads.</summary>
+		static int Digits(int betType) { return betType % 20 == 1 ? 4 : betType % 20 == 2 ? 3 : 2; }
+
+		/// <summary>Whether a prize's number wins a bet, by its play's rule.</summary>
+		static bool Wins(string number, Bet b)
+		{
+			if (b.roomType <= 2)
+			{
+				int t = b.betType % 20;
+				return number.Substring(t == 3 ? 0 : t == 4 ? 1 : 4 - Digits(t), Digits(t)) == b.betNumber;
+			}
+			if (b.betType >= 101 && b.betType <= 104)
+			{
+				return b.betNumber.Length == 1 && number[b.betType - 101] == b.betNumber[0];
+			}
+			if (b.betType == 301)
+			{
+				return b.betNumber.Length == 2 && number.IndexOf(b.betNumber[0]) >= 0 && number.Remove(number.IndexOf(b.betNumber[0]), 1).IndexOf(b.betNumber[1]) >= 0;
+			}
+			return Ends(number, b.betNumber);
+		}
 
 		static bool Ends(string number, string bet) { return !string.IsNullOrEmpty(bet) && bet.All(char.IsDigit) && number.EndsWith(bet); }
 
@@ -276,7 +303,7 @@ namespace GameServer
 			{
 				return "This play has no such bet";
 			}
-			if (b.roomType <= 2 && (b.betNumber.Length < 2 || b.betNumber.Length > 4 || !b.betNumber.All(char.IsDigit) || b.betType != 5 - b.betNumber.Length))
+			if (b.roomType <= 2 && (b.betNumber.Length < 2 || b.betNumber.Length > 4 || !b.betNumber.All(char.IsDigit) || Digits(b.betType) != b.betNumber.Length))
 			{
 				return "A 4D, 3D or 2D bet takes as many digits";
 			}
