@@ -30,6 +30,7 @@ public class Player
 		{ "5", new[] { typeof(UIGame5Root) } },
 		{ "18", new[] { typeof(Game18.UIGame18Root), typeof(CashCoveLayout), typeof(Game18.CashCoveGameScene) } },
 		{ "17", new[] { System.Type.GetType("Game17New.UIGame17NewRoot, Game") } },
+		{ "40", new[] { System.Type.GetType("UIGame40Root, Game") } },
 		{ "19", new[] { System.Type.GetType("Solrilor.UIGame19Root, Game") } },
 		{ "20", new[] { System.Type.GetType("Game20.UIGame20Root, Game") } },
 		{ "21", new[] { System.Type.GetType("Game21.UIGame21Root, Game") } },
@@ -45,6 +46,7 @@ public class Player
 		{ "UIGame5PlayerResult.mWinTextImg", 5 }, { "UIGame5ResultPage.mResultItemArray", 4 }, { "UIGame5UserBar.mUserBarItemArray", 8 },
 		{ "UIGame5ConfirmPage.mSliderShowImage", 33 }, { "UIGame5HistoryPage.mHistoryPlayers", 5 },
 		{ "UIGame5ChatPage", 2 }, { "UIGame5ProfilePage", 1 },
+		{ "UIGame40Root.AllGame", 15 }, { "UIGame40Root.AllGameS", 15 },
 	};
 
 	// Wall time given to each frame of `wait`: a user's time, in which the server's replies arrive.
