@@ -103,11 +103,6 @@ public class UILobby : MonoBehaviour
             {
                 page.GetComponent<UIRoomFivePage>().RequestRoomDataSubs(gameType);
             }
-            // P14: the lottery's country page asks for its countries
-            else if (gameType == "40")
-            {
-                page.GetComponent<UILotteryPage>().InitPage(gameType);
-            }
             // P10: the slot list's new five-dragon item opens the game's room page (UIRoomSlotMachine.OnSubGameToOpen
             // with "1017"); until that list is in the build the lobby's item opens it over the slot lobby.
             if (gameType == "17")

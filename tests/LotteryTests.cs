@@ -1,0 +1,61 @@
+using System.Collections.Generic;
+using Xunit;
+
+// Issue 16: the lottery (game 40): a country chosen on the lobby's lottery page, its plays at the
+// root, the winning numbers with their plays and winners, the way back to
+// the lobby. Each test has its own account; the draws a test needs are made on the server.
+public class LotteryTests
+{
+	// The lottery's pages wait for UIBankRecordPage (P02), which their transaction buttons open.
+	private const string Waits = "UILotteryPage and UILotteryGamePage wait for UIBankRecordPage (P02)";
+
+	private const string Root = "UIGame40Root/";
+
+	// A new account with coins, logged in, at country 1 of the lottery in its 4D mode A.
+	private static List<string> ToCountry(string name)
+	{
+		lock (GameServer.Server.Sync)
+		{
+			GameServer.State.AddAccount(name, "pw" + name, 500000).NickName = name;
+		}
+		string loop = "click DyUIRoot/LobbyPageVertical/mLoopView/40";
+		return new List<string> { "until LoginPage/mLoginButton", "wait 30",
+			"type DyUIRoot/LoginPage/mUserNameInputField " + name, "type DyUIRoot/LoginPage/mPasswordInputField pw" + name,
+			"click DyUIRoot/LoginPage/mLoginButton", "until LobbyPageVertical/mNameText", "wait 30", loop, "wait 30", loop,
+			"until LotteryPage/countryBtn/1/Image/TextTotal", "click DyUIRoot/LotteryPage/countryBtn/1", "wait 10",
+			"click DyUIRoot/LotteryPage/typeA", "until " + Root + "myCoin" };
+	}
+
+	[Fact(Skip = Waits)]
+	public void ACountryOpensItsRootAndTheWayBackShowsTheServersBalance()
+	{
+		string name = Harness.NewName("lotto");
+		List<string> lines = ToCountry(name);
+		lines.AddRange(new[] { "echo root", "show", "click " + Root + "smallGamePage/returnGame", "until LobbyPageVertical/mNameText", "wait 30", "echo lobby", "show" });
+		string screen = Harness.Play(lines.ToArray());
+		string root = screen.Substring(screen.IndexOf("root\n"));
+		Assert.Contains(Root + "myCoin \"500,000\"", root);
+		Assert.Contains(Root + "myName \"" + name + "\"", root);
+		string lobby = screen.Substring(screen.IndexOf("lobby\n"));
+		Assert.DoesNotContain(Root, lobby);
+		Assert.Contains("mNameText \"" + name + "\"", lobby);
+	}
+
+	[Fact(Skip = Waits)]
+	public void TheWinningNumbersShowADrawWithItsPlays()
+	{
+		string name = Harness.NewName("lottod");
+		GameServer.Lottery.Draw draw;
+		lock (GameServer.Server.Sync)
+		{
+			draw = GameServer.Lottery.DrawNow(1);
+		}
+		List<string> lines = ToCountry(name);
+		lines.AddRange(new[] { "click " + Root + "smallGamePage/prizeNum", "until LotteryNumbar/obj/0/mNumberText", "echo numbers", "show",
+			"click DyUIRoot/LotteryNumbar/obj/0/mDataButton", "until LotteryNumbarData", "echo plays", "show" });
+		string screen = Harness.Play(lines.ToArray());
+		string numbers = screen.Substring(screen.IndexOf("numbers\n"));
+		Assert.Contains("LotteryNumbar/obj/0/mNumberText \"" + draw.number1st + "\"", numbers);
+		Assert.Contains("\"Number:" + draw.number1st, screen.Substring(screen.IndexOf("plays\n")));
+	}
+}
