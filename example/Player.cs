@@ -30,10 +30,10 @@ public class Player
 		{ "5", new[] { typeof(UIGame5Root) } },
 		{ "18", new[] { typeof(Game18.UIGame18Root), typeof(CashCoveLayout), typeof(Game18.CashCoveGameScene) } },
 		{ "17", new[] { System.Type.GetType("Game17New.UIGame17NewRoot, Game") } },
+		{ "40", new[] { System.Type.GetType("UIGame40Root, Game"), typeof(LotteryLayout) } },
 		{ "19", new[] { System.Type.GetType("Solrilor.UIGame19Root, Game") } },
 		{ "20", new[] { System.Type.GetType("Game20.UIGame20Root, Game") } },
 		{ "21", new[] { System.Type.GetType("Game21.UIGame21Root, Game") } },
-		{ "40", new[] { System.Type.GetType("UIGame40Root, Game"), typeof(LotteryLayout) } },
 	};
 
 	// The elements of the prefabs' arrays the code counts on ("Type.field"), and how many of a script a prefab holds
