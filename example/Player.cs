@@ -237,6 +237,7 @@ public class Player
 		{
 			PointerEventData data = new PointerEventData(EventSystem.current);
 			data.pointerPress = go;
+			data.pointerCurrentRaycast = new RaycastResult { gameObject = go };
 			foreach (MonoBehaviour behaviour in go.GetComponents<MonoBehaviour>())
 			{
 				(behaviour as IPointerDownHandler)?.OnPointerDown(data);

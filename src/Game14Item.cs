@@ -132,7 +132,7 @@ public class Game14Item : MonoBehaviour
 	private void SelectButton (Transform button)
 	{
 		StopCoroutine ("LoopFlash");
-		UIGame40Root.GetInstance().BetKeys();
+		UIGame40Root.GetInstance().ShowKeys();
 		UIGame40Root.GetInstance().ClearRows();
 		UIGame40Root.GetInstance().SelectRow(curItemId);
 		button.Find ("ImageBg").gameObject.SetActive (true);

@@ -148,7 +148,7 @@ public class Game16Item4 : MonoBehaviour, Game16BetItem
                     this.odds = float.Parse(this.oddsT[index].text.Substring(0, this.oddsT[index].text.Length));
                     UIGame40Root.GetInstance().ClearRows();
                     UIGame40Root.GetInstance().SelectRow(curItemId);
-                    UIGame40Root.GetInstance().BetKeys();
+                    UIGame40Root.GetInstance().ShowKeys();
                 }
             }
             else

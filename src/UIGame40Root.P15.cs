@@ -25,17 +25,9 @@ public partial class UIGame40Root
         CurPanel().ResetBetBtn();
     }
 
-    /// <summary>The keypad types the picked row's digits.</summary>
-    public void NumKeys()
+    /// <summary>The keypad comes up for the picked row; the row has set what it types (btnData).</summary>
+    public void ShowKeys()
     {
-        btnData = BtnData.num;
-        ProjectTouchDown();
-    }
-
-    /// <summary>The keypad types the picked row's stake.</summary>
-    public void BetKeys()
-    {
-        btnData = BtnData.bet;
         ProjectTouchDown();
     }
 
@@ -81,19 +73,19 @@ public partial class UIGame40Root
     public void ClearSelection() { ClearRows(); }
     public void ClearReturn() { ClearRows(); }
     public void ResetTempLotteryScore() { ClearRows(); }
-    public void SetSelectTxt() { BetKeys(); }
-    public void clickBetBtn() { BetKeys(); }
-    public void SetInputBetState() { BetKeys(); }
-    public void openBetNum() { BetKeys(); }
-    public void ShowKeyboard() { BetKeys(); }
-    public void UpdateBetStatus() { BetKeys(); }
-    public void SetSelectOdds() { NumKeys(); }
-    public void clickPayToBtn() { NumKeys(); }
-    public void SetInputVoteState() { NumKeys(); }
-    public void showNumBorder() { NumKeys(); }
-    public void openWrite() { NumKeys(); }
-    public void GetPoolData() { NumKeys(); }
-    public void ReSetData() { NumKeys(); }
+    public void SetSelectTxt() { ShowKeys(); }
+    public void clickBetBtn() { ShowKeys(); }
+    public void SetInputBetState() { ShowKeys(); }
+    public void openBetNum() { ShowKeys(); }
+    public void ShowKeyboard() { ShowKeys(); }
+    public void UpdateBetStatus() { ShowKeys(); }
+    public void SetSelectOdds() { ShowKeys(); }
+    public void clickPayToBtn() { ShowKeys(); }
+    public void SetInputVoteState() { ShowKeys(); }
+    public void showNumBorder() { ShowKeys(); }
+    public void openWrite() { ShowKeys(); }
+    public void GetPoolData() { ShowKeys(); }
+    public void ReSetData() { ShowKeys(); }
     public void CloseKeyBoard() { CloseKeys(); }
     public void HideKeyboard() { CloseKeys(); }
     public void closeWrite() { CloseKeys(); }
