@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
@@ -19,6 +20,43 @@ public class LotteryPanelTests
 		row.transform.SetParent(panel.transform, false);
 		Engine.Step();
 		return row;
+	}
+
+	// Colok Jitu (play 3): a digit on a place, a stake, the odds the server gives; the line goes to the
+	// slip and the slip to the server, which takes the stake and settles the bet at its draw.
+	[Fact]
+	public void AJituBetGoesToTheSlipAndTheServerSettlesIt()
+	{
+		string name = Harness.NewName("jitu");
+		lock (GameServer.Server.Sync)
+		{
+			GameServer.State.AddAccount(name, "pw" + name, 500000).NickName = name;
+		}
+		string loop = "click DyUIRoot/LobbyPageVertical/mLoopView/40", panel = "UIGame40Root/gameMiddleS/3(Clone)/", keys = "UIGame40Root/keysObjS/";
+		string screen = Harness.Play("until LoginPage/mLoginButton", "wait 30", "type DyUIRoot/LoginPage/mUserNameInputField " + name,
+			"type DyUIRoot/LoginPage/mPasswordInputField pw" + name, "click DyUIRoot/LoginPage/mLoginButton", "until LobbyPageVertical/mNameText",
+			"wait 30", loop, "wait 30", loop, "until LotteryPage/countryBtn/1/Image/TextTotal", "click DyUIRoot/LotteryPage/countryBtn/1", "wait 10",
+			"click DyUIRoot/LotteryPage/typeA", "until UIGame40Root/myCoin", "click UIGame40Root/smallGamePage/gameBtn/3", "wait 30",
+			"click " + panel + "numsBtn/0", "wait 5", "click " + keys + "numItems/7", "wait 40", "click " + panel + "payBet", "wait 5",
+			"click " + keys + "numItems/1", "click " + keys + "numItems/0", "click " + keys + "numItems/0", "wait 5", "echo pick", "show",
+			"click " + keys + "AddSlip", "click " + keys + "confirm", "until myCoinS \"499,900\"", "echo sent", "show");
+		string pick = screen.Substring(screen.IndexOf("pick\n"));
+		Assert.Contains(panel + "txtType \"As\"", pick);
+		Assert.Contains(panel + "odds/0/Text \"1.95x\"", pick);
+		Assert.Contains(panel + "objSlip/0/txtNum \"7\"", screen.Substring(screen.IndexOf("sent\n")));
+		GameServer.Lottery.Bet bet;
+		lock (GameServer.Server.Sync)
+		{
+			bet = GameServer.Lottery.Bets.Single(b => b.Owner.Name == name);
+			Assert.Equal(101, bet.betType);
+			Assert.Equal("7", bet.betNumber);
+			GameServer.Lottery.Draw draw = GameServer.Lottery.DrawNow(1);
+			Assert.NotEqual("wait", bet.status);
+			if (draw.periode == bet.periode)
+			{
+				Assert.Equal(new[] { draw.number1st, draw.number2st, draw.number3st }.Any(n => n[0] == '7') ? "win" : "lose", bet.status);
+			}
+		}
 	}
 
 	// Game1Item: the digits picked (left to right) give the bet type: 4D 1, 3D 2, 2D front 3, middle 4,
