@@ -26,8 +26,13 @@ namespace GameServer
 		public static readonly string[] Countries = { "", "SINGAPORE", "HONGKONG", "SYDNEY", "TAIWAN", "CHINA", "KOREA" };
 		/// <summary>The plays beside the 4D one (1 in mode A, 2 in mode B) that every country offers.</summary>
 		static readonly int[] OtherPlays = { 3, 4, 5, 6 };
-		/// <summary>Bet types of the 4D play by the digits they read: 1 four, 2 three, 3 two.</summary>
-		static readonly int[] DigitOdds = { 30000000, 4000000, 700000 };
+		/// <summary>Odds of the 4D play's bet types (20 more in mode B): 1 the four digits, 2 the last three, 3 the first
+		/// two, 4 the middle two, 5 the last two.</summary>
+		static readonly int[] DigitOdds = { 30000000, 4000000, 700000, 700000, 700000 };
+		/// <summary>Where a bet type of the 4D play reads the number: first digit and how many.</summary>
+		static readonly int[][] DigitPlace = { new[] { 0, 4 }, new[] { 1, 3 }, new[] { 0, 2 }, new[] { 1, 2 }, new[] { 2, 2 } };
+		/// <summary>The bet types the other plays take (their panels' own numbers).</summary>
+		const int OtherBetTypes = 12;
 		public const long MinBet = 100, MaxBet = 1000000;
 		public const string BlockedNumber = "0000";
 
@@ -89,10 +94,10 @@ namespace GameServer
 			return new[] { modeA ? 1 : 2 }.Concat(OtherPlays).Select(roomType => roomType <= 2
 				? new Play
 				{
-					roomType = roomType, odds = DigitOdds.Select((o, i) => new Odds { betType = i + 1, odds = o, odds_1 = o / 10, odds_2 = o / 20 }).ToArray(),
-					blockNum = new[] { new SpecialOdds { betType = 1, detail = new[] { new Special { specalNum = BlockedNumber } } } }
+					roomType = roomType, odds = DigitOdds.Select((o, i) => new Odds { betType = i + 1 + (modeA ? 0 : 20), odds = o, odds_1 = o / 10, odds_2 = o / 20 }).ToArray(),
+					blockNum = new[] { new SpecialOdds { betType = modeA ? 1 : 21, detail = new[] { new Special { specalNum = BlockedNumber } } } }
 				}
-				: new Play { roomType = roomType, odds = new[] { new Odds { betType = 1, odds = 19500 }, new Odds { betType = 2, odds = 19500 } } }).ToList();
+				: new Play { roomType = roomType, odds = Enumerable.Range(1, OtherBetTypes).Select(t => new Odds { betType = t, odds = 19500 }).ToArray() }).ToList();
 		}
 
 		/// <summary>Draws every country whose time has come (the client's requests look at the draws).</summary>
@@ -114,7 +119,7 @@ namespace GameServer
 			c.Next = DateTime.UtcNow.AddSeconds(DrawSeconds);
 			foreach (Bet b in Bets.Where(b => b.status == "wait" && b.countryType == countryType && b.periode == d.periode))
 			{
-				int odds = Ends(d.number1st, b.betNumber) ? b.odds : Ends(d.number2st, b.betNumber) ? b.odds_1 : Ends(d.number3st, b.betNumber) ? b.odds_2 : 0;
+				int odds = Wins(d.number1st, b) ? b.odds : Wins(d.number2st, b) ? b.odds_1 : Wins(d.number3st, b) ? b.odds_2 : 0;
 				b.winJetton = b.betJetton * odds / 10000;
 				b.status = b.winJetton > 0 ? "win" : "lose";
 				if (b.winJetton > 0)
@@ -127,7 +132,17 @@ namespace GameServer
 
 		static string Number() { return Random.Next(10000).ToString("D4"); }
 
-		static bool Ends(string number, string bet) { return !string.IsNullOrEmpty(bet) && bet.All(char.IsDigit) && number.EndsWith(bet); }
+		/// <summary>A 4D-play bet wins when the prize's digits at its place are its number; a bet of another play
+		/// when every digit of its number stands in the prize.</summary>
+		static bool Wins(string number, Bet b)
+		{
+			if (b.roomType > 2)
+			{
+				return b.betNumber.Length > 0 && b.betNumber.All(c => number.Contains(c));
+			}
+			int[] place = DigitPlace[b.betType % 20 - 1];
+			return number.Substring(place[0], place[1]) == b.betNumber;
+		}
 
 		// ------------------------------------------------------------------ the country page
 
@@ -276,7 +291,7 @@ namespace GameServer
 			{
 				return "This play has no such bet";
 			}
-			if (b.roomType <= 2 && (b.betNumber.Length < 2 || b.betNumber.Length > 4 || !b.betNumber.All(char.IsDigit) || b.betType != 5 - b.betNumber.Length))
+			if (b.roomType <= 2 && (!b.betNumber.All(char.IsDigit) || b.betNumber.Length != DigitPlace[b.betType % 20 - 1][1]))
 			{
 				return "A 4D, 3D or 2D bet takes as many digits";
 			}
