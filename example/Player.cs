@@ -46,6 +46,7 @@ public class Player
 		{ "UIGame5PlayerResult.mWinTextImg", 5 }, { "UIGame5ResultPage.mResultItemArray", 4 }, { "UIGame5UserBar.mUserBarItemArray", 8 },
 		{ "UIGame5ConfirmPage.mSliderShowImage", 33 }, { "UIGame5HistoryPage.mHistoryPlayers", 5 },
 		{ "UIGame5ChatPage", 2 }, { "UIGame5ProfilePage", 1 },
+		{ "UIPointGameHallPage.mRoomTapArray", 5 },
 		{ "UIGame40Root.AllGame", 15 }, { "UIGame40Root.AllGameS", 15 },
 	};
 
