@@ -4,8 +4,8 @@
 // odds (parts of 10000: 30000000 pays 3000 times), discounts (parts of 10000) and stakes. A slip
 // (sub-command 1) is refused when empty, past the balance, for a play or bet type the country
 // lacks, a blocked number or a stake outside the play's limits; each line's paid amount is the
-// stake less the play's discount. At a draw each waiting bet on a number wins when its digits are
-// the last digits of the first prize (odds), else of the second (odds_1) or third (odds_2).
+// stake less the play's discount. At a draw each waiting bet wins by its play's rule on the first
+// prize (odds), else on the second (odds_1) or third (odds_2).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -26,13 +26,8 @@ namespace GameServer
 		public static readonly string[] Countries = { "", "SINGAPORE", "HONGKONG", "SYDNEY", "TAIWAN", "CHINA", "KOREA" };
 		/// <summary>The plays beside the 4D one (1 in mode A, 2 in mode B) that every country offers.</summary>
 		static readonly int[] OtherPlays = { 3, 4, 5, 6 };
-		/// <summary>Odds of the 4D play's bet types (20 more in mode B): 1 the four digits, 2 the last three, 3 the first
-		/// two, 4 the middle two, 5 the last two.</summary>
-		static readonly int[] DigitOdds = { 30000000, 4000000, 700000, 700000, 700000 };
-		/// <summary>Where a bet type of the 4D play reads the number: first digit and how many.</summary>
-		static readonly int[][] DigitPlace = { new[] { 0, 4 }, new[] { 1, 3 }, new[] { 0, 2 }, new[] { 1, 2 }, new[] { 2, 2 } };
-		/// <summary>The bet types the other plays take (their panels' own numbers).</summary>
-		const int OtherBetTypes = 12;
+		/// <summary>Odds of the 4D play's bets by the digits they read: four, three, two.</summary>
+		static readonly int[] DigitOdds = { 30000000, 4000000, 700000 };
 		public const long MinBet = 100, MaxBet = 1000000;
 		public const string BlockedNumber = "0000";
 
@@ -94,10 +89,10 @@ namespace GameServer
 			return new[] { modeA ? 1 : 2 }.Concat(OtherPlays).Select(roomType => roomType <= 2
 				? new Play
 				{
-					roomType = roomType, odds = DigitOdds.Select((o, i) => new Odds { betType = i + 1 + (modeA ? 0 : 20), odds = o, odds_1 = o / 10, odds_2 = o / 20 }).ToArray(),
+					roomType = roomType, odds = Enumerable.Range(1, 5).Select(t => DigitOdds[4 - Digits(t)]).Select((o, i) => new Odds { betType = (modeA ? 1 : 21) + i, odds = o, odds_1 = o / 10, odds_2 = o / 20 }).ToArray(),
 					blockNum = new[] { new SpecialOdds { betType = modeA ? 1 : 21, detail = new[] { new Special { specalNum = BlockedNumber } } } }
 				}
-				: new Play { roomType = roomType, odds = Enumerable.Range(1, OtherBetTypes).Select(t => new Odds { betType = t, odds = 19500 }).ToArray() }).ToList();
+				: new Play { roomType = roomType, odds = (PanelBets.TryGetValue(roomType, out int[] types) ? types : new[] { 1, 2 }).Select(t => new Odds { betType = t, odds = 19500 }).ToArray() }).ToList();
 		}
 
 		/// <summary>Draws every country whose time has come (the client's requests look at the draws).</summary>
@@ -132,17 +127,34 @@ namespace GameServer
 
 		static string Number() { return Random.Next(10000).ToString("D4"); }
 
-		/// <summary>A 4D-play bet wins when the prize's digits at its place are its number; a bet of another play
-		/// when every digit of its number stands in the prize.</summary>
+		// P15: the bet types the bet panels send. The 4D play: 1 4D, 2 3D, 3 2D front, 4 2D middle, 5 2D rear
+		// (21 to 25 in mode B), each on its own places of the number; Colok Jitu (play 3): 101 to 104, one digit
+		// on the 1st to 4th place; Colok Bebas 2D (play 5): 301, both digits anywhere in the number.
+		static readonly Dictionary<int, int[]> PanelBets = new Dictionary<int, int[]> { { 3, new[] { 101, 102, 103, 104 } }, { 5, new[] { 301 } } };
+
+		/// <summary>The digits a bet of the 4D play reads.</summary>
+		static int Digits(int betType) { return betType % 20 == 1 ? 4 : betType % 20 == 2 ? 3 : 2; }
+
+		/// <summary>Whether a prize's number wins a bet, by its play's rule.</summary>
 		static bool Wins(string number, Bet b)
 		{
-			if (b.roomType > 2)
+			if (b.roomType <= 2)
 			{
-				return b.betNumber.Length > 0 && b.betNumber.All(c => number.Contains(c));
+				int t = b.betType % 20;
+				return number.Substring(t == 3 ? 0 : t == 4 ? 1 : 4 - Digits(t), Digits(t)) == b.betNumber;
 			}
-			int[] place = DigitPlace[b.betType % 20 - 1];
-			return number.Substring(place[0], place[1]) == b.betNumber;
+			if (b.betType >= 101 && b.betType <= 104)
+			{
+				return b.betNumber.Length == 1 && number[b.betType - 101] == b.betNumber[0];
+			}
+			if (b.betType == 301)
+			{
+				return b.betNumber.Length == 2 && number.IndexOf(b.betNumber[0]) >= 0 && number.Remove(number.IndexOf(b.betNumber[0]), 1).IndexOf(b.betNumber[1]) >= 0;
+			}
+			return Ends(number, b.betNumber);
 		}
+
+		static bool Ends(string number, string bet) { return !string.IsNullOrEmpty(bet) && bet.All(char.IsDigit) && number.EndsWith(bet); }
 
 		// ------------------------------------------------------------------ the country page
 
@@ -291,7 +303,7 @@ namespace GameServer
 			{
 				return "This play has no such bet";
 			}
-			if (b.roomType <= 2 && (!b.betNumber.All(char.IsDigit) || b.betNumber.Length != DigitPlace[b.betType % 20 - 1][1]))
+			if (b.roomType <= 2 && (b.betNumber.Length < 2 || b.betNumber.Length > 4 || !b.betNumber.All(char.IsDigit) || Digits(b.betType) != b.betNumber.Length))
 			{
 				return "A 4D, 3D or 2D bet takes as many digits";
 			}
