@@ -4,8 +4,8 @@
 // odds (parts of 10000: 30000000 pays 3000 times), discounts (parts of 10000) and stakes. A slip
 // (sub-command 1) is refused when empty, past the balance, for a play or bet type the country
 // lacks, a blocked number or a stake outside the play's limits; each line's paid amount is the
-// stake less the play's discount. At a draw each waiting bet on a number wins when its digits are
-// the last digits of the first prize (odds), else of the second (odds_1) or third (odds_2).
+// stake less the play's discount. At a draw each waiting bet wins by its play's rule on the first
+// prize (odds), else on the second (odds_1) or third (odds_2).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -26,7 +26,7 @@ namespace GameServer
 		public static readonly string[] Countries = { "", "SINGAPORE", "HONGKONG", "SYDNEY", "TAIWAN", "CHINA", "KOREA" };
 		/// <summary>The plays beside the 4D one (1 in mode A, 2 in mode B) that every country offers.</summary>
 		static readonly int[] OtherPlays = { 3, 4, 5, 6 };
-		/// <summary>Bet types of the 4D play by the digits they read: 1 four, 2 three, 3 two.</summary>
+		/// <summary>Odds of the 4D play's bets by the digits they read: four, three, two.</summary>
 		static readonly int[] DigitOdds = { 30000000, 4000000, 700000 };
 		public const long MinBet = 100, MaxBet = 1000000;
 		public const string BlockedNumber = "0000";
