@@ -33,7 +33,7 @@ public class Player
 		{ "19", new[] { System.Type.GetType("Solrilor.UIGame19Root, Game") } },
 		{ "20", new[] { System.Type.GetType("Game20.UIGame20Root, Game") } },
 		{ "21", new[] { System.Type.GetType("Game21.UIGame21Root, Game") } },
-		{ "40", new[] { System.Type.GetType("UIGame40Root, Game"), System.Type.GetType("LotteryLayout") } },
+		{ "40", new[] { System.Type.GetType("UIGame40Root, Game"), typeof(LotteryLayout) } },
 	};
 
 	// The elements of the prefabs' arrays the code counts on ("Type.field"), and how many of a script a prefab holds
