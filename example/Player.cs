@@ -33,6 +33,7 @@ public class Player
 		{ "19", new[] { System.Type.GetType("Solrilor.UIGame19Root, Game") } },
 		{ "20", new[] { System.Type.GetType("Game20.UIGame20Root, Game") } },
 		{ "21", new[] { System.Type.GetType("Game21.UIGame21Root, Game") } },
+		{ "40", new[] { System.Type.GetType("UIGame40Root, Game"), typeof(LotteryLayout) } },
 	};
 
 	// The elements of the prefabs' arrays the code counts on ("Type.field"), and how many of a script a prefab holds
@@ -46,6 +47,7 @@ public class Player
 		{ "UIGame5ConfirmPage.mSliderShowImage", 33 }, { "UIGame5HistoryPage.mHistoryPlayers", 5 },
 		{ "UIGame5ChatPage", 2 }, { "UIGame5ProfilePage", 1 },
 		{ "UIPointGameHallPage.mRoomTapArray", 5 },
+		{ "UIGame40Root.AllGame", 15 }, { "UIGame40Root.AllGameS", 15 },
 	};
 
 	// The scene "17" holds the five dragons the build's CyveraConst.NewVersionFourDragon names.
@@ -242,6 +244,7 @@ public class Player
 		{
 			PointerEventData data = new PointerEventData(EventSystem.current);
 			data.pointerPress = go;
+			data.pointerCurrentRaycast = new RaycastResult { gameObject = go };
 			foreach (MonoBehaviour behaviour in go.GetComponents<MonoBehaviour>())
 			{
 				(behaviour as IPointerDownHandler)?.OnPointerDown(data);

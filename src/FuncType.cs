@@ -19,5 +19,7 @@ public enum FuncType
 	// P12
 	enFunc_SuperDragon,
 	enFunc_SDDeluxe,
-	enFunc_BirdParty
+	enFunc_BirdParty,
+	// P14
+	enFunc_Lottery
 }
