@@ -1,6 +1,5 @@
 using System.Collections;
 using UnityEngine;
-using UnityEngine.Serialization;
 using UnityEngine.UI;
 using DG.Tweening;
 
@@ -97,7 +96,7 @@ namespace Evrolia
             {
                 // Reapplies the fire draw order after each screen size change so the particles
                 // stay in front of the dragon canvas.
-                m_whirlScp.SetEndEvent(GameSizeChagneEvent);
+                m_whirlScp.onWhirlChange += GameSizeChagneEvent;
             }
         }
 
@@ -363,7 +362,7 @@ namespace Evrolia
             Invoke("ChangeParticleSystemOrderLayer", 0.01f);
         }
 
-        void GameSizeChagneEvent(UIWhirlScp.GameResolution r)
+        void GameSizeChagneEvent(UIWhirlScp.DisplayDirection r)
         {
             ChangeParticleSystemOrderLayer();
         }
@@ -378,7 +377,7 @@ namespace Evrolia
                 return;
             }
 
-            UIGame17Root.instance.ChoiceDragonType(GameValueManager.SELECT_DRAGON_TYPE[index]);
+            UIGame17Root.Instance().ChoiceDragonType(GameValueManager.SELECT_DRAGON_TYPE[index]);
         }
         // Free game left value update
         public void SetFreeGameLeftValue(int value)
@@ -407,7 +406,7 @@ namespace Evrolia
             // caller is never left waiting.
             if (a != null)
             {
-                a.Play(true);
+                a.Play();
                 yield return new WaitForSeconds(GameValueManager.PLAY_DRAGON_ANI_TIME);
 
                 if (fire != null)

@@ -131,7 +131,7 @@ namespace Evrolia
 			{
 				this._bIsAuto = true;
 				this._iAutoTimes = left_auto_times;
-				Debug.Log(LogHelper.Format(4, "change auto bool to true" + this._iAutoTimes.ToString()));
+				Debug.Log(GameSceneId.bed(4, "change auto bool to true" + this._iAutoTimes.ToString()));
 			}
 		}
 
@@ -878,7 +878,7 @@ namespace Evrolia
 		/// <summary>
 		/// 点击开始
 		/// </summary>
-		internal void OnSpinPress(UIGame17SpinButton.PressType willSetState)
+		internal void OnSpinPress(UIGame17SpinButton.ClickState willSetState)
 		{
 			if (this._curGameStatus == GameState.enGameState_In_CommonGame)
 			{
@@ -892,7 +892,7 @@ namespace Evrolia
 				}
 				// A long press starts a spin right away. Short presses are left to the button's
 				// own click handling.
-				if (willSetState == UIGame17SpinButton.PressType.LongStatus)
+				if (willSetState == UIGame17SpinButton.ClickState.LongStatus)
 				{
 					this.TrySpin();
 				}

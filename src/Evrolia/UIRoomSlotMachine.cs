@@ -348,7 +348,7 @@ namespace Evrolia
             _scrollRect.normalizedPosition = new Vector2(_normalizedForPage[0], 0);
             for (int i = 0; i < _items.Length; i++)
             {
-                _items[i].SelectStatus(0, 0);
+                _items[i].UpdateTransform(0, 0);
             }
 
             if (m_PointBtnPrefab != null)
@@ -405,7 +405,7 @@ namespace Evrolia
             }
             for (int i = 0; i < _items.Length; i++)
             {
-                _items[i].SelectStatus(curIndex, curProess);
+                _items[i].UpdateTransform(curIndex, curProess);
             }
 
             SelectLight(curIndex);
@@ -526,9 +526,9 @@ namespace Evrolia
             }
             else
             {
-                if (UIRoomSlotMachine.Instance())
+                if (UIRoomSlotMachine.GetInstance())
                 {
-                    UIRoomSlotMachine.Instance().GetIntoGame(userData);
+                    UIRoomSlotMachine.GetInstance().StartGame(userData);
                 }
             }
         }
