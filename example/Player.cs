@@ -45,6 +45,7 @@ public class Player
 		{ "UIGame5PlayerResult.mWinTextImg", 5 }, { "UIGame5ResultPage.mResultItemArray", 4 }, { "UIGame5UserBar.mUserBarItemArray", 8 },
 		{ "UIGame5ConfirmPage.mSliderShowImage", 33 }, { "UIGame5HistoryPage.mHistoryPlayers", 5 },
 		{ "UIGame5ChatPage", 2 }, { "UIGame5ProfilePage", 1 },
+		{ "UIHistoryPage.mGame4PlayerAray", 9 }, { "UIHistoryPage.mTableNum", 9 }, { "UIHistoryPage.mPublicPokerArray", 5 },
 	};
 
 	// Wall time given to each frame of `wait`: a user's time, in which the server's replies arrive.

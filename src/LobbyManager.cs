@@ -27,6 +27,7 @@ public class LobbyManager : RenteZo<LobbyManager>
 		KFrame.Init();
 		CSProxySender.Init();
 		AddSuperDragonHandlers();
+		NetManager.AddCmdHandler(ServerCmd.CMD_QUERY_GAMEHISTORY, new NetManager.EventHandlerNetPkgMsg(OnQueryGameHistoryRES));
 	}
 
 	/// <summary>
@@ -334,6 +335,17 @@ public class LobbyManager : RenteZo<LobbyManager>
 		{
 			GameManager.ProcessUserBox(res.body.errmsg, GameManager.ProcessEvent.enType_Tip, string.Empty);
 		}
+	}
+
+	/// <summary>
+	/// The Texas hands the history page asked for (cmd 49): its wait page closes, the hands go to
+	/// the page as TexasGameEvent.TexasEvent_QueryHistoryRsp.
+	/// </summary>
+	private void OnQueryGameHistoryRES(NetPkgMsg aHandle)
+	{
+		UIManager.HidePage(UIManager.WaitTipsPage_PATH);
+		SC_CMD_QUERY_GAMEHISTORY res = aHandle.Parse<SC_CMD_QUERY_GAMEHISTORY>();
+		RenteZo<GlobalEventNotify>.GetInstance().FireEvent((int)TexasGameEvent.TexasEvent_QueryHistoryRsp, res.body);
 	}
 
 	// P06

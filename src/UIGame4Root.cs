@@ -663,4 +663,24 @@ public class UIGame4Root : MonoBehaviour
 	}
 
 	#endregion
+
+	// P02
+	/// <summary>
+	/// mSetOpenSet[n, i] is 1 where seat widget i is used at a table of n players: the first n, as
+	/// Init opens them (the hand history page lays its seats out by it).
+	/// </summary>
+	public static readonly int[,] mSetOpenSet = OpenSeats(9);
+
+	private static int[,] OpenSeats(int seats)
+	{
+		int[,] set = new int[seats + 1, seats];
+		for (int n = 0; n <= seats; n++)
+		{
+			for (int i = 0; i < n; i++)
+			{
+				set[n, i] = 1;
+			}
+		}
+		return set;
+	}
 }

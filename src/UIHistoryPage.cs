@@ -1,5 +1,4 @@
 using System;
-using Message;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
@@ -53,7 +52,7 @@ public class UIHistoryPage : MonoBehaviour {
     {
         if (GlobalEventNotify.GetInstanceWithoutCreate() != null)
         {
-            GlobalEventNotify.GetInstanceWithoutCreate().RemoveListenerEvent((int)TexasGameEvent.TexasEvent_QueryHistoryRsp, HandleQueryHistoryEvent);
+            GlobalEventNotify.GetInstanceWithoutCreate().RemoveListener((int)TexasGameEvent.TexasEvent_QueryHistoryRsp, HandleQueryHistoryEvent);
         }
         mBackButton = null;
         mPublicPokerArray = null;
@@ -109,7 +108,7 @@ public class UIHistoryPage : MonoBehaviour {
     {
         Debug.Log("关闭历史");
         SoundManager.Instance.Play_SE(CommonSound.CLOSE);
-        UIGameRoot.Instance.BPushFullView(EFullView.Lobby);
+        UIManager.HidePage(UIManager.History_PATH);
     }
 
     void OnDisable ()
@@ -166,7 +165,7 @@ public class UIHistoryPage : MonoBehaviour {
         for (int i = 0; i < _publicCards.Length; i++)
         {
             mPublicPokerArray[i].gameObject.SetActive(true);
-            mPublicPokerArray[i].sprite = UIAssetsMgr.Instance.GetPokerSprite(_publicCards[i]);
+            mPublicPokerArray[i].sprite = UIGame6Root.GetCardSprite(_publicCards[i]);
         }
 
         List<UIGame4Player> _gameItemArray = new List<UIGame4Player>();
@@ -223,7 +222,7 @@ public class UIHistoryPage : MonoBehaviour {
                 Debug.LogError("memList:" + _gameItemArray[_gameMemberArray[i].iChairId] + ":" + _gameMemberArray.Length);
                 // iChairId indexes the rotated list, so it must be below the max player count; an
                 // entry may be null when GetPlayerUIByPlayerId found no open seat.
-                _gameItemArray[_gameMemberArray[i].iChairId].ShowByHistoryData(_gameMemberArray[i], (_gameMemberArray[i].iChairId == _history.Button));
+                _gameItemArray[_gameMemberArray[i].iChairId].SetSitDown(_gameMemberArray[i], (_gameMemberArray[i].iChairId == _history.Button));
             }
         }
     }
@@ -289,15 +288,15 @@ public class UIHistoryPage : MonoBehaviour {
         Debug.Log("openhistoryIn:" + Time.realtimeSinceStartup);
         mLeftRoot.SetActive(false);
         mRightRoot.SetActive(false);
-        GlobalEventNotify.GetInstance().RemoveListenerEvent((int)TexasGameEvent.TexasEvent_QueryHistoryRsp, HandleQueryHistoryEvent);
-        GlobalEventNotify.GetInstance().AddListenerEvent((int)TexasGameEvent.TexasEvent_QueryHistoryRsp, HandleQueryHistoryEvent);
-        UIWindowMgr.Instance.ShowWindow(EWindowID.Loading, false);
+        GlobalEventNotify.GetInstance().RemoveListener((int)TexasGameEvent.TexasEvent_QueryHistoryRsp, HandleQueryHistoryEvent);
+        GlobalEventNotify.GetInstance().AddListener((int)TexasGameEvent.TexasEvent_QueryHistoryRsp, HandleQueryHistoryEvent);
+        UIManager.ShowPage(UIManager.WaitTipsPage_PATH, false);
         CS_CMD_QUERY_GAMEHISTORY _param = new CS_CMD_QUERY_GAMEHISTORY();
         _param.cmd = 49;
         _param.gameid = "4";
 
         var _strJson = JsonUtility.ToJson(_param);
-        ClientInstance.Instance.CmdQueryGameHistory(_strJson);
+        NetManager.Send(_strJson, false);
     }
 
     void Start () {

@@ -150,6 +150,9 @@ public class UILobby : MonoBehaviour
     [SerializeField]
     private Button mAnnouncementButton;
 
+    [SerializeField]
+    private Button mHistoryButton;
+
     /// <summary>
     /// The first lobby of the run asks for the advert the server has (LoginManager.isGetAdUrl).
     /// </summary>
@@ -167,6 +170,7 @@ public class UILobby : MonoBehaviour
         mQuickSeatButton.onClick.AddListener(OpenQuickSeatPage);
         mBonusButton.onClick.AddListener(OpenBonusPage);
         mTutorialButton.onClick.AddListener(OpenTutorialPage);
+        mHistoryButton.onClick.AddListener(OpenHistoryPage);
     }
 
     /// <summary>
@@ -253,6 +257,19 @@ public class UILobby : MonoBehaviour
         if (page != null)
         {
             page.GetComponent<UIBonusPage>();
+        }
+    }
+
+    /// <summary>
+    /// The player's Texas hands, asked of the server as the page opens.
+    /// </summary>
+    internal void OpenHistoryPage()
+    {
+        SoundManager.Instance.Play_SE(CommonSound.CLICK);
+        GameObject page = UIManager.ShowPage(UIManager.History_PATH, false);
+        if (page != null)
+        {
+            page.GetComponent<UIHistoryPage>().openhistoryIn();
         }
     }
 

@@ -645,6 +645,24 @@ namespace ClientProto {
   public long chargeTotal;
  }
 
+ // The Texas hands the player was dealt in (cmd 49, UIHistoryPage): each entry is a TexaspokerProto.GameHistory as JSON, oldest first.
+ [Serializable]
+ public class CS_CMD_QUERY_GAMEHISTORY {
+  public int cmd;
+  public string gameid;
+ }
+
+ [Serializable]
+ public class SC_CMD_QUERY_GAMEHISTORY {
+  public int cmd;
+  public SC_RET_QUERY_GAMEHISTORY body;
+ }
+
+ [Serializable]
+ public class SC_RET_QUERY_GAMEHISTORY {
+  public System.Collections.Generic.List<string> historyList;
+ }
+
  // P07
  /// <summary>
  /// The room entered: who is in it, and the countdown running at the table.

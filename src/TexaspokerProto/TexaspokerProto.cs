@@ -134,4 +134,21 @@ namespace TexaspokerProto {
   public bool bIsPlay;
   public int[] handCards;
  }
+ // P02
+ // One dealt hand as the history page (UIHistoryPage) reads it: each entry of the history answer is one of these as JSON.
+ [Serializable]
+ public class GameHistory {
+  public int uniqueId;
+  public int roomId;
+  public int roomType;
+  public int mxPlayer;
+  public int selfChair;
+  public int Button;
+  public int smallBlindCount;
+  public int bigBlindCount;
+  public int JackPot;
+  public int time;
+  public int[] publicCardList;
+  public hisMemberInfo[] memList;
+ }
 }

@@ -791,6 +791,7 @@ namespace GameServer
 				logicSeq = handNo, publicCards = board.ToArray(), GameResult = pots.ToArray(),
 				AllPlayerCmpRes = live.Select(i => Cmp(i, value, win, shown)).ToArray(), AllJackpotWinRes = jackpots.ToArray()
 			});
+			KeepHistory(win, shown);
 			Running = false;
 			for (int i = 0; i < Seats; i++)
 			{
@@ -803,6 +804,28 @@ namespace GameServer
 			{
 				Running = true;
 				Server.After(8, StartHand);
+			}
+		}
+
+		/// <summary>Each player dealt in keeps the hand for the history page (cmd 49): the board, the seats with
+		/// what they won, his own cards and those shown down.</summary>
+		void KeepHistory(long[] win, bool shown)
+		{
+			foreach (int self in Enumerable.Range(0, Seats).Where(i => inHand[i] && Room.Seats[i] != null && !IsBot(Room.Seats[i])))
+			{
+				Account a = Room.Seats[self];
+				var members = Enumerable.Range(0, Seats).Where(i => Room.Seats[i] != null).Select(i => new
+				{
+					iChairId = i, name = Room.Seats[i].NickName, icon = Room.Seats[i].Icon, jetton = Stack[i], winJetton = win[i], feeJetton = 0,
+					betState = folded[i] ? Fold : 0, bIsSet = true, bIsPlay = inHand[i],
+					handCards = inHand[i] && (i == self || shown && !folded[i]) ? hole[i] : new int[0]
+				}).ToArray();
+				LobbyPages.AddTexasHand(a, Poker.Json(new
+				{
+					uniqueId = handNo, roomId = int.Parse(Room.Id), roomType = RoomType, mxPlayer = Seats, selfChair = self, Button = dealer,
+					smallBlindCount = SmallBlindChips, bigBlindCount = BigBlindChips, JackPot = jackpotBuy.TryGetValue(a, out int buy) ? buy : 0,
+					time = DateTimeOffset.UtcNow.ToUnixTimeSeconds(), publicCardList = board.ToArray(), memList = members
+				}));
 			}
 		}
 

@@ -19,6 +19,7 @@ namespace GameServer
 		const int Logout = 68;
 		const int UpdatePassword = 69;
 		const int AddChips = 96;
+		const int QueryGameHistory = 49;
 
 		/// <summary>A record of the bank page (the client's BankTrans).</summary>
 		public sealed class BankTrans { public string time; public string ket; public string nominal; public string status; }
@@ -79,6 +80,27 @@ namespace GameServer
 				Jackpots[gameId] = list = new List<JackpotWin>();
 			}
 			list.Add(new JackpotWin { type = type, date = Now(), name = a.NickName, win = win, roomId = roomId });
+		}
+
+		/// <summary>The Texas hands each player was dealt in, oldest first (the last 20): the client's GameHistory as JSON.</summary>
+		public static readonly Dictionary<Account, List<string>> TexasHands = new Dictionary<Account, List<string>>();
+
+		/// <summary>A Texas table keeps a hand the player was dealt in.</summary>
+		public static void AddTexasHand(Account a, string hand)
+		{
+			List<string> list = Of(TexasHands, a);
+			list.Add(hand);
+			if (list.Count > 20)
+			{
+				list.RemoveAt(0);
+			}
+		}
+
+		[Cmd(QueryGameHistory)]
+		static void OnQueryGameHistory(Session s, Msg m)
+		{
+			string[] hands = s.Account == null ? new string[0] : Of(TexasHands, s.Account).ToArray();
+			s.Send(new { cmd = QueryGameHistory, body = new { historyList = hands } });
 		}
 
 		/// <summary>Type 1: the balance a withdrawal may take; type 2: the player's records, newest first.</summary>
