@@ -157,4 +157,39 @@ public class LobbyPagesTests
 		Assert.Contains("QuickSeatPage/mPlayerLimitTapBar/7\n", seats);
 		Assert.DoesNotContain("QuickSeatPage/mPlayerLimitTapBar/0\n", seats);
 	}
+
+	[Fact]
+	public void PlayHistoryListsTheTexasHandPlayed()
+	{
+		GameServer.Account a;
+		Harness.StartServer();
+		lock (GameServer.Server.Sync)
+		{
+			a = GameServer.State.AddAccount(Harness.NewName("h"), "pw123", 10000);
+			a.NickName = a.Name;
+		}
+		string screen = Harness.Play(Lobby(a.Name, "pw123", "wait 10",
+			"click DyUIRoot/LobbyPageVertical/mLoopView/4", "until Blind:",
+			"click DyUIRoot/RoomPageVertical/mRoomTypeButton/0", "until RoomPageVertical/mItemArray/2/mIndexText",
+			"click DyUIRoot/RoomPageVertical/mItemArray/2/mRoomPageItemButton", "until mRoomText", "wait 10",
+			"click UIGame4Root/mPlayerArray/2/mSitdownButton", "wait 10",
+			"click DyUIRoot/TakeCoinPageForVertical/mBuyBtn",
+			"until UIGame4Root/mFoldButton", "until UIGame4Root/mFoldButton", "click UIGame4Root/mFoldButton",
+			"until Game4ResultPage/mResultItemArray", "wait 30",
+			"click UIGame4Root/mMenuButton", "wait 10", "click DyUIRoot/Game4BackPageForVertical/mStandOprButton", "wait 30",
+			"click UIGame4Root/mMenuButton", "wait 10", "click DyUIRoot/Game4BackPageForVertical/mBackToLobbyButton", "wait 10",
+			"click DyUIRoot/MessageBoxPageVertical/mOkButton", "until LobbyPageVertical/mCoinText", "wait 10",
+			"click DyUIRoot/LobbyPageVertical/mHistoryButton", "until mDateText \"", "show"));
+		lock (GameServer.Server.Sync)
+		{
+			Assert.Single(GameServer.LobbyPages.TexasHands[a]);
+		}
+		// the player's own seat comes first, the hand's blinds and table beside the board
+		Assert.Contains("HistoryPage/mGame4PlayerAray/0/mUIGame4PlayerPokerGame/mNickName \"" + a.Name + "\"", screen);
+		Assert.Contains("HistoryPage/mRoomInfoValueText \"10/20\"", screen);
+		Assert.Contains("HistoryPage/mRoomInfoIDText \"TableBeginner 002\"", screen);
+		Assert.Contains("HistoryPage/mPublicPokerArray/4 <", screen);
+		Assert.Contains("HistoryPage/mHistoryPageItemArray/0/mDateText", screen);
+		Assert.DoesNotContain("HistoryPage/mHistoryPageItemArray/1/mDateText", screen);
+	}
 }
