@@ -191,7 +191,7 @@ internal static void OpenBankPage(bool a)
     {
         if (UnityEngine.Application.identifier != LoginManager.NORMAL_APP_LIVE_ID || UnityEngine.Application.platform == RuntimePlatform.WindowsPlayer)
         {
-            GameObject pageObject = mn.bax(mn.baf(), false);
+            GameObject pageObject = UIManager.ShowPage(UIManager.BankPagePath, false);
             if (pageObject != null)
             {
                 UIBankPageForVertical page = pageObject.GetComponent<UIBankPageForVertical>();
@@ -203,7 +203,7 @@ internal static void OpenBankPage(bool a)
         }
         else
         {
-            GameObject gartaroObject = mn.bax(mn.bae(), false);
+            GameObject gartaroObject = UIManager.ShowPage(UIManager.BankPage2Path, false);
             if (gartaroObject != null)
             {
                 UIBankGartaroPage gartaroPage = gartaroObject.GetComponent<UIBankGartaroPage>();
@@ -220,7 +220,7 @@ internal static void OpenBankPage(bool a)
     internal static void ShowBankPage(bool flag) {
         if (UnityEngine.Application.identifier != LoginManager.NORMAL_APP_LIVE_ID || UnityEngine.Application.platform == RuntimePlatform.WindowsPlayer)
         {
-            GameObject pageObject = mn.bax(mn.baf(), false);
+            GameObject pageObject = UIManager.ShowPage(UIManager.BankPagePath, false);
             if (pageObject != null)
             {
                 UIBankPageForVertical page = pageObject.GetComponent<UIBankPageForVertical>();
@@ -232,7 +232,7 @@ internal static void OpenBankPage(bool a)
         }
         else
         {
-            GameObject gartaroObject = mn.bax(mn.bae(), false);
+            GameObject gartaroObject = UIManager.ShowPage(UIManager.BankPage2Path, false);
             if (gartaroObject != null)
             {
                 UIBankGartaroPage gartaroPage = gartaroObject.GetComponent<UIBankGartaroPage>();
@@ -249,10 +249,10 @@ internal static void OpenBankPage(bool a)
         long startValue = from;
         float duration = slow ? NumberTweenLongDuration : NumberTweenShortDuration;
         // The getter returns the captured start value, so the count starts at from. Each step text
-        // is written through mp.bds.
+        // is written through WelrovoUtils.CountByDot.
         return DOTween.To(()=> startValue, delegate(long value)
         {
-            text.text = mp.bds(value);
+            text.text = WelrovoUtils.CountByDot(value);
         }, to, duration);
 
     }
@@ -284,7 +284,7 @@ internal static void OpenBankPage(bool a)
     internal static Tweener TweenNumberDefault(this Text text, long from, long to) {
         long startValue = from;
         return DOTween.To(() => startValue, delegate (long value) {
-            text.text = mp.bds(value);
+            text.text = WelrovoUtils.CountByDot(value);
         }, to, NumberTweenDuration);
     }
 
@@ -295,7 +295,7 @@ internal static void OpenBankPage(bool a)
         long startValue = from;
         float duration = slow ? NumberTweenLongDuration : NumberTweenShortDuration;
         return DOTween.To(() => startValue, delegate (long value) {
-            text.text = mp.bds(value);
+            text.text = WelrovoUtils.CountByDot(value);
         }, to, duration);
     }
     /// <summary>
@@ -352,7 +352,7 @@ internal static void OpenBankPage(bool a)
     internal static Tweener TweenTextNumberDefault(Text text, long from, long to) {
         long startValue = from;
         return DOTween.To(() => startValue, delegate (long value) {
-            text.text = mp.bds(value);
+            text.text = WelrovoUtils.CountByDot(value);
         }, to, NumberTweenDuration);
     }
 

@@ -86,7 +86,7 @@ internal static class UObjectUtility
         // vertical bank page. Only the live id on other platforms gets the Gartaro page.
         if (Application.identifier != LoginManager.NORMAL_APP_LIVE_ID || Application.platform == RuntimePlatform.WindowsPlayer)
         {
-            GameObject _obj = UIPageUtility.GetChildUIPage(UIPageUtility.BankPageUIName, false);
+            GameObject _obj = UIManager.ShowPage(UIManager.BankPagePath, false);
             if (_obj != null)
             {
                 UIBankPageForVertical _bankPage = _obj.GetComponent<UIBankPageForVertical>();
@@ -99,7 +99,7 @@ internal static class UObjectUtility
         else
         {
 
-            GameObject _obj = UIPageUtility.GetChildUIPage(UIPageUtility.BankPageForGartaroUIName, false);
+            GameObject _obj = UIManager.ShowPage(UIManager.BankPage2Path, false);
             if (_obj != null)
             {
                 UIBankGartaroPage _bankPage = _obj.GetComponent<UIBankGartaroPage>();
