@@ -6,7 +6,8 @@ using UnityEngine;
 /// <summary>
 /// The lobby's answers to the single-player games' queries: a game's word for its room page
 /// (cmd 109, GlobalEventNotify event 26), and the answers of cmd 302 by their subMsgId: a room's
-/// history (15, event 11) and a round's log (20, event 9 as a WS_MSG).
+/// history (15, event 11; the five dragons' "17": a round's record, event 34 as a NotifySubGameMsg) and a
+/// round's log (20, event 9 as a WS_MSG).
 /// </summary>
 public class CSProxySender
 {
@@ -35,7 +36,12 @@ public class CSProxySender
 	private static void OnGlobalMsg(NetPkgMsg data)
 	{
 		CS_CMD_SINGLG_GAME_GLOBAL_MSG_body body = data.Parse<SC_CMD_SINGLG_GAME_GLOBAL_MSG>().body;
-		if (body.subMsgId == 15)
+		if (body.subMsgId == 15 && body.gameId == "17")
+		{
+			Game17New.NotifySubGameMsg msg = new Game17New.NotifySubGameMsg { notifyId = body.subMsgId, message = new Dragons5Proto.SC_SUBS_QUERY_ROOM_HISTROY_DETAIL { cmd = body.subMsgId, body = JsonUtility.FromJson<Dragons5Proto.SC_SUBS_QUERY_ROOM_HISTROY_DETAIL_body>(body.subMsg) } };
+			RenteZo<GlobalEventNotify>.GetInstance().FireEvent((int)Game17New.MessageId.CSNotifySubGameMsg, msg);
+		}
+		else if (body.subMsgId == 15)
 		{
 			RenteZo<GlobalEventNotify>.GetInstance().FireEvent(11, JsonUtility.FromJson<SC_SUBS_QUERY_ROOM_HISTROY_DETAIL>(body.subMsg));
 		}

@@ -967,4 +967,11 @@ namespace ClientProto {
   public long grandJackpot;
   public long majorJackPot;
  }
+ // P10
+ /// <summary>
+ /// The lobby's commands of the single-player games (CSProxySender.CMD_SINGLG_GAME_GLOBAL_MSG).
+ /// </summary>
+ public enum CmdClient {
+  CsSinglgGameGlobalMsg = 302
+ }
 }
