@@ -19,5 +19,9 @@ public enum FuncType
 	// P12
 	enFunc_SuperDragon,
 	enFunc_SDDeluxe,
-	enFunc_BirdParty
+	enFunc_BirdParty,
+	// P02: the slot lobby, and the slot games it reopens after a download
+	enFunc_SlotMachine,
+	enFunc_FiveDragon,
+	enFunc_NostrumGems
 }

@@ -23,6 +23,24 @@ public partial class GameManager
         mCurrentFunc = func;
     }
 
+    // P02: the slot lobby reopens the room of the function (or sub-game) in use after a download.
+    public FuncType GetCurrentFunc()
+    {
+        return mCurrentFunc;
+    }
+
+    private string mCurSubGameID = string.Empty;
+
+    public string GetCurSubGameID()
+    {
+        return mCurSubGameID;
+    }
+
+    public void SetCurSubGame(string gameId)
+    {
+        mCurSubGameID = gameId;
+    }
+
     // P03: the room page the player goes back to from a game.
 
     private string mCurrentFuncGame = string.Empty;

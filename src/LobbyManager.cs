@@ -338,6 +338,50 @@ public class LobbyManager : RenteZo<LobbyManager>
 	}
 
 	/// <summary>
+	/// Asks for the account's records (cmd 67 the lobby's, 88 the number games'): with no date the
+	/// days, else that day's rounds on the given page. The days come as event 22, the rounds as 23.
+	/// </summary>
+	public void QueryBankByPage(int cmd, string queryDate, int page)
+	{
+		NetManager.AddCmdHandler((ServerCmd)cmd, new NetManager.EventHandlerNetPkgMsg(OnQueryTransRES));
+		CS_CMD_QUERY_TRANS request = new CS_CMD_QUERY_TRANS
+		{
+			cmd = cmd,
+			body = new CS_CMD_QUERY_TRANS_body { queryDate = queryDate, page = page }
+		};
+		NetManager.Send(JsonUtility.ToJson(request), false);
+	}
+
+	/// <summary>
+	/// Asks for the slot games' players (cmd 70); they come as GameEventTypes.GAME_SERVER_SIGN_IN_INFO.
+	/// </summary>
+	public void ReqGameStatus()
+	{
+		NetManager.AddCmdHandler(ServerCmd.CMD_QUERY_SLOT_STATUS, new NetManager.EventHandlerNetPkgMsg(OnQuerySlotStatusRES));
+		NetManager.Send(JsonUtility.ToJson(new CS_CMD_QUERY_SLOT_STATUS { cmd = (int)ServerCmd.CMD_QUERY_SLOT_STATUS }), false);
+	}
+
+	private void OnQuerySlotStatusRES(NetPkgMsg aHandle)
+	{
+		RenteZo<GlobalEventNotify>.GetInstance().FireEvent(GameEventTypes.GAME_SERVER_SIGN_IN_INFO, aHandle.Parse<SC_CMD_QUERY_SLOT_STATUS>().body);
+	}
+
+	private void OnQueryTransRES(NetPkgMsg aHandle)
+	{
+		QueryTransEventData data = new QueryTransEventData();
+		if (string.IsNullOrEmpty(aHandle.Parse<SC_CMD_QUERY_TRANS_ALL>().body.queryDate))
+		{
+			data.transAll = aHandle.Parse<SC_CMD_QUERY_TRANS_ALL>();
+			RenteZo<GlobalEventNotify>.GetInstance().FireEvent(22, data);
+		}
+		else
+		{
+			data.transWinLose = aHandle.Parse<SC_CMD_QUERY_TRANS_WINLOSE>();
+			RenteZo<GlobalEventNotify>.GetInstance().FireEvent(23, data);
+		}
+	}
+
+	/// <summary>
 	/// The Texas hands the history page asked for (cmd 49): its wait page closes, the hands go to
 	/// the page as TexasGameEvent.TexasEvent_QueryHistoryRsp.
 	/// </summary>

@@ -993,6 +993,14 @@ public sealed class LoginManager : RenteZo<LoginManager>
 	}
 
 	/// <summary>
+	/// Accounts of this server log in by name and password, never through Facebook.
+	/// </summary>
+	internal bool IsLoginByFacebook()
+	{
+		return false;
+	}
+
+	/// <summary>
 	/// The player's purchases so far, as the server counts them.
 	/// </summary>
 	internal void updateChargeTotal(long chargeTotal)

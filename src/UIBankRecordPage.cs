@@ -26,10 +26,10 @@ public class UIBankRecordPage : MonoBehaviour
 	private void OnEnable()
 	{
 		string text = RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_TRANSACTION_TRANSACTION_FOR);
-		text = text.Replace("{NAME}", RenteZo<LoginManager>.GetInstance().GetCurrentUserVO().name);
+		text = text.Replace("{NAME}", RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().name);
 		this.mTransforTitleText.text = text;
-		RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(22, new EventHandler(this.handQueryTransEvent));
-		RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(23, new EventHandler(this.handQueryTransEvent));
+		RenteZo<GlobalEventNotify>.GetInstance().AddListener(22, new GlobalEventCallback(this.handQueryTransEvent));
+		RenteZo<GlobalEventNotify>.GetInstance().AddListener(23, new GlobalEventCallback(this.handQueryTransEvent));
 		// The Facebook check comes last, so on the live app outside iPhone the old-APK set is
 		// still hidden for Facebook logins.
 		if (Application.identifier == LoginManager.NORMAL_APP_LIVE_ID && Application.platform != RuntimePlatform.IPhonePlayer)
@@ -104,8 +104,8 @@ public class UIBankRecordPage : MonoBehaviour
 		// only to unregister from it.
 		if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
 		{
-			RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(22, new EventHandler(this.handQueryTransEvent));
-			RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(23, new EventHandler(this.handQueryTransEvent));
+			RenteZo<GlobalEventNotify>.GetInstance().RemoveListener(22, new GlobalEventCallback(this.handQueryTransEvent));
+			RenteZo<GlobalEventNotify>.GetInstance().RemoveListener(23, new GlobalEventCallback(this.handQueryTransEvent));
 		}
 	}
 
@@ -130,7 +130,7 @@ public class UIBankRecordPage : MonoBehaviour
 	/// </summary>
 	private void handQueryTransEvent(int eventId, object data)
 	{
-		UIMaster.SetPage(UIMaster.BankRecordPanel);
+		UIManager.ShowPage(UIManager.RecordPagePath, false);
 		QueryTransEventData eventData = (QueryTransEventData)data;
 		MonoBehaviour.print("handQueryTransEvent" + (eventData.transAll != null) + ":" + (eventData.transWinLose != null));
 		if (eventData.transAll != null)
@@ -148,8 +148,7 @@ public class UIBankRecordPage : MonoBehaviour
 		UnityEngine.Debug.Log("关闭银行记录");
 		RenteZo<SoundManager>.GetInstance().Play_SE(CommonSound.CLOSE);
 		// The page is set back to the previous one, then the notice panel is set after it.
-		UIMaster.SetPage(UIMaster.GetLastPage());
-		UIMaster.SetPage(UIMaster.NoticePanel);
+		UIManager.HidePage(UIManager.RecordPagePath);
 	}
 
 	private void __CloseWinLoseCB()
@@ -166,31 +165,31 @@ public class UIBankRecordPage : MonoBehaviour
 	/// Nothing here tells this method apart from ShowBankRecordPanel. Both pick the query by the
 	/// page this was opened from and zero the totals until the reply arrives.
 	/// </summary>
-	internal void IndexOfBankRecord(UIBankRecordPageWlClick.PrePage curPrePage = UIBankRecordPageWlClick.PrePage.Lobby)
+	internal void IndexOfBankRecord(UIBankRecordPageWlClick.ClickType curPrePage = UIBankRecordPageWlClick.ClickType.Lobby)
 	{
 		this.CurPageType = curPrePage;
 		switch (curPrePage)
 		{
-		case UIBankRecordPageWlClick.PrePage.Lobby:
-			RenteZo<LobbyManager>.GetInstance().QueryBank(67);
+		case UIBankRecordPageWlClick.ClickType.Lobby:
+			RenteZo<LobbyManager>.GetInstance().QueryBankByPage(67, string.Empty, 1);
 			break;
-		case UIBankRecordPageWlClick.PrePage.NumberGame:
-			RenteZo<LobbyManager>.GetInstance().q_svr_gameoperationlog(88);
+		case UIBankRecordPageWlClick.ClickType.NumberGame:
+			RenteZo<LobbyManager>.GetInstance().QueryBankByPage(88, string.Empty, 1);
 			break;
 		}
 		this.ShowTakeTatolResult(0L, 0L, 0L);
 	}
 
-	internal void ShowBankRecordPanel(UIBankRecordPageWlClick.PrePage curPrePage = UIBankRecordPageWlClick.PrePage.Lobby)
+	internal void ShowBankRecordPanel(UIBankRecordPageWlClick.ClickType curPrePage = UIBankRecordPageWlClick.ClickType.Lobby)
 	{
 		this.CurPageType = curPrePage;
 		switch (curPrePage)
 		{
-		case UIBankRecordPageWlClick.PrePage.Lobby:
-			RenteZo<LobbyManager>.GetInstance().QueryBank(67);
+		case UIBankRecordPageWlClick.ClickType.Lobby:
+			RenteZo<LobbyManager>.GetInstance().QueryBankByPage(67, string.Empty, 1);
 			break;
-		case UIBankRecordPageWlClick.PrePage.NumberGame:
-			RenteZo<LobbyManager>.GetInstance().q_svr_gameoperationlog(88);
+		case UIBankRecordPageWlClick.ClickType.NumberGame:
+			RenteZo<LobbyManager>.GetInstance().QueryBankByPage(88, string.Empty, 1);
 			break;
 		}
 		this.ShowTakeTatolResult(0L, 0L, 0L);
@@ -200,33 +199,33 @@ public class UIBankRecordPage : MonoBehaviour
 	{
 		// Only the Lobby and NumberGame sources can page. Any other value leaves the button doing
 		// nothing.
-		if (this.CurPageType == UIBankRecordPageWlClick.PrePage.Lobby)
+		if (this.CurPageType == UIBankRecordPageWlClick.ClickType.Lobby)
 		{
 			RenteZo<LobbyManager>.GetInstance().QueryBankByPage(67, this.queryDate, this.nowPage + 1);
 		}
-		else if (this.CurPageType == UIBankRecordPageWlClick.PrePage.NumberGame)
+		else if (this.CurPageType == UIBankRecordPageWlClick.ClickType.NumberGame)
 		{
-			RenteZo<LobbyManager>.GetInstance().QueryGameOperationLogByPage(88, this.queryDate, this.nowPage + 1);
+			RenteZo<LobbyManager>.GetInstance().QueryBankByPage(88, this.queryDate, this.nowPage + 1);
 		}
 	}
 
 	private void PrePage()
 	{
-		if (this.CurPageType == UIBankRecordPageWlClick.PrePage.Lobby)
+		if (this.CurPageType == UIBankRecordPageWlClick.ClickType.Lobby)
 		{
 			RenteZo<LobbyManager>.GetInstance().QueryBankByPage(67, this.queryDate, this.nowPage - 1);
 		}
-		else if (this.CurPageType == UIBankRecordPageWlClick.PrePage.NumberGame)
+		else if (this.CurPageType == UIBankRecordPageWlClick.ClickType.NumberGame)
 		{
-			RenteZo<LobbyManager>.GetInstance().QueryGameOperationLogByPage(88, this.queryDate, this.nowPage - 1);
+			RenteZo<LobbyManager>.GetInstance().QueryBankByPage(88, this.queryDate, this.nowPage - 1);
 		}
 	}
 
 	private void ShowTakeTatolResult(long dep, long withdraw, long winlose)
 	{
-		this.mBottleTotal.transform.Find("deposit").GetComponent<Text>().text = MoneyFormat.CalculateNumStr(dep);
-		this.mBottleTotal.transform.Find("withdraw").GetComponent<Text>().text = MoneyFormat.CalculateNumStr(withdraw);
-		this.mBottleTotal.transform.Find("winlose").GetComponent<Text>().text = MoneyFormat.CalculateNumStr(winlose);
+		this.mBottleTotal.transform.Find("deposit").GetComponent<Text>().text = WelrovoUtils.CountByDot(dep);
+		this.mBottleTotal.transform.Find("withdraw").GetComponent<Text>().text = WelrovoUtils.CountByDot(withdraw);
+		this.mBottleTotal.transform.Find("winlose").GetComponent<Text>().text = WelrovoUtils.CountByDot(winlose);
 	}
 
 	private void ProcessQueryBank(ClientProto.SC_CMD_QUERY_TRANS_ALL msg)
@@ -249,13 +248,13 @@ public class UIBankRecordPage : MonoBehaviour
 			gameObject.transform.Find("withdraw").GetComponent<Text>().text = msg.body.info[i].wd;
 			Transform transform = gameObject.transform.Find("time");
 			transform.GetComponent<Text>().text = msg.body.info[i].transdate;
-			transform.GetComponent<UIBankRecordPageWlClick>().SetPrePage(this.CurPageType);
+			transform.GetComponent<UIBankRecordPageWlClick>().SetClickType(this.CurPageType);
 			// The image under the date is widened to the text's preferred width, so it tracks the
 			// date text's length.
 			this.SetRightImage(transform.GetComponent<Text>(), transform.GetChild(0).GetComponent<Image>());
 			transform = gameObject.transform.Find("winlose");
 			transform.GetComponent<Text>().text = msg.body.info[i].wl;
-			transform.GetComponent<UIBankRecordPageWlClick>().SetPrePage(this.CurPageType);
+			transform.GetComponent<UIBankRecordPageWlClick>().SetClickType(this.CurPageType);
 			// Each amount is parsed as a double and then cast to long, so any fraction is cut off
 			// before summing. For example, "12.9" adds 12. A value that cannot be parsed throws
 			// and leaves the totals unshown.
@@ -576,7 +575,7 @@ public class UIBankRecordPage : MonoBehaviour
 	{
 		// Games with no entry in GameManager are ignored, so clicking rows for those games does
 		// nothing.
-		if (!RenteZo<GameManager>.GetInstance().IsGameEntryExists(gameId))
+		if (!RenteZo<GameManager>.GetInstance().BHaveGameNameCheck(gameId))
 		{
 			return;
 		}
@@ -584,21 +583,21 @@ public class UIBankRecordPage : MonoBehaviour
 		{
 			// Game 17 opens one of two record pages, depending on which version of that game is
 			// flagged on.
-			if (GameUtility.FiveDragonNewFlag)
+			if (CyveraConst.NewVersionFourDragon)
 			{
-				GameObject gameObject = UIMaster.LoadGamePage(GameUtility.Game.FiveDragonNew, UIMaster.GamePage.RecordPage, 0);
+				GameObject gameObject = UIManager.LoadScratchPage(GameUtility.Game.FiveDragonNew, UIManager.ScratchPageName.RecordPage, 0);
 				if (gameObject != null)
 				{
 					UIGame17NewRecordPage component = gameObject.GetComponent<UIGame17NewRecordPage>();
 					if (component != null)
 					{
-						component.ShowRecordDetail(roomId, recordId);
+						component.Init(roomId, recordId);
 					}
 				}
 			}
 			else
 			{
-				GameObject gameObject2 = UIMaster.EnterRoomProcess(UIMaster.FiveDragonFrom, GameUtility.FiveDragonName);
+				GameObject gameObject2 = CUIUtility.Instantiate(UIManager.EVROLIA_RECORD_PAGE_PATH, CyveraConst.FiveDragonGameName);
 				if (gameObject2 != null)
 				{
 					UIGame17RecordPage component2 = gameObject2.GetComponent<UIGame17RecordPage>();
@@ -611,7 +610,7 @@ public class UIBankRecordPage : MonoBehaviour
 		}
 		else if (gameId == "18")
 		{
-			GameObject gameObject3 = UIMaster.EnterRoomProcess(UIMaster.CashCoveFrom, GameUtility.Game.CashCove.ToString());
+			GameObject gameObject3 = CUIUtility.Instantiate(UIManager.GAME18_RECORD_PAGE_PATH, GameUtility.Game.CashCove.ToString());
 			if (gameObject3 != null)
 			{
 				UIGame18RecordPage component3 = gameObject3.GetComponent<UIGame18RecordPage>();
@@ -623,7 +622,7 @@ public class UIBankRecordPage : MonoBehaviour
 		}
 		else if (gameId == "19")
 		{
-			GameObject gameObject4 = UIMaster.EnterRoomProcess(UIMaster.SuperDragonFrom, GameUtility.Game.SuperDragon.ToString());
+			GameObject gameObject4 = CUIUtility.Instantiate(UIManager.SOLRILOR_RECORD_PAGE_PATH, GameUtility.Game.SuperDragon.ToString());
 			if (gameObject4 != null)
 			{
 				UIGame19RecordPage component4 = gameObject4.GetComponent<UIGame19RecordPage>();
@@ -635,7 +634,7 @@ public class UIBankRecordPage : MonoBehaviour
 		}
 		else if (gameId == "20")
 		{
-			GameObject gameObject5 = UIMaster.EnterRoomProcess(UIMaster.SuperDragonDeluxeFrom, GameUtility.Game.SuperDragonDeluxe.ToString());
+			GameObject gameObject5 = CUIUtility.Instantiate(UIManager.GAME20_RECORD_PAGE_PATH, GameUtility.Game.SuperDragonDeluxe.ToString());
 			if (gameObject5 != null)
 			{
 				UIGame20RecordPage component5 = gameObject5.GetComponent<UIGame20RecordPage>();
@@ -647,7 +646,7 @@ public class UIBankRecordPage : MonoBehaviour
 		}
 		else if (gameId == "21")
 		{
-			GameObject gameObject6 = UIMaster.EnterRoomProcess(UIMaster.BirdsPartyFrom, GameUtility.Game.BirdsParty.ToString());
+			GameObject gameObject6 = CUIUtility.Instantiate(UIManager.GAME21_RECORD_PAGE_PATH, GameUtility.Game.BirdsParty.ToString());
 			if (gameObject6 != null)
 			{
 				UIGame21RecordPage component6 = gameObject6.GetComponent<UIGame21RecordPage>();
@@ -659,7 +658,7 @@ public class UIBankRecordPage : MonoBehaviour
 		}
 		else if (gameId == "25")
 		{
-			GameObject gameObject7 = UIMaster.EnterRoomProcess(UIMaster.BalootaFrom, GameUtility.BalootaName);
+			GameObject gameObject7 = CUIUtility.Instantiate(UIManager.GAME25_RECORD_PAGE_PATH, CyveraConst.NostrumGemsGameName);
 			if (gameObject7 != null)
 			{
 				UIGame25RecordPage component7 = gameObject7.GetComponent<UIGame25RecordPage>();
@@ -671,25 +670,25 @@ public class UIBankRecordPage : MonoBehaviour
 		}
 		else if (gameId == "30")
 		{
-			GameObject gameObject8 = UIMaster.EnterRoomProcess(UIMaster.JingDianFrom, GameUtility.JingDianName);
+			GameObject gameObject8 = UIManager.ShowPage(UIManager.GAME30_RECORD_PAGE_PATH, false);
 			if (gameObject8 != null)
 			{
 				UIGame30RecordPage component8 = gameObject8.GetComponent<UIGame30RecordPage>();
 				if (component8 != null)
 				{
-					component8.ShowRecordDetail(roomId, recordId);
+					component8.OpenDetail(roomId, recordId);
 				}
 			}
 		}
 		else if (gameId == "40")
 		{
 			// The lottery page is shown before its detail query (cmd 111) is sent.
-			UIMaster.ShowUIPage(UIMaster.LotteryFrom, false);
+			UIManager.ShowPage(UIManager.GAME40_LOTTERYPAGE_PATH, false);
 			ClientProto.CS_SUBS_QUERY_LOTTERY_TRANSATION_DETAIL cs_SUBS_QUERY_LOTTERY_TRANSATION_DETAIL = new ClientProto.CS_SUBS_QUERY_LOTTERY_TRANSATION_DETAIL();
 			cs_SUBS_QUERY_LOTTERY_TRANSATION_DETAIL.cmd = 111;
 			cs_SUBS_QUERY_LOTTERY_TRANSATION_DETAIL.refStr = recordId;
 			string message = JsonUtility.ToJson(cs_SUBS_QUERY_LOTTERY_TRANSATION_DETAIL);
-			CMD_LotteryExtract.RequestQueryTransationDetail(message, false);
+			NetManager.Send(message, false);
 		}
 	}
 
@@ -813,7 +812,7 @@ public class UIBankRecordPage : MonoBehaviour
 
 	private string queryDate = string.Empty;
 
-	private UIBankRecordPageWlClick.PrePage CurPageType;
+	private UIBankRecordPageWlClick.ClickType CurPageType;
 
 	[SerializeField]
 	private Text mTransforTitleText;

@@ -37,11 +37,11 @@ sealed class UIBankRecordPageWlClick : MonoBehaviour, IPointerClickHandler
             switch (_closebtn)
             {
                 case ClickType.Lobby:
-                    LobbyManager.GetInstance().GetBankRecordWinLoseList(67, dateStr, 1);
+                    LobbyManager.GetInstance().QueryBankByPage(67, dateStr, 1);
                     break;
                 case ClickType.NumberGame:
                     Debug.Log("cur is number game 。。。。 ");
-                    LobbyManager.GetInstance().GetNumberGameWinLoseList(88, dateStr, 1);
+                    LobbyManager.GetInstance().QueryBankByPage(88, dateStr, 1);
                     break;
             }
         }

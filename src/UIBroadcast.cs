@@ -1,5 +1,4 @@
 using DG.Tweening;
-using Multimedia;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -100,16 +99,16 @@ public class UIBroadcast : MonoBehaviour
 
         if (mCurGameId.CompareTo("6") == 0 && data.Length >= 2)
         {
-            if (UIGame6Root.css() != null)
+            if (UIGame6Root.GetInstance() != null)
             {
-                UIGame6Root.css().cum(data[1]);
+                UIGame6Root.GetInstance().PlayJackpotSoundByName(data[1]);
             }
         }
         else if (mCurGameId.CompareTo("30") == 0)
         {
-            if (UIGame30Root.ciw() != null)
+            if (UIGame30Root.GetInstance() != null)
             {
-                UIGame30Root.ciw().clg(RenteZo<LobbyManager>.GetInstance().bkf());
+                UIGame30Root.GetInstance().clg(RenteZo<LobbyManager>.GetInstance().bkf());
             }
             RenteZo<LobbyManager>.GetInstance().bkg(0);
         }
@@ -133,9 +132,9 @@ public class UIBroadcast : MonoBehaviour
             string[] data = message.Split('^');
             if (data.Length > 1)
             {
-                if (Evrolia.UIGame17Root.ids() != null)
+                if (Evrolia.UIGame17Root.Instance() != null)
                 {
-                    Evrolia.UIGame17Root.ids().ihi(data[0]);
+                    Evrolia.UIGame17Root.Instance().ihi(data[0]);
                 }
                 // With a '^' the first field goes to the game 17 root and only the second field is
                 // shown.
@@ -153,9 +152,9 @@ public class UIBroadcast : MonoBehaviour
     private bool TryPlayNext()
     {
         // bPlaying gates this so a new message never interrupts one still scrolling.
-        if (RenteZo<LobbyManager>.GetInstance().bkh().Count > 0 && !bPlaying)
+        if (RenteZo<LobbyManager>.GetInstance().GetBroadcastQueue().Count > 0 && !bPlaying)
         {
-            string message = RenteZo<LobbyManager>.GetInstance().bkh().Dequeue();
+            string message = RenteZo<LobbyManager>.GetInstance().GetBroadcastQueue().Dequeue();
             // An empty entry is consumed and dropped, and nothing plays this round.
             if (string.IsNullOrEmpty(message))
             {

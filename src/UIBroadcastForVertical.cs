@@ -49,8 +49,8 @@ public class UIBroadcastForVertical : MonoBehaviour {
     bool TryPlayNext() {
         // bPlaying stays true until the scroll tween completes, so at most one message plays and
         // later ones stay queued.
-        if (RenteZo<LobbyManager>.GetInstance().GetBroadValues().Count > 0 && !bPlaying) {
-            string sdata = RenteZo<LobbyManager>.GetInstance().GetBroadValues().Dequeue();
+        if (RenteZo<LobbyManager>.GetInstance().GetBroadcastQueue().Count > 0 && !bPlaying) {
+            string sdata = RenteZo<LobbyManager>.GetInstance().GetBroadcastQueue().Dequeue();
 
             if (string.IsNullOrEmpty(sdata)) { return false; }
             // Throws if the message is shorter than the game id, since Substring needs at least
@@ -77,7 +77,7 @@ public class UIBroadcastForVertical : MonoBehaviour {
             case "17":
                 string[] arr = _str.Split('`');
                 if (arr.Length > 1) {
-                    var ctr = Evrolia.UIGame17Root.GetInstance();
+                    var ctr = Evrolia.UIGame17Root.Instance();
                     if (ctr != null) {
                         ctr.ShowMessage(arr[0]);
                     }
@@ -180,7 +180,7 @@ public class UIBroadcastForVertical : MonoBehaviour {
             case "6":
                 if (strArr.Length >= 2) {
                     if (UIGame6Root.GetInstance() != null) {
-                        UIGame6Root.GetInstance().ShowBroadcast(strArr[1]);
+                        UIGame6Root.GetInstance().PlayJackpotSoundByName(strArr[1]);
                     }
                 }
                 break;

@@ -468,7 +468,7 @@ public class UIRoom25Page : MonoBehaviour
 			UIBankRecordPage component = gameObject.GetComponent<UIBankRecordPage>();
 			if (component != null)
 			{
-				component.ShowBankRecordPanel(UIBankRecordPageWlClick.PrePage.Lobby);
+				component.ShowBankRecordPanel(UIBankRecordPageWlClick.ClickType.Lobby);
 			}
 		}
 	}

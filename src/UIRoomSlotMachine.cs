@@ -63,14 +63,14 @@ internal sealed class UIRoomSlotMachine : MonoBehaviour
     internal void OpenBankPage()
     {
         SoundManager.GetInstance().Play_SE(LocManager.GetInstance().GetSoundName(FiveDragonSoundId.FIVEDRAGON_CLICK));
-        UIBankruptcySecondaryPage.OpenBankPage(false);
+        GameHelper.OpenBankPage(false);
     }
 
     internal void BackButtonClick()
     {
         SoundManager.GetInstance().Play_SE(LocManager.GetInstance().GetSoundName(FiveDragonSoundId.FIVEDRAGON_CLICK));
-        if (null != UILobbyForVerticalReal.GetInstance())
-            UILobbyForVerticalReal.GetInstance().BackToLobby();
+        if (null != UILobbyForVerticalReal.Ins)
+            UILobbyForVerticalReal.Ins.BackToLobby();
     }
     #endregion
     void OnDestroy()
@@ -88,7 +88,7 @@ internal sealed class UIRoomSlotMachine : MonoBehaviour
         if (null != m_BankButtonV)
             m_BankButtonV.onClick.RemoveListener(OpenBankPage);
         if (null != GlobalEventNotify.GetInstanceWithoutCreate())
-            GlobalEventNotify.GetInstanceWithoutCreate().RemoveEventListener(GameEventTypes.GAME_SERVER_SIGN_IN_INFO, RefreshSlotMachineGameStatus);
+            GlobalEventNotify.GetInstanceWithoutCreate().RemoveListener(GameEventTypes.GAME_SERVER_SIGN_IN_INFO, RefreshSlotMachineGameStatus);
         // Puts the general background music back in place of the slot lobby music started in
         // Start.
         if (null != SoundManager.GetInstanceWithoutCreate())
@@ -150,9 +150,9 @@ internal sealed class UIRoomSlotMachine : MonoBehaviour
         }
         ClearPages();
         RefreshGameStates();
-        GameManager.GetInstance().SetCurrentOperatingFuncID(FunctionConst.enFunc_SlotMachine);
+        GameManager.GetInstance().SetCurrentFunc(FuncType.enFunc_SlotMachine);
         _enCurGameStatus = GameStatus.None;
-        LobbyManager.GetInstance().ReqGameList();
+        LobbyManager.GetInstance().ReqGameStatus();
         _nextRequreTime = Time.time;
 
     }
@@ -282,11 +282,11 @@ internal sealed class UIRoomSlotMachine : MonoBehaviour
             {
                 System.Action del = delegate ()
                 {
-                    UIDoItemDownPageScp.CloseDownPage();
-                    UIDoItemDownPageScp.OpenDownPage(lstUIDownScp[0].gameObject);
+                    UIDoItemDownPageScp.DestroyCache();
+                    UIDoItemDownPageScp.TryEnter(lstUIDownScp[0].gameObject);
                     for (int i = 1; i < lstUIDownScp.Count; i++)
                     {
-                        UIDoItemDownPageScp.OpenDownPage(lstUIDownScp[i].gameObject);
+                        UIDoItemDownPageScp.TryEnter(lstUIDownScp[i].gameObject);
                         lstUIDownScp[i].ChangePageFlag();
                     }
                 };
@@ -310,7 +310,7 @@ internal sealed class UIRoomSlotMachine : MonoBehaviour
             UIBankRecordPage bankPage = mainCanvas.GetComponent<UIBankRecordPage>();
             if (null != bankPage)
             {
-                bankPage.SetStatus(UIBankRecordPageWlClick.LoadFormSlotmachine.Lobby);
+                bankPage.ShowBankRecordPanel(UIBankRecordPageWlClick.ClickType.Lobby);
             }
         }
     }
@@ -446,13 +446,13 @@ internal sealed class UIRoomSlotMachine : MonoBehaviour
         OnlineSignInInfoRsp rsp = (OnlineSignInInfoRsp)p_Userdata;
         // Allowed ids are copied once, while the list is empty. An empty or null allow list clears
         // the filter, so every reported sub-game is accepted.
-        if (LoginManager.GetInstance().GetAllowGameID() != null && LoginManager.GetInstance().GetAllowGameID().Length != 0)
+        if (LoginManager.GetInstance().GetGameIds() != null && LoginManager.GetInstance().GetGameIds().Length != 0)
         {
             if (tempCurGameIdFromServer.Count == 0)
             {
-                for (int i = 0; i < LoginManager.GetInstance().GetAllowGameID().Length; i++)
+                for (int i = 0; i < LoginManager.GetInstance().GetGameIds().Length; i++)
                 {
-                    tempCurGameIdFromServer.Add(LoginManager.GetInstance().GetAllowGameID()[i].ToString());
+                    tempCurGameIdFromServer.Add(LoginManager.GetInstance().GetGameIds()[i].ToString());
                 }
             }
         }
@@ -690,27 +690,27 @@ internal sealed class UIRoomSlotMachine : MonoBehaviour
         // Re-opens the room for the function or sub-game that was in use, for example after a
         // download completes. With none of them current, it shows the open-room tip using the
         // range _showTipsLeft to _showTipsRight.
-        if (GameManager.GetInstance().GetCurrentOperatingFuncID() == FunctionConst.enFunc_FiveDragon)
+        if (GameManager.GetInstance().GetCurrentFunc() == FuncType.enFunc_FiveDragon)
         {
             RequestHandlePageGameObject();
         }
-        else if (GameManager.GetInstance().GetCurrentOperatingFuncID() == FunctionConst.enFunc_CashCove)
+        else if (GameManager.GetInstance().GetCurrentFunc() == FuncType.enFunc_CashCove)
         {
             RequestGeneratePageGameObject();
         }
-        else if (GameManager.GetInstance().GetCurrentOperatingFuncID() == FunctionConst.enFunc_SDDeluxe)
+        else if (GameManager.GetInstance().GetCurrentFunc() == FuncType.enFunc_SDDeluxe)
         {
             RequestGenerateSuperDragonDeluxePageGameObject();
         }
-        else if (GameManager.GetInstance().GetCurrentOperatingFuncID() == FunctionConst.enFunc_SuperDragon)
+        else if (GameManager.GetInstance().GetCurrentFunc() == FuncType.enFunc_SuperDragon)
         {
             RequestGenerateSuperDragonPageGameObject();
         }
-        else if (GameManager.GetInstance().GetCurrentOperatingFuncID() == FunctionConst.enFunc_BirdParty)
+        else if (GameManager.GetInstance().GetCurrentFunc() == FuncType.enFunc_BirdParty)
         {
             RequestGenerateBirdPartyPageGameObject();
         }
-        else if (GameManager.GetInstance().GetCurrentOperatingFuncID() == FunctionConst.enFunc_NostrumGems)
+        else if (GameManager.GetInstance().GetCurrentFunc() == FuncType.enFunc_NostrumGems)
         {
             RequestGenerateNostrumGemsPageGameObject();
         }
@@ -727,13 +727,13 @@ internal sealed class UIRoomSlotMachine : MonoBehaviour
                 if (null != tips)
                 {
                     string msg = string.Format(LocManager.GetInstance().GetText(FiveDragonTextId.KEY_EVROLIA_OPEN_ROOM_TIPS), _showTipsLeft, _showTipsRight);
-                    tips.ShowTips(msg, 2f);
+                    tips.OpenTipsPage(msg, 2f);
                 }
             }
         }
         // Subscribes to the status event. This runs each time the method is called, while
         // OnDestroy removes the listener once.
-        GlobalEventNotify.GetInstance().AddEventListener(GameEventTypes.GAME_SERVER_SIGN_IN_INFO, RefreshSlotMachineGameStatus);
+        GlobalEventNotify.GetInstance().AddListener(GameEventTypes.GAME_SERVER_SIGN_IN_INFO, RefreshSlotMachineGameStatus);
     }
 
     #region 大厅UI的方法

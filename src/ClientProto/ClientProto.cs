@@ -663,6 +663,92 @@ namespace ClientProto {
   public System.Collections.Generic.List<string> historyList;
  }
 
+ // The account's records (UIBankRecordPage): cmd 67 (the lobby) or 88 (the number games) without a
+ // date lists the days (deposit, withdrawal, win-lose); with a date, that day's rounds, page by page.
+ [Serializable]
+ public class CS_CMD_QUERY_TRANS {
+  public int cmd;
+  public CS_CMD_QUERY_TRANS_body body;
+ }
+
+ [Serializable]
+ public class CS_CMD_QUERY_TRANS_body {
+  public string queryDate;
+  public int page;
+ }
+
+ [Serializable]
+ public class TransDay {
+  public string transdate;
+  public string dep;
+  public string wd;
+  public string wl;
+ }
+
+ [Serializable]
+ public class SC_CMD_QUERY_TRANS_ALL {
+  public int cmd;
+  public SC_CMD_QUERY_TRANS_ALL_body body;
+ }
+
+ [Serializable]
+ public class SC_CMD_QUERY_TRANS_ALL_body {
+  public string queryDate;
+  public TransDay[] info;
+ }
+
+ [Serializable]
+ public class TransRound {
+  public string time;
+  public string periode;
+  public string table;
+  public string chair;
+  public string category;
+  public string before;
+  public string change;
+  public string after;
+  public string refStr;
+  public string card;
+ }
+
+ [Serializable]
+ public class SC_CMD_QUERY_TRANS_WINLOSE {
+  public int cmd;
+  public SC_CMD_QUERY_TRANS_WINLOSE_body body;
+ }
+
+ [Serializable]
+ public class SC_CMD_QUERY_TRANS_WINLOSE_body {
+  public string queryDate;
+  public int hal;
+  public int totalrec;
+  public TransRound[] info;
+ }
+
+ // The slot games' states (cmd 70, the slot lobby): a game's players and, for the five dragons, its jackpots.
+ [Serializable]
+ public class CS_CMD_QUERY_SLOT_STATUS {
+  public int cmd;
+ }
+
+ [Serializable]
+ public class OnlineSignInInfoRsp {
+  public SoltUnitInfo[] soltUnits;
+ }
+
+ [Serializable]
+ public class SC_CMD_QUERY_SLOT_STATUS {
+  public int cmd;
+  public OnlineSignInInfoRsp body;
+ }
+
+ // The lottery's detail of a record (cmd 111).
+ [Serializable]
+ public class CS_SUBS_QUERY_LOTTERY_TRANSATION_DETAIL {
+  public int cmd;
+  public string refStr;
+ }
+
  // P07
  /// <summary>
  /// The room entered: who is in it, and the countdown running at the table.

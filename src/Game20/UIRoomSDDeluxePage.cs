@@ -626,7 +626,7 @@ namespace Game20
         private void OnBankButtonClick()
         {
             RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(SDDeluxeSoundId.SDDELUXE_CLICK));
-            UIBankruptcySecondaryPage.OpenBankPage(false);
+            GameHelper.OpenBankPage(false);
         }
 
         /// <summary>
@@ -657,10 +657,10 @@ namespace Game20
 
         private void OnHomeButtonClick()
         {
-            if (UIRoomSlotMachine.Instance())
+            if (UIRoomSlotMachine.GetInstance())
             {
                 RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(SDDeluxeSoundId.SDDELUXE_CLICK));
-                UIRoomSlotMachine.Instance().BackButtonClick();
+                UIRoomSlotMachine.GetInstance().BackButtonClick();
             }
         }
 
@@ -935,8 +935,8 @@ namespace Game20
             if ((m_MusicButton != null)) m_MusicButton.onClick.AddListener(OnMusicButtonClick);
             if ((m_MusicButtonV != null)) m_MusicButtonV.onClick.AddListener(OnMusicButtonClick);
             //转账按钮
-            if ((m_TranButton != null)) m_TranButton.onClick.AddListener(UIRoomSlotMachine.Instance().OpenBankRecorder);
-            if ((m_TranButtonV != null)) m_TranButtonV.onClick.AddListener(UIRoomSlotMachine.Instance().OpenBankRecorder);
+            if ((m_TranButton != null)) m_TranButton.onClick.AddListener(UIRoomSlotMachine.GetInstance().OpenBankRecorder);
+            if ((m_TranButtonV != null)) m_TranButtonV.onClick.AddListener(UIRoomSlotMachine.GetInstance().OpenBankRecorder);
 
             if (m_ScrollRect != null)
             {

@@ -42,4 +42,23 @@ public static class UIGame6Config
 		manRate = card / 16;
 		color = manRate < 2 ? Color.red : Color.black;
 	}
+
+	// P02
+	/// <summary>
+	/// Cards written as rank and suit letter ("AH", "10S") as the records show them: the suit's
+	/// figure before the rank, comma between; empty parts are skipped.
+	/// </summary>
+	public static string GetPokerString(string[] strCards)
+	{
+		System.Collections.Generic.List<string> cards = new System.Collections.Generic.List<string>();
+		foreach (string card in strCards)
+		{
+			int suit = string.IsNullOrEmpty(card) ? -1 : "DHCS".IndexOf(card[card.Length - 1]);
+			if (suit >= 0)
+			{
+				cards.Add(UIGame4ChatPage.CARD_TYPE_SHOW[suit] + card.Substring(0, card.Length - 1));
+			}
+		}
+		return "[" + string.Join(",", cards) + "]";
+	}
 }
