@@ -45,6 +45,8 @@ public class Player
 		{ "UIGame5PlayerResult.mWinTextImg", 5 }, { "UIGame5ResultPage.mResultItemArray", 4 }, { "UIGame5UserBar.mUserBarItemArray", 8 },
 		{ "UIGame5ConfirmPage.mSliderShowImage", 33 }, { "UIGame5HistoryPage.mHistoryPlayers", 5 },
 		{ "UIGame5ChatPage", 2 }, { "UIGame5ProfilePage", 1 },
+		// the slot lobby's games stand under their game ids, as the server lists them and the download items read them
+		{ "UIRoomSlotMachine.m_SlotMachineItemArray", 26 }, { "UIRoomSlotMachine.m_SlotMachineItemArrayV", 26 }, { "ViewForDragonsItem", 26 },
 		{ "UIHistoryPage.mGame4PlayerAray", 9 }, { "UIHistoryPage.mTableNum", 9 }, { "UIHistoryPage.mPublicPokerArray", 5 },
 	};
 

@@ -27,9 +27,23 @@ internal static class CUIUtility
         if (go != null)
         {
             go.name = name;
+            // P02: a slot game's room page holds its page script, as its prefab does
+            if (RoomPageScripts.ContainsKey(form))
+            {
+                go.AddComponent(RoomPageScripts[form]);
+            }
         }
         return go;
     }
+
+    private static readonly System.Collections.Generic.Dictionary<string, System.Type> RoomPageScripts = new System.Collections.Generic.Dictionary<string, System.Type>
+    {
+        { CashCoveRoomForm, typeof(Game18.UIRoomCashCovePage) },
+        { SuperDragonRoomForm, typeof(Solrilor.UIRoomSuperDragonPage) },
+        { SuperDragonDeluxeRoomForm, typeof(Game20.UIRoomSDDeluxePage) },
+        { BirdPartyRoomForm, typeof(Game21.UIRoomBirdsPartyPage) },
+        { NostrumGemsRoomForm, typeof(UIRoom25Page) },
+    };
 
     internal static void CloseForm(string form)
     {

@@ -92,6 +92,11 @@ public class UILobby : MonoBehaviour
             if (page != null && script != null)
             {
                 page.AddComponent(script);
+                // P02: the slot lobby shows its games' download states and asks for their players
+                if (script == typeof(UIRoomSlotMachine))
+                {
+                    page.GetComponent<UIRoomSlotMachine>().RefrashSlitomachineRec();
+                }
             }
             // P08: the Big2 room page lists the rooms of its first room type
             else if (gameType == "14")

@@ -114,6 +114,14 @@ public partial class UIManager
                 return typeof(UIRoomBanderADQPage);
             case "11":
                 return typeof(UIRoomBanderSaKongPage);
+            // P02: the slot lobby
+            case "17":
+            case "18":
+            case "19":
+            case "20":
+            case "21":
+            case "25":
+                return typeof(UIRoomSlotMachine);
         }
         return null;
     }

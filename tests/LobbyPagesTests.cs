@@ -192,4 +192,27 @@ public class LobbyPagesTests
 		Assert.Contains("HistoryPage/mHistoryPageItemArray/0/mDateText", screen);
 		Assert.DoesNotContain("HistoryPage/mHistoryPageItemArray/1/mDateText", screen);
 	}
+
+	[Fact]
+	public void SlotListShowsTheServersGamesAndOpensTheChosenRoomPage()
+	{
+		const string list = "DyUIRoot/UIRoomSlotMachineInLobby/";
+		string screen = Harness.Play(Lobby("bob", "bob123", "wait 10",
+			"click DyUIRoot/LobbyPageVertical/mLoopView/18", "wait 10", "click DyUIRoot/LobbyPageVertical/mLoopView/18",
+			"until m_SlotMachineItemArray/25/m_TotalPlayerText \"", "show", "echo chosen",
+			"click " + list + "m_DragonScroll/Viewport/Content/ViewForDragonsItem/18", "wait 10",
+			"click " + list + "m_DragonScroll/Viewport/Content/ViewForDragonsItem/18", "wait 10", "show"));
+		string chosen = screen.Substring(screen.IndexOf("chosen"));
+		screen = screen.Substring(0, screen.IndexOf("chosen"));
+		foreach (string game in new[] { "17", "18", "19", "20", "21", "25" })
+		{
+			// listed with its players, not yet downloaded
+			Assert.Contains(list + "m_SlotMachineItemArray/" + game + "/m_TotalPlayerText \"0\"", screen);
+			Assert.Contains(list + "m_SlotMachineItemArray/" + game + "/m_DownloadNeedRootGo\n", screen);
+		}
+		// a game the server does not offer stays hidden
+		Assert.Contains(list + "m_SlotMachineItemArray/16/m_NoGameAndHideRoot\n", screen);
+		Assert.Contains("DyUIRoot/CashCove/m_DataItems", chosen);
+		Assert.DoesNotContain(list + "m_GameListRoot\n", chosen);
+	}
 }

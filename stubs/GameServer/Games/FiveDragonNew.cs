@@ -108,6 +108,12 @@ namespace GameServer
 
 		static readonly List<Table> tables = new List<Table> { new Table(1, 1, 1000), new Table(2, 1, 1000), new Table(3, 10, 10000), new Table(4, 10, 10000) };
 
+		/// <summary>The grand and major jackpot pools of the first room (the slot lobby's item shows them).</summary>
+		public static long[] Jackpots()
+		{
+			return new[] { tables[0].Pools[1], tables[0].Pools[2] };
+		}
+
 		static Table TableOf(Account a)
 		{
 			return a == null ? null : tables.FirstOrDefault(t => t.Room == a.Room && t.Player == a);

@@ -20,6 +20,8 @@ namespace GameServer
 		const int UpdatePassword = 69;
 		const int AddChips = 96;
 		const int QueryGameHistory = 49;
+		const int QuerySlotStatus = 70;
+		static readonly string[] SlotGames = { "17", "18", "19", "20", "21", "25" };
 
 		/// <summary>A record of the bank page (the client's BankTrans).</summary>
 		public sealed class BankTrans { public string time; public string ket; public string nominal; public string status; }
@@ -94,6 +96,21 @@ namespace GameServer
 			{
 				list.RemoveAt(0);
 			}
+		}
+
+		/// <summary>The slot lobby's list: each slot game the server offers with the players in its rooms (the five
+		/// dragons with their jackpot pools).</summary>
+		[Cmd(QuerySlotStatus)]
+		static void OnQuerySlotStatus(Session s, Msg m)
+		{
+			var units = State.Data.games.Where(g => SlotGames.Contains(g.gameid)).Select(g => new
+			{
+				gameId = g.gameid,
+				playerCnt = State.Accounts.Count(a => a.Session != null && a.Room != null && a.Room.GameId == g.gameid),
+				privateData = g.gameid == FiveDragonNew.Game
+					? System.Text.Json.JsonSerializer.Serialize(new { grandJackpot = FiveDragonNew.Jackpots()[0], majorJackPot = FiveDragonNew.Jackpots()[1] }) : ""
+			}).ToArray();
+			s.Send(new { cmd = QuerySlotStatus, body = new { soltUnits = units } });
 		}
 
 		[Cmd(QueryGameHistory)]
