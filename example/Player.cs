@@ -238,6 +238,7 @@ public class Player
 		{
 			PointerEventData data = new PointerEventData(EventSystem.current);
 			data.pointerPress = go;
+			data.pointerEnter = go;
 			foreach (MonoBehaviour behaviour in go.GetComponents<MonoBehaviour>())
 			{
 				(behaviour as IPointerDownHandler)?.OnPointerDown(data);

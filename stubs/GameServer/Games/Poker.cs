@@ -826,7 +826,15 @@ namespace GameServer
 					smallBlindCount = SmallBlindChips, bigBlindCount = BigBlindChips, JackPot = jackpotBuy.TryGetValue(a, out int buy) ? buy : 0,
 					time = DateTimeOffset.UtcNow.ToUnixTimeSeconds(), publicCardList = board.ToArray(), memList = members
 				}));
+				LobbyPages.AddRound(a, false, "Texas", "PK" + handNo, Room.Id, handNo.ToString(), self, Stack[self] - win[self] + put[self], Stack[self],
+					"[0:" + CardText(board) + "," + self + ":" + CardText(hole[self]) + "]");
 			}
+		}
+
+		/// <summary>Cards as the records write them: rank (A, 2-9, 0 for ten, J, Q, K) and suit letter, '-' between.</summary>
+		static string CardText(IEnumerable<int> cards)
+		{
+			return string.Join("-", cards.Select(c => "A234567890JQK"[c % 16 - 1] + "DHCS".Substring(c / 16, 1)));
 		}
 
 		object Cmp(int i, Dictionary<int, HandValue> value, long[] win, bool shown)

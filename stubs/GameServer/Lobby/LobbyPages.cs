@@ -21,7 +21,17 @@ namespace GameServer
 		const int AddChips = 96;
 		const int QueryGameHistory = 49;
 		const int QuerySlotStatus = 70;
+		const int QueryTrans = 67, QueryNumberGameTrans = 88;
 		static readonly string[] SlotGames = { "17", "18", "19", "20", "21", "25" };
+
+		/// <summary>A round the player played, as the account's records list it (the client's TransRound); numberGame:
+		/// listed by cmd 88, else by 67.</summary>
+		public sealed class Round
+		{
+			public string time; public string periode; public string table; public string chair; public string category;
+			public string before; public string change; public string after; public string refStr; public string card;
+			[System.Text.Json.Serialization.JsonIgnore] public bool numberGame;
+		}
 
 		/// <summary>A record of the bank page (the client's BankTrans).</summary>
 		public sealed class BankTrans { public string time; public string ket; public string nominal; public string status; }
@@ -53,6 +63,7 @@ namespace GameServer
 			},
 		};
 
+		public static readonly Dictionary<Account, List<Round>> Rounds = new Dictionary<Account, List<Round>>();
 		public static readonly Dictionary<Account, List<BankTrans>> BankRecords = new Dictionary<Account, List<BankTrans>>();
 		public static readonly Dictionary<Account, List<Mail>> Inbox = new Dictionary<Account, List<Mail>>();
 		public static readonly Dictionary<Account, List<Mail>> Outbox = new Dictionary<Account, List<Mail>>();
@@ -96,6 +107,49 @@ namespace GameServer
 			{
 				list.RemoveAt(0);
 			}
+		}
+
+		/// <summary>A game records a round the player played: his coins before and after it.</summary>
+		public static void AddRound(Account a, bool numberGame, string category, string refStr, string table, string periode, int chair, long before, long after, string card)
+		{
+			Of(Rounds, a).Add(new Round
+			{
+				time = Now(), periode = periode, table = table, chair = chair.ToString(), category = category, before = before.ToString(),
+				change = (after - before).ToString(), after = after.ToString(), refStr = refStr, card = card, numberGame = numberGame
+			});
+		}
+
+		/// <summary>The account's records: without a date its days (deposits, withdrawals, the rounds' win-lose), newest
+		/// first; with one, that day's rounds ten a page (cmd 67 the lobby's games, 88 the number games).</summary>
+		[Cmd(QueryTrans), Cmd(QueryNumberGameTrans)]
+		static void OnQueryTrans(Session s, Msg m)
+		{
+			if (s.Account == null)
+			{
+				return;
+			}
+			string date = m.Str("queryDate") ?? "";
+			List<Round> rounds = Of(Rounds, s.Account).Where(r => r.numberGame == (m.Cmd == QueryNumberGameTrans)).ToList();
+			if (date == "")
+			{
+				List<BankTrans> bank = m.Cmd == QueryTrans ? Of(BankRecords, s.Account) : new List<BankTrans>();
+				var days = rounds.Select(r => Day(r.time)).Concat(bank.Select(b => Day(b.time))).Distinct().OrderByDescending(d => d).Select(d => new
+				{
+					transdate = d, dep = "0",
+					wd = bank.Where(b => Day(b.time) == d).Sum(b => long.Parse(b.nominal.Replace(",", ""))).ToString(),
+					wl = rounds.Where(r => Day(r.time) == d).Sum(r => long.Parse(r.change)).ToString()
+				}).ToArray();
+				s.Send(new { cmd = m.Cmd, body = new { queryDate = "", info = days } });
+				return;
+			}
+			List<Round> ofDay = rounds.Where(r => Day(r.time) == date).Reverse().ToList();
+			int page = Math.Max(1, m.Int("page"));
+			s.Send(new { cmd = m.Cmd, body = new { queryDate = date, hal = page, totalrec = ofDay.Count, info = ofDay.Skip((page - 1) * 10).Take(10).ToArray() } });
+		}
+
+		static string Day(string time)
+		{
+			return time.Split(' ')[0];
 		}
 
 		/// <summary>The slot lobby's list: each slot game the server offers with the players in its rooms (the five
