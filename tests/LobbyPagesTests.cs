@@ -158,18 +158,18 @@ public class LobbyPagesTests
 		Assert.DoesNotContain("QuickSeatPage/mPlayerLimitTapBar/0\n", seats);
 	}
 
-	[Fact]
-	public void PlayHistoryListsTheTexasHandPlayed()
+	// A new player folds a hand at Texas table 2 and comes back to the lobby.
+	private static string[] AfterATexasHand(out GameServer.Account a, params string[] lines)
 	{
-		GameServer.Account a;
 		Harness.StartServer();
 		lock (GameServer.Server.Sync)
 		{
 			a = GameServer.State.AddAccount(Harness.NewName("h"), "pw123", 10000);
 			a.NickName = a.Name;
 		}
-		string screen = Harness.Play(Lobby(a.Name, "pw123", "wait 10",
-			"click DyUIRoot/LobbyPageVertical/mLoopView/4", "until Blind:",
+		return Lobby(a.Name, "pw123", new[]
+		{
+			"wait 10", "click DyUIRoot/LobbyPageVertical/mLoopView/4", "until Blind:",
 			"click DyUIRoot/RoomPageVertical/mRoomTypeButton/0", "until RoomPageVertical/mItemArray/2/mIndexText",
 			"click DyUIRoot/RoomPageVertical/mItemArray/2/mRoomPageItemButton", "until mRoomText", "wait 10",
 			"click UIGame4Root/mPlayerArray/2/mSitdownButton", "wait 10",
@@ -179,6 +179,13 @@ public class LobbyPagesTests
 			"click UIGame4Root/mMenuButton", "wait 10", "click DyUIRoot/Game4BackPageForVertical/mStandOprButton", "wait 30",
 			"click UIGame4Root/mMenuButton", "wait 10", "click DyUIRoot/Game4BackPageForVertical/mBackToLobbyButton", "wait 10",
 			"click DyUIRoot/MessageBoxPageVertical/mOkButton", "until LobbyPageVertical/mCoinText", "wait 10",
+		}.Concat(lines).ToArray());
+	}
+
+	[Fact]
+	public void PlayHistoryListsTheTexasHandPlayed()
+	{
+		string screen = Harness.Play(AfterATexasHand(out GameServer.Account a,
 			"click DyUIRoot/LobbyPageVertical/mHistoryButton", "until mDateText \"", "show"));
 		lock (GameServer.Server.Sync)
 		{
@@ -191,6 +198,29 @@ public class LobbyPagesTests
 		Assert.Contains("HistoryPage/mPublicPokerArray/4 <", screen);
 		Assert.Contains("HistoryPage/mHistoryPageItemArray/0/mDateText", screen);
 		Assert.DoesNotContain("HistoryPage/mHistoryPageItemArray/1/mDateText", screen);
+	}
+
+	[Fact]
+	public void RecordsListTheDayAndItsRounds()
+	{
+		const string page = "DyUIRoot/BankRecordPageVertical/";
+		const string slots = "DyUIRoot/UIRoomSlotMachineInLobby/m_DragonScroll/Viewport/Content/ViewForDragonsItem/25";
+		string screen = Harness.Play(AfterATexasHand(out GameServer.Account a,
+			"click DyUIRoot/LobbyPageVertical/mLoopView/25", "wait 10", "click DyUIRoot/LobbyPageVertical/mLoopView/25",
+			"until m_SlotMachineItemArray/25/m_TotalPlayerText \"", "click " + slots, "wait 10", "click " + slots, "wait 10",
+			"click DyUIRoot/NostrumGems/mHistory", "until mTransItemTemplate(Clone)/winlose \"", "show", "echo rounds",
+			"click " + page + "mTransItemContent/mTransItemTemplate(Clone)/winlose", "until mWlItemTemplate(Clone)/ref \"", "show"));
+		GameServer.LobbyPages.Round round;
+		lock (GameServer.Server.Sync)
+		{
+			round = GameServer.LobbyPages.Rounds[a].Single();
+		}
+		string rounds = screen.Substring(screen.IndexOf("rounds\n"));
+		Assert.Contains(page + "mTransItemContent/mTransItemTemplate(Clone)/winlose \"" + round.change + "\"", screen);
+		Assert.Contains(page + "mBottleTotal/winlose \"" + round.change + "\"", screen);
+		Assert.Contains(page + "mWlItemContent/mWlItemTemplate(Clone)/ref \"PK" + round.periode + "\"", rounds);
+		Assert.Contains(page + "mWlItemContent/mWlItemTemplate(Clone)/card \"Community Cards: [", rounds);
+		Assert.Contains(page + "pageShowText \"Page 1/1\"", rounds);
 	}
 
 	[Fact]
