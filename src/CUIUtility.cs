@@ -38,6 +38,8 @@ internal static class CUIUtility
 
     private static readonly System.Collections.Generic.Dictionary<string, System.Type> RoomPageScripts = new System.Collections.Generic.Dictionary<string, System.Type>
     {
+        { FiveDragonRoomForm, typeof(Game17New.UIRoomDragonNewPage) },
+        { UIManager.GetScratchPagePath((int)GameUtility.Game.FiveDragonNew, UIManager.ScratchPageName.RoomPage), typeof(Game17New.UIRoomDragonNewPage) },
         { CashCoveRoomForm, typeof(Game18.UIRoomCashCovePage) },
         { SuperDragonRoomForm, typeof(Solrilor.UIRoomSuperDragonPage) },
         { SuperDragonDeluxeRoomForm, typeof(Game20.UIRoomSDDeluxePage) },
@@ -64,7 +66,9 @@ internal static class CUIUtility
     /// </summary>
     internal static string GetFormName(int gameId, EFormCategory category, int index)
     {
-        return UIManager.GetRoomPagePath(gameId.ToString());
+        // P02: the new versions (1017) have their room pages in UIManager's scratch table
+        string scratch = UIManager.GetScratchPagePath(gameId, UIManager.ScratchPageName.RoomPage, index);
+        return string.IsNullOrEmpty(scratch) ? UIManager.GetRoomPagePath(gameId.ToString()) : scratch;
     }
 
     internal static string GetMainCanvasFormName()

@@ -230,8 +230,8 @@ public class LobbyPagesTests
 		string screen = Harness.Play(Lobby("bob", "bob123", "wait 10",
 			"click DyUIRoot/LobbyPageVertical/mLoopView/18", "wait 10", "click DyUIRoot/LobbyPageVertical/mLoopView/18",
 			"until m_SlotMachineItemArray/25/m_TotalPlayerText \"", "show", "echo chosen",
-			"click " + list + "m_DragonScroll/Viewport/Content/ViewForDragonsItem/18", "wait 10",
-			"click " + list + "m_DragonScroll/Viewport/Content/ViewForDragonsItem/18", "wait 10", "show"));
+			"click " + list + "m_DragonScroll/Viewport/Content/ViewForDragonsItem/17", "wait 10",
+			"click " + list + "m_DragonScroll/Viewport/Content/ViewForDragonsItem/17", "until m_Content/0/m_NumText", "show"));
 		string chosen = screen.Substring(screen.IndexOf("chosen"));
 		screen = screen.Substring(0, screen.IndexOf("chosen"));
 		foreach (string game in new[] { "17", "18", "19", "20", "21", "25" })
@@ -242,7 +242,8 @@ public class LobbyPagesTests
 		}
 		// a game the server does not offer stays hidden
 		Assert.Contains(list + "m_SlotMachineItemArray/16/m_NoGameAndHideRoot\n", screen);
-		Assert.Contains("DyUIRoot/CashCove/m_DataItems", chosen);
+		// the five dragons' room page with the server's rooms
+		Assert.Contains("DyUIRoot/FiveDragonNew/m_Content/0/m_NumText \"1\"", chosen);
 		Assert.DoesNotContain(list + "m_GameListRoot\n", chosen);
 	}
 }
