@@ -114,15 +114,8 @@ public partial class UIManager
                 return typeof(UIRoomBanderADQPage);
             case "11":
                 return typeof(UIRoomBanderSaKongPage);
-            // P02: the slot lobby
-            case "17":
-            case "18":
-            case "19":
-            case "20":
-            case "21":
-            case "25":
-                return typeof(UIRoomSlotMachine);
         }
-        return null;
+        // P02: the slot games' page is the slot lobby
+        return GetRoomPagePath(gameType) == EVROLIA_SETTING_PAGE_SLOTMACHINE ? typeof(UIRoomSlotMachine) : null;
     }
 }
