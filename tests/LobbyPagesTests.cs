@@ -247,3 +247,48 @@ public class LobbyPagesTests
 		Assert.DoesNotContain(list + "m_GameListRoot\n", chosen);
 	}
 }
+
+// The account's records open a five-dragon round's record (it shares the five dragons' tables with their tests).
+[Collection("Game17")]
+public class LobbyPagesRoundRecordTests
+{
+	[Fact]
+	public void ARecordRowOpensTheFiveDragonRoundsRecord()
+	{
+		GameServer.Account a;
+		Harness.StartServer();
+		lock (GameServer.Server.Sync)
+		{
+			a = GameServer.State.AddAccount(Harness.NewName("r"), "pw123", 5000);
+			a.NickName = a.Name;
+			GameServer.FiveDragonNew.StackedRows.Clear();
+		}
+		const string buttons = "UIGame17NewRoot/m_GameButtonScp/";
+		const string slots = "DyUIRoot/UIRoomSlotMachineInLobby/m_DragonScroll/Viewport/Content/ViewForDragonsItem/25";
+		string[] login = { "until LoginPage/mLoginButton", "wait 30", "type DyUIRoot/LoginPage/mUserNameInputField " + a.Name,
+			"type DyUIRoot/LoginPage/mPasswordInputField pw123", "click DyUIRoot/LoginPage/mLoginButton", "until LobbyPageVertical/mNameText", "wait 30" };
+		string screen = Harness.Play(login.Concat(new[]
+		{
+			"click DyUIRoot/LobbyPageVertical/mLoopView/17", "wait 30", "click DyUIRoot/LobbyPageVertical/mLoopView/17",
+			"until m_Content/1/m_PlayButton", "click DyUIRoot/UIRoomFiveDragonNewForVertical/m_Content/1/m_PlayButton",
+			"until UIGame17NewRoot/m_GameTextScp/m_RoomIdText", "wait 10",
+			"click " + buttons + "m_TurboH", "wait 5", "click " + buttons + "m_SpinButtonH", "wait 60",
+			"click " + buttons + "m_LeaveButtonH", "until MessageBoxPageVertical/mOkButton", "click DyUIRoot/MessageBoxPageVertical/mOkButton",
+			"until LobbyPageVertical/mCoinText", "wait 10",
+			"click DyUIRoot/LobbyPageVertical/mLoopView/25", "wait 10", "click DyUIRoot/LobbyPageVertical/mLoopView/25",
+			"until m_SlotMachineItemArray/25/m_TotalPlayerText \"", "click " + slots, "wait 10", "click " + slots, "wait 10",
+			"click DyUIRoot/NostrumGems/mHistory", "until mTransItemTemplate(Clone)/winlose \"",
+			"click DyUIRoot/BankRecordPageVertical/mTransItemContent/mTransItemTemplate(Clone)/winlose", "until mWlItemTemplate(Clone)/ref \"",
+			"click DyUIRoot/BankRecordPageVertical/mWlItemContent/mWlItemTemplate(Clone)", "until m_PlayerNameText \"", "show",
+		}).ToArray());
+		GameServer.LobbyPages.Round round;
+		lock (GameServer.Server.Sync)
+		{
+			round = GameServer.LobbyPages.Rounds[a].Single();
+		}
+		Assert.Contains("UIGame17NewRecordPage/m_UniqueIdText \"" + round.periode + "\"", screen);
+		Assert.Contains("UIGame17NewRecordPage/m_PlayerNameText \"" + a.Name + "\"", screen);
+		Assert.Contains("UIGame17NewRecordPage/m_EndBalanceText \"" + round.after + "\"", screen);
+		Assert.Contains("UIGame17NewRecordPage/m_TotalBetText \"25 coin\"", screen);
+	}
+}

@@ -114,6 +114,36 @@ namespace GameServer
 			return new[] { tables[0].Pools[1], tables[0].Pools[2] };
 		}
 
+		/// <summary>The rounds' records the account's records page opens (cmd 302, sub 15): by room and round, the
+		/// balance the round ended with and the record (the client's GameRecord: the base spin's bet in tenths a line, lines,
+		/// symbols reel by reel from the top, win).</summary>
+		static readonly Dictionary<string, (long balance, object record)> rounds = new Dictionary<string, (long, object)>();
+
+		static void KeepRound(Account a, Table t, string[][] rows, long win, bool free, bool jackpot)
+		{
+			string[] symbols = Enumerable.Range(0, 5).SelectMany(reel => Enumerable.Range(0, 3).Select(row => rows[row][reel])).ToArray();
+			string baseGame = JsonSerializer.Serialize(new { bet = t.Bet * t.RoomType, pm = Lines, sy = symbols, w = win, hsg = free, hj = jackpot });
+			rounds[t.RoomId + "/" + t.Periode] = (a.Coin, new { pe = a.NickName, gi = Game, tp = DateTimeOffset.UtcNow.ToUnixTimeSeconds(), we = win, be = baseGame, ft = new string[0], go = new string[0], jn = "" });
+			LobbyPages.AddRound(a, false, "Five Dragon", "SA" + t.Periode, t.RoomId.ToString(), t.Periode.ToString(), 0, a.Coin - win + t.Stake, a.Coin, "");
+		}
+
+		[Cmd(302)]
+		static void OnRoundRecord(Session s, Msg m)
+		{
+			if (m.Str("gameId") != Game || m.Int("subMsgId") != 15 || s.Account == null)
+			{
+				return;
+			}
+			System.Text.Json.Nodes.JsonNode query = System.Text.Json.Nodes.JsonNode.Parse(m.Str("subMsg") ?? "{}")?["body"];
+			int roomId = (int?)query?["roomId"] ?? 0;
+			long periode = (long?)query?["periode"] ?? 0;
+			if (rounds.TryGetValue(roomId + "/" + periode, out var round))
+			{
+				string answer = JsonSerializer.Serialize(new { roomId = round.balance, periode, recode = round.record });
+				s.Send(new { cmd = 302, body = new { gameId = Game, subMsgId = 15, subMsg = answer } });
+			}
+		}
+
 		static Table TableOf(Account a)
 		{
 			return a == null ? null : tables.FirstOrDefault(t => t.Room == a.Room && t.Player == a);
@@ -325,6 +355,7 @@ namespace GameServer
 			bool free = wins.Any(w => w.symbol == Scatter);
 			bool jackpot = !free && Enumerable.Range(1, 3).All(reel => Enumerable.Range(0, 3).Any(row => rows[row][reel] == Scatter));
 			State.ChangeCoin(s.Account, win);
+			KeepRound(s.Account, t, rows, win, free, jackpot);
 			t.LastWin = free || jackpot ? 0 : win;
 			t.SpinWin = win;
 			t.JackpotWill = jackpot;
