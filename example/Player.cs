@@ -48,6 +48,9 @@ public class Player
 		{ "UIGame5ChatPage", 2 }, { "UIGame5ProfilePage", 1 },
 		{ "UIPointGameHallPage.mRoomTapArray", 5 },
 		{ "UIGame40Root.AllGame", 15 }, { "UIGame40Root.AllGameS", 15 },
+		// the slot lobby's games stand under their game ids, as the server lists them and the download items read them
+		{ "UIRoomSlotMachine.m_SlotMachineItemArray", 26 }, { "UIRoomSlotMachine.m_SlotMachineItemArrayV", 26 }, { "ViewForDragonsItem", 26 },
+		{ "UIHistoryPage.mGame4PlayerAray", 9 }, { "UIHistoryPage.mTableNum", 9 }, { "UIHistoryPage.mPublicPokerArray", 5 },
 	};
 
 	// The scene "17" holds the five dragons the build's CyveraConst.NewVersionFourDragon names.
@@ -245,6 +248,7 @@ public class Player
 			PointerEventData data = new PointerEventData(EventSystem.current);
 			data.pointerPress = go;
 			data.pointerCurrentRaycast = new RaycastResult { gameObject = go };
+			data.pointerEnter = go;
 			foreach (MonoBehaviour behaviour in go.GetComponents<MonoBehaviour>())
 			{
 				(behaviour as IPointerDownHandler)?.OnPointerDown(data);

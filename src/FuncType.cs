@@ -21,5 +21,9 @@ public enum FuncType
 	enFunc_SDDeluxe,
 	enFunc_BirdParty,
 	// P14
-	enFunc_Lottery
+	enFunc_Lottery,
+	// P02: the slot lobby, and the slot games it reopens after a download
+	enFunc_SlotMachine,
+	enFunc_FiveDragon,
+	enFunc_NostrumGems
 }

@@ -454,11 +454,11 @@ public static partial class NetManager
 		{
 			logicSeq = UIGame30Root.GetInstance().GetUILogicSeq();
 		}
-#if GAME_ROOTS // UIGame40Root (P14), RootForPointGame (P05) not yet in the build
 		else if (UIGame40Root.GetInstance() != null)
 		{
-			logicSeq = UIGame40Root.GetInstance().GetLogicSeq();
+			logicSeq = UIGame40Root.GetInstance().__GetLogicSeq();
 		}
+#if GAME_ROOTS // RootForPointGame (P05) is out of the build: see src/Game.csproj
 		else if (RootForPointGame.GetInstance() != null)
 		{
 			logicSeq = RootForPointGame.GetInstance().GetLogicSeq();

@@ -88,10 +88,19 @@ public class UILobby : MonoBehaviour
             {
                 page.GetComponent<UIRoomDuominoPage>();
             }
+            else if (gameType == "40")
+            {
+                page.GetComponent<UILotteryPage>().InitPage(gameType);
+            }
             System.Type script = UIManager.GetRoomPageScript(gameType);
             if (page != null && script != null)
             {
                 page.AddComponent(script);
+                // P02: the slot lobby shows its games' download states and asks for their players
+                if (script == typeof(UIRoomSlotMachine))
+                {
+                    page.GetComponent<UIRoomSlotMachine>().RefrashSlitomachineRec();
+                }
             }
             // P08: the Big2 room page lists the rooms of its first room type
             else if (gameType == "14")
@@ -155,6 +164,9 @@ public class UILobby : MonoBehaviour
     [SerializeField]
     private Button mAnnouncementButton;
 
+    [SerializeField]
+    private Button mHistoryButton;
+
     /// <summary>
     /// The first lobby of the run asks for the advert the server has (LoginManager.isGetAdUrl).
     /// </summary>
@@ -172,6 +184,7 @@ public class UILobby : MonoBehaviour
         mQuickSeatButton.onClick.AddListener(OpenQuickSeatPage);
         mBonusButton.onClick.AddListener(OpenBonusPage);
         mTutorialButton.onClick.AddListener(OpenTutorialPage);
+        mHistoryButton.onClick.AddListener(OpenHistoryPage);
     }
 
     /// <summary>
@@ -258,6 +271,19 @@ public class UILobby : MonoBehaviour
         if (page != null)
         {
             page.GetComponent<UIBonusPage>();
+        }
+    }
+
+    /// <summary>
+    /// The player's Texas hands, asked of the server as the page opens.
+    /// </summary>
+    internal void OpenHistoryPage()
+    {
+        SoundManager.Instance.Play_SE(CommonSound.CLICK);
+        GameObject page = UIManager.ShowPage(UIManager.History_PATH, false);
+        if (page != null)
+        {
+            page.GetComponent<UIHistoryPage>().openhistoryIn();
         }
     }
 

@@ -118,6 +118,7 @@ public partial class UIManager
             case "5":
                 return LoginManager.IsSkin11 ? typeof(UIPointGameHallPage) : null;
         }
-        return null;
+        // P02: the slot games' page is the slot lobby
+        return GetRoomPagePath(gameType) == EVROLIA_SETTING_PAGE_SLOTMACHINE ? typeof(UIRoomSlotMachine) : null;
     }
 }

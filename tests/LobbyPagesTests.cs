@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Text.RegularExpressions;
 using Xunit;
 
 // Issue 4: the lobby pages (bank, mail, store, settings, profile, announcements, jackpot, quick
@@ -156,5 +157,139 @@ public class LobbyPagesTests
 		Assert.Contains("QuickSeatPage/mPlayerLimitTapBar/4\n", seats);
 		Assert.Contains("QuickSeatPage/mPlayerLimitTapBar/7\n", seats);
 		Assert.DoesNotContain("QuickSeatPage/mPlayerLimitTapBar/0\n", seats);
+	}
+
+	// A new player folds a hand at Texas table 2 and comes back to the lobby.
+	private static string[] AfterATexasHand(out GameServer.Account a, params string[] lines)
+	{
+		Harness.StartServer();
+		lock (GameServer.Server.Sync)
+		{
+			a = GameServer.State.AddAccount(Harness.NewName("h"), "pw123", 10000);
+			a.NickName = a.Name;
+		}
+		return Lobby(a.Name, "pw123", new[]
+		{
+			"wait 10", "click DyUIRoot/LobbyPageVertical/mLoopView/4", "until Blind:",
+			"click DyUIRoot/RoomPageVertical/mRoomTypeButton/0", "until RoomPageVertical/mItemArray/2/mIndexText",
+			"click DyUIRoot/RoomPageVertical/mItemArray/2/mRoomPageItemButton", "until mRoomText", "wait 10",
+			"click UIGame4Root/mPlayerArray/2/mSitdownButton", "wait 10",
+			"click DyUIRoot/TakeCoinPageForVertical/mBuyBtn",
+			"until UIGame4Root/mFoldButton", "until UIGame4Root/mFoldButton", "click UIGame4Root/mFoldButton",
+			"until Game4ResultPage/mResultItemArray", "wait 30",
+			"click UIGame4Root/mMenuButton", "wait 10", "click DyUIRoot/Game4BackPageForVertical/mStandOprButton", "wait 30",
+			"click UIGame4Root/mMenuButton", "wait 10", "click DyUIRoot/Game4BackPageForVertical/mBackToLobbyButton", "wait 10",
+			"click DyUIRoot/MessageBoxPageVertical/mOkButton", "until LobbyPageVertical/mCoinText", "wait 10",
+		}.Concat(lines).ToArray());
+	}
+
+	[Fact]
+	public void PlayHistoryListsTheTexasHandPlayed()
+	{
+		string screen = Harness.Play(AfterATexasHand(out GameServer.Account a,
+			"click DyUIRoot/LobbyPageVertical/mHistoryButton", "until mDateText \"", "show"));
+		lock (GameServer.Server.Sync)
+		{
+			Assert.Single(GameServer.LobbyPages.TexasHands[a]);
+		}
+		// the player's own seat comes first, the hand's blinds and table beside the board
+		Assert.Contains("HistoryPage/mGame4PlayerAray/0/mUIGame4PlayerPokerGame/mNickName \"" + a.Name + "\"", screen);
+		Assert.Contains("HistoryPage/mRoomInfoValueText \"10/20\"", screen);
+		Assert.Contains("HistoryPage/mRoomInfoIDText \"TableBeginner 002\"", screen);
+		Assert.Contains("HistoryPage/mPublicPokerArray/4 <", screen);
+		Assert.Contains("HistoryPage/mHistoryPageItemArray/0/mDateText", screen);
+		Assert.DoesNotContain("HistoryPage/mHistoryPageItemArray/1/mDateText", screen);
+	}
+
+	[Fact]
+	public void RecordsListTheDayAndItsRounds()
+	{
+		const string page = "DyUIRoot/BankRecordPageVertical/";
+		const string slots = "DyUIRoot/UIRoomSlotMachineInLobby/m_DragonScroll/Viewport/Content/ViewForDragonsItem/25";
+		string screen = Harness.Play(AfterATexasHand(out GameServer.Account a,
+			"click DyUIRoot/LobbyPageVertical/mLoopView/25", "wait 10", "click DyUIRoot/LobbyPageVertical/mLoopView/25",
+			"until m_SlotMachineItemArray/25/m_TotalPlayerText \"", "click " + slots, "wait 10", "click " + slots, "wait 10",
+			"click DyUIRoot/NostrumGems/mHistory", "until mTransItemTemplate(Clone)/winlose \"", "show", "echo rounds",
+			"click " + page + "mTransItemContent/mTransItemTemplate(Clone)/winlose", "until mWlItemTemplate(Clone)/ref \"", "show"));
+		GameServer.LobbyPages.Round round;
+		lock (GameServer.Server.Sync)
+		{
+			round = GameServer.LobbyPages.Rounds[a].Single();
+		}
+		string rounds = screen.Substring(screen.IndexOf("rounds\n"));
+		Assert.Contains(page + "mTransItemContent/mTransItemTemplate(Clone)/winlose \"" + round.change + "\"", screen);
+		Assert.Contains(page + "mBottleTotal/winlose \"" + round.change + "\"", screen);
+		Assert.Contains(page + "mWlItemContent/mWlItemTemplate(Clone)/ref \"PK" + round.periode + "\"", rounds);
+		Assert.Contains(page + "mWlItemContent/mWlItemTemplate(Clone)/card \"Community Cards: [", rounds);
+		Assert.Contains(page + "pageShowText \"Page 1/1\"", rounds);
+	}
+
+	[Fact]
+	public void SlotListShowsTheServersGamesAndOpensTheChosenRoomPage()
+	{
+		const string list = "DyUIRoot/UIRoomSlotMachineInLobby/";
+		string screen = Harness.Play(Lobby("bob", "bob123", "wait 10",
+			"click DyUIRoot/LobbyPageVertical/mLoopView/18", "wait 10", "click DyUIRoot/LobbyPageVertical/mLoopView/18",
+			"until m_SlotMachineItemArray/25/m_TotalPlayerText \"", "show", "echo chosen",
+			"click " + list + "m_DragonScroll/Viewport/Content/ViewForDragonsItem/17", "wait 10",
+			"click " + list + "m_DragonScroll/Viewport/Content/ViewForDragonsItem/17", "until m_Content/0/m_NumText", "show"));
+		string chosen = screen.Substring(screen.IndexOf("chosen"));
+		screen = screen.Substring(0, screen.IndexOf("chosen"));
+		foreach (string game in new[] { "17", "18", "19", "20", "21", "25" })
+		{
+			// listed with its players (other tests may sit at its tables), not yet downloaded
+			Assert.Matches(Regex.Escape(list + "m_SlotMachineItemArray/" + game + "/m_TotalPlayerText \"") + "\\d+\"", screen);
+			Assert.Contains(list + "m_SlotMachineItemArray/" + game + "/m_DownloadNeedRootGo\n", screen);
+		}
+		// a game the server does not offer stays hidden
+		Assert.Contains(list + "m_SlotMachineItemArray/16/m_NoGameAndHideRoot\n", screen);
+		// the five dragons' room page with the server's rooms
+		Assert.Contains("DyUIRoot/FiveDragonNew/m_Content/0/m_NumText \"1\"", chosen);
+		Assert.DoesNotContain(list + "m_GameListRoot\n", chosen);
+	}
+}
+
+// The account's records open a five-dragon round's record (it shares the five dragons' tables with their tests).
+[Collection("Game17")]
+public class LobbyPagesRoundRecordTests
+{
+	[Fact]
+	public void ARecordRowOpensTheFiveDragonRoundsRecord()
+	{
+		GameServer.Account a;
+		Harness.StartServer();
+		lock (GameServer.Server.Sync)
+		{
+			a = GameServer.State.AddAccount(Harness.NewName("r"), "pw123", 5000);
+			a.NickName = a.Name;
+			GameServer.FiveDragonNew.StackedRows.Clear();
+		}
+		const string buttons = "UIGame17NewRoot/m_GameButtonScp/";
+		const string slots = "DyUIRoot/UIRoomSlotMachineInLobby/m_DragonScroll/Viewport/Content/ViewForDragonsItem/25";
+		string[] login = { "until LoginPage/mLoginButton", "wait 30", "type DyUIRoot/LoginPage/mUserNameInputField " + a.Name,
+			"type DyUIRoot/LoginPage/mPasswordInputField pw123", "click DyUIRoot/LoginPage/mLoginButton", "until LobbyPageVertical/mNameText", "wait 30" };
+		string screen = Harness.Play(login.Concat(new[]
+		{
+			"click DyUIRoot/LobbyPageVertical/mLoopView/17", "wait 30", "click DyUIRoot/LobbyPageVertical/mLoopView/17",
+			"until m_Content/1/m_PlayButton", "click DyUIRoot/UIRoomFiveDragonNewForVertical/m_Content/1/m_PlayButton",
+			"until UIGame17NewRoot/m_GameTextScp/m_RoomIdText", "wait 10",
+			"click " + buttons + "m_TurboH", "wait 5", "click " + buttons + "m_SpinButtonH", "wait 60",
+			"click " + buttons + "m_LeaveButtonH", "until MessageBoxPageVertical/mOkButton", "click DyUIRoot/MessageBoxPageVertical/mOkButton",
+			"until LobbyPageVertical/mCoinText", "wait 10",
+			"click DyUIRoot/LobbyPageVertical/mLoopView/25", "wait 10", "click DyUIRoot/LobbyPageVertical/mLoopView/25",
+			"until m_SlotMachineItemArray/25/m_TotalPlayerText \"", "click " + slots, "wait 10", "click " + slots, "wait 10",
+			"click DyUIRoot/NostrumGems/mHistory", "until mTransItemTemplate(Clone)/winlose \"",
+			"click DyUIRoot/BankRecordPageVertical/mTransItemContent/mTransItemTemplate(Clone)/winlose", "until mWlItemTemplate(Clone)/ref \"",
+			"click DyUIRoot/BankRecordPageVertical/mWlItemContent/mWlItemTemplate(Clone)", "until m_PlayerNameText \"", "show",
+		}).ToArray());
+		GameServer.LobbyPages.Round round;
+		lock (GameServer.Server.Sync)
+		{
+			round = GameServer.LobbyPages.Rounds[a].Single();
+		}
+		Assert.Contains("UIGame17NewRecordPage/m_UniqueIdText \"" + round.periode + "\"", screen);
+		Assert.Contains("UIGame17NewRecordPage/m_PlayerNameText \"" + a.Name + "\"", screen);
+		Assert.Contains("UIGame17NewRecordPage/m_EndBalanceText \"" + round.after + "\"", screen);
+		Assert.Contains("UIGame17NewRecordPage/m_TotalBetText \"25 coin\"", screen);
 	}
 }
