@@ -17,15 +17,23 @@ public class NostrumJokerTests
 	// Gems room page when it is in.
 	private static List<string> ToMachine(string name, string gameId, string page, string join, string roomId, string root)
 	{
+		string loop = "click DyUIRoot/LobbyPageVertical/mLoopView/" + gameId;
+		return ToMachine(name, new[] { loop, "wait 60", loop }, page, join, roomId, root);
+	}
+
+	// Logs in, opens the room page by the given lines and sits at machine roomId.
+	private static List<string> ToMachine(string name, string[] open, string page, string join, string roomId, string root)
+	{
 		lock (GameServer.Server.Sync)
 		{
 			GameServer.State.AddAccount(name, "pw" + name, 500000).NickName = name;
 		}
-		string loop = "click DyUIRoot/LobbyPageVertical/mLoopView/" + gameId;
-		return new List<string> { "until LoginPage/mLoginButton", "wait 30",
+		List<string> lines = new List<string> { "until LoginPage/mLoginButton", "wait 30",
 			"type DyUIRoot/LoginPage/mUserNameInputField " + name, "type DyUIRoot/LoginPage/mPasswordInputField pw" + name,
-			"click DyUIRoot/LoginPage/mLoginButton", "until LobbyPageVertical/mNameText", "wait 30", loop, "wait 60", loop,
-			"until mItemCatch/" + roomId, "click DyUIRoot/" + page + "/mItemCatch/" + roomId + "/" + join, "until " + root };
+			"click DyUIRoot/LoginPage/mLoginButton", "until LobbyPageVertical/mNameText", "wait 30" };
+		lines.AddRange(open);
+		lines.AddRange(new[] { "until mItemCatch/" + roomId, "click DyUIRoot/" + page + "/mItemCatch/" + roomId + "/" + join, "until " + root });
+		return lines;
 	}
 
 	// Five Joker machine roomId (ratio 1, room R1).
@@ -113,15 +121,18 @@ public class NostrumJokerTests
 
 	private const string Gems = "UIGame25Root/";
 
-	private const string GemsWaits = "Nostrum Gems' room page opens from the slot lobby (UIRoomSlotMachine, P02, waiting for P09) and needs UIBankRecordPage (P02)";
+	// Nostrum Gems' room page opens from the slot lobby.
+	private const string SlotLobby = "click DyUIRoot/LobbyPageVertical/mLoopView/18";
 
 	// Nostrum Gems machine roomId (room type x1).
 	private static List<string> ToGemsMachine(string name, string roomId)
 	{
-		return ToMachine(name, "25", "NostrumGemsRoomPage", "mJoinButton", roomId, Gems + "m_MoneyText");
+		string slot = "click DyUIRoot/UIRoomSlotMachineInLobby/m_DragonScroll/Viewport/Content/ViewForDragonsItem/25";
+		return ToMachine(name, new[] { SlotLobby, "wait 10", SlotLobby, "until m_SlotMachineItemArray/25/m_TotalPlayerText \"", slot, "wait 10", slot },
+			"NostrumGems", "mJoinButton", roomId, Gems + "m_MoneyText");
 	}
 
-	[Fact(Skip = GemsWaits)]
+	[Fact]
 	public void ASpinRollsTheReelsAndPaysALineTimesTheMiddleGem()
 	{
 		string name = Harness.NewName("gems");
@@ -141,7 +152,7 @@ public class NostrumJokerTests
 		Assert.Equal(500500, Coin(name));
 	}
 
-	[Fact(Skip = GemsWaits)]
+	[Fact]
 	public void AutoSpinSpinsUntilItIsTurnedOff()
 	{
 		string name = Harness.NewName("auto");
@@ -162,7 +173,7 @@ public class NostrumJokerTests
 		Assert.Equal(499800, Coin(name));
 	}
 
-	[Fact(Skip = GemsWaits)]
+	[Fact]
 	public void TheRulePageShowsTheOddsOfEachSymbolOnTwoPages()
 	{
 		string name = Harness.NewName("rule");
