@@ -54,7 +54,9 @@ public class LotteryPanelTests
 			Assert.NotEqual("wait", bet.status);
 			if (draw.periode == bet.periode)
 			{
-				Assert.Equal(new[] { draw.number1st, draw.number2st, draw.number3st }.Any(n => n[0] == '7') ? "win" : "lose", bet.status);
+				// the first prize with a 7 in front pays at its own odds (a prize the play's odds leave at 0 pays nothing)
+				int odds = new[] { (draw.number1st, bet.odds), (draw.number2st, bet.odds_1), (draw.number3st, bet.odds_2) }.FirstOrDefault(p => p.Item1[0] == '7').Item2;
+				Assert.Equal(odds > 0 ? "win" : "lose", bet.status);
 			}
 		}
 	}
