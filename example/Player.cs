@@ -33,6 +33,7 @@ public class Player
 		{ "19", new[] { System.Type.GetType("Solrilor.UIGame19Root, Game") } },
 		{ "20", new[] { System.Type.GetType("Game20.UIGame20Root, Game") } },
 		{ "21", new[] { System.Type.GetType("Game21.UIGame21Root, Game") } },
+		{ "40", new[] { System.Type.GetType("UIGame40Root, Game"), typeof(LotteryLayout) } },
 	};
 
 	// The elements of the prefabs' arrays the code counts on ("Type.field"), and how many of a script a prefab holds
@@ -49,6 +50,7 @@ public class Player
 		// the slot lobby's games stand under their game ids, as the server lists them and the download items read them
 		{ "UIRoomSlotMachine.m_SlotMachineItemArray", 26 }, { "UIRoomSlotMachine.m_SlotMachineItemArrayV", 26 }, { "ViewForDragonsItem", 26 },
 		{ "UIHistoryPage.mGame4PlayerAray", 9 }, { "UIHistoryPage.mTableNum", 9 }, { "UIHistoryPage.mPublicPokerArray", 5 },
+		{ "UIGame40Root.AllGame", 15 }, { "UIGame40Root.AllGameS", 15 },
 	};
 
 	// The scene "17" holds the five dragons the build's CyveraConst.NewVersionFourDragon names.
@@ -246,6 +248,7 @@ public class Player
 			PointerEventData data = new PointerEventData(EventSystem.current);
 			data.pointerPress = go;
 			data.pointerEnter = go;
+			data.pointerCurrentRaycast = new RaycastResult { gameObject = go };
 			foreach (MonoBehaviour behaviour in go.GetComponents<MonoBehaviour>())
 			{
 				(behaviour as IPointerDownHandler)?.OnPointerDown(data);

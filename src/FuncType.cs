@@ -23,5 +23,7 @@ public enum FuncType
 	// P02: the slot lobby, and the slot games it reopens after a download
 	enFunc_SlotMachine,
 	enFunc_FiveDragon,
-	enFunc_NostrumGems
+	enFunc_NostrumGems,
+	// P14
+	enFunc_Lottery
 }

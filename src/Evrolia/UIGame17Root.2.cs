@@ -135,7 +135,7 @@ namespace Evrolia
 			this._iLogicSeq = seq;
 		}
 
-		private int GetLogicSeq()
+		internal int GetLogicSeq()
 		{
 			return this._iLogicSeq;
 		}
