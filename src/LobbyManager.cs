@@ -29,9 +29,9 @@ public class LobbyManager : RenteZo<LobbyManager>
 		// P05
 		AddPointHallHandlers();
 		AddSuperDragonHandlers();
-		NetManager.AddCmdHandler(ServerCmd.CMD_QUERY_GAMEHISTORY, new NetManager.EventHandlerNetPkgMsg(OnQueryGameHistoryRES));
 		// P14: the lottery's messages
 		LotteryMessage.Init();
+		NetManager.AddCmdHandler(ServerCmd.CMD_QUERY_GAMEHISTORY, new NetManager.EventHandlerNetPkgMsg(OnQueryGameHistoryRES));
 	}
 
 	/// <summary>

@@ -88,6 +88,10 @@ public class UILobby : MonoBehaviour
             {
                 page.GetComponent<UIRoomDuominoPage>();
             }
+            else if (gameType == "40")
+            {
+                page.GetComponent<UILotteryPage>().InitPage(gameType);
+            }
             System.Type script = UIManager.GetRoomPageScript(gameType);
             if (page != null && script != null)
             {

@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Text.RegularExpressions;
 using Xunit;
 
 // Issue 4: the lobby pages (bank, mail, store, settings, profile, announcements, jackpot, quick
@@ -236,8 +237,8 @@ public class LobbyPagesTests
 		screen = screen.Substring(0, screen.IndexOf("chosen"));
 		foreach (string game in new[] { "17", "18", "19", "20", "21", "25" })
 		{
-			// listed with its players, not yet downloaded
-			Assert.Contains(list + "m_SlotMachineItemArray/" + game + "/m_TotalPlayerText \"0\"", screen);
+			// listed with its players (other tests may sit at its tables), not yet downloaded
+			Assert.Matches(Regex.Escape(list + "m_SlotMachineItemArray/" + game + "/m_TotalPlayerText \"") + "\\d+\"", screen);
 			Assert.Contains(list + "m_SlotMachineItemArray/" + game + "/m_DownloadNeedRootGo\n", screen);
 		}
 		// a game the server does not offer stays hidden

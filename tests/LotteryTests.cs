@@ -6,9 +6,6 @@ using Xunit;
 // the lobby. Each test has its own account; the draws a test needs are made on the server.
 public class LotteryTests
 {
-	// The lottery's pages wait for UIBankRecordPage (P02), which their transaction buttons open.
-	private const string Waits = "UILotteryPage and UILotteryGamePage wait for UIBankRecordPage (P02)";
-
 	private const string Root = "UIGame40Root/";
 
 	// A new account with coins, logged in, at country 1 of the lottery in its 4D mode A.
@@ -26,7 +23,7 @@ public class LotteryTests
 			"click DyUIRoot/LotteryPage/typeA", "until " + Root + "myCoin" };
 	}
 
-	[Fact(Skip = Waits)]
+	[Fact]
 	public void ACountryOpensItsRootAndTheWayBackShowsTheServersBalance()
 	{
 		string name = Harness.NewName("lotto");
@@ -41,7 +38,7 @@ public class LotteryTests
 		Assert.Contains("mNameText \"" + name + "\"", lobby);
 	}
 
-	[Fact(Skip = Waits)]
+	[Fact]
 	public void TheWinningNumbersShowADrawWithItsPlays()
 	{
 		string name = Harness.NewName("lottod");

@@ -1153,13 +1153,6 @@ namespace ClientProto {
   public long grandJackpot;
   public long majorJackPot;
  }
- // P10
- /// <summary>
- /// The lobby's commands of the single-player games (CSProxySender.CMD_SINGLG_GAME_GLOBAL_MSG).
- /// </summary>
- public enum CmdClient {
-  CsSinglgGameGlobalMsg = 302
- }
 
  // P14
  /// <summary>
@@ -1235,5 +1228,13 @@ namespace ClientProto {
   public int cmd;
   public int countryType;
   public bool isBetList;
+ }
+
+ // P10
+ /// <summary>
+ /// The lobby's commands of the single-player games (CSProxySender.CMD_SINGLG_GAME_GLOBAL_MSG).
+ /// </summary>
+ public enum CmdClient {
+  CsSinglgGameGlobalMsg = 302
  }
 }
