@@ -130,7 +130,7 @@ public class UIBankRecordPage : MonoBehaviour
 	/// </summary>
 	private void handQueryTransEvent(int eventId, object data)
 	{
-		UIManager.ShowPage(UIManager.RecordPagePath, false);
+		gameObject.SetActive(true);
 		QueryTransEventData eventData = (QueryTransEventData)data;
 		MonoBehaviour.print("handQueryTransEvent" + (eventData.transAll != null) + ":" + (eventData.transWinLose != null));
 		if (eventData.transAll != null)
