@@ -828,6 +828,16 @@ public class LobbyManager : RenteZo<LobbyManager>
 		return mSelectSeat;
 	}
 
+	private List<int> mCancelSitList = new List<int>();
+
+	/// <summary>
+	/// The chairs the player gave up at the point table before they were confirmed; a new table starts empty.
+	/// </summary>
+	public List<int> GetCancelSitList()
+	{
+		return mCancelSitList;
+	}
+
 	private void AddPointHallHandlers()
 	{
 		NetManager.AddSubCmdHandler(POINT_GAME_ID, SUBCMD_ROOM_LIST, new NetManager.EventHandlerNetPkgMsg(OnPointRoomListRES));

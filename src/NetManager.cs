@@ -458,12 +458,10 @@ public static partial class NetManager
 		{
 			logicSeq = UIGame40Root.GetInstance().__GetLogicSeq();
 		}
-#if GAME_ROOTS // RootForPointGame (P05) is out of the build: see src/Game.csproj
 		else if (RootForPointGame.GetInstance() != null)
 		{
 			logicSeq = RootForPointGame.GetInstance().GetLogicSeq();
 		}
-#endif
 		else if (fnGetLogicSeq != null)
 		{
 			// With several functions registered, only the value of the last one is returned.

@@ -1,6 +1,541 @@
+using System.Collections.Generic;
+using DG.Tweening;
+using PointGame;
 using UnityEngine;
+using UnityEngine.UI;
 
+/// <summary>
+/// The missing half of the point table's root: its prefab's fields, the table state, and the helpers and handlers
+/// that RootForPointGame.cs and the point views call, written from their callers.
+/// </summary>
 public partial class RootForPointGame
 {
 	public delegate void Callback();
+
+	private const string MOVEHIS_KEY_NAME = "{NAME}";
+	private const string MOVEHIS_KEY_MONEY = "{MONEY}";
+	private const string MOVEHIS_KEY_GAMENUM = "{GAMENUM}";
+	private const string MOVEHIS_KEY_CARD = "{CARD}";
+	private const string MOVEHIS_KEY_CARDTYPE = "{CARDTYPE}";
+	private const string MOVEHIS_KEY_FEE = "{FEE}";
+
+	private static RootForPointGame _instance;
+
+	// the prefab's objects
+	[SerializeField] private GameObject[] mGame5AllinChipsRoot;
+	[SerializeField] private Sprite[] mChipsImage;
+	[SerializeField] private long[] mChipsValue = { 1, 10, 100, 1000, 10000, 100000, 1000000 };
+	[SerializeField] private GameObject mBetMoneyGo;
+	[SerializeField] private UIPointResultControl mGameResultControl;
+	[SerializeField] private UIPointUserBar mUserBar;
+	[SerializeField] private Animator mBackAnimator;
+	[SerializeField] private Animator mChatAnimator;
+	[SerializeField] private Button mBackButton;
+	[SerializeField] private Button mChatButton;
+	[SerializeField] private GameObject mChatNTF;
+	[SerializeField] private GameObject mTablePKGo;
+	[SerializeField] private GameObject mTablePkTxt;
+	[SerializeField] private Transform[] mPkGoTf;
+	[SerializeField] private Transform[] mPkTxtTf;
+	[SerializeField] private Text mTableJackPotText;
+	[SerializeField] private Text mSelfBetText;
+	[SerializeField] private Text mTipsText;
+	[SerializeField] private Point3DController m_3DController;
+	[SerializeField] private Transform mPlayerRoot;
+	[SerializeField] private Transform[] mSeatPos;
+	[SerializeField] private Transform[] mSevenSeatPos;
+	[SerializeField] private Sprite[] mPokerSprites;
+	[SerializeField] private Texture[] mPokerTextures;
+	[SerializeField] private Texture[] mCardTextures;
+
+	// the table's state
+	private readonly List<UIPointPlayer> mGamePlayerList = new List<UIPointPlayer>();
+	private readonly List<int> mPublicPokerList = new List<int>();
+	private readonly Dictionary<string, Tween> mRunTweenerDic = new Dictionary<string, Tween>();
+	private readonly List<Tween> mJumpTweenerLst = new List<Tween>();
+	private readonly List<string> moveHistory = new List<string>();
+	private float mJumpTime = 0.5f;
+	private Coroutine chipsCoroutine;
+	private Coroutine pkCoroutine;
+	private Coroutine mChipTextChangeCor;
+	private Tween mPkGoTweener;
+	private Tween mPkTxtTweener;
+	private Tween mTablePotChange;
+	private long mAllGameChip;
+	private long mCurJumpValue;
+	private string mLastBetRootName;
+	private GameObject mEscapeMessageBox;
+	private bool mIsGameStart;
+	private bool mChatPageIsChat = true;
+	private int mLogicSeq = -1;
+	private float mNextQueryJeackPotTime;
+	private string mRoomID;
+	public string mGameID = LobbyManager.POINT_GAME_ID;
+	private int mSmallBlind;
+	private int mDealer = -1;
+	// by the room's seat count: the seats that are open (1) at each place
+	private int[,] mSetOpenSet = new int[8, 7];
+	private DominoProto.SC_SUBS_SEND_CARD mSendHandCard;
+	public int mCurSitNum;
+	private int mPreSelect;
+
+	private void Start()
+	{
+		mBackButton.onClick.AddListener(OnBackButtonClick);
+		mChatButton.onClick.AddListener(OnChatButtonClick);
+		InitGame();
+	}
+
+	private void OnDestroy()
+	{
+		StopGameAnimations();
+		GlobalEventNotify.GetInstance().RemoveListener((int)GlobalEventType.enGlobalEvent_GameStart, HandleGameStartEvent);
+		GlobalEventNotify.GetInstance().RemoveListener((int)GlobalEventType.enGlobalEvent_ClientStatusChanged, HandleClientStatusChangedEvent);
+		GlobalEventNotify.GetInstance().RemoveListener((int)GlobalEventType.enGlobalEvent_RoomMemberStatusChanged, HandleRoomMemberStatusChangedEvent);
+		GlobalEventNotify.GetInstance().RemoveListener((int)GlobalEventType.enGlobalEvent_UserAction, HandleClientActionDirect);
+		GlobalEventNotify.GetInstance().RemoveListener((int)GlobalEventType.enGlobalEvent_ApplyLeave, HandleApplyLeaveEvent);
+		GlobalEventNotify.GetInstance().RemoveListener((int)GlobalEventType.enGlobalEvent_UpdateSitdown, HandleUpdateSitdownEvent);
+		GlobalEventNotify.GetInstance().RemoveListener((int)GlobalEventType.enGlobalEvent_JackPot_Push, HandleJackPotPush);
+		GlobalEventNotify.GetInstance().RemoveListener((int)GlobalEventType.enGlobalEvent_GameReconnect, HandleJackPotPush);
+		if (_instance == this)
+		{
+			_instance = null;
+		}
+	}
+
+	public int GetLogicSeq()
+	{
+		return mLogicSeq;
+	}
+
+	/// <summary>
+	/// Accepts a sequence equal to the table's or up to two ahead (and takes it); any other asks the server for the
+	/// table again, as the domino table does.
+	/// </summary>
+	private bool IsErrorMsg(int logicSeq)
+	{
+		if (mLogicSeq >= 0 && logicSeq != mLogicSeq && logicSeq != mLogicSeq + 1 && logicSeq != mLogicSeq + 2)
+		{
+			mLogicSeq = -1;
+			NetManager.SendRevertGame();
+			return true;
+		}
+		mLogicSeq = logicSeq;
+		return false;
+	}
+
+	#region seats
+	/// <summary>the seats of the room's members, by chair; one view a chair of the room</summary>
+	private void InitTableUser()
+	{
+		ClientProto.SC_CMD_ROOM_ENTER_body enter = LobbyManager.GetInstance().GetRoomEnterBody();
+		if (enter == null)
+		{
+			return;
+		}
+		mRoomID = enter.roomid;
+		DominoProto.FixRoomTexasInfo texasInfo = JsonUtility.FromJson<DominoProto.FixRoomTexasInfo>(enter.roomInfo.fixRoomPrivate);
+		mSmallBlind = texasInfo.blind;
+		mLogicSeq = texasInfo.logicSeq;
+		ResetMemeberChair(enter);
+	}
+
+	private void ResetMemeberChair(ClientProto.SC_CMD_ROOM_ENTER_body enter)
+	{
+		int count = enter.roomInfo.maxmember;
+		if (mGamePlayerList.Count != count)
+		{
+			mGamePlayerList.Clear();
+			for (int i = 0; i < count; i++)
+			{
+				mGamePlayerList.Add(mPlayerRoot.Find("PlayerInfo_" + i + " (" + i + ")").GetComponent<UIPointPlayer>());
+			}
+		}
+		for (int i = 0; i < count; i++)
+		{
+			mGamePlayerList[i].ClearPoker();
+			mGamePlayerList[i].ShowSitdown();
+		}
+		for (int i = 0; i < enter.memberlist.Length; i++)
+		{
+			ClientProto.RoomMember member = enter.memberlist[i];
+			if (member.chair >= 0 && member.chair < count)
+			{
+				mGamePlayerList[member.chair].SetPlayer(member, member.chair, mRoomID);
+				m_3DController.SwitchStronger(member);
+			}
+		}
+	}
+
+	public Transform getSeatPos(int pos)
+	{
+		return mSeatPos[pos];
+	}
+
+	public Transform getSevenSeatPos(int pos)
+	{
+		return mSevenSeatPos[pos];
+	}
+
+	public int getRoomCount()
+	{
+		ClientProto.SC_CMD_ROOM_ENTER_body enter = LobbyManager.GetInstance().GetRoomEnterBody();
+		return enter == null ? mGamePlayerList.Count : enter.roomInfo.maxmember;
+	}
+
+	public long getBaseChip()
+	{
+		return mSmallBlind;
+	}
+
+	public string GetSelfSitdownRoomType()
+	{
+		return mRoomID;
+	}
+
+	/// <summary>the chair holds the dealer of the hand</summary>
+	public bool one(int chair)
+	{
+		return chair == mDealer;
+	}
+
+	private void ShowApplyLeaveNotice(string playerName)
+	{
+		AddHisItem("<color=#ffffff>  " + playerName + "</color>");
+	}
+
+	/// <summary>the sit-down is done: no seat stays chosen</summary>
+	private void ApplyLeave()
+	{
+		LobbyManager.GetInstance().SetSelectSeat(-1);
+	}
+
+	private void OnSitdownFailConfirm(enMessageBoxCallBackEvent result)
+	{
+		UIManager.HidePage(UIManager.MessageBoxPagePath);
+	}
+
+	public void setPreSelect(int select)
+	{
+		mPreSelect = select;
+	}
+
+	public int getPreSelect()
+	{
+		return mPreSelect;
+	}
+	#endregion
+
+	#region chips and texts
+	private Text GetSelfBetText(bool all)
+	{
+		return mSelfBetText;
+	}
+
+	public Text GetChipsRoot(bool all)
+	{
+		return GetSelfBetText(all);
+	}
+
+	/// <summary>the biggest chip not above the money</summary>
+	public int GetBetIndex(long money)
+	{
+		int index = 0;
+		for (int i = 0; i < mChipsValue.Length && i < mChipsImage.Length; i++)
+		{
+			if (money >= mChipsValue[i])
+			{
+				index = i;
+			}
+		}
+		return index;
+	}
+
+	public Sprite GetChipSpriteByIndex(int index)
+	{
+		return mChipsImage[index];
+	}
+
+	/// <summary>
+	/// Counts a text from its shown value to the money in the time (the whole value when add is false, else
+	/// the money added to it), then calls back.
+	/// </summary>
+	public void JumpChipValue(long money, Text text, bool isTable, bool add, Callback callback, float time = 0.5f)
+	{
+		long from;
+		long.TryParse(text.text.Replace(".", string.Empty).Replace(",", string.Empty), out from);
+		long to = add && !isTable ? from + money : money;
+		Tween tw = DOTween.To(() => from, delegate (long v) { text.text = NumberFormatter.bds(v); }, to, time);
+		tw.OnComplete(delegate
+		{
+			text.text = NumberFormatter.bds(to);
+			if (callback != null)
+			{
+				callback();
+			}
+		});
+		if (isTable)
+		{
+			mTablePotChange = tw;
+		}
+		mJumpTweenerLst.Add(tw);
+	}
+
+	private void JumpJackPotValue(long coin)
+	{
+		JumpChipValue(coin, mTableJackPotText, true, false, null, mJumpTime);
+	}
+
+	private void OnBetTextJumpEnd()
+	{
+	}
+
+	public Sprite omk(int index)
+	{
+		return mPokerSprites[index];
+	}
+
+	public Texture omm(int index)
+	{
+		return mPokerTextures[index];
+	}
+
+	public Texture GetCardTexture(int card)
+	{
+		return mCardTextures[(card / 10 % 10 * 7 + card % 10) % mCardTextures.Length];
+	}
+
+	public Texture GetHeadIconTexture(string icon)
+	{
+		int index;
+		int.TryParse(icon, out index);
+		return UIManager.GetHeadIconSprite(index).texture;
+	}
+
+	public void ShowTips(string text)
+	{
+		UIManager.ShowPage(UIManager.TipsPagePath, false).GetComponent<UITipsPage>().OpenTipsPage(text);
+	}
+
+	public void UpdateHasChatNTF(bool isChat)
+	{
+		mChatPageIsChat = isChat;
+		mChatNTF.SetActive(false);
+	}
+
+	private void AddHisItem(string text)
+	{
+		moveHistory.Add(text);
+	}
+	#endregion
+
+	#region the hand
+	private void StartGameEffect(bool show)
+	{
+		mIsGameStart = show;
+	}
+
+	/// <summary>a pot's result: the winners' seats show it for the time</summary>
+	private void ShowResult(DominoProto.PotCmpRes potResult, float time, bool isFold)
+	{
+		for (int i = 0; i < mGamePlayerList.Count; i++)
+		{
+			mGamePlayerList[i].ShowPotCompare(potResult);
+		}
+	}
+
+	/// <summary>the table's chips go to the winner: the pot counts down and the move history tells it</summary>
+	private void GiveTableChip(string playerName, int textType, long money, long fee, int cardType, int[] cards)
+	{
+		mAllGameChip = 0;
+		JumpChipValue(0, mTableJackPotText, true, false, null, mJumpTime);
+		AddResultHistory(playerName, textType, money, fee, cardType, cards);
+	}
+
+	private void SetResultFinalJetton(DominoProto.CmpPlayer[] players)
+	{
+		for (int i = 0; i < players.Length; i++)
+		{
+			int chair = players[i].CharId;
+			if (chair >= 0 && chair < mGamePlayerList.Count)
+			{
+				mGamePlayerList[chair].RefreshChip(players[i].totalJetton);
+			}
+		}
+	}
+
+	private void OnEnd()
+	{
+		ResetTable();
+	}
+	#endregion
+
+	#region events
+	// The table's events (GlobalEventType 51-58), fired with these payloads: the sit-down of a client (52), a player's
+	// action on the table (54: GameEventInfo), the jackpot push or a reconnect (57, 58).
+	private void HandleGameStartEvent(int eventId, object data)
+	{
+		DominoProto.SC_SUBS_GAME_START start = (DominoProto.SC_SUBS_GAME_START)data;
+		ResetTable();
+		mLogicSeq = start.logicSeq;
+		mDealer = start.dealer;
+		mAllGameChip = 0;
+		StartGameEffect(true);
+		AddGameStartHistory(start.gameNum);
+		for (int i = 0; i < start.players.Length; i++)
+		{
+			int chair = start.players[i].iCharId;
+			if (chair >= 0 && chair < mGamePlayerList.Count)
+			{
+				mGamePlayerList[chair].SetIsPlaying(true);
+				mGamePlayerList[chair].RefreshChip(start.players[i].totalJetton);
+			}
+		}
+	}
+
+	private void HandleClientStatusChangedEvent(int eventId, object data)
+	{
+		HandleSitdownEvent(eventId, data);
+	}
+
+	private void HandleClientActionDirect(int eventId, object data)
+	{
+		HandleGameEvent(eventId, data);
+	}
+
+	/// <summary>a member stood up or left: his seat is free again</summary>
+	private void HandleApplyLeaveEvent(int eventId, object data)
+	{
+		ClientProto.SC_CMD_ROOM_MEMBER_body member = (ClientProto.SC_CMD_ROOM_MEMBER_body)data;
+		if (member.chair >= 0 && member.chair < mGamePlayerList.Count)
+		{
+			mGamePlayerList[member.chair].ClearPoker();
+			mGamePlayerList[member.chair].ShowSitdown();
+		}
+	}
+
+	/// <summary>the jackpot push (JackPotPushEventInfo), or a reconnect: the room is set again</summary>
+	private void HandleJackPotPush(int eventId, object data)
+	{
+		if (data is JackPotPushEventInfo)
+		{
+			HandleJackPotPushEvent(eventId, data);
+		}
+		else
+		{
+			HandleRoomResetEvent(eventId, data);
+		}
+	}
+
+	private void HandleRefreshEvent(DominoProto.SC_SUBS_GAME_START refreshInfo)
+	{
+		HandleGameStartEvent((int)GameEventType.enEvent_RefreshTable, refreshInfo);
+	}
+
+	private void HandlePlayerDealPokerEvnet(DominoProto.SC_SUBS_SEND_CARD dealPokerInfo)
+	{
+		mSendHandCard = dealPokerInfo;
+		int characterId = LobbyManager.GetInstance().GetCharId();
+		for (int i = 0; i < dealPokerInfo.chairs.Length; i++)
+		{
+			int chair = dealPokerInfo.chairs[i];
+			m_3DController.PlayerCardDown(chair, chair == characterId ? dealPokerInfo.handCards : new int[dealPokerInfo.handCards.Length]);
+		}
+	}
+
+	/// <summary>the turn goes to a player: his clock runs; on the user's own turn the action page opens</summary>
+	private void HandlePlayerIdleEvent(DominoProto.SC_SUBS_NOTICE_BET idleInfo)
+	{
+		for (int i = 0; i < mGamePlayerList.Count; i++)
+		{
+			mGamePlayerList[i].StopWait();
+		}
+		if (idleInfo.iCharId == LobbyManager.GetInstance().GetCharId())
+		{
+			AddHisItem(GetBetNoticeText(idleInfo));
+			UIManager.ShowPage(UGUIHelper.S_CONFIRMPAGE_POINTGAME, false);
+		}
+	}
+
+	private void HandlePlayerBetEvent(DominoProto.SC_SUBS_SEND_BET betInfo)
+	{
+		int chair = betInfo.iCharId;
+		if (chair >= 0 && chair < mGamePlayerList.Count)
+		{
+			UIPointPlayer player = mGamePlayerList[chair];
+			player.RefreshChip(betInfo.totalJetton);
+			AddBetHistory(player.GetPlayerName(), betInfo.betType, betInfo.betCount);
+		}
+		mAllGameChip = betInfo.allPacketJetton;
+		JumpChipValue(mAllGameChip, mTableJackPotText, true, false, null, mJumpTime);
+	}
+
+	private void HandlePlayerAllinEvent(DominoProto.SC_SUBS_SEND_BET allinInfo, bool showChips)
+	{
+		HandlePlayerBetEvent(allinInfo);
+	}
+
+	private void HandlePlayerFoldEvent(DominoProto.SC_SUBS_SEND_BET foldInfo)
+	{
+		int chair = foldInfo.iCharId;
+		if (chair >= 0 && chair < mGamePlayerList.Count)
+		{
+			mGamePlayerList[chair].FoldPlayer();
+			AddBetHistory(mGamePlayerList[chair].GetPlayerName(), foldInfo.betType, 0);
+		}
+	}
+
+	private void HandlePlayerTimeOutEvent(DominoProto.SC_SUBS_NOTICE_BET timeoutInfo)
+	{
+		int chair = timeoutInfo.iCharId;
+		if (chair >= 0 && chair < mGamePlayerList.Count)
+		{
+			mGamePlayerList[chair].StopWait();
+		}
+	}
+	#endregion
+}
+
+/// <summary>the kinds of a table event (GameEventInfo.eventType)</summary>
+public enum GameEventType
+{
+	enEvent_RefreshTable,
+	enEvent_PlayerDealPoker,
+	enEvent_PlayerIdle,
+	enEvent_PlayerReady,
+	enEvent_PlayerBet,
+	enEvent_PlayerAllin,
+	enEvent_PlayerFold,
+	enEvent_PlayerBetChanged,
+	enEvent_TablePotChanged,
+	enEvent_PlayerLeave,
+	enEvent_PlayerTimeout,
+	enEvent_PlayerShowLastCard,
+}
+
+/// <summary>a table event: its kind and the message that carries it</summary>
+public class GameEventInfo
+{
+	public int eventType;
+	public DominoProto.SC_SUBS_GAME_START refreshInfo;
+	public DominoProto.SC_SUBS_SEND_CARD dealPokerInfo;
+	public DominoProto.SC_SUBS_NOTICE_BET idleInfo;
+	public DominoProto.SC_SUBS_NOTICE_BET readyInfo;
+	public DominoProto.SC_SUBS_SEND_BET betInfo;
+	public DominoProto.SC_SUBS_SEND_BET allinInfo;
+	public DominoProto.SC_SUBS_SEND_BET foldInfo;
+	public DominoProto.SC_SUBS_NOTICE_BET timeoutInfo;
+	public DominoProto.SC_SUBS_SHOW_LAST_CARD showLastCardInfo;
+}
+
+/// <summary>a sit-down: the chair and the server's answer</summary>
+public class SitdownEventInfo
+{
+	public int seat;
+	public ClientProto.SC_CMD_ROOM_SITDOWN_body sitdownInfo;
+}
+
+public class JackPotPushEventInfo
+{
+	public ClientProto.SC_CMD_JACKPOT_PUSH push;
 }

@@ -57,10 +57,10 @@ public partial class RootForPointGame : MonoBehaviour
         // payload kinds.
         GlobalEventNotify.GetInstance().AddListener((int)GlobalEventType.enGlobalEvent_GameReconnect, HandleJackPotPush);
 
-        mGameResultControl.OnShowPlayerCard += OnShowPlayerCard;
+        mGameResultControl.OnShowPlayerCard += ShowOtherPlayersCards;
         mGameResultControl.OnShowPot += OnShowPot;
         mGameResultControl.OnEnd += OnEnd;
-        mGameResultControl.OnShowJackPotWin += OnShowJakcpotWin;
+        mGameResultControl.OnShowJackPotWin += ShowJackPotWin;
         mGameResultControl.OnSetFinalJetton += this.SetResultFinalJetton;
 
         // A value of -1 marks that no jackpot query is scheduled yet.
@@ -102,7 +102,7 @@ public partial class RootForPointGame : MonoBehaviour
     #region 消息回调响应
     private void HandleRoomResetEvent(int eventId, object data)
     {
-        var roomInfo = LobbyManager.GetInstance().GetRoomEnterInfo();
+        var roomInfo = LobbyManager.GetInstance().GetRoomEnterBody();
         if (roomInfo == null)
             return;
 
@@ -149,7 +149,7 @@ public partial class RootForPointGame : MonoBehaviour
             mBackAnimator.Play("ui_quan", 0, 0);
         }
 
-        GameObject gameprefab = PointGame.UGUIHelper.GetPanel(RenteZo<PointGame.UGUIHelper>.GetInstance().GetBackPanelId());
+        GameObject gameprefab = UIManager.ShowPage(PointGame.UGUIHelper.S_BACKPAGE_POINTGAME, false);
 
         if (gameprefab != null)
         {
@@ -157,7 +157,7 @@ public partial class RootForPointGame : MonoBehaviour
 
             if (page != null)
             {
-                page.SetActive();
+                page.RefreshStandOprView();
             }
         }
     }
@@ -191,12 +191,12 @@ public partial class RootForPointGame : MonoBehaviour
 
             for (int playerIndex = 0; playerIndex < mGamePlayerList.Count; ++playerIndex)
             {
-                mGamePlayerList[playerIndex].ResetPanel();
+                mGamePlayerList[playerIndex].ClearPoker();
             }
 
             if (mUserBar != null)
             {
-                mUserBar.DealEnd();
+                mUserBar.close();
             }
 
             StartGameEffect(false);
@@ -210,11 +210,11 @@ public partial class RootForPointGame : MonoBehaviour
 
     private void ShowEscapeMessageBox()
     {
-        mEscapeMessageBox = UGUIHelper.GetPanel(UGUIHelper.GetMessageBoxPanelId(), false);
+        mEscapeMessageBox = UIManager.ShowPage(UIManager.MessageBoxPagePath, false);
         UIMessageBoxPage messageBox = mEscapeMessageBox.GetComponent<UIMessageBoxPage>();
         if (messageBox != null)
         {
-            messageBox.ShowText(MessageBoxType.enMessageBoxType_OK_CACNEL, LocManager.GetInstance().GetText(GeneralTextId.KEY_NOTICE_TITLE), LocManager.GetInstance().GetText(GeneralTextId.KEY_ESCAPE_TABLE), OnEscapeConfirm);
+            messageBox.SetMsgBox(enMessageBoxType.enMessageBoxType_OKCANCEL, LocManager.GetInstance().GetText(GeneralTextId.KEY_NOTICE_TITLE), LocManager.GetInstance().GetText(GeneralTextId.KEY_ESCAPE_TABLE), OnEscapeConfirm);
         }
     }
 
@@ -432,7 +432,7 @@ public partial class RootForPointGame : MonoBehaviour
         Image chipsImage = go.GetComponent<Image>();
         Text chipsText = go.transform.Find("Text").GetComponent<Text>();
 
-        chipsText.text = MoneyShowUtil.GetMoneyTextToLong(betMoney);
+        chipsText.text = NumberFormatter.bds(betMoney);
         chipsImage.sprite = mChipsImage[betIndex];
 
         go.SetActive(true);
@@ -485,7 +485,7 @@ public partial class RootForPointGame : MonoBehaviour
         Image chipsImage = go.GetComponent<Image>();
         Text chipsText = go.transform.Find("Text").GetComponent<Text>();
 
-        chipsText.text = MoneyShowUtil.GetMoneyTextToLong(betMoney);
+        chipsText.text = NumberFormatter.bds(betMoney);
         chipsImage.sprite = mChipsImage[betIndex];
 
         go.SetActive(true);
@@ -529,14 +529,14 @@ public partial class RootForPointGame : MonoBehaviour
     public void ShowJackPotWin(DominoProto.JackpotRes jackpotRes)
     {
         Debug.LogError("showJackPotWin");
-        UnityEngine.GameObject gameprefab = UGUIHelper.GetPanel(UGUIHelper.WinJackpotPanelId, false);
+        UnityEngine.GameObject gameprefab = UIManager.ShowPage(UGUIHelper.S_WINJACKPOTPAGE_POINTGAME, false);
         if (gameprefab != null)
         {
             UIPointWinJackpotPage page = gameprefab.GetComponent<UIPointWinJackpotPage>();
             if (page != null)
             {
                 SoundManager.GetInstance().Play_SE(LocManager.GetInstance().GetSoundName(DominoSoundId.DOMINO_JACKPOT));
-                page.ShowInfo(jackpotRes.winJetton, 3f);
+                page.SetGrandJackPotShowPanelLastTime((int)jackpotRes.winJetton, 3f);
             }
         }
     }
@@ -549,7 +549,7 @@ public partial class RootForPointGame : MonoBehaviour
             mChatAnimator.Play("ui_quan", 0, 0);
         }
 
-        GameObject gameprefab = PointGame.UGUIHelper.GetPanel(RenteZo<PointGame.UGUIHelper>.GetInstance().GetChatPanelId());
+        GameObject gameprefab = UIManager.ShowPage(PointGame.UGUIHelper.S_CHATPAGE_POINTGAME, false);
 
         if (gameprefab != null)
         {
@@ -557,7 +557,7 @@ public partial class RootForPointGame : MonoBehaviour
 
             if (page != null)
             {
-                page.SetActive(moveHistory, mChatPageIsChat);
+                page.DoInit(moveHistory, mChatPageIsChat);
             }
         }
     }
@@ -566,7 +566,7 @@ public partial class RootForPointGame : MonoBehaviour
     #region Event相关
     private void HandleUpdateSitdownEvent(int eventId, object data)
     {
-        ClientProto.SC_CMD_ROOM_ENTER_body enterBodyInfo = LobbyManager.GetInstance().GetRoomEnterInfo();
+        ClientProto.SC_CMD_ROOM_ENTER_body enterBodyInfo = LobbyManager.GetInstance().GetRoomEnterBody();
         if (enterBodyInfo == null)
         {
             return;
@@ -608,7 +608,7 @@ public partial class RootForPointGame : MonoBehaviour
     {
         string textId = LocManager.GetInstance().GetText((DominoTextId)textType);
         textId = textId.Replace(MOVEHIS_KEY_NAME, playerName);
-        textId = textId.Replace(MOVEHIS_KEY_MONEY, MoneyUtil.GetClientMoneyFractionString(money));
+        textId = textId.Replace(MOVEHIS_KEY_MONEY, NumberFormatter.bds(money));
 
         string cardsText = string.Empty;
         // With null cards the card placeholder is replaced by an empty string, but the card-type
@@ -651,8 +651,8 @@ public partial class RootForPointGame : MonoBehaviour
 
         textId = textId.Replace(MOVEHIS_KEY_CARD, cardsText);
 
-        textId = textId.Replace(MOVEHIS_KEY_CARDTYPE, PointCardUtil.GetDisPlayName(cards));
-        textId = textId.Replace(MOVEHIS_KEY_FEE, MoneyUtil.GetClientMoneyFractionString(fee));
+        textId = textId.Replace(MOVEHIS_KEY_CARDTYPE, CardTypeJudgeLogic.GetCardTypeText(cards));
+        textId = textId.Replace(MOVEHIS_KEY_FEE, NumberFormatter.bds(fee));
 
         AddHisItem(textId);
     }
@@ -663,7 +663,7 @@ public partial class RootForPointGame : MonoBehaviour
         {
             // mPlayerCnt is used as a row index into mSetOpenSet, so maxmember must be below its
             // first dimension.
-            int mPlayerCnt = LobbyManager.GetInstance().GetRoomEnterInfo().roomInfo.maxmember;
+            int mPlayerCnt = LobbyManager.GetInstance().GetRoomEnterBody().roomInfo.maxmember;
             int j = 0;
             LobbyManager.GetInstance().SetSelectSeat(0);
 
@@ -712,7 +712,7 @@ public partial class RootForPointGame : MonoBehaviour
         // is left untouched.
         if (Mepos < 0)
         {
-            GameObject gameprefab = UGUIHelper.GetPanel(UGUIHelper.GetMessageBoxPanelId(), false);
+            GameObject gameprefab = UIManager.ShowPage(UIManager.MessageBoxPagePath, false);
 
             if (gameprefab != null)
             {
@@ -720,7 +720,7 @@ public partial class RootForPointGame : MonoBehaviour
 
                 if (page != null)
                 {
-                    page.ShowText(MessageBoxType.enMessageBoxType_OK, LocManager.GetInstance().GetText(DominoTextId.KEY_GAME5_SITDOWN_FAIL_TITLE), LocManager.GetInstance().GetText(DominoTextId.KEY_GAME5_SITDOWN_FAIL_CONTENT),
+                    page.SetMsgBox(enMessageBoxType.enMessageBoxType_OK, LocManager.GetInstance().GetText(DominoTextId.KEY_GAME5_SITDOWN_FAIL_TITLE), LocManager.GetInstance().GetText(DominoTextId.KEY_GAME5_SITDOWN_FAIL_CONTENT),
                                     OnSitdownFailConfirm);
                 }
             }
@@ -729,7 +729,7 @@ public partial class RootForPointGame : MonoBehaviour
 
         SoundManager.GetInstance().Play_SE(LocManager.GetInstance().GetSoundName(DominoSoundId.DOMINO_PLAYER_SIT));
         RoomMember member = eventInfo.sitdownInfo.member;
-        ClientProto.SC_CMD_ROOM_ENTER_body roomInfo = LobbyManager.GetInstance().GetRoomEnterInfo();
+        ClientProto.SC_CMD_ROOM_ENTER_body roomInfo = LobbyManager.GetInstance().GetRoomEnterBody();
         ClientProto.RoomMember[] player = roomInfo.memberlist;
         bool isFind = false;
         for (int i = 0; i < player.Length; ++i)
@@ -760,10 +760,10 @@ public partial class RootForPointGame : MonoBehaviour
         // index into mGamePlayerList after that rebuild.
         if (mGamePlayerList.Count < 1)
         {
-            ResetMemeberChair(LobbyManager.GetInstance().GetRoomEnterInfo());
+            ResetMemeberChair(LobbyManager.GetInstance().GetRoomEnterBody());
             if (mIsGameStart)
             {
-                mGamePlayerList[Mepos].CompleteSitDown();
+                mGamePlayerList[Mepos].OnGameStart();
             }
         }
         else
@@ -773,19 +773,19 @@ public partial class RootForPointGame : MonoBehaviour
             // probably arranged around the local player. Other players only fill their own seat.
             if (userInfo.id == member.id)
             {
-                ResetMemeberChair(LobbyManager.GetInstance().GetRoomEnterInfo());
+                ResetMemeberChair(LobbyManager.GetInstance().GetRoomEnterBody());
                 if (mIsGameStart)
                 {
-                    mGamePlayerList[Mepos].CompleteSitDown();
+                    mGamePlayerList[Mepos].OnGameStart();
                 }
             }
             else
             {
-                mGamePlayerList[Mepos].SitDown(member, Mepos, mRoomID);
+                mGamePlayerList[Mepos].SetPlayer(member, Mepos, mRoomID);
                 m_3DController.SwitchStronger(member);
                 if (mIsGameStart)
                 {
-                    mGamePlayerList[Mepos].CompleteSitDown();
+                    mGamePlayerList[Mepos].OnGameStart();
                 }
             }
         }
@@ -804,7 +804,7 @@ public partial class RootForPointGame : MonoBehaviour
 
         for (int i = 0; i < mGamePlayerList.Count; i++)
         {
-            mGamePlayerList[i].CloseCardEffect();
+            mGamePlayerList[i].ClearEffect();
         }
 
         for (int i = 0; i < resultPlayerList.Length; i++)
@@ -918,7 +918,7 @@ public partial class RootForPointGame : MonoBehaviour
     {
         for (int i = 0; i < mGamePlayerList.Count; i++)
         {
-            mGamePlayerList[i].CloseCardEffect();
+            mGamePlayerList[i].ClearEffect();
         }
         // The short wait lets the closing card effects finish before other players' cards turn
         // over.
@@ -985,7 +985,7 @@ public partial class RootForPointGame : MonoBehaviour
 
         betText.transform.parent.GetComponent<UnityEngine.Animator>().enabled = true; //发光动画
         betText.transform.parent.GetComponent<UnityEngine.RectTransform>().DOScaleY(1, 0.4f); //按动画展开下注框
-        ShowBetChips(money, betText.transform.parent.gameObject, true, 0.1f, false);
+        MoveBetChips(money, betText.transform.parent.gameObject, true, 0.1f, false);
         JumpChipValue(money, betText, false, true, OnBetTextJumpEnd, 0.5f); //下注往上的值
         JumpChipValue(mAllGameChip, mTableJackPotText, true, false, null, 0.5f); //当前主池往上的值
     }
@@ -1050,13 +1050,13 @@ public partial class RootForPointGame : MonoBehaviour
     {
         // The message box is removed on both answers. Only YES sets the next page, shows loading
         // and asks the server to return to the lobby.
-        UGUIHelper.RemoveMyMsg(UGUIHelper.GetMessageBoxPanelId());
+        UIManager.HidePage(UIManager.MessageBoxPagePath);
 
         if (result == enMessageBoxCallBackEvent.OK)
         {
-            GameManager.GetInstance().SetNextFunc(FuncType.enFunc_DominoPage);
-            GameManager.GetInstance().SetGameID(mGameID);
-            UGUIHelper.GetPanel(UGUIHelper.LoadingPanelId, false);
+            GameManager.GetInstance().SetCurrentFunc(FuncType.enFunc_DominoPage);
+            GameManager.GetInstance().SetCurrentFuncGame(mGameID);
+            UIManager.ShowPage(UIManager.NetTipsPage_PATH, false);
             ClientProto.CS_CMD_ROOM_BACKLOBBY body = new ClientProto.CS_CMD_ROOM_BACKLOBBY();
             body.cmd = (int)ServerCmd.CMD_ROOM_BACKLOBBY;
             string bodyJson = JsonUtility.ToJson(body);

@@ -417,13 +417,13 @@ namespace PointGame
 
                 if (m_CardDragScp!=null)//播放拖动计时
                 {
-                    m_CardDragScp.ofq();
+                    m_CardDragScp.OpenCard();
                 }
                 yield return new WaitForSeconds(_CARD_FOURTH_WAIT_CLICK_TIME_);
 
                 if (m_CardDragScp!=null)
                 {
-                    m_CardDragScp.ofr();
+                    m_CardDragScp.CloseCard();
                 }
                 // cardocClick sets this flag and stops the coroutine itself, so the fly-back here
                 // only runs on timeout.
@@ -504,7 +504,7 @@ namespace PointGame
             {
                 if (m_CardDragScp !=null)
                 {
-                    m_CardDragScp.ofr();
+                    m_CardDragScp.CloseCard();
                 }
 
                 _bIsDragCardClick = false;
@@ -574,7 +574,7 @@ namespace PointGame
             _bIsDragCardClick = false;
             if (m_CardDragScp != null)
             {
-                m_CardDragScp.ofr();
+                m_CardDragScp.CloseCard();
             }
 
             if (_cardFourthCor != null)
@@ -674,7 +674,7 @@ namespace PointGame
 
             if (m_CardDragScp != null)
             {
-                m_CardDragScp.ofr();
+                m_CardDragScp.CloseCard();
                 // Clearing onClick first leaves cardocClick as the only handler.
                 m_CardDragScp.onClick = null;
                 m_CardDragScp.onClick += cardocClick;

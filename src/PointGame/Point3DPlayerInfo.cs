@@ -621,7 +621,7 @@ namespace PointGame
             if (RenteZo<LoginManager>.GetInstance().GetSelfPlayerData().coin <
                 FixRoomInfo.minGold)
             {
-                RootForPointGame.GetInstance().ShowInfo(RenteZo<LocManager>.GetInstance().GetText(DominoTextId.KEY_GAME5_SITDOWN_MONEY_NOT_ENOUGH));
+                RootForPointGame.GetInstance().ShowTips(RenteZo<LocManager>.GetInstance().GetText(DominoTextId.KEY_GAME5_SITDOWN_MONEY_NOT_ENOUGH));
                 return;
             }
 

@@ -68,7 +68,7 @@ namespace PointGame
             // mFather is a public field set from outside; clicks before it is assigned do nothing.
             if (mFather != null)
             {
-                mFather.SetEmotionForInputField(this.gameObject, mSpriteName);
+                mFather.ClickedEmotion(this.gameObject, mSpriteName);
             }
         }
 
@@ -87,7 +87,7 @@ namespace PointGame
         {
             if (mFather != null)
             {
-                mFather.SetEmotionForInputField(gameObject, mSpriteName);
+                mFather.ClickedEmotion(gameObject, mSpriteName);
             }
         }
 

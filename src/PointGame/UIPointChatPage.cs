@@ -91,7 +91,7 @@ namespace PointGame
         public void ClickedEname(GameObject gameObject, string s)
         {
             UIManager.HidePage(UGUIHelper.S_CHATPAGE_POINTGAME);
-            RenteZo<LobbyManager>.GetInstance().BroadcastRoomChatMsg(false, s);
+            RenteZo<LobbyManager>.GetInstance().LobbySendChat(false, s);
         }
 
         private void Update()
@@ -110,7 +110,7 @@ namespace PointGame
 		/// </summary>
 		public void DoInit(List<string> gameMoveList, bool isHorizon)
 		{
-			if (!RenteZo<LoginManager>.GetInstance().IsLogined)
+			if (!RenteZo<LoginManager>.GetInstance().IsLogin())
 			{
 				// A guest only sees the chat view, so the orientation flag is forced to false and
 				// the tab toggles are hidden.
@@ -142,7 +142,7 @@ namespace PointGame
 			}
 			mOriginalGameMoveList = gameMoveList;
 			RefreshGameMoveTxt(false);
-			List<ChatEmojItem> chatEmojList = RenteZo<LobbyManager>.GetInstance().GetChatEmojConfig("4");
+			List<ChatEmojItem> chatEmojList = RenteZo<LobbyManager>.GetInstance().GetChatEmojLib("4");
 			for (int i = 0; i < chatEmojList.Count; i++)
 			{
 				GameObject gameObject = Object.Instantiate<GameObject>(mEmotionPrefabObj);
@@ -157,10 +157,10 @@ namespace PointGame
 				if (component != null)
 				{
 					component.mFather = this;
-					component.SetAndShowUI(chatEmojList[i], mEmojItemSprite);
+					component.InitInfo(chatEmojList[i], mEmojItemSprite);
 				}
 			}
-			List<ChatCommonItem> chatCommonItemList = RenteZo<LobbyManager>.GetInstance().GetChatConfig("4");
+			List<ChatCommonItem> chatCommonItemList = RenteZo<LobbyManager>.GetInstance().GetChatLib("4");
 			for (int j = 0; j < chatCommonItemList.Count; j++)
 			{
 				GameObject gameObject2 = Object.Instantiate<GameObject>(mShorMsgPrefabObj);
@@ -175,7 +175,7 @@ namespace PointGame
 				if (component2 != null)
 				{
 					component2.mFather = this;
-					component2.SetAndShowUI(chatCommonItemList[j]);
+					component2.Init(chatCommonItemList[j]);
 				}
 			}
 
@@ -230,7 +230,7 @@ namespace PointGame
 		{
 			RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLOSE));
             UIManager.HidePage(UGUIHelper.S_CHATPAGE_POINTGAME);
-            RenteZo<LobbyManager>.GetInstance().BroadcastRoomChatMsg(true, s);
+            RenteZo<LobbyManager>.GetInstance().LobbySendChat(true, s);
 		}
 
 		/// <summary>
@@ -317,7 +317,7 @@ namespace PointGame
 		{
 			RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLOSE));
             UIManager.HidePage(UGUIHelper.S_CHATPAGE_POINTGAME);
-            RenteZo<LobbyManager>.GetInstance().BroadcastRoomChatMsg(true, s);
+            RenteZo<LobbyManager>.GetInstance().LobbySendChat(true, s);
 		}
 
 		private void OnDestroy()
@@ -353,7 +353,7 @@ namespace PointGame
 
 		public void DoInitOnlyChat(List<string> gameMoveList, bool isHorizon)
 		{
-            if (!RenteZo<LoginManager>.GetInstance().IsLogined)
+            if (!RenteZo<LoginManager>.GetInstance().IsLogin())
             {
                 isHorizon = false;
                 mTapBarChat.gameObject.SetActive(false);
@@ -383,7 +383,7 @@ namespace PointGame
             }
             mOriginalGameMoveList = gameMoveList;
             RefreshGameMoveTxt(false);
-            List<ChatEmojItem> chatEmojList = RenteZo<LobbyManager>.GetInstance().GetChatEmojConfig("4");
+            List<ChatEmojItem> chatEmojList = RenteZo<LobbyManager>.GetInstance().GetChatEmojLib("4");
             for (int i = 0; i < chatEmojList.Count; i++)
             {
                 GameObject gameObject = Object.Instantiate<GameObject>(mEmotionPrefabObj);
@@ -398,10 +398,10 @@ namespace PointGame
                 if (component != null)
                 {
                     component.mFather = this;
-                    component.SetAndShowUI(chatEmojList[i], mEmojItemSprite);
+                    component.InitInfo(chatEmojList[i], mEmojItemSprite);
                 }
             }
-            List<ChatCommonItem> chatCommonItemList = RenteZo<LobbyManager>.GetInstance().GetChatConfig("4");
+            List<ChatCommonItem> chatCommonItemList = RenteZo<LobbyManager>.GetInstance().GetChatLib("4");
             for (int j = 0; j < chatCommonItemList.Count; j++)
             {
                 GameObject gameObject2 = Object.Instantiate<GameObject>(mShorMsgPrefabObj);
@@ -416,7 +416,7 @@ namespace PointGame
                 if (component2 != null)
                 {
                     component2.mFather = this;
-                    component2.SetAndShowUI(chatCommonItemList[j]);
+                    component2.Init(chatCommonItemList[j]);
                 }
             }
 
@@ -435,7 +435,7 @@ namespace PointGame
 		public void ClickedEname1(GameObject gameObject, string s)
 		{
 			UIManager.HidePage(UGUIHelper.S_CHATPAGE_POINTGAME);
-			RenteZo<LobbyManager>.GetInstance().BroadcastRoomChatMsg(false, s);
+			RenteZo<LobbyManager>.GetInstance().LobbySendChat(false, s);
 		}
         public void OnTapBarChatValueChanged(bool param)
 		{

@@ -51,7 +51,7 @@ namespace PointGame
             if (mChatCommonItem != null && mFather != null)
             {
                 // Sends the displayed localized text, not the loc ID, to the input field.
-                mFather.SetDataForInputField(this.gameObject, mItemText.text);
+                mFather.ClickedEname(this.gameObject, mItemText.text);
             }
         }
 
@@ -77,7 +77,7 @@ namespace PointGame
         {
             if (mChatCommonItem != null && mFather != null)
             {
-                mFather.SetDataForInputField(gameObject, mItemText.text);
+                mFather.ClickedEname(gameObject, mItemText.text);
             }
         }
 

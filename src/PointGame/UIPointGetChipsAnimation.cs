@@ -52,7 +52,7 @@ namespace PointGame
             // Jumps to the start point before becoming visible, so the label never flashes at its
             // rest spot.
             mRootImage.transform.position=mTargetTrans.position;
-            mChipsText.text = ULocalizationService.GetFormatedNumber(chips);
+            mChipsText.text = WelrovoUtils.CountByDot(chips);
             ResetWidthForText();
             mRootImage.gameObject.SetActive(true);
             mRootImage.rectTransform.DOMove(mInitPos, 1.5f, false).SetEase(Ease.OutQuad).OnComplete(delegate() {
@@ -108,7 +108,7 @@ namespace PointGame
                 mInitPos = mRootImage.transform.position;
             }
             mRootImage.transform.position = mTargetTrans.position;
-            mChipsText.text = ULocalizationService.GetFormatedNumber(chips);
+            mChipsText.text = WelrovoUtils.CountByDot(chips);
             ResetWidthForText();
             mRootImage.gameObject.SetActive(true);
             // Same flow as Play; a second call before the first tween ends starts another move on

@@ -7,7 +7,7 @@ using enBetState = Game5.enBetActionType;
 
 namespace PointGame
 {
-    public class UIPointPlayer : MonoBehaviour
+    public partial class UIPointPlayer : MonoBehaviour
     {
         [SerializeField]
         private UIPointPlayerPoker mUIGame4PlayerPokerGame;
@@ -147,7 +147,7 @@ namespace PointGame
             UIPointSendCardAnimation cardAnimation = GetUISendCardAnim();
             if (cardAnimation != null)
             {
-                cardAnimation.SendCardAnimation();
+                cardAnimation.ShowCardByTime();
             }
         }
 
@@ -156,7 +156,7 @@ namespace PointGame
             UIPointSendCardAnimation cardAnimation = GetUISendCardAnim();
             if (cardAnimation != null)
             {
-                cardAnimation.SendCardAnimation();
+                cardAnimation.ShowCardByTime();
             }
         }
 
@@ -165,7 +165,7 @@ namespace PointGame
             UIPointSendCardAnimation cardAnimation = GetUISendCardAnim();
             if (cardAnimation != null)
             {
-                cardAnimation.OnSendCardOver();
+                cardAnimation.StopAnimation();
             }
         }
 
@@ -174,7 +174,7 @@ namespace PointGame
             UIPointSendCardAnimation cardAnimation = GetUISendCardAnim();
             if (cardAnimation != null)
             {
-                cardAnimation.OnSendCardOver();
+                cardAnimation.StopAnimation();
             }
         }
 
@@ -737,24 +737,24 @@ namespace PointGame
         /// </summary>
         void OnSitDown()
         {
-            ClientProto.SC_CMD_ROOM_ENTER_body enterRoomInfo = RenteZo<LobbyManager>.GetInstance().GetEnterRoomInfo();
+            ClientProto.SC_CMD_ROOM_ENTER_body enterRoomInfo = RenteZo<LobbyManager>.GetInstance().GetRoomEnterBody();
             DominoProto.FixRoomTexasInfo textasInfo = JsonUtility.FromJson<DominoProto.FixRoomTexasInfo>(enterRoomInfo.roomInfo.fixRoomPrivate);
-            if (RenteZo<LoginManager>.GetInstance().getUserData().coin < textasInfo.minGold)
+            if (RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin < textasInfo.minGold)
             {
                 // 当前金额未达最小带入金额，请先充值
-                 RootForPointGame.GetInstance().showCoinNotenoughPanel(RenteZo<LocManager>.GetInstance().GetText(DominoTextId.KEY_GAME5_SITDOWN_MONEY_NOT_ENOUGH));
+                 RootForPointGame.GetInstance().ShowTips(RenteZo<LocManager>.GetInstance().GetText(DominoTextId.KEY_GAME5_SITDOWN_MONEY_NOT_ENOUGH));
                  return;
             }
             Debug.Log("坐下:" + mChairID);
             RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
-            long userCoin = RenteZo<LoginManager>.GetInstance().getUserData().coin;
-            GameObject dlg_framelayer = UIMgr.LoadPanelDlg(UIMgr.GetMainCanvasTransform(), false);
+            long userCoin = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin;
+            GameObject dlg_framelayer = UIManager.ShowPage(UIManager.TakeCoinPagePath, false);
             if (dlg_framelayer != null)
             {
                 UITakeCoinPage uiPoker = dlg_framelayer.GetComponent<UITakeCoinPage>();
                 if (uiPoker != null)
                 {
-                    uiPoker.SetCoinInfo(userCoin, textasInfo.minGold, textasInfo.maxGold, enterRoomInfo.gameid, mRoomID, 1, mChairID, true, 0L);
+                    uiPoker.HandleOpenCoinPageEvent(userCoin, textasInfo.minGold, textasInfo.maxGold, enterRoomInfo.gameid, mRoomID, 1, mChairID, true, 0L);
                 }
             }
             if (Int32.TryParse(gameObject.name.Split(' ')[1].Replace("(", string.Empty).Replace(")", string.Empty), out RootForPointGame.GetInstance().mCurSitNum))
@@ -1693,7 +1693,7 @@ namespace PointGame
             if (mSitdownRootObj != null)
             {
                 mSitdownRootObj.gameObject.SetActive(true);
-                if (RenteZo<LoginManager>.GetInstance().getUserData().coin < RootForPointGame.GetInstance().getBaseChip() * 2)
+                if (RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin < RootForPointGame.GetInstance().getBaseChip() * 2)
                 {
                     mSitdownButton.enabled = true;
                 }
@@ -1709,7 +1709,7 @@ namespace PointGame
             if (mSitdownRootObj != null)
             {
                 mSitdownRootObj.gameObject.SetActive(true);
-                if (RenteZo<LoginManager>.GetInstance().getUserData().coin < RootForPointGame.GetInstance().getBaseChip() * 2)
+                if (RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin < RootForPointGame.GetInstance().getBaseChip() * 2)
                 {
                     mSitdownButton.enabled = true;
                 }

@@ -155,7 +155,7 @@ namespace PointGame
                           // are back, and the label is resized through ModifyValueTextPostion.
                           if (!hasdelay)
                           {
-                              RootForPointGame.GetInstance().UpdateDisPlayChips(0, this.mValueText, false, true, new RootForPointGame.Callback(ModifyValueTextPostion));
+                              RootForPointGame.GetInstance().JumpChipValue(0, this.mValueText, false, true, new RootForPointGame.Callback(ModifyValueTextPostion));
                           }
 
                       }), false, flyTimet);
@@ -310,7 +310,7 @@ namespace PointGame
 
             if (isInit)
             {
-                mValueText.text = Utils.GetFormartChips(chips);
+                mValueText.text = NumberFormatter.bds(chips);
                 ModifyValueTextPostion();
 
                 ShowChips(type, chips, true);
@@ -327,13 +327,13 @@ namespace PointGame
 
                                  ShowChips(type, chips);
 
-                                 RootForPointGame.GetInstance().UpdateDisPlayChips(chips, this.mValueText, false, true, new RootForPointGame.Callback(ModifyValueTextPostion));
+                                 RootForPointGame.GetInstance().JumpChipValue(chips, this.mValueText, false, true, new RootForPointGame.Callback(ModifyValueTextPostion));
                              }), true);
                 }
                 else
                 {
 
-                    mValueText.text = Utils.GetFormartChips(chips);
+                    mValueText.text = NumberFormatter.bds(chips);
                     ModifyValueTextPostion();
                     ShowChips(type, chips);
                 }
@@ -392,7 +392,7 @@ namespace PointGame
         /// </summary>
         void FlyChipJump(GameObject mFlyChips, long chips, Vector3 TargetPosition, float time, Callback clickBack)
         {
-            int index = RootForPointGame.GetInstance().GetChipIndex(chips);
+            int index = RootForPointGame.GetInstance().GetBetIndex(chips);
             mFlyChips.GetComponent<Image>().sprite = RootForPointGame.GetInstance().GetChipSpriteByIndex(index);
             mFlyChips.SetActive(true);
             // Every tweener is kept so that Init can kill chips still in flight. The chip hides

@@ -19,7 +19,7 @@ namespace PointGame
     /// all driven from here. Many members exist twice under different names with identical bodies,
     /// so a change to one copy usually has to be made to its twin.
     /// </summary>
-    public class UIPointPlayerPoker : MonoBehaviour
+    public partial class UIPointPlayerPoker : MonoBehaviour
     {
         //卡牌显示
         public string nickName;
@@ -258,10 +258,10 @@ namespace PointGame
             {
                 mCuopai2D.SetActive(true);
                 SetCardImage(mCuopai2D.transform.Find("Card").GetComponent<Image>(), mFourthCardCount);
-                mBigCardGo.GetComponent<UIPointDragCard>().ofq();
+                mBigCardGo.GetComponent<UIPointDragCard>().OpenCard();
                 yield return new WaitForSeconds(mWaitCuopaiTime - 1);
 
-                mBigCardGo.GetComponent<UIPointDragCard>().ofr();
+                mBigCardGo.GetComponent<UIPointDragCard>().CloseCard();
 
                 yield return new WaitForSeconds(1.0f);
                 mCuopai2D.SetActive(false);
@@ -345,7 +345,7 @@ namespace PointGame
         {
             if (!animate)
             {
-                string str = mp.bds(chips);
+                string str = NumberFormatter.bds(chips);
                 mChipsText.text = str;
                 ResizeChipsText();
             }
@@ -353,7 +353,7 @@ namespace PointGame
             {
                 if (chips != 0)
                 {
-                    RootForPointGame.GetInstance().opu(chips, mChipsText, false, true, OnChipsAnimationDone, 0.5f);
+                    RootForPointGame.GetInstance().JumpChipValue(chips, mChipsText, false, true, OnChipsAnimationDone, 0.5f);
                 }
                 else
                 {
@@ -440,7 +440,7 @@ namespace PointGame
                 }
                 if (showResult)
                 {
-                    string str = vr.owh(mCardList);
+                    string str = CardTypeJudgeLogic.GetCardTypeText(mCardList);
                     mPlayerResult.ShowWinState(winJetton > 0 && !(member.betState == 1), str);
                 }
 
@@ -453,7 +453,7 @@ namespace PointGame
                 {
                     iIcon = int.Parse(icon);
                 }
-                mHeadImage.sprite = mn.baz(iIcon);
+                mHeadImage.sprite = UIManager.GetHeadIconSprite(iIcon);
 
                 if (mZhangJiaImage != null)
                 {
@@ -480,7 +480,7 @@ namespace PointGame
                     SetHeadGray(true);
                     if (mPlayerChip != null)
                     {
-                        mPlayerChip.oik(PokerOperationType.FOLD);
+                        mPlayerChip.ShowChips(PokerOperationType.FOLD);
                     }
                 }
                 else if (isPlay)
@@ -776,7 +776,7 @@ namespace PointGame
             {
                 mBigCardGo.SetActive(false);
             }
-            this.mSpecialWinText = vr.owh(mHandCardFromServer.ToArray());
+            this.mSpecialWinText = CardTypeJudgeLogic.GetCardTypeText(mHandCardFromServer.ToArray());
             SetCardTypeAndFee(mSpecialWinText, 2f);
             SortHandCards();
             yield return new WaitForSeconds(3f);
@@ -935,7 +935,7 @@ namespace PointGame
             {
                 mBigCardGo.SetActive(false);
             }
-            this.mSpecialWinText = vr.owh(mHandCardFromServer.ToArray());
+            this.mSpecialWinText = CardTypeJudgeLogic.GetCardTypeText(mHandCardFromServer.ToArray());
             SetCardTypeAndFee(mSpecialWinText, 2f);
             SortHandCards();
             yield return new WaitForSeconds(3f);
@@ -967,7 +967,7 @@ namespace PointGame
         public void SetRoomType(int roomType, bool flag = false)
         {
             this.mZhangJiaImage.transform.localPosition = new Vector3(-53, -104);
-            mPlayerChip.oih(roomType);
+            mPlayerChip.SetSysPosition(roomType);
 
             if(gameObject.transform.parent.gameObject.name == "PlayerInfo_1 (3)")
             {
@@ -978,7 +978,7 @@ namespace PointGame
                     {
                         mOpenPokerArray[i].transform.localPosition = new Vector3(width + 30 * i, 20, 0);
                     }
-                    mSendCardAnimation.oec(new Vector3(width,mOpenPokerArray[0].transform.localPosition.y));
+                    mSendCardAnimation.SetStartPos(new Vector3(width,mOpenPokerArray[0].transform.localPosition.y));
                 }
                 // 开牌遮罩
                 {
@@ -1153,7 +1153,7 @@ namespace PointGame
                     animator.enabled = false;
                 }
             }
-            mSendCardAnimation.oeb();
+            mSendCardAnimation.StopAnimation();
             SetHeadGray(false);
             SetWaitText(false);
             if (mIsPlayer)
@@ -1455,10 +1455,10 @@ namespace PointGame
             {
                 mCuopai2D.SetActive(true);
                 SetCardImage(mCuopai2D.transform.Find("Card").GetComponent<Image>(), mFourthCardCount);
-                mBigCardGo.GetComponent<UIPointDragCard>().ofq();
+                mBigCardGo.GetComponent<UIPointDragCard>().OpenCard();
                 yield return new WaitForSeconds(mWaitCuopaiTime - 1);
 
-                mBigCardGo.GetComponent<UIPointDragCard>().ofr();
+                mBigCardGo.GetComponent<UIPointDragCard>().CloseCard();
 
                 yield return new WaitForSeconds(1.0f);
                 mCuopai2D.SetActive(false);
@@ -1671,7 +1671,7 @@ namespace PointGame
                 }
                 this.mSurpriseCardImg.gameObject.SetActive(false);
                 this.mUnOpenPokerArray[3].gameObject.SetActive(true);
-                this.mSpecialWinText = vr.owh(this.mHandCardFromServer.ToArray());
+                this.mSpecialWinText = CardTypeJudgeLogic.GetCardTypeText(this.mHandCardFromServer.ToArray());
                 this.SetCardTypeAndFee(mSpecialWinText, 2f);
                 this.SortHandCards();
                 yield return new WaitForSeconds(3f);
@@ -1885,7 +1885,7 @@ namespace PointGame
             if (mGetChipsAnimation != null)
             {
                 print("--------------------------游戏结束--------------");
-                mPlayerChip.oip(true, winChips, callback, true);
+                mPlayerChip.FlyingChips(true, winChips, callback, true);
             }
             SetCardTypeAndFee(RenteZo<LocManager>.GetInstance().GetText(DominoTextId.KEY_GAME5_FEE).Replace("{MONEY}", fee.ToString()),1.5f);
         }
@@ -1919,7 +1919,7 @@ namespace PointGame
                 }
                 if (showResult)
                 {
-                    string str = vr.owh(mCardList);
+                    string str = CardTypeJudgeLogic.GetCardTypeText(mCardList);
                     mPlayerResult.ShowWinState(winJetton > 0 && !(member.betState == 1), str);
                 }
 
@@ -1934,7 +1934,7 @@ namespace PointGame
                 {
                     iIcon = int.Parse(icon);
                 }
-                mHeadImage.sprite = mn.baz(iIcon);
+                mHeadImage.sprite = UIManager.GetHeadIconSprite(iIcon);
 
                 if (mZhangJiaImage != null)
                 {
@@ -1963,7 +1963,7 @@ namespace PointGame
                     SetHeadGray(true);
                     if (mPlayerChip != null)
                     {
-                        mPlayerChip.oik(PokerOperationType.FOLD);
+                        mPlayerChip.ShowChips(PokerOperationType.FOLD);
                     }
                 }
                 else if (isPlay)
@@ -2022,7 +2022,7 @@ namespace PointGame
                     var needSend = new DominoProto.CS_SUBS_SHOW_LAST_CARD();
                     var msg = JsonUtility.ToJson(needSend);
                     print("send message :" + msg);
-                    mn.bbb(il.CMD_GAME_MESSAGE, RootForPointGame.GetInstance().mGameID, 16, msg);
+                    UIManager.SendGameMessage(ServerCmd.CMD_GAME_MESSAGE, RootForPointGame.GetInstance().mGameID, 16, msg);
                 }
             }
             else if(enCurHandleType == HandleType.paizhuozi)//拍桌子
@@ -2030,7 +2030,7 @@ namespace PointGame
                 var needSend = new DominoProto.CS_SUBS_SHOW_LAST_CARD();
                 var msg = JsonUtility.ToJson(needSend);
                 print("send message :" + msg);
-                mn.bbb(il.CMD_GAME_MESSAGE, RootForPointGame.GetInstance().mGameID, 16, msg);
+                UIManager.SendGameMessage(ServerCmd.CMD_GAME_MESSAGE, RootForPointGame.GetInstance().mGameID, 16, msg);
             }
             mOnclickTimeFirst = mOnclickTimeSecond;
         }
@@ -2058,7 +2058,7 @@ namespace PointGame
         {
             if (!animate)
             {
-                string str = mp.bds(chips);
+                string str = NumberFormatter.bds(chips);
                 mChipsText.text = str;
                 ResizeChipsText();
             }
@@ -2066,7 +2066,7 @@ namespace PointGame
             {
                 if (chips != 0)
                 {
-                    RootForPointGame.GetInstance().opu(chips, mChipsText, false, true, OnChipsAnimationDone, 0.5f);
+                    RootForPointGame.GetInstance().JumpChipValue(chips, mChipsText, false, true, OnChipsAnimationDone, 0.5f);
                 }
                 else
                 {
@@ -2095,7 +2095,7 @@ namespace PointGame
             {
                 iIcon = int.Parse(member.icon);
             }
-            mHeadImage.sprite = mn.baz(iIcon);
+            mHeadImage.sprite = UIManager.GetHeadIconSprite(iIcon);
 
             if (mZhangJiaImage != null)
             {
@@ -2220,7 +2220,7 @@ namespace PointGame
                     animator.enabled = false;
                 }
             }
-            mSendCardAnimation.oeb();
+            mSendCardAnimation.StopAnimation();
             SetHeadGray(false);
             SetWaitText(false);
             if (mIsPlayer)
@@ -2269,7 +2269,7 @@ namespace PointGame
         }
         public void ClearChip()
         {
-            mPlayerChip.oii();
+            mPlayerChip.ClearChips();
         }
 
         public UIPointSendCardAnimation GetSendCardAnimation()
@@ -2320,21 +2320,21 @@ namespace PointGame
         private void OnHeadButtonClick()
         {
             RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
-            if (mn.bau().Equals(RenteZo<UGUIHelper>.GetInstance().pbh().name))
+            if (UIManager.GetTopPageName().Equals(UGUIHelper.S_PROFILEPAGE_POINTGAME))
             {
-                GameObject trans = mn.bav();
+                GameObject trans = UIManager.GetTopPage();
                 if (trans != null)
                 {
                     var detailGo = trans.GetComponent<InfoDetailForPointGame>();
                     if (detailGo != null)
                     {
-                        detailGo.oda();
+                        detailGo.CloseSelf();
                     }
                 }
             }
             else
             {
-                GameObject tapDetailInfo = UGUIHelper.pbk(RenteZo<UGUIHelper>.GetInstance().pbh());
+                GameObject tapDetailInfo = UIManager.ShowPage(UGUIHelper.S_PROFILEPAGE_POINTGAME, false);
 
                 if (tapDetailInfo != null)
                 {
@@ -2345,7 +2345,7 @@ namespace PointGame
                         {
                             if (item != null)
                             {
-                                item.ocz(mRoomMember);
+                                item.Init(mRoomMember);
                             }
                         }
                     }
@@ -2359,21 +2359,21 @@ namespace PointGame
         private void OnHeadClick()
         {
             RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
-            if (mn.bau().Equals(RenteZo<UGUIHelper>.GetInstance().pbh().name))
+            if (UIManager.GetTopPageName().Equals(UGUIHelper.S_PROFILEPAGE_POINTGAME))
             {
-                GameObject trans = mn.bav();
+                GameObject trans = UIManager.GetTopPage();
                 if (trans != null)
                 {
                     var detailGo = trans.GetComponent<InfoDetailForPointGame>();
                     if (detailGo != null)
                     {
-                        detailGo.oda();
+                        detailGo.CloseSelf();
                     }
                 }
             }
             else
             {
-                GameObject tapDetailInfo = UGUIHelper.pbk(RenteZo<UGUIHelper>.GetInstance().pbh());
+                GameObject tapDetailInfo = UIManager.ShowPage(UGUIHelper.S_PROFILEPAGE_POINTGAME, false);
 
                 if (tapDetailInfo != null)
                 {
@@ -2384,7 +2384,7 @@ namespace PointGame
                         {
                             if (item != null)
                             {
-                                item.ocz(mRoomMember);
+                                item.Init(mRoomMember);
                             }
                         }
                     }
@@ -2429,7 +2429,7 @@ namespace PointGame
                     var needSend = new DominoProto.CS_SUBS_SHOW_LAST_CARD();
                     var msg = JsonUtility.ToJson(needSend);
                     print("send message :" + msg);
-                    mn.bbb(il.CMD_GAME_MESSAGE, RootForPointGame.GetInstance().mGameID, 16, msg);
+                    UIManager.SendGameMessage(ServerCmd.CMD_GAME_MESSAGE, RootForPointGame.GetInstance().mGameID, 16, msg);
                 }
             }
             else if (enCurHandleType == HandleType.paizhuozi)//拍桌子
@@ -2437,7 +2437,7 @@ namespace PointGame
                 var needSend = new DominoProto.CS_SUBS_SHOW_LAST_CARD();
                 var msg = JsonUtility.ToJson(needSend);
                 print("send message :" + msg);
-                mn.bbb(il.CMD_GAME_MESSAGE, RootForPointGame.GetInstance().mGameID, 16, msg);
+                UIManager.SendGameMessage(ServerCmd.CMD_GAME_MESSAGE, RootForPointGame.GetInstance().mGameID, 16, msg);
             }
             mOnclickTimeFirst = mOnclickTimeSecond;
 
@@ -2582,7 +2582,7 @@ namespace PointGame
                 }
                 this.mSurpriseCardImg.gameObject.SetActive(false);
                 this.mUnOpenPokerArray[3].gameObject.SetActive(true);
-                this.mSpecialWinText = vr.owh(this.mHandCardFromServer.ToArray());
+                this.mSpecialWinText = CardTypeJudgeLogic.GetCardTypeText(this.mHandCardFromServer.ToArray());
                 this.SetCardTypeAndFee(mSpecialWinText, 2f);
 
                 this.SortHandCards();
@@ -2625,7 +2625,7 @@ namespace PointGame
             if (mGetChipsAnimation != null)
             {
                 print("--------------------------游戏结束--------------");
-                mPlayerChip.oip(true, winChips, callback, true);
+                mPlayerChip.FlyingChips(true, winChips, callback, true);
             }
             SetCardTypeAndFee(RenteZo<LocManager>.GetInstance().GetText(DominoTextId.KEY_GAME5_FEE).Replace("{MONEY}", fee.ToString()), 1.5f);
         }
@@ -2778,7 +2778,7 @@ namespace PointGame
         }
         public void ResetChip()
         {
-            mPlayerChip.oii();
+            mPlayerChip.ClearChips();
         }
         /// <summary>
         /// Sets the state to cuopai first so that StopCardAnimation does not return early on temp.
@@ -2936,7 +2936,7 @@ namespace PointGame
         public void SetupRoomType(int roomType, bool flag = false)
         {
             this.mZhangJiaImage.transform.localPosition = new Vector3(-53, -104);
-            mPlayerChip.oih(roomType);
+            mPlayerChip.SetSysPosition(roomType);
 
             if(gameObject.transform.parent.gameObject.name == "PlayerInfo_1 (3)")
             {
@@ -2949,7 +2949,7 @@ namespace PointGame
                     {
                         mOpenPokerArray[i].transform.localPosition = new Vector3(width + 30 * i, 20, 0);
                     }
-                    mSendCardAnimation.oec(new Vector3(width,mOpenPokerArray[0].transform.localPosition.y));
+                    mSendCardAnimation.SetStartPos(new Vector3(width,mOpenPokerArray[0].transform.localPosition.y));
                 }
                 // 开牌遮罩
                 {
@@ -3128,7 +3128,7 @@ namespace PointGame
             {
                 iIcon = int.Parse(member.icon);
             }
-            mHeadImage.sprite = mn.baz(iIcon);
+            mHeadImage.sprite = UIManager.GetHeadIconSprite(iIcon);
 
             if (mZhangJiaImage != null)
             {

@@ -133,7 +133,7 @@ namespace PointGame
             {
                 // Big win when any jackpot entry for this user has winJetton of at least
                 // mWinThreshHold (100000).
-                if (jack.CharId == RenteZo<LobbyManager>.GetInstance().GetSelfUserId() && jack.winJetton >= mWinThreshHold)
+                if (jack.CharId == RenteZo<LobbyManager>.GetInstance().GetCharId() && jack.winJetton >= mWinThreshHold)
                 {
                     isAmount = true;
                 }
@@ -154,7 +154,7 @@ namespace PointGame
             Debug.LogError("processJactPotWin" + this.mCmpRes.AllJackpotWinRes);
             if (mCmpRes.AllJackpotWinRes != null)
             {
-                int selfCharID = RenteZo<LobbyManager>.GetInstance().GetCurrentUserId();
+                int selfCharID = RenteZo<LobbyManager>.GetInstance().GetCharId();
                 for (int i = 0; i < mCmpRes.AllJackpotWinRes.Length; i++)
                 {
                     if (selfCharID == mCmpRes.AllJackpotWinRes[i].CharId
