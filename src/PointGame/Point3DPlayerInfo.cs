@@ -128,21 +128,21 @@ namespace PointGame
             // When the details page is already the top page, it is shown again and set up for the
             // limitless view. Otherwise every details component under the current top page is set
             // up for this player.
-            if (UIPageHelper.GetInfoDetailPageName().Equals(RenteZo<UGUIHelper>.GetInstance().GetTopPage().name))
+            if (UGUIHelper.S_PROFILEPAGE_POINTGAME.Equals(UIManager.GetTopPageName()))
             {
-                GameObject goScp = UIPageHelper.ShowInfoDetailPage();
+                GameObject goScp = UIManager.GetTopPage();
                 if (goScp != null)
                 {
                     InfoDetailForPointGame comp_InfoDetailForPointGame = goScp.GetComponent<InfoDetailForPointGame>();
                     if (comp_InfoDetailForPointGame != null)
                     {
-                        comp_InfoDetailForPointGame.InitForLimitless();
+                        comp_InfoDetailForPointGame.CloseSelf();
                     }
                 }
             }
             else
             {
-                GameObject goScp = UGUIHelper.GetPageRoot(RenteZo<UGUIHelper>.GetInstance().GetTopPage());
+                GameObject goScp = UIManager.ShowPage(UGUIHelper.S_PROFILEPAGE_POINTGAME, false);
                 if (goScp != null)
                 {
                     InfoDetailForPointGame[] allScpList = goScp.GetComponentsInChildren<InfoDetailForPointGame>();
@@ -152,7 +152,7 @@ namespace PointGame
                         {
                             if (item != null)
                             {
-                                item.PrivedorInit(_playerInfo);
+                                item.Init(_playerInfo);
                             }
                         }
                     }
@@ -241,7 +241,7 @@ namespace PointGame
                 if (m_ChipText != null)
                 {
                     System.Text.StringBuilder sb = new System.Text.StringBuilder();
-                    sb.Append(MoneyFormatter.Format(p.winJetton));
+                    sb.Append(NumberFormatter.bds(p.winJetton));
                     // The fee line is added only when the fee is positive.
                     if (p.feeJetton > 0)
                     {
@@ -269,8 +269,8 @@ namespace PointGame
                     if (p.winJetton > 0)
                     {
 
-                        string handCard = HandCardsHelper.TranslateHandCardForShow(p.handCards);
-                        m_SpecialForHisResult.Init(true, handCard);
+                        string handCard = CardTypeJudgeLogic.GetCardTypeText(p.handCards);
+                        m_SpecialForHisResult.ShowWinState(true, handCard);
                     }
                 }
             }
@@ -307,7 +307,7 @@ namespace PointGame
             }
             if (m_ChipText != null)
             {
-                m_ChipText.text = p.bIsSet ? MoneyFormatter.Format(p.totalJetton) : "-";
+                m_ChipText.text = p.bIsSet ? NumberFormatter.bds(p.totalJetton) : "-";
             }
             if (p.bIsSet == true)
             {
@@ -334,12 +334,12 @@ namespace PointGame
             if (m_ChipText != null)
             {
                 System.Text.StringBuilder sb = new System.Text.StringBuilder();
-                sb.Append(MoneyFormatter.Format(beforeMoney));
+                sb.Append(NumberFormatter.bds(beforeMoney));
                 sb.Append("\n");
                 sb.Append("+");
-                sb.Append(MoneyFormatter.Format(curMoney));
+                sb.Append(NumberFormatter.bds(curMoney));
                 sb.Append("\n");
-                string sFee = MoneyFormatter.Format(fee);
+                string sFee = NumberFormatter.bds(fee);
                 sb.Append(RenteZo<LocManager>.GetInstance().GetText(DominoTextId.KEY_GAME5_FEE).Replace("{MONEY}", sFee));
                 m_ChipText.text = sb.ToString();
             }
@@ -349,12 +349,12 @@ namespace PointGame
             if (m_ChipText != null)
             {
                 System.Text.StringBuilder sb = new System.Text.StringBuilder();
-                sb.Append(MoneyFormatter.Format(beforeMoney));
+                sb.Append(NumberFormatter.bds(beforeMoney));
                 sb.Append("\n");
                 sb.Append("+");
-                sb.Append(MoneyFormatter.Format(winjetton));
+                sb.Append(NumberFormatter.bds(winjetton));
                 sb.Append("\n");
-                string sFee = MoneyFormatter.Format(fee);
+                string sFee = NumberFormatter.bds(fee);
                 sb.Append(RenteZo<LocManager>.GetInstance().GetText(DominoTextId.KEY_GAME5_FEE).Replace("{MONEY}", sFee));
                 m_ChipText.text = sb.ToString();
             }
@@ -563,7 +563,7 @@ namespace PointGame
         {
             if (m_ChipText != null)
             {
-                m_ChipText.text = MoneyFormatter.Format(v);
+                m_ChipText.text = NumberFormatter.bds(v);
             }
         }
         #endregion
@@ -572,7 +572,7 @@ namespace PointGame
         {
             if (m_ChipText != null)
             {
-                m_ChipText.text = MoneyFormatter.Format(v);
+                m_ChipText.text = NumberFormatter.bds(v);
             }
         }
 
@@ -603,7 +603,7 @@ namespace PointGame
             }
             if (m_ChipText != null)
             {
-                m_ChipText.text = player.bIsSet ? MoneyFormatter.Format(player.totalJetton) : "-";
+                m_ChipText.text = player.bIsSet ? NumberFormatter.bds(player.totalJetton) : "-";
             }
             if (player.bIsSet == true)
             {
@@ -613,12 +613,12 @@ namespace PointGame
 
         void SitDown()
         {
-            ClientProto.SC_CMD_ROOM_ENTER_body roomEnterBody = RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody();
+            ClientProto.SC_CMD_ROOM_ENTER_body roomEnterBody = RenteZo<LobbyManager>.GetInstance().GetRoomEnterBody();
             // The buy-in limits come from the room's private JSON. The balance must reach minGold
             // before the take-coin page opens.
             DominoProto.FixRoomTexasInfo FixRoomInfo = JsonUtility.FromJson<DominoProto.FixRoomTexasInfo>(roomEnterBody.roomInfo.fixRoomPrivate);
 
-            if (RenteZo<LoginManager>.GetInstance().GetSelfPlayerData().coin <
+            if (RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin <
                 FixRoomInfo.minGold)
             {
                 RootForPointGame.GetInstance().ShowTips(RenteZo<LocManager>.GetInstance().GetText(DominoTextId.KEY_GAME5_SITDOWN_MONEY_NOT_ENOUGH));
@@ -628,8 +628,8 @@ namespace PointGame
             Debug.Log("坐下:" + _chairId);
             SoundManager.GetInstance().Play_SE(LocManager.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
 
-            long currentCoin = RenteZo<LoginManager>.GetInstance().GetSelfPlayerData().coin;
-            GameObject take_coin_page_go = UIPageHelper.ShowPage(UIPageHelper.GetTakeCoinPageName(), false);
+            long currentCoin = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin;
+            GameObject take_coin_page_go = UIManager.ShowPage(UIManager.TakeCoinPagePath, false);
             if (take_coin_page_go != null)
             {
                 UITakeCoinPage comp_page = take_coin_page_go.GetComponent<UITakeCoinPage>();
@@ -637,7 +637,7 @@ namespace PointGame
                 {
                     // Passes the balance, the buy-in limits and this chair's id to the buy-in
                     // page.
-                    comp_page.Init(currentCoin, FixRoomInfo.minGold, FixRoomInfo.maxGold, roomEnterBody.gameid,
+                    comp_page.HandleOpenCoinPageEvent(currentCoin, FixRoomInfo.minGold, FixRoomInfo.maxGold, roomEnterBody.gameid,
                         RootForPointGame.GetInstance().GetSelfSitdownRoomType(), 1, _chairId, true, 0L);
                 }
             }

@@ -172,7 +172,7 @@ namespace PointGame
 
             // The amount travels as JSON inside a generic game message tagged with the current
             // game id and the buy sub-command.
-            NetManager.SendGameCustomMsg(MESSAGE_ID.CMD_GAME_MESSAGE, RootForPointGame.GetInstance().mGameID, SUBS_BUY_JACKPOT, strJson);
+            UIManager.SendGameMessage(ServerCmd.CMD_GAME_MESSAGE, RootForPointGame.GetInstance().mGameID, SUBS_BUY_JACKPOT, strJson);
         }
 
         //购买的钱跟随游戏状态刷新发生变化
@@ -214,9 +214,9 @@ namespace PointGame
             mBuyJackpotMoney2 = vMoney2;
             mBuyJackpotMoney3 = vMoney3;
 
-            m500Text.text = CommonTools.FormatGold(vMoney1, 1);
-            m1000Text.text = CommonTools.FormatGold(vMoney2, 1);
-            m2000Text.text = CommonTools.FormatGold(vMoney3, 1);
+            m500Text.text = NumberFormatter.bds(vMoney1);
+            m1000Text.text = NumberFormatter.bds(vMoney2);
+            m2000Text.text = NumberFormatter.bds(vMoney3);
 
             // Buttons with a non-positive amount are hidden, but nothing here shows them again. A
             // later refresh with positive amounts leaves a hidden button hidden.
@@ -281,7 +281,7 @@ namespace PointGame
 
         void ShowTips(string vstrTipsContext)
         {
-            GameManager.SetToast(vstrTipsContext,GameManager.TOAST_TYPE.enType_Tip, string.Empty);
+            GameManager.ProcessUserBox(vstrTipsContext,GameManager.ProcessEvent.enType_Tip, string.Empty);
         }
     }
 }
