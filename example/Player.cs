@@ -27,7 +27,7 @@ public class Player
 		{ "25", new[] { typeof(UIGame25Root) } },
 		{ "30", new[] { typeof(UIGame30Root) } },
 		{ "6", new[] { typeof(UIGame6Root), typeof(Game6.UIGame6PositionChange) } },
-		{ "5", new[] { typeof(UIGame5Root) } },
+		{ "5", new[] { Skin11() ? typeof(RootForPointGame) : typeof(UIGame5Root) } },
 		{ "18", new[] { typeof(Game18.UIGame18Root), typeof(CashCoveLayout), typeof(Game18.CashCoveGameScene) } },
 		{ "17", new[] { System.Type.GetType(NewVersionFourDragon() ? "Game17New.UIGame17NewRoot, Game" : "Evrolia.UIGame17Root, Game") } },
 		{ "19", new[] { System.Type.GetType("Solrilor.UIGame19Root, Game") } },
@@ -57,6 +57,12 @@ public class Player
 	private static bool NewVersionFourDragon()
 	{
 		return (bool)System.Type.GetType("CyveraConst, Game").GetField("NewVersionFourDragon", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null);
+	}
+
+	// The scene "5" of the skin-11 build (LoginManager's app identifier) holds the point table, other builds the domino table.
+	private static bool Skin11()
+	{
+		return (bool)typeof(LoginManager).GetMethod("_IsSkin11", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).Invoke(null, null);
 	}
 
 	// Wall time given to each frame of `wait`: a user's time, in which the server's replies arrive.

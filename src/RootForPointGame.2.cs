@@ -79,15 +79,43 @@ public partial class RootForPointGame
 	public int mCurSitNum;
 	private int mPreSelect;
 
+	// the domino game's sub-commands (DominoProto), which the point table shares
+	private const int SUB_GAME_START = 1;
+	private const int SUB_SEND_BET = 2;
+	private const int SUB_NOTICE_BET = 3;
+	private const int SUB_SEND_CARD = 4;
+	private const int SUB_COMP_CARDS = 5;
+	private const int SUB_SHOW_LAST_CARD = 16;
+	private const int BET_FOLD = 1;
+	private const int BET_ALLIN = 3;
+
 	private void Start()
 	{
 		mBackButton.onClick.AddListener(OnBackButtonClick);
 		mChatButton.onClick.AddListener(OnChatButtonClick);
+		NetManager.AddSubCmdHandler(mGameID, SUB_GAME_START, OnGameStartMsg);
+		NetManager.AddSubCmdHandler(mGameID, SUB_SEND_BET, OnSendBetMsg);
+		NetManager.AddSubCmdHandler(mGameID, SUB_NOTICE_BET, OnNoticeBetMsg);
+		NetManager.AddSubCmdHandler(mGameID, SUB_SEND_CARD, OnSendCardMsg);
+		NetManager.AddSubCmdHandler(mGameID, SUB_COMP_CARDS, OnCompCardsMsg);
+		NetManager.AddSubCmdHandler(mGameID, SUB_SHOW_LAST_CARD, OnShowLastCardMsg);
+		NetManager.AddCmdHandler(ServerCmd.CMD_ROOM_SITDOWN, OnSitDownMsg);
+		NetManager.AddCmdHandler(ServerCmd.CMD_ROOM_STANDUP, OnStandUpMsg);
+		NetManager.AddCmdHandler(ServerCmd.CMD_ROOM_BACKLOBBY, OnBackLobbyMsg);
 		InitGame();
 	}
 
 	private void OnDestroy()
 	{
+		NetManager.RemoveSubCmdHandler(mGameID, SUB_GAME_START, OnGameStartMsg);
+		NetManager.RemoveSubCmdHandler(mGameID, SUB_SEND_BET, OnSendBetMsg);
+		NetManager.RemoveSubCmdHandler(mGameID, SUB_NOTICE_BET, OnNoticeBetMsg);
+		NetManager.RemoveSubCmdHandler(mGameID, SUB_SEND_CARD, OnSendCardMsg);
+		NetManager.RemoveSubCmdHandler(mGameID, SUB_COMP_CARDS, OnCompCardsMsg);
+		NetManager.RemoveSubCmdHandler(mGameID, SUB_SHOW_LAST_CARD, OnShowLastCardMsg);
+		NetManager.RemoveCmdHandler(ServerCmd.CMD_ROOM_SITDOWN, OnSitDownMsg);
+		NetManager.RemoveCmdHandler(ServerCmd.CMD_ROOM_STANDUP, OnStandUpMsg);
+		NetManager.RemoveCmdHandler(ServerCmd.CMD_ROOM_BACKLOBBY, OnBackLobbyMsg);
 		StopGameAnimations();
 		GlobalEventNotify.GetInstance().RemoveListener((int)GlobalEventType.enGlobalEvent_GameStart, HandleGameStartEvent);
 		GlobalEventNotify.GetInstance().RemoveListener((int)GlobalEventType.enGlobalEvent_ClientStatusChanged, HandleClientStatusChangedEvent);
@@ -491,6 +519,113 @@ public partial class RootForPointGame
 		if (chair >= 0 && chair < mGamePlayerList.Count)
 		{
 			mGamePlayerList[chair].StopWait();
+		}
+	}
+	#endregion
+
+	#region messages
+	// The room's messages become the table's events: the server's sit-down (52, SitdownEventInfo), stand-up (55),
+	// game start (51) and a player's action, turn, deal or last card (54, GameEventInfo).
+	private static T GameData<T>(NetPkgMsg msg)
+	{
+		return JsonUtility.FromJson<T>(msg.Parse<ClientProto.SC_CMD_GAME_MESSAGE>().body.privatedata);
+	}
+
+	private static void Fire(GlobalEventType type, object data)
+	{
+		GlobalEventNotify.GetInstance().FireEvent((int)type, data);
+	}
+
+	private static void FireGameEvent(GameEventInfo info)
+	{
+		Fire(GlobalEventType.enGlobalEvent_UserAction, info);
+	}
+
+	private void OnGameStartMsg(NetPkgMsg msg)
+	{
+		Fire(GlobalEventType.enGlobalEvent_GameStart, GameData<DominoProto.SC_SUBS_GAME_START>(msg));
+	}
+
+	private void OnSendBetMsg(NetPkgMsg msg)
+	{
+		DominoProto.SC_SUBS_SEND_BET bet = GameData<DominoProto.SC_SUBS_SEND_BET>(msg);
+		GameEventInfo info = new GameEventInfo();
+		if (bet.betType == BET_FOLD)
+		{
+			info.eventType = (int)GameEventType.enEvent_PlayerFold;
+			info.foldInfo = bet;
+		}
+		else if (bet.betType == BET_ALLIN)
+		{
+			info.eventType = (int)GameEventType.enEvent_PlayerAllin;
+			info.allinInfo = bet;
+		}
+		else
+		{
+			info.eventType = (int)GameEventType.enEvent_PlayerBet;
+			info.betInfo = bet;
+		}
+		FireGameEvent(info);
+	}
+
+	private void OnNoticeBetMsg(NetPkgMsg msg)
+	{
+		FireGameEvent(new GameEventInfo { eventType = (int)GameEventType.enEvent_PlayerIdle, idleInfo = GameData<DominoProto.SC_SUBS_NOTICE_BET>(msg) });
+	}
+
+	private void OnSendCardMsg(NetPkgMsg msg)
+	{
+		FireGameEvent(new GameEventInfo { eventType = (int)GameEventType.enEvent_PlayerDealPoker, dealPokerInfo = GameData<DominoProto.SC_SUBS_SEND_CARD>(msg) });
+	}
+
+	private void OnShowLastCardMsg(NetPkgMsg msg)
+	{
+		FireGameEvent(new GameEventInfo { eventType = (int)GameEventType.enEvent_PlayerShowLastCard, showLastCardInfo = GameData<DominoProto.SC_SUBS_SHOW_LAST_CARD>(msg) });
+	}
+
+	/// <summary>the hand's result: the result control shows the cards, the pots and the jackpot in turn</summary>
+	private void OnCompCardsMsg(NetPkgMsg msg)
+	{
+		DominoProto.SC_SUBS_COMP_CARDS_RES res = GameData<DominoProto.SC_SUBS_COMP_CARDS_RES>(msg);
+		mLogicSeq = res.logicSeq;
+		UIManager.HidePage(UGUIHelper.S_CONFIRMPAGE_POINTGAME);
+		mGameResultControl.Result(res, this);
+	}
+
+	private void OnSitDownMsg(NetPkgMsg msg)
+	{
+		ClientProto.SC_CMD_ROOM_SITDOWN_body res = msg.Parse<ClientProto.SC_CMD_ROOM_SITDOWN>().body;
+		UIManager.HidePage(UIManager.NetTipsPage_PATH);
+		if (!res.result)
+		{
+			ShowTips(res.errmsg);
+			return;
+		}
+		if (res.member.id == LoginManager.GetInstance().GetAccountBaseInfo().id)
+		{
+			LoginManager.GetInstance().SetCoin(msg.Parse<ClientProto.SC_CMD_ROOM_MEMBER>().body.jetton);
+		}
+		Fire(GlobalEventType.enGlobalEvent_ClientStatusChanged, new SitdownEventInfo { seat = res.chair, sitdownInfo = res });
+	}
+
+	private void OnStandUpMsg(NetPkgMsg msg)
+	{
+		ClientProto.SC_CMD_ROOM_MEMBER_body res = msg.Parse<ClientProto.SC_CMD_ROOM_MEMBER>().body;
+		if (res.result)
+		{
+			Fire(GlobalEventType.enGlobalEvent_ApplyLeave, res);
+		}
+	}
+
+	/// <summary>the server let the player leave: back to the lobby, with the balance it holds</summary>
+	private void OnBackLobbyMsg(NetPkgMsg msg)
+	{
+		ClientProto.SC_CMD_ROOM_MEMBER_body res = msg.Parse<ClientProto.SC_CMD_ROOM_MEMBER>().body;
+		UIManager.HidePage(UIManager.NetTipsPage_PATH);
+		if (res.result)
+		{
+			LoginManager.GetInstance().SetCoin(res.jetton);
+			StateManager.ChangeState("CStateHome", false);
 		}
 	}
 	#endregion

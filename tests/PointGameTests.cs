@@ -26,6 +26,7 @@ public class PointGameTests
 		player.Start();
 		player.Until("LoginPage/mLoginButton");
 		LoginManager.IsSkin11 = true;
+		UnityEngine.Engine.SceneRoots["5"] = new[] { typeof(RootForPointGame) };
 		Play(player, "wait 45",
 			"type DyUIRoot/LoginPage/mUserNameInputField " + account, "type DyUIRoot/LoginPage/mPasswordInputField pw",
 			"click DyUIRoot/LoginPage/mLoginButton", "until LobbyPageVertical/mNameText", "wait 30",
@@ -46,7 +47,7 @@ public class PointGameTests
 		Player player = AtHall(account, 1000000);
 		string screen = Play(player, "show",
 			"click " + Hall + "/mRoomTapArray/2", "until " + Hall + "/mItemCache/401", "show",
-			"click " + Hall + "/mItemCache/401/mRoomPageItemButton", "until UIGame5Root/mPlayerRoot");
+			"click " + Hall + "/mItemCache/401/mRoomPageItemButton", "until RootForPointGame/mPlayerRoot");
 		Assert.Contains(Hall + "/mItemCache/201/mIndexText \"201\"", screen);
 		Assert.Contains(Hall + "/mItemCache/201/mBlindText \"100\"", screen);
 		Assert.Contains(Hall + "/mItemCache/201/mMinMaxText \"1,000/20,000\"", screen);
