@@ -179,17 +179,15 @@ public partial class RootForPointGame
 				mGamePlayerList.Add(mPlayerRoot.Find("PlayerInfo_" + i + " (" + i + ")").GetComponent<UIPointPlayer>());
 			}
 		}
+		// seated, the user sees the players' game views; watching, the free seats offer a sit-down
+		Game5.enPlayerMode mode = LobbyManager.GetInstance().GetCharId() >= 0 ? Game5.enPlayerMode.enPlayerMode_Game : Game5.enPlayerMode.enPlayerMode_Watch;
 		for (int i = 0; i < count; i++)
 		{
-			mGamePlayerList[i].ClearPoker();
-			mGamePlayerList[i].ShowSitdown();
-		}
-		for (int i = 0; i < enter.memberlist.Length; i++)
-		{
-			ClientProto.RoomMember member = enter.memberlist[i];
-			if (member.chair >= 0 && member.chair < count)
+			ClientProto.RoomMember member = System.Array.Find(enter.memberlist, m => m.chair == i);
+			mGamePlayerList[i].SetMode(mode, true);
+			mGamePlayerList[i].SetPlayer(member, i, mRoomID);
+			if (member != null)
 			{
-				mGamePlayerList[member.chair].SetPlayer(member, member.chair, mRoomID);
 				m_3DController.SwitchStronger(member);
 			}
 		}
