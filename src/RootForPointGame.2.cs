@@ -125,6 +125,9 @@ public partial class RootForPointGame
 		GlobalEventNotify.GetInstance().RemoveListener((int)GlobalEventType.enGlobalEvent_UpdateSitdown, HandleUpdateSitdownEvent);
 		GlobalEventNotify.GetInstance().RemoveListener((int)GlobalEventType.enGlobalEvent_JackPot_Push, HandleJackPotPush);
 		GlobalEventNotify.GetInstance().RemoveListener((int)GlobalEventType.enGlobalEvent_GameReconnect, HandleJackPotPush);
+		UIManager.HidePage(UGUIHelper.S_CONFIRMPAGE_POINTGAME);
+		UIManager.HidePage(UGUIHelper.S_BACKPAGE_POINTGAME);
+		UIManager.HidePage(UGUIHelper.S_CHATPAGE_POINTGAME);
 		if (_instance == this)
 		{
 			_instance = null;
@@ -479,7 +482,8 @@ public partial class RootForPointGame
 		if (idleInfo.iCharId == LobbyManager.GetInstance().GetCharId())
 		{
 			AddHisItem(GetBetNoticeText(idleInfo));
-			UIManager.ShowPage(UGUIHelper.S_CONFIRMPAGE_POINTGAME, false);
+			UIPointConfirmPage page = UIManager.ShowPage(UGUIHelper.S_CONFIRMPAGE_POINTGAME, false).GetComponent<UIPointConfirmPage>();
+			page.Show(idleInfo.callValue > 0 ? "RaiseButton" : "BetButton", idleInfo);
 		}
 	}
 

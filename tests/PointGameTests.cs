@@ -75,4 +75,67 @@ public class PointGameTests
 		Assert.DoesNotContain(Hall, screen);
 		Assert.Contains("LobbyPageVertical/mCoinText \"777000\"", screen);
 	}
+
+	private const string Table = "RootForPointGame";
+	private const string Confirm = "DyUIRoot/PointGameConfirmPage";
+
+	// Enters the hall's first room and sits at the second seat with the take-in the buy page offers,
+	// until the table's action page opens on the player's turn.
+	private static string SitAtTheTable(Player player)
+	{
+		return Play(player, "click " + Hall + "/mItemCache/201/mRoomPageItemButton", "until " + Table + "/mPlayerRoot", "wait 30",
+			"click " + Table + "/mPlayerRoot/PlayerInfo_1 (1)/mSitdownButton", "until TakeCoinPageForVertical/mBuyBtn", "wait 5",
+			"click DyUIRoot/TakeCoinPageForVertical/mBuyBtn", "until PointGameConfirmPage/mCheckButton", "wait 10", "show");
+	}
+
+	[Fact]
+	public void SitsAtThePointTableAndChecksOnItsTurn()
+	{
+		string account = Harness.NewName("pt");
+		Player player = AtHall(account, 1000000);
+		string screen = SitAtTheTable(player);
+		Assert.Contains(Table + "/mPlayerRoot/PlayerInfo_1 (1)/mUIGame4PlayerPokerGame/mNickName \"" + account + "\"", screen);
+		Assert.Contains(Table + "/mPlayerRoot/PlayerInfo_1 (1)/mUIGame4PlayerPokerGame/mChipsText \"19,900\"", screen);
+		Assert.Contains(Table + "/mPlayerRoot/PlayerInfo_0 (0)/mUIGame4PlayerPokerGame/mNickName \"Bot 1\"", screen);
+		GameServer.Domino.Table table;
+		int stage;
+		lock (GameServer.Server.Sync)
+		{
+			GameServer.Account a = GameServer.State.FindAccount(account);
+			Assert.Equal(1, a.Seat);
+			Assert.Equal(1000000 - 20000, a.Coin);
+			table = (GameServer.Domino.Table)a.Room.Game;
+			Assert.Equal(1, table.Turn);
+			stage = table.Stage;
+		}
+		Play(player, "click " + Confirm + "/mCheckButton", "wait 10");
+		lock (GameServer.Server.Sync)
+		{
+			Assert.True(table.Acted.Contains(1) || table.Stage != stage);
+		}
+	}
+
+	// Back to the lobby through the table's menu and its message box: the lobby shows the balance the
+	// server holds (the take-in back), and no page of the table stays.
+	[Fact]
+	public void TheTablesMenuLeadsBackToTheLobbyWithTheServersBalance()
+	{
+		string account = Harness.NewName("pt");
+		Player player = AtHall(account, 1000000);
+		SitAtTheTable(player);
+		string screen = Play(player, "click " + Table + "/mBackButton", "wait 10",
+			"click DyUIRoot/PointGameBackPage/mBackToRoomButton", "until MessageBoxPageVertical/mOkButton", "wait 10",
+			"click DyUIRoot/MessageBoxPageVertical/mOkButton", "until LobbyPageVertical/mCoinText", "wait 10", "show");
+		long coin;
+		lock (GameServer.Server.Sync)
+		{
+			GameServer.Account a = GameServer.State.FindAccount(account);
+			Assert.Null(a.Room);
+			coin = a.Coin;
+		}
+		Assert.True(coin > 1000000 - 20000, "the take-in back: " + coin);
+		Assert.Contains("LobbyPageVertical/mCoinText \"" + coin + "\"", screen);
+		Assert.DoesNotContain("PointGameConfirmPage", screen);
+		Assert.DoesNotContain(Table, screen);
+	}
 }
