@@ -378,7 +378,9 @@ public partial class RootForPointGame
 	{
 		mAllGameChip = 0;
 		JumpChipValue(0, mTableJackPotText, true, false, null, mJumpTime);
-		AddResultHistory(playerName, textType, money, fee, cardType, cards);
+		// textType is a key of the point game's own text table (74 a shown hand, 75 a fold), which the domino texts
+		// the table reads do not hold: the winner's line is the domino table's win text
+		AddResultHistory(playerName, (int)DominoTextId.KEY_GAME5_MOVEHISTORY_WIN, money, fee, cardType, cards);
 	}
 
 	private void SetResultFinalJetton(DominoProto.CmpPlayer[] players)

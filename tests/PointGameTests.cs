@@ -138,4 +138,38 @@ public class PointGameTests
 		Assert.DoesNotContain("PointGameConfirmPage", screen);
 		Assert.DoesNotContain(Table, screen);
 	}
+
+	// The player checks on each turn until the first hand is settled and his turn comes in the next:
+	// his seat shows the chips the server settled (the pot to its winner), not the take-in less the blind.
+	[Fact]
+	public void AHandsResultSettlesTheSeatsChipsAsTheServerDoes()
+	{
+		string account = Harness.NewName("pt");
+		Player player = AtHall(account, 1000000);
+		SitAtTheTable(player);
+		GameServer.Domino.Table table;
+		lock (GameServer.Server.Sync)
+		{
+			table = (GameServer.Domino.Table)GameServer.State.FindAccount(account).Room.Game;
+		}
+		for (int i = 0; i < 40; i++)
+		{
+			bool myTurn;
+			lock (GameServer.Server.Sync)
+			{
+				myTurn = table.Turn == 1;
+				if (myTurn && table.GameNum >= 2)
+				{
+					break;
+				}
+			}
+			Play(player, myTurn ? "click " + Confirm + "/mCheckButton" : "wait 1", "wait 30");
+		}
+		string screen = Play(player, "wait 10", "show");
+		lock (GameServer.Server.Sync)
+		{
+			Assert.True(table.GameNum >= 2);
+			Assert.Contains(Table + "/mPlayerRoot/PlayerInfo_1 (1)/mUIGame4PlayerPokerGame/mChipsText \"" + NumberFormatter.bds(table.Chips[1]) + "\"", screen);
+		}
+	}
 }
