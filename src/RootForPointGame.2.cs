@@ -53,7 +53,8 @@ public partial class RootForPointGame
 	private readonly List<int> mPublicPokerList = new List<int>();
 	private readonly Dictionary<string, Tween> mRunTweenerDic = new Dictionary<string, Tween>();
 	private readonly List<Tween> mJumpTweenerLst = new List<Tween>();
-	private readonly List<string> moveHistory = new List<string>();
+	// the move history the chat page shows: element 0 is its redraw flag (UIPointChatPage.GameMoveState)
+	private readonly List<string> moveHistory = new List<string> { UIPointChatPage.GameMoveState.Done.ToString() };
 	private float mJumpTime = 0.5f;
 	private Coroutine chipsCoroutine;
 	private Coroutine pkCoroutine;
@@ -355,6 +356,7 @@ public partial class RootForPointGame
 	private void AddHisItem(string text)
 	{
 		moveHistory.Add(text);
+		moveHistory[0] = UIPointChatPage.GameMoveState.UnDone.ToString();
 	}
 	#endregion
 

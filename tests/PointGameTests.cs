@@ -79,11 +79,13 @@ public class PointGameTests
 	private const string Table = "RootForPointGame";
 	private const string Confirm = "DyUIRoot/PointGameConfirmPage";
 
-	// Enters the hall's first room and sits at the second seat with the take-in the buy page offers,
-	// until the table's action page opens on the player's turn.
-	private static string SitAtTheTable(Player player)
+	// Enters the hall's room of the stake tab (a table of its own for each test) and sits at the second
+	// seat with the take-in the buy page offers, until the table's action page opens on the player's turn.
+	private static string SitAtTheTable(Player player, int tab)
 	{
-		return Play(player, "click " + Hall + "/mItemCache/201/mRoomPageItemButton", "until " + Table + "/mPlayerRoot", "wait 30",
+		string room = (tab + 2) + "01";
+		return Play(player, "click " + Hall + "/mRoomTapArray/" + tab, "until " + Hall + "/mItemCache/" + room,
+			"click " + Hall + "/mItemCache/" + room + "/mRoomPageItemButton", "until " + Table + "/mPlayerRoot", "wait 30",
 			"click " + Table + "/mPlayerRoot/PlayerInfo_1 (1)/mSitdownButton", "until TakeCoinPageForVertical/mBuyBtn", "wait 5",
 			"click DyUIRoot/TakeCoinPageForVertical/mBuyBtn", "until PointGameConfirmPage/mCheckButton", "wait 10", "show");
 	}
@@ -93,7 +95,7 @@ public class PointGameTests
 	{
 		string account = Harness.NewName("pt");
 		Player player = AtHall(account, 1000000);
-		string screen = SitAtTheTable(player);
+		string screen = SitAtTheTable(player, 0);
 		Assert.Contains(Table + "/mPlayerRoot/PlayerInfo_1 (1)/mUIGame4PlayerPokerGame/mNickName \"" + account + "\"", screen);
 		Assert.Contains(Table + "/mPlayerRoot/PlayerInfo_1 (1)/mUIGame4PlayerPokerGame/mChipsText \"19,900\"", screen);
 		Assert.Contains(Table + "/mPlayerRoot/PlayerInfo_0 (0)/mUIGame4PlayerPokerGame/mNickName \"Bot 1\"", screen);
@@ -122,7 +124,12 @@ public class PointGameTests
 	{
 		string account = Harness.NewName("pt");
 		Player player = AtHall(account, 1000000);
-		SitAtTheTable(player);
+		SitAtTheTable(player, 1);
+		long seated;
+		lock (GameServer.Server.Sync)
+		{
+			seated = GameServer.State.FindAccount(account).Coin;
+		}
 		string screen = Play(player, "click " + Table + "/mBackButton", "wait 10",
 			"click DyUIRoot/PointGameBackPage/mBackToRoomButton", "until MessageBoxPageVertical/mOkButton", "wait 10",
 			"click DyUIRoot/MessageBoxPageVertical/mOkButton", "until LobbyPageVertical/mCoinText", "wait 10", "show");
@@ -133,7 +140,7 @@ public class PointGameTests
 			Assert.Null(a.Room);
 			coin = a.Coin;
 		}
-		Assert.True(coin > 1000000 - 20000, "the take-in back: " + coin);
+		Assert.True(coin > seated, "the take-in back: " + coin);
 		Assert.Contains("LobbyPageVertical/mCoinText \"" + coin + "\"", screen);
 		Assert.DoesNotContain("PointGameConfirmPage", screen);
 		Assert.DoesNotContain(Table, screen);
@@ -146,7 +153,7 @@ public class PointGameTests
 	{
 		string account = Harness.NewName("pt");
 		Player player = AtHall(account, 1000000);
-		SitAtTheTable(player);
+		SitAtTheTable(player, 3);
 		GameServer.Domino.Table table;
 		lock (GameServer.Server.Sync)
 		{
