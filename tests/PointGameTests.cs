@@ -26,6 +26,7 @@ public class PointGameTests
 		player.Start();
 		player.Until("LoginPage/mLoginButton");
 		LoginManager.IsSkin11 = true;
+		UnityEngine.Engine.SceneRoots["5"] = new[] { typeof(RootForPointGame) };
 		Play(player, "wait 45",
 			"type DyUIRoot/LoginPage/mUserNameInputField " + account, "type DyUIRoot/LoginPage/mPasswordInputField pw",
 			"click DyUIRoot/LoginPage/mLoginButton", "until LobbyPageVertical/mNameText", "wait 30",
@@ -46,7 +47,7 @@ public class PointGameTests
 		Player player = AtHall(account, 1000000);
 		string screen = Play(player, "show",
 			"click " + Hall + "/mRoomTapArray/2", "until " + Hall + "/mItemCache/401", "show",
-			"click " + Hall + "/mItemCache/401/mRoomPageItemButton", "until UIGame5Root/mPlayerRoot");
+			"click " + Hall + "/mItemCache/401/mRoomPageItemButton", "until RootForPointGame/mPlayerRoot");
 		Assert.Contains(Hall + "/mItemCache/201/mIndexText \"201\"", screen);
 		Assert.Contains(Hall + "/mItemCache/201/mBlindText \"100\"", screen);
 		Assert.Contains(Hall + "/mItemCache/201/mMinMaxText \"1,000/20,000\"", screen);
@@ -73,5 +74,109 @@ public class PointGameTests
 			"click " + Hall + "/mHomeButton", "wait 10", "show");
 		Assert.DoesNotContain(Hall, screen);
 		Assert.Contains("LobbyPageVertical/mCoinText \"777000\"", screen);
+	}
+
+	private const string Table = "RootForPointGame";
+	private const string Confirm = "DyUIRoot/PointGameConfirmPage";
+
+	// Enters the hall's room of the stake tab (a table of its own for each test) and sits at the second
+	// seat with the take-in the buy page offers, until the table's action page opens on the player's turn.
+	private static string SitAtTheTable(Player player, int tab)
+	{
+		string room = (tab + 2) + "01";
+		return Play(player, "click " + Hall + "/mRoomTapArray/" + tab, "until " + Hall + "/mItemCache/" + room,
+			"click " + Hall + "/mItemCache/" + room + "/mRoomPageItemButton", "until " + Table + "/mPlayerRoot", "wait 30",
+			"click " + Table + "/mPlayerRoot/PlayerInfo_1 (1)/mSitdownButton", "until TakeCoinPageForVertical/mBuyBtn", "wait 5",
+			"click DyUIRoot/TakeCoinPageForVertical/mBuyBtn", "until PointGameConfirmPage/mCheckButton", "wait 10", "show");
+	}
+
+	[Fact]
+	public void SitsAtThePointTableAndChecksOnItsTurn()
+	{
+		string account = Harness.NewName("pt");
+		Player player = AtHall(account, 1000000);
+		string screen = SitAtTheTable(player, 0);
+		Assert.Contains(Table + "/mPlayerRoot/PlayerInfo_1 (1)/mUIGame4PlayerPokerGame/mNickName \"" + account + "\"", screen);
+		Assert.Contains(Table + "/mPlayerRoot/PlayerInfo_1 (1)/mUIGame4PlayerPokerGame/mChipsText \"19,900\"", screen);
+		Assert.Contains(Table + "/mPlayerRoot/PlayerInfo_0 (0)/mUIGame4PlayerPokerGame/mNickName \"Bot 1\"", screen);
+		GameServer.Domino.Table table;
+		int stage;
+		lock (GameServer.Server.Sync)
+		{
+			GameServer.Account a = GameServer.State.FindAccount(account);
+			Assert.Equal(1, a.Seat);
+			Assert.Equal(1000000 - 20000, a.Coin);
+			table = (GameServer.Domino.Table)a.Room.Game;
+			Assert.Equal(1, table.Turn);
+			stage = table.Stage;
+		}
+		Play(player, "click " + Confirm + "/mCheckButton", "wait 10");
+		lock (GameServer.Server.Sync)
+		{
+			Assert.True(table.Acted.Contains(1) || table.Stage != stage);
+		}
+	}
+
+	// Back to the lobby through the table's menu and its message box: the lobby shows the balance the
+	// server holds (the take-in back), and no page of the table stays.
+	[Fact]
+	public void TheTablesMenuLeadsBackToTheLobbyWithTheServersBalance()
+	{
+		string account = Harness.NewName("pt");
+		Player player = AtHall(account, 1000000);
+		SitAtTheTable(player, 1);
+		long seated;
+		lock (GameServer.Server.Sync)
+		{
+			seated = GameServer.State.FindAccount(account).Coin;
+		}
+		string screen = Play(player, "click " + Table + "/mBackButton", "wait 10",
+			"click DyUIRoot/PointGameBackPage/mBackToRoomButton", "until MessageBoxPageVertical/mOkButton", "wait 10",
+			"click DyUIRoot/MessageBoxPageVertical/mOkButton", "until LobbyPageVertical/mCoinText", "wait 10", "show");
+		long coin;
+		lock (GameServer.Server.Sync)
+		{
+			GameServer.Account a = GameServer.State.FindAccount(account);
+			Assert.Null(a.Room);
+			coin = a.Coin;
+		}
+		Assert.True(coin > seated, "the take-in back: " + coin);
+		Assert.Contains("LobbyPageVertical/mCoinText \"" + coin + "\"", screen);
+		Assert.DoesNotContain("PointGameConfirmPage", screen);
+		Assert.DoesNotContain(Table, screen);
+	}
+
+	// The player checks on each turn until the first hand is settled and his turn comes in the next:
+	// his seat shows the chips the server settled (the pot to its winner), not the take-in less the blind.
+	[Fact]
+	public void AHandsResultSettlesTheSeatsChipsAsTheServerDoes()
+	{
+		string account = Harness.NewName("pt");
+		Player player = AtHall(account, 1000000);
+		SitAtTheTable(player, 3);
+		GameServer.Domino.Table table;
+		lock (GameServer.Server.Sync)
+		{
+			table = (GameServer.Domino.Table)GameServer.State.FindAccount(account).Room.Game;
+		}
+		for (int i = 0; i < 40; i++)
+		{
+			bool myTurn;
+			lock (GameServer.Server.Sync)
+			{
+				myTurn = table.Turn == 1;
+				if (myTurn && table.GameNum >= 2)
+				{
+					break;
+				}
+			}
+			Play(player, myTurn ? "click " + Confirm + "/mCheckButton" : "wait 1", "wait 30");
+		}
+		string screen = Play(player, "wait 10", "show");
+		lock (GameServer.Server.Sync)
+		{
+			Assert.True(table.GameNum >= 2);
+			Assert.Contains(Table + "/mPlayerRoot/PlayerInfo_1 (1)/mUIGame4PlayerPokerGame/mChipsText \"" + NumberFormatter.bds(table.Chips[1]) + "\"", screen);
+		}
 	}
 }
