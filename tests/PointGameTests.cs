@@ -8,6 +8,7 @@ using Xunit;
 // Skin 11 is the build's app identifier, which the engine stand-in does not let a run choose: these
 // tests run the program in this process (one at a time, in this class) and set the skin its login
 // reads from the identifier before the lobby opens.
+[Collection("The domino tables")] // the domino tests sit at the same stakes' tables
 public class PointGameTests
 {
 	private const string Hall = "DyUIRoot/PointGameRoomPage";
@@ -90,6 +91,14 @@ public class PointGameTests
 			"click DyUIRoot/TakeCoinPageForVertical/mBuyBtn", "until PointGameConfirmPage/mCheckButton", "wait 10", "show");
 	}
 
+	// Back to the lobby through the table's menu and its message box (the seat is free for the next test).
+	private static string LeaveTheTable(Player player)
+	{
+		return Play(player, "click " + Table + "/mBackButton", "wait 10",
+			"click DyUIRoot/PointGameBackPage/mBackToRoomButton", "until MessageBoxPageVertical/mOkButton", "wait 10",
+			"click DyUIRoot/MessageBoxPageVertical/mOkButton", "until LobbyPageVertical/mCoinText", "wait 10", "show");
+	}
+
 	[Fact]
 	public void SitsAtThePointTableAndChecksOnItsTurn()
 	{
@@ -115,6 +124,7 @@ public class PointGameTests
 		{
 			Assert.True(table.Acted.Contains(1) || table.Stage != stage);
 		}
+		LeaveTheTable(player);
 	}
 
 	// Back to the lobby through the table's menu and its message box: the lobby shows the balance the
@@ -130,9 +140,7 @@ public class PointGameTests
 		{
 			seated = GameServer.State.FindAccount(account).Coin;
 		}
-		string screen = Play(player, "click " + Table + "/mBackButton", "wait 10",
-			"click DyUIRoot/PointGameBackPage/mBackToRoomButton", "until MessageBoxPageVertical/mOkButton", "wait 10",
-			"click DyUIRoot/MessageBoxPageVertical/mOkButton", "until LobbyPageVertical/mCoinText", "wait 10", "show");
+		string screen = LeaveTheTable(player);
 		long coin;
 		lock (GameServer.Server.Sync)
 		{
@@ -178,5 +186,6 @@ public class PointGameTests
 			Assert.True(table.GameNum >= 2);
 			Assert.Contains(Table + "/mPlayerRoot/PlayerInfo_1 (1)/mUIGame4PlayerPokerGame/mChipsText \"" + NumberFormatter.bds(table.Chips[1]) + "\"", screen);
 		}
+		LeaveTheTable(player);
 	}
 }

@@ -169,7 +169,7 @@ namespace GameServer
 			t.Watchers.Remove(a);
 			State.SitDown(a, t.Room, chair);
 			t.Chips[chair] = takeIn;
-			SendAll(t, new { cmd = SitDown, body = new { result = true, errmsg = "", chair, member = Member(t, chair), jetton = a.Coin } });
+			SendAll(t, new { cmd = SitDown, body = new { result = true, errmsg = "", chair, member = Member(t, chair), jetton = a.Coin, logicSeq = t.LogicSeq } });
 			if (!IsBot(a))
 			{
 				for (int i = 0; i < Bots && t.Room.Seats.Count(x => x != null) < Seats; i++)
