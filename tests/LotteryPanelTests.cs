@@ -22,28 +22,54 @@ public class LotteryPanelTests
 		return row;
 	}
 
+	private const string Panel = "UIGame40Root/gameMiddleS/3(Clone)/", Keys = "UIGame40Root/keysObjS/";
+
+	// A new account with the coins given picks 7 on the first place of Colok Jitu (play 3), stakes the
+	// amount given, adds it to the slip and sends the slip; then the lines given.
+	private static List<string> JituSlip(string name, long coin, string stake, params string[] then)
+	{
+		lock (GameServer.Server.Sync)
+		{
+			GameServer.State.AddAccount(name, "pw" + name, coin).NickName = name;
+		}
+		string loop = "click DyUIRoot/LobbyPageVertical/mLoopView/40";
+		List<string> lines = new List<string> { "until LoginPage/mLoginButton", "wait 30", "type DyUIRoot/LoginPage/mUserNameInputField " + name,
+			"type DyUIRoot/LoginPage/mPasswordInputField pw" + name, "click DyUIRoot/LoginPage/mLoginButton", "until LobbyPageVertical/mNameText",
+			"wait 30", loop, "wait 30", loop, "until LotteryPage/countryBtn/1/Image/TextTotal", "click DyUIRoot/LotteryPage/countryBtn/1", "wait 10",
+			"click DyUIRoot/LotteryPage/typeA", "until UIGame40Root/myCoin", "click UIGame40Root/smallGamePage/gameBtn/3", "wait 30",
+			"click " + Panel + "numsBtn/0", "wait 5", "click " + Keys + "numItems/7", "wait 40", "click " + Panel + "payBet", "wait 5"
+		};
+		lines.AddRange(stake.Select(digit => "click " + Keys + "numItems/" + digit));
+		lines.AddRange(new[] { "wait 5", "echo pick", "show", "click " + Keys + "AddSlip", "click " + Keys + "confirm" });
+		lines.AddRange(then);
+		return lines;
+	}
+
+	// A slip past the balance: the server refuses it, the root shows why, and nothing is taken.
+	[Fact]
+	public void ASlipPastTheBalanceIsRefused()
+	{
+		string name = Harness.NewName("short");
+		string screen = Harness.Play(JituSlip(name, 500, "1000", "until Not enough coins", "echo refused", "show").ToArray());
+		Assert.Contains("TipsPageVertical/mContentText \"Not enough coins\"", screen.Substring(screen.IndexOf("refused\n")));
+		lock (GameServer.Server.Sync)
+		{
+			Assert.Equal(500, GameServer.State.FindAccount(name).Coin);
+			Assert.DoesNotContain(GameServer.Lottery.Bets, b => b.Owner.Name == name);
+		}
+	}
+
 	// Colok Jitu (play 3): a digit on a place, a stake, the odds the server gives; the line goes to the
 	// slip and the slip to the server, which takes the stake and settles the bet at its draw.
 	[Fact]
 	public void AJituBetGoesToTheSlipAndTheServerSettlesIt()
 	{
 		string name = Harness.NewName("jitu");
-		lock (GameServer.Server.Sync)
-		{
-			GameServer.State.AddAccount(name, "pw" + name, 500000).NickName = name;
-		}
-		string loop = "click DyUIRoot/LobbyPageVertical/mLoopView/40", panel = "UIGame40Root/gameMiddleS/3(Clone)/", keys = "UIGame40Root/keysObjS/";
-		string screen = Harness.Play("until LoginPage/mLoginButton", "wait 30", "type DyUIRoot/LoginPage/mUserNameInputField " + name,
-			"type DyUIRoot/LoginPage/mPasswordInputField pw" + name, "click DyUIRoot/LoginPage/mLoginButton", "until LobbyPageVertical/mNameText",
-			"wait 30", loop, "wait 30", loop, "until LotteryPage/countryBtn/1/Image/TextTotal", "click DyUIRoot/LotteryPage/countryBtn/1", "wait 10",
-			"click DyUIRoot/LotteryPage/typeA", "until UIGame40Root/myCoin", "click UIGame40Root/smallGamePage/gameBtn/3", "wait 30",
-			"click " + panel + "numsBtn/0", "wait 5", "click " + keys + "numItems/7", "wait 40", "click " + panel + "payBet", "wait 5",
-			"click " + keys + "numItems/1", "click " + keys + "numItems/0", "click " + keys + "numItems/0", "wait 5", "echo pick", "show",
-			"click " + keys + "AddSlip", "click " + keys + "confirm", "until myCoinS \"499,900\"", "echo sent", "show");
+		string screen = Harness.Play(JituSlip(name, 500000, "100", "until myCoinS \"499,900\"", "echo sent", "show").ToArray());
 		string pick = screen.Substring(screen.IndexOf("pick\n"));
-		Assert.Contains(panel + "txtType \"As\"", pick);
-		Assert.Contains(panel + "odds/0/Text \"1.95x\"", pick);
-		Assert.Contains(panel + "objSlip/0/txtNum \"7\"", screen.Substring(screen.IndexOf("sent\n")));
+		Assert.Contains(Panel + "txtType \"As\"", pick);
+		Assert.Contains(Panel + "odds/0/Text \"1.95x\"", pick);
+		Assert.Contains(Panel + "objSlip/0/txtNum \"7\"", screen.Substring(screen.IndexOf("sent\n")));
 		GameServer.Lottery.Bet bet;
 		lock (GameServer.Server.Sync)
 		{
