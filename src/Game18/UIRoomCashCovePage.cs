@@ -43,6 +43,8 @@ namespace Game18
             FixRoomInfo[] rooms = (FixRoomInfo[])data ?? new FixRoomInfo[0];
             for (int i = 0; i < m_DataItems.Length; i++)
             {
+                // a row is named after the index it shows, and SetItem skips a row that shows it already: a new list unbinds them all
+                m_DataItems[i].name = string.Empty;
                 int roomId;
                 if (i < rooms.Length && int.TryParse(rooms[i].roomId, out roomId))
                 {
