@@ -34,7 +34,7 @@ public class CashCoveTests
 		}
 	}
 
-	private static string[] LogIn(string name)
+	private static string[] LogIn(string name, string shown = "m_TopDesText \"SPIN\"")
 	{
 		return new[]
 		{
@@ -42,7 +42,7 @@ public class CashCoveTests
 			"type DyUIRoot/LoginPage/mUserNameInputField " + name,
 			"type DyUIRoot/LoginPage/mPasswordInputField pass1234",
 			"click DyUIRoot/LoginPage/mLoginButton",
-			"until m_TopDesText \"SPIN\"", "wait 30",
+			"until " + shown, "wait 30",
 		};
 	}
 
@@ -78,6 +78,30 @@ public class CashCoveTests
 		Assert.Contains("m_GameTotalWinText \"" + win.ToString("#,0") + "\"", settled);
 		Assert.Equal(100000 - 10 + win, Coin(name));
 		Assert.Contains("m_JettonText \"" + (100000 - 10 + win).ToString("#,0") + "\"", settled);
+	}
+
+	[Fact]
+	public void TheRoomFormListsTheTablesAndPlayEntersOne()
+	{
+		Harness.StartServer();
+		string name = Harness.NewName("cc");
+		int row;
+		lock (Server.Sync)
+		{
+			State.AddAccount(name, "pass1234", 100000).NickName = name;
+			row = Enumerable.Range(1, 5).First(i => State.GetRoom(CashCove.GameId, i.ToString(), 1).Seats[0] == null) - 1;
+		}
+		string item = "click DyUIRoot/LobbyPageVertical/mLoopView/18", slot = "click DyUIRoot/UIRoomSlotMachineInLobby/m_DragonScroll/Viewport/Content/ViewForDragonsItem/18";
+		string rows = "DyUIRoot/CashCove/m_DataItems/" + row + "/";
+		string screen = Harness.Play(Lines.Of(LogIn(name, "LobbyPageVertical/mCoinText"), item, "wait 10", item, "until m_SlotMachineItemArray/18/m_TotalPlayerText \"",
+			slot, "wait 10", slot, "until " + rows + "m_NumText \"", "show", "click " + rows + "m_PlayButton", "until m_TopDesText \"SPIN\"", "show"));
+		Assert.Contains(rows + "m_NumText \"" + (row + 1) + "\"", screen);
+		Assert.Contains(rows + "m_PlayBtnText \"PLAY\"", screen);
+		Assert.Contains(Game + "m_PlayerInfoScp/m_JettonText \"100,000\"", screen);
+		lock (Server.Sync)
+		{
+			Assert.Equal((row + 1).ToString(), State.FindAccount(name).Room.Id);
+		}
 	}
 
 	[Fact]

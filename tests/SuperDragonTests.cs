@@ -40,7 +40,7 @@ public class SuperDragonTests
 			"type DyUIRoot/LoginPage/mUserNameInputField " + name,
 			"type DyUIRoot/LoginPage/mPasswordInputField pass1234",
 			"click DyUIRoot/LoginPage/mLoginButton",
-			"until " + root + "m_", "wait 30",
+			"until " + root, "wait 30",
 		};
 	}
 
@@ -104,6 +104,31 @@ public class SuperDragonTests
 			"click " + Dragon + "m_GameButtonScp/m_AutoTimesButtons/0", "until m_AutoTimesText \"8\"", "show"));
 		Assert.Contains(Dragon + "m_GameButtonScp/m_StopAutoButton", screen);
 		Assert.Contains(Dragon + "m_GameTextScp/m_GameUniqueIdText \"2\"", screen);
+	}
+
+	// From the lobby's item through the slot list to the game's room form, whose row enters its table.
+	[Theory]
+	[InlineData("19", "SuperDragon", Dragon)]
+	[InlineData("20", "SuperDragonDeluxe", Deluxe)]
+	[InlineData("21", "BirdsParty", Birds)]
+	public void TheRoomFormListsTheTablesAndEntersOne(string game, string form, string root)
+	{
+		Harness.StartServer();
+		string name = Harness.NewName("sd");
+		lock (GameServer.Server.Sync)
+		{
+			GameServer.State.AddAccount(name, "pass1234", 100000).NickName = name;
+		}
+		string item = "click DyUIRoot/LobbyPageVertical/mLoopView/" + game, slot = "click DyUIRoot/UIRoomSlotMachineInLobby/m_DragonScroll/Viewport/Content/ViewForDragonsItem/" + game;
+		string row = "DyUIRoot/" + form + "/m_DataItems/105/";
+		string screen = Harness.Play(Lines.Of(AtTable(name, "LobbyPageVertical/mCoinText"), item, "wait 10", item, "until m_SlotMachineItemArray/" + game + "/m_TotalPlayerText \"",
+			slot, "wait 10", slot, "until " + row + "m_RoomIdText", "show", "click " + row + "m_EnterButton", "until " + root + "m_PlayerInfoScp/m_PlayerNameText", "show"));
+		Assert.Contains(row + "m_RoomIdText \"105\"", screen);
+		Assert.Contains(root + "m_PlayerInfoScp/m_PlayerNameText \"" + name + "\"", screen);
+		lock (GameServer.Server.Sync)
+		{
+			Assert.Equal(game + "/105", GameServer.State.FindAccount(name).Room.GameId + "/" + GameServer.State.FindAccount(name).Room.Id);
+		}
 	}
 
 	[Fact]
