@@ -26,7 +26,7 @@ public class LotteryPanelTests
 
 	// A new account with the coins given picks 7 on the first place of Colok Jitu (play 3), stakes the
 	// amount given, adds it to the slip and sends the slip; then the lines given.
-	private static List<string> JituSlip(string name, long coin, string stake, params string[] then)
+	internal static List<string> JituSlip(string name, long coin, string stake, params string[] then)
 	{
 		lock (GameServer.Server.Sync)
 		{

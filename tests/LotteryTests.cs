@@ -55,4 +55,33 @@ public class LotteryTests
 		Assert.Contains("LotteryNumbar/obj/0/mNumberText \"" + draw.number1st + "\"", numbers);
 		Assert.Contains("\"Number:" + draw.number1st, screen.Substring(screen.IndexOf("plays\n")));
 	}
+
+	// Send on the keypad with nothing on the slip: the server refuses it, the root shows why, nothing is taken.
+	[Fact]
+	public void AnEmptySlipIsRefused()
+	{
+		string name = Harness.NewName("lottoe");
+		List<string> lines = ToCountry(name);
+		lines.AddRange(new[] { "click " + Root + "smallGamePage/gameBtn/3", "wait 30", "click " + Root + "gameMiddleS/3(Clone)/numsBtn/0", "wait 5",
+			"click " + Root + "keysObjS/confirm", "until The slip is empty", "echo refused", "show" });
+		string screen = Harness.Play(lines.ToArray());
+		Assert.Contains("TipsPageVertical/mContentText \"The slip is empty\"", screen.Substring(screen.IndexOf("refused\n")));
+		lock (GameServer.Server.Sync)
+		{
+			Assert.Equal(500000, GameServer.State.FindAccount(name).Coin);
+		}
+	}
+
+	// The bet list of the game page (my bets) shows the slip the server took, waiting on its draw.
+	[Fact]
+	public void TheBetListShowsTheSlipTheServerHolds()
+	{
+		string name = Harness.NewName("lottol");
+		string screen = Harness.Play(LotteryPanelTests.JituSlip(name, 500000, "100", "until myCoinS \"499,900\"", "click " + Root + "btnBackS", "wait 10",
+			"click " + Root + "smallGamePageS/betList", "until LotteryBetList/obj/0/mNumberText", "echo list", "show").ToArray());
+		string list = screen.Substring(screen.IndexOf("list\n"));
+		Assert.Contains("LotteryBetList/obj/0/mNumberText \"7\"", list);
+		Assert.Contains("LotteryBetList/obj/0/mStatusText \"wait\"", list);
+		Assert.DoesNotContain("LotteryBetList/obj/1/", list);
+	}
 }
