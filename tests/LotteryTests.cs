@@ -84,4 +84,18 @@ public class LotteryTests
 		Assert.Contains("LotteryBetList/obj/0/mStatusText \"wait\"", list);
 		Assert.DoesNotContain("LotteryBetList/obj/1/", list);
 	}
+
+	// The setting button of the country page switches the lottery's layout (kept in PlayerPrefs
+	// "Screen"): the root then opens in its landscape layout, not the portrait one.
+	[Fact]
+	public void TheSettingButtonSwitchesTheLayout()
+	{
+		List<string> lines = ToCountry(Harness.NewName("lottos"));
+		lines.Insert(lines.IndexOf("click DyUIRoot/LotteryPage/countryBtn/1"), "click DyUIRoot/LotteryPage/settingS");
+		lines.AddRange(new[] { "wait 10", "echo root", "show" });
+		string screen = Harness.Play(lines.ToArray());
+		string root = screen.Substring(screen.IndexOf("root\n"));
+		Assert.Contains(Root + "RootH/Game/ImageMask", root);
+		Assert.DoesNotContain(Root + "RootV/", root);
+	}
 }
