@@ -27,4 +27,17 @@ public class LotteryLayout : MonoBehaviour
 			}
 		}
 	}
+
+	// The lobby's lottery page (UIManager.GAME40_LOTTERYPAGE_PATH): its prefab holds the live draw's
+	// panel on both video objects, hidden until the page's video button, working on the page it stands in.
+	public static void LotteryPage()
+	{
+		GameObject page = (GameObject)Resources.Load("LotteryPage");
+		page.GetComponent<UILotteryPage>();
+		foreach (string video in new[] { "videoObj", "videoObjS" })
+		{
+			page.transform.Find(video).gameObject.AddComponent<UILotteryLiveInit>();
+			page.transform.Find(video).gameObject.SetActive(false);
+		}
+	}
 }

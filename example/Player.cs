@@ -83,6 +83,7 @@ public class Player
 		new GameObject("Camera").AddComponent<Camera>();
 		new GameObject("DyUIRoot").AddComponent<Canvas>();
 		new GameObject("Boot").AddComponent<Boot>();
+		LotteryLayout.LotteryPage();
 	}
 
 	public void Wait(int frames)

@@ -98,4 +98,20 @@ public class LotteryTests
 		Assert.Contains(Root + "RootH/Game/ImageMask", root);
 		Assert.DoesNotContain(Root + "RootV/", root);
 	}
+
+	// The live draw of the country page: the countries the server shows one of, with the time of
+	// the first one's next draw; its close button hides it again.
+	[Fact]
+	public void TheLiveDrawShowsTheCountriesAndTheNextDraw()
+	{
+		List<string> lines = ToCountry(Harness.NewName("lottov"));
+		lines = lines.GetRange(0, lines.IndexOf("click DyUIRoot/LotteryPage/countryBtn/1"));
+		lines.AddRange(new[] { "click DyUIRoot/LotteryPage/openVideoS", "wait 5", "echo live", "show", "click DyUIRoot/LotteryPage/videoObjS/close", "wait 5", "echo closed", "show" });
+		string screen = Harness.Play(lines.ToArray());
+		string live = screen.Substring(screen.IndexOf("live\n"), screen.IndexOf("closed\n") - screen.IndexOf("live\n"));
+		Assert.Contains("LotteryPage/videoObjS/cn1/Text \"SINGAPORE\"", live);
+		Assert.Contains("LotteryPage/videoObjS/cn2/Text \"HONGKONG\"", live);
+		Assert.Matches("LotteryPage/indoImageS/Image2/Text2 \"\\d\\d:\\d\\d\"", live);
+		Assert.DoesNotContain("LotteryPage/videoObjS", screen.Substring(screen.IndexOf("closed\n")));
+	}
 }
