@@ -114,4 +114,19 @@ public class LotteryTests
 		Assert.Matches("LotteryPage/indoImageS/Image2/Text2 \"\\d\\d:\\d\\d\"", live);
 		Assert.DoesNotContain("LotteryPage/videoObjS", screen.Substring(screen.IndexOf("closed\n")));
 	}
+
+	// The keypad's last-amount key (LastAmountManager): with a line of 120 on the slip, the next
+	// pick's stake rolls digit by digit to 120.
+	[Fact]
+	public void TheLastAmountKeyRollsToTheLastStake()
+	{
+		string panel = Root + "gameMiddleS/3(Clone)/", keys = Root + "keysObjS/";
+		List<string> lines = LotteryPanelTests.JituSlip(Harness.NewName("lottor"), 500000, "120", "wait 5", "click " + panel + "numsBtn/1", "wait 5",
+			"click " + keys + "numItems/5", "wait 40", "click " + panel + "payBet", "wait 5", "click " + keys + "LastAmount", "wait 30", "echo rolled", "show");
+		lines.Remove("click " + keys + "confirm");
+		string screen = Harness.Play(lines.ToArray());
+		string rolled = screen.Substring(screen.IndexOf("rolled\n"));
+		Assert.Contains(panel + "lastAmountAni/localBouns/0/mNumText \"1\"", rolled);
+		Assert.Contains(panel + "lastAmountAni/localBouns/1/mNumText \"2\"", rolled);
+	}
 }
