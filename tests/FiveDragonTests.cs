@@ -41,6 +41,8 @@ public class FiveDragonTests
 		string screen = Harness.PlayWith("--five-dragons-old", lines.ToArray());
 		Assert.Equal("1,100", FiveDragonNewTests.Shown(screen, "room", Root + "m_PlayerInfoScp/m_JettonText"));
 		Assert.Equal("1,085", FiveDragonNewTests.Shown(screen, "spun", Root + "m_PlayerInfoScp/m_JettonText"));
+		Assert.Equal("10", FiveDragonNewTests.Shown(screen, "spun", Root + "m_GameTextScp/m_GameTotalWinText"));
+		Assert.Equal("10", FiveDragonNewTests.Shown(screen, "spun", Root + "m_GameTextScp/m_JackpotTotalWinText"));
 		Assert.Equal(1085, FiveDragonNewTests.Coin(a));
 	}
 
@@ -102,5 +104,66 @@ public class FiveDragonTests
 		Assert.Equal("10", FiveDragonNewTests.Shown(screen, "gamble", Gamble + "m_GambleAmountText"));
 		Assert.Equal("20", FiveDragonNewTests.Shown(screen, "red", Gamble + "m_GambleAmountText"));
 		Assert.Equal(3000 - 25 + 20, FiveDragonNewTests.Coin(a));
+	}
+
+	[Fact]
+	public void AutoSpinsRunUntilStoppedOrShort()
+	{
+		Account a = FiveDragonNewTests.NewPlayer(1100);
+		List<string> lines = Enter(a, 1, FiveDragonNewTests.Loser, FiveDragonNewTests.Loser, FiveDragonNewTests.Loser, FiveDragonNewTests.Loser);
+		string add = "click " + Root + "m_GameButtonScp/m_BetAddButton", cut = "click " + Root + "m_GameButtonScp/m_BetCutButton";
+		string auto = "click " + Root + "m_GameButtonScp/m_AutoButton", fifty = "click " + Root + "m_GameButtonScp/m_Auto50Button";
+		lines.AddRange(new[] { add, "wait 10", add, "wait 10", add, "until m_GameTotalBetText \"250\"" });
+		// fifty auto spins, stopped by the auto button after the first
+		lines.AddRange(new[] { auto, "wait 5", fifty, "until m_JettonText \"850\"", auto, "wait 400", "echo stopped", "show" });
+		// fifty again: three spins and the balance is short
+		lines.AddRange(new[] { auto, "wait 5", fifty, "until m_JettonText \"100\"", "until TipsPageVertical/mContentText", "echo short", "show", "wait 300" });
+		lines.AddRange(new[] { cut, "wait 10", cut, "wait 10", cut, "until m_GameTotalBetText \"25\"" });
+		string screen = Harness.PlayWith("--five-dragons-old", lines.ToArray());
+		Assert.Equal("850", FiveDragonNewTests.Shown(screen, "stopped", Root + "m_PlayerInfoScp/m_JettonText"));
+		Assert.Equal("100", FiveDragonNewTests.Shown(screen, "short", Root + "m_PlayerInfoScp/m_JettonText"));
+		Assert.Equal(100, FiveDragonNewTests.Coin(a));
+	}
+
+	[Fact]
+	public void ScattersGiveTheFreeGameOfTheDragonChosen()
+	{
+		Account a = FiveDragonNewTests.NewPlayer(100000);
+		string[] p = FiveDragonNewTests.ThreePhoenixes;
+		List<string> lines = Enter(a, 1, new[] { "PH FI KI TU PH", "SC SC SC FI KI", "TU PH FI KI TU" }, p, p, p, p, p);
+		lines.AddRange(new[] { "click " + Root + "m_GameButtonScp/m_SpinButton", "until UIGame17ChoiceDragonPage/m_ChoiceDragonButton/4",
+			"click DyUIRoot/UIGame17ChoiceDragonPage/m_ChoiceDragonButton/4", "wait 60" });
+		for (int i = 0; i < 5; i++)
+		{
+			lines.AddRange(new[] { "click " + Root + "m_GameButtonScp/m_SpinButton", "wait 300" });
+		}
+		lines.AddRange(new[] { "echo done", "show" });
+		string screen = Harness.PlayWith("--five-dragons-old", lines.ToArray());
+		Assert.Equal("100,027", FiveDragonNewTests.Shown(screen, "done", Root + "m_PlayerInfoScp/m_JettonText"));
+		Assert.Equal("50", FiveDragonNewTests.Shown(screen, "done", Root + "m_GameTextScp/m_GameTotalWinText"));
+		Assert.Equal(100027, FiveDragonNewTests.Coin(a));
+	}
+
+	[Fact]
+	public void TheJackpotPaysTheDragonTurnedThreeTimes()
+	{
+		Account a = FiveDragonNewTests.NewPlayer(100000);
+		List<string> lines = Enter(a, 1, new[] { "PH SC FI KI TU", "FI KI SC TU PH", "TU FI KI SC FI" }, FiveDragonNewTests.ThreePhoenixes);
+		lock (Server.Sync)
+		{
+			FiveDragonNew.StackedJackpots.Clear();
+			FiveDragonNew.StackedJackpots.Enqueue(4);
+		}
+		lines.AddRange(new[] { "click " + Root + "m_GameButtonScp/m_SpinButton", "wait 300" });
+		for (int i = 0; i < 12; i++)
+		{
+			lines.AddRange(new[] { "click " + Root + "m_JackpotScp/m_JackpotBtn/" + i, "wait 20" });
+		}
+		lines.AddRange(new[] { "wait 200", "echo won", "show", "click " + Root + "m_GameButtonScp/m_SpinButton", "wait 300", "echo next", "show" });
+		string screen = Harness.PlayWith("--five-dragons-old", lines.ToArray());
+		Assert.Equal("1,005", FiveDragonNewTests.Shown(screen, "won", Root + "m_GameTextScp/m_GameTotalWinText"));
+		Assert.Equal("100,980", FiveDragonNewTests.Shown(screen, "won", Root + "m_PlayerInfoScp/m_JettonText"));
+		Assert.Equal("100,965", FiveDragonNewTests.Shown(screen, "next", Root + "m_PlayerInfoScp/m_JettonText"));
+		Assert.Equal(100965, FiveDragonNewTests.Coin(a));
 	}
 }

@@ -64,6 +64,7 @@ namespace Evrolia
 		private long _lGambleAmount;
 		private long _lCurTotalWin;
 		private long _lFreeGameTotalWin;
+		private int _iFreeGameLeftTimes;
 		private long _lLastServerTimestamp;
 		private float _fLastServerTimestampAt;
 		// Time.time of the last request still waiting for its reply, -1 when none waits.
@@ -310,7 +311,6 @@ namespace Evrolia
 			}
 			this.SetAutoTimes(count);
 			this.RefreshAutoPanel();
-			this.SendAutoTimes();
 			this.TrySpin();
 		}
 
@@ -437,6 +437,12 @@ namespace Evrolia
 			this.RefreshAutoButton();
 		}
 
+		private void EndFreeGame()
+		{
+			this.m_GameTextScp.SetGameTotalWin(this._lFreeGameTotalWin);
+			this.ReturnToCommonGame();
+		}
+
 		private void StopFrameAni()
 		{
 			if (this.m_FrameAniScp != null)
@@ -511,6 +517,12 @@ namespace Evrolia
 				UIManager.ShowPage(UIManager.EVROLIA_CHOICEDRAGON_PAGE_PATH, false).GetComponent<UIGame17ChoiceDragonPage>();
 				return;
 			}
+			if (this._curGameStatus == GameState.enGameState_In_SmallGame && this._iFreeGameLeftTimes <= 0)
+			{
+				// the free game's last spin has stopped
+				this.EndFreeGame();
+				return;
+			}
 			this.EnableSpin(true);
 			if (this._curGameStatus == GameState.enGameState_In_CommonGame && this._bOpenGamble && this._lCurTotalWin > 0)
 			{
@@ -525,6 +537,7 @@ namespace Evrolia
 		private void OnScrollWin(long value, long winNum)
 		{
 			this.m_GameTextScp.AnimateGameTotalWin(value, 0f, false);
+			this.m_GameTextScp.SetJackpotTotalWin(winNum);
 			this.m_PlayerInfoScp.ShowWin(value > 0);
 		}
 
@@ -682,8 +695,15 @@ namespace Evrolia
 					break;
 				}
 			case 5:
-				this.OnJackpotTurnOver(JsonUtility.FromJson<SC_SUBS_GAME_JACKPOT_TURNOVER_DRAGON>(data));
-				break;
+				{
+					SC_SUBS_GAME_JACKPOT_TURNOVER_DRAGON sc = JsonUtility.FromJson<SC_SUBS_GAME_JACKPOT_TURNOVER_DRAGON>(data);
+					this.OnJackpotTurnOver(sc);
+					if (sc.bAward)
+					{
+						this.ReturnToCommonGame();
+					}
+					break;
+				}
 			case 6:
 				{
 					SC_SUBS_GAME_SMALLGAME_SELECT_DRAGON sc = JsonUtility.FromJson<SC_SUBS_GAME_SMALLGAME_SELECT_DRAGON>(data);
@@ -696,8 +716,7 @@ namespace Evrolia
 					break;
 				}
 			case 8:
-				this.m_GameTextScp.SetGameTotalWin(this._lFreeGameTotalWin);
-				this.ReturnToCommonGame();
+				this.EndFreeGame();
 				break;
 			case 10:
 				this.OnBroadChangeBet(JsonUtility.FromJson<SC_SUBS_BROAD_CHANGE_BET>(data));
@@ -757,7 +776,11 @@ namespace Evrolia
 		private void OnSmallGameStart(SC_SUBS_GAME_SMALLGAME_START sc)
 		{
 			this.SetLogicSeq(sc.logicSeq);
-			this._lFreeGameTotalWin += sc.iTotalWinScore;
+			// the server's total is the free game's so far
+			this._lFreeGameTotalWin = sc.iTotalWinScore;
+			this._iFreeGameLeftTimes = sc.curTotalFreeTimes - sc.curUseFreeTimes;
+			this.m_PlayerInfoScp.SetJetton(sc.curJetton);
+			this.m_GameTextScp.SetFreeGameTimes(sc.curUseFreeTimes, sc.curTotalFreeTimes);
 			this.ShowResult(sc.iLineBolck, sc.winPayLineInfo, sc.iTotalWinScore, sc.timestamp, true);
 		}
 
