@@ -60,7 +60,7 @@ public class FiveDragonNewTests
 	}
 
 	// The server's next draws of a kind, for the test.
-	private static void Stack(Queue<int> queue, params int[] values)
+	internal static void Stack(Queue<int> queue, params int[] values)
 	{
 		lock (Server.Sync)
 		{

@@ -87,11 +87,7 @@ public class FiveDragonTests
 	{
 		Account a = FiveDragonNewTests.NewPlayer(3000);
 		List<string> lines = Enter(a, 1, FiveDragonNewTests.ThreePhoenixes);
-		lock (Server.Sync)
-		{
-			FiveDragonNew.StackedSuits.Clear();
-			FiveDragonNew.StackedSuits.Enqueue(0);
-		}
+		FiveDragonNewTests.Stack(FiveDragonNew.StackedSuits, 0);
 		const string Gamble = "DyUIRoot/UIGame17GamblePage/";
 		lines.AddRange(new[]
 		{
@@ -149,11 +145,7 @@ public class FiveDragonTests
 	{
 		Account a = FiveDragonNewTests.NewPlayer(100000);
 		List<string> lines = Enter(a, 1, new[] { "PH SC FI KI TU", "FI KI SC TU PH", "TU FI KI SC FI" }, FiveDragonNewTests.ThreePhoenixes);
-		lock (Server.Sync)
-		{
-			FiveDragonNew.StackedJackpots.Clear();
-			FiveDragonNew.StackedJackpots.Enqueue(4);
-		}
+		FiveDragonNewTests.Stack(FiveDragonNew.StackedJackpots, 4);
 		lines.AddRange(new[] { "click " + Root + "m_GameButtonScp/m_SpinButton", "wait 300" });
 		for (int i = 0; i < 12; i++)
 		{
