@@ -118,6 +118,7 @@ public class FiveDragonTests
 		string screen = Harness.PlayWith("--five-dragons-old", lines.ToArray());
 		Assert.Equal("850", FiveDragonNewTests.Shown(screen, "stopped", Root + "m_PlayerInfoScp/m_JettonText"));
 		Assert.Equal("100", FiveDragonNewTests.Shown(screen, "short", Root + "m_PlayerInfoScp/m_JettonText"));
+		Assert.Equal("Not enough coins for this bet.", FiveDragonNewTests.Shown(screen, "short", "DyUIRoot/TipsPageVertical/mContentText"));
 		Assert.Equal(100, FiveDragonNewTests.Coin(a));
 	}
 
