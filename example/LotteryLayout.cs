@@ -15,6 +15,10 @@ public class LotteryLayout : MonoBehaviour
 		{ 5, "AddToSlipBebas2DGame" }, { 12, "Game14KembangKempis" }, { 13, "Game15Kombinasi" }, { 14, "Game16QuickBet" },
 	};
 
+	// The quick bet's rows (Game16QuickBet.objItem), by index: 50-50 0-3, Dasar 4, Tengah Tepi 5, Silang Homo 6-8, Kembang Kempis 9-11.
+	public static readonly string[] QuickRows = { "Game16Item1", "Game16Item1", "Game16Item1", "Game16Item1", "Game16Item2", "Game16Item3",
+		"Game16Item4", "Game16Item4", "Game16Item4", "Game16Item5", "Game16Item5", "Game16Item5" };
+
 	private void Awake()
 	{
 		Transform root = GameObject.Find("UIGame40Root").transform;
@@ -24,6 +28,10 @@ public class LotteryLayout : MonoBehaviour
 			foreach (KeyValuePair<int, string> panel in Panels)
 			{
 				root.Find(prefabs + "/" + panel.Key).gameObject.AddComponent(Type.GetType(panel.Value + ", Game"));
+			}
+			for (int i = 0; i < QuickRows.Length; i++)
+			{
+				root.Find(prefabs + "/14/objItem/" + i).gameObject.AddComponent(Type.GetType(QuickRows[i] + ", Game"));
 			}
 		}
 	}

@@ -47,7 +47,7 @@ public class Player
 		{ "UIGame5ConfirmPage.mSliderShowImage", 33 }, { "UIGame5HistoryPage.mHistoryPlayers", 5 },
 		{ "UIGame5ChatPage", 2 }, { "UIGame5ProfilePage", 1 },
 		{ "UIPointGameHallPage.mRoomTapArray", 5 },
-		{ "UIGame40Root.AllGame", 15 }, { "UIGame40Root.AllGameS", 15 },
+		{ "UIGame40Root.AllGame", 15 }, { "UIGame40Root.AllGameS", 15 }, { "UILotteryGamePage.gameSprite", 14 }, { "Game16QuickBet.objItem", 12 },
 		// the slot lobby's games stand under their game ids, as the server lists them and the download items read them
 		{ "UIRoomSlotMachine.m_SlotMachineItemArray", 26 }, { "UIRoomSlotMachine.m_SlotMachineItemArrayV", 26 }, { "ViewForDragonsItem", 26 },
 		{ "UIHistoryPage.mGame4PlayerAray", 9 }, { "UIHistoryPage.mTableNum", 9 }, { "UIHistoryPage.mPublicPokerArray", 5 },

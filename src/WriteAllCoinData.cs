@@ -299,9 +299,10 @@ public class WriteAllCoinData : MonoBehaviour
 	}
 	// P15: the names the bet panels write an odds text under (odds in parts of 10000, as above).
 	public static void WriteData(Text Odds, int number) { HuanSuanOdds_CoinToString_shujuOdds(Odds, number); }
-	public static void gmd(Text Odds, int number) { HuanSuanOdds_CoinToString_shujuOdds(Odds, number); }
+	// the quick bet's and Kembang-Kempis rows read their odds back from the text: the plain number
+	public static void gmd(Text Odds, int number) { _CoinToString_shujuByChannelId(Odds, number); }
 	public static void WriteCoin(Text Odds, int number) { HuanSuanOdds_CoinToString_shujuOdds(Odds, number); }
-	public static void writeCoin(Text Odds, int number) { HuanSuanOdds_CoinToString_shujuOdds(Odds, number); }
+	public static void writeCoin(Text Odds, int number) { _CoinToString_shujuByChannelId(Odds, number); }
 	public static void SetNumUGUI(Text Odds, int number) { HuanSuanOdds_CoinToString_shujuOdds(Odds, number); }
 	public static void setAllCoinNum(Text Odds, int number) { HuanSuanOdds_CoinToString_shujuOdds(Odds, number); }
 	public static void WriteText(Text Odds, int number) { HuanSuanOdds_CoinToString_shujuOdds(Odds, number); }

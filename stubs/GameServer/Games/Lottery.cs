@@ -25,7 +25,7 @@ namespace GameServer
 
 		public static readonly string[] Countries = { "", "SINGAPORE", "HONGKONG", "SYDNEY", "TAIWAN", "CHINA", "KOREA" };
 		/// <summary>The plays beside the 4D one (1 in mode A, 2 in mode B) that every country offers.</summary>
-		static readonly int[] OtherPlays = { 3, 4, 5, 6 };
+		static readonly int[] OtherPlays = { 3, 4, 5, 6, 8, 9, 10, 11, 12, 13 };
 		/// <summary>Odds of the 4D play's bets by the digits they read: four, three, two.</summary>
 		static readonly int[] DigitOdds = { 30000000, 4000000, 700000 };
 		public const long MinBet = 100, MaxBet = 1000000;
@@ -92,7 +92,7 @@ namespace GameServer
 					roomType = roomType, odds = Enumerable.Range(1, 5).Select(t => DigitOdds[4 - Digits(t)]).Select((o, i) => new Odds { betType = (modeA ? 1 : 21) + i, odds = o, odds_1 = o / 10, odds_2 = o / 20 }).ToArray(),
 					blockNum = new[] { new SpecialOdds { betType = modeA ? 1 : 21, detail = new[] { new Special { specalNum = BlockedNumber } } } }
 				}
-				: new Play { roomType = roomType, odds = (PanelBets.TryGetValue(roomType, out int[] types) ? types : new[] { 1, 2 }).Select(t => new Odds { betType = t, odds = 19500 }).ToArray() }).ToList();
+				: PanelPlay(roomType)).ToList();
 		}
 
 		/// <summary>Draws every country whose time has come (the client's requests look at the draws).</summary>
@@ -132,6 +132,55 @@ namespace GameServer
 		// on the 1st to 4th place; Colok Bebas 2D (play 5): 301, both digits anywhere in the number.
 		static readonly Dictionary<int, int[]> PanelBets = new Dictionary<int, int[]> { { 3, new[] { 101, 102, 103, 104 } }, { 5, new[] { 301 } } };
 
+		// P15: plays 8 to 13, the quick bet's rows and the Kembang-Kempis and Kombinasi panels. A pair is two
+		// neighbouring places of the number (0 front: 1st-2nd, 1 middle: 2nd-3rd, 2 rear: 3rd-4th); a digit's
+		// side is 0 big (5-9), 1 small (0-4), 2 odd, 3 even. Tengah Tepi (8): 601 the rear pair 25-74, 602
+		// 00-24 or 75-99; Dasar (9): 701-704 the side of the rear pair's sum taken to one digit; 50-50 (10):
+		// 801-816 = 800 + place * 4 + side + 1; Silang Homo (11): 901-906 = 901 + pair * 2 + (0 parities
+		// differ, 1 alike); Kembang Kempis (12): 1001-1009 = 1001 + pair * 3 + (0 rising, 1 falling, 2 twin);
+		// Kombinasi (13): 2001-2016 = 2001 + place * 4 + side, with betType_2 on another place, both to hold.
+		static readonly Dictionary<int, int[]> QuickBets = new Dictionary<int, int[]>
+		{
+			{ 8, new[] { 601, 602 } }, { 9, Enumerable.Range(701, 4).ToArray() }, { 10, Enumerable.Range(801, 16).ToArray() },
+			{ 11, Enumerable.Range(901, 6).ToArray() }, { 12, Enumerable.Range(1001, 9).ToArray() }, { 13, Enumerable.Range(2001, 16).ToArray() }
+		};
+		/// <summary>The discount of plays 8 to 13 (parts of 10000; the others give none); their stakes are typed in thousands (multiple).</summary>
+		public const int QuickDisc = 1000;
+
+		/// <summary>A play beside the 4D one: its bet types at odds by their chance (a twin, a pair of sides), its discount and multiple.</summary>
+		static Play PanelPlay(int roomType)
+		{
+			int[] types = PanelBets.TryGetValue(roomType, out int[] t) || QuickBets.TryGetValue(roomType, out t) ? t : new[] { 1, 2 };
+			return new Play
+			{
+				roomType = roomType, disc = new Disc { disc_normal = roomType >= 8 ? QuickDisc : 0 }, multiple = roomType >= 8 ? 1000 : 1,
+				odds = types.Select(b => new Odds { betType = b, odds = b >= 2001 ? 39000 : b >= 1001 && (b - 1001) % 3 == 2 ? 90000 : b >= 1001 ? 21000 : 19500 }).ToArray()
+			};
+		}
+
+		static bool Side(int d, int side) { return side == 0 ? d >= 5 : side == 1 ? d <= 4 : side == 2 ? d % 2 == 1 : d % 2 == 0; }
+
+		/// <summary>Whether a prize wins a bet of plays 8 to 13.</summary>
+		static bool QuickWins(string number, Bet b)
+		{
+			int t = b.betType, rear = int.Parse(number.Substring(2)), sum = rear / 10 + rear % 10;
+			switch (b.roomType)
+			{
+				case 8: return (rear >= 25 && rear <= 74) == (t == 601);
+				case 9: return Side(sum >= 10 ? sum - 9 : sum, t - 701);
+				case 10: return Side(number[(t - 801) / 4] - '0', (t - 801) % 4);
+				case 11: return (number[(t - 901) / 2] % 2 == number[(t - 901) / 2 + 1] % 2) == ((t - 901) % 2 == 1);
+				case 12: return Math.Sign(number[(t - 1001) / 3] - number[(t - 1001) / 3 + 1]) == new[] { -1, 1, 0 }[(t - 1001) % 3];
+				default: return new[] { t, b.betType_2 }.All(k => Side(number[(k - 2001) / 4] - '0', (k - 2001) % 4));
+			}
+		}
+
+		/// <summary>A Kombinasi bet takes its second pick from the play's table, on another place.</summary>
+		static string QuickCheck(Bet b)
+		{
+			return b.roomType == 13 && (b.betType_2 < 2001 || b.betType_2 > 2016 || (b.betType - 2001) / 4 == (b.betType_2 - 2001) / 4) ? "A Kombinasi bet takes two places" : "";
+		}
+
 		/// <summary>The digits a bet of the 4D play reads.</summary>
 		static int Digits(int betType) { return betType % 20 == 1 ? 4 : betType % 20 == 2 ? 3 : 2; }
 
@@ -142,6 +191,10 @@ namespace GameServer
 			{
 				int t = b.betType % 20;
 				return number.Substring(t == 3 ? 0 : t == 4 ? 1 : 4 - Digits(t), Digits(t)) == b.betNumber;
+			}
+			if (b.roomType >= 8)
+			{
+				return QuickWins(number, b);
 			}
 			if (b.betType >= 101 && b.betType <= 104)
 			{
@@ -314,6 +367,10 @@ namespace GameServer
 			if (b.betJetton < MinBet || b.betJetton > MaxBet)
 			{
 				return "A bet is " + MinBet + " to " + MaxBet;
+			}
+			if (QuickCheck(b).Length > 0)
+			{
+				return QuickCheck(b);
 			}
 			b.odds = odds.odds;
 			b.odds_1 = odds.odds_1;
