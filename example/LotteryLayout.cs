@@ -4,6 +4,7 @@
 // prefabs are; the root's copies of them live.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 public class LotteryLayout : MonoBehaviour
@@ -32,6 +33,18 @@ public class LotteryLayout : MonoBehaviour
 			for (int i = 0; i < QuickRows.Length; i++)
 			{
 				root.Find(prefabs + "/14/objItem/" + i).gameObject.AddComponent(Type.GetType(QuickRows[i] + ", Game"));
+			}
+			// The Kombinasi rows' places: odd, even, big, small and the unpicked "guess", which they start on.
+			for (int i = 0; i < Engine.PlaceholderCount; i++)
+			{
+				Transform row = root.Find(prefabs + "/13/objItem/" + i);
+				row.gameObject.AddComponent(Type.GetType("Game15Item, Game"));
+				for (int j = 0; j < row.Find("typeObj").childCount; j++)
+				{
+					UnityEngine.UI.Dropdown place = row.Find("typeObj").GetChild(j).GetComponent<UnityEngine.UI.Dropdown>();
+					place.options.AddRange(new[] { "", "", "", "", "" }.Select(text => new UnityEngine.UI.Dropdown.OptionData(text)));
+					place.value = 4;
+				}
 			}
 		}
 	}

@@ -47,7 +47,7 @@ public class Player
 		{ "UIGame5ConfirmPage.mSliderShowImage", 33 }, { "UIGame5HistoryPage.mHistoryPlayers", 5 },
 		{ "UIGame5ChatPage", 2 }, { "UIGame5ProfilePage", 1 },
 		{ "UIPointGameHallPage.mRoomTapArray", 5 },
-		{ "UIGame40Root.AllGame", 15 }, { "UIGame40Root.AllGameS", 15 }, { "UILotteryGamePage.gameSprite", 14 }, { "Game16QuickBet.objItem", 12 },
+		{ "UIGame40Root.AllGame", 15 }, { "UIGame40Root.AllGameS", 15 }, { "UILotteryGamePage.gameSprite", 14 }, { "Game16QuickBet.objItem", 12 }, { "Game15Item.typeObj", 4 },
 		// the slot lobby's games stand under their game ids, as the server lists them and the download items read them
 		{ "UIRoomSlotMachine.m_SlotMachineItemArray", 26 }, { "UIRoomSlotMachine.m_SlotMachineItemArrayV", 26 }, { "ViewForDragonsItem", 26 },
 		{ "UIHistoryPage.mGame4PlayerAray", 9 }, { "UIHistoryPage.mTableNum", 9 }, { "UIHistoryPage.mPublicPokerArray", 5 },
@@ -269,6 +269,13 @@ public class Player
 	{
 		GameObject go = Find(path);
 		InputField input = go != null ? Get<InputField>(go) : null;
+		// A dropdown takes the option typed by its number, as a user picks it from the list.
+		Dropdown dropdown = go != null && input == null ? Get<Dropdown>(go) : null;
+		if (dropdown != null && int.TryParse(text, out int option))
+		{
+			dropdown.value = option;
+			return string.Empty;
+		}
 		if (input == null)
 		{
 			return "no input field " + path;

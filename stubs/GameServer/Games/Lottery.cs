@@ -134,7 +134,7 @@ namespace GameServer
 
 		// P15: plays 8 to 13, the quick bet's rows and the Kembang-Kempis and Kombinasi panels. A pair is two
 		// neighbouring places of the number (0 front: 1st-2nd, 1 middle: 2nd-3rd, 2 rear: 3rd-4th); a digit's
-		// side is 0 big (5-9), 1 small (0-4), 2 odd, 3 even. Tengah Tepi (8): 601 the rear pair 25-74, 602
+		// side is 0 odd, 1 even, 2 big (5-9), 3 small (0-4), as the Kombinasi rows list them. Tengah Tepi (8): 601 the rear pair 25-74, 602
 		// 00-24 or 75-99; Dasar (9): 701-704 the side of the rear pair's sum taken to one digit; 50-50 (10):
 		// 801-816 = 800 + place * 4 + side + 1; Silang Homo (11): 901-906 = 901 + pair * 2 + (0 parities
 		// differ, 1 alike); Kembang Kempis (12): 1001-1009 = 1001 + pair * 3 + (0 rising, 1 falling, 2 twin);
@@ -158,7 +158,7 @@ namespace GameServer
 			};
 		}
 
-		static bool Side(int d, int side) { return side == 0 ? d >= 5 : side == 1 ? d <= 4 : side == 2 ? d % 2 == 1 : d % 2 == 0; }
+		static bool Side(int d, int side) { return side == 0 ? d % 2 == 1 : side == 1 ? d % 2 == 0 : side == 2 ? d >= 5 : d <= 4; }
 
 		/// <summary>Whether a prize wins a bet of plays 8 to 13.</summary>
 		static bool QuickWins(string number, Bet b)
