@@ -86,6 +86,7 @@ public partial class UIGame40Root
     public void openWrite() { ShowKeys(); }
     public void GetPoolData() { ShowKeys(); }
     public void ReSetData() { ShowKeys(); }
+    public void ResetFrame() { ShowKeys(); }
     public void CloseKeyBoard() { CloseKeys(); }
     public void HideKeyboard() { CloseKeys(); }
     public void closeWrite() { CloseKeys(); }
@@ -95,7 +96,6 @@ public partial class UIGame40Root
     public void clearAllPanel() { CloseKeys(); }
     public void ResetEnter() { CloseKeys(); }
     public void ResetEditedInput() { CloseKeys(); }
-    public void ResetFrame() { CloseKeys(); }
     public void ClearSendBtnState() { SetSureButton(false); }
     public void HideSure(bool isOn) { SetSureButton(isOn); }
     public void okBtn(bool isOn) { SetSureButton(isOn); }
