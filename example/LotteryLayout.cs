@@ -34,6 +34,15 @@ public class LotteryLayout : MonoBehaviour
 			{
 				root.Find(prefabs + "/14/objItem/" + i).gameObject.AddComponent(Type.GetType(QuickRows[i] + ", Game"));
 			}
+			// The combination panels' arrangement rows start hidden: generating shows them one by one.
+			foreach (int slot in new[] { 0, 1, 2 })
+			{
+				Transform rows = root.Find(prefabs + "/" + slot + "/objItem");
+				for (int i = 0; i < rows.childCount; i++)
+				{
+					rows.GetChild(i).gameObject.SetActive(false);
+				}
+			}
 			// The Kombinasi rows' places: odd, even, big, small and the unpicked "guess", which they start on.
 			for (int i = 0; i < Engine.PlaceholderCount; i++)
 			{

@@ -87,6 +87,7 @@ public partial class UIGame40Root
     public void GetPoolData() { ShowKeys(); }
     public void ReSetData() { ShowKeys(); }
     public void ResetFrame() { ShowKeys(); }
+    public void ClearSendBtnState() { ShowKeys(); }
     public void CloseKeyBoard() { CloseKeys(); }
     public void HideKeyboard() { CloseKeys(); }
     public void closeWrite() { CloseKeys(); }
@@ -96,7 +97,6 @@ public partial class UIGame40Root
     public void clearAllPanel() { CloseKeys(); }
     public void ResetEnter() { CloseKeys(); }
     public void ResetEditedInput() { CloseKeys(); }
-    public void ClearSendBtnState() { SetSureButton(false); }
     public void HideSure(bool isOn) { SetSureButton(isOn); }
     public void okBtn(bool isOn) { SetSureButton(isOn); }
     public void CanBtn(bool isOn) { SetSureButton(isOn); }
