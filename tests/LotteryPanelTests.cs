@@ -22,11 +22,15 @@ public class LotteryPanelTests
 		return row;
 	}
 
-	private const string Panel = "UIGame40Root/gameMiddleS/3(Clone)/", Keys = "UIGame40Root/keysObjS/";
+	private const string Panel = "UIGame40Root/gameMiddleS/3(Clone)/", Keys = "UIGame40Root/keysObjS/", Confirm = "click " + Keys + "confirm";
+	private const string Ok = "click DyUIRoot/MessageBoxPageVertical/mOkButton";
 
-	// A new account with the coins given picks 7 on the first place of Colok Jitu (play 3), stakes the
-	// amount given, adds it to the slip and sends the slip; then the lines given.
-	private static List<string> JituSlip(string name, long coin, string stake, params string[] then)
+	// The panel the game page's button for a play shows (the 4D/3D/2D one is the first prefab's).
+	private static string At(string play) { return "UIGame40Root/gameMiddleS/" + play + "(Clone)/"; }
+
+	// A new account with the coins given opens the play given (its button on the country's game page, mode A),
+	// then the lines given: "keys D..." presses the keypad's digits, "panel X" clicks X on the shown panel.
+	private static List<string> Open(string name, long coin, string play, string panel, params string[] then)
 	{
 		lock (GameServer.Server.Sync)
 		{
@@ -36,13 +40,37 @@ public class LotteryPanelTests
 		List<string> lines = new List<string> { "until LoginPage/mLoginButton", "wait 30", "type DyUIRoot/LoginPage/mUserNameInputField " + name,
 			"type DyUIRoot/LoginPage/mPasswordInputField pw" + name, "click DyUIRoot/LoginPage/mLoginButton", "until LobbyPageVertical/mNameText",
 			"wait 30", loop, "wait 30", loop, "until LotteryPage/countryBtn/1/Image/TextTotal", "click DyUIRoot/LotteryPage/countryBtn/1", "wait 10",
-			"click DyUIRoot/LotteryPage/typeA", "until UIGame40Root/myCoin", "click UIGame40Root/smallGamePage/gameBtn/3", "wait 30",
-			"click " + Panel + "numsBtn/0", "wait 5", "click " + Keys + "numItems/7", "wait 40", "click " + Panel + "payBet", "wait 5"
+			"click DyUIRoot/LotteryPage/typeA", "until UIGame40Root/myCoin", "wait 15", "click UIGame40Root/smallGamePage/gameBtn/" + play, "wait 30"
 		};
-		lines.AddRange(stake.Select(digit => "click " + Keys + "numItems/" + digit));
-		lines.AddRange(new[] { "wait 5", "echo pick", "show", "click " + Keys + "AddSlip", "click " + Keys + "confirm" });
-		lines.AddRange(then);
+		foreach (string line in then)
+		{
+			lines.AddRange(line.StartsWith("keys ") ? line.Substring(5).Select(digit => "click " + Keys + "numItems/" + digit)
+				: line.StartsWith("panel ") ? new[] { "click " + panel + line.Substring(6) } : new[] { line });
+		}
 		return lines;
+	}
+
+	// Colok Jitu (play 3): 7 on the first place and the stake given, added to the slip; then the lines given.
+	private static List<string> JituSlip(string name, long coin, string stake, params string[] then)
+	{
+		return Open(name, coin, "3", Panel, new[] { "panel numsBtn/0", "wait 5", "keys 7", "wait 40", "panel payBet", "wait 5", "keys " + stake,
+			"wait 5", "echo pick", "show", "click " + Keys + "AddSlip" }.Concat(then).ToArray());
+	}
+
+	// The bet the server took of an account (one), and its settlement at a draw of country 1 by the rule given on
+	// the first prize (plays 8 to 13 pay on it alone).
+	private static GameServer.Lottery.Bet Settled(string name, System.Func<string, bool> wins)
+	{
+		lock (GameServer.Server.Sync)
+		{
+			GameServer.Lottery.Bet bet = GameServer.Lottery.Bets.Single(b => b.Owner.Name == name);
+			GameServer.Lottery.Draw draw = GameServer.Lottery.DrawNow(1);
+			if (draw.periode == bet.periode)
+			{
+				Assert.Equal(wins(draw.number1st) ? "win" : "lose", bet.status);
+			}
+			return bet;
+		}
 	}
 
 	// A slip past the balance: the server refuses it, the root shows why, and nothing is taken.
@@ -50,7 +78,7 @@ public class LotteryPanelTests
 	public void ASlipPastTheBalanceIsRefused()
 	{
 		string name = Harness.NewName("short");
-		string screen = Harness.Play(JituSlip(name, 500, "1000", "until Not enough coins", "echo refused", "show").ToArray());
+		string screen = Harness.Play(JituSlip(name, 500, "1000", Confirm, "until Not enough coins", "echo refused", "show").ToArray());
 		Assert.Contains("TipsPageVertical/mContentText \"Not enough coins\"", screen.Substring(screen.IndexOf("refused\n")));
 		lock (GameServer.Server.Sync)
 		{
@@ -65,7 +93,7 @@ public class LotteryPanelTests
 	public void AJituBetGoesToTheSlipAndTheServerSettlesIt()
 	{
 		string name = Harness.NewName("jitu");
-		string screen = Harness.Play(JituSlip(name, 500000, "100", "until myCoinS \"499,900\"", "echo sent", "show").ToArray());
+		string screen = Harness.Play(JituSlip(name, 500000, "100", Confirm, "until myCoinS \"499,900\"", "echo sent", "show").ToArray());
 		string pick = screen.Substring(screen.IndexOf("pick\n"));
 		Assert.Contains(Panel + "txtType \"As\"", pick);
 		Assert.Contains(Panel + "odds/0/Text \"1.95x\"", pick);
@@ -85,6 +113,101 @@ public class LotteryPanelTests
 				Assert.Equal(odds > 0 ? "win" : "lose", bet.status);
 			}
 		}
+	}
+
+	// A stake below the play's minimum: the panel keeps it off the slip and tells the limits.
+	[Fact]
+	public void AStakeBelowTheMinimumIsRefused()
+	{
+		string name = Harness.NewName("low");
+		string screen = Harness.Play(JituSlip(name, 500000, "50", "wait 5", "echo refused", "show").ToArray());
+		string refused = screen.Substring(screen.IndexOf("refused\n"));
+		Assert.Contains("TipsPageVertical/mContentText \"The bet Number must be >= 100 and <= 1000000\"", refused);
+		Assert.DoesNotContain(Panel + "objSlip/0/txtNum", refused);
+	}
+
+	// Colok Bebas 2D (play 5): two digits, each from its own button; the line wins when both stand in the first prize.
+	[Fact]
+	public void ABebas2DBetTakesTwoDigits()
+	{
+		string name = Harness.NewName("bebas");
+		string bebas = At("5");
+		string screen = Harness.Play(Open(name, 500000, "5", bebas, "panel numsBtn/0", "wait 5", "keys 3", "wait 10", "panel numsBtn/1", "wait 5", "keys 8",
+			"wait 40", "panel payBet", "wait 5", "keys 100", "wait 5", "echo pick", "show", "click " + Keys + "AddSlip", Confirm, "until myCoinS \"499,900\"").ToArray());
+		Assert.Contains(bebas + "odds/0/Text \"2D 1.95x\"", screen.Substring(screen.IndexOf("pick\n")));
+		GameServer.Lottery.Bet bet = Settled(name, n => n.IndexOf('3') >= 0 && n.Remove(n.IndexOf('3'), 1).Contains('8'));
+		Assert.Equal((5, 301, "38"), (bet.roomType, bet.betType, bet.betNumber));
+	}
+
+	// The 4D/3D/2D combinations (the first prefab): four digits with 4D ticked make their 24 orders, each a 4D bet
+	// at the stake; the panel asks before it sends them, and the server takes each less the 4D discount.
+	[Fact]
+	public void CombinationsMakeEveryOrderOfTheDigits()
+	{
+		string name = Harness.NewName("comb");
+		string comb = At("0");
+		string screen = Harness.Play(Open(name, 500000, "1", comb, "panel toggleComb/0", "panel numCombination", "wait 5", "keys 1234", "panel curBet", "wait 5",
+			"keys 100", "panel generate", "wait 5", "echo pick", "show", Confirm, "wait 20", Ok, "until LotterySendBet/mBalanceText").ToArray());
+		string pick = screen.Substring(screen.IndexOf("pick\n"));
+		Assert.Contains(comb + "objItem/8/txtNum \"2314\"", pick);
+		Assert.Contains(comb + "mContent/allMoney/TextBet \"2,400\"", pick);
+		lock (GameServer.Server.Sync)
+		{
+			List<GameServer.Lottery.Bet> bets = GameServer.Lottery.Bets.Where(b => b.Owner.Name == name).ToList();
+			Assert.Equal(24, bets.Select(b => b.betNumber).Distinct().Count(n => n.OrderBy(c => c).SequenceEqual("1234")));
+			Assert.All(bets, b => Assert.Equal((1, 100L, 34L), (b.betType, b.betJetton, b.betActualJetton)));
+			Assert.Equal(500000 - 24 * 34, GameServer.State.FindAccount(name).Coin);
+		}
+	}
+
+	// The quick bet (its own button): a 50-50 row's pick (odd on the first place) and a stake in thousands; the
+	// page shows the play's discount, the price less it and the payout; the bet goes to the server alone.
+	[Fact]
+	public void AQuickBetRowIsSentAlone()
+	{
+		string name = Harness.NewName("quick");
+		string quick = At("14");
+		string screen = Harness.Play(Open(name, 500000, "0", quick, "panel objItem/0/toogleType/0", "wait 20", "keys 2", "wait 5", "echo pick", "show", Confirm,
+			"until myCoinS \"498,200\"").ToArray());
+		string pick = screen.Substring(screen.IndexOf("pick\n"));
+		Assert.Contains(quick + "obj50/ImageNmae50/TextSubtotal \"50-50(Disc 10%)\"", pick);
+		Assert.Contains(quick + "objItem/0/oddsT/0/Text \"1.950\"", pick);
+		Assert.Contains("GameObjectPay/TextPay \"1,800\"", pick);
+		Assert.Contains("GameObjectPay/TextPayOut \"5,700\"", pick);
+		GameServer.Lottery.Bet bet = Settled(name, n => n[0] % 2 == 1);
+		Assert.Equal((10, 801, 2000L, 1800L), (bet.roomType, bet.betType, bet.betJetton, bet.betActualJetton));
+	}
+
+	// Kembang-Kempis (play 12): a row's stake in thousands, its odds, discount and subtotal; the panel asks before
+	// it sends. The first row rises (front pair, first digit below the second).
+	[Fact]
+	public void AKembangKempisRowIsConfirmedAndSent()
+	{
+		string name = Harness.NewName("kk");
+		string kk = At("12");
+		string screen = Harness.Play(Open(name, 500000, "12", kk, "panel objItem/0/payBet", "wait 20", "keys 2", "wait 5", "echo pick", "show", Confirm, "wait 20", Ok,
+			"until myCoinS \"498,200\"").ToArray());
+		string pick = screen.Substring(screen.IndexOf("pick\n"));
+		Assert.Contains(kk + "txtMultiple \"(x1000)\"", pick);
+		Assert.Contains(kk + "objItem/0/txtOdds \"2.100\"", pick);
+		Assert.Contains(kk + "objItem/0/txtDiscount \"200\"", pick);
+		GameServer.Lottery.Bet bet = Settled(name, n => n[0] < n[1]);
+		Assert.Equal((12, 1001), (bet.roomType, bet.betType));
+	}
+
+	// Kombinasi (play 13): two places picked on a row (big on the 1st, even on the 4th) make one bet of both.
+	[Fact]
+	public void AKombinasiRowTakesTwoPlaces()
+	{
+		string name = Harness.NewName("kombi");
+		string kombi = At("13");
+		string screen = Harness.Play(Open(name, 500000, "13", kombi, "type " + kombi + "objItem/0/typeObj/0 2", "type " + kombi + "objItem/0/typeObj/3 1",
+			"panel objItem/0/payBet", "wait 20", "keys 2", "wait 5", "echo pick", "show", Confirm, "wait 20", Ok, "until myCoinS \"498,200\"").ToArray());
+		string pick = screen.Substring(screen.IndexOf("pick\n"));
+		Assert.Contains(kombi + "objItem/0/txtOdds \"3.9x\"", pick);
+		Assert.Contains(kombi + "objItem/0/txtSubtotal \"1,800\"", pick);
+		GameServer.Lottery.Bet bet = Settled(name, n => n[0] >= '5' && n[3] % 2 == 0);
+		Assert.Equal((13, 2003, 2014), (bet.roomType, bet.betType, bet.betType_2));
 	}
 
 	// Game1Item: the digits picked (left to right) give the bet type: 4D 1, 3D 2, 2D front 3, middle 4,
