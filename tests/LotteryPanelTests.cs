@@ -160,7 +160,7 @@ public class LotteryPanelTests
 		}
 	}
 
-	// The quick bet (its own button): a 50-50 row's pick (odd on the first place) and a stake in thousands; the
+	// The quick bet (its own button): a 50-50 row's pick (big on the first place) and a stake in thousands; the
 	// page shows the play's discount, the price less it and the payout; the bet goes to the server alone.
 	[Fact]
 	public void AQuickBetRowIsSentAlone()
@@ -174,7 +174,7 @@ public class LotteryPanelTests
 		Assert.Contains(quick + "objItem/0/oddsT/0/Text \"1.950\"", pick);
 		Assert.Contains("GameObjectPay/TextPay \"1,800\"", pick);
 		Assert.Contains("GameObjectPay/TextPayOut \"5,700\"", pick);
-		GameServer.Lottery.Bet bet = Settled(name, n => n[0] % 2 == 1);
+		GameServer.Lottery.Bet bet = Settled(name, n => n[0] >= '5');
 		Assert.Equal((10, 801, 2000L, 1800L), (bet.roomType, bet.betType, bet.betJetton, bet.betActualJetton));
 	}
 

@@ -133,12 +133,13 @@ namespace GameServer
 		static readonly Dictionary<int, int[]> PanelBets = new Dictionary<int, int[]> { { 3, new[] { 101, 102, 103, 104 } }, { 5, new[] { 301 } } };
 
 		// P15: plays 8 to 13, the quick bet's rows and the Kembang-Kempis and Kombinasi panels. A pair is two
-		// neighbouring places of the number (0 front: 1st-2nd, 1 middle: 2nd-3rd, 2 rear: 3rd-4th); a digit's
-		// side is 0 odd, 1 even, 2 big (5-9), 3 small (0-4), as the Kombinasi rows list them. Tengah Tepi (8): 601 the rear pair 25-74, 602
-		// 00-24 or 75-99; Dasar (9): 701-704 the side of the rear pair's sum taken to one digit; 50-50 (10):
-		// 801-816 = 800 + place * 4 + side + 1; Silang Homo (11): 901-906 = 901 + pair * 2 + (0 parities
-		// differ, 1 alike); Kembang Kempis (12): 1001-1009 = 1001 + pair * 3 + (0 rising, 1 falling, 2 twin);
-		// Kombinasi (13): 2001-2016 = 2001 + place * 4 + side, with betType_2 on another place, both to hold.
+		// neighbouring places of the number (0 front: 1st-2nd, 1 middle: 2nd-3rd, 2 rear: 3rd-4th); a digit's side
+		// is 0 big (5-9), 1 small (0-4), 2 odd, 3 even, as the Dasar and 50-50 rows name them. Tengah Tepi (8): 601
+		// the rear pair 25-74, 602 00-24 or 75-99; Dasar (9): 701-704 the side of the rear pair's sum taken to one
+		// digit; 50-50 (10): 801-816 = 801 + place * 4 + side; Silang Homo (11): 901-906 = 901 + pair * 2 + (0
+		// parities differ, 1 alike); Kembang Kempis (12): 1001-1009 = 1001 + pair * 3 + (0 rising, 1 falling, 2
+		// twin); Kombinasi (13): 2001-2016 = 2001 + place * 4 + its row's pick (odd, even, big, small), with
+		// betType_2 on another place, both to hold.
 		static readonly Dictionary<int, int[]> QuickBets = new Dictionary<int, int[]>
 		{
 			{ 8, new[] { 601, 602 } }, { 9, Enumerable.Range(701, 4).ToArray() }, { 10, Enumerable.Range(801, 16).ToArray() },
@@ -158,7 +159,7 @@ namespace GameServer
 			};
 		}
 
-		static bool Side(int d, int side) { return side == 0 ? d % 2 == 1 : side == 1 ? d % 2 == 0 : side == 2 ? d >= 5 : d <= 4; }
+		static bool Side(int d, int side) { return side == 0 ? d >= 5 : side == 1 ? d <= 4 : side == 2 ? d % 2 == 1 : d % 2 == 0; }
 
 		/// <summary>Whether a prize wins a bet of plays 8 to 13.</summary>
 		static bool QuickWins(string number, Bet b)
@@ -171,7 +172,7 @@ namespace GameServer
 				case 10: return Side(number[(t - 801) / 4] - '0', (t - 801) % 4);
 				case 11: return (number[(t - 901) / 2] % 2 == number[(t - 901) / 2 + 1] % 2) == ((t - 901) % 2 == 1);
 				case 12: return Math.Sign(number[(t - 1001) / 3] - number[(t - 1001) / 3 + 1]) == new[] { -1, 1, 0 }[(t - 1001) % 3];
-				default: return new[] { t, b.betType_2 }.All(k => Side(number[(k - 2001) / 4] - '0', (k - 2001) % 4));
+				default: return new[] { t, b.betType_2 }.All(k => Side(number[(k - 2001) / 4] - '0', ((k - 2001) % 4 + 2) % 4));
 			}
 		}
 
