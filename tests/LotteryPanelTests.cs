@@ -50,11 +50,11 @@ public class LotteryPanelTests
 		return lines;
 	}
 
-	// Colok Jitu (play 3): 7 on the first place and the stake given, added to the slip; then the lines given.
-	private static List<string> JituSlip(string name, long coin, string stake, params string[] then)
+	// Colok Jitu (play 3): 7 on the first place and the stake given, added to the slip and the slip sent; then the lines given.
+	internal static List<string> JituSlip(string name, long coin, string stake, params string[] then)
 	{
 		return Open(name, coin, "3", Panel, new[] { "panel numsBtn/0", "wait 5", "keys 7", "wait 40", "panel payBet", "wait 5", "keys " + stake,
-			"wait 5", "echo pick", "show", "click " + Keys + "AddSlip" }.Concat(then).ToArray());
+			"wait 5", "echo pick", "show", "click " + Keys + "AddSlip", Confirm }.Concat(then).ToArray());
 	}
 
 	// The bet the server took of an account (one), and its settlement at a draw of country 1 by the rule given on
@@ -78,7 +78,7 @@ public class LotteryPanelTests
 	public void ASlipPastTheBalanceIsRefused()
 	{
 		string name = Harness.NewName("short");
-		string screen = Harness.Play(JituSlip(name, 500, "1000", Confirm, "until Not enough coins", "echo refused", "show").ToArray());
+		string screen = Harness.Play(JituSlip(name, 500, "1000", "until Not enough coins", "echo refused", "show").ToArray());
 		Assert.Contains("TipsPageVertical/mContentText \"Not enough coins\"", screen.Substring(screen.IndexOf("refused\n")));
 		lock (GameServer.Server.Sync)
 		{
@@ -93,7 +93,7 @@ public class LotteryPanelTests
 	public void AJituBetGoesToTheSlipAndTheServerSettlesIt()
 	{
 		string name = Harness.NewName("jitu");
-		string screen = Harness.Play(JituSlip(name, 500000, "100", Confirm, "until myCoinS \"499,900\"", "echo sent", "show").ToArray());
+		string screen = Harness.Play(JituSlip(name, 500000, "100", "until myCoinS \"499,900\"", "echo sent", "show").ToArray());
 		string pick = screen.Substring(screen.IndexOf("pick\n"));
 		Assert.Contains(Panel + "txtType \"As\"", pick);
 		Assert.Contains(Panel + "odds/0/Text \"1.95x\"", pick);
@@ -120,7 +120,9 @@ public class LotteryPanelTests
 	public void AStakeBelowTheMinimumIsRefused()
 	{
 		string name = Harness.NewName("low");
-		string screen = Harness.Play(JituSlip(name, 500000, "50", "wait 5", "echo refused", "show").ToArray());
+		List<string> lines = JituSlip(name, 500000, "50", "wait 5", "echo refused", "show");
+		lines.Remove(Confirm);
+		string screen = Harness.Play(lines.ToArray());
 		string refused = screen.Substring(screen.IndexOf("refused\n"));
 		Assert.Contains("TipsPageVertical/mContentText \"The bet Number must be >= 100 and <= 1000000\"", refused);
 		Assert.DoesNotContain(Panel + "objSlip/0/txtNum", refused);

@@ -2,7 +2,8 @@ using System.Collections.Generic;
 using Xunit;
 
 // Issue 16: the lottery (game 40): a country chosen on the lobby's lottery page, its plays at the
-// root, the winning numbers with their plays and winners, the way back to
+// root, the winning numbers with their plays and winners, the slip refused when empty, the bet
+// list, the setting (layout), the live draw, the last-amount roll, the way back to
 // the lobby. Each test has its own account; the draws a test needs are made on the server.
 public class LotteryTests
 {
@@ -54,5 +55,79 @@ public class LotteryTests
 		string numbers = screen.Substring(screen.IndexOf("numbers\n"));
 		Assert.Contains("LotteryNumbar/obj/0/mNumberText \"" + draw.number1st + "\"", numbers);
 		Assert.Contains("\"Number:" + draw.number1st, screen.Substring(screen.IndexOf("plays\n")));
+	}
+
+	// Send on the keypad with nothing on the slip: the server refuses it, the root shows why, nothing is taken.
+	[Fact]
+	public void AnEmptySlipIsRefused()
+	{
+		string name = Harness.NewName("lottoe");
+		List<string> lines = ToCountry(name);
+		lines.AddRange(new[] { "click " + Root + "smallGamePage/gameBtn/3", "wait 30", "click " + Root + "gameMiddleS/3(Clone)/numsBtn/0", "wait 5",
+			"click " + Root + "keysObjS/confirm", "until The slip is empty", "echo refused", "show" });
+		string screen = Harness.Play(lines.ToArray());
+		Assert.Contains("TipsPageVertical/mContentText \"The slip is empty\"", screen.Substring(screen.IndexOf("refused\n")));
+		lock (GameServer.Server.Sync)
+		{
+			Assert.Equal(500000, GameServer.State.FindAccount(name).Coin);
+		}
+	}
+
+	// The bet list of the game page (my bets) shows the slip the server took, waiting on its draw.
+	[Fact]
+	public void TheBetListShowsTheSlipTheServerHolds()
+	{
+		string name = Harness.NewName("lottol");
+		string screen = Harness.Play(LotteryPanelTests.JituSlip(name, 500000, "100", "until myCoinS \"499,900\"", "click " + Root + "btnBackS", "wait 10",
+			"click " + Root + "smallGamePageS/betList", "until LotteryBetList/obj/0/mNumberText", "echo list", "show").ToArray());
+		string list = screen.Substring(screen.IndexOf("list\n"));
+		Assert.Contains("LotteryBetList/obj/0/mNumberText \"7\"", list);
+		Assert.Contains("LotteryBetList/obj/0/mStatusText \"wait\"", list);
+		Assert.DoesNotContain("LotteryBetList/obj/1/", list);
+	}
+
+	// The setting button of the country page switches the lottery's layout (kept in PlayerPrefs
+	// "Screen"): the root then opens in its landscape layout, not the portrait one.
+	[Fact]
+	public void TheSettingButtonSwitchesTheLayout()
+	{
+		List<string> lines = ToCountry(Harness.NewName("lottos"));
+		lines.Insert(lines.IndexOf("click DyUIRoot/LotteryPage/countryBtn/1"), "click DyUIRoot/LotteryPage/settingS");
+		lines.AddRange(new[] { "wait 10", "echo root", "show" });
+		string screen = Harness.Play(lines.ToArray());
+		string root = screen.Substring(screen.IndexOf("root\n"));
+		Assert.Contains(Root + "RootH/Game/ImageMask", root);
+		Assert.DoesNotContain(Root + "RootV/", root);
+	}
+
+	// The live draw of the country page: the countries the server shows one of, with the time of
+	// the first one's next draw; its close button hides it again.
+	[Fact]
+	public void TheLiveDrawShowsTheCountriesAndTheNextDraw()
+	{
+		List<string> lines = ToCountry(Harness.NewName("lottov"));
+		lines = lines.GetRange(0, lines.IndexOf("click DyUIRoot/LotteryPage/countryBtn/1"));
+		lines.AddRange(new[] { "click DyUIRoot/LotteryPage/openVideoS", "wait 5", "echo live", "show", "click DyUIRoot/LotteryPage/videoObjS/close", "wait 5", "echo closed", "show" });
+		string screen = Harness.Play(lines.ToArray());
+		string live = screen.Substring(screen.IndexOf("live\n"), screen.IndexOf("closed\n") - screen.IndexOf("live\n"));
+		Assert.Contains("LotteryPage/videoObjS/cn1/Text \"SINGAPORE\"", live);
+		Assert.Contains("LotteryPage/videoObjS/cn2/Text \"HONGKONG\"", live);
+		Assert.Matches("LotteryPage/indoImageS/Image2/Text2 \"\\d\\d:\\d\\d\"", live);
+		Assert.DoesNotContain("LotteryPage/videoObjS", screen.Substring(screen.IndexOf("closed\n")));
+	}
+
+	// The keypad's last-amount key (LastAmountManager): with a line of 120 on the slip, the next
+	// pick's stake rolls digit by digit to 120.
+	[Fact]
+	public void TheLastAmountKeyRollsToTheLastStake()
+	{
+		string panel = Root + "gameMiddleS/3(Clone)/", keys = Root + "keysObjS/";
+		List<string> lines = LotteryPanelTests.JituSlip(Harness.NewName("lottor"), 500000, "120", "wait 5", "click " + panel + "numsBtn/1", "wait 5",
+			"click " + keys + "numItems/5", "wait 40", "click " + panel + "payBet", "wait 5", "click " + keys + "LastAmount", "wait 30", "echo rolled", "show");
+		lines.Remove("click " + keys + "confirm");
+		string screen = Harness.Play(lines.ToArray());
+		string rolled = screen.Substring(screen.IndexOf("rolled\n"));
+		Assert.Contains(panel + "lastAmountAni/localBouns/0/mNumText \"1\"", rolled);
+		Assert.Contains(panel + "lastAmountAni/localBouns/1/mNumText \"2\"", rolled);
 	}
 }
