@@ -162,6 +162,17 @@ public class LotteryPanelTests
 		}
 	}
 
+	// Too few digits for a ticked type (three with 4D): the combination panel makes no orders and says why.
+	[Fact]
+	public void CombinationsRefuseTooFewDigits()
+	{
+		string screen = Harness.Play(Open(Harness.NewName("few"), 500000, "1", At("0"), "panel toggleComb/0", "panel numCombination", "wait 5", "keys 123",
+			"panel curBet", "wait 5", "keys 100", "panel generate", "wait 5", "echo refused", "show").ToArray());
+		string refused = screen.Substring(screen.IndexOf("refused\n"));
+		Assert.Contains("TipsPageVertical/mContentText \"Three digits make no 4D number\"", refused);
+		Assert.DoesNotContain(At("0") + "objItem/0/txtNum", refused);
+	}
+
 	// The quick bet (its own button): a 50-50 row's pick (big on the first place) and a stake in thousands; the
 	// page shows the play's discount, the price less it and the payout; the bet goes to the server alone.
 	[Fact]
