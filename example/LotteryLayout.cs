@@ -4,6 +4,7 @@
 // prefabs are; the root's copies of them live.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 public class LotteryLayout : MonoBehaviour
@@ -15,6 +16,10 @@ public class LotteryLayout : MonoBehaviour
 		{ 5, "AddToSlipBebas2DGame" }, { 12, "Game14KembangKempis" }, { 13, "Game15Kombinasi" }, { 14, "Game16QuickBet" },
 	};
 
+	// The quick bet's rows (Game16QuickBet.objItem), by index: 50-50 0-3, Dasar 4, Tengah Tepi 5, Silang Homo 6-8, Kembang Kempis 9-11.
+	public static readonly string[] QuickRows = { "Game16Item1", "Game16Item1", "Game16Item1", "Game16Item1", "Game16Item2", "Game16Item3",
+		"Game16Item4", "Game16Item4", "Game16Item4", "Game16Item5", "Game16Item5", "Game16Item5" };
+
 	private void Awake()
 	{
 		Transform root = GameObject.Find("UIGame40Root").transform;
@@ -24,6 +29,31 @@ public class LotteryLayout : MonoBehaviour
 			foreach (KeyValuePair<int, string> panel in Panels)
 			{
 				root.Find(prefabs + "/" + panel.Key).gameObject.AddComponent(Type.GetType(panel.Value + ", Game"));
+			}
+			for (int i = 0; i < QuickRows.Length; i++)
+			{
+				root.Find(prefabs + "/14/objItem/" + i).gameObject.AddComponent(Type.GetType(QuickRows[i] + ", Game"));
+			}
+			// The combination panels' arrangement rows start hidden: generating shows them one by one.
+			foreach (int slot in new[] { 0, 1, 2 })
+			{
+				Transform rows = root.Find(prefabs + "/" + slot + "/objItem");
+				for (int i = 0; i < rows.childCount; i++)
+				{
+					rows.GetChild(i).gameObject.SetActive(false);
+				}
+			}
+			// The Kombinasi rows' places: odd, even, big, small and the unpicked "guess", which they start on.
+			for (int i = 0; i < Engine.PlaceholderCount; i++)
+			{
+				Transform row = root.Find(prefabs + "/13/objItem/" + i);
+				row.gameObject.AddComponent(Type.GetType("Game15Item, Game"));
+				for (int j = 0; j < row.Find("typeObj").childCount; j++)
+				{
+					UnityEngine.UI.Dropdown place = row.Find("typeObj").GetChild(j).GetComponent<UnityEngine.UI.Dropdown>();
+					place.options.AddRange(new[] { "", "", "", "", "" }.Select(text => new UnityEngine.UI.Dropdown.OptionData(text)));
+					place.value = 4;
+				}
 			}
 		}
 	}
