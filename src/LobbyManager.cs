@@ -32,6 +32,7 @@ public class LobbyManager : RenteZo<LobbyManager>
 		// P14: the lottery's messages
 		LotteryMessage.Init();
 		NetManager.AddCmdHandler(ServerCmd.CMD_QUERY_GAMEHISTORY, new NetManager.EventHandlerNetPkgMsg(OnQueryGameHistoryRES));
+		NetManager.AddCmdHandler(ServerCmd.CMD_BROADCAST, new NetManager.EventHandlerNetPkgMsg(OnBroadcastRES));
 	}
 
 	/// <summary>
@@ -744,6 +745,34 @@ public class LobbyManager : RenteZo<LobbyManager>
 	public System.Collections.Generic.Queue<string> GetBroadcastQueue()
 	{
 		return mBroadcastQueue;
+	}
+
+	private long mBroadcastJackpot;
+
+	/// <summary>
+	/// The Five Joker online jackpot the last broadcast carried, 0 when none waits.
+	/// </summary>
+	public long bkf()
+	{
+		return mBroadcastJackpot;
+	}
+
+	public void bkg(long jackpot)
+	{
+		mBroadcastJackpot = jackpot;
+	}
+
+	/// <summary>
+	/// A line of the marquee (cmd 65) waits in the queue for the marquee of the lobby or the game.
+	/// </summary>
+	private void OnBroadcastRES(NetPkgMsg aHandle)
+	{
+		SC_CMD_BROADCAST msg = aHandle.Parse<SC_CMD_BROADCAST>();
+		mBroadcastQueue.Enqueue(msg.body.content);
+		if (msg.body.jackpot > 0)
+		{
+			bkg(msg.body.jackpot);
+		}
 	}
 
 	private int mTargetGameId = -1;

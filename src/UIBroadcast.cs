@@ -134,7 +134,7 @@ public class UIBroadcast : MonoBehaviour
             {
                 if (Evrolia.UIGame17Root.Instance() != null)
                 {
-                    Evrolia.UIGame17Root.Instance().ihi(data[0]);
+                    Evrolia.UIGame17Root.Instance().ShowMessage(data[0]);
                 }
                 // With a '^' the first field goes to the game 17 root and only the second field is
                 // shown.

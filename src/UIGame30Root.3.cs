@@ -563,6 +563,20 @@ public partial class UIGame30Root : MonoBehaviour
     }
 
     /// <summary>
+    /// The online jackpot a broadcast carries (a jackpot was won somewhere): both layouts show it;
+    /// 0, a broadcast that carried none, leaves them.
+    /// </summary>
+    public void clg(long online)
+    {
+        if (online <= 0)
+        {
+            return;
+        }
+        ReloadJacked(localStart, (int)online);
+        ReloadJackedOrd(localStart, (int)online);
+    }
+
+    /// <summary>
     /// A text with its prefix and suffix around the number.
     /// </summary>
     private void clf(string[] format, Text text, string content)

@@ -167,6 +167,10 @@ public class UILobby : MonoBehaviour
     [SerializeField]
     private Button mHistoryButton;
 
+    // The broadcast marquee over the lobby: it plays the lines the server sends to every game ('0').
+    [SerializeField]
+    private UIBroadcastForVertical mBroadcast;
+
     /// <summary>
     /// The first lobby of the run asks for the advert the server has (LoginManager.isGetAdUrl).
     /// </summary>
@@ -185,6 +189,7 @@ public class UILobby : MonoBehaviour
         mBonusButton.onClick.AddListener(OpenBonusPage);
         mTutorialButton.onClick.AddListener(OpenTutorialPage);
         mHistoryButton.onClick.AddListener(OpenHistoryPage);
+        mBroadcast.mCurGameId = "0";
     }
 
     /// <summary>

@@ -136,6 +136,13 @@ public class LobbyPagesTests
 	}
 
 	[Fact]
+	public void TheLobbyMarqueeShowsTheServersNews()
+	{
+		string screen = Harness.Play(Lobby("alice", "alice123", "until mBroadcast/m_ValueTextH \"", "show"));
+		Assert.Contains("LobbyPageVertical/mBroadcast/m_ValueTextH \"" + GameServer.State.Data.news + "\"", screen);
+	}
+
+	[Fact]
 	public void JackpotAndQuickSeatShowTheServersFigures()
 	{
 		Harness.StartServer();

@@ -742,6 +742,20 @@ namespace ClientProto {
   public OnlineSignInInfoRsp body;
  }
 
+ // A line of the broadcast marquee (cmd 65): content starts with the game it is for ('0': every game);
+ // jackpot, when not 0, is the Five Joker online jackpot after a win.
+ [Serializable]
+ public class SC_CMD_BROADCAST {
+  public int cmd;
+  public SC_CMD_BROADCAST_body body;
+ }
+
+ [Serializable]
+ public class SC_CMD_BROADCAST_body {
+  public string content;
+  public long jackpot;
+ }
+
  // The lottery's detail of a record (cmd 111).
  [Serializable]
  public class CS_SUBS_QUERY_LOTTERY_TRANSATION_DETAIL {

@@ -347,6 +347,14 @@ namespace Evrolia
 		}
 
 		/// <summary>
+		/// A broadcast's word for this table (the marquee's field before '^' or '`'), shown as a tip.
+		/// </summary>
+		internal void ShowMessage(string message)
+		{
+			UIManager.ShowPage(UIManager.TipsPagePath, false).GetComponent<UITipsPage>().OpenTipsPage(message, 2f);
+		}
+
+		/// <summary>
 		/// The free game's button: its next spin.
 		/// </summary>
 		internal void StartFreeGame()

@@ -22,6 +22,7 @@ namespace GameServer
 		const int QueryGameHistory = 49;
 		const int QuerySlotStatus = 70;
 		const int QueryTrans = 67, QueryNumberGameTrans = 88;
+		const int Broadcast = 65;
 		static readonly string[] SlotGames = { "17", "18", "19", "20", "21", "25" };
 
 		/// <summary>A round the player played, as the account's records list it (the client's TransRound); numberGame:
@@ -165,6 +166,33 @@ namespace GameServer
 					? System.Text.Json.JsonSerializer.Serialize(new { grandJackpot = FiveDragonNew.Jackpots()[0], majorJackPot = FiveDragonNew.Jackpots()[1] }) : ""
 			}).ToArray();
 			s.Send(new { cmd = QuerySlotStatus, body = new { soltUnits = units } });
+		}
+
+		/// <summary>A line of the broadcast marquee to a player, for every game (gameId null) or for one: the client's
+		/// marquee drops a line that doesn't start with its game's id ('0's as long as the id: every game; the lobby's
+		/// is "0"), and the roulette's takes a table after it ("00": any). jackpot: the Five Joker online jackpot.</summary>
+		public static void SendBroadcast(Session s, string gameId, string text, long jackpot)
+		{
+			string at = s.Account?.Room?.GameId ?? "0";
+			if (gameId != null && gameId != at)
+			{
+				return;
+			}
+			string prefix = (gameId ?? new string('0', at.Length)) + (at == "7" ? "00" : "");
+			s.Send(new { cmd = Broadcast, body = new { content = prefix + text, jackpot } });
+		}
+
+		/// <summary>The player who logs in gets the server's news on the marquee.</summary>
+		[Cmd(Cmds.Login)]
+		static void OnLoginNews(Session s, Msg m)
+		{
+			Server.After(0, () =>
+			{
+				if (s.Account != null && State.Data.news.Length > 0)
+				{
+					SendBroadcast(s, null, State.Data.news, 0);
+				}
+			});
 		}
 
 		[Cmd(QueryGameHistory)]
