@@ -397,6 +397,10 @@ namespace GameServer
 				stRet = 0, holdCards = new[] { new { cards = t.Hand } }, cardType = type, keyCardList = key, winScore = win, winJackpot = jackpot,
 				allPacketJetton = a.Coin, localJackpotScore = t.Jackpot
 			});
+			if (jackpot > 0)
+			{
+				Server.Sessions.Where(x => x.Account != null).ToList().ForEach(x => LobbyPages.SendBroadcast(x, null, a.NickName + " won the " + State.Data.games.First(g => g.gameid == Joker).name + " jackpot " + jackpot.ToString("#,0"), Online()));
+			}
 		}
 
 		/// <summary>A win not taken goes to a gamble.</summary>
