@@ -46,7 +46,7 @@ public class Player
 		{ "UIGame5PlayerResult.mWinTextImg", 5 }, { "UIGame5ResultPage.mResultItemArray", 4 }, { "UIGame5UserBar.mUserBarItemArray", 8 },
 		{ "UIGame5ConfirmPage.mSliderShowImage", 33 }, { "UIGame5HistoryPage.mHistoryPlayers", 5 },
 		{ "UIGame5ChatPage", 2 }, { "UIGame5ProfilePage", 1 },
-		{ "UIPointGameHallPage.mRoomTapArray", 5 },
+		{ "UIPointGameHallPage.mRoomTapArray", 5 }, { "UIPointConfirmPage.mSliderShowImage", 33 }, { "UIPointChatPage", 2 }, { "InfoDetailForPointGame", 1 },
 		{ "UIGame40Root.AllGame", 15 }, { "UIGame40Root.AllGameS", 15 },
 		// the slot lobby's games stand under their game ids, as the server lists them and the download items read them
 		{ "UIRoomSlotMachine.m_SlotMachineItemArray", 26 }, { "UIRoomSlotMachine.m_SlotMachineItemArrayV", 26 }, { "ViewForDragonsItem", 26 },
@@ -158,6 +158,8 @@ public class Player
 				return Rotate();
 			case "hold":
 				return Hold(words.Length > 1 ? words[1] : string.Empty, words.Length > 2 ? int.Parse(words[2]) : 30);
+			case "drag":
+				return Drag(words.Length > 1 ? words[1] : string.Empty, words.Length > 2 ? words[2] : "0 0");
 			case "echo":
 				return line.Trim().Substring(4).Trim();
 			case "restart":
@@ -303,6 +305,42 @@ public class Player
 		Wait(frames);
 		foreach (MonoBehaviour behaviour in go.GetComponents<MonoBehaviour>())
 		{
+			(behaviour as IPointerUpHandler)?.OnPointerUp(data);
+		}
+		return string.Empty;
+	}
+
+	// Presses the object at PATH and drags it by DX DY pixels of the screen over a few frames, then lets go.
+	private string Drag(string path, string by)
+	{
+		GameObject go = Find(path);
+		if (go == null)
+		{
+			return "no active object " + path;
+		}
+		string[] d = by.Split(' ');
+		Vector2 from = new Vector2(go.transform.position.x + Screen.width / 2f, go.transform.position.y + Screen.height / 2f);
+		Vector2 move = new Vector2(float.Parse(d[0]), float.Parse(d[1])) / 5f;
+		PointerEventData data = new PointerEventData(EventSystem.current) { pointerPress = go, pointerDrag = go, position = from, pressPosition = from };
+		MonoBehaviour[] behaviours = go.GetComponents<MonoBehaviour>();
+		foreach (MonoBehaviour behaviour in behaviours)
+		{
+			(behaviour as IPointerDownHandler)?.OnPointerDown(data);
+			(behaviour as IBeginDragHandler)?.OnBeginDrag(data);
+		}
+		for (int i = 0; i < 5; i++)
+		{
+			data.delta = move;
+			data.position += move;
+			Wait(1);
+			foreach (MonoBehaviour behaviour in behaviours)
+			{
+				(behaviour as IDragHandler)?.OnDrag(data);
+			}
+		}
+		foreach (MonoBehaviour behaviour in behaviours)
+		{
+			(behaviour as IEndDragHandler)?.OnEndDrag(data);
 			(behaviour as IPointerUpHandler)?.OnPointerUp(data);
 		}
 		return string.Empty;

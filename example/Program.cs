@@ -32,7 +32,7 @@ public static class Program
 			}
 			return 0;
 		}
-		Console.WriteLine("commands: click PATH | hold PATH N | type PATH TEXT | show | wait N | rotate | restart | quit");
+		Console.WriteLine("commands: click PATH | hold PATH N | drag PATH DX DY | type PATH TEXT | show | wait N | rotate | restart | quit");
 		BlockingCollection<string> lines = new BlockingCollection<string>();
 		Thread reader = new Thread(() =>
 		{

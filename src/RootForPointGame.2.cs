@@ -47,6 +47,7 @@ public partial class RootForPointGame
 	[SerializeField] private Sprite[] mPokerSprites;
 	[SerializeField] private Texture[] mPokerTextures;
 	[SerializeField] private Texture[] mCardTextures;
+	[SerializeField] private Sprite[] mEmojSprites;
 
 	// the table's state
 	private readonly List<UIPointPlayer> mGamePlayerList = new List<UIPointPlayer>();
@@ -103,6 +104,7 @@ public partial class RootForPointGame
 		NetManager.AddCmdHandler(ServerCmd.CMD_ROOM_SITDOWN, OnSitDownMsg);
 		NetManager.AddCmdHandler(ServerCmd.CMD_ROOM_STANDUP, OnStandUpMsg);
 		NetManager.AddCmdHandler(ServerCmd.CMD_ROOM_BACKLOBBY, OnBackLobbyMsg);
+		NetManager.AddCmdHandler(ServerCmd.CMD_ROOM_CHAT, OnChatMsg);
 		InitGame();
 	}
 
@@ -117,6 +119,7 @@ public partial class RootForPointGame
 		NetManager.RemoveCmdHandler(ServerCmd.CMD_ROOM_SITDOWN, OnSitDownMsg);
 		NetManager.RemoveCmdHandler(ServerCmd.CMD_ROOM_STANDUP, OnStandUpMsg);
 		NetManager.RemoveCmdHandler(ServerCmd.CMD_ROOM_BACKLOBBY, OnBackLobbyMsg);
+		NetManager.RemoveCmdHandler(ServerCmd.CMD_ROOM_CHAT, OnChatMsg);
 		StopGameAnimations();
 		GlobalEventNotify.GetInstance().RemoveListener((int)GlobalEventType.enGlobalEvent_GameStart, HandleGameStartEvent);
 		GlobalEventNotify.GetInstance().RemoveListener((int)GlobalEventType.enGlobalEvent_ClientStatusChanged, HandleClientStatusChangedEvent);
@@ -412,7 +415,7 @@ public partial class RootForPointGame
 		ResetTable();
 		mLogicSeq = start.logicSeq;
 		mDealer = start.dealer;
-		mAllGameChip = 0;
+		mAllGameChip = (long)start.blind * start.players.Length;
 		StartGameEffect(true);
 		AddGameStartHistory(start.gameNum);
 		for (int i = 0; i < start.players.Length; i++)
@@ -500,8 +503,11 @@ public partial class RootForPointGame
 			player.RefreshChip(betInfo.totalJetton);
 			AddBetHistory(player.GetPlayerName(), betInfo.betType, betInfo.betCount);
 		}
-		mAllGameChip = betInfo.allPacketJetton;
-		JumpChipValue(mAllGameChip, mTableJackPotText, true, false, null, mJumpTime);
+		// the chips fly to the table's bet and the pot counts up
+		if (betInfo.betCount > 0)
+		{
+			AddBetChips(betInfo.betCount, GetSelfBetText(false));
+		}
 	}
 
 	private void HandlePlayerAllinEvent(DominoProto.SC_SUBS_SEND_BET allinInfo, bool showChips)
@@ -620,6 +626,16 @@ public partial class RootForPointGame
 		if (res.result)
 		{
 			Fire(GlobalEventType.enGlobalEvent_ApplyLeave, res);
+		}
+	}
+
+	/// <summary>a chat line or emoticon of a seated player: his seat says it</summary>
+	private void OnChatMsg(NetPkgMsg msg)
+	{
+		ClientProto.SC_CMD_ROOM_CHAT_body chat = msg.Parse<ClientProto.SC_CMD_ROOM_CHAT>().body;
+		if (chat.chair >= 0 && chat.chair < mGamePlayerList.Count)
+		{
+			mGamePlayerList[chat.chair].ShowPlayerTalk(chat.isEmoji, chat.content, mEmojSprites);
 		}
 	}
 

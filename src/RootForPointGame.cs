@@ -553,7 +553,7 @@ public partial class RootForPointGame : MonoBehaviour
 
         if (gameprefab != null)
         {
-            UIPointChatPage page = gameprefab.GetComponent<UIPointChatPage>();
+            foreach (UIPointChatPage page in gameprefab.GetComponentsInChildren<UIPointChatPage>())
 
             if (page != null)
             {

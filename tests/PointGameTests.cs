@@ -188,4 +188,124 @@ public class PointGameTests
 		}
 		LeaveTheTable(player);
 	}
+
+	// The text the screen shows at the path (the first such line), or null.
+	private static string Shown(string screen, string path)
+	{
+		System.Text.RegularExpressions.Match m = System.Text.RegularExpressions.Regex.Match(screen, "(?m)^" + System.Text.RegularExpressions.Regex.Escape(path) + " \"([^\"]*)\"");
+		return m.Success ? m.Groups[1].Value : null;
+	}
+
+	// On his turn the player drags the raise slider up and confirms: the server takes the amount the
+	// page showed from his seat, and the table's pot counts up to the server's pot once the others call.
+	[Fact]
+	public void ADraggedBetIsConfirmedAndTheTableShowsTheServersPot()
+	{
+		string account = Harness.NewName("pt");
+		Player player = AtHall(account, 10000000);
+		SitAtTheTable(player, 4);
+		string screen = Play(player, "drag " + Confirm + "/mSlideButton 0 40", "show");
+		long bet = long.Parse(Shown(screen, Confirm + "/mTotalText").Replace(",", ""));
+		GameServer.Domino.Table table;
+		lock (GameServer.Server.Sync)
+		{
+			table = (GameServer.Domino.Table)GameServer.State.FindAccount(account).Room.Game;
+		}
+		Assert.True(bet > 20000, "the slider moved: " + bet);
+		Play(player, "click " + Confirm + "/mConfirmButton");
+		for (int i = 0; i < 30 && table.Stage != 2; i++)
+		{
+			Play(player, "wait 10");
+		}
+		long pot;
+		lock (GameServer.Server.Sync)
+		{
+			Assert.Equal(20000 + bet, table.TotalBet[1]);
+			pot = table.Pot;
+		}
+		screen = Play(player, "until " + Table + "/mTableJackPotText \"" + NumberFormatter.bds(pot) + "\"", "show");
+		Assert.Equal(3 * (20000 + bet), pot);
+		Assert.Equal(NumberFormatter.bds(table.Chips[1]), Shown(screen, Table + "/mPlayerRoot/PlayerInfo_1 (1)/mUIGame4PlayerPokerGame/mChipsText"));
+		LeaveTheTable(player);
+	}
+
+	// A jackpot stake the player holds at the table (no page of the point table buys one) and a six god:
+	// the result opens the jackpot win page with the stake times 50, paid from the server's jackpot.
+	[Fact]
+	public void ASixGodWinsTheJackpotAndShowsTheWinPage()
+	{
+		string account = Harness.NewName("pt");
+		Player player = AtHall(account, 1000000);
+		Play(player, "click " + Hall + "/mRoomTapArray/4", "until " + Hall + "/mItemCache/601");
+		long pool;
+		lock (GameServer.Server.Sync)
+		{
+			pool = GameServer.PointGame.Jackpot;
+		}
+		Assert.Contains(Hall + "/mJackpotVlaueText \"" + NumberFormatter.bds(pool) + "\"", player.Show());
+		Play(player, "click " + Hall + "/mRoomTapArray/0", "until " + Hall + "/mItemCache/201");
+		GameServer.Domino.Table table;
+		lock (GameServer.Server.Sync)
+		{
+			// three tiles to each chair in turn (0, 1, 2), then the fourth: chair 1 gets 0-6, 1-5, 2-4, 3-3
+			GameServer.Domino.StackedTiles = new System.Collections.Generic.List<int> { 0, 6, 1, 2, 15, 3, 4, 24, 5, 11, 33, 12 };
+		}
+		SitAtTheTable(player, 0);
+		lock (GameServer.Server.Sync)
+		{
+			GameServer.Account a = GameServer.State.FindAccount(account);
+			table = (GameServer.Domino.Table)a.Room.Game;
+			table.JackpotStake[a.Id] = 100;
+			pool = GameServer.PointGame.Jackpot;
+		}
+		string screen = "";
+		for (int i = 0; i < 40 && !screen.Contains("PointGameWinJackpotPage"); i++)
+		{
+			bool myTurn;
+			lock (GameServer.Server.Sync)
+			{
+				myTurn = table.Turn == 1 && table.GameNum == 1;
+			}
+			screen = Play(player, myTurn ? "click " + Confirm + "/mCheckButton" : "wait 1", "wait 30", "show");
+		}
+		screen = Play(player, "wait 45", "show");
+		Assert.Contains("DyUIRoot/PointGameWinJackpotPage/mContentText \"5000\"", screen);
+		lock (GameServer.Server.Sync)
+		{
+			Assert.Equal(pool + 100 - 5000, GameServer.PointGame.Jackpot);
+			Assert.Equal(account, GameServer.PointGame.JackpotWinner);
+		}
+		LeaveTheTable(player);
+	}
+
+	// A short message of the chat page goes through the server to the table: the player's seat says it.
+	[Fact]
+	public void AChatLineOfTheChatPageShowsAtThePlayersSeat()
+	{
+		string account = Harness.NewName("pt");
+		Player player = AtHall(account, 1000000);
+		SitAtTheTable(player, 1);
+		string chat = "DyUIRoot/PointGameChatPage/UIPointChatPage/0/mShorMsgRootObj/mShorMsgPrefabObj(Clone)";
+		string screen = Play(player, "click " + Table + "/mChatButton", "until " + chat + "/mItemText", "wait 15", "show");
+		string line = Shown(screen, chat + "/mItemText");
+		Assert.False(string.IsNullOrEmpty(line));
+		screen = Play(player, "click " + chat + "/mItemButton", "until PlayerInfo_1 (1)/mTalk/mContentWord", "show");
+		Assert.Equal(line, Shown(screen, Table + "/mPlayerRoot/PlayerInfo_1 (1)/mTalk/mContentWord"));
+		LeaveTheTable(player);
+	}
+
+	// The player's avatar opens the profile page with his name and the chips at his seat.
+	[Fact]
+	public void TheSeatsAvatarOpensTheProfileWithThePlayersData()
+	{
+		string account = Harness.NewName("pt");
+		Player player = AtHall(account, 1000000);
+		SitAtTheTable(player, 3);
+		string screen = Play(player, "click " + Table + "/mPlayerRoot/PlayerInfo_1 (1)/mUIGame4PlayerPokerGame/mHeadButton",
+			"until PointGameProfilePage/InfoDetailForPointGame/0/mNameText", "show");
+		string profile = "DyUIRoot/PointGameProfilePage/InfoDetailForPointGame/0/";
+		Assert.Equal(account, Shown(screen, profile + "mNameText"));
+		Assert.Equal(Shown(screen, Table + "/mPlayerRoot/PlayerInfo_1 (1)/mUIGame4PlayerPokerGame/mChipsText"), Shown(screen, profile + "mChips"));
+		LeaveTheTable(player);
+	}
 }

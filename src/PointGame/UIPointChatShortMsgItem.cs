@@ -59,14 +59,14 @@ namespace PointGame
         {
             mChatCommonItem = commonChatInfo;
             // mLocID is cast straight to LocKey, so the config ID must match a LocKey value.
-            string locStr = RenteZo<LocManager>.GetInstance().GetText((DominoTextId)mChatCommonItem.mLocID);
+            string locStr = RenteZo<LocManager>.GetInstance().GetText((GeneralTextId)mChatCommonItem.mLocID);
             mItemText.text = locStr;
         }
 
         public void InitWithInfo(ChatCommonItem info)
         {
             mChatCommonItem = info;
-            mItemText.text = RenteZo<LocManager>.GetInstance().GetText((DominoTextId)info.mLocID);
+            mItemText.text = RenteZo<LocManager>.GetInstance().GetText((GeneralTextId)info.mLocID);
         }
 
         void OnResetItem()

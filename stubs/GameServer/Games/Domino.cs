@@ -586,8 +586,8 @@ namespace GameServer
 		}
 
 		/// <summary>The best hand takes the pot (shared on a tie); from each player it wins no more than it put in
-		/// itself, the rest goes back. A jackpot stake with a special hand wins stake times 10 (series), 20
-		/// (twin series) or 50 (six god) from the jackpot, to the coins.</summary>
+		/// itself, the rest goes back. Each round's jackpot stakes go into the jackpot; a stake with a special hand
+		/// wins stake times 10 (series), 20 (twin series) or 50 (six god) from it (at most all of it), to the coins.</summary>
 		static void Settle(Table t)
 		{
 			t.Version++;
@@ -620,9 +620,12 @@ namespace GameServer
 				{
 					stake = t.JackpotStake[t.Room.Seats[c].Id] = 0;
 				}
+				PointGame.Jackpot += stake;
 				if (kind > 1 && stake > 0 && !t.Folded[c])
 				{
-					long win = stake * (kind == 5 ? 50L : kind == 4 ? 20L : 10L);
+					long win = Math.Min(stake * (kind == 5 ? 50L : kind == 4 ? 20L : 10L), PointGame.Jackpot);
+					PointGame.Jackpot -= win;
+					PointGame.JackpotWinner = t.Room.Seats[c].NickName.Length > 0 ? t.Room.Seats[c].NickName : t.Room.Seats[c].Name;
 					State.ChangeCoin(t.Room.Seats[c], win);
 					jackpots.Add(new { CharId = c, winJetton = win });
 				}

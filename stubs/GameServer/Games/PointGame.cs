@@ -1,7 +1,7 @@
 // Stand-in for the game's server: the point hall (the domino game "5" as the skin-11 client shows it).
 // Its rooms are the domino tables (Games/Domino.cs), one a stake: room "201" is the table of stake 2
 // (tier 1), "301" of stake 3, and so on. The hall asks with sub-command 20 (the rooms of a stake) and
-// 21 (the players seated in them); entering a room by its number takes the player to that table.
+// 21 (the players seated in them), each with the jackpot; entering a room by its number takes the player to that table.
 using System;
 using System.Linq;
 
@@ -10,6 +10,11 @@ namespace GameServer
 	public static class PointGame
 	{
 		const int SubRoomList = 20, SubRoomPlayerCount = 21;
+
+		/// <summary>The domino tables' jackpot, which the hall shows with its last winner: the house's fund to start,
+		/// the players' jackpot stakes in, the wins out (Domino.Settle).</summary>
+		public static long Jackpot = 1000000;
+		public static string JackpotWinner = "";
 
 		/// <summary>The domino tier of a hall room number ("201" -> 1), null for another id.</summary>
 		public static int? RoomType(string roomId)
@@ -42,7 +47,7 @@ namespace GameServer
 			string[] bySeats = new string[Domino.Seats + 1].Select((_, n) => n == Domino.Seats ? id : "").ToArray();
 			s.SendGame(Domino.GameId, SubRoomList, new
 			{
-				gameid = Domino.GameId, roomType = tier + 1, willShowMessage = "", haveJackpot = false, jackpotCoin = 0L, jackpotName = "", allCoin = s.Account.Coin,
+				gameid = Domino.GameId, roomType = tier + 1, willShowMessage = "", haveJackpot = true, jackpotCoin = Jackpot, jackpotName = JackpotWinner, allCoin = s.Account.Coin,
 				roomList = new
 				{
 					roomId = id, fastRoom = "", maxMemberRoomId = bySeats,
@@ -59,7 +64,7 @@ namespace GameServer
 			int tier = Tier(m);
 			if (s.Account != null)
 			{
-				s.SendGame(Domino.GameId, SubRoomPlayerCount, new { jackpotCoin = 0L, jackpotName = "", roomList = Count(tier) });
+				s.SendGame(Domino.GameId, SubRoomPlayerCount, new { jackpotCoin = Jackpot, jackpotName = JackpotWinner, roomList = Count(tier) });
 			}
 		}
 	}
