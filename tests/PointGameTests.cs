@@ -99,6 +99,24 @@ public class PointGameTests
 			"click DyUIRoot/MessageBoxPageVertical/mOkButton", "until LobbyPageVertical/mCoinText", "wait 10", "show");
 	}
 
+	// The player checks on each of his turns until done (read under the server's lock) holds.
+	private static void CheckUntil(Player player, GameServer.Domino.Table table, Func<bool> done)
+	{
+		for (int i = 0; i < 40; i++)
+		{
+			bool myTurn;
+			lock (GameServer.Server.Sync)
+			{
+				if (done())
+				{
+					return;
+				}
+				myTurn = table.Turn == 1;
+			}
+			Play(player, myTurn ? "click " + Confirm + "/mCheckButton" : "wait 1", "wait 30");
+		}
+	}
+
 	[Fact]
 	public void SitsAtThePointTableAndChecksOnItsTurn()
 	{
@@ -167,19 +185,7 @@ public class PointGameTests
 		{
 			table = (GameServer.Domino.Table)GameServer.State.FindAccount(account).Room.Game;
 		}
-		for (int i = 0; i < 40; i++)
-		{
-			bool myTurn;
-			lock (GameServer.Server.Sync)
-			{
-				myTurn = table.Turn == 1;
-				if (myTurn && table.GameNum >= 2)
-				{
-					break;
-				}
-			}
-			Play(player, myTurn ? "click " + Confirm + "/mCheckButton" : "wait 1", "wait 30");
-		}
+		CheckUntil(player, table, () => table.Turn == 1 && table.GameNum >= 2);
 		string screen = Play(player, "wait 10", "show");
 		lock (GameServer.Server.Sync)
 		{
@@ -258,17 +264,8 @@ public class PointGameTests
 			table.JackpotStake[a.Id] = 100;
 			pool = GameServer.PointGame.Jackpot;
 		}
-		string screen = "";
-		for (int i = 0; i < 40 && !screen.Contains("PointGameWinJackpotPage"); i++)
-		{
-			bool myTurn;
-			lock (GameServer.Server.Sync)
-			{
-				myTurn = table.Turn == 1 && table.GameNum == 1;
-			}
-			screen = Play(player, myTurn ? "click " + Confirm + "/mCheckButton" : "wait 1", "wait 30", "show");
-		}
-		screen = Play(player, "wait 45", "show");
+		CheckUntil(player, table, () => GameServer.PointGame.Jackpot != pool);
+		string screen = Play(player, "until PointGameWinJackpotPage/mContentText \"5000\"", "show");
 		Assert.Contains("DyUIRoot/PointGameWinJackpotPage/mContentText \"5000\"", screen);
 		lock (GameServer.Server.Sync)
 		{
