@@ -4,7 +4,7 @@ using Xunit;
 
 // Issue 6: the domino table (game 5), against the server stand-in: a player of the test's own sits
 // at a table of its own stake, with the server's two players.
-[Collection("The domino tables")] // the point table's tests sit at the same stakes' tables
+[Collection("Shared tables, draws and engine")] // the point table's tests sit at the same stakes' tables
 public class DominoTests
 {
 	private const string Seat = "UIGame5Root/mPlayerRoot/PlayerInfo_0 (0)/mUIGame4PlayerPokerGame";

@@ -7,7 +7,7 @@ using Xunit;
 
 // Issue 17: the lottery's bet-type panels. The rules their bets rest on, on the engine stand-in in
 // this process: a row inside the shown panel of the lottery root, keyed as the keypad keys it.
-[Collection("The domino tables")] // its row test runs the engine stand-in in this process, as the point table's tests do
+[Collection("Shared tables, draws and engine")] // its row test runs the engine stand-in in this process, as the point table's tests do; its bets draw the lottery LotteryTests reads
 public class LotteryPanelTests
 {
 	private static T Row<T>() where T : Component

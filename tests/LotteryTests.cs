@@ -5,6 +5,7 @@ using Xunit;
 // root, the winning numbers with their plays and winners, the slip refused when empty, the bet
 // list, the setting (layout), the live draw, the last-amount roll, the way back to
 // the lobby. Each test has its own account; the draws a test needs are made on the server.
+[Collection("Shared tables, draws and engine")] // LotteryPanelTests draws the same country's lottery
 public class LotteryTests
 {
 	private const string Root = "UIGame40Root/";

@@ -8,7 +8,7 @@ using Xunit;
 // Skin 11 is the build's app identifier, which the engine stand-in does not let a run choose: these
 // tests run the program in this process (one at a time, in this class) and set the skin its login
 // reads from the identifier before the lobby opens.
-[Collection("The domino tables")] // the domino tests sit at the same stakes' tables
+[Collection("Shared tables, draws and engine")] // the domino tests sit at the same stakes' tables
 public class PointGameTests
 {
 	private const string Hall = "DyUIRoot/PointGameRoomPage";
