@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using System.Text.RegularExpressions;
 using GameServer;
 using Xunit;
 
@@ -25,6 +24,13 @@ public class FiveDragonNewTests
 	// (1 and 2 count in coins, 3 and 4 in points of 10 coins); ROWS are the next spins' rows (top, middle, bottom).
 	private static List<string> Enter(Account a, int room, params string[][] rows)
 	{
+		return EnterForm(a, "UIRoomFiveDragonNewForVertical", room, Root + "m_GameTextScp/m_RoomIdText", rows);
+	}
+
+	// Logs in, opens the five-dragon room form FORM from the lobby's slot item, enters the room at that index and waits
+	// until SHOWN shows; ROWS are the next spins' rows.
+	internal static List<string> EnterForm(Account a, string form, int room, string shown, params string[][] rows)
+	{
 		lock (Server.Sync)
 		{
 			FiveDragonNew.StackedRows.Clear();
@@ -40,8 +46,8 @@ public class FiveDragonNewTests
 			"type DyUIRoot/LoginPage/mPasswordInputField " + a.Password,
 			"click DyUIRoot/LoginPage/mLoginButton", "until LobbyPageVertical/mNameText", "wait 30",
 			"click DyUIRoot/LobbyPageVertical/mLoopView/17", "wait 30", "click DyUIRoot/LobbyPageVertical/mLoopView/17",
-			"until m_Content/" + room + "/m_PlayButton", "click DyUIRoot/UIRoomFiveDragonNewForVertical/m_Content/" + room + "/m_PlayButton",
-			"until " + Root + "m_GameTextScp/m_RoomIdText", "wait 10",
+			"until m_Content/" + room + "/m_PlayButton", "click DyUIRoot/" + form + "/m_Content/" + room + "/m_PlayButton",
+			"until " + shown, "wait 10",
 		};
 	}
 
@@ -54,9 +60,7 @@ public class FiveDragonNewTests
 	// The text a path shows on the screen printed after the mark.
 	internal static string Shown(string screen, string mark, string path)
 	{
-		string after = screen.Substring(screen.LastIndexOf(mark));
-		Match m = Regex.Match(after, "^" + Regex.Escape(path) + " \"(.*)\"$", RegexOptions.Multiline);
-		return m.Success ? m.Groups[1].Value : null;
+		return Harness.Shown(screen.Substring(screen.LastIndexOf(mark)), path);
 	}
 
 	// The server's next draws of a kind, for the test.

@@ -12,24 +12,7 @@ public class FiveDragonTests
 	// next spins' rows (top, middle, bottom).
 	private static List<string> Enter(Account a, int room, params string[][] rows)
 	{
-		lock (Server.Sync)
-		{
-			FiveDragonNew.StackedRows.Clear();
-			foreach (string[] r in rows)
-			{
-				FiveDragonNew.StackedRows.Enqueue(new[] { r[0].Split(' '), r[1].Split(' '), r[2].Split(' ') });
-			}
-		}
-		return new List<string>
-		{
-			"until LoginPage/mLoginButton", "wait 30",
-			"type DyUIRoot/LoginPage/mUserNameInputField " + a.Name,
-			"type DyUIRoot/LoginPage/mPasswordInputField " + a.Password,
-			"click DyUIRoot/LoginPage/mLoginButton", "until LobbyPageVertical/mNameText", "wait 30",
-			"click DyUIRoot/LobbyPageVertical/mLoopView/17", "wait 30", "click DyUIRoot/LobbyPageVertical/mLoopView/17",
-			"until m_Content/" + room + "/m_PlayButton", "click DyUIRoot/SlotMachine/m_Content/" + room + "/m_PlayButton",
-			"until " + Root + "m_PlayerInfoScp/m_NameText", "wait 10",
-		};
+		return FiveDragonNewTests.EnterForm(a, "SlotMachine", room, Root + "m_PlayerInfoScp/m_NameText", rows);
 	}
 
 	[Fact]

@@ -123,6 +123,13 @@ public static class Harness
 		}
 	}
 
+	// The text a `show` in the screen prints at the path (its first such line), or null.
+	public static string Shown(string screen, string path)
+	{
+		Match m = Regex.Match(screen, "^" + Regex.Escape(path) + " \"(.*)\"$", RegexOptions.Multiline);
+		return m.Success ? m.Groups[1].Value : null;
+	}
+
 	// A name no earlier run has used, for accounts made by a test.
 	public static string NewName(string prefix)
 	{

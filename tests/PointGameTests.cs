@@ -195,13 +195,6 @@ public class PointGameTests
 		LeaveTheTable(player);
 	}
 
-	// The text the screen shows at the path (the first such line), or null.
-	private static string Shown(string screen, string path)
-	{
-		System.Text.RegularExpressions.Match m = System.Text.RegularExpressions.Regex.Match(screen, "(?m)^" + System.Text.RegularExpressions.Regex.Escape(path) + " \"([^\"]*)\"");
-		return m.Success ? m.Groups[1].Value : null;
-	}
-
 	// On his turn the player drags the raise slider up and confirms: the server takes the amount the
 	// page showed from his seat, and the table's pot counts up to the server's pot once the others call.
 	[Fact]
@@ -211,7 +204,7 @@ public class PointGameTests
 		Player player = AtHall(account, 10000000);
 		SitAtTheTable(player, 4);
 		string screen = Play(player, "drag " + Confirm + "/mSlideButton 0 40", "show");
-		long bet = long.Parse(Shown(screen, Confirm + "/mTotalText").Replace(",", ""));
+		long bet = long.Parse(Harness.Shown(screen, Confirm + "/mTotalText").Replace(",", ""));
 		GameServer.Domino.Table table;
 		lock (GameServer.Server.Sync)
 		{
@@ -231,7 +224,7 @@ public class PointGameTests
 		}
 		screen = Play(player, "until " + Table + "/mTableJackPotText \"" + NumberFormatter.bds(pot) + "\"", "show");
 		Assert.Equal(3 * (20000 + bet), pot);
-		Assert.Equal(NumberFormatter.bds(table.Chips[1]), Shown(screen, Table + "/mPlayerRoot/PlayerInfo_1 (1)/mUIGame4PlayerPokerGame/mChipsText"));
+		Assert.Equal(NumberFormatter.bds(table.Chips[1]), Harness.Shown(screen, Table + "/mPlayerRoot/PlayerInfo_1 (1)/mUIGame4PlayerPokerGame/mChipsText"));
 		LeaveTheTable(player);
 	}
 
@@ -284,10 +277,10 @@ public class PointGameTests
 		SitAtTheTable(player, 1);
 		string chat = "DyUIRoot/PointGameChatPage/UIPointChatPage/0/mShorMsgRootObj/mShorMsgPrefabObj(Clone)";
 		string screen = Play(player, "click " + Table + "/mChatButton", "until " + chat + "/mItemText", "wait 15", "show");
-		string line = Shown(screen, chat + "/mItemText");
+		string line = Harness.Shown(screen, chat + "/mItemText");
 		Assert.False(string.IsNullOrEmpty(line));
 		screen = Play(player, "click " + chat + "/mItemButton", "until PlayerInfo_1 (1)/mTalk/mContentWord", "show");
-		Assert.Equal(line, Shown(screen, Table + "/mPlayerRoot/PlayerInfo_1 (1)/mTalk/mContentWord"));
+		Assert.Equal(line, Harness.Shown(screen, Table + "/mPlayerRoot/PlayerInfo_1 (1)/mTalk/mContentWord"));
 		LeaveTheTable(player);
 	}
 
@@ -301,8 +294,8 @@ public class PointGameTests
 		string screen = Play(player, "click " + Table + "/mPlayerRoot/PlayerInfo_1 (1)/mUIGame4PlayerPokerGame/mHeadButton",
 			"until PointGameProfilePage/InfoDetailForPointGame/0/mNameText", "show");
 		string profile = "DyUIRoot/PointGameProfilePage/InfoDetailForPointGame/0/";
-		Assert.Equal(account, Shown(screen, profile + "mNameText"));
-		Assert.Equal(Shown(screen, Table + "/mPlayerRoot/PlayerInfo_1 (1)/mUIGame4PlayerPokerGame/mChipsText"), Shown(screen, profile + "mChips"));
+		Assert.Equal(account, Harness.Shown(screen, profile + "mNameText"));
+		Assert.Equal(Harness.Shown(screen, Table + "/mPlayerRoot/PlayerInfo_1 (1)/mUIGame4PlayerPokerGame/mChipsText"), Harness.Shown(screen, profile + "mChips"));
 		LeaveTheTable(player);
 	}
 }

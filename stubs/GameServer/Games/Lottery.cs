@@ -176,10 +176,10 @@ namespace GameServer
 			}
 		}
 
-		/// <summary>A Kombinasi bet takes its second pick from the play's table, on another place.</summary>
-		static string QuickCheck(Bet b)
+		/// <summary>Whether a Kombinasi bet lacks its second pick from the play's table, on another place.</summary>
+		static bool TakesOnePlace(Bet b)
 		{
-			return b.roomType == 13 && (b.betType_2 < 2001 || b.betType_2 > 2016 || (b.betType - 2001) / 4 == (b.betType_2 - 2001) / 4) ? "A Kombinasi bet takes two places" : "";
+			return b.roomType == 13 && (b.betType_2 < 2001 || b.betType_2 > 2016 || (b.betType - 2001) / 4 == (b.betType_2 - 2001) / 4);
 		}
 
 		/// <summary>The digits a bet of the 4D play reads.</summary>
@@ -369,9 +369,9 @@ namespace GameServer
 			{
 				return "A bet is " + MinBet + " to " + MaxBet;
 			}
-			if (QuickCheck(b).Length > 0)
+			if (TakesOnePlace(b))
 			{
-				return QuickCheck(b);
+				return "A Kombinasi bet takes two places";
 			}
 			b.odds = odds.odds;
 			b.odds_1 = odds.odds_1;
