@@ -63,7 +63,7 @@ public class LotteryLayout : MonoBehaviour
 	public static void LotteryPage()
 	{
 		GameObject page = (GameObject)Resources.Load("LotteryPage");
-		page.GetComponent<UILotteryPage>();
+		page.GetComponent<UILotteryPage>(); // the placeholder takes the page's script first, as the real prefab holds it
 		foreach (string video in new[] { "videoObj", "videoObjS" })
 		{
 			page.transform.Find(video).gameObject.AddComponent<UILotteryLiveInit>();

@@ -296,7 +296,6 @@ public class Player
 		return text == null ? "no text " + from : Type(to, text.text);
 	}
 
-	// Turns the device: landscape becomes portrait and back.
 	// Presses the object at PATH and lets go N frames later, as a finger held on a button.
 	private string Hold(string path, int frames)
 	{
@@ -354,6 +353,7 @@ public class Player
 		return string.Empty;
 	}
 
+	// Turns the device: landscape becomes portrait and back.
 	private string Rotate()
 	{
 		bool portrait = Screen.width > Screen.height;
