@@ -19,7 +19,7 @@ public class CStateGame : ml
 
 	public override void yd()
 	{
-		// P03: the player is out of the room he entered.
+		// The player is out of the room he entered.
 		RenteZo<LobbyManager>.GetInstance().LeaveRoom();
 		SceneManager.LoadScene(HOME_SCENE);
 	}

@@ -27,7 +27,7 @@ internal static class CUIUtility
         if (go != null)
         {
             go.name = name;
-            // P02: a slot game's room page holds its page script, as its prefab does
+            // A slot game's room page holds its page script, as its prefab does
             if (RoomPageScripts.ContainsKey(form))
             {
                 go.AddComponent(RoomPageScripts[form]);
@@ -66,7 +66,7 @@ internal static class CUIUtility
     /// </summary>
     internal static string GetFormName(int gameId, EFormCategory category, int index)
     {
-        // P02: the new versions (1017) have their room pages in UIManager's scratch table
+        // The new versions (1017) have their room pages in UIManager's scratch table
         string scratch = UIManager.GetScratchPagePath(gameId, UIManager.ScratchPageName.RoomPage, index);
         return string.IsNullOrEmpty(scratch) ? UIManager.GetRoomPagePath(gameId.ToString()) : scratch;
     }

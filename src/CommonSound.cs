@@ -10,6 +10,6 @@ public static class CommonSound
 	public const string ENTER_LOBBY = "ui_enter_lobby";
 	public const string BGM_LOGIN = "bgm_login";
 	public const string BGM_LOBBY = "bgm_lobby";
-	// P08: the room-show sound the Big2 chat page stops
+	// The room-show sound the Big2 chat page stops
 	public const string FORT_ROOM_SHOW = "ui_room_show";
 }

@@ -29,12 +29,10 @@ public static class GameDefine
 		FiveDragonNew = 1017,
 		SuperDragon,
 		End,
-		// P12
 		SuperDragonDeluxe = 20,
 		BirdsParty = 21,
 	}
 
-	// P12
 	/// <summary>
 	/// A log line marked with its level: 1 before a change, 2 after it, 4 a failure.
 	/// </summary>

@@ -156,8 +156,8 @@ public class GameIDManager : MonoBehaviour
 	{
 	}
 
-	// P15: the hooks UIGame40Root calls on the chosen panel. A panel overrides those it answers;
-	// the others do what the first commit's hooks above do, or nothing.
+	// The hooks UIGame40Root calls on the chosen panel. A panel overrides those it answers;
+	// the others do what the hooks above do, or nothing.
 	public virtual void __onInit(int _roomType)
 	{
 		SetRoomTypeA(_roomType);
@@ -245,7 +245,7 @@ public class GameIDManager : MonoBehaviour
 	{
 	}
 
-	// P15: other names the panels give their own steps (each panel calls them itself or not at all).
+	// Other names the panels give their own steps (each panel calls them itself or not at all).
 	public virtual void UpdateSlipData(LotteryProto.oneRoom room) { }
 	public virtual void OnClickEnter() { }
 	public virtual void ResetLastAmountAni() { }

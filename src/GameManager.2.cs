@@ -11,7 +11,7 @@ public partial class GameManager
     public bool enableVertical;
 
     /// <summary>
-    /// The sound assets of the games this build carries.
+    /// The sound assets of the games the client has.
     /// </summary>
     internal string[] GetSoundNameList()
     {
@@ -23,7 +23,7 @@ public partial class GameManager
         mCurrentFunc = func;
     }
 
-    // P02: the slot lobby reopens the room of the function (or sub-game) in use after a download.
+    // The slot lobby reopens the room of the function (or sub-game) in use after a download.
     public FuncType GetCurrentFunc()
     {
         return mCurrentFunc;
@@ -41,7 +41,7 @@ public partial class GameManager
         mCurSubGameID = gameId;
     }
 
-    // P03: the room page the player goes back to from a game.
+    // The room page the player goes back to from a game.
 
     private string mCurrentFuncGame = string.Empty;
 
@@ -63,7 +63,7 @@ public partial class GameManager
         mCurrentFuncRoomType = roomType;
     }
 
-    // P02: the slot games' packages downloaded to this device (UIDoItemDownScp), one file a game
+    // The slot games' packages downloaded to this device (UIDoItemDownScp), one file a game
     // under persistentDataPath/bundles.
 
     private static string DownloadFolder
@@ -90,7 +90,6 @@ public partial class GameManager
         System.IO.File.WriteAllBytes(System.IO.Path.Combine(DownloadFolder, game), package);
     }
 
-    // P06
     private string mInMyGameID;
 
     /// <summary>
@@ -101,7 +100,6 @@ public partial class GameManager
         mInMyGameID = gameId;
     }
 
-    // P07
     private int mLastRoomType;
 
     /// <summary>
@@ -112,7 +110,6 @@ public partial class GameManager
         mLastRoomType = roomType;
     }
 
-    // P12
     /// <summary>
     /// The text of why the server sent the player back to the lobby: a text id, or the words
     /// themselves; empty for none (the player's own choice).

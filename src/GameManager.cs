@@ -315,7 +315,6 @@ public partial class GameManager : RenteZo<GameManager>
         return strKey;
     }
 
-    // P08
     /// <summary>
     /// The room type of the room the player goes back from; the room page opens on it again.
     /// </summary>

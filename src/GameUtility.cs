@@ -6,7 +6,7 @@ public static class GameUtility
 	public enum Game
 	{
 		FiveDragonNew = 1017,
-		// P02: the slot games the bank records' rows open the record pages of
+		// The slot games the bank records' rows open the record pages of
 		CashCove = 18,
 		SuperDragon = 19,
 		SuperDragonDeluxe = 20,

@@ -9,7 +9,7 @@ public enum GlobalEventType
 	/// </summary>
 	SC_QUICKSEAT_INFO = 19,
 
-	// P05: the point table's events, fired by its root (RootForPointGame) from the room's messages.
+	// The point table's events, fired by its root (RootForPointGame) from the room's messages.
 	enGlobalEvent_GameStart = 51,
 	enGlobalEvent_ClientStatusChanged = 52,
 	enGlobalEvent_RoomMemberStatusChanged = 53,
@@ -19,7 +19,6 @@ public enum GlobalEventType
 	enGlobalEvent_JackPot_Push = 57,
 	enGlobalEvent_GameReconnect = 58,
 
-	// P12
 	/// <summary>
 	/// A room page's table list arrived: the newcomer's guide may go on.
 	/// </summary>

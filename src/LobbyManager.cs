@@ -22,14 +22,13 @@ public class LobbyManager : RenteZo<LobbyManager>
 		NetManager.AddCmdHandler(ServerCmd.CMD_SET_PLAYER_INFO, new NetManager.EventHandlerNetPkgMsg(OnSetPlayerInfoRES));
 		NetManager.AddCmdHandler(ServerCmd.CMD_ROOM_ENTER, new NetManager.EventHandlerNetPkgMsg(OnRoomEnterRES));
 		AddNumberGameHandlers();
-		// P13: the slot's and Five Joker's room lists, the games' words and their history queries
+		// The slot's and Five Joker's room lists, the games' words and their history queries
 		gf.Init();
 		KFrame.Init();
 		CSProxySender.Init();
-		// P05
 		AddPointHallHandlers();
 		AddSuperDragonHandlers();
-		// P14: the lottery's messages
+		// The lottery's messages
 		LotteryMessage.Init();
 		NetManager.AddCmdHandler(ServerCmd.CMD_QUERY_GAMEHISTORY, new NetManager.EventHandlerNetPkgMsg(OnQueryGameHistoryRES));
 		NetManager.AddCmdHandler(ServerCmd.CMD_BROADCAST, new NetManager.EventHandlerNetPkgMsg(OnBroadcastRES));
@@ -124,7 +123,7 @@ public class LobbyManager : RenteZo<LobbyManager>
 		RenteZo<GlobalEventNotify>.GetInstance().FireEvent(ObSystemEventType.ChangeMasterHead, null);
 	}
 
-	// P02: the lobby pages' requests (bank, jackpot, quick seat, mail, profile, log out) and their
+	// The lobby pages' requests (bank, jackpot, quick seat, mail, profile, log out) and their
 	// replies.
 
 	private ClientProto.SC_CMD_QUICKSEAT_INFO_body mQuickSeatConfig;
@@ -397,7 +396,6 @@ public class LobbyManager : RenteZo<LobbyManager>
 		RenteZo<GlobalEventNotify>.GetInstance().FireEvent((int)TexasGameEvent.TexasEvent_QueryHistoryRsp, res.body);
 	}
 
-	// P06
 	/// <summary>
 	/// Why the last game sent the player back to the lobby, empty when it was the player's choice.
 	/// </summary>
@@ -502,7 +500,7 @@ public class LobbyManager : RenteZo<LobbyManager>
 		RenteZo<GlobalEventNotify>.GetInstance().FireEvent(SICBO_QUERY_ROOMLIST_EVENT, data);
 	}
 
-	// P07: the player's chair, the tables of the game a room page shows
+	// The player's chair, the tables of the game a room page shows
 
 	/// <summary>
 	/// Event fired with the room list of the current game when it arrives.
@@ -584,7 +582,7 @@ public class LobbyManager : RenteZo<LobbyManager>
 		RenteZo<GlobalEventNotify>.GetInstance().FireEvent(EVENT_ROOM_LIST, mCurRoomList);
 	}
 
-	// P08: the Big2 room lists and the table chat
+	// The Big2 room lists and the table chat
 
 	/// <summary>
 	/// The lobby page under the room pages, null when none is up.
@@ -641,7 +639,7 @@ public class LobbyManager : RenteZo<LobbyManager>
 		NetManager.Send(JsonUtility.ToJson(new CS_CMD_ROOM_CHAT { cmd = (int)ServerCmd.CMD_ROOM_CHAT, isEmoji = isEmoji, content = content }), false);
 	}
 
-	// P03: the room lists, the seat and the room's chat.
+	// The room lists, the seat and the room's chat.
 
 	private System.Collections.Generic.Queue<string> mBroadcastQueue = new System.Collections.Generic.Queue<string>();
 
@@ -785,7 +783,7 @@ public class LobbyManager : RenteZo<LobbyManager>
 		mTargetGameId = gameId;
 	}
 
-	// P04: the domino table's bets and the seat offset of its layout.
+	// The domino table's bets and the seat offset of its layout.
 
 	private int mSeatOffset = -1;
 
@@ -822,7 +820,6 @@ public class LobbyManager : RenteZo<LobbyManager>
 		UIManager.SendGameMessage(ServerCmd.CMD_GAME_MESSAGE, gameId, 7, JsonUtility.ToJson(new DominoProto.SC_SUBS_ADD_CHIPS { addToJetton = takeMoney }));
 	}
 
-	// P11
 	private List<string> mComGameAssets = new List<string>();
 
 	/// <summary>
@@ -833,7 +830,7 @@ public class LobbyManager : RenteZo<LobbyManager>
 		return mComGameAssets;
 	}
 
-	// P05: the point hall's rooms (the domino game when LoginManager.IsSkin11) and their seated counts
+	// The point hall's rooms (the domino game when LoginManager.IsSkin11) and their seated counts
 
 	/// <summary>
 	/// The domino game's sub-commands the point hall asks with: its rooms of a stake (as box asks) and
@@ -896,7 +893,6 @@ public class LobbyManager : RenteZo<LobbyManager>
 		RenteZo<GlobalEventNotify>.GetInstance().FireEvent((int)GameEventFile.EGameEventTypeCore.QUERY_ROOM_PLAYER_COUNT_NOTIFY, new RoomPlayerCountEvent { playerCount = count });
 	}
 
-	// P12
 	private static readonly string[] SuperDragonGameIds = { "19", "20", "21" };
 
 	/// <summary>
@@ -951,7 +947,6 @@ public class LobbyManager : RenteZo<LobbyManager>
 		RenteZo<GlobalEventNotify>.GetInstance().FireEvent(SLOT_ROOM_LIST_EVENT, data);
 	}
 
-	// P09
 	private List<string> mMessageCache = new List<string>();
 
 	/// <summary>
@@ -962,7 +957,6 @@ public class LobbyManager : RenteZo<LobbyManager>
 		return mMessageCache;
 	}
 
-	// P14
 	/// <summary>
 	/// Asks the lottery for its countries (sub-command 11); its page hears them as a game message.
 	/// </summary>

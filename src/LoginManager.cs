@@ -959,7 +959,7 @@ public sealed class LoginManager : RenteZo<LoginManager>
 		End = 26
 	}
 
-	// P02: what the store and take-coin pages read of the account. No login of this server names an
+	// What the store and take-coin pages read of the account. No login of this server names an
 	// invite environment or a monthly card, so those stay empty.
 
 	internal string InviteIdInvironmentName { get; private set; }
@@ -1016,7 +1016,6 @@ public sealed class LoginManager : RenteZo<LoginManager>
 		mAccountBaseInfo.coin = jetton;
 	}
 
-	// P08
 	/// <summary>
 	/// Logged in while the server's account answer is held.
 	/// </summary>
@@ -1025,7 +1024,6 @@ public sealed class LoginManager : RenteZo<LoginManager>
 		return this.mAccountBaseInfo != null;
 	}
 
-	// P05
 	/// <summary>
 	/// An agent sells coins to players: the point hall shows him the cashier even when it is closed.
 	/// </summary>

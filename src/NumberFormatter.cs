@@ -1,5 +1,5 @@
 /// <summary>
-/// The coin numbers the pages show (the first commit's UiAnimationHelpers and UIGame18Text call it by
+/// The coin numbers the pages show (UiAnimationHelpers and UIGame18Text call it by
 /// this name): digits grouped by thousands with commas, as 1,234,567, the same as WelrovoUtils.CountByDot.
 /// </summary>
 public static class NumberFormatter

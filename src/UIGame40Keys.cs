@@ -245,7 +245,7 @@ public class UIGame40Keys : MonoBehaviour
             }
         }        
     }
-        // P14: what the roots call on the keypad
+    // What the roots call on the keypad
     //数字或金额: the pay row shows while the keys enter an amount
     public void SetNum(bool isNum)
     {

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// P15: the lottery root's members that only the bet-type panels and their rows call: a row picked,
+/// The lottery root's members that only the bet-type panels and their rows call: a row picked,
 /// the keypad turned to the digits or the stake, the confirm key, the odds and bets of a room.
 /// The rows call them under several names; each name below hands on to one of these.
 /// </summary>

@@ -590,7 +590,7 @@ public class Game16QuickBet : GameIDManager
     }
     public override void GetKongqueType(int a) { }
 
-    // P15: the root's names for BackGameTypes and ShowGameType.
+    // The root's names for BackGameTypes and ShowGameType.
     public void ClearText() { BackGameTypes(); }
     public void InitBetUIQuick(int a) { ShowGameType(a); }
 }

@@ -1736,13 +1736,13 @@ public partial class UIGame40Root : MonoBehaviour
     {
         ShowTip(str);
     }
-    // P14: the scene's root starts itself
+    // The scene's root starts itself
     void Start()
     {
         InitRoot();
     }
 
-    // P14: what the keypad and the last-amount roll call on the root
+    // What the keypad and the last-amount roll call on the root
     //加入注单: the shown panel adds its pick to the slip
     public void AddSlip()
     {

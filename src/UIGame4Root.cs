@@ -678,7 +678,6 @@ public class UIGame4Root : MonoBehaviour
 
 	#endregion
 
-	// P02
 	/// <summary>
 	/// mSetOpenSet[n, i] is 1 where seat widget i is used at a table of n players: the first n, as
 	/// Init opens them (the hand history page lays its seats out by it).

@@ -2210,7 +2210,7 @@ public class UIGame8Root : MonoBehaviour
         }
         mNetProblemShown = !connected;
     }
-    // P14: the lottery's live stream closes the Bandar table's page while its stream is off
+    // The lottery's live stream closes the Bandar table's page while its stream is off
     public void Close()
     {
         base.gameObject.SetActive(false);

@@ -74,7 +74,7 @@ public class UILobby : MonoBehaviour
         if (!string.IsNullOrEmpty(path))
         {
             GameObject page = UIManager.ShowPage(path, false);
-            // P03: the room page's own script, as its prefab holds it.
+            // The room page's own script, as its prefab holds it.
             if (gameType == "4")
             {
                 page.GetComponent<UIRoomPage>();
@@ -96,29 +96,29 @@ public class UILobby : MonoBehaviour
             if (page != null && script != null)
             {
                 page.AddComponent(script);
-                // P02: the slot lobby shows its games' download states and asks for their players
+                // The slot lobby shows its games' download states and asks for their players
                 if (script == typeof(UIRoomSlotMachine))
                 {
                     page.GetComponent<UIRoomSlotMachine>().RefrashSlitomachineRec();
                 }
             }
-            // P08: the Big2 room page lists the rooms of its first room type
+            // The Big2 room page lists the rooms of its first room type
             else if (gameType == "14")
             {
                 page.GetComponent<UIBig2RoomPage>().OpenRoomPage(gameType, 0);
             }
-            // P13: Five Joker's room page asks for the rooms of its first ratio
+            // Five Joker's room page asks for the rooms of its first ratio
             else if (gameType == "30")
             {
                 page.GetComponent<UIRoomFivePage>().RequestRoomDataSubs(gameType);
             }
-            // P10: the slot list's new five-dragon item opens the game's room page (UIRoomSlotMachine.OnSubGameToOpen
+            // The slot list's new five-dragon item opens the game's room page (UIRoomSlotMachine.OnSubGameToOpen
             // with "1017"); until that list is in the build the lobby's item opens it over the slot lobby.
             if (gameType == "17" && CyveraConst.NewVersionFourDragon)
             {
                 UIManager.OpenScratchPage((int)GameUtility.Game.FiveDragonNew, UIManager.ScratchPageName.RoomPage).GetComponent<Game17New.UIRoomDragonNewPage>();
             }
-            // P09: with the new version off, the old five dragons' room form, which lists the same rooms.
+            // With the new version off, the old five dragons' room form, which lists the same rooms.
             else if (gameType == "17")
             {
                 CUIUtility.Instantiate(CUIUtility.FiveDragonRoomForm, CyveraConst.FiveDragonGameName).GetComponent<Game17New.UIRoomDragonNewPage>();
@@ -134,7 +134,7 @@ public class UILobby : MonoBehaviour
         UIManager.HidePage(UIManager.GetTopPageName());
     }
 
-    // P02: the lobby's buttons open the common pages by the paths UIManager names; the player's
+    // The lobby's buttons open the common pages by the paths UIManager names; the player's
     // head, name and coins stand in mPlayerInfo.
 
     [SerializeField]

@@ -91,7 +91,7 @@ public partial class UIManager
         return string.Empty;
     }
 
-    // P02: the lobby's own profile page (the head in the lobby opens it).
+    // The lobby's own profile page (the head in the lobby opens it).
     public static string ProfilePage_PATH = "Prefabs/UI/ProfilePage";
 
     /// <summary>
@@ -114,11 +114,11 @@ public partial class UIManager
                 return typeof(UIRoomBanderADQPage);
             case "11":
                 return typeof(UIRoomBanderSaKongPage);
-            // P05: skin 11 shows the domino game's rooms in the point hall
+            // Skin 11 shows the domino game's rooms in the point hall
             case "5":
                 return LoginManager.IsSkin11 ? typeof(UIPointGameHallPage) : null;
         }
-        // P02: the slot games' page is the slot lobby
+        // The slot games' page is the slot lobby
         return GetRoomPagePath(gameType) == EVROLIA_SETTING_PAGE_SLOTMACHINE ? typeof(UIRoomSlotMachine) : null;
     }
 }

@@ -1,7 +1,7 @@
 using DG.Tweening;
 using UnityEngine;
 
-// P10: the new five-dragon slot's calls on Utils.
+// The new five-dragon slot's calls on Utils.
 internal partial class Utils
 {
 	/// <summary>

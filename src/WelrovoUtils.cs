@@ -13,12 +13,12 @@ internal static class WelrovoUtils
 	{
 		return value.ToString("#,0", CultureInfo.InvariantCulture);
 	}
-	// P15: a coin amount's text (WriteAllCoinData's callers write it as long.D()).
+	// A coin amount's text (WriteAllCoinData's callers write it as long.D()).
 	internal static string D(this long value)
 	{
 		return CountByDot(value);
 	}
-	// P15: an odds text of the bet rows (odds in parts of 10000, as WriteAllCoinData writes them).
+	// An odds text of the bet rows (odds in parts of 10000, as WriteAllCoinData writes them).
 	internal static void WriteOddsData(this UnityEngine.UI.Text text, int odds)
 	{
 		WriteAllCoinData.HuanSuanOdds_CoinToString_shujuOdds(text, odds);

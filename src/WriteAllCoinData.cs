@@ -297,7 +297,7 @@ public class WriteAllCoinData : MonoBehaviour
 		}
 		return result;
 	}
-	// P15: the names the bet panels write an odds text under (odds in parts of 10000, as above).
+	// The names the bet panels write an odds text under (odds in parts of 10000, as above).
 	public static void WriteData(Text Odds, int number) { HuanSuanOdds_CoinToString_shujuOdds(Odds, number); }
 	// the quick bet's and Kembang-Kempis rows read their odds back from the text: the plain number
 	public static void gmd(Text Odds, int number) { _CoinToString_shujuByChannelId(Odds, number); }
@@ -320,7 +320,7 @@ public class WriteAllCoinData : MonoBehaviour
 		return number.D();
 	}
 
-	// P14: the name of a lottery country (1 to 6) over its pool
+	// The name of a lottery country (1 to 6) over its pool
 	public static string GetGameName(int countryType)
 	{
 		string[] names = { "", "SINGAPORE", "HONGKONG", "SYDNEY", "TAIWAN", "CHINA", "KOREA" };

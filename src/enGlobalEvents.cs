@@ -5,7 +5,7 @@ public enum enGlobalEvents
 {
 	GAME_MESSAGE_NOTIFY = 9,
 	ROOM_REVERT = 14,
-	// P14: the room's data (the lottery roots' 6), a game's word (cmd 109), the lottery's winning
+	// The room's data (the lottery roots' 6), a game's word (cmd 109), the lottery's winning
 	// numbers (cmd 107) and a draw's winners (cmd 108)
 	ROOM_DATA = 6,
 	LOBBY_WORD_GAME = 26,

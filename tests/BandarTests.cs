@@ -3,7 +3,7 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
 
-// Issue 9: the Bandar games (8 DaDu, 9 Q, 10 ADuQ, 11 Sakong): a table picked in the room page or by
+// The Bandar games (8 DaDu, 9 Q, 10 ADuQ, 11 Sakong): a table picked in the room page or by
 // the quick seat, sitting as a player or as the bandar, the bet, the dice or cards, the result
 // against the bandar, the table's pages and the way back to the lobby. Each test has its own account
 // and table, as the server keeps both between tests.

@@ -3,7 +3,7 @@ using System.Linq;
 using GameServer;
 using Xunit;
 
-// Issue 10: Big2 (game 14) from the lobby: room, seat, buy-in, the hand, moves, pages, back to the lobby.
+// Big2 (game 14) from the lobby: room, seat, buy-in, the hand, moves, pages, back to the lobby.
 public class Big2Tests
 {
 	private const string Table = "UIGame14Root/";

@@ -3,7 +3,7 @@ using System.Linq;
 using GameServer;
 using Xunit;
 
-// Issue 13: the Cash Cove slot (game 18): spins, the free game, back to the lobby.
+// The Cash Cove slot (game 18): spins, the free game, back to the lobby.
 public class CashCoveTests
 {
 	private const string Game = "UIGame18Root/";

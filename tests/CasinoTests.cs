@@ -3,7 +3,7 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
 
-// Issue 8: the number games' tables, roulette (7), oglok (12) and sicbo (13), from the lobby.
+// The number games' tables, roulette (7), oglok (12) and sicbo (13), from the lobby.
 public class CasinoTests
 {
 	private const string Room = "DyUIRoot/NumberGameRoomPage/";

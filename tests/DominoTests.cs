@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Xunit;
 
-// Issue 6: the domino table (game 5), against the server stand-in: a player of the test's own sits
+// The domino table (game 5), against the server stand-in: a player of the test's own sits
 // at a table of its own stake, with the server's two players.
 [Collection("Shared tables, draws and engine")] // the point table's tests sit at the same stakes' tables
 public class DominoTests

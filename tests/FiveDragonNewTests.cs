@@ -3,7 +3,7 @@ using System.Linq;
 using GameServer;
 using Xunit;
 
-// Issue 12: the new five-dragon slot (game 17).
+// The new five-dragon slot (game 17).
 [Collection("Game17")]
 public class FiveDragonNewTests
 {

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using GameServer;
 using Xunit;
 
-// Issue 11: the old five-dragon slot (game 17, Evrolia), in a build with CyveraConst.NewVersionFourDragon off.
+// The old five-dragon slot (game 17, Evrolia), in a build with CyveraConst.NewVersionFourDragon off.
 [Collection("Game17")]
 public class FiveDragonTests
 {

@@ -2,7 +2,7 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
 
-// Issue 4: the lobby pages (bank, mail, store, settings, profile, announcements, jackpot, quick
+// The lobby pages (bank, mail, store, settings, profile, announcements, jackpot, quick
 // seat), against the server stand-in.
 public class LobbyPagesTests
 {

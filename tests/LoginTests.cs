@@ -1,6 +1,6 @@
 using Xunit;
 
-// Issue 3: log in, register and reach the lobby, against the server stand-in.
+// Log in, register and reach the lobby, against the server stand-in.
 public class LoginTests
 {
 	private const string Page = "DyUIRoot/LoginPage/";

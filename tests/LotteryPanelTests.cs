@@ -5,7 +5,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Issue 17: the lottery's bet-type panels. The rules their bets rest on, on the engine stand-in in
+// The lottery's bet-type panels. The rules their bets rest on, on the engine stand-in in
 // this process: a row inside the shown panel of the lottery root, keyed as the keypad keys it.
 [Collection("Shared tables, draws and engine")] // its row test runs the engine stand-in in this process, as the point table's tests do; its bets draw the lottery LotteryTests reads
 public class LotteryPanelTests

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using Xunit;
 
-// Issue 16: the lottery (game 40): a country chosen on the lobby's lottery page, its plays at the
+// The lottery (game 40): a country chosen on the lobby's lottery page, its plays at the
 // root, the winning numbers with their plays and winners, the slip refused when empty, the bet
 // list, the setting (layout), the live draw, the last-amount roll, the way back to
 // the lobby. Each test has its own account; the draws a test needs are made on the server.

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using Xunit;
 
-// Issue 15: Five Joker poker (game 30): a hand dealt, cards held, the draw, the hand's type and its
+// Five Joker poker (game 30): a hand dealt, cards held, the draw, the hand's type and its
 // win taken or gambled, a room's big hands, the way back to the lobby; Nostrum Gems (game 25): the
 // spin, auto spin, the multiplier and the rule page. Each test has its own account and machine, as
 // the server keeps both between tests; the decks and reels a test needs are stacked on the server.

@@ -4,7 +4,7 @@ using System.Linq;
 using System.Text;
 using Xunit;
 
-// Issue 7: the point hall (the domino game's rooms as skin 11 shows them), against the server stand-in.
+// The point hall (the domino game's rooms as skin 11 shows them), against the server stand-in.
 // Skin 11 is the build's app identifier, which the engine stand-in does not let a run choose: these
 // tests run the program in this process (one at a time, in this class) and set the skin its login
 // reads from the identifier before the lobby opens.

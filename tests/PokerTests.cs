@@ -3,11 +3,9 @@ using System.Linq;
 using GameServer;
 using Xunit;
 
-// Issue 5: the poker tables, Texas Hold'em (game 4) and seven-card poker (game 6).
+// The poker tables, Texas Hold'em (game 4) and seven-card poker (game 6).
 public class PokerTests
 {
-	// The Texas table is out of the build until UITakeCoinPage (its buy-in page) is in: see src/Game.csproj, P03.
-
 	// A new player with coins, logged in and in the lobby.
 	private static List<string> LogIn(Account a)
 	{

@@ -1,6 +1,6 @@
 using Xunit;
 
-// Issue 2: the program starts and shows the login page.
+// The program starts and shows the login page.
 public class StartTests
 {
 	[Fact]

@@ -3,7 +3,7 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
 
-// Issue 14: the slots Super Dragon (19), Super Dragon Deluxe (20) and Birds Party (21). A player the
+// The slots Super Dragon (19), Super Dragon Deluxe (20) and Birds Party (21). A player the
 // server still has at a table comes back to it at login (the room pages that seat a player wait for the
 // slot lobby, UIRoomSlotMachine).
 public class SuperDragonTests

@@ -260,7 +260,6 @@ namespace ClientProto {
   public string gameid;
   public string roomid;
   public long takeInJetton;
-  // P03
   public int roomtype;
  }
 
@@ -304,7 +303,6 @@ namespace ClientProto {
   public RoomMember[] memberlist;
  }
 
- // P06
  [Serializable]
  public class SC_CMD_ROOM_ENTER {
   public int cmd;
@@ -316,7 +314,6 @@ namespace ClientProto {
   public int roomtype;
   public int maxmember;
   public string fixRoomPrivate;
-  // P03
   public string roomid;
  }
 
@@ -325,7 +322,6 @@ namespace ClientProto {
   public int cmd;
  }
 
- // P02
  [Serializable]
  public class SC_CMD_ASSET_CHG {
   public int cmd;
@@ -763,7 +759,6 @@ namespace ClientProto {
   public string refStr;
  }
 
- // P07
  /// <summary>
  /// The room entered: who is in it, and the countdown running at the table.
  /// </summary>
@@ -899,8 +894,6 @@ namespace ClientProto {
   public string reason;
  }
 
- // P08
-
  [Serializable]
  public class CS_SUBS_LOBBY_WORD_7POKER {
   public int cmd;
@@ -927,7 +920,6 @@ namespace ClientProto {
   public string content;
  }
 
- // P03
  [Serializable]
  public class FixRoomTexasInfo {
   public long smallBlind;
@@ -960,7 +952,6 @@ namespace ClientProto {
   public int chair;
   public RoomMember member;
   public long jetton;
-  // P04
   public string reason;
   public int logicSeq;
  }
@@ -980,7 +971,6 @@ namespace ClientProto {
  public class SC_SUBS_LOBBY_WORD_7POKER_body {
   public string word;
  }
- // P05
  /// <summary>
  /// The rooms of a game's stake (cmd 24, asked with CS_CMD_QUERY_ROOMLIST): room ids as lists of
  /// numbers and ranges ("101-110,115"), grouped by seats, take-in limits and blinds.
@@ -1081,7 +1071,6 @@ namespace ClientProto {
   public bool isAgent;
  }
 
- // P11
  /// <summary>
  /// A slot table's player: the name of who plays there, empty when it is free.
  /// </summary>
@@ -1089,7 +1078,6 @@ namespace ClientProto {
   public string nickName;
  }
 
- // P13
  /// <summary>
  /// Asks the lobby of a game for its word (a notice shown over its room page), cmd 109.
  /// </summary>
@@ -1150,7 +1138,6 @@ namespace ClientProto {
   FIX_ROOM_CLIENT_TAG_GAMBLE = 12
  }
 
- // P09
  /// <summary>
  /// A slot game of the slot lobby's list: its players and, for the five dragons, its jackpots
  /// (privateData, the JSON of a Dragon5SoltInfo).
@@ -1168,7 +1155,6 @@ namespace ClientProto {
   public long majorJackPot;
  }
 
- // P14
  /// <summary>
  /// The lottery's winning numbers of a country (cmd 107): each draw's number and the plays it
  /// won (the flags); shioWinBetType is the zodiac of its last two digits.
@@ -1244,7 +1230,6 @@ namespace ClientProto {
   public bool isBetList;
  }
 
- // P10
  /// <summary>
  /// The lobby's commands of the single-player games (CSProxySender.CMD_SINGLG_GAME_GLOBAL_MSG).
  /// </summary>

@@ -4,7 +4,6 @@ namespace DominoProto {
  /// <summary>
  /// Plain [Serializable] classes whose public fields carry the domino game's messages (game id "5").
  /// </summary>
- // P04
  /// <summary>
  /// The room's own settings, the JSON of FixRoomInfo.fixRoomPrivate: the take-in limits, the blind and
  /// the three jackpot stakes.
@@ -212,7 +211,6 @@ namespace DominoProto {
   public long winJetton;
   public int[] handCards;
  }
- // P05
  /// <summary>
  /// The point table's pot winner also carries his name and the fee taken from his win.
  /// </summary>

@@ -4,7 +4,6 @@ using System;
 // sub-command, the table a room enter carries, the scenes a returning player is shown and the
 // history detail. The classes are partial so that each version of the game adds its own fields.
 namespace Dragons5Proto {
- // P10
  /// <summary>
  /// The game's stage, as TableInfo.gameStatus carries it.
  /// </summary>

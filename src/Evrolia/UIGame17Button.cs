@@ -1057,7 +1057,7 @@ namespace Evrolia
             UIGame17Root.Instance().SendAutoTimes();
         }
 
-        // P09: the root enables the auto button while a setting may change.
+        // The root enables the auto button while a setting may change.
         internal void SetAutoEnable(bool enable)
         {
             if (m_AutoButton != null)

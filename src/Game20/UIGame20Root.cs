@@ -1858,7 +1858,7 @@ namespace Game20
 
 		private int colIndex;
 
-		// P12: the table starts with its scene (the loader that called MyStart is not in this build).
+		// The table starts with its scene (nothing else calls MyStart).
 		private void Start()
 		{
 			MyStart();

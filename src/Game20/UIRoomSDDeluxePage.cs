@@ -1313,7 +1313,7 @@ namespace Game20
             }
         }
 
-        // P12: the room page's other hooks, which a game's room page (UIRoomBirdsPartyPage) fills.
+        // The room page's other hooks, which a game's room page (UIRoomBirdsPartyPage) fills.
         protected virtual void OnRoomListResult(int idx, object parms)
         {
         }

@@ -1415,7 +1415,7 @@ namespace Game21
 
         #endregion Private Methods
 
-        // P12: the table starts with its scene (the loader that called MyStart is not in this build).
+        // The table starts with its scene (nothing else calls MyStart).
         private void Start()
         {
             MyStart();

@@ -43,7 +43,6 @@ public static class UIGame6Config
 		color = manRate < 2 ? Color.red : Color.black;
 	}
 
-	// P02
 	/// <summary>
 	/// Cards written as rank and suit letter ("AH", "10S") as the records show them: the suit's
 	/// figure before the rank, comma between; empty parts are skipped.

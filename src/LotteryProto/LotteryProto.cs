@@ -1,7 +1,6 @@
 using System;
 
 namespace LotteryProto {
- // P14
  /// <summary>
  /// The lottery's messages (game "40"): plain [Serializable] classes whose public fields carry the
  /// message data. Sub-commands: 1 send bet, 11 country list, 12 back to lobby, 14 balance.

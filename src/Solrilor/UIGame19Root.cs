@@ -1999,7 +1999,7 @@ namespace Solrilor
         }
         #endregion
 
-        // P12: the table starts with its scene (the loader that called MyStart is not in this build).
+        // The table starts with its scene (nothing else calls MyStart).
         private void Start()
         {
             MyStart();

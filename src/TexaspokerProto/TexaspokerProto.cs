@@ -134,7 +134,6 @@ namespace TexaspokerProto {
   public bool bIsPlay;
   public int[] handCards;
  }
- // P02
  // One dealt hand as the history page (UIHistoryPage) reads it: each entry of the history answer is one of these as JSON.
  [Serializable]
  public class GameHistory {

@@ -51,7 +51,7 @@ static class Program
 					{
 						PropertyInfo p = rowType.GetProperty(header[c]);
 						object value = p.PropertyType == typeof(int) ? Number(cells[c], rows.Count, file)
-							: p.PropertyType == typeof(float) ? float.Parse(cells[c].Length == 0 ? "0" : cells[c], System.Globalization.CultureInfo.InvariantCulture) // P10: the reel odds
+							: p.PropertyType == typeof(float) ? float.Parse(cells[c].Length == 0 ? "0" : cells[c], System.Globalization.CultureInfo.InvariantCulture) // the reel odds
 							: (object)cells[c].Replace("\\n", "\n");
 						p.SetValue(row, value);
 					}

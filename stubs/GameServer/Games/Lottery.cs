@@ -127,12 +127,12 @@ namespace GameServer
 
 		static string Number() { return Random.Next(10000).ToString("D4"); }
 
-		// P15: the bet types the bet panels send. The 4D play: 1 4D, 2 3D, 3 2D front, 4 2D middle, 5 2D rear
+		// The bet types the bet panels send. The 4D play: 1 4D, 2 3D, 3 2D front, 4 2D middle, 5 2D rear
 		// (21 to 25 in mode B), each on its own places of the number; Colok Jitu (play 3): 101 to 104, one digit
 		// on the 1st to 4th place; Colok Bebas 2D (play 5): 301, both digits anywhere in the number.
 		static readonly Dictionary<int, int[]> PanelBets = new Dictionary<int, int[]> { { 3, new[] { 101, 102, 103, 104 } }, { 5, new[] { 301 } } };
 
-		// P15: plays 8 to 13, the quick bet's rows and the Kembang-Kempis and Kombinasi panels. A pair is two
+		// Plays 8 to 13, the quick bet's rows and the Kembang-Kempis and Kombinasi panels. A pair is two
 		// neighbouring places of the number (0 front: 1st-2nd, 1 middle: 2nd-3rd, 2 rear: 3rd-4th); a digit's side
 		// is 0 big (5-9), 1 small (0-4), 2 odd, 3 even, as the Dasar and 50-50 rows name them. Tengah Tepi (8): 601
 		// the rear pair 25-74, 602 00-24 or 75-99; Dasar (9): 701-704 the side of the rear pair's sum taken to one

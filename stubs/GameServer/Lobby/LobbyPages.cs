@@ -56,7 +56,7 @@ namespace GameServer
 				new Table { roomType = 3, maxPlayer = 6 }, new Table { roomType = 3, maxPlayer = 9 },
 				new Table { roomType = 4, maxPlayer = 6 }, new Table { roomType = 5, maxPlayer = 5, isFast = true }, new Table { roomType = 6, maxPlayer = 2 },
 			},
-			// P08: Big2 tables seat four, at every room type (Games/Big2.cs takes the rooms this names)
+			// Big2 tables seat four, at every room type (Games/Big2.cs takes the rooms this names)
 			["14"] = new[]
 			{
 				new Table { roomType = 2, maxPlayer = 4 }, new Table { roomType = 2, maxPlayer = 4, isFast = true }, new Table { roomType = 3, maxPlayer = 4 },
