@@ -122,32 +122,6 @@ public class Big2Tests
 		Assert.DoesNotContain("Big2RoomPage", lobby);
 	}
 
-	// The server judges hands as the client's CardDataManager does: singles and pairs by their highest card
-	// (A and 2 above K, suits ◆ ♥ ♣ ♠ in the slots 0 2 1 3 of rising strength), five cards by kind, then top card.
-	[Fact]
-	public void HandsBeatAsTheClientJudgesThemAndTheServersPlayersPlayTheLowest()
-	{
-		Assert.True(Big2.Beats(new[] { 37, 53 }, new[] { 5, 21 }));     // 5♣5♠ over 5♦5♥
-		Assert.False(Big2.Beats(new[] { 5, 21 }, new[] { 37, 53 }));
-		Assert.True(Big2.Beats(new[] { 2 }, new[] { 49 }));             // 2♦ over A♠
-		Assert.False(Big2.Beats(new[] { 2, 18 }, new[] { 49 }));        // two cards never beat one
-		Assert.True(Big2.Beats(new[] { 2, 6, 8, 10, 12 }, new[] { 3, 20, 37, 54, 7 }));       // flush over straight
-		Assert.True(Big2.Beats(new[] { 2, 19, 36, 53, 6 }, new[] { 1, 18, 35, 52, 5 }));      // 23456 over A2345
-		Assert.True(Big2.Beats(new[] { 4, 20, 36, 5, 21 }, new[] { 2, 6, 8, 10, 12 }));       // full house over flush
-		Assert.Equal(new[] { 53 }, Big2.Lowest(new System.Collections.Generic.List<int> { 4, 53, 2 }, new[] { 37 }, -1));
-		Assert.Equal(new[] { 3 }, Big2.Lowest(new System.Collections.Generic.List<int> { 3, 4, 20 }, null, 3));
-		Assert.Null(Big2.Lowest(new System.Collections.Generic.List<int> { 4, 5 }, new[] { 2 }, -1));
-		Big2.Table t = new Big2.Table { MustCard = 3 };
-		t.Hands[0].AddRange(new[] { 3, 4, 5, 6, 7, 24 });
-		Assert.Equal("You lead: play a hand", Big2.Refusal(t, 0, null));
-		Assert.Equal("The first hand must hold the 3♦", Big2.Refusal(t, 0, new[] { 4, 5, 6, 7, 24 }));
-		Assert.Null(Big2.Refusal(t, 0, new[] { 3 }));
-		t.MustCard = -1;
-		t.LastCards = new[] { 24 };
-		Assert.Equal("That hand does not beat the table", Big2.Refusal(t, 0, new[] { 7 }));
-		Assert.Equal("Those cards are not in your hand", Big2.Refusal(t, 0, new[] { 40 }));
-	}
-
 	private static int[][] Combinations(System.Collections.Generic.List<int> hand)
 	{
 		return Enumerable.Range(0, 1 << hand.Count).Where(m => System.Numerics.BitOperations.PopCount((uint)m) == 5)

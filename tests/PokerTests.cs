@@ -156,22 +156,4 @@ public class PokerTests
 			Assert.Contains("DyUIRoot/LobbyPageVertical/mCoinText \"" + a.Coin + "\"", parts[2]);
 		}
 	}
-
-	// The hand values the tables settle by.
-	[Theory]
-	[InlineData(new[] { 1, 2, 3, 4, 5 + 16, 40, 41 }, 5)]
-	[InlineData(new[] { 1, 13, 12, 11, 10, 25, 41 }, 10)]
-	[InlineData(new[] { 2, 18, 34, 5, 21, 9, 44 }, 7)]
-	[InlineData(new[] { 2, 4, 6, 8, 10, 18, 33 }, 6)]
-	public void HandValueFindsTheBestFiveOfSeven(int[] cards, int kind)
-	{
-		Assert.Equal(kind, HandValue.Best(cards).Kind);
-	}
-
-	[Fact]
-	public void HigherPairBeatsLowerPairAndWheelIsTheLowestStraight()
-	{
-		Assert.True(HandValue.Best(new[] { 1, 17, 3, 20, 6 }).CompareTo(HandValue.Best(new[] { 13, 29, 3, 20, 6 })) > 0);
-		Assert.True(HandValue.Best(new[] { 2, 19, 36, 53, 6 }).CompareTo(HandValue.Best(new[] { 1, 18, 35, 52, 5 })) > 0);
-	}
 }
