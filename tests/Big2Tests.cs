@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Text.RegularExpressions;
 using GameServer;
 using Xunit;
 
@@ -107,17 +108,19 @@ public class Big2Tests
 	public void BackToTheLobbyWithTheBalanceTheServerHolds()
 	{
 		string name = Harness.NewName("b2b");
-		string screen = Harness.Play(Lines.Of(PlayARound(name, 3), "click " + Table + "mOptionsButton", "wait 5",
+		string screen = Harness.Play(Lines.Of(PlayARound(name, 3), "echo @result", "show", "click " + Table + "mOptionsButton", "wait 5",
 			"click DyUIRoot/Game14Options/mBackToRoomButton", "until MessageBoxPageVertical/mOkButton",
 			"click DyUIRoot/MessageBoxPageVertical/mOkButton", "until Big2RoomPage/mHomeButton", "click DyUIRoot/Big2RoomPage/mHomeButton",
 			"wait 30", "echo @lobby", "show"));
-				long coin;
+		// the player's row of the result (chair 0) shows the round's win or loss
+		long win = long.Parse(Regex.Match(screen.Substring(screen.IndexOf("@result")), "Game14Result/HistoryMy0/jetton/TextBet \"(-?[\\d,]+)\"").Groups[1].Value.Replace(",", ""));
+		long coin;
 		lock (Server.Sync)
 		{
 			coin = State.FindAccount(name).Coin;
 		}
-		Assert.NotEqual(100000, coin);
-				string lobby = screen.Substring(screen.IndexOf("@lobby"));
+		Assert.Equal(100000 + win, coin);
+		string lobby = screen.Substring(screen.IndexOf("@lobby"));
 		Assert.Contains("LobbyPageVertical/mCoinText \"" + coin + "\"", lobby);
 		Assert.DoesNotContain("Big2RoomPage", lobby);
 	}

@@ -36,6 +36,7 @@ public class LotteryPanelTests
 		lock (GameServer.Server.Sync)
 		{
 			GameServer.State.AddAccount(name, "pw" + name, coin).NickName = name;
+			GameServer.Lottery.DrawNow(1); // the country's next draw falls due DrawSeconds on, after the test's own draw
 		}
 		string loop = "click DyUIRoot/LobbyPageVertical/mLoopView/40";
 		List<string> lines = new List<string> { "until LoginPage/mLoginButton", "wait 30", "type DyUIRoot/LoginPage/mUserNameInputField " + name,
@@ -66,10 +67,8 @@ public class LotteryPanelTests
 		{
 			GameServer.Lottery.Bet bet = GameServer.Lottery.Bets.Single(b => b.Owner.Name == name);
 			GameServer.Lottery.Draw draw = GameServer.Lottery.DrawNow(1);
-			if (draw.periode == bet.periode)
-			{
-				Assert.Equal(wins(draw.number1st) ? "win" : "lose", bet.status);
-			}
+			Assert.Equal(bet.periode, draw.periode);
+			Assert.Equal(wins(draw.number1st) ? "win" : "lose", bet.status);
 			return bet;
 		}
 	}
@@ -106,13 +105,10 @@ public class LotteryPanelTests
 			Assert.Equal(101, bet.betType);
 			Assert.Equal("7", bet.betNumber);
 			GameServer.Lottery.Draw draw = GameServer.Lottery.DrawNow(1);
-			Assert.NotEqual("wait", bet.status);
-			if (draw.periode == bet.periode)
-			{
-				// the first prize with a 7 in front pays at its own odds (a prize the play's odds leave at 0 pays nothing)
-				int odds = new[] { (draw.number1st, bet.odds), (draw.number2st, bet.odds_1), (draw.number3st, bet.odds_2) }.FirstOrDefault(p => p.Item1[0] == '7').Item2;
-				Assert.Equal(odds > 0 ? "win" : "lose", bet.status);
-			}
+			Assert.Equal(bet.periode, draw.periode);
+			// the first prize with a 7 in front pays at its own odds (a prize the play's odds leave at 0 pays nothing)
+			int odds = new[] { (draw.number1st, bet.odds), (draw.number2st, bet.odds_1), (draw.number3st, bet.odds_2) }.FirstOrDefault(p => p.Item1[0] == '7').Item2;
+			Assert.Equal(odds > 0 ? "win" : "lose", bet.status);
 		}
 	}
 

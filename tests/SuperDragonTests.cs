@@ -193,10 +193,11 @@ public class SuperDragonTests
 	{
 		string name = SeatedPlayer("19", "104", 100000);
 		string screen = Harness.Play(Lines.Of(AtTable(name, Dragon), "click " + Dragon + "m_SpinButton", "until m_GameUniqueIdText \"1\"",
-			"until " + Dragon + "m_SpinButton/m_TopDesText \"SPIN\"", "wait 10",
+			"until " + Dragon + "m_SpinButton/m_TopDesText \"SPIN\"", "wait 10", "show",
 			"click " + Dragon + "m_GameButtonScp/m_BackButton", "click DyUIRoot/MessageBoxPageVertical/mOkButton", "until LobbyPageVertical/mCoinText", "show"));
+		int winType = WinType(new[] { Cell(screen, Dragon, 1), Cell(screen, Dragon, 4), Cell(screen, Dragon, 7) });
+		Assert.Equal(100000 - 100 + (winType == 0 ? 0 : 100 * Odds(screen, Dragon, winType)), Coin(name));
 		Assert.Contains("DyUIRoot/LobbyPageVertical/mCoinText \"" + Coin(name) + "\"", screen);
-		Assert.NotEqual(100000, Coin(name));
 		Assert.DoesNotContain(Dragon, screen.Substring(screen.IndexOf("LobbyPageVertical")));
 	}
 
