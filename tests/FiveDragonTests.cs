@@ -16,17 +16,19 @@ public class FiveDragonTests
 	}
 
 	[Fact]
-	public void SpinStopsOnTheServersSymbolsAndPaysTheLine()
+	public void SpinStopsOnTheServersSymbolsPaysTheLineAndBackToTheLobby()
 	{
 		Account a = FiveDragonNewTests.NewPlayer(1100);
 		List<string> lines = Enter(a, 1, FiveDragonNewTests.ThreePhoenixes);
-		lines.AddRange(new[] { "echo room", "show", "click " + Root + "m_GameButtonScp/m_SpinButton", "until m_JettonText \"1,085\"", "wait 300", "echo spun", "show" });
+		lines.AddRange(new[] { "echo room", "show", "click " + Root + "m_GameButtonScp/m_SpinButton", "until m_JettonText \"1,085\"", "wait 300", "echo spun", "show",
+			"click " + Root + "m_GameButtonScp/m_LeaveButton", "until LobbyPageVertical/mCoinText", "wait 10", "echo lobby", "show" });
 		string screen = Harness.PlayWith("--five-dragons-old", lines.ToArray());
 		Assert.Equal("1,100", FiveDragonNewTests.Shown(screen, "room", Root + "m_PlayerInfoScp/m_JettonText"));
 		Assert.Equal("1,085", FiveDragonNewTests.Shown(screen, "spun", Root + "m_PlayerInfoScp/m_JettonText"));
 		Assert.Equal("10", FiveDragonNewTests.Shown(screen, "spun", Root + "m_GameTextScp/m_GameTotalWinText"));
 		Assert.Equal("10", FiveDragonNewTests.Shown(screen, "spun", Root + "m_GameTextScp/m_JackpotTotalWinText"));
 		Assert.Equal(1085, FiveDragonNewTests.Coin(a));
+		Assert.Equal("1085", FiveDragonNewTests.Shown(screen, "lobby", "DyUIRoot/LobbyPageVertical/mCoinText"));
 	}
 
 	[Fact]
@@ -48,21 +50,6 @@ public class FiveDragonTests
 		Assert.Equal("0", FiveDragonNewTests.Shown(screen, "refused", Root + "m_PlayerInfoScp/m_JettonText"));
 		Assert.Contains("DyUIRoot/TipsPageVertical", screen.Substring(screen.LastIndexOf("refused")));
 		Assert.Equal(0, FiveDragonNewTests.Coin(a));
-	}
-
-	[Fact]
-	public void BackToTheLobbyWithTheServersBalance()
-	{
-		Account a = FiveDragonNewTests.NewPlayer(3000);
-		List<string> lines = Enter(a, 1, FiveDragonNewTests.ThreePhoenixes);
-		lines.AddRange(new[]
-		{
-			"click " + Root + "m_GameButtonScp/m_SpinButton", "until m_JettonText \"2,985\"", "wait 300",
-			"click " + Root + "m_GameButtonScp/m_LeaveButton", "until LobbyPageVertical/mCoinText", "wait 10", "echo lobby", "show",
-		});
-		string screen = Harness.PlayWith("--five-dragons-old", lines.ToArray());
-		Assert.Equal(2985, FiveDragonNewTests.Coin(a));
-		Assert.Equal("2985", FiveDragonNewTests.Shown(screen, "lobby", "DyUIRoot/LobbyPageVertical/mCoinText"));
 	}
 
 	[Fact]
