@@ -115,7 +115,7 @@ namespace Game17New
 
             UIManager.ShowPage(UIManager.MessageBoxPagePath, false).GetComponent<UIMessageBoxPage>().SetMsgBox(enMessageBoxType.enMessageBoxType_OKCANCEL, "Confirm", RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_BACKPAGE_BACK_MAKESURE), new enMessageBoxCallBack(operateA));
             RestoreButtonState();
-            RestoreButtonState();
+            ResumeAuto(false);
 
         }
 
