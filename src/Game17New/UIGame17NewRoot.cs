@@ -227,15 +227,15 @@ namespace Game17New
             }
             m_RuleRoot = UIManager.OpenScratchPage((int)GameUtility.Game.FiveDragonNew, UIManager.ScratchPageName.RulePage, 0);
         }
-      	
-		private void OnSetAutoTimes(Dragons5Proto.SC_SUBS_SET_AUTO_TIMES a)
-		{
-			// The auto count is applied first so the button refresh below shows the new value.
-			setAutoTimes(a.autoTimes);
-			m_GameButtonScp.SetBetState(_bIsMyPlayNow, _bIsWhirlingNow, _bIsTurbo, _bIsAuto, _iAutoTimes, true);
-			m_GameButtonScp.ShowAutoSelect(true);
-			ResumeAuto(true);
-		}
+
+        private void OnSetAutoTimes(Dragons5Proto.SC_SUBS_SET_AUTO_TIMES a)
+        {
+            // The auto count is applied first so the button refresh below shows the new value.
+            setAutoTimes(a.autoTimes);
+            m_GameButtonScp.SetBetState(_bIsMyPlayNow, _bIsWhirlingNow, _bIsTurbo, _bIsAuto, _iAutoTimes, true);
+            m_GameButtonScp.ShowAutoSelect(true);
+            ResumeAuto(true);
+        }
         internal void ShowTips(string a)
         {
             GameObject gameObject = UIManager.ShowPage(UIManager.TipsPagePath, false);
