@@ -113,7 +113,7 @@ public class UILobby : MonoBehaviour
                 page.GetComponent<UIRoomFivePage>().RequestRoomDataSubs(gameType);
             }
             // The slot list's new five-dragon item opens the game's room page (UIRoomSlotMachine.OnSubGameToOpen
-            // with "1017"); until that list is in the build the lobby's item opens it over the slot lobby.
+            // with "1017"); the lobby's item opens it over the slot lobby.
             if (gameType == "17" && CyveraConst.NewVersionFourDragon)
             {
                 UIManager.OpenScratchPage((int)GameUtility.Game.FiveDragonNew, UIManager.ScratchPageName.RoomPage).GetComponent<Game17New.UIRoomDragonNewPage>();
