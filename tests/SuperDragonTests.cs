@@ -3,7 +3,7 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
 
-// Issue 14: the slots Super Dragon (19), Super Dragon Deluxe (20) and Birds Party (21). A player the
+// The slots Super Dragon (19), Super Dragon Deluxe (20) and Birds Party (21). A player the
 // server still has at a table comes back to it at login (the room pages that seat a player wait for the
 // slot lobby, UIRoomSlotMachine).
 public class SuperDragonTests
@@ -193,10 +193,11 @@ public class SuperDragonTests
 	{
 		string name = SeatedPlayer("19", "104", 100000);
 		string screen = Harness.Play(Lines.Of(AtTable(name, Dragon), "click " + Dragon + "m_SpinButton", "until m_GameUniqueIdText \"1\"",
-			"until " + Dragon + "m_SpinButton/m_TopDesText \"SPIN\"", "wait 10",
+			"until " + Dragon + "m_SpinButton/m_TopDesText \"SPIN\"", "wait 10", "show",
 			"click " + Dragon + "m_GameButtonScp/m_BackButton", "click DyUIRoot/MessageBoxPageVertical/mOkButton", "until LobbyPageVertical/mCoinText", "show"));
+		int winType = WinType(new[] { Cell(screen, Dragon, 1), Cell(screen, Dragon, 4), Cell(screen, Dragon, 7) });
+		Assert.Equal(100000 - 100 + (winType == 0 ? 0 : 100 * Odds(screen, Dragon, winType)), Coin(name));
 		Assert.Contains("DyUIRoot/LobbyPageVertical/mCoinText \"" + Coin(name) + "\"", screen);
-		Assert.NotEqual(100000, Coin(name));
 		Assert.DoesNotContain(Dragon, screen.Substring(screen.IndexOf("LobbyPageVertical")));
 	}
 
