@@ -23,7 +23,7 @@ public class NumberDataItem : MonoBehaviour
 		}
 		else
 		{
-			this.mNumberText.text = shio > 0 ? number + " " + shio : number;
+			this.mNumberText.text = type == 6 && shio > 0 ? number + " " + shio : number;
 		}
 	}
 }

@@ -323,7 +323,6 @@ public class WriteAllCoinData : MonoBehaviour
 	// P14: the name of a lottery country (1 to 6) over its pool
 	public static string GetGameName(int countryType)
 	{
-		string[] names = { "", "SINGAPORE", "HONGKONG", "SYDNEY", "TAIWAN", "CHINA", "KOREA" };
-		return countryType > 0 && countryType < names.Length ? names[countryType] : string.Empty;
+		return HuanSuanLotteryRoomName(countryType);
 	}
 }

@@ -50,12 +50,20 @@ public class LotteryTests
 			draw = GameServer.Lottery.DrawNow(1);
 		}
 		List<string> lines = ToCountry(name);
-		lines.AddRange(new[] { "click " + Root + "smallGamePage/prizeNum", "until LotteryNumbar/obj/0/mNumberText", "echo numbers", "show",
-			"click DyUIRoot/LotteryNumbar/obj/0/mDataButton", "until LotteryNumbarData", "echo plays", "show" });
+		lines.AddRange(new[] { "echo root", "show", "click " + Root + "smallGamePage/prizeNum", "until LotteryNumbar/obj/0/mNumberText", "echo numbers", "show",
+			"click DyUIRoot/LotteryNumbar/obj/0/mDataButton", "until LotteryNumbarData", "echo plays", "show",
+			"click DyUIRoot/LotteryNumbar/obj/0/mWinnerButton", "until Winner\"", "echo winners", "show" });
 		string screen = Harness.Play(lines.ToArray());
 		string numbers = screen.Substring(screen.IndexOf("numbers\n"));
 		Assert.Contains("LotteryNumbar/obj/0/mNumberText \"" + draw.number1st + "\"", numbers);
-		Assert.Contains("\"Number:" + draw.number1st, screen.Substring(screen.IndexOf("plays\n")));
+		string plays = screen.Substring(screen.IndexOf("plays\n"));
+		Assert.Contains("\"Number:" + draw.number1st, plays);
+		// only the shio play (slot 6) adds the zodiac of the last two digits
+		Assert.Equal(draw.number1st, Harness.Shown(plays, "DyUIRoot/LotteryNumbarData/obj/2/mNumberText"));
+		Assert.Equal(draw.number1st + " " + (int.Parse(draw.number1st.Substring(2)) % 12 + 1), Harness.Shown(plays, "DyUIRoot/LotteryNumbarData/obj/6/mNumberText"));
+		// the country goes by one name on the root and on the winners page
+		Assert.Equal("INDOLOTERE 11.30", Harness.Shown(screen.Substring(screen.IndexOf("root\n")), Root + "gamePageS/GameM/TitleData/TextPool"));
+		Assert.Contains("\"INDOLOTERE 11.30-" + draw.periode + " Winner\"", screen.Substring(screen.IndexOf("winners\n")));
 	}
 
 	// Send on the keypad with nothing on the slip: the server refuses it, the root shows why, nothing is taken.
@@ -111,8 +119,8 @@ public class LotteryTests
 		lines.AddRange(new[] { "click DyUIRoot/LotteryPage/openVideoS", "wait 5", "echo live", "show", "click DyUIRoot/LotteryPage/videoObjS/close", "wait 5", "echo closed", "show" });
 		string screen = Harness.Play(lines.ToArray());
 		string live = screen.Substring(screen.IndexOf("live\n"), screen.IndexOf("closed\n") - screen.IndexOf("live\n"));
-		Assert.Contains("LotteryPage/videoObjS/cn1/Text \"SINGAPORE\"", live);
-		Assert.Contains("LotteryPage/videoObjS/cn2/Text \"HONGKONG\"", live);
+		Assert.Contains("LotteryPage/videoObjS/cn1/Text \"INDOLOTERE 11.30\"", live);
+		Assert.Contains("LotteryPage/videoObjS/cn2/Text \"KOREA\"", live);
 		Assert.Matches("LotteryPage/indoImageS/Image2/Text2 \"\\d\\d:\\d\\d\"", live);
 		Assert.DoesNotContain("LotteryPage/videoObjS", screen.Substring(screen.IndexOf("closed\n")));
 	}

@@ -23,7 +23,7 @@ namespace GameServer
 		/// <summary>Seconds between two draws of a country.</summary>
 		public static double DrawSeconds = 600;
 
-		public static readonly string[] Countries = { "", "SINGAPORE", "HONGKONG", "SYDNEY", "TAIWAN", "CHINA", "KOREA" };
+		public static readonly string[] Countries = { "", "INDOLOTERE 11.30", "KOREA", "CHINA4D", "SINGAPORE", "SINGAPORE49", "INDOLOTERE 17.30" };
 		/// <summary>The plays beside the 4D one (1 in mode A, 2 in mode B) that every country offers.</summary>
 		static readonly int[] OtherPlays = { 3, 4, 5, 6, 8, 9, 10, 11, 12, 13 };
 		/// <summary>Odds of the 4D play's bets by the digits they read: four, three, two.</summary>
