@@ -38,10 +38,11 @@ public class LastAmountAni : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Shows the slot with the digit it holds, or hides it.
+	/// Shows the slot with the digit given (one the roll leaves as it is), or hides it.
 	/// </summary>
-	public void SetOuthNum(bool isShow)
+	public void SetOuthNum(bool isShow, char num = '0')
 	{
+		this.mNumText.text = num.ToString();
 		base.gameObject.SetActive(isShow);
 	}
 

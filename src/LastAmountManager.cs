@@ -136,7 +136,7 @@ public class LastAmountManager : MonoBehaviour
 			}
 			else
 			{
-				this.localBouns[j].SetOuthNum(true);
+				this.localBouns[j].SetOuthNum(true, array[j]);
 			}
 		}
 	}
@@ -184,7 +184,7 @@ public class LastAmountManager : MonoBehaviour
 			}
 			else
 			{
-				this.localBouns[j].SetOuthNum(true);
+				this.localBouns[j].SetOuthNum(true, array[j]);
 			}
 		}
 	}

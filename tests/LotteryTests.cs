@@ -126,7 +126,7 @@ public class LotteryTests
 	}
 
 	// The keypad's last-amount key (LastAmountManager): with a line of 120 on the slip, the next
-	// pick's stake rolls digit by digit to 120.
+	// pick's stake rolls digit by digit to 120 (from 000: the last digit, which it shares, stays shown).
 	[Fact]
 	public void TheLastAmountKeyRollsToTheLastStake()
 	{
@@ -138,5 +138,6 @@ public class LotteryTests
 		string rolled = screen.Substring(screen.IndexOf("rolled\n"));
 		Assert.Contains(panel + "lastAmountAni/localBouns/0/mNumText \"1\"", rolled);
 		Assert.Contains(panel + "lastAmountAni/localBouns/1/mNumText \"2\"", rolled);
+		Assert.Contains(panel + "lastAmountAni/localBouns/2/mNumText \"0\"", rolled);
 	}
 }
