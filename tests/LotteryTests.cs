@@ -125,6 +125,20 @@ public class LotteryTests
 		Assert.DoesNotContain("LotteryPage/videoObjS", screen.Substring(screen.IndexOf("closed\n")));
 	}
 
+	// The Jitu panel's type names the 3rd place Head and the 4th Tail (the text table's rows).
+	[Fact]
+	public void TheJituTypeNamesTheThirdAndFourthPlaces()
+	{
+		string panel = Root + "gameMiddleS/3(Clone)/";
+		List<string> lines = LotteryPanelTests.JituSlip(Harness.NewName("lottoj"), 500000, "100", "wait 5", "panel numsBtn/2", "wait 5", "keys 7", "wait 40",
+			"panel payBet", "wait 5", "keys 100", "wait 5", "echo head", "show", "click " + Root + "keysObjS/AddSlip", "wait 5", "panel numsBtn/3", "wait 5",
+			"keys 7", "wait 40", "panel payBet", "wait 5", "keys 100", "wait 5", "echo tail", "show");
+		lines.Remove("click " + Root + "keysObjS/confirm");
+		string screen = Harness.Play(lines.ToArray());
+		Assert.Equal("Head", Harness.Shown(screen.Substring(screen.IndexOf("head\n")), panel + "txtType"));
+		Assert.Equal("Tail", Harness.Shown(screen.Substring(screen.IndexOf("tail\n")), panel + "txtType"));
+	}
+
 	// The keypad's last-amount key (LastAmountManager): with a line of 120 on the slip, the next
 	// pick's stake rolls digit by digit to 120 (from 000: the last digit, which it shares, stays shown).
 	[Fact]
