@@ -1,7 +1,8 @@
 // Part of the start (the Unity player's side): what the lottery's prefabs hold and blank placeholders
 // don't give, for its scene ("40"): each sub-game's prefab (UIGame40Root's AllGame and AllGameS, by
 // room type, the quick bet at 14) with its bet panel. The prefabs are put out of the scene's life, as
-// prefabs are; the root's copies of them live.
+// prefabs are; the root's copies of them live. The root's halves (RootH, RootV) hold the keypad's masks
+// and stand under the scene's UIWhirlSet.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -23,6 +24,18 @@ public class LotteryLayout : MonoBehaviour
 	private void Awake()
 	{
 		Transform root = GameObject.Find("UIGame40Root").transform;
+		// The keypad's masks (imgMask, imgMaskS) are the halves' ImageMask, which the quick bet hides.
+		Point(root.GetComponent<UIGame40Root>(), "imgMask", root.Find("RootH/Game/ImageMask"));
+		Point(root.GetComponent<UIGame40Root>(), "imgMaskS", root.Find("RootV/GamePage/ImageMask"));
+		// The scene's UIWhirlSet over the root's halves, which the layout buttons switch. Its OnEnable takes a
+		// layout not yet kept ("Screen") for landscape: until one is kept it stays off, and the root opens in portrait.
+		GameObject whirl = new GameObject("UIWhirlSet");
+		whirl.SetActive(false);
+		UIWhirlSet set = whirl.AddComponent<UIWhirlSet>();
+		Point(set, "m_HorizontalGo", root.Find("RootH"));
+		Point(set, "m_VerticalGo", root.Find("RootV"));
+		set.enabled = PlayerPrefs.GetInt("Screen") != 0;
+		whirl.SetActive(true);
 		foreach (string prefabs in new[] { "AllGame", "AllGameS" })
 		{
 			root.Find(prefabs).gameObject.SetActive(false);
@@ -56,6 +69,14 @@ public class LotteryLayout : MonoBehaviour
 				}
 			}
 		}
+	}
+
+	// A reference the prefab holds: the script's field points at the object given, not at its blank placeholder.
+	private static void Point(Component script, string field, Transform to)
+	{
+		System.Reflection.FieldInfo f = script.GetType().GetField(field, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+		Destroy((GameObject)f.GetValue(script));
+		f.SetValue(script, to.gameObject);
 	}
 
 	// The lobby's lottery page (UIManager.GAME40_LOTTERYPAGE_PATH): its prefab holds the live draw's

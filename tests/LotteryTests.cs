@@ -96,17 +96,22 @@ public class LotteryTests
 	}
 
 	// The setting button of the country page switches the lottery's layout (kept in PlayerPrefs
-	// "Screen"): the root then opens in its landscape layout, not the portrait one.
+	// "Screen"): the root then opens in its landscape layout, not the portrait one; the game page's
+	// setting button switches it back (the scene's UIWhirlSet over the root's halves).
 	[Fact]
 	public void TheSettingButtonSwitchesTheLayout()
 	{
 		List<string> lines = ToCountry(Harness.NewName("lottos"));
 		lines.Insert(lines.IndexOf("click DyUIRoot/LotteryPage/countryBtn/1"), "click DyUIRoot/LotteryPage/settingS");
-		lines.AddRange(new[] { "wait 10", "echo root", "show" });
+		lines.AddRange(new[] { "wait 10", "echo root", "show", "click " + Root + "smallGamePage/setting", "wait 10", "echo back", "show" });
 		string screen = Harness.Play(lines.ToArray());
-		string root = screen.Substring(screen.IndexOf("root\n"));
+		string root = screen.Substring(screen.IndexOf("root\n"), screen.IndexOf("back\n") - screen.IndexOf("root\n"));
 		Assert.Contains(Root + "RootH/Game/ImageMask", root);
 		Assert.DoesNotContain(Root + "RootV/", root);
+		string back = screen.Substring(screen.IndexOf("back\n"));
+		Assert.DoesNotContain("exception", screen);
+		Assert.Contains(Root + "RootV/GamePage/ImageMask", back);
+		Assert.DoesNotContain(Root + "RootH/", back);
 	}
 
 	// The live draw of the country page: the countries the server shows one of, with the time of
@@ -137,6 +142,20 @@ public class LotteryTests
 		string screen = Harness.Play(lines.ToArray());
 		Assert.Equal("Head", Harness.Shown(screen.Substring(screen.IndexOf("head\n")), panel + "txtType"));
 		Assert.Equal("Tail", Harness.Shown(screen.Substring(screen.IndexOf("tail\n")), panel + "txtType"));
+	}
+
+	// The quick bet's mask, which the keypad raises over the page, is the page's own: a tap on it after a send
+	// drops the stake, so the next one starts anew (3, not 23).
+	[Fact]
+	public void TheQuickBetsMaskDropsTheStakeAfterASend()
+	{
+		string row = "click " + Root + "gameMiddleS/14(Clone)/objItem/0/toogleType/0", mask = "click " + Root + "RootV/GamePage/ImageMask";
+		string keys = "click " + Root + "keysObjS/numItems/", send = "click " + Root + "keysObjS/confirm";
+		List<string> lines = ToCountry(Harness.NewName("lottoq"));
+		lines.AddRange(new[] { "wait 15", "click " + Root + "smallGamePage/gameBtn/0", "wait 30", row, "wait 20", keys + "1", send, "until myCoinS \"499,100\"",
+			mask, "wait 5", row, "wait 20", keys + "2", send, "until myCoinS \"497,300\"", mask, "wait 5", row, "wait 20", keys + "3", "wait 5", "echo again", "show" });
+		string screen = Harness.Play(lines.ToArray());
+		Assert.Equal("3", Harness.Shown(screen.Substring(screen.IndexOf("again\n")), Root + "RootV/GamePage/KeyS/GameObjectPay/ButtonBet/TextNum"));
 	}
 
 	// The keypad's last-amount key (LastAmountManager): with a line of 120 on the slip, the next
