@@ -950,6 +950,8 @@ public partial class UIGame40Root : MonoBehaviour
         GlobalEventNotify.GetInstance().AddListener(14, onNtfRevertData);
         btnReturnScend.gameObject.SetActive(false);
         btnReturnScendS.gameObject.SetActive(false);
+        m_LiveStream.MyStart();
+        m_LiveStreamS.MyStart();
         addGame();
     }
 

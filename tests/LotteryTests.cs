@@ -158,6 +158,18 @@ public class LotteryTests
 		Assert.Equal("3", Harness.Shown(screen.Substring(screen.IndexOf("again\n")), Root + "RootV/GamePage/KeyS/GameObjectPay/ButtonBet/TextNum"));
 	}
 
+	// The root's own live video opens and closes again (its streams started with the root).
+	[Fact]
+	public void TheRootsLiveVideoOpensAndCloses()
+	{
+		List<string> lines = ToCountry(Harness.NewName("lottow"));
+		lines.AddRange(new[] { "click " + Root + "openVideoS", "wait 5", "echo live", "show", "click " + Root + "closeVideoS", "wait 5", "echo closed", "show" });
+		string screen = Harness.Play(lines.ToArray());
+		Assert.Contains(Root + "videoObjS", screen.Substring(screen.IndexOf("live\n"), screen.IndexOf("closed\n") - screen.IndexOf("live\n")));
+		Assert.DoesNotContain(Root + "videoObjS", screen.Substring(screen.IndexOf("closed\n")));
+		Assert.DoesNotContain("exception", screen);
+	}
+
 	// The keypad's last-amount key (LastAmountManager): with a line of 120 on the slip, the next
 	// pick's stake rolls digit by digit to 120 (from 000: the last digit, which it shares, stays shown).
 	[Fact]
