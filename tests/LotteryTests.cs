@@ -50,12 +50,20 @@ public class LotteryTests
 			draw = GameServer.Lottery.DrawNow(1);
 		}
 		List<string> lines = ToCountry(name);
-		lines.AddRange(new[] { "click " + Root + "smallGamePage/prizeNum", "until LotteryNumbar/obj/0/mNumberText", "echo numbers", "show",
-			"click DyUIRoot/LotteryNumbar/obj/0/mDataButton", "until LotteryNumbarData", "echo plays", "show" });
+		lines.AddRange(new[] { "echo root", "show", "click " + Root + "smallGamePage/prizeNum", "until LotteryNumbar/obj/0/mNumberText", "echo numbers", "show",
+			"click DyUIRoot/LotteryNumbar/obj/0/mDataButton", "until LotteryNumbarData", "echo plays", "show",
+			"click DyUIRoot/LotteryNumbar/obj/0/mWinnerButton", "until Winner\"", "echo winners", "show" });
 		string screen = Harness.Play(lines.ToArray());
 		string numbers = screen.Substring(screen.IndexOf("numbers\n"));
 		Assert.Contains("LotteryNumbar/obj/0/mNumberText \"" + draw.number1st + "\"", numbers);
-		Assert.Contains("\"Number:" + draw.number1st, screen.Substring(screen.IndexOf("plays\n")));
+		string plays = screen.Substring(screen.IndexOf("plays\n"));
+		Assert.Contains("\"Number:" + draw.number1st, plays);
+		// only the shio play (slot 6) adds the zodiac of the last two digits
+		Assert.Equal(draw.number1st, Harness.Shown(plays, "DyUIRoot/LotteryNumbarData/obj/2/mNumberText"));
+		Assert.Equal(draw.number1st + " " + (int.Parse(draw.number1st.Substring(2)) % 12 + 1), Harness.Shown(plays, "DyUIRoot/LotteryNumbarData/obj/6/mNumberText"));
+		// the country goes by one name on the root and on the winners page
+		Assert.Equal("INDOLOTERE 11.30", Harness.Shown(screen.Substring(screen.IndexOf("root\n")), Root + "gamePageS/GameM/TitleData/TextPool"));
+		Assert.Contains("\"INDOLOTERE 11.30-" + draw.periode + " Winner\"", screen.Substring(screen.IndexOf("winners\n")));
 	}
 
 	// Send on the keypad with nothing on the slip: the server refuses it, the root shows why, nothing is taken.
@@ -88,17 +96,22 @@ public class LotteryTests
 	}
 
 	// The setting button of the country page switches the lottery's layout (kept in PlayerPrefs
-	// "Screen"): the root then opens in its landscape layout, not the portrait one.
+	// "Screen"): the root then opens in its landscape layout, not the portrait one; the game page's
+	// setting button switches it back (the scene's UIWhirlSet over the root's halves).
 	[Fact]
 	public void TheSettingButtonSwitchesTheLayout()
 	{
 		List<string> lines = ToCountry(Harness.NewName("lottos"));
 		lines.Insert(lines.IndexOf("click DyUIRoot/LotteryPage/countryBtn/1"), "click DyUIRoot/LotteryPage/settingS");
-		lines.AddRange(new[] { "wait 10", "echo root", "show" });
+		lines.AddRange(new[] { "wait 10", "echo root", "show", "click " + Root + "smallGamePage/setting", "wait 10", "echo back", "show" });
 		string screen = Harness.Play(lines.ToArray());
-		string root = screen.Substring(screen.IndexOf("root\n"));
+		string root = screen.Substring(screen.IndexOf("root\n"), screen.IndexOf("back\n") - screen.IndexOf("root\n"));
 		Assert.Contains(Root + "RootH/Game/ImageMask", root);
 		Assert.DoesNotContain(Root + "RootV/", root);
+		string back = screen.Substring(screen.IndexOf("back\n"));
+		Assert.DoesNotContain("exception", screen);
+		Assert.Contains(Root + "RootV/GamePage/ImageMask", back);
+		Assert.DoesNotContain(Root + "RootH/", back);
 	}
 
 	// The live draw of the country page: the countries the server shows one of, with the time of
@@ -111,14 +124,54 @@ public class LotteryTests
 		lines.AddRange(new[] { "click DyUIRoot/LotteryPage/openVideoS", "wait 5", "echo live", "show", "click DyUIRoot/LotteryPage/videoObjS/close", "wait 5", "echo closed", "show" });
 		string screen = Harness.Play(lines.ToArray());
 		string live = screen.Substring(screen.IndexOf("live\n"), screen.IndexOf("closed\n") - screen.IndexOf("live\n"));
-		Assert.Contains("LotteryPage/videoObjS/cn1/Text \"SINGAPORE\"", live);
-		Assert.Contains("LotteryPage/videoObjS/cn2/Text \"HONGKONG\"", live);
+		Assert.Contains("LotteryPage/videoObjS/cn1/Text \"INDOLOTERE 11.30\"", live);
+		Assert.Contains("LotteryPage/videoObjS/cn2/Text \"KOREA\"", live);
 		Assert.Matches("LotteryPage/indoImageS/Image2/Text2 \"\\d\\d:\\d\\d\"", live);
 		Assert.DoesNotContain("LotteryPage/videoObjS", screen.Substring(screen.IndexOf("closed\n")));
 	}
 
+	// The Jitu panel's type names the 3rd place Head and the 4th Tail (the text table's rows).
+	[Fact]
+	public void TheJituTypeNamesTheThirdAndFourthPlaces()
+	{
+		string panel = Root + "gameMiddleS/3(Clone)/";
+		List<string> lines = LotteryPanelTests.JituSlip(Harness.NewName("lottoj"), 500000, "100", "wait 5", "panel numsBtn/2", "wait 5", "keys 7", "wait 40",
+			"panel payBet", "wait 5", "keys 100", "wait 5", "echo head", "show", "click " + Root + "keysObjS/AddSlip", "wait 5", "panel numsBtn/3", "wait 5",
+			"keys 7", "wait 40", "panel payBet", "wait 5", "keys 100", "wait 5", "echo tail", "show");
+		lines.Remove("click " + Root + "keysObjS/confirm");
+		string screen = Harness.Play(lines.ToArray());
+		Assert.Equal("Head", Harness.Shown(screen.Substring(screen.IndexOf("head\n")), panel + "txtType"));
+		Assert.Equal("Tail", Harness.Shown(screen.Substring(screen.IndexOf("tail\n")), panel + "txtType"));
+	}
+
+	// The quick bet's mask, which the keypad raises over the page, is the page's own: a tap on it after a send
+	// drops the stake, so the next one starts anew (3, not 23).
+	[Fact]
+	public void TheQuickBetsMaskDropsTheStakeAfterASend()
+	{
+		string row = "click " + Root + "gameMiddleS/14(Clone)/objItem/0/toogleType/0", mask = "click " + Root + "RootV/GamePage/ImageMask";
+		string keys = "click " + Root + "keysObjS/numItems/", send = "click " + Root + "keysObjS/confirm";
+		List<string> lines = ToCountry(Harness.NewName("lottoq"));
+		lines.AddRange(new[] { "wait 15", "click " + Root + "smallGamePage/gameBtn/0", "wait 30", row, "wait 20", keys + "1", send, "until myCoinS \"499,100\"",
+			mask, "wait 5", row, "wait 20", keys + "2", send, "until myCoinS \"497,300\"", mask, "wait 5", row, "wait 20", keys + "3", "wait 5", "echo again", "show" });
+		string screen = Harness.Play(lines.ToArray());
+		Assert.Equal("3", Harness.Shown(screen.Substring(screen.IndexOf("again\n")), Root + "RootV/GamePage/KeyS/GameObjectPay/ButtonBet/TextNum"));
+	}
+
+	// The root's own live video opens and closes again (its streams started with the root).
+	[Fact]
+	public void TheRootsLiveVideoOpensAndCloses()
+	{
+		List<string> lines = ToCountry(Harness.NewName("lottow"));
+		lines.AddRange(new[] { "click " + Root + "openVideoS", "wait 5", "echo live", "show", "click " + Root + "closeVideoS", "wait 5", "echo closed", "show" });
+		string screen = Harness.Play(lines.ToArray());
+		Assert.Contains(Root + "videoObjS", screen.Substring(screen.IndexOf("live\n"), screen.IndexOf("closed\n") - screen.IndexOf("live\n")));
+		Assert.DoesNotContain(Root + "videoObjS", screen.Substring(screen.IndexOf("closed\n")));
+		Assert.DoesNotContain("exception", screen);
+	}
+
 	// The keypad's last-amount key (LastAmountManager): with a line of 120 on the slip, the next
-	// pick's stake rolls digit by digit to 120.
+	// pick's stake rolls digit by digit to 120 (from 000: the last digit, which it shares, stays shown).
 	[Fact]
 	public void TheLastAmountKeyRollsToTheLastStake()
 	{
@@ -130,5 +183,6 @@ public class LotteryTests
 		string rolled = screen.Substring(screen.IndexOf("rolled\n"));
 		Assert.Contains(panel + "lastAmountAni/localBouns/0/mNumText \"1\"", rolled);
 		Assert.Contains(panel + "lastAmountAni/localBouns/1/mNumText \"2\"", rolled);
+		Assert.Contains(panel + "lastAmountAni/localBouns/2/mNumText \"0\"", rolled);
 	}
 }
