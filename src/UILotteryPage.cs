@@ -698,7 +698,7 @@ public class UILotteryPage : MonoBehaviour
         RenteZo<SoundManager>.GetInstance().Play_SE(CommonSound.CLICK);
 
         // The click sound plays twice here: the lottery click and then the common button sound.
-        UILobby.Ins.BackToLobby();
+        UILobbyForVerticalReal.Ins.BackToLobby();
     }
 
     /// <summary>

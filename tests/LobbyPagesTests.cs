@@ -136,6 +136,18 @@ public class LobbyPagesTests
 	}
 
 	[Fact]
+	public void TheLotteryPagesReturnButtonClosesIt()
+	{
+		string screen = Harness.Play(Lobby("alice", "alice123", "wait 30",
+			"click DyUIRoot/LobbyPageVertical/mLoopView/40", "wait 30", "click DyUIRoot/LobbyPageVertical/mLoopView/40",
+			"until LotteryPage/countryBtn/1/Image/TextTotal", "click DyUIRoot/LotteryPage/returnCountry", "wait 10", "echo back", "show"));
+		string back = screen.Substring(screen.IndexOf("back\n"));
+		Assert.DoesNotContain("exception", screen);
+		Assert.DoesNotContain("DyUIRoot/LotteryPage", back);
+		Assert.Contains("LobbyPageVertical/mNameText \"alice\"", back);
+	}
+
+	[Fact]
 	public void TheLobbyMarqueeShowsTheServersNews()
 	{
 		string screen = Harness.Play(Lobby("alice", "alice123", "until mBroadcast/m_ValueTextH \"", "show"));
