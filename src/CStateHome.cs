@@ -33,6 +33,7 @@ public class CStateHome : ml
 
 	public override void yd()
 	{
-		UIManager.HidePage(UIManager.LobbyPagePath);
+		// The lobby goes with the pages opened over it (settings, mail, the quick seat ...).
+		UIManager.HidePageAndAbove(UIManager.LobbyPagePath);
 	}
 }

@@ -40,6 +40,20 @@ public partial class UIManager
     }
 
     /// <summary>
+    /// Takes the page off the stack with the pages pushed over it (a state's page with the pages
+    /// opened from it).
+    /// </summary>
+    public static void HidePageAndAbove(string path)
+    {
+        int i = listPages.FindIndex(page => page != null && (page.name.Equals(path) || path.EndsWith("/" + page.name)));
+        while (i >= 0 && listPages.Count > i)
+        {
+            Object.Destroy(listPages[listPages.Count - 1]);
+            listPages.RemoveAt(listPages.Count - 1);
+        }
+    }
+
+    /// <summary>
     /// A page of one game; the game's name told which asset bundle held it, and Resources now
     /// holds them all.
     /// </summary>

@@ -91,6 +91,7 @@ public class LobbyPagesTests
 		Assert.Contains("SettingPageVertical/mTitleText \"ตั้งค่า\"", screen);
 		Assert.Contains("DyUIRoot/LoginPage/mLoginButton", screen.Substring(screen.IndexOf("out\n")));
 		Assert.DoesNotContain("DyUIRoot/LobbyPageVertical", screen.Substring(screen.IndexOf("out\n")));
+		Assert.DoesNotContain("DyUIRoot/SettingPageVertical", screen.Substring(screen.IndexOf("out\n")));
 	}
 
 	[Fact]
