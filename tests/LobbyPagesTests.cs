@@ -159,24 +159,35 @@ public class LobbyPagesTests
 	public void JackpotAndQuickSeatShowTheServersFigures()
 	{
 		Harness.StartServer();
+		GameServer.Account a;
 		lock (GameServer.Server.Sync)
 		{
 			GameServer.LobbyPages.AddJackpotWin("4", 1, GameServer.State.FindAccount("bob"), 12, 345678);
+			a = GameServer.State.AddAccount(Harness.NewName("q"), "pw123", 10000);
+			a.NickName = a.Name;
 		}
-		string screen = Harness.Play(Lobby("alice", "alice123",
+		string screen = Harness.Play(Lobby(a.Name, "pw123",
 			"click DyUIRoot/LobbyPageVertical/mJackpotButton",
 			"until 345678", "show",
 			"click DyUIRoot/JackpotPage/mBackButton",
 			"click DyUIRoot/LobbyPageVertical/mQuickSeatButton",
-			"until mPlayerLimitTapBar/4/Image", "echo seats", "show"));
+			"until mPlayerLimitTapBar/4/Image", "echo seats", "show",
+			"click DyUIRoot/QuickSeatPage/mSearchBtn", "until UIGame4Root/mRoomText \"", "echo table", "show"));
 		Assert.Contains("mContent/0/name \"bobby\"", screen);
 		Assert.Contains("mContent/0/prize \"Royal Flush\"", screen);
 		Assert.Contains("mContent/0/roomId \"12\"", screen);
-		string seats = screen.Substring(screen.IndexOf("seats"));
-		// The smallest Texas tables the server opens seat 6 and 9 players (buttons 4 and 7).
+		string seats = screen.Substring(screen.IndexOf("seats"), screen.IndexOf("\ntable\n") - screen.IndexOf("seats"));
+		// The smallest Texas tables the server opens seat 6 players (button 4); the search takes the player to such a table.
 		Assert.Contains("QuickSeatPage/mPlayerLimitTapBar/4\n", seats);
-		Assert.Contains("QuickSeatPage/mPlayerLimitTapBar/7\n", seats);
+		Assert.DoesNotContain("QuickSeatPage/mPlayerLimitTapBar/7\n", seats);
 		Assert.DoesNotContain("QuickSeatPage/mPlayerLimitTapBar/0\n", seats);
+		string table = screen.Substring(screen.IndexOf("\ntable\n"));
+		lock (GameServer.Server.Sync)
+		{
+			Assert.Equal(GameServer.Poker.Texas, a.Room.GameId);
+			Assert.Contains("UIGame4Root/mRoomText \"Table " + a.Room.Id + "  10/20\"", table);
+		}
+		Assert.DoesNotContain("DyUIRoot/QuickSeatPage", table);
 	}
 
 	// A new player folds a hand at Texas table 2 and comes back to the lobby.

@@ -330,14 +330,18 @@ namespace GameServer
 			s.SendGame(Poker.Texas, 20, new { roomType, roomList = list });
 		}
 
+		/// <summary>The fullest table of the stake that has a free seat (the quick seat's too), or null.</summary>
+		public static TexasTable Free(int roomType)
+		{
+			return All().Where(t => t.RoomType == roomType && t.Room.Seats.Contains(null)).OrderByDescending(t => t.Room.Seats.Count(a => a != null)).FirstOrDefault();
+		}
+
 		/// <summary>Enters a table to watch it; an empty room id takes the fullest table of the stake that has a
 		/// free seat. A player seated at the table comes back to his seat.</summary>
 		public static void Enter(Session s, Msg m)
 		{
 			string roomId = m.Str("roomid");
-			TexasTable table = string.IsNullOrEmpty(roomId)
-				? All().Where(t => t.RoomType == Math.Max(2, m.Int("roomtype")) && t.Room.Seats.Contains(null)).OrderByDescending(t => t.Room.Seats.Count(a => a != null)).FirstOrDefault()
-				: All().FirstOrDefault(t => t.Room.Id == roomId);
+			TexasTable table = string.IsNullOrEmpty(roomId) ? Free(Math.Max(2, m.Int("roomtype"))) : All().FirstOrDefault(t => t.Room.Id == roomId);
 			Account a = s.Account;
 			if (table == null)
 			{

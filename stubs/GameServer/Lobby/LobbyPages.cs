@@ -47,15 +47,10 @@ namespace GameServer
 		/// <summary>A kind of table a game keeps open (the quick-seat picker's choices).</summary>
 		public sealed class Table { public int roomType; public int maxPlayer; public bool isFast; }
 
-		/// <summary>The kinds of Texas table the server opens: room type 2 (smallest) to 6 (VIP).</summary>
+		/// <summary>The kinds of table the games open: Texas tables (Games/Poker.cs) seat six at room types 2 to 4.</summary>
 		public static readonly Dictionary<string, Table[]> Tables = new Dictionary<string, Table[]>
 		{
-			["4"] = new[]
-			{
-				new Table { roomType = 2, maxPlayer = 6 }, new Table { roomType = 2, maxPlayer = 9 }, new Table { roomType = 2, maxPlayer = 6, isFast = true },
-				new Table { roomType = 3, maxPlayer = 6 }, new Table { roomType = 3, maxPlayer = 9 },
-				new Table { roomType = 4, maxPlayer = 6 }, new Table { roomType = 5, maxPlayer = 5, isFast = true }, new Table { roomType = 6, maxPlayer = 2 },
-			},
+			["4"] = new[] { new Table { roomType = 2, maxPlayer = 6 }, new Table { roomType = 3, maxPlayer = 6 }, new Table { roomType = 4, maxPlayer = 6 } },
 			// P08: Big2 tables seat four, at every room type (Games/Big2.cs takes the rooms this names)
 			["14"] = new[]
 			{
@@ -311,7 +306,8 @@ namespace GameServer
 			s.Send(new { cmd = QuickSeatInfo, body = new { gameid, openThings = tables ?? new Table[0] } });
 		}
 
-		/// <summary>Finds a table of the chosen kind with a free seat (a new one when all are full).</summary>
+		/// <summary>Finds a table of the chosen kind with a free seat: a Texas table of the stake, else a new room
+		/// when all are full.</summary>
 		[Cmd(QuickSeat)]
 		static void OnQuickSeat(Session s, Msg m)
 		{
@@ -325,8 +321,8 @@ namespace GameServer
 			bool isFast = m.Bool("isFast");
 			Tables.TryGetValue(gameid ?? "", out Table[] tables);
 			bool open = tables != null && tables.Any(t => t.roomType == roomType && t.maxPlayer == maxPlayer && t.isFast == isFast);
-			string roomid = null;
-			for (int n = 1; open && roomid == null; n++)
+			string roomid = open && gameid == Poker.Texas ? TexasTable.Free(roomType)?.Room.Id : null;
+			for (int n = 1; open && roomid == null && gameid != Poker.Texas; n++)
 			{
 				string id = roomType + "-" + maxPlayer + (isFast ? "F" : "") + "-" + n;
 				if (State.GetRoom(gameid, id, maxPlayer).Seats.Contains(null))
@@ -334,7 +330,7 @@ namespace GameServer
 					roomid = id;
 				}
 			}
-			string error = s.Account == null ? "Not logged in" : !open ? "No such table is open" : null;
+			string error = s.Account == null ? "Not logged in" : !open ? "No such table is open" : roomid == null ? "No table is free" : null;
 			s.Send(new { cmd = QuickSeat, body = new { result = error == null, errmsg = error ?? "", gameid, roomid = error == null ? roomid : "" } });
 		}
 
