@@ -88,6 +88,11 @@ public class DominoTests
 		Assert.Contains("Jackpot bought: 500 each round.", screen);
 		Assert.Contains("DyUIRoot/Game5WinJackpotPage/mContentText \"25000\"", screen);
 		Assert.Equal(1000000 - 100000 - 500 + 25000, GameServer.State.FindAccount(account).Coin);
+		lock (GameServer.Server.Sync)
+		{
+			// the lobby's winners list: a six god (type 1)
+			Assert.Contains(GameServer.LobbyPages.Jackpots["5"], w => w.type == 1 && w.win == 25000);
+		}
 	}
 
 	[Fact]

@@ -113,6 +113,11 @@ public class PokerTests
 		string[] parts = Harness.Play(lines.ToArray()).Split("---");
 		Assert.Contains("You play the jackpot for 50 each hand.", parts[0]);
 		Assert.Contains("DyUIRoot/WinJackpotPage/mContentText \"1000\"", parts[1]);
+		lock (Server.Sync)
+		{
+			// the lobby's winners list: four of a kind (type 3) at table 3
+			Assert.Contains(LobbyPages.Jackpots[Poker.Texas], w => w.name == a.Name && w.type == 3 && w.win == 1000 && w.roomId == 3);
+		}
 		Assert.Contains("mTalk/mContentWord \"Hello everyone!\"", parts[2]);
 		Assert.Contains("Game4ProfilePageForVertical/mNameText \"Bot 1\"", parts[3]);
 	}

@@ -627,6 +627,8 @@ namespace GameServer
 					PointGame.Jackpot -= win;
 					PointGame.JackpotWinner = t.Room.Seats[c].NickName.Length > 0 ? t.Room.Seats[c].NickName : t.Room.Seats[c].Name;
 					State.ChangeCoin(t.Room.Seats[c], win);
+					// the lobby's list: 1 six god, 2 twin series, 3 big series, 4 small series; the hall's room number
+					LobbyPages.AddJackpotWin(GameId, new[] { 0, 0, 3, 4, 2, 1 }[kind], t.Room.Seats[c], (Array.IndexOf(Blinds, t.Blind) + 2) * 100 + 1, win);
 					jackpots.Add(new { CharId = c, winJetton = win });
 				}
 			}

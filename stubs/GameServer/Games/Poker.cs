@@ -787,6 +787,7 @@ namespace GameServer
 				{
 					int times = value[i].Kind == 10 ? 100 : value[i].Kind == 9 ? 50 : value[i].Kind == 8 ? 20 : 5;
 					State.ChangeCoin(a, (long)buy * times);
+					LobbyPages.AddJackpotWin(Poker.Texas, 11 - value[i].Kind, a, int.Parse(Room.Id), (long)buy * times);
 					jackpots.Add(new { CharId = i, cardType = value[i].Kind, jackpotWin = (long)buy * times });
 				}
 			}
