@@ -48,10 +48,21 @@ public class LobbyPagesTests
 			"click DyUIRoot/LobbyPageVertical/mMailButton",
 			"until " + title,
 			"click DyUIRoot/MailPageVertical/m_RootObjectV/m_MailItemPrefabV(Clone)/mButton",
-			"until alice: Where is my bonus?", "wait 30", "show"));
+			"until alice: Where is my bonus?", "wait 30", "show",
+			"click DyUIRoot/MailPageVertical/m_ReadPageReplyBtnV",
+			"type DyUIRoot/SendMailPageVertical/mTitleInputField Re " + title,
+			"type DyUIRoot/SendMailPageVertical/mContentField It is on its way.",
+			"click DyUIRoot/SendMailPageVertical/mSendButton", "until Your mail has been sent."));
 		Assert.Contains("m_ReadPageTitleV \"" + title + "\"", read);
 		GameServer.Account desk = GameServer.State.FindAccount("service");
 		Assert.True(GameServer.LobbyPages.Inbox[desk].Single(m => m.title == title).isReaded);
+
+		// the desk's reply reaches the writer
+		string reply = Harness.Play(Lobby("alice", "alice123",
+			"click DyUIRoot/LobbyPageVertical/mMailButton", "until Re " + title,
+			"click DyUIRoot/MailPageVertical/m_RootObjectV/m_MailItemPrefabV(Clone)/mButton", "until m_ReadPageContentV \"Service:", "show"));
+		Assert.Contains("m_ReadPageTitleV \"Re " + title + "\"", reply);
+		Assert.Contains("m_ReadPageContentV \"Service: It is on its way.\"", reply);
 	}
 
 	[Fact]

@@ -257,6 +257,10 @@ namespace GameServer
 			if (mail != null && isRead)
 			{
 				mail.isReaded = true;
+				if (Writers.TryGetValue(mailId, out Account writer))
+				{
+					LastReadFrom[s.Account] = writer;
+				}
 			}
 			else if (mail != null)
 			{
@@ -265,7 +269,12 @@ namespace GameServer
 			s.Send(new { cmd = ReadMail, body = new { result = mail != null, errmsg = mail == null ? "No such mail" : "", mailId, isRead } });
 		}
 
-		/// <summary>Delivers the mail to the service desk's inbox and keeps the sender's copy.</summary>
+		/// <summary>Who wrote each mail (by its id), and the writer of the mail each player read last.</summary>
+		static readonly Dictionary<string, Account> Writers = new Dictionary<string, Account>();
+		static readonly Dictionary<Account, Account> LastReadFrom = new Dictionary<Account, Account>();
+
+		/// <summary>Delivers the mail to the service desk's inbox (the desk's own mail answers the writer of the
+		/// mail it read last) and keeps the sender's copy.</summary>
 		[Cmd(SendMail)]
 		static void OnSendMail(Session s, Msg m)
 		{
@@ -278,8 +287,10 @@ namespace GameServer
 			if (error == null)
 			{
 				string id = (++nextMailId).ToString();
+				Writers[id] = s.Account;
+				Account to = s.Account == desk && LastReadFrom.TryGetValue(desk, out Account writer) ? writer : desk;
 				Of(Outbox, s.Account).Add(new Mail { mailid = id, title = title, information = information, date = Now(), isReaded = true });
-				Of(Inbox, desk).Add(new Mail { mailid = id, title = title, information = s.Account.NickName + ": " + information, date = Now() });
+				Of(Inbox, to).Add(new Mail { mailid = id, title = title, information = s.Account.NickName + ": " + information, date = Now() });
 			}
 			s.Send(new { cmd = SendMail, body = new { result = error == null, errmsg = error ?? "" } });
 		}
