@@ -333,5 +333,6 @@ public class LobbyPagesRoundRecordTests
 		Assert.Contains("UIGame17NewRecordPage/m_PlayerNameText \"" + a.Name + "\"", screen);
 		Assert.Contains("UIGame17NewRecordPage/m_EndBalanceText \"" + round.after + "\"", screen);
 		Assert.Contains("UIGame17NewRecordPage/m_TotalBetText \"25 coin\"", screen);
+		Assert.Contains("BankRecordPageVertical/mWlItemContent/mWlItemTemplate(Clone)/card \"Click for details\"", screen);
 	}
 }
