@@ -84,6 +84,8 @@ public class Player
 		new GameObject("DyUIRoot").AddComponent<Canvas>();
 		new GameObject("Boot").AddComponent<Boot>();
 		LotteryLayout.LotteryPage();
+		// The network page's prefab holds its script, which gives up after 3 s (nothing in the code asks for it).
+		((GameObject)Resources.Load(UIManager.NetTipsPage_PATH)).GetComponent<UINetworkPage>();
 	}
 
 	public void Wait(int frames)

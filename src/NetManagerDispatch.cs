@@ -55,14 +55,19 @@ public static partial class NetManager
 	}
 
 	/// <summary>
-	/// The network page's give-up: a link still down sends the player back to the login state with the
-	/// reconnect-failed reason, as Update does after its last retry.
+	/// The network page's give-up: the page closes, and a link still down sends the player back to the
+	/// login state with the reconnect-failed reason, as Update does after its last retry. While Update's
+	/// retries run out of the login state, they close the page themselves.
 	/// </summary>
 	public static void HandleNetError(int error)
 	{
-		if (error == NetErrorDisconnect && GetConnectStatus() != ConnectStatus.enConnectStatus_Connected && StateManager.GetCurStateName() != "CStateLogin")
+		if (error != NetErrorDisconnect || bFailConnectReconnect && StateManager.GetCurStateName() != "CStateLogin")
 		{
-			UIManager.HidePage(UIManager.NetTipsPage_PATH);
+			return;
+		}
+		UIManager.HidePage(UIManager.NetTipsPage_PATH);
+		if (GetConnectStatus() != ConnectStatus.enConnectStatus_Connected && StateManager.GetCurStateName() != "CStateLogin")
+		{
 			RenteZo<LoginManager>.GetInstance().mBackLoginReason = RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_RECONNECT_FAIL_TO_LOGIN_PAGE);
 			StateManager.ChangeState("CStateLogin", false);
 		}

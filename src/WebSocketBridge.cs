@@ -162,7 +162,8 @@ public static class WebSocketBridge
 		{
 			error = ex.Message;
 		}
-		Post(ws, () => fnOnConnectError?.Invoke(error));
+		// A dropped link is reported as a connect with its error (the status goes down), then as the error.
+		Post(ws, () => { fnOnConnect?.Invoke(error); fnOnConnectError?.Invoke(error); });
 	}
 
 	/// <summary>

@@ -126,4 +126,24 @@ public class LinkDropTests
 		Assert.DoesNotContain("DyUIRoot/NetTipsPage", back);
 		Assert.Contains("LobbyPageVertical/mNameText \"alice\"", back);
 	}
+
+	[Fact]
+	public void ALinkDroppedOnTheLoginPageDialsAgainAtTheNextLogin()
+	{
+		string screen = Harness.Play(
+			"until LoginPage/mLoginButton", "wait 45",
+			"type DyUIRoot/LoginPage/mUserNameInputField alice",
+			"type DyUIRoot/LoginPage/mPasswordInputField alice123", "!stop",
+			"until Cannot connect to the server.", "!start", "wait 30",
+			"click DyUIRoot/LoginPage/mLoginButton", "wait 5", "echo dialled", "show",
+			"wait 120", "echo given up", "show",
+			"click DyUIRoot/LoginPage/mLoginButton", "until LobbyPageVertical/mNameText", "wait 30", "echo lobby", "show");
+		string dialled = screen.Substring(screen.IndexOf("\ndialled\n"));
+		string givenUp = screen.Substring(screen.IndexOf("\ngiven up\n"));
+		string lobby = screen.Substring(screen.IndexOf("\nlobby\n"));
+		Assert.Contains("DyUIRoot/NetTipsPage", dialled.Substring(0, dialled.IndexOf("\ngiven up\n")));
+		Assert.DoesNotContain("DyUIRoot/NetTipsPage", givenUp);
+		Assert.Contains("LobbyPageVertical/mNameText \"alice\"", lobby);
+		Assert.DoesNotContain("DyUIRoot/waitTipsPage", lobby);
+	}
 }
