@@ -48,10 +48,21 @@ public class LobbyPagesTests
 			"click DyUIRoot/LobbyPageVertical/mMailButton",
 			"until " + title,
 			"click DyUIRoot/MailPageVertical/m_RootObjectV/m_MailItemPrefabV(Clone)/mButton",
-			"until alice: Where is my bonus?", "wait 30", "show"));
+			"until alice: Where is my bonus?", "wait 30", "show",
+			"click DyUIRoot/MailPageVertical/m_ReadPageReplyBtnV",
+			"type DyUIRoot/SendMailPageVertical/mTitleInputField Re " + title,
+			"type DyUIRoot/SendMailPageVertical/mContentField It is on its way.",
+			"click DyUIRoot/SendMailPageVertical/mSendButton", "until Your mail has been sent."));
 		Assert.Contains("m_ReadPageTitleV \"" + title + "\"", read);
 		GameServer.Account desk = GameServer.State.FindAccount("service");
 		Assert.True(GameServer.LobbyPages.Inbox[desk].Single(m => m.title == title).isReaded);
+
+		// the desk's reply reaches the writer
+		string reply = Harness.Play(Lobby("alice", "alice123",
+			"click DyUIRoot/LobbyPageVertical/mMailButton", "until Re " + title,
+			"click DyUIRoot/MailPageVertical/m_RootObjectV/m_MailItemPrefabV(Clone)/mButton", "until m_ReadPageContentV \"Service:", "show"));
+		Assert.Contains("m_ReadPageTitleV \"Re " + title + "\"", reply);
+		Assert.Contains("m_ReadPageContentV \"Service: It is on its way.\"", reply);
 	}
 
 	[Fact]
@@ -91,6 +102,7 @@ public class LobbyPagesTests
 		Assert.Contains("SettingPageVertical/mTitleText \"ตั้งค่า\"", screen);
 		Assert.Contains("DyUIRoot/LoginPage/mLoginButton", screen.Substring(screen.IndexOf("out\n")));
 		Assert.DoesNotContain("DyUIRoot/LobbyPageVertical", screen.Substring(screen.IndexOf("out\n")));
+		Assert.DoesNotContain("DyUIRoot/SettingPageVertical", screen.Substring(screen.IndexOf("out\n")));
 	}
 
 	[Fact]
@@ -136,6 +148,18 @@ public class LobbyPagesTests
 	}
 
 	[Fact]
+	public void TheLotteryPagesReturnButtonClosesIt()
+	{
+		string screen = Harness.Play(Lobby("alice", "alice123", "wait 30",
+			"click DyUIRoot/LobbyPageVertical/mLoopView/40", "wait 30", "click DyUIRoot/LobbyPageVertical/mLoopView/40",
+			"until LotteryPage/countryBtn/1/Image/TextTotal", "click DyUIRoot/LotteryPage/returnCountry", "wait 10", "echo back", "show"));
+		string back = screen.Substring(screen.IndexOf("back\n"));
+		Assert.DoesNotContain("exception", screen);
+		Assert.DoesNotContain("DyUIRoot/LotteryPage", back);
+		Assert.Contains("LobbyPageVertical/mNameText \"alice\"", back);
+	}
+
+	[Fact]
 	public void TheLobbyMarqueeShowsTheServersNews()
 	{
 		string screen = Harness.Play(Lobby("alice", "alice123", "until mBroadcast/m_ValueTextH \"", "show"));
@@ -146,24 +170,35 @@ public class LobbyPagesTests
 	public void JackpotAndQuickSeatShowTheServersFigures()
 	{
 		Harness.StartServer();
+		GameServer.Account a;
 		lock (GameServer.Server.Sync)
 		{
 			GameServer.LobbyPages.AddJackpotWin("4", 1, GameServer.State.FindAccount("bob"), 12, 345678);
+			a = GameServer.State.AddAccount(Harness.NewName("q"), "pw123", 10000);
+			a.NickName = a.Name;
 		}
-		string screen = Harness.Play(Lobby("alice", "alice123",
+		string screen = Harness.Play(Lobby(a.Name, "pw123",
 			"click DyUIRoot/LobbyPageVertical/mJackpotButton",
 			"until 345678", "show",
 			"click DyUIRoot/JackpotPage/mBackButton",
 			"click DyUIRoot/LobbyPageVertical/mQuickSeatButton",
-			"until mPlayerLimitTapBar/4/Image", "echo seats", "show"));
+			"until mPlayerLimitTapBar/4/Image", "echo seats", "show",
+			"click DyUIRoot/QuickSeatPage/mSearchBtn", "until UIGame4Root/mRoomText \"", "echo table", "show"));
 		Assert.Contains("mContent/0/name \"bobby\"", screen);
 		Assert.Contains("mContent/0/prize \"Royal Flush\"", screen);
 		Assert.Contains("mContent/0/roomId \"12\"", screen);
-		string seats = screen.Substring(screen.IndexOf("seats"));
-		// The smallest Texas tables the server opens seat 6 and 9 players (buttons 4 and 7).
+		string seats = screen.Substring(screen.IndexOf("seats"), screen.IndexOf("\ntable\n") - screen.IndexOf("seats"));
+		// The smallest Texas tables the server opens seat 6 players (button 4); the search takes the player to such a table.
 		Assert.Contains("QuickSeatPage/mPlayerLimitTapBar/4\n", seats);
-		Assert.Contains("QuickSeatPage/mPlayerLimitTapBar/7\n", seats);
+		Assert.DoesNotContain("QuickSeatPage/mPlayerLimitTapBar/7\n", seats);
 		Assert.DoesNotContain("QuickSeatPage/mPlayerLimitTapBar/0\n", seats);
+		string table = screen.Substring(screen.IndexOf("\ntable\n"));
+		lock (GameServer.Server.Sync)
+		{
+			Assert.Equal(GameServer.Poker.Texas, a.Room.GameId);
+			Assert.Contains("UIGame4Root/mRoomText \"Table " + a.Room.Id + "  10/20\"", table);
+		}
+		Assert.DoesNotContain("DyUIRoot/QuickSeatPage", table);
 	}
 
 	// A new player folds a hand at Texas table 2 and comes back to the lobby.
@@ -298,5 +333,6 @@ public class LobbyPagesRoundRecordTests
 		Assert.Contains("UIGame17NewRecordPage/m_PlayerNameText \"" + a.Name + "\"", screen);
 		Assert.Contains("UIGame17NewRecordPage/m_EndBalanceText \"" + round.after + "\"", screen);
 		Assert.Contains("UIGame17NewRecordPage/m_TotalBetText \"25 coin\"", screen);
+		Assert.Contains("BankRecordPageVertical/mWlItemContent/mWlItemTemplate(Clone)/card \"Click for details\"", screen);
 	}
 }
