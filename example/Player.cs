@@ -84,6 +84,8 @@ public class Player
 		new GameObject("DyUIRoot").AddComponent<Canvas>();
 		new GameObject("Boot").AddComponent<Boot>();
 		LotteryLayout.LotteryPage();
+		// The live app's bank prefab (UIManager.BankPage2Path) holds the vertical Gartaro page.
+		((GameObject)Resources.Load("Prefabs/Special/BankPage_gartaroVertical")).GetComponent<UIBankGartaroPageForVertical>();
 	}
 
 	public void Wait(int frames)

@@ -19,6 +19,12 @@ public static class Program
 		{
 			Type.GetType("CyveraConst, Game").GetField("NewVersionFourDragon", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, false);
 		}
+		// --identifier ID: a build with the app identifier ID (Application.identifier), e.g. a skin's.
+		at = Array.IndexOf(args, "--identifier");
+		if (at >= 0 && at + 1 < args.Length)
+		{
+			UnityEngine.Engine.Identifier = args[at + 1];
+		}
 		// GAME_VERBOSE=1: what the scripts log as errors goes to the error stream too.
 		UnityEngine.Engine.Verbose = Environment.GetEnvironmentVariable("GAME_VERBOSE") == "1";
 		Player player = new Player();

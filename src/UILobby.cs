@@ -193,28 +193,19 @@ public class UILobby : MonoBehaviour
     }
 
     /// <summary>
-    /// The cashier: the store for an account that plays with chips, else the bank (UIManager.BankPagePath
-    /// picks the page).
+    /// The cashier: the store for an account that plays with chips (UIManager.BankPagePath), else the
+    /// bank of the build (GameHelper.OpenBankPage: the Gartaro page on the live app).
     /// </summary>
     internal void OpenBankPage()
     {
         SoundManager.Instance.Play_SE(CommonSound.CLICK);
-        GameObject page = UIManager.ShowPage(UIManager.BankPagePath, false);
-        if (page == null)
+        if (!RenteZo<LoginManager>.GetInstance().IsShowChips())
         {
-            return;
+            GameHelper.OpenBankPage(false);
         }
-        if (RenteZo<LoginManager>.GetInstance().IsShowChips())
+        else if (UIManager.ShowPage(UIManager.BankPagePath, false) is GameObject page)
         {
             page.GetComponent<UIStorePage>();
-        }
-        else if (LoginManager.IsBankRequireRule)
-        {
-            page.GetComponent<UIBankPageForVertical>().OpenBankPage(false, true, string.Empty, false);
-        }
-        else
-        {
-            page.GetComponent<UIBankPage>().OpenBankPage(false, true, string.Empty);
         }
     }
 

@@ -16,6 +16,7 @@ namespace UnityEngine
 		public static int PlaceholderCount = 13;
 		public static Dictionary<string, int> PlaceholderCounts = new Dictionary<string, int>();   // "Type.field" -> elements of that placeholder-filled array/list; "Type" -> the T's GetComponentsInChildren<T> makes up
 		public static DeviceOrientation DeviceOrientation = DeviceOrientation.Unknown;
+		public static string Identifier = "com.DefaultCompany.Game";   // the build's app identifier (Application.identifier)
 		public static HashSet<KeyCode> KeysDown = new HashSet<KeyCode>();
 		public static bool Verbose;     // LogError and LogException also go to stderr
 

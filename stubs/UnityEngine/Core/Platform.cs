@@ -42,7 +42,7 @@ namespace UnityEngine
 		}
 
 		public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
-		public static string identifier { get { return "com.DefaultCompany.Game"; } }
+		public static string identifier { get { return Engine.Identifier; } }
 		public static string version { get { return "1.0.0"; } }
 		public static SystemLanguage systemLanguage { get { return SystemLanguage.English; } }
 		public static NetworkReachability internetReachability { get { return NetworkReachability.ReachableViaLocalAreaNetwork; } }
