@@ -536,7 +536,7 @@ public partial class RootForPointGame : MonoBehaviour
             if (page != null)
             {
                 SoundManager.GetInstance().Play_SE(LocManager.GetInstance().GetSoundName(DominoSoundId.DOMINO_JACKPOT));
-                page.SetGrandJackPotShowPanelLastTime((int)jackpotRes.winJetton, 3f);
+                page.ShowInfo(jackpotRes.winJetton, 3f);
             }
         }
     }

@@ -64,6 +64,19 @@ namespace PointGame
             StartCoroutine(PlayGrandJackPotShowStarEffect(pDelta));
         }
 
+        // Counts the win up as SetGrandJackPotShowPanelLastTime does; the page closes after the seconds given.
+        public void ShowInfo(long pMoney, float pDelta)
+        {
+            SetGrandJackPotShowPanelLastTime((int)pMoney, pDelta);
+            StartCoroutine(HideAfter(pDelta));
+        }
+
+        IEnumerator HideAfter(float delta)
+        {
+            yield return new WaitForSeconds(delta);
+            UIManager.HidePage(UGUIHelper.S_WINJACKPOTPAGE_POINTGAME);
+        }
+
         private void mCloseMaskBtn()
         {
             if (mClosetTouchTime == 0)
