@@ -291,14 +291,16 @@ public partial class RootForPointGame
 
 	/// <summary>
 	/// Counts a text from its shown value to the money in the time (the whole value when add is false, else
-	/// the money added to it), then calls back.
+	/// the money added to it), then calls back. A count still running on the text ends first, so that the
+	/// money adds to its total.
 	/// </summary>
 	public void JumpChipValue(long money, Text text, bool isTable, bool add, Callback callback, float time = 0.5f)
 	{
+		DOTween.Kill(text, true);
 		long from;
 		long.TryParse(text.text.Replace(".", string.Empty).Replace(",", string.Empty), out from);
 		long to = add && !isTable ? from + money : money;
-		Tween tw = DOTween.To(() => from, delegate (long v) { text.text = NumberFormatter.bds(v); }, to, time);
+		Tween tw = DOTween.To(() => from, delegate (long v) { text.text = NumberFormatter.bds(v); }, to, time).SetId(text);
 		tw.OnComplete(delegate
 		{
 			text.text = NumberFormatter.bds(to);
