@@ -153,14 +153,14 @@ namespace GameServer
 			}
 		}
 
-		/// <summary>Seats a watcher with take-in chips from his coins: the chair must be free, the take-in within
-		/// the table's limits and his coins.</summary>
+		/// <summary>Seats a watcher with take-in chips of his coins (which hold the chips at the table): the chair
+		/// must be free, the take-in within the table's limits and his coins.</summary>
 		static void Sit(Table t, Account a, int chair, long takeIn)
 		{
 			string error = a.Seat >= 0 ? "You are seated already"
 				: chair < 0 || chair >= Seats || t.Room.Seats[chair] != null ? "The seat is taken"
 				: takeIn < t.MinGold || takeIn > t.MaxGold ? "Take between " + t.MinGold + " and " + t.MaxGold
-				: !State.ChangeCoin(a, -takeIn) ? "Not enough coins" : null;
+				: takeIn > a.Coin ? "Not enough coins" : null;
 			if (error != null)
 			{
 				a.Session?.Send(new { cmd = SitDown, body = new { result = false, errmsg = error, chair, jetton = a.Coin } });
@@ -194,8 +194,7 @@ namespace GameServer
 			}
 		}
 
-		/// <summary>Leaves the seat: a hand still played is folded, the chips go back to the coins, and a table
-		/// left to its own players stops.</summary>
+		/// <summary>Leaves the seat: a hand still played is folded, and a table left to its own players stops.</summary>
 		static void Stand(Table t, Account a, bool watch)
 		{
 			int chair = a.Seat;
@@ -212,7 +211,6 @@ namespace GameServer
 				}
 			}
 			t.InRound[chair] = false;
-			State.ChangeCoin(a, t.Chips[chair]);
 			t.Chips[chair] = 0;
 			State.StandUp(a);
 			if (watch)
@@ -293,15 +291,15 @@ namespace GameServer
 			s.SendGame(GameId, SubBuyJackpot, new { result = ok, jackpotVal = ok ? stake : t.JackpotStake.GetValueOrDefault(s.Account.Id) });
 		}
 
-		/// <summary>A seated player adds chips from his coins, up to the table's take-in maximum; more than that,
-		/// or than his coins, adds nothing (the take-coin page offers no more).</summary>
+		/// <summary>A seated player adds chips of his coins, up to the table's take-in maximum; more than that,
+		/// or than his coins off the table, adds nothing (the take-coin page offers no more).</summary>
 		[Game(GameId, SubAddChips)]
 		static void OnAddChips(Session s, Msg m)
 		{
 			Table t = Of(s);
 			Account a = s.Account;
 			long add = m.Long("addToJetton");
-			if (t == null || a.Seat < 0 || add <= 0 || t.Chips[a.Seat] + add > t.MaxGold || !State.ChangeCoin(a, -add))
+			if (t == null || a.Seat < 0 || add <= 0 || t.Chips[a.Seat] + add > t.MaxGold || t.Chips[a.Seat] + add > a.Coin)
 			{
 				return;
 			}
@@ -388,6 +386,7 @@ namespace GameServer
 			{
 				t.Chips[c] -= t.Blind;
 				t.TotalBet[c] = t.Blind;
+				State.ChangeCoin(t.Room.Seats[c], -t.Blind);
 			}
 			GameAll(t, SubGameStart, new
 			{
@@ -538,6 +537,7 @@ namespace GameServer
 			t.Chips[chair] -= add;
 			t.TurnBet[chair] += add;
 			t.TotalBet[chair] += add;
+			State.ChangeCoin(t.Room.Seats[chair], -add);
 			GameAll(t, SubSendBet, new
 			{
 				logicSeq = t.LogicSeq, iCharId = chair, betType = t.Chips[chair] == 0 && type != Fold ? AllIn : type, betCount = add,
@@ -596,6 +596,7 @@ namespace GameServer
 			int best = players.Max(c => Score(t.Hands[c]));
 			int[] winners = players.Where(c => Score(t.Hands[c]) == best).ToArray();
 			long[] before = t.TotalBet.ToArray();
+			long[] chips = t.Chips.ToArray();
 			long[] won = new long[Seats];
 			long cap = winners.Max(c => t.TotalBet[c]);
 			for (int c = 0; c < Seats; c++)
@@ -614,6 +615,7 @@ namespace GameServer
 			List<object> jackpots = new List<object>();
 			foreach (int c in Enumerable.Range(0, Seats).Where(c => t.InRound[c]))
 			{
+				State.ChangeCoin(t.Room.Seats[c], t.Chips[c] - chips[c]);
 				int kind = CardType(t.Hands[c]);
 				int stake = t.JackpotStake.GetValueOrDefault(t.Room.Seats[c].Id);
 				if (stake > 0 && !State.ChangeCoin(t.Room.Seats[c], -stake))

@@ -396,14 +396,14 @@ namespace GameServer
 			}
 		}
 
-		/// <summary>Sits a watcher down with takeIn chips from his coins: refused for a taken seat, a buy-in
-		/// outside the table's range or past his balance.</summary>
+		/// <summary>Sits a watcher down with takeIn chips of his coins (which hold the chips at the table): refused
+		/// for a taken seat, a buy-in outside the table's range or past his balance.</summary>
 		public void SitDown(Session s, int chair, long takeIn)
 		{
 			Account a = s.Account;
 			string error = a.Seat >= 0 ? "You are seated" : chair < 0 || chair >= Seats || Room.Seats[chair] != null ? "The seat is taken"
 				: takeIn < MinGold || takeIn > MaxGold ? "The buy-in is outside the table's range"
-				: !State.ChangeCoin(a, -takeIn) ? "Not enough coins" : null;
+				: takeIn > a.Coin ? "Not enough coins" : null;
 			if (error != null)
 			{
 				s.Send(new { cmd = Poker.SitDown, body = new { result = false, errmsg = error, chair } });
@@ -427,7 +427,7 @@ namespace GameServer
 			StartSoon();
 		}
 
-		/// <summary>Stands the player up: a hand he plays is folded, his stack goes back to his coins.</summary>
+		/// <summary>Stands the player up: a hand he plays is folded.</summary>
 		public void StandUp(Account a)
 		{
 			int chair = a.Seat;
@@ -441,10 +441,6 @@ namespace GameServer
 			{
 				folded[chair] = true;
 				Put(chair, 0, Fold);
-			}
-			if (!IsBot(a))
-			{
-				State.ChangeCoin(a, Stack[chair]);
 			}
 			Stack[chair] = 0;
 			Room.Seats[chair] = null;
@@ -575,6 +571,10 @@ namespace GameServer
 			roundBet[chair] += chips;
 			put[chair] += chips;
 			Account a = Room.Seats[chair];
+			if (chips > 0)
+			{
+				State.ChangeCoin(a, -chips);
+			}
 			SendGameAll(SubSendBet, new
 			{
 				logicSeq = handNo, iCharId = chair, betType = Stack[chair] == 0 && betType != Fold ? AllIn : betType, betCount = chips,
@@ -774,6 +774,10 @@ namespace GameServer
 			for (int i = 0; i < Seats; i++)
 			{
 				Stack[i] += win[i];
+				if (win[i] > 0 && Room.Seats[i] != null)
+				{
+					State.ChangeCoin(Room.Seats[i], win[i]);
+				}
 			}
 			var jackpots = new List<object>();
 			foreach (int i in live.Where(i => shown && value[i].Kind >= 7))
