@@ -53,6 +53,7 @@ public static class Harness
 			RedirectStandardOutput = true,
 			RedirectStandardError = true,
 			UseShellExecute = false,
+			Environment = { ["GAME_VERBOSE"] = "1" },
 		};
 		using (Process process = Process.Start(info))
 		{
@@ -111,7 +112,7 @@ public static class Harness
 		}
 	}
 
-	// What the last run printed on its error stream.
+	// What the last run printed on its error stream: the errors and exceptions the scripts logged (GAME_VERBOSE).
 	[ThreadStatic]
 	public static string LastErrors;
 

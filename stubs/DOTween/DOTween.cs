@@ -32,6 +32,7 @@ namespace DG.Tweening
 		internal static void Remove(Tween t) => tweens.Remove(t);
 
 		// One frame: every playing top-level tween moves on by the frame's time; a tween whose target is destroyed is killed first.
+		// As the library's safe mode: a tween whose setter throws is killed, and the error is logged as a warning.
 		static void Update()
 		{
 			float dt = Time.deltaTime;
@@ -40,15 +41,16 @@ namespace DG.Tweening
 				if (!t.active || !t.playing || t.parent != null) continue;
 				if (t.TargetGone) { t.Kill(); continue; }
 				try { t.Goto(t.elapsed + dt * t.timeScale); }
-				catch (Exception e) { Debug.LogException(e); t.Kill(); }
+				catch (Exception e) { Debug.LogWarning("DOTween: the tween was killed, its target or field is missing (" + e.Message + ")"); t.Kill(); }
 			}
 		}
 
+		// An error inside a callback is taken care of as the library's safe mode does: logged as a warning.
 		internal static void Fire(TweenCallback callback)
 		{
 			if (callback == null) return;
 			try { callback(); }
-			catch (Exception e) { Debug.LogException(e); }
+			catch (Exception e) { Debug.LogWarning("DOTween: an error inside a tween callback was taken care of (" + e.Message + ")"); }
 		}
 
 		// Kills the tweens whose id or target is targetOrId (or the tween itself, as callers pass one); returns how many.
