@@ -87,7 +87,8 @@ public class DominoTests
 			"until Game5WinJackpotPage/mContentText \"25000\"", "show"));
 		Assert.Contains("Jackpot bought: 500 each round.", screen);
 		Assert.Contains("DyUIRoot/Game5WinJackpotPage/mContentText \"25000\"", screen);
-		Assert.Equal(1000000 - 100000 - 500 + 25000, GameServer.State.FindAccount(account).Coin);
+		// the coins hold the chips at the table: won the two others' blinds, paid the stake, won the jackpot
+		Assert.Equal(1000000 + 2 * 500 - 500 + 25000, GameServer.State.FindAccount(account).Coin);
 	}
 
 	[Fact]
@@ -111,21 +112,27 @@ public class DominoTests
 			"until Game5HistoryPage/mGameNumText \"1\"", "show"));
 		Assert.Contains("UIGame5Root/mPlayerRoot/PlayerInfo_0 (0)/mTalk/mContentWord", screen);
 		Assert.Contains("DyUIRoot/Game5ProfilePage/UIGame5ProfilePage/0/mNameText \"" + account + "\"", screen);
+		Assert.Contains("DyUIRoot/Game5ProfilePage/UIGame5ProfilePage/0/mChipsAll \"800,000\"", screen); // the coins off the table
 		Assert.Contains("DyUIRoot/Game5RulesPageForVertical/mPage1RightBtn", screen);
 		Assert.Contains("DyUIRoot/Game5HistoryPage/mGameNumText \"1\"", screen);
 	}
 
+	// The player checks and leaves while his chips count up: the count's end finds the seat gone, which
+	// the tween library takes care of.
 	[Fact]
 	public void BackToTheLobbyShowsTheBalanceTheServerHolds()
 	{
 		string account = Harness.NewName("back");
 		string screen = Harness.Play(AtTable(account, 4,
+			MyTurn, "click UIGame5Root/mTurnBar/mCheckButton", "wait 3",
 			"click UIGame5Root/mBackButton",
 			"until MessageBoxPageVertical/mOkButton", "wait 10",
 			"click DyUIRoot/MessageBoxPageVertical/mOkButton",
 			"until LobbyPageVertical/mCoinText", "wait 30", "show"));
 		long coin = GameServer.State.FindAccount(account).Coin;
+		Assert.Equal(1000000 - 5000, coin);
 		Assert.Contains("DyUIRoot/LobbyPageVertical/mCoinText \"" + coin + "\"", screen);
+		Assert.DoesNotContain("Exception", Harness.LastErrors);
 		Assert.Null(GameServer.State.FindAccount(account).Room);
 	}
 

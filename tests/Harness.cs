@@ -45,6 +45,13 @@ public static class Harness
 	// Play with the example's options (e.g. --five-dragons-old).
 	public static string PlayWith(string options, params string[] lines)
 	{
+		return PlayWith(options, null, lines);
+	}
+
+	// Play with the example's options; at a line of the test's own but !stop and !start ("!NAME"), `at`
+	// runs with it (reads or changes the server's state) once the program has done the lines before it.
+	public static string PlayWith(string options, Action<string> at, params string[] lines)
+	{
 		StartServer();
 		ProcessStartInfo info = new ProcessStartInfo("dotnet", "Example.dll --resources \"" + resources + "\" " + options)
 		{
@@ -91,6 +98,10 @@ public static class Harness
 				else if (line == "!start")
 				{
 					GameServer.Server.Start(GameServer.Server.Port);
+				}
+				else
+				{
+					at?.Invoke(line);
 				}
 			}
 			process.StandardInput.Close();

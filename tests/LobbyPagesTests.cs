@@ -29,6 +29,29 @@ public class LobbyPagesTests
 		Assert.Contains("\"Withdrawal amount must not be empty.\"", screen);
 	}
 
+	// The live app's build (LoginManager.NORMAL_APP_LIVE_ID): the lobby's bank is the Gartaro page, whose
+	// withdrawal takes the amount typed on its keypad from the coins and lists it among the records.
+	[Fact]
+	public void TheLiveAppsBankIsTheGartaroPageAndWithdraws()
+	{
+		string account = Harness.NewName("live");
+		lock (GameServer.Server.Sync)
+		{
+			GameServer.State.AddAccount(account, "pw", 100000);
+		}
+		const string page = "DyUIRoot/BankPage_gartaroVertical";
+		string keypad = "click " + page + "/mInputNumPage/";
+		string screen = Harness.PlayWith("--identifier " + LoginManager.NORMAL_APP_LIVE_ID, Lobby(account, "pw",
+			"click DyUIRoot/LobbyPageVertical/mBankButton", "until BankPage_gartaroVertical/mHistoryPageV", "wait 10",
+			"click " + page + "/mBankTapArrayV/0", "until mWithdrawBalanceV \"100,000\"",
+			"click " + page, // the amount's field, which opens the keypad
+			keypad + "mNumberButton/5", keypad + "mNumberButton/0", keypad + "mNumberButton/0", keypad + "mOkBtn",
+			"click " + page + "/mWithdrawSubmitV", "until mHistoryItemTemplateV(Clone)/amount \"500\"", "wait 10", "show"));
+		Assert.Contains(page + "/mHistoryItemContentV/mHistoryItemTemplateV(Clone)/depositWithdraw \"Withdraw\"", screen);
+		Assert.Contains("DyUIRoot/LobbyPageVertical/mCoinText \"99500\"", screen);
+		Assert.Equal(99500, GameServer.State.FindAccount(account).Coin);
+	}
+
 	[Fact]
 	public void MailGoesToTheServiceDeskWhichReadsIt()
 	{

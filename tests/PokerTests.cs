@@ -55,7 +55,7 @@ public class PokerTests
 	{
 		Account a = NewPlayer(10000);
 		List<string> lines = SitAtTexas(a, "1", 2);
-		lines.AddRange(new[] { "until CheckCardPage", "show", "--- raise" });
+		lines.AddRange(new[] { "until CheckCardPage", "click UIGame4Root/mPlayerArray/2/mUIGame4PlayerPokerGame/mHeadButton", "wait 10", "show", "--- raise" });
 		lines.AddRange(Until("UIGame4Root/mRaiseButton", 4));
 		lines.AddRange(new[] { "click UIGame4Root/mRaiseButton", "--- fold" });
 		lines.AddRange(Until("UIGame4Root/mFoldButton", 4));
@@ -76,6 +76,7 @@ public class PokerTests
 		});
 		string[] parts = Harness.Play(lines.ToArray()).Split("---");
 		Assert.Contains("DyUIRoot/CheckCardPageForVertical", parts[0]);
+		Assert.Contains("/mChipsAll \"Total coins: 8,000\"", parts[0]); // the coins held off the table
 		Assert.Contains("DyUIRoot/Game4ResultPage/mResultItemArray", parts[6]);
 		lock (Server.Sync)
 		{
