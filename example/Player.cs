@@ -86,6 +86,8 @@ public class Player
 		LotteryLayout.LotteryPage();
 		// The network page's prefab holds its script, which gives up after 3 s (nothing in the code asks for it).
 		((GameObject)Resources.Load(UIManager.NetTipsPage_PATH)).GetComponent<UINetworkPage>();
+		// The live app's bank prefab (UIManager.BankPage2Path) holds the vertical Gartaro page.
+		((GameObject)Resources.Load("Prefabs/Special/BankPage_gartaroVertical")).GetComponent<UIBankGartaroPageForVertical>();
 	}
 
 	public void Wait(int frames)

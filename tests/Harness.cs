@@ -45,6 +45,13 @@ public static class Harness
 	// Play with the example's options (e.g. --five-dragons-old).
 	public static string PlayWith(string options, params string[] lines)
 	{
+		return PlayWith(options, null, lines);
+	}
+
+	// Play with the example's options; at a line of the test's own but !stop and !start ("!NAME"), `at`
+	// runs with it (reads or changes the server's state) once the program has done the lines before it.
+	public static string PlayWith(string options, Action<string> at, params string[] lines)
+	{
 		StartServer();
 		ProcessStartInfo info = new ProcessStartInfo("dotnet", "Example.dll --resources \"" + resources + "\" " + options)
 		{
@@ -53,6 +60,7 @@ public static class Harness
 			RedirectStandardOutput = true,
 			RedirectStandardError = true,
 			UseShellExecute = false,
+			Environment = { ["GAME_VERBOSE"] = "1" },
 		};
 		using (Process process = Process.Start(info))
 		{
@@ -91,6 +99,10 @@ public static class Harness
 				{
 					GameServer.Server.Start(GameServer.Server.Port);
 				}
+				else
+				{
+					at?.Invoke(line);
+				}
 			}
 			process.StandardInput.Close();
 			if (!process.WaitForExit(180000))
@@ -111,7 +123,7 @@ public static class Harness
 		}
 	}
 
-	// What the last run printed on its error stream.
+	// What the last run printed on its error stream: the errors and exceptions the scripts logged (GAME_VERBOSE).
 	[ThreadStatic]
 	public static string LastErrors;
 
