@@ -63,6 +63,14 @@ public class FiveDragonNewTests
 		return Harness.Shown(screen.Substring(screen.LastIndexOf(mark)), path);
 	}
 
+	// What the screen printed between the lines of two marks.
+	internal static string Between(string screen, string from, string to)
+	{
+		screen = "\n" + screen;
+		int start = screen.IndexOf("\n" + from + "\n");
+		return screen.Substring(start, screen.IndexOf("\n" + to + "\n") - start);
+	}
+
 	// The server's next draws of a kind, for the test.
 	internal static void Stack(Queue<int> queue, params int[] values)
 	{

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Text.RegularExpressions;
 using GameServer;
 using Xunit;
 
@@ -142,4 +143,22 @@ public class FiveDragonTests
 		Assert.Equal("100,965", FiveDragonNewTests.Shown(screen, "next", Root + "m_PlayerInfoScp/m_JettonText"));
 		Assert.Equal(100965, FiveDragonNewTests.Coin(a));
 	}
+
+	// The gamble shows only once the reels rest on a win: not at entry, nor while they turn (a gamble then would stop
+	// them for good), nor on the next spin.
+	[Fact]
+	public void TheGambleShowsOnlyOnceTheReelsRestOnAWin()
+	{
+		Account a = FiveDragonNewTests.NewPlayer(3000);
+		List<string> lines = Enter(a, 1, FiveDragonNewTests.ThreePhoenixes, FiveDragonNewTests.Loser);
+		string spin = "click " + Root + "m_GameButtonScp/m_SpinButton", gamble = "click " + Root + "m_GameButtonScp/m_GambleButton";
+		lines.AddRange(new[] { gamble, spin, "until m_JettonText \"2,985\"", gamble, "wait 300", "echo =won", "show",
+			spin, "until m_JettonText \"2,960\"", "wait 300", "echo =lost", "show" });
+		string screen = Harness.PlayWith("--five-dragons-old", lines.ToArray());
+		Assert.Equal(2, Regex.Matches(screen, "^no active object " + Root + "m_GameButtonScp/m_GambleButton$", RegexOptions.Multiline).Count);
+		Assert.Contains(Root + "m_GameButtonScp/m_GambleButton\n", FiveDragonNewTests.Between(screen, "=won", "=lost"));
+		Assert.DoesNotContain(Root + "m_GameButtonScp/m_GambleButton\n", screen.Substring(screen.LastIndexOf("=lost")));
+		Assert.Equal(2960, FiveDragonNewTests.Coin(a));
+	}
+
 }

@@ -151,7 +151,8 @@ namespace Evrolia
 			this._curGameStatus = state;
 			if (this.m_GameButtonScp != null)
 			{
-				this.m_GameButtonScp.SetGambleButtonVisible(state == GameState.enGameState_In_CommonGame && this._bOpenGamble);
+				// the gamble shows only once the reels rest on a win (OnScrollStatusChange)
+				this.m_GameButtonScp.SetGambleButtonVisible(false);
 			}
 		}
 
@@ -209,6 +210,7 @@ namespace Evrolia
 		{
 			this._fLocalResendOrRecetStartTime = Time.time;
 			this.EnableSpin(false);
+			this.m_GameButtonScp.SetGambleButtonVisible(false);
 		}
 
 		private void SetFreeGameMode(bool free)
