@@ -24,6 +24,7 @@ public class FiveDragonTests
 		lines.AddRange(new[] { "echo room", "show", "click " + Root + "m_GameButtonScp/m_SpinButton", "until m_JettonText \"1,085\"", "wait 300", "echo spun", "show" });
 		string screen = Harness.PlayWith("--five-dragons-old", lines.ToArray());
 		Assert.Equal("1,100", FiveDragonNewTests.Shown(screen, "room", Root + "m_PlayerInfoScp/m_JettonText"));
+		Assert.Equal("ROOM 2", FiveDragonNewTests.Shown(screen, "room", Root + "m_GameTextScp/m_GameRoomIDText"));
 		Assert.Equal("1,085", FiveDragonNewTests.Shown(screen, "spun", Root + "m_PlayerInfoScp/m_JettonText"));
 		Assert.Equal("10", FiveDragonNewTests.Shown(screen, "spun", Root + "m_GameTextScp/m_GameTotalWinText"));
 		Assert.Equal("10", FiveDragonNewTests.Shown(screen, "spun", Root + "m_GameTextScp/m_JackpotTotalWinText"));

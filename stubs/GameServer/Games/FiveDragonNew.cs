@@ -270,7 +270,7 @@ namespace GameServer
 		}
 
 		/// <summary>The room as the client reads it: roomInfo.fixRoomPrivate is the table (Dragons5Proto.TableInfo)
-		/// with the stage the player is at and its scene.</summary>
+		/// with the stage the player is at and its scene; the room's number as each client reads it (roomid the new, roomId the old).</summary>
 		static void SendEnter(Session s, Table t, bool reconnect)
 		{
 			Account a = s.Account;
@@ -291,7 +291,7 @@ namespace GameServer
 				body = new
 				{
 					result = true, errmsg = "", gameid = Game, roomid = t.RoomId.ToString(), isReconnect = reconnect,
-					roomInfo = new { roomid = t.RoomId.ToString(), roomtype = t.RoomType, fixRoomPrivate = JsonSerializer.Serialize(info) },
+					roomInfo = new Dictionary<string, object> { ["roomid"] = t.RoomId.ToString(), ["roomId"] = t.RoomId.ToString(), ["roomtype"] = t.RoomType, ["fixRoomPrivate"] = JsonSerializer.Serialize(info) },
 					memberlist = new[] { new { id = a.Id, name = a.NickName, icon = a.Icon, chair = 0, jetton = a.Coin } }
 				}
 			});
