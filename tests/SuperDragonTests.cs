@@ -75,8 +75,14 @@ public class SuperDragonTests
 	private static void SpinPaysTheReels(string game, string root)
 	{
 		string name = SeatedPlayer(game, "101", 100000);
+		// after the spin, the bet and auto buttons take clicks again (the bet back to its first for the next player)
+		string add = "click " + root + "m_GameButtonScp/m_BetAddButton", sub = "click " + root + "m_GameButtonScp/m_BetSubButton";
 		string screen = Harness.Play(Lines.Of(AtTable(name, root), "click " + root + "m_SpinButton", "until m_GameUniqueIdText \"1\"",
-			"until " + root + "m_SpinButton/m_TopDesText \"SPIN\"", "wait 10", "show"));
+			"until " + root + "m_SpinButton/m_TopDesText \"SPIN\"", "wait 10", "show", add, "wait 10", "echo =bet", "show", sub, "wait 10",
+			"click " + root + "m_GameButtonScp/m_AutoButton", "wait 5", "echo =auto", "show"));
+		Assert.DoesNotContain("not interactable", screen);
+		Assert.Equal("2 x 1", FiveDragonNewTests.Shown(screen, "=bet", root + "m_GameTextScp/m_BetInfoText"));
+		Assert.Contains(root + "m_GameButtonScp/m_AutoMenuRoot", screen.Substring(screen.LastIndexOf("=auto")));
 		int[] line = { Cell(screen, root, 1), Cell(screen, root, 4), Cell(screen, root, 7) };
 		int winType = WinType(line);
 		long win = winType == 0 ? 0 : 100 * Odds(screen, root, winType);

@@ -86,10 +86,12 @@ namespace Game20
 		}
 
 		/// <summary>
-		/// Auto spin on (the stop button and the spins left) or off (the auto button).
+		/// Auto spin on (the stop button and the spins left) or off (the auto button); the bet and auto controls
+		/// wait while the reels turn on a spin's reply (spinning) and take clicks again once it is settled.
 		/// </summary>
-		internal void OnSetOtherBtVisible(bool isAuto, int autoTimes, bool afterSpin)
+		internal void OnSetOtherBtVisible(bool isAuto, int autoTimes, bool spinning)
 		{
+			OnSetToggleBtVisible(!spinning);
 			SetActive(m_AutoButton != null ? m_AutoButton.gameObject : null, !isAuto);
 			SetActive(m_StopAutoButton != null ? m_StopAutoButton.gameObject : null, isAuto);
 			SetActive(m_PauseAutoButton != null ? m_PauseAutoButton.gameObject : null, isAuto);
