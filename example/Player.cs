@@ -84,6 +84,9 @@ public class Player
 		new GameObject("DyUIRoot").AddComponent<Canvas>();
 		new GameObject("Boot").AddComponent<Boot>();
 		LotteryLayout.LotteryPage();
+		// the five dragons' rule pages hold their rule scripts, as the real prefabs do
+		((GameObject)Resources.Load("UIGame17NewRulePage")).GetComponent<Game17New.UIGame17NewRulePage>();
+		((GameObject)Resources.Load("UIGame17RulePage")).AddComponent(System.Type.GetType("Evrolia.UIGame17RulePage, Game"));
 	}
 
 	public void Wait(int frames)

@@ -179,13 +179,15 @@ public class FiveDragonNewTests
 	{
 		Account a = NewPlayer(5000);
 		List<string> lines = Enter(a, 0);
-		lines.AddRange(new[] { "echo info", "show", "click " + Buttons + "m_RuleBtnH", "wait 30", "echo rule", "show" });
+		lines.AddRange(new[] { "echo info", "show", "click " + Buttons + "m_RuleBtnH", "wait 30", "echo rule", "show",
+			"click DyUIRoot/UIGame17NewRulePage/m_RuleCloseButton", "wait 10", "echo =closed", "show" });
 		string screen = Harness.Play(lines.ToArray());
 		// the seated player's head and chips (the name shows in their place when it is not the player's turn)
 		Assert.Contains(Root + "m_PlayerInfoScp/m_PlayerHeadImg <actor_head_0>", screen);
 		Assert.Equal("5,000", Shown(screen, "info", Root + "m_PlayerInfoScp/m_PlayerChipsText"));
 		Assert.DoesNotContain("DyUIRoot/UIGame17NewRulePage", screen.Substring(0, screen.LastIndexOf("rule")));
-		Assert.Contains("DyUIRoot/UIGame17NewRulePage", screen.Substring(screen.LastIndexOf("rule")));
+		Assert.Contains("DyUIRoot/UIGame17NewRulePage/m_ViewForDragon/Viewport/Content/ViewForDragonsItem/0\n", Between(screen, "rule", "=closed"));
+		Assert.DoesNotContain("DyUIRoot/UIGame17NewRulePage", screen.Substring(screen.LastIndexOf("=closed")));
 	}
 
 	[Fact]

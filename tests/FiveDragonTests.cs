@@ -162,4 +162,14 @@ public class FiveDragonTests
 		Assert.Equal(2960, FiveDragonNewTests.Coin(a));
 	}
 
+	[Fact]
+	public void TheRulePageShowsItsPagesAndCloses()
+	{
+		List<string> lines = Enter(FiveDragonNewTests.NewPlayer(1000), 1);
+		lines.AddRange(new[] { "click " + Root + "m_GameButtonScp/m_RuleOpenButton", "until UIGame17RulePage/m_RuleCloseButton", "echo =rule", "show",
+			"click DyUIRoot/UIGame17RulePage/m_RuleCloseButton", "wait 10", "echo =closed", "show" });
+		string screen = Harness.PlayWith("--five-dragons-old", lines.ToArray());
+		Assert.Contains("DyUIRoot/UIGame17RulePage/m_ViewForDragon/Viewport/Content/ViewForDragonsItem/0\n", FiveDragonNewTests.Between(screen, "=rule", "=closed"));
+		Assert.DoesNotContain("DyUIRoot/UIGame17RulePage", screen.Substring(screen.LastIndexOf("=closed")));
+	}
 }
