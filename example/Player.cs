@@ -50,6 +50,8 @@ public class Player
 		{ "UIGame40Root.AllGame", 15 }, { "UIGame40Root.AllGameS", 15 }, { "UILotteryGamePage.gameSprite", 14 }, { "Game16QuickBet.objItem", 12 }, { "Game15Item.typeObj", 4 },
 		// the slot lobby's games stand under their game ids, as the server lists them and the download items read them
 		{ "UIRoomSlotMachine.m_SlotMachineItemArray", 26 }, { "UIRoomSlotMachine.m_SlotMachineItemArrayV", 26 }, { "ViewForDragonsItem", 26 },
+		// the spin button's images: no table, spin, turbo, auto, turbo with auto
+		{ "UIGame17NewButton.m_SpinImgGoLstH", 5 }, { "UIGame17NewButton.m_SpinImgGoLstV", 5 },
 		{ "UIHistoryPage.mGame4PlayerAray", 9 }, { "UIHistoryPage.mTableNum", 9 }, { "UIHistoryPage.mPublicPokerArray", 5 },
 	};
 

@@ -103,6 +103,8 @@ public class FiveDragonNewTests
 		});
 		string screen = Harness.Play(lines.ToArray());
 		Assert.Equal("10", Shown(screen, "spun", Root + "m_GameTextScp/m_WinText"));
+		// the spin button's turbo image, its spin icon at rest
+		Assert.Contains(Buttons + "m_SpinImgGoLstH/2/icon_spin\n", Between(screen, "spun", "short"));
 		Assert.Equal("1,085", Shown(screen, "spun", Root + "m_PlayerInfoScp/m_PlayerChipsText"));
 		Assert.Contains("combination : PH", Shown(screen, "spun", Root + "m_GameTextScp/m_TestInfoText"));
 		Assert.Equal("250", Shown(screen, "short", Root + "m_GameTextScp/m_TotalBetText"));

@@ -64,8 +64,9 @@ namespace UnityEngine
 					}
 					else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>) && Fillable(ft.GetGenericArguments()[0]))
 					{
-						// a list the code itself makes empty is one it fills at run time; only a missing one gets elements
-						if (value != null) continue;
+						// a list the code itself makes empty is one it fills at run time; only a missing one, or one whose
+						// elements Engine.PlaceholderCounts counts, gets elements
+						if (value != null && !Engine.PlaceholderCounts.ContainsKey(f.DeclaringType.Name + "." + f.Name)) continue;
 						var list = (IList)Activator.CreateInstance(ft);
 						for (int i = 0; i < Count(f); i++) list.Add(Make(c, ft.GetGenericArguments()[0], i.ToString(), f.Name));
 						f.SetValue(c, list);
