@@ -50,6 +50,8 @@ public class Player
 		{ "UIGame40Root.AllGame", 15 }, { "UIGame40Root.AllGameS", 15 }, { "UILotteryGamePage.gameSprite", 14 }, { "Game16QuickBet.objItem", 12 }, { "Game15Item.typeObj", 4 },
 		// the slot lobby's games stand under their game ids, as the server lists them and the download items read them
 		{ "UIRoomSlotMachine.m_SlotMachineItemArray", 26 }, { "UIRoomSlotMachine.m_SlotMachineItemArrayV", 26 }, { "ViewForDragonsItem", 26 },
+		// the spin button's images: no table, spin, turbo, auto, turbo with auto
+		{ "UIGame17NewButton.m_SpinImgGoLstH", 5 }, { "UIGame17NewButton.m_SpinImgGoLstV", 5 },
 		{ "UIHistoryPage.mGame4PlayerAray", 9 }, { "UIHistoryPage.mTableNum", 9 }, { "UIHistoryPage.mPublicPokerArray", 5 },
 	};
 
@@ -88,6 +90,9 @@ public class Player
 		((GameObject)Resources.Load(UIManager.NetTipsPage_PATH)).GetComponent<UINetworkPage>();
 		// The live app's bank prefab (UIManager.BankPage2Path) holds the vertical Gartaro page.
 		((GameObject)Resources.Load("Prefabs/Special/BankPage_gartaroVertical")).GetComponent<UIBankGartaroPageForVertical>();
+		// the five dragons' rule pages hold their rule scripts, as the real prefabs do
+		((GameObject)Resources.Load("UIGame17NewRulePage")).GetComponent<Game17New.UIGame17NewRulePage>();
+		((GameObject)Resources.Load("UIGame17RulePage")).AddComponent(System.Type.GetType("Evrolia.UIGame17RulePage, Game"));
 	}
 
 	public void Wait(int frames)

@@ -63,6 +63,14 @@ public class FiveDragonNewTests
 		return Harness.Shown(screen.Substring(screen.LastIndexOf(mark)), path);
 	}
 
+	// What the screen printed between the lines of two marks.
+	internal static string Between(string screen, string from, string to)
+	{
+		screen = "\n" + screen;
+		int start = screen.IndexOf("\n" + from + "\n");
+		return screen.Substring(start, screen.IndexOf("\n" + to + "\n") - start);
+	}
+
 	// The server's next draws of a kind, for the test.
 	internal static void Stack(Queue<int> queue, params int[] values)
 	{
@@ -95,6 +103,8 @@ public class FiveDragonNewTests
 		});
 		string screen = Harness.Play(lines.ToArray());
 		Assert.Equal("10", Shown(screen, "spun", Root + "m_GameTextScp/m_WinText"));
+		// the spin button's turbo image, its spin icon at rest
+		Assert.Contains(Buttons + "m_SpinImgGoLstH/2/icon_spin\n", Between(screen, "spun", "short"));
 		Assert.Equal("1,085", Shown(screen, "spun", Root + "m_PlayerInfoScp/m_PlayerChipsText"));
 		Assert.Contains("combination : PH", Shown(screen, "spun", Root + "m_GameTextScp/m_TestInfoText"));
 		Assert.Equal("250", Shown(screen, "short", Root + "m_GameTextScp/m_TotalBetText"));
@@ -171,13 +181,15 @@ public class FiveDragonNewTests
 	{
 		Account a = NewPlayer(5000);
 		List<string> lines = Enter(a, 0);
-		lines.AddRange(new[] { "echo info", "show", "click " + Buttons + "m_RuleBtnH", "wait 30", "echo rule", "show" });
+		lines.AddRange(new[] { "echo info", "show", "click " + Buttons + "m_RuleBtnH", "wait 30", "echo rule", "show",
+			"click DyUIRoot/UIGame17NewRulePage/m_RuleCloseButton", "wait 10", "echo =closed", "show" });
 		string screen = Harness.Play(lines.ToArray());
 		// the seated player's head and chips (the name shows in their place when it is not the player's turn)
 		Assert.Contains(Root + "m_PlayerInfoScp/m_PlayerHeadImg <actor_head_0>", screen);
 		Assert.Equal("5,000", Shown(screen, "info", Root + "m_PlayerInfoScp/m_PlayerChipsText"));
 		Assert.DoesNotContain("DyUIRoot/UIGame17NewRulePage", screen.Substring(0, screen.LastIndexOf("rule")));
-		Assert.Contains("DyUIRoot/UIGame17NewRulePage", screen.Substring(screen.LastIndexOf("rule")));
+		Assert.Contains("DyUIRoot/UIGame17NewRulePage/m_ViewForDragon/Viewport/Content/ViewForDragonsItem/0\n", Between(screen, "rule", "=closed"));
+		Assert.DoesNotContain("DyUIRoot/UIGame17NewRulePage", screen.Substring(screen.LastIndexOf("=closed")));
 	}
 
 	[Fact]

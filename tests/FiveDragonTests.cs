@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Text.RegularExpressions;
 using GameServer;
 using Xunit;
 
@@ -24,6 +25,7 @@ public class FiveDragonTests
 			"click " + Root + "m_GameButtonScp/m_LeaveButton", "until LobbyPageVertical/mCoinText", "wait 10", "echo lobby", "show" });
 		string screen = Harness.PlayWith("--five-dragons-old", lines.ToArray());
 		Assert.Equal("1,100", FiveDragonNewTests.Shown(screen, "room", Root + "m_PlayerInfoScp/m_JettonText"));
+		Assert.Equal("ROOM 2", FiveDragonNewTests.Shown(screen, "room", Root + "m_GameTextScp/m_GameRoomIDText"));
 		Assert.Equal("1,085", FiveDragonNewTests.Shown(screen, "spun", Root + "m_PlayerInfoScp/m_JettonText"));
 		Assert.Equal("10", FiveDragonNewTests.Shown(screen, "spun", Root + "m_GameTextScp/m_GameTotalWinText"));
 		Assert.Equal("10", FiveDragonNewTests.Shown(screen, "spun", Root + "m_GameTextScp/m_JackpotTotalWinText"));
@@ -128,5 +130,33 @@ public class FiveDragonTests
 		Assert.Equal("100,980", FiveDragonNewTests.Shown(screen, "won", Root + "m_PlayerInfoScp/m_JettonText"));
 		Assert.Equal("100,965", FiveDragonNewTests.Shown(screen, "next", Root + "m_PlayerInfoScp/m_JettonText"));
 		Assert.Equal(100965, FiveDragonNewTests.Coin(a));
+	}
+
+	// The gamble shows only once the reels rest on a win: not at entry, nor while they turn (a gamble then would stop
+	// them for good), nor on the next spin.
+	[Fact]
+	public void TheGambleShowsOnlyOnceTheReelsRestOnAWin()
+	{
+		Account a = FiveDragonNewTests.NewPlayer(3000);
+		List<string> lines = Enter(a, 1, FiveDragonNewTests.ThreePhoenixes, FiveDragonNewTests.Loser);
+		string spin = "click " + Root + "m_GameButtonScp/m_SpinButton", gamble = "click " + Root + "m_GameButtonScp/m_GambleButton";
+		lines.AddRange(new[] { gamble, spin, "until m_JettonText \"2,985\"", gamble, "wait 300", "echo =won", "show",
+			spin, "until m_JettonText \"2,960\"", "wait 300", "echo =lost", "show" });
+		string screen = Harness.PlayWith("--five-dragons-old", lines.ToArray());
+		Assert.Equal(2, Regex.Matches(screen, "^no active object " + Root + "m_GameButtonScp/m_GambleButton$", RegexOptions.Multiline).Count);
+		Assert.Contains(Root + "m_GameButtonScp/m_GambleButton\n", FiveDragonNewTests.Between(screen, "=won", "=lost"));
+		Assert.DoesNotContain(Root + "m_GameButtonScp/m_GambleButton\n", screen.Substring(screen.LastIndexOf("=lost")));
+		Assert.Equal(2960, FiveDragonNewTests.Coin(a));
+	}
+
+	[Fact]
+	public void TheRulePageShowsItsPagesAndCloses()
+	{
+		List<string> lines = Enter(FiveDragonNewTests.NewPlayer(1000), 1);
+		lines.AddRange(new[] { "click " + Root + "m_GameButtonScp/m_RuleOpenButton", "until UIGame17RulePage/m_RuleCloseButton", "echo =rule", "show",
+			"click DyUIRoot/UIGame17RulePage/m_RuleCloseButton", "wait 10", "echo =closed", "show" });
+		string screen = Harness.PlayWith("--five-dragons-old", lines.ToArray());
+		Assert.Contains("DyUIRoot/UIGame17RulePage/m_ViewForDragon/Viewport/Content/ViewForDragonsItem/0\n", FiveDragonNewTests.Between(screen, "=rule", "=closed"));
+		Assert.DoesNotContain("DyUIRoot/UIGame17RulePage", screen.Substring(screen.LastIndexOf("=closed")));
 	}
 }
