@@ -121,6 +121,11 @@ public class PokerTests
 	public void SevenPokerRoundsFulPositionHistoryRulesAndBackToTheLobby()
 	{
 		Account a = NewPlayer(100000);
+		lock (Server.Sync)
+		{
+			// the first round's cards: 2♦ 3♦ 6♦ 8♣, then 9♦ K♦ 5♠, a flush of diamonds
+			Poker.StackedDeck = new[] { 2, 3, 6, 40, 9, 13, 53 };
+		}
 		List<string> lines = LogIn(a);
 		lines.AddRange(new[]
 		{
@@ -132,9 +137,9 @@ public class PokerTests
 		});
 		for (int round = 0; round < 4; round++)
 		{
-			lines.AddRange(new[] { "click UIGame6Root/mUserBar/mBetButton", "wait 60" });
+			lines.AddRange(new[] { "click UIGame6Root/mUserBar/mBetButton", round < 3 ? "wait 60" : "wait 15" });
 		}
-		lines.AddRange(new[] { "until mChipsValueTexts/3/Text \"1\"", "show", "--- FUL" });
+		lines.AddRange(new[] { "show", "until mChipsValueTexts/3/Text \"1\"", "show", "--- FUL" });
 		lines.AddRange(new[]
 		{
 			"until mUniqueIdText \"00000001\"", "until mUniqueIdText \"00000001\"", "until mUniqueIdText \"00000001\"", "click UIGame6Root/mUserBar/mFullHouseBtn", "wait 10", "click DyUIRoot/Game6EditFULPage/mSelectButton/4",
@@ -149,6 +154,7 @@ public class PokerTests
 		});
 		string[] parts = Harness.Play(lines.ToArray()).Split("---");
 		Assert.Contains("UIGame6Root/mGameChips/mChipsValueTexts/3/Text \"1\"", parts[0]);
+		Assert.Contains("UIGame6Root/mCardPoker/mCardImages/4 <9D>\nUIGame6Root/mCardPoker/mCardImages/5 <13D>\nUIGame6Root/mCardPoker/mCardImages/6 <5S>", parts[0]);
 		Assert.Contains("UIGame6Root/mGameChips/mTFFULText \"FUL 4\"", parts[1]);
 		Assert.Contains("DyUIRoot/Game6RulesPage", parts[2]);
 		Assert.Contains("DyUIRoot/Game6HistoryPage/mBetText \"Bet: 4\"", parts[3]);

@@ -87,11 +87,15 @@ namespace Game6
 			SetHandCard(cards);
 		}
 
-		public void ShowLastThreeCard(bool show)
+		/// <summary>
+		/// Shows the fifth to seventh cards of the hand: at the deal's end (true) and, without the
+		/// animation, on a win that stopped the dealing (false).
+		/// </summary>
+		public void ShowLastThreeCard(bool animate)
 		{
 			for (int i = 4; i < mCardImages.Length; i++)
 			{
-				mCardImages[i].gameObject.SetActive(show && i < mCards.Length);
+				ShowCard(i, i < mCards.Length ? mCards[i] : 0);
 			}
 		}
 
