@@ -234,7 +234,8 @@ public class Player
 		Toggle toggle = Get<Toggle>(go);
 		if (button != null)
 		{
-			if (!button.interactable)
+			// As in the engine, a button whose component is switched off takes no click.
+			if (!button.interactable || !button.enabled)
 			{
 				return "not interactable " + path;
 			}

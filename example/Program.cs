@@ -26,7 +26,7 @@ public static class Program
 		if (Console.IsInputRedirected)
 		{
 			string line;
-			while ((line = Console.ReadLine()) != null)
+			while ((line = Console.ReadLine()) != null && line.Trim() != "quit")
 			{
 				Print(player.Execute(line));
 			}

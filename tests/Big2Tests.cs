@@ -61,13 +61,14 @@ public class Big2Tests
 		Big2.Dealer = new Random(seed);
 		string name = Harness.NewName("b2p");
 		string screen = Harness.Play(Lines.Of(SitDown(name, 1),
-			"until " + Hand + "headCD", "echo @lead", "show",
+			"until " + Hand + "headCD", "echo @lead", "show", "click " + Hand + "pass",
 			"click " + Hand + "objButton/Straight", "wait 5", "echo @straight", "show",
 			"click " + Hand + "hint", "wait 5", "echo @hint", "show",
 			"click " + Hand + "play", "until mSeatPlayed/0/Text \"3♦\"", "echo @played", "show",
 			"until " + Hand + "headCD", "click " + Hand + "pass", "until " + Table + "mSeatPass/0", "echo @passed", "show"));
 		string lead = screen.Substring(screen.IndexOf("@lead"), screen.IndexOf("@straight") - screen.IndexOf("@lead"));
 		Assert.Contains(Hand + "pass/Mask", lead);
+		Assert.Contains("not interactable " + Hand + "pass", lead);
 		Assert.Contains("mMustCardTitle \"Your first hand must hold the 3♦.\"", lead);
 		string straight = screen.Substring(screen.IndexOf("@straight"), screen.IndexOf("@hint") - screen.IndexOf("@straight"));
 		Assert.Contains(Hand + "play/Mask", straight);
