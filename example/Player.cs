@@ -84,6 +84,7 @@ public class Player
 		new GameObject("DyUIRoot").AddComponent<Canvas>();
 		new GameObject("Boot").AddComponent<Boot>();
 		LotteryLayout.LotteryPage();
+		PageLayout.Pages();
 	}
 
 	public void Wait(int frames)

@@ -91,7 +91,9 @@ public class Big2Tests
 			"click DyUIRoot/Game14ChatPage/mTapBarChat", "click DyUIRoot/Game14ChatPage/mShorMsgRootObj/mShorMsgPrefabObj(Clone)/mItemButton",
 			"until " + Hand + "mTalk/mContentWord", "echo @chat", "show",
 			"click " + Table + "mHistoryButton", "wait 5", "click " + Table + "mOptionsButton", "wait 5",
-			"click " + Hand + "mHeadButton", "wait 10", "echo @pages", "show"));
+			"click " + Hand + "mHeadButton", "wait 10", "echo @pages", "show",
+			"click DyUIRoot/Game14Options/RuleBtn", "wait 10", "echo @other", "show",
+			"click DyUIRoot/Game14Rule/btnClose", "wait 5", "echo @closed", "show"));
 		string result = screen.Substring(screen.IndexOf("@result"));
 		Assert.Contains("Game14Result/HistoryMy0/myName \"" + name + "\"", result);
 		string moves = screen.Substring(screen.IndexOf("@moves"));
@@ -102,6 +104,9 @@ public class Big2Tests
 		Assert.Contains("Game14HistoryPage/HistoryMy0/myName \"" + name + "\"", pages);
 		Assert.Contains("Game14Options/mStandOprText \"Stand up\"", pages);
 		Assert.Contains("Game14ProfilePage/mNameText \"" + name + "\"", pages);
+		string other = screen.Substring(screen.IndexOf("@other"), screen.IndexOf("@closed") - screen.IndexOf("@other"));
+		Assert.Contains("DyUIRoot/Game14Rule/btnClose", other);
+		Assert.DoesNotContain("Game14Rule", screen.Substring(screen.IndexOf("@closed")));
 	}
 
 	[Fact]
