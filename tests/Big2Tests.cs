@@ -92,7 +92,7 @@ public class Big2Tests
 			"until " + Hand + "mTalk/mContentWord", "echo @chat", "show",
 			"click " + Table + "mHistoryButton", "wait 5", "click " + Table + "mOptionsButton", "wait 5",
 			"click " + Hand + "mHeadButton", "wait 10", "echo @pages", "show",
-			"click DyUIRoot/Game14Options/RuleBtn", "wait 10", "echo @other", "show",
+			"until " + Table + "mSeatHeadButtons/1", "click " + Table + "mSeatHeadButtons/1", "wait 10", "click DyUIRoot/Game14Options/RuleBtn", "wait 10", "echo @other", "show",
 			"click DyUIRoot/Game14Rule/btnClose", "wait 5", "echo @closed", "show"));
 		string result = screen.Substring(screen.IndexOf("@result"));
 		Assert.Contains("Game14Result/HistoryMy0/myName \"" + name + "\"", result);
@@ -104,7 +104,9 @@ public class Big2Tests
 		Assert.Contains("Game14HistoryPage/HistoryMy0/myName \"" + name + "\"", pages);
 		Assert.Contains("Game14Options/mStandOprText \"Stand up\"", pages);
 		Assert.Contains("Game14ProfilePage/mNameText \"" + name + "\"", pages);
+		Assert.Contains("Game14ProfilePage/mChipsAllRow \"Total coins: \"", pages);
 		string other = screen.Substring(screen.IndexOf("@other"), screen.IndexOf("@closed") - screen.IndexOf("@other"));
+		Assert.Matches("Game14ProfilePage/mNameText \"Bot\\d+\"", other);
 		Assert.Contains("DyUIRoot/Game14Rule/btnClose", other);
 		Assert.DoesNotContain("Game14Rule", screen.Substring(screen.IndexOf("@closed")));
 	}
