@@ -36,7 +36,7 @@ public class Player
 		{ "40", new[] { System.Type.GetType("UIGame40Root, Game"), typeof(LotteryLayout) } },
 	};
 
-	// The elements of the prefabs' arrays the code counts on ("Type.field"), and how many of a script a prefab holds
+	// The elements of the prefabs' arrays the code counts on ("Type.field", or "object/field" for one object), and how many of a script a prefab holds
 	// ("Type", as GetComponentsInChildren finds them), where not Engine.PlaceholderCount.
 	public static readonly Dictionary<string, int> PrefabArrays = new Dictionary<string, int>
 	{
@@ -51,6 +51,15 @@ public class Player
 		// the slot lobby's games stand under their game ids, as the server lists them and the download items read them
 		{ "UIRoomSlotMachine.m_SlotMachineItemArray", 26 }, { "UIRoomSlotMachine.m_SlotMachineItemArrayV", 26 }, { "ViewForDragonsItem", 26 },
 		{ "UIHistoryPage.mGame4PlayerAray", 9 }, { "UIHistoryPage.mTableNum", 9 }, { "UIHistoryPage.mPublicPokerArray", 5 },
+		// the roulette board: the outside cells by enExternalType (red to the third dozen), each table's number cells
+		{ "UIGame7TableChipsItem.mTableExternalBtnHorizontal", 21 }, { "UIGame7TableChipsItem.mTableExternalBtnVertical", 21 },
+		{ "UIGame7TableChipsItem.mTableExternalBtnHorizontalForLighting", 21 }, { "UIGame7TableChipsItem.mTableExternalBtnVerticalForLighting", 21 },
+		{ "mTableChipsItem24/mTableNumberChipsBtnHorizontal", 24 }, { "mTableChipsItem24/mTableNumberChipsBtnVertical", 24 },
+		{ "mTableChipsItem24/mTableNumberChipsBtnHorizontalForLighting", 24 }, { "mTableChipsItem24/mTableNumberChipsBtnVerticalForLighting", 24 },
+		{ "mTableChipsItem36/mTableNumberChipsBtnHorizontal", 36 }, { "mTableChipsItem36/mTableNumberChipsBtnVertical", 36 },
+		{ "mTableChipsItem36/mTableNumberChipsBtnHorizontalForLighting", 36 }, { "mTableChipsItem36/mTableNumberChipsBtnVerticalForLighting", 36 },
+		{ "mTableChipsItem50/mTableNumberChipsBtnHorizontal", 50 }, { "mTableChipsItem50/mTableNumberChipsBtnVertical", 50 },
+		{ "mTableChipsItem50/mTableNumberChipsBtnHorizontalForLighting", 50 }, { "mTableChipsItem50/mTableNumberChipsBtnVerticalForLighting", 50 },
 	};
 
 	// The scene "17" holds the five dragons the build's CyveraConst.NewVersionFourDragon names.

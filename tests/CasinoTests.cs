@@ -93,18 +93,38 @@ public class CasinoTests
 		string name = NewPlayer(100000);
 		string screen = Harness.Play(Lines.Of(ToRoomPage(name),
 			"click " + Room + "mRouletteItems/1", "until Place your bets",
-			"click " + Roulette + "mTableChipsScp/mTableChipsItem36/mTableNumberChipsBtnHorizontal/4", "wait 5",
-			"click " + Buttons + "mConfirmButtonH", UntilResult("mBallText"), "echo result", "show",
+			"click " + Roulette + "mTableChipsScp/mTableChipsItem36/mTableNumberChipsBtnHorizontal/19", "wait 5",
+			"click " + Roulette + "mTableChipsScp/mTableChipsItem36/mTableExternalBtnHorizontal/19", "wait 5",
+			"click " + Buttons + "mConfirmButtonH", UntilResult("mBallText"), "wait 15", "echo result", "show",
 			"click " + Buttons + "mHistoryButton", "wait 20", "echo history", "show",
 			"click " + Buttons + "mStatisticButton", "wait 20", "echo statistic", "show",
 			"click " + Buttons + "mPayoutButton", "wait 20", "echo payout", "show"));
 		int ball = int.Parse(Regex.Match(After(screen, "result"), "mBallText \"(\\d+)\"").Groups[1].Value);
-		// A straight bet on 5 pays 35 to 1 on the 36-ball table.
-		Assert.Equal(ball == 5 ? 135000 : 99000, Coin(name));
-		Assert.Contains("mWinLoseText \"" + (ball == 5 ? "+35k" : "-1000") + "\"", After(screen, "result"));
+		// A straight bet on 20 pays 35 to 1 on the 36-ball table, the second dozen (13 to 24) 2 to 1; the ball's cells are lit.
+		long won = (ball == 20 ? 36000 : 0) + (ball > 12 && ball <= 24 ? 3000 : 0);
+		Assert.Equal(98000 + won, Coin(name));
+		Assert.Contains("mWinLoseText \"" + (won > 2000 ? "+" + (won - 2000) / 1000 + "k" : "-2000") + "\"", After(screen, "result"));
+		Assert.Contains("mTableChipsItem36/mTableNumberChipsBtnHorizontalForLighting/" + (ball - 1) + "/Neibu", After(screen, "result"));
+		Assert.Contains("mTableChipsItem36/mTableExternalBtnHorizontalForLighting/" + (18 + (ball - 1) / 12) + "/Neibu", After(screen, "result"));
 		Assert.Contains("/Text/2 \"BET\"", After(screen, "history"));
 		Assert.Contains("mHistoryTestsH/0/Text \"" + ball + "\"", After(screen, "statistic"));
 		Assert.Contains("/Text/1 \"1 : 35\"", After(screen, "payout"));
+	}
+
+	[Fact]
+	public void RouletteFiftyBallTablePaysANumberAndAHeadAndLightsTheBallsCells()
+	{
+		string name = NewPlayer(100000);
+		string screen = Harness.Play(Lines.Of(ToRoomPage(name),
+			"click " + Room + "mRouletteItems/2", "until Place your bets", "click " + Buttons + "mBetChipsButtonsK/1", "wait 5",
+			"click " + Roulette + "mTableChipsScp/mTableChipsItem50/mTableNumberChipsBtnHorizontal/37", "wait 5",
+			"click " + Roulette + "mTableChipsScp/mTableChipsItem50/mTableExternalBtnHorizontal/16", "wait 5",
+			"click " + Buttons + "mConfirmButtonH", UntilResult("mBallText"), "wait 15", "echo result", "show"));
+		int ball = int.Parse(Regex.Match(After(screen, "result"), "mBallText \"(\\d+)\"").Groups[1].Value) % 50;
+		// 5k on 37 pays 49 to 1, 5k on the head of 30 to 39 pays 9 to 1; the cell of 50 is the first, the 0.
+		Assert.Equal(90000 + (ball == 37 ? 250000 : 0) + (ball / 10 == 3 ? 50000 : 0), Coin(name));
+		Assert.Contains("mTableChipsItem50/mTableNumberChipsBtnHorizontalForLighting/" + ball + "/Neibu", After(screen, "result"));
+		Assert.Contains("mTableChipsItem50/mTableExternalBtnHorizontalForLighting/" + (13 + ball / 10) + "/Neibu", After(screen, "result"));
 	}
 
 	[Fact]

@@ -14,7 +14,7 @@ namespace UnityEngine
 		public static Dictionary<string, Type[]> SceneRoots = new Dictionary<string, Type[]>();
 		public static List<GameObject> Roots { get { return s_Roots; } }
 		public static int PlaceholderCount = 13;
-		public static Dictionary<string, int> PlaceholderCounts = new Dictionary<string, int>();   // "Type.field" -> elements of that placeholder-filled array/list; "Type" -> the T's GetComponentsInChildren<T> makes up
+		public static Dictionary<string, int> PlaceholderCounts = new Dictionary<string, int>();   // "Type.field" (or "object/field", for the script on that object) -> elements of that placeholder-filled array/list; "Type" -> the T's GetComponentsInChildren<T> makes up
 		public static DeviceOrientation DeviceOrientation = DeviceOrientation.Unknown;
 		public static HashSet<KeyCode> KeysDown = new HashSet<KeyCode>();
 		public static bool Verbose;     // LogError and LogException also go to stderr

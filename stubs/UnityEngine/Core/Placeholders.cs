@@ -55,7 +55,7 @@ namespace UnityEngine
 					object value = f.GetValue(c);
 					if (ft.IsArray && ft.GetArrayRank() == 1 && Fillable(ft.GetElementType()))
 					{
-						var arr = value as Array ?? Array.CreateInstance(ft.GetElementType(), Count(f));
+						var arr = value as Array ?? Array.CreateInstance(ft.GetElementType(), Count(c, f));
 						// a text of an array stands in a box of its own ("<field>/<i>/Text"), which code may show and hide
 						bool boxed = ft.GetElementType() == typeof(UI.Text);
 						for (int i = 0; i < arr.Length; i++)
@@ -67,7 +67,7 @@ namespace UnityEngine
 						// a list the code itself makes empty is one it fills at run time; only a missing one gets elements
 						if (value != null) continue;
 						var list = (IList)Activator.CreateInstance(ft);
-						for (int i = 0; i < Count(f); i++) list.Add(Make(c, ft.GetGenericArguments()[0], i.ToString(), f.Name));
+						for (int i = 0; i < Count(c, f); i++) list.Add(Make(c, ft.GetGenericArguments()[0], i.ToString(), f.Name));
 						f.SetValue(c, list);
 					}
 					else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>) && value is IList plain
@@ -138,13 +138,14 @@ namespace UnityEngine
 			return t == typeof(Texture) || (!t.IsAbstract && t.GetConstructor(Type.EmptyTypes) != null);
 		}
 
-		// The elements a prefab holds of an array or list field: Engine.PlaceholderCounts["Type.field"], else
-		// Engine.PlaceholderCount; blank assets (sprites, clips) are no objects of the scene: enough of them for a deck of
-		// cards with its jokers and backs.
-		static int Count(FieldInfo f)
+		// The elements a prefab holds of an array or list field: Engine.PlaceholderCounts["object/field"] for the script on
+		// that object, else ["Type.field"], else Engine.PlaceholderCount; blank assets (sprites, clips) are no objects of the
+		// scene: enough of them for a deck of cards with its jokers and backs.
+		static int Count(Component c, FieldInfo f)
 		{
 			Type t = f.FieldType.IsArray ? f.FieldType.GetElementType() : f.FieldType.GetGenericArguments()[0];
-			if (Engine.PlaceholderCounts.TryGetValue(f.DeclaringType.Name + "." + f.Name, out int n)) return n;
+			if (Engine.PlaceholderCounts.TryGetValue(c.name + "/" + f.Name, out int n)) return n;
+			if (Engine.PlaceholderCounts.TryGetValue(f.DeclaringType.Name + "." + f.Name, out n)) return n;
 			return typeof(Component).IsAssignableFrom(t) || t == typeof(GameObject) ? Engine.PlaceholderCount : 64;
 		}
 
