@@ -36,7 +36,7 @@ public class Player
 		{ "40", new[] { System.Type.GetType("UIGame40Root, Game"), typeof(LotteryLayout) } },
 	};
 
-	// The elements of the prefabs' arrays the code counts on ("Type.field"), and how many of a script a prefab holds
+	// The elements of the prefabs' arrays the code counts on ("Type.field", or "object/field" for one object), and how many of a script a prefab holds
 	// ("Type", as GetComponentsInChildren finds them), where not Engine.PlaceholderCount.
 	public static readonly Dictionary<string, int> PrefabArrays = new Dictionary<string, int>
 	{
@@ -53,6 +53,15 @@ public class Player
 		// the spin button's images: no table, spin, turbo, auto, turbo with auto
 		{ "UIGame17NewButton.m_SpinImgGoLstH", 5 }, { "UIGame17NewButton.m_SpinImgGoLstV", 5 },
 		{ "UIHistoryPage.mGame4PlayerAray", 9 }, { "UIHistoryPage.mTableNum", 9 }, { "UIHistoryPage.mPublicPokerArray", 5 },
+		// the roulette board: the outside cells by enExternalType (red to the third dozen), each table's number cells
+		{ "UIGame7TableChipsItem.mTableExternalBtnHorizontal", 21 }, { "UIGame7TableChipsItem.mTableExternalBtnVertical", 21 },
+		{ "UIGame7TableChipsItem.mTableExternalBtnHorizontalForLighting", 21 }, { "UIGame7TableChipsItem.mTableExternalBtnVerticalForLighting", 21 },
+		{ "mTableChipsItem24/mTableNumberChipsBtnHorizontal", 24 }, { "mTableChipsItem24/mTableNumberChipsBtnVertical", 24 },
+		{ "mTableChipsItem24/mTableNumberChipsBtnHorizontalForLighting", 24 }, { "mTableChipsItem24/mTableNumberChipsBtnVerticalForLighting", 24 },
+		{ "mTableChipsItem36/mTableNumberChipsBtnHorizontal", 36 }, { "mTableChipsItem36/mTableNumberChipsBtnVertical", 36 },
+		{ "mTableChipsItem36/mTableNumberChipsBtnHorizontalForLighting", 36 }, { "mTableChipsItem36/mTableNumberChipsBtnVerticalForLighting", 36 },
+		{ "mTableChipsItem50/mTableNumberChipsBtnHorizontal", 50 }, { "mTableChipsItem50/mTableNumberChipsBtnVertical", 50 },
+		{ "mTableChipsItem50/mTableNumberChipsBtnHorizontalForLighting", 50 }, { "mTableChipsItem50/mTableNumberChipsBtnVerticalForLighting", 50 },
 	};
 
 	// The scene "17" holds the five dragons the build's CyveraConst.NewVersionFourDragon names.
@@ -86,13 +95,7 @@ public class Player
 		new GameObject("DyUIRoot").AddComponent<Canvas>();
 		new GameObject("Boot").AddComponent<Boot>();
 		LotteryLayout.LotteryPage();
-		// The network page's prefab holds its script, which gives up after 3 s (nothing in the code asks for it).
-		((GameObject)Resources.Load(UIManager.NetTipsPage_PATH)).GetComponent<UINetworkPage>();
-		// The live app's bank prefab (UIManager.BankPage2Path) holds the vertical Gartaro page.
-		((GameObject)Resources.Load("Prefabs/Special/BankPage_gartaroVertical")).GetComponent<UIBankGartaroPageForVertical>();
-		// the five dragons' rule pages hold their rule scripts, as the real prefabs do
-		((GameObject)Resources.Load("UIGame17NewRulePage")).GetComponent<Game17New.UIGame17NewRulePage>();
-		((GameObject)Resources.Load("UIGame17RulePage")).AddComponent(System.Type.GetType("Evrolia.UIGame17RulePage, Game"));
+		PageLayout.Pages();
 	}
 
 	public void Wait(int frames)
@@ -243,7 +246,8 @@ public class Player
 		Toggle toggle = Get<Toggle>(go);
 		if (button != null)
 		{
-			if (!button.interactable)
+			// As in the engine, a button whose component is switched off takes no click.
+			if (!button.interactable || !button.enabled)
 			{
 				return "not interactable " + path;
 			}

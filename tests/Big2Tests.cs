@@ -62,13 +62,14 @@ public class Big2Tests
 		Big2.Dealer = new Random(seed);
 		string name = Harness.NewName("b2p");
 		string screen = Harness.Play(Lines.Of(SitDown(name, 1),
-			"until " + Hand + "headCD", "echo @lead", "show",
+			"until " + Hand + "headCD", "echo @lead", "show", "click " + Hand + "pass",
 			"click " + Hand + "objButton/Straight", "wait 5", "echo @straight", "show",
 			"click " + Hand + "hint", "wait 5", "echo @hint", "show",
 			"click " + Hand + "play", "until mSeatPlayed/0/Text \"3♦\"", "echo @played", "show",
 			"until " + Hand + "headCD", "click " + Hand + "pass", "until " + Table + "mSeatPass/0", "echo @passed", "show"));
 		string lead = screen.Substring(screen.IndexOf("@lead"), screen.IndexOf("@straight") - screen.IndexOf("@lead"));
 		Assert.Contains(Hand + "pass/Mask", lead);
+		Assert.Contains("not interactable " + Hand + "pass", lead);
 		Assert.Contains("mMustCardTitle \"Your first hand must hold the 3♦.\"", lead);
 		string straight = screen.Substring(screen.IndexOf("@straight"), screen.IndexOf("@hint") - screen.IndexOf("@straight"));
 		Assert.Contains(Hand + "play/Mask", straight);
@@ -91,7 +92,9 @@ public class Big2Tests
 			"click DyUIRoot/Game14ChatPage/mTapBarChat", "click DyUIRoot/Game14ChatPage/mShorMsgRootObj/mShorMsgPrefabObj(Clone)/mItemButton",
 			"until " + Hand + "mTalk/mContentWord", "echo @chat", "show",
 			"click " + Table + "mHistoryButton", "wait 5", "click " + Table + "mOptionsButton", "wait 5",
-			"click " + Hand + "mHeadButton", "wait 10", "echo @pages", "show"));
+			"click " + Hand + "mHeadButton", "wait 10", "echo @pages", "show",
+			"until " + Table + "mSeatHeadButtons/1", "click " + Table + "mSeatHeadButtons/1", "wait 10", "click DyUIRoot/Game14Options/RuleBtn", "wait 10", "echo @other", "show",
+			"click DyUIRoot/Game14Rule/btnClose", "wait 5", "echo @closed", "show"));
 		string result = screen.Substring(screen.IndexOf("@result"));
 		Assert.Contains("Game14Result/HistoryMy0/myName \"" + name + "\"", result);
 		string moves = screen.Substring(screen.IndexOf("@moves"));
@@ -102,6 +105,11 @@ public class Big2Tests
 		Assert.Contains("Game14HistoryPage/HistoryMy0/myName \"" + name + "\"", pages);
 		Assert.Contains("Game14Options/mStandOprText \"Stand up\"", pages);
 		Assert.Contains("Game14ProfilePage/mNameText \"" + name + "\"", pages);
+		Assert.Contains("Game14ProfilePage/mChipsAllRow \"Total coins: \"", pages);
+		string other = screen.Substring(screen.IndexOf("@other"), screen.IndexOf("@closed") - screen.IndexOf("@other"));
+		Assert.Matches("Game14ProfilePage/mNameText \"Bot\\d+\"", other);
+		Assert.Contains("DyUIRoot/Game14Rule/btnClose", other);
+		Assert.DoesNotContain("Game14Rule", screen.Substring(screen.IndexOf("@closed")));
 	}
 
 	[Fact]
