@@ -25,10 +25,12 @@ public partial class UIGame40Root
         CurPanel().ResetBetBtn();
     }
 
-    /// <summary>The keypad comes up for the picked row; the row has set what it types (btnData).</summary>
+    /// <summary>The keypad comes up for the picked row; the row has set what it types (btnData), which its keys follow.</summary>
     public void ShowKeys()
     {
         ProjectTouchDown();
+        keysObj.GetComponent<UIGame40Keys>().OnUrlClick();
+        keysObjS.GetComponent<UIGame40Keys>().OnUrlClick();
     }
 
     public void CloseKeys()

@@ -117,7 +117,7 @@ public class DominoTests
 			"until Game5HistoryPage/mGameNumText \"1\"", "show"));
 		Assert.Contains("UIGame5Root/mPlayerRoot/PlayerInfo_0 (0)/mTalk/mContentWord", screen);
 		Assert.Contains("DyUIRoot/Game5ProfilePage/UIGame5ProfilePage/0/mNameText \"" + account + "\"", screen);
-		Assert.Contains("DyUIRoot/Game5ProfilePage/UIGame5ProfilePage/0/mChipsAll \"800,000\"", screen); // the coins off the table
+		Assert.Contains("DyUIRoot/Game5ProfilePage/UIGame5ProfilePage/0/mChipsAllRow/mChipsAll \"800,000\"", screen); // the coins off the table
 		Assert.Contains("DyUIRoot/Game5RulesPageForVertical/mPage1RightBtn", screen);
 		Assert.Contains("DyUIRoot/Game5HistoryPage/mGameNumText \"1\"", screen);
 	}
