@@ -61,11 +61,6 @@ public class PointGameTests
 		"click DyUIRoot/MessageBoxPageVertical/mOkButton", "until LobbyPageVertical/mCoinText", "wait 10", "show",
 	};
 
-	private static string[] Lines(params string[][] parts)
-	{
-		return parts.SelectMany(p => p).ToArray();
-	}
-
 	private static GameServer.Domino.Table TableOf(string account)
 	{
 		lock (GameServer.Server.Sync)
@@ -131,7 +126,7 @@ public class PointGameTests
 					acted = table.Acted.Contains(1) || table.Stage != stage;
 				}
 			}
-		}, Lines(AtHall(account, 1000000), SitAtTheTable(0), new[] { "!seated", "click " + Confirm + "/mCheckButton", "wait 10", "!checked" }, LeaveTheTable));
+		}, Lines.Of(AtHall(account, 1000000), SitAtTheTable(0), new[] { "!seated", "click " + Confirm + "/mCheckButton", "wait 10", "!checked" }, LeaveTheTable));
 		Assert.Contains(Seat + "mNickName \"" + account + "\"", screen);
 		Assert.Contains(Seat + "mChipsText \"19,900\"", screen);
 		Assert.Contains(Table + "/mPlayerRoot/PlayerInfo_0 (0)/mUIGame4PlayerPokerGame/mNickName \"Bot 1\"", screen);
@@ -147,7 +142,7 @@ public class PointGameTests
 	public void TheTablesMenuLeadsBackToTheLobbyWithTheServersBalance()
 	{
 		string account = Harness.NewName("pt");
-		string screen = Harness.PlayWith(Skin11, Lines(AtHall(account, 1000000), SitAtTheTable(1), new[] { "echo ---" }, LeaveTheTable)).Split("---")[1];
+		string screen = Harness.PlayWith(Skin11, Lines.Of(AtHall(account, 1000000), SitAtTheTable(1), new[] { "echo ---" }, LeaveTheTable)).Split("---")[1];
 		long coin;
 		lock (GameServer.Server.Sync)
 		{
@@ -175,7 +170,7 @@ public class PointGameTests
 			{
 				(chips, game) = (TableOf(account).Chips[1], TableOf(account).GameNum);
 			}
-		}, Lines(AtHall(account, 1000000), SitAtTheTable(3), Check, Check, Turn, new[] { "!chips", "echo ---", "show", "echo ---" }, LeaveTheTable));
+		}, Lines.Of(AtHall(account, 1000000), SitAtTheTable(3), Check, Check, Turn, new[] { "!chips", "echo ---", "show", "echo ---" }, LeaveTheTable));
 		Assert.Equal(2, game);
 		Assert.Equal(NumberFormatter.bds(chips), Harness.Shown(screen.Split("---")[1], Seat + "mChipsText"));
 	}
@@ -194,7 +189,7 @@ public class PointGameTests
 			{
 				(bet, pot, chips) = (TableOf(account).TotalBet[1], TableOf(account).Pot, TableOf(account).Chips[1]);
 			}
-		}, Lines(AtHall(account, 10000000), SitAtTheTable(4), new[] { "drag " + Confirm + "/mSlideButton 0 40", "echo ---", "show", "echo ---",
+		}, Lines.Of(AtHall(account, 10000000), SitAtTheTable(4), new[] { "drag " + Confirm + "/mSlideButton 0 40", "echo ---", "show", "echo ---",
 			"click " + Confirm + "/mConfirmButton", "wait 30" }, Turn, new[] { "!pot", "echo ---", "show", "echo ---" }, LeaveTheTable));
 		string[] parts = screen.Split("---");
 		long shown = long.Parse(Harness.Shown(parts[1], Confirm + "/mTotalText").Replace(",", ""));
@@ -226,7 +221,7 @@ public class PointGameTests
 			{
 				TableOf(account).JackpotStake[GameServer.State.FindAccount(account).Id] = 100;
 			}
-		}, Lines(AtHall(account, 1000000, "click " + Hall + "/mRoomTapArray/4", "until " + Hall + "/mItemCache/601", "echo ---", "show", "echo ---",
+		}, Lines.Of(AtHall(account, 1000000, "click " + Hall + "/mRoomTapArray/4", "until " + Hall + "/mItemCache/601", "echo ---", "show", "echo ---",
 			"click " + Hall + "/mRoomTapArray/0", "until " + Hall + "/mItemCache/201"), SitAtTheTable(0), new[] { "!stake" }, Check, Check,
 			new[] { "until PointGameWinJackpotPage/mContentText \"5000\"", "echo ---", "show", "echo ---", "wait 100", "echo ---", "show", "echo ---" }, LeaveTheTable));
 		string[] parts = screen.Split("---");
@@ -246,7 +241,7 @@ public class PointGameTests
 	{
 		string account = Harness.NewName("pt");
 		string chat = "DyUIRoot/PointGameChatPage/UIPointChatPage/0/mShorMsgRootObj/mShorMsgPrefabObj(Clone)";
-		string[] parts = Harness.PlayWith(Skin11, Lines(AtHall(account, 1000000), SitAtTheTable(1), new[]
+		string[] parts = Harness.PlayWith(Skin11, Lines.Of(AtHall(account, 1000000), SitAtTheTable(1), new[]
 		{
 			"click " + Table + "/mChatButton", "until " + chat + "/mItemText", "wait 15", "echo ---", "show", "echo ---",
 			"click " + chat + "/mItemButton", "until PlayerInfo_1 (1)/mTalk/mContentWord", "echo ---", "show", "echo ---",
@@ -262,7 +257,7 @@ public class PointGameTests
 	public void TheSeatsAvatarOpensTheProfileWithThePlayersData()
 	{
 		string account = Harness.NewName("pt");
-		string screen = Harness.PlayWith(Skin11, Lines(AtHall(account, 1000000), SitAtTheTable(1), new[]
+		string screen = Harness.PlayWith(Skin11, Lines.Of(AtHall(account, 1000000), SitAtTheTable(1), new[]
 		{
 			"click " + Seat + "mHeadButton", "until PointGameProfilePage/InfoDetailForPointGame/0/mNameText", "echo ---", "show", "echo ---",
 		}, LeaveTheTable)).Split("---")[1];
