@@ -332,13 +332,20 @@ namespace GameServer
 			bool isFast = m.Bool("isFast");
 			Tables.TryGetValue(gameid ?? "", out Table[] tables);
 			bool open = tables != null && tables.Any(t => t.roomType == roomType && t.maxPlayer == maxPlayer && t.isFast == isFast);
-			string roomid = open && gameid == Poker.Texas ? TexasTable.Free(roomType)?.Room.Id : null;
-			for (int n = 1; open && roomid == null && gameid != Poker.Texas; n++)
+			string roomid = null;
+			if (open && gameid == Poker.Texas)
 			{
-				string id = roomType + "-" + maxPlayer + (isFast ? "F" : "") + "-" + n;
-				if (State.GetRoom(gameid, id, maxPlayer).Seats.Contains(null))
+				roomid = TexasTable.Free(roomType)?.Room.Id;
+			}
+			else
+			{
+				for (int n = 1; open && roomid == null; n++)
 				{
-					roomid = id;
+					string id = roomType + "-" + maxPlayer + (isFast ? "F" : "") + "-" + n;
+					if (State.GetRoom(gameid, id, maxPlayer).Seats.Contains(null))
+					{
+						roomid = id;
+					}
 				}
 			}
 			string error = s.Account == null ? "Not logged in" : !open ? "No such table is open" : roomid == null ? "No table is free" : null;
