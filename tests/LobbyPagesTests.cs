@@ -4,6 +4,7 @@ using Xunit;
 
 // The lobby pages (bank, mail, store, settings, profile, announcements, jackpot, quick
 // seat), against the server stand-in.
+[Collection("Poker decks")] // its Texas hands would take the deck that PokerTests stacks
 public class LobbyPagesTests
 {
 	private static string[] Lobby(string account, string password, params string[] lines)

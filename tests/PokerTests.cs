@@ -4,6 +4,7 @@ using GameServer;
 using Xunit;
 
 // The poker tables, Texas Hold'em (game 4) and seven-card poker (game 6).
+[Collection("Poker decks")] // the server deals the next table's hand from the deck a test stacks
 public class PokerTests
 {
 	// A new player with coins, logged in and in the lobby.
