@@ -170,19 +170,19 @@ public class LotteryTests
 		Assert.DoesNotContain("exception", screen);
 	}
 
-	// The keypad's last-amount key (LastAmountManager): with a line of 120 on the slip, the next
-	// pick's stake rolls digit by digit to 120 (from 000: the last digit, which it shares, stays shown).
+	// The keypad's last-amount key (LastAmountManager): with a line of 125 on the slip, the next
+	// pick's stake rolls digit by digit to 125 (from the 5 typed: the last digit, which it shares, stays shown).
 	[Fact]
 	public void TheLastAmountKeyRollsToTheLastStake()
 	{
 		string panel = Root + "gameMiddleS/3(Clone)/", keys = Root + "keysObjS/";
-		List<string> lines = LotteryPanelTests.JituSlip(Harness.NewName("lottor"), 500000, "120", "wait 5", "click " + panel + "numsBtn/1", "wait 5",
-			"click " + keys + "numItems/5", "wait 40", "click " + panel + "payBet", "wait 5", "click " + keys + "LastAmount", "wait 30", "echo rolled", "show");
+		List<string> lines = LotteryPanelTests.JituSlip(Harness.NewName("lottor"), 500000, "125", "wait 5", "click " + panel + "numsBtn/1", "wait 5",
+			"click " + keys + "numItems/5", "wait 40", "click " + panel + "payBet", "wait 5", "click " + keys + "numItems/5", "click " + keys + "LastAmount", "wait 30", "echo rolled", "show");
 		lines.Remove("click " + keys + "confirm");
 		string screen = Harness.Play(lines.ToArray());
 		string rolled = screen.Substring(screen.IndexOf("rolled\n"));
 		Assert.Contains(panel + "lastAmountAni/localBouns/0/mNumText \"1\"", rolled);
 		Assert.Contains(panel + "lastAmountAni/localBouns/1/mNumText \"2\"", rolled);
-		Assert.Contains(panel + "lastAmountAni/localBouns/2/mNumText \"0\"", rolled);
+		Assert.Contains(panel + "lastAmountAni/localBouns/2/mNumText \"5\"", rolled);
 	}
 }
