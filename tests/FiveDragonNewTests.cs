@@ -90,7 +90,7 @@ public class FiveDragonNewTests
 	}
 
 	[Fact]
-	public void SpinAndAutoSpinPayTheLinesAndStopWhenTheBalanceIsShort()
+	public void SpinAndAutoSpinPayTheLinesStopWhenTheBalanceIsShortAndBackToTheLobby()
 	{
 		Account a = NewPlayer(1100);
 		List<string> lines = Enter(a, 0, ThreePhoenixes, Loser, Loser, Loser, Loser, Loser);
@@ -100,6 +100,8 @@ public class FiveDragonNewTests
 			"click " + Buttons + "m_BetAddButtonH", "wait 5", "click " + Buttons + "m_BetAddButtonH", "wait 5", "click " + Buttons + "m_BetAddButtonH", "wait 5",
 			"click " + Buttons + "m_AutoButtonH", "wait 5", "click " + Buttons + "m_AutoSelectRootGoH/m_AutoSelectItemPrefabH(Clone)",
 			"until Not enough coins for this bet.", "echo short", "show",
+			"click " + Buttons + "m_LeaveButtonH", "until MessageBoxPageVertical/mOkButton", "click DyUIRoot/MessageBoxPageVertical/mOkButton",
+			"until LobbyPageVertical/mCoinText", "wait 10", "echo =lobby", "show",
 		});
 		string screen = Harness.Play(lines.ToArray());
 		Assert.Equal("10", Shown(screen, "spun", Root + "m_GameTextScp/m_WinText"));
@@ -111,6 +113,7 @@ public class FiveDragonNewTests
 		Assert.Equal("5", Shown(screen, "short", Root + "m_GameTextScp/m_PeriodText"));
 		Assert.Equal("85", Shown(screen, "short", Root + "m_PlayerInfoScp/m_PlayerChipsText"));
 		Assert.Equal(85, Coin(a));
+		Assert.Equal("85", Shown(screen, "=lobby", "DyUIRoot/LobbyPageVertical/mCoinText"));
 	}
 
 	[Fact]
@@ -190,21 +193,5 @@ public class FiveDragonNewTests
 		Assert.DoesNotContain("DyUIRoot/UIGame17NewRulePage", screen.Substring(0, screen.LastIndexOf("rule")));
 		Assert.Contains("DyUIRoot/UIGame17NewRulePage/m_ViewForDragon/Viewport/Content/ViewForDragonsItem/0\n", Between(screen, "rule", "=closed"));
 		Assert.DoesNotContain("DyUIRoot/UIGame17NewRulePage", screen.Substring(screen.LastIndexOf("=closed")));
-	}
-
-	[Fact]
-	public void BackToTheLobbyWithTheServersBalance()
-	{
-		Account a = NewPlayer(3000);
-		List<string> lines = Enter(a, 1, ThreePhoenixes);
-		lines.AddRange(new[]
-		{
-			"click " + Buttons + "m_TurboH", "wait 5", "click " + Buttons + "m_SpinButtonH", "until m_WinText \"10\"", "wait 30",
-			"click " + Buttons + "m_LeaveButtonH", "until MessageBoxPageVertical/mOkButton", "click DyUIRoot/MessageBoxPageVertical/mOkButton",
-			"until LobbyPageVertical/mCoinText", "wait 10", "echo lobby", "show",
-		});
-		string screen = Harness.Play(lines.ToArray());
-		Assert.Equal(2985, Coin(a));
-		Assert.Equal("2985", Shown(screen, "lobby", "DyUIRoot/LobbyPageVertical/mCoinText"));
 	}
 }

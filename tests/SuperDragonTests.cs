@@ -71,7 +71,7 @@ public class SuperDragonTests
 		return int.Parse(Regex.Match(screen, Regex.Escape(root + "m_GameTextScp/m_OddsText/" + winType + "/Text \"x") + "(\\d+)").Groups[1].Value);
 	}
 
-	// Spins once; the reels stop on the server's symbols and the server pays what they show.
+	// Spins once; the reels stop on the server's symbols and the server pays what they show, which the lobby shows once the player leaves.
 	private static void SpinPaysTheReels(string game, string root)
 	{
 		string name = SeatedPlayer(game, "101", 100000);
@@ -79,7 +79,8 @@ public class SuperDragonTests
 		string add = "click " + root + "m_GameButtonScp/m_BetAddButton", sub = "click " + root + "m_GameButtonScp/m_BetSubButton";
 		string screen = Harness.Play(Lines.Of(AtTable(name, root), "click " + root + "m_SpinButton", "until m_GameUniqueIdText \"1\"",
 			"until " + root + "m_SpinButton/m_TopDesText \"SPIN\"", "wait 10", "show", add, "wait 10", "echo =bet", "show", sub, "wait 10",
-			"click " + root + "m_GameButtonScp/m_AutoButton", "wait 5", "echo =auto", "show"));
+			"click " + root + "m_GameButtonScp/m_AutoButton", "wait 5", "echo =auto", "show",
+			"click " + root + "m_GameButtonScp/m_BackButton", "click DyUIRoot/MessageBoxPageVertical/mOkButton", "until LobbyPageVertical/mCoinText", "echo =lobby", "show"));
 		Assert.DoesNotContain("not interactable", screen);
 		Assert.Equal("2 x 1", FiveDragonNewTests.Shown(screen, "=bet", root + "m_GameTextScp/m_BetInfoText"));
 		Assert.Contains(root + "m_GameButtonScp/m_AutoMenuRoot", screen.Substring(screen.LastIndexOf("=auto")));
@@ -88,6 +89,9 @@ public class SuperDragonTests
 		long win = winType == 0 ? 0 : 100 * Odds(screen, root, winType);
 		Assert.Equal(100000 - 100 + win, Coin(name));
 		Assert.Contains(root + "m_PlayerInfoScp/m_PlayerChipsText \"" + (Coin(name) / 100).ToString("N0") + "\"", screen);
+		string lobby = screen.Substring(screen.LastIndexOf("=lobby"));
+		Assert.Contains("DyUIRoot/LobbyPageVertical/mCoinText \"" + Coin(name) + "\"", lobby);
+		Assert.DoesNotContain(root, lobby);
 	}
 
 	[Fact]
@@ -192,19 +196,6 @@ public class SuperDragonTests
 		string deluxe = Harness.Play(Lines.Of(AtTable(SeatedPlayer("20", "104", 100000), Deluxe), "click " + Deluxe + "m_GameButtonScp/m_RuleButton",
 			"until UIGame20RulePage/m_OddsText/5", "show"));
 		Assert.Contains("UIGame20RulePage/m_OddsText/5/Text \"3 in a row pays x100\"", deluxe);
-	}
-
-	[Fact]
-	public void BackToTheLobbyWithTheServersBalance()
-	{
-		string name = SeatedPlayer("19", "104", 100000);
-		string screen = Harness.Play(Lines.Of(AtTable(name, Dragon), "click " + Dragon + "m_SpinButton", "until m_GameUniqueIdText \"1\"",
-			"until " + Dragon + "m_SpinButton/m_TopDesText \"SPIN\"", "wait 10", "show",
-			"click " + Dragon + "m_GameButtonScp/m_BackButton", "click DyUIRoot/MessageBoxPageVertical/mOkButton", "until LobbyPageVertical/mCoinText", "show"));
-		int winType = WinType(new[] { Cell(screen, Dragon, 1), Cell(screen, Dragon, 4), Cell(screen, Dragon, 7) });
-		Assert.Equal(100000 - 100 + (winType == 0 ? 0 : 100 * Odds(screen, Dragon, winType)), Coin(name));
-		Assert.Contains("DyUIRoot/LobbyPageVertical/mCoinText \"" + Coin(name) + "\"", screen);
-		Assert.DoesNotContain(Dragon, screen.Substring(screen.IndexOf("LobbyPageVertical")));
 	}
 
 	[Fact]
