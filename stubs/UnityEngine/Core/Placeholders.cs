@@ -66,7 +66,7 @@ namespace UnityEngine
 					{
 						// a list the code itself makes empty is one it fills at run time; only a missing one, or one whose
 						// elements Engine.PlaceholderCounts counts, gets elements
-						if (value != null && !Engine.PlaceholderCounts.ContainsKey(f.DeclaringType.Name + "." + f.Name)) continue;
+						if (value != null && !Counted(c, f, out _)) continue;
 						var list = (IList)Activator.CreateInstance(ft);
 						for (int i = 0; i < Count(c, f); i++) list.Add(Make(c, ft.GetGenericArguments()[0], i.ToString(), f.Name));
 						f.SetValue(c, list);
@@ -145,9 +145,14 @@ namespace UnityEngine
 		static int Count(Component c, FieldInfo f)
 		{
 			Type t = f.FieldType.IsArray ? f.FieldType.GetElementType() : f.FieldType.GetGenericArguments()[0];
-			if (Engine.PlaceholderCounts.TryGetValue(c.name + "/" + f.Name, out int n)) return n;
-			if (Engine.PlaceholderCounts.TryGetValue(f.DeclaringType.Name + "." + f.Name, out n)) return n;
+			if (Counted(c, f, out int n)) return n;
 			return typeof(Component).IsAssignableFrom(t) || t == typeof(GameObject) ? Engine.PlaceholderCount : 64;
+		}
+
+		// The elements Engine.PlaceholderCounts gives the field: for the script on that object ("object/field"), else for the type ("Type.field").
+		static bool Counted(Component c, FieldInfo f, out int n)
+		{
+			return Engine.PlaceholderCounts.TryGetValue(c.name + "/" + f.Name, out n) || Engine.PlaceholderCounts.TryGetValue(f.DeclaringType.Name + "." + f.Name, out n);
 		}
 
 		static Transform Container(Component owner, string path)
