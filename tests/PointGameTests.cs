@@ -85,6 +85,20 @@ public class PointGameTests
 		Assert.Equal("D3", room);
 	}
 
+	// The hall's quick start offers the tables the server keeps open, and takes the player to the
+	// table of the stake chosen.
+	[Fact]
+	public void QuickStartEntersTheTableOfTheChosenStake()
+	{
+		string account = Harness.NewName("pt");
+		string room = null;
+		string screen = Harness.PlayWith(Skin11, at => room = TableOf(account).Room.Id, AtHall(account, 1000000,
+			"click " + Hall + "/mQuickStartButton", "until QuickSeatPage/mPlayerLimitTapBar/3", "click DyUIRoot/QuickSeatPage/mTableLimitTapBar/1", "wait 5",
+			"click DyUIRoot/QuickSeatPage/mSearchBtn", "until RootForPointGame/mPlayerRoot", "!room"));
+		Assert.Equal("D2", room);
+		Assert.DoesNotContain("exception", screen);
+	}
+
 	// The room list carries the balance the server holds (here changed by another of its services,
 	// with no push); the lobby shows it when the player goes home.
 	[Fact]

@@ -57,6 +57,8 @@ namespace GameServer
 				new Table { roomType = 2, maxPlayer = 4 }, new Table { roomType = 2, maxPlayer = 4, isFast = true }, new Table { roomType = 3, maxPlayer = 4 },
 				new Table { roomType = 4, maxPlayer = 4 }, new Table { roomType = 5, maxPlayer = 4 }, new Table { roomType = 6, maxPlayer = 4 },
 			},
+			// Domino (and the point) tables: one a stake, room types 2 to 6 (Games/Domino.cs)
+			[Domino.GameId] = Enumerable.Range(2, Domino.Blinds.Length).Select(t => new Table { roomType = t, maxPlayer = Domino.Seats }).ToArray(),
 		};
 
 		public static readonly Dictionary<Account, List<Round>> Rounds = new Dictionary<Account, List<Round>>();
@@ -317,7 +319,7 @@ namespace GameServer
 			s.Send(new { cmd = QuickSeatInfo, body = new { gameid, openThings = tables ?? new Table[0] } });
 		}
 
-		/// <summary>Finds a table of the chosen kind with a free seat: a Texas table of the stake, else a new room
+		/// <summary>Finds a table of the chosen kind with a free seat: a Texas table of the stake, the domino table of the stake, else a new room
 		/// when all are full.</summary>
 		[Cmd(QuickSeat)]
 		static void OnQuickSeat(Session s, Msg m)
@@ -336,6 +338,11 @@ namespace GameServer
 			if (open && gameid == Poker.Texas)
 			{
 				roomid = TexasTable.Free(roomType)?.Room.Id;
+			}
+			else if (open && gameid == Domino.GameId)
+			{
+				// the room id the hall names the stake's table by, which Domino.OnRoomEnter reads
+				roomid = State.GetRoom(gameid, "D" + (roomType - 1), maxPlayer).Seats.Contains(null) ? roomType + "01" : null;
 			}
 			else
 			{
