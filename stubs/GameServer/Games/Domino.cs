@@ -69,6 +69,12 @@ namespace GameServer
 			return a != null && a.Session == null && a.Id.StartsWith("bot");
 		}
 
+		/// <summary>The room of the stake's table (tier 1 to 5).</summary>
+		internal static Room TableRoom(int tier)
+		{
+			return State.GetRoom(GameId, "D" + tier, Seats);
+		}
+
 		static Table Of(Session s)
 		{
 			Room room = s.Account?.Room;
@@ -118,7 +124,7 @@ namespace GameServer
 				return;
 			}
 			int tier = Math.Clamp(PointGame.RoomType(m.Str("roomid")) ?? m.Int("roomtype") - 1, 1, Blinds.Length);
-			Room room = State.GetRoom(GameId, "D" + tier, Seats);
+			Room room = TableRoom(tier);
 			Table t = room.Game as Table ?? (Table)(room.Game = new Table { Room = room, Blind = Blinds[tier - 1] });
 			Leave(Of(s), s.Account, false);
 			s.Account.Room = room;

@@ -28,10 +28,16 @@ namespace GameServer
 			return Math.Clamp(m.Int("roomType") - 1, 1, Domino.Blinds.Length);
 		}
 
+		/// <summary>The room id the hall names the stake's table by (RoomType reads it back).</summary>
+		internal static string HallRoomId(int tier)
+		{
+			return ((tier + 1) * 100 + 1).ToString();
+		}
+
 		static object Count(int tier)
 		{
-			Room room = State.GetRoom(Domino.GameId, "D" + tier, Domino.Seats);
-			return new { startRoomId = ((tier + 1) * 100 + 1).ToString(), count = room.Seats.Count(a => a != null).ToString() };
+			Room room = Domino.TableRoom(tier);
+			return new { startRoomId = HallRoomId(tier), count = room.Seats.Count(a => a != null).ToString() };
 		}
 
 		[Game(Domino.GameId, SubRoomList)]

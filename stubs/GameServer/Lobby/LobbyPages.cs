@@ -319,8 +319,8 @@ namespace GameServer
 			s.Send(new { cmd = QuickSeatInfo, body = new { gameid, openThings = tables ?? new Table[0] } });
 		}
 
-		/// <summary>Finds a table of the chosen kind with a free seat: a Texas table of the stake, the domino table of the stake, else a new room
-		/// when all are full.</summary>
+		/// <summary>Finds a table of the chosen kind with a free seat: a Texas table of the stake, the domino table
+		/// of the stake, else a new room when all are full.</summary>
 		[Cmd(QuickSeat)]
 		static void OnQuickSeat(Session s, Msg m)
 		{
@@ -341,8 +341,7 @@ namespace GameServer
 			}
 			else if (open && gameid == Domino.GameId)
 			{
-				// the room id the hall names the stake's table by, which Domino.OnRoomEnter reads
-				roomid = State.GetRoom(gameid, "D" + (roomType - 1), maxPlayer).Seats.Contains(null) ? roomType + "01" : null;
+				roomid = Domino.TableRoom(roomType - 1).Seats.Contains(null) ? PointGame.HallRoomId(roomType - 1) : null;
 			}
 			else
 			{
