@@ -45,7 +45,23 @@ public partial class UIManager
     /// </summary>
     public static void HidePageAndAbove(string path)
     {
-        int i = listPages.FindIndex(page => page != null && (page.name.Equals(path) || path.EndsWith("/" + page.name)));
+        HidePagesFrom(listPages.FindIndex(page => page != null && (page.name.Equals(path) || path.EndsWith("/" + page.name))));
+    }
+
+    /// <summary>
+    /// The number of pages on the stack; a state that counts them at its start closes the pages
+    /// it opened with HidePagesFrom.
+    /// </summary>
+    public static int PageCount
+    {
+        get { return listPages.Count; }
+    }
+
+    /// <summary>
+    /// Takes off the stack the page at index i and the pages over it; none for a negative index.
+    /// </summary>
+    public static void HidePagesFrom(int i)
+    {
         while (i >= 0 && listPages.Count > i)
         {
             Object.Destroy(listPages[listPages.Count - 1]);

@@ -29,15 +29,24 @@ public class PokerTests
 		}
 	}
 
-	// Sits at Texas table room with the whole buy-in the page offers.
-	private static List<string> SitAtTexas(Account a, string room, int roomType)
+	// From the lobby into Texas table room.
+	private static string[] EnterTexas(string room, int roomType)
 	{
-		List<string> lines = LogIn(a);
-		lines.AddRange(new[]
+		return new[]
 		{
 			"click DyUIRoot/LobbyPageVertical/mLoopView/4", "until Blind:",
 			"click DyUIRoot/RoomPageVertical/mRoomTypeButton/" + (roomType - 2), "until RoomPageVertical/mItemArray/" + room + "/mIndexText",
 			"click DyUIRoot/RoomPageVertical/mItemArray/" + room + "/mRoomPageItemButton", "until mRoomText", "wait 10",
+		};
+	}
+
+	// Sits at Texas table room with the whole buy-in the page offers.
+	private static List<string> SitAtTexas(Account a, string room, int roomType)
+	{
+		List<string> lines = LogIn(a);
+		lines.AddRange(EnterTexas(room, roomType));
+		lines.AddRange(new[]
+		{
 			"click UIGame4Root/mPlayerArray/2/mSitdownButton", "wait 10",
 			"click DyUIRoot/TakeCoinPageForVertical/mBuyBtn",
 		});
@@ -82,6 +91,24 @@ public class PokerTests
 			Assert.Null(a.Room);
 			Assert.Contains("DyUIRoot/LobbyPageVertical/mCoinText \"" + a.Coin + "\"", parts[6]);
 		}
+	}
+
+	[Fact]
+	public void LeavingTheTableClosesItsPagesSoTheNextVisitsMenuCloses()
+	{
+		List<string> lines = LogIn(NewPlayer(10000));
+		lines.AddRange(EnterTexas("1", 2));
+		lines.AddRange(new[]
+		{
+			"click UIGame4Root/mMenuButton", "wait 10", "click DyUIRoot/Game4BackPageForVertical/mBackToLobbyButton", "wait 10",
+			"click DyUIRoot/MessageBoxPageVertical/mOkButton", "until LobbyPageVertical/mCoinText", "wait 10", "show", "echo ---",
+		});
+		lines.AddRange(EnterTexas("1", 2));
+		lines.AddRange(new[] { "click UIGame4Root/mMenuButton", "wait 10", "click DyUIRoot/Game4BackPageForVertical/mCloseButton", "wait 40", "show" });
+		string[] parts = Harness.Play(lines.ToArray()).Split("---");
+		Assert.DoesNotContain("Game4BackPage", parts[0]);
+		Assert.Contains("UIGame4Root/mMenuButton", parts[1]);
+		Assert.DoesNotContain("Game4BackPage", parts[1]);
 	}
 
 	[Fact]
