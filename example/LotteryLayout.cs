@@ -47,6 +47,11 @@ public class LotteryLayout : MonoBehaviour
 			{
 				root.Find(prefabs + "/14/objItem/" + i).gameObject.AddComponent(Type.GetType(QuickRows[i] + ", Game"));
 			}
+			// The Jitu and Bebas 2D panels' last-amount roll starts hidden: the last-amount key shows it.
+			foreach (int slot in new[] { 3, 5 })
+			{
+				root.Find(prefabs + "/" + slot + "/lastAmountAni").gameObject.SetActive(false);
+			}
 			// The combination panels' arrangement rows start hidden: generating shows them one by one.
 			foreach (int slot in new[] { 0, 1, 2 })
 			{

@@ -336,6 +336,11 @@ public class AddToSlipBebas2DGame : GameIDManager
     public override void OnClickBet()
     {
         Debug.Log("写入当前的预制体数据");
+        // A last-amount roll still shown hands its amount on as the stake and goes away.
+        if (lastAmountAni.activeSelf)
+        {
+            ResetLastAmountAni();
+        }
         // The bet goes into the first hidden slip item, so at most objSlip.Length bets are kept;
         // when all are shown nothing is added.
         for (int i = 0; i < objSlip.Length; i++)
@@ -567,6 +572,15 @@ public class AddToSlipBebas2DGame : GameIDManager
     public override void ResetLastAmountAni()
     {
         lastAmountAni.GetComponent<LastAmountManager>().HidenObj();
+    }
+    /// <summary>
+    /// 滾動到的上次金額作為下注額度
+    /// </summary>
+    public override void __OnChipSelect(int _chip)
+    {
+        curBet = _chip.ToString();
+        payBet.transform.Find("TextNum").GetComponent<Text>().text = curBet;
+        payBet.transform.Find("TextNum").gameObject.SetActive(true);
     }
     public override void __OnLineInput()
     {

@@ -124,6 +124,16 @@ public class AddToSlipJituGame : GameIDManager {
 	}
 
 	/// <summary>
+	/// 滚动到的上次金额作为下注额度
+	/// </summary>
+	public override void __OnChipSelect(int _chip)
+	{
+		curBet = _chip.ToString();
+		payBet.transform.Find("TextNum").GetComponent<Text>().text = curBet;
+		payBet.transform.Find("TextNum").gameObject.SetActive(true);
+	}
+
+	/// <summary>
 	/// 显示上一注金额动画
 	/// </summary>
 	public override void OnClickLastAmount()
@@ -255,6 +265,11 @@ public class AddToSlipJituGame : GameIDManager {
 	public override void OnClickBet()
 	{
 		Debug.Log("写入当前的预制体数据");
+		// A last-amount roll still shown hands its amount on as the stake and goes away.
+		if (lastAmountAni.activeSelf)
+		{
+			CloseOddsValue();
+		}
 		for (int i = 0; i < objSlip.Length; i++)
 		{
 			if (!objSlip[i].gameObject.activeSelf)

@@ -185,4 +185,19 @@ public class LotteryTests
 		Assert.Contains(panel + "lastAmountAni/localBouns/1/mNumText \"2\"", rolled);
 		Assert.Contains(panel + "lastAmountAni/localBouns/2/mNumText \"5\"", rolled);
 	}
+
+	// The rolled last amount is the next pick's stake: Add to slip adds the line at 1,250, and the roll goes away.
+	[Fact]
+	public void TheLastAmountIsTheStakeAddToSlipAdds()
+	{
+		string panel = Root + "gameMiddleS/3(Clone)/", keys = "click " + Root + "keysObjS/";
+		List<string> lines = LotteryPanelTests.JituSlip(Harness.NewName("lottoa"), 500000, "1250", "wait 5", "panel numsBtn/0", "wait 5", "keys 8", "wait 40",
+			"panel payBet", "wait 5", keys + "LastAmount", "wait 30", keys + "AddSlip", "wait 5", "echo added", "show");
+		lines.Remove(keys + "confirm");
+		string screen = Harness.Play(lines.ToArray());
+		string added = screen.Substring(screen.IndexOf("added\n"));
+		Assert.Contains(panel + "objSlip/1/txtNum \"8\"", added);
+		Assert.Contains(panel + "objSlip/1/txtBet \"1,250\"", added);
+		Assert.DoesNotContain(panel + "lastAmountAni", added);
+	}
 }
