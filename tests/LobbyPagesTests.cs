@@ -15,7 +15,7 @@ public class LobbyPagesTests
 			"type DyUIRoot/LoginPage/mUserNameInputField " + account,
 			"type DyUIRoot/LoginPage/mPasswordInputField " + password,
 			"click DyUIRoot/LoginPage/mLoginButton",
-			"until LobbyPageVertical/mNameText",
+			"until LobbyPageVertical/mNameText \"",
 		}.Concat(lines).ToArray();
 	}
 

@@ -20,7 +20,7 @@ public class LoginTests
 	[Fact]
 	public void RightPasswordShowsTheLobbyWithNameAndCoins()
 	{
-		string screen = Harness.Play(Lines.Of(LogIn("alice", "alice123"), "until LobbyPageVertical/mNameText", "show"));
+		string screen = Harness.Play(Lines.Of(LogIn("alice", "alice123"), "until LobbyPageVertical/mNameText \"alice\"", "show"));
 		Assert.Contains("DyUIRoot/LobbyPageVertical/mNameText \"alice\"", screen);
 		Assert.Contains("DyUIRoot/LobbyPageVertical/mCoinText \"", screen);
 	}
@@ -62,7 +62,7 @@ public class LoginTests
 			new[] { "until LoginPage/mLoginButton", "click " + Page + "mRemembermeToggle" },
 			LogIn("alice", "alice123"),
 			"until LobbyPageVertical/mNameText", "restart", "echo restarted",
-			"until LobbyPageVertical/mNameText", "show"));
+			"until LobbyPageVertical/mNameText \"alice\"", "show"));
 		Assert.Contains("LobbyPageVertical/mNameText \"alice\"", screen.Substring(screen.IndexOf("restarted")));
 	}
 
