@@ -402,6 +402,12 @@ public class Player
 		{
 			sb.Append(" \"").Append(text.text.Replace("\n", "\\n")).Append('"');
 		}
+		// A dropdown shows the option it is on.
+		Dropdown dropdown = Get<Dropdown>(t.gameObject);
+		if (dropdown != null && dropdown.value < dropdown.options.Count && !string.IsNullOrEmpty(dropdown.options[dropdown.value].text))
+		{
+			sb.Append(" \"").Append(dropdown.options[dropdown.value].text).Append('"');
+		}
 		Image image = Get<Image>(t.gameObject);
 		if (image != null && image.sprite != null)
 		{

@@ -119,7 +119,7 @@ public class BandarTests
 		string[] screens = Regex.Split(Harness.Play(lines.ToArray()), "^Camera$", RegexOptions.Multiline);
 		Assert.Contains("DyUIRoot/SaKongStakes/mRangeText \"1,000 - 10,000\"", screens[1]);
 		Assert.Contains("UIGame11Root/mHistoryObj/mRecordText \"1 11202 1,000", screens[2]);
-		Assert.Contains("DyUIRoot/SaKongRules/close", screens[2]);
+		Assert.Contains("DyUIRoot/SaKongRules/title1 \"Sakong Rules\"", screens[2]);
 		Assert.DoesNotContain("SaKongRules", screens[3]);
 		Assert.Contains("m_LiveStream/m_NetTipsRootGo", screens[3]);
 		Assert.DoesNotContain("m_LiveStream/m_LiveOffInfoGo", screens[3]);

@@ -89,6 +89,7 @@ public class FiveDragonTests
 		lines.AddRange(new[] { cut, "wait 10", cut, "wait 10", cut, "until m_GameTotalBetText \"25\"" });
 		string screen = Harness.PlayWith("--five-dragons-old", lines.ToArray());
 		Assert.Equal("850", FiveDragonNewTests.Shown(screen, "stopped", Root + "m_PlayerInfoScp/m_JettonText"));
+		Assert.Equal("AUTO", FiveDragonNewTests.Shown(screen, "stopped", Root + "m_GameButtonScp/m_AutoButton/Text"));
 		Assert.Equal("100", FiveDragonNewTests.Shown(screen, "short", Root + "m_PlayerInfoScp/m_JettonText"));
 		Assert.Equal("Not enough coins for this bet.", FiveDragonNewTests.Shown(screen, "short", "DyUIRoot/TipsPageVertical/mContentText"));
 		Assert.Equal(100, FiveDragonNewTests.Coin(a));

@@ -216,6 +216,8 @@ public class LotteryPanelTests
 		string pick = screen.Substring(screen.IndexOf("pick\n"));
 		Assert.Contains(kombi + "objItem/0/txtOdds \"3.9x\"", pick);
 		Assert.Contains(kombi + "objItem/0/txtSubtotal \"1,800\"", pick);
+		Assert.Contains(kombi + "objItem/0/typeObj/0 \"BIG\"", pick);
+		Assert.Contains(kombi + "objItem/0/typeObj/3 \"EVEN\"", pick);
 		GameServer.Lottery.Bet bet = Settled(name, n => n[0] >= '5' && n[3] % 2 == 0);
 		Assert.Equal((13, 2003, 2014), (bet.roomType, bet.betType, bet.betType_2));
 	}
