@@ -128,6 +128,11 @@ public class AddToSlipJituGame : GameIDManager {
 	/// </summary>
 	public override void __OnChipSelect(int _chip)
 	{
+		// A stake typed after the roll began stands.
+		if (curBet != string.Empty)
+		{
+			return;
+		}
 		curBet = _chip.ToString();
 		payBet.transform.Find("TextNum").GetComponent<Text>().text = curBet;
 		payBet.transform.Find("TextNum").gameObject.SetActive(true);

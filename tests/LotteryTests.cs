@@ -187,17 +187,22 @@ public class LotteryTests
 	}
 
 	// The rolled last amount is the next pick's stake: Add to slip adds the line at 1,250, and the roll goes away.
+	// A stake typed while the roll shows stands in its place.
 	[Fact]
 	public void TheLastAmountIsTheStakeAddToSlipAdds()
 	{
 		string panel = Root + "gameMiddleS/3(Clone)/", keys = "click " + Root + "keysObjS/";
 		List<string> lines = LotteryPanelTests.JituSlip(Harness.NewName("lottoa"), 500000, "1250", "wait 5", "panel numsBtn/0", "wait 5", "keys 8", "wait 40",
-			"panel payBet", "wait 5", keys + "LastAmount", "wait 30", keys + "AddSlip", "wait 5", "echo added", "show");
+			"panel payBet", "wait 5", keys + "LastAmount", "wait 30", keys + "AddSlip", "wait 5", "echo added", "show",
+			"panel numsBtn/0", "wait 5", "keys 9", "wait 40", "panel payBet", "wait 5", keys + "LastAmount", "wait 30", "keys 700", keys + "AddSlip", "wait 5", "echo typed", "show");
 		lines.Remove(keys + "confirm");
 		string screen = Harness.Play(lines.ToArray());
 		string added = screen.Substring(screen.IndexOf("added\n"));
 		Assert.Contains(panel + "objSlip/1/txtNum \"8\"", added);
 		Assert.Contains(panel + "objSlip/1/txtBet \"1,250\"", added);
-		Assert.DoesNotContain(panel + "lastAmountAni", added);
+		Assert.DoesNotContain(panel + "lastAmountAni", added.Substring(0, added.IndexOf("typed\n")));
+		string typed = screen.Substring(screen.IndexOf("typed\n"));
+		Assert.Contains(panel + "objSlip/2/txtBet \"700\"", typed);
+		Assert.DoesNotContain(panel + "lastAmountAni", typed);
 	}
 }
