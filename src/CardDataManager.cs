@@ -247,9 +247,9 @@ public class CardDataManager : MonoBehaviour
             }
         }
 
-        // In a low straight, or in any straight flush, the first A is put back to 1, so A2345
+        // In a low straight or low straight flush, the first A is put back to 1, so A2345
         // sorts with A as its lowest card.
-        if ((isJQKA && tcType == handCardType.straight) || tcType == handCardType.SFlush)
+        if (isJQKA && (tcType == handCardType.straight || tcType == handCardType.SFlush))
         {
             for (int i = 0; i < 5; i++)
             {
@@ -959,7 +959,7 @@ public class CardDataManager : MonoBehaviour
                 for (int j = 0; j < 5; j++)
                 {
                     // Lifted A and 2 values are folded back before sorting, so the SFlush sort
-                    // puts A low in the comparison.
+                    // puts A low in an A2345 run.
                     d.Add(originalCopy[lastCardType[i][j]] % 100 > 13 ? originalCopy[lastCardType[i][j]] - 13 : originalCopy[lastCardType[i][j]]);
                 }
                 lenght = SortCardNumber(d,handCardType.SFlush)[4];
@@ -1176,7 +1176,7 @@ public class CardDataManager : MonoBehaviour
 
                 if (Flush(cardGroup[i]))
                 {
-                    if ((cardGroup[i][4] % 100 == 1 ? (cardGroup[i][4] + 13) % 100 : cardGroup[i][4] % 100) > lastNum % 100)
+                    if (FlushTopCard(cardGroup[i]) % 100 > lastNum % 100)
                     {
                         if (getMt)
                         {
@@ -1197,7 +1197,7 @@ public class CardDataManager : MonoBehaviour
                     }
                 }
 
-                if (Flush(cardGroup[i]) && cardGroup[i][4] % 100 == lastNum % 100 && cardGroup[i][4] > lastNum)
+                if (Flush(cardGroup[i]) && FlushTopCard(cardGroup[i]) % 100 == lastNum % 100 && FlushTopCard(cardGroup[i]) > lastNum)
                 {
                     if (getMt)
                     {
@@ -1425,6 +1425,21 @@ public class CardDataManager : MonoBehaviour
         }
 
         return sameOrder;
+    }
+
+    /// <summary>
+    /// 获取同花中最大的牌 A提升后比较
+    /// </summary>
+    private int FlushTopCard(List<int> a)
+    {
+        int top = 0;
+        for (int i = 0; i < a.Count; i++)
+        {
+            int v = a[i] % 100 == 1 ? a[i] + 13 : a[i];
+            if (v % 100 > top % 100 || (v % 100 == top % 100 && v > top))
+                top = v;
+        }
+        return top;
     }
 
     /// <summary>
@@ -2004,7 +2019,7 @@ public class CardDataManager : MonoBehaviour
         else if (groupIndex != 0)
         {
             //当前选中的牌组
-            cars = cardGroup[groupIndex];
+            cars = new List<int>(cardGroup[groupIndex]);
         }
 
 
@@ -2057,12 +2072,14 @@ public class CardDataManager : MonoBehaviour
         //如果当前朱时最大的 那么直接返回不获取最大的牌
         if (handCType == handCardType.zero)
         {
-            // An empty previous play resets to single while a required card is in force.
-            if (jCard > 0)
+            // The required card alone counts as a single; any other selection of no kind cannot be played.
+            if (jCard > 0 && cars.Count == 1)
             {
                 jCard = 0;
                 handCType = handCardType.single;
             }
+            else
+                isOutOfLastCard = false;
            
 
             return;
