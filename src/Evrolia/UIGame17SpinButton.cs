@@ -382,7 +382,24 @@ namespace Evrolia
 				return;
 			}
 			_enClickStatus = status;
-			SetButtonStatus(_enButtonStatus);
+			RedrawButton();
+		}
+
+		private void RedrawButton()
+		{
+			switch (_enButtonStatus)
+			{
+			case ButtonState.StopScroll:
+			case ButtonState.StopSettlement:
+				ShowStop();
+				break;
+			case ButtonState.CanNotClick:
+				ShowCanNotClick();
+				break;
+			default:
+				ShowSpin();
+				break;
+			}
 		}
 	}
 }
