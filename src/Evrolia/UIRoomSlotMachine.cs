@@ -131,6 +131,7 @@ namespace Evrolia
                 long vlas = (long)Mathf.Floor(value);
                 target.text = vlas.ToString();
             }, oldValue, newValue, 0.5f).OnComplete(() => {
+                target.text = newValue.ToString();
                 // This only clears the captured copy; the field assigned from the return value
                 // keeps the finished tween, and Kill on it later is harmless.
                 tweenerTemp = null;
@@ -183,7 +184,7 @@ namespace Evrolia
 
         internal void ShowPlayerGame()
         {
-            IsHaveGame(false);
+            IsHaveGame(true);
         }
 
         internal void HidePlayerGame()
@@ -464,7 +465,7 @@ namespace Evrolia
             {
                 // Any swipe that reaches this line is over one page, so both signs move at least
                 // one whole page; the remainder below handles the rest.
-                _curIndex += Mathf.FloorToInt(extraX / _normalizedForOneOffset);
+                _curIndex += (int)(extraX / _normalizedForOneOffset);
             }
             extraX %= _normalizedForOneOffset;
             float nextPageCountRes = _normalizedForOneOffset * _nextPageCount;
