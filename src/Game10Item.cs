@@ -92,6 +92,7 @@ public class Game10Item : MonoBehaviour
         curBtn = null;
         curBet = string.Empty;
         typeLast = -1;
+        numType = -1;
         discN = 0;
         subtoN = 0;
     }
@@ -107,6 +108,7 @@ public class Game10Item : MonoBehaviour
         curBtn = null;
         curBet = string.Empty;
         typeLast = -1;
+        numType = -1;
         discN = 0;
         subtoN = 0;
     }
