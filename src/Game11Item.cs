@@ -264,6 +264,7 @@ public class Game11Item : MonoBehaviour {
     }
     //清除选择状态
     public void ClearPlayerSelect() {
+        StopCoroutine("LoopFlash");
         for (int i = 0; i < toogleType.Length; i++) {
             toogleType[i].transform.Find("Image").gameObject.SetActive(false);
         }
