@@ -601,6 +601,7 @@ public class Game12Item : MonoBehaviour
 
         InitUI();
 
+        StopCoroutine("LoopFlash");
         curBtn = null;
         curBet = string.Empty;
         typeLast = -1;
@@ -1063,6 +1064,7 @@ public class Game12Item : MonoBehaviour
         payBet.transform.Find("TextNum").gameObject.SetActive(false);
         payBet.transform.Find("Texth").gameObject.SetActive(true);
         InitUI();
+        StopCoroutine("LoopFlash");
         curBtn = null;
         curBet = string.Empty;
         typeLast = -1;
