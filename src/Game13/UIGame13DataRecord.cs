@@ -101,6 +101,8 @@ namespace Game13
         /// </summary>
         List<List<BallData>> CurDataKuangKuangLst = new List<List<BallData>>();
         List<List<BallData>> CurDataQuanQuanLst = new List<List<BallData>>();
+        List<List<BallData>> CurDataKuangKuangLstV = new List<List<BallData>>();
+        List<List<BallData>> CurDataQuanQuanLstV = new List<List<BallData>>();
         /// <summary>
 		/// 如果已激活则返回false，否则打开界面并绑定关闭按钮
 		/// </summary>
@@ -166,7 +168,7 @@ namespace Game13
             {
                 BallType bT = values[i] >= middle ? BallType.Big : BallType.Small;
                 BallData bDt = new BallData() { ra = values[i], type = bT, boo=false };
-                bDt = PlaceBall(CurDataQuanQuanLst, bDt, mQuanQuanV);
+                bDt = PlaceBall(CurDataQuanQuanLstV, bDt, mQuanQuanV);
                 SetCell(mQuanQuanV, bDt);
             }
         }
@@ -192,7 +194,7 @@ namespace Game13
             {
                 BallType bT = values[i] % 2 == 0 ? BallType.Odd : BallType.Even;
                 BallData bDt = new BallData() { ra = values[i], type = bT,boo=false };
-                bDt = PlaceBall(CurDataKuangKuangLst, bDt, mKuangKuangV);
+                bDt = PlaceBall(CurDataKuangKuangLstV, bDt, mKuangKuangV);
                 SetCell(mKuangKuangV, bDt);
             }
         }
@@ -498,6 +500,7 @@ namespace Game13
             }
 
             CurDataKuangKuangLst.Clear();
+            CurDataKuangKuangLstV.Clear();
         }
 
         /// <summary>
@@ -519,7 +522,7 @@ namespace Game13
             {
                 for (int j = mKuangkuangLst[i].Count - 1; j >= 0; j--)
                 {
-                    if (mKuangkuangLst[i][j].ra != values[index])
+                    if (index < 0 || mKuangkuangLst[i][j].ra != values[index])
                     {
                         return false;
                     }
@@ -566,6 +569,7 @@ namespace Game13
                 }
             }
             CurDataQuanQuanLst.Clear();
+            CurDataQuanQuanLstV.Clear();
         }
 
         internal void IsHideRecord()
