@@ -620,8 +620,8 @@ namespace Game13
                 mTextInfoScp.ShowPlayerInfo(CurPlayerInfo.playerNickName, AllChips, true, 1f);
                 mTextInfoScp.ShowWinCoin(Win);
 
-                // Assumes winBet is not null here, unlike the guarded loop above.
-                if (re.winBet.Length != 0)
+                // Guards against a missing winBet, like the loop above.
+                if (re.winBet != null && re.winBet.Length != 0)
                 {
                     bool isTen = false;
                     for (int i = 0; i < re.winBet.Length; i++)
@@ -1565,7 +1565,7 @@ namespace Game13
             }
             ClearUnconfirmShow();
 
-            foreach (var item in nowUndo.newBetLists)
+            foreach (var item in nowUndo.newBetLists ?? new oneBet[0])
             {
                 myTotalBetNumber += item.betCount;
                 myBeChipsNumber += item.betCount;
