@@ -378,7 +378,8 @@ namespace Game13
 					}
 					// Keeps the shown number from going below 0 when the count has just passed
 					// zero.
-					CurTimeCount = Mathf.Clamp (CurTimeCount, 0, CurTimeCount);
+					if (IsChangeColor)
+						CurTimeCount = Mathf.Clamp (CurTimeCount, 0, CurTimeCount);
 					mDaojishiNumTextH.text = "(" + CurTimeCount + ")";
 					mDaojishiNumTextV.text = "(" + CurTimeCount + ")";
 
