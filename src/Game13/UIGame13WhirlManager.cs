@@ -93,6 +93,7 @@ namespace Game13
         /// </summary>
         public void WhirlSelf(ScreenState nff)
         {
+            OnClearTweener();
             CurSceneStaus = nff;
             int index = CurSceneStaus == ScreenState.HorizontalScreen ? 0 : 1;
             for (int i = 0; i < mTargetWhirl.Count; i++)
