@@ -182,7 +182,7 @@ public class Game14Item : MonoBehaviour
 			StopCoroutine ("LoopFlash");
 			curBtn.transform.Find ("ImageBg").gameObject.SetActive (false);
 			// A number slot left without a digit goes back to its placeholder text.
-			if (index != -1 && numBet [index] == -1) {
+			if (index != -1 && numBet [index] == -1 && curBtn.name != "ButtonBet") {
 				curBtn.transform.Find ("TextS").gameObject.SetActive (false);
 				curBtn.transform.Find ("Texth").gameObject.SetActive (true);
 			}
@@ -216,6 +216,7 @@ public class Game14Item : MonoBehaviour
 
 	public void ResetItem ()
 	{
+		StopCoroutine ("LoopFlash");
 		payBet.transform.Find ("ImageBg").gameObject.SetActive (false);
 		payBet.transform.Find ("TextS").gameObject.SetActive (false);
 		payBet.transform.Find ("TextNum").gameObject.SetActive (false);
