@@ -99,7 +99,7 @@ public class Game16Item1 : MonoBehaviour, Game16BetItem
                     // oddList[num] needs RefreshOddsForItem to have run first, otherwise the
                     // lookup throws KeyNotFoundException.
                     Debug.Log("当前的ODDS为: " + odds + " 当前字典的值"+ oddList.Count +"  "+ oddList[num] + "当前类型为：" + betType);
-                    break;
+                    continue;
                 }
             }
             else
