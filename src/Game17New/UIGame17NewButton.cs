@@ -343,10 +343,10 @@ namespace Game17New
                 return;
             }
 
-            // The arrays are sized on the first call only. A later call with a longer bet list
-            // would index past them.
-            _BetMenuButtonsH = _BetMenuButtonsH ?? new Button[_betarr.Length];
-            _BetMenuButtonsV = _BetMenuButtonsV ?? new Button[_betarr.Length];
+            // The arrays grow when a later call brings a longer bet list, and keep the buttons
+            // they already hold.
+            if (_BetMenuButtonsH == null || _BetMenuButtonsH.Length < _betarr.Length) Array.Resize(ref _BetMenuButtonsH, _betarr.Length);
+            if (_BetMenuButtonsV == null || _BetMenuButtonsV.Length < _betarr.Length) Array.Resize(ref _BetMenuButtonsV, _betarr.Length);
             // The loop runs from the last bet to the first. Each new button's sibling index is
             // Length - i, so the top sibling comes from the smallest index. With three bets, index
             // 2 goes to sibling 1 and index 0 goes to sibling 3. Buttons that already exist are
@@ -359,6 +359,7 @@ namespace Game17New
                 if (_BetMenuButtonsH[i] != null)
                 {
                     _BetMenuButtonsH[i].GetComponentInChildren<Text>().text = _buttonText;
+                    _BetMenuButtonsH[i].gameObject.SetActive(true);
                 }
                 else
                 {
@@ -369,7 +370,10 @@ namespace Game17New
             for (int i = _betarr.Length; i < _BetMenuButtonsH.Length; i++)
             {
                 _BetMenuButtonsH[i].gameObject.SetActive(false);
-                _BetMenuButtonsV[i].gameObject.SetActive(false);
+                if (_BetMenuButtonsV[i] != null)
+                {
+                    _BetMenuButtonsV[i].gameObject.SetActive(false);
+                }
             }
         }
 
