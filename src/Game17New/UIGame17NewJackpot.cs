@@ -186,8 +186,8 @@ namespace Game17New
                 return;
             }
 
-            // A nonzero value means the card is already open, so 0 doubles as "face down". The
-            // symbol with index 0 therefore cannot block a repeat click.
+            // Open cards store their symbol index plus one, so a nonzero value means the card is
+            // already open and 0 means "face down".
             if (_bCurIsWinAndCanNotClick || _positionWithOpen[position] != 0)
             {
                 return;
@@ -214,7 +214,7 @@ namespace Game17New
             // animation. This needs SetWinTitle/ShowWinTitle called first.
             for (int i = 0; i < _totalChoice; i++)
             {
-                if (_positionWithOpen[i] == _iWillWinDragon)
+                if (_iWillWinDragon >= 0 && _positionWithOpen[i] == _iWillWinDragon + 1)
                 {
                     PlayWinEffect(i, _iWillWinDragon);
                 }
@@ -290,7 +290,7 @@ namespace Game17New
 
             // When a card already holds this result, only its face is shown again, with no sound,
             // no count increase and no wait-flag change.
-            if (_positionWithOpen[position] == result)
+            if (_positionWithOpen[position] == result + 1)
             {
                 m_JackpotImgsH[position].gameObject.SetActive(true);
                 m_JackpotImgsV[position].gameObject.SetActive(true);
@@ -298,7 +298,7 @@ namespace Game17New
             }
 
             //播放发牌音效
-            _positionWithOpen[position] = result;
+            _positionWithOpen[position] = result + 1;
             // A new flip reopens clicking, both after a win lock and after the pending-click wait.
             _bCurIsWinAndCanNotClick = false;
             RenteZo<SoundManager>.GetInstance().Stop_SE_By_Enum(be.FIVEDRAGON_GAMBLE_TURN);
@@ -346,7 +346,7 @@ namespace Game17New
             List<int> temp = new List<int>();
             for (int i = 0; i < _totalChoice; i++)
             {
-                if (_positionWithOpen[i] == result)
+                if (_positionWithOpen[i] == result + 1)
                 {
                     temp.Add(i);
                 }
@@ -527,7 +527,7 @@ namespace Game17New
             m_JackpotImgsV[position].gameObject.SetActive(true);
             m_JackpotImgsV[position].sprite = m_JackpotSpts[result];
 
-            _positionWithOpen[position] = result;
+            _positionWithOpen[position] = result + 1;
             _iCurHaveBeenTurnedCard = Mathf.Clamp(_iCurHaveBeenTurnedCard + 1, 0, 12);
             ShowMatchedEffects(result);
         }
@@ -670,7 +670,7 @@ namespace Game17New
                 return;
             }
 
-            if (_positionWithOpen[position] == result)
+            if (_positionWithOpen[position] == result + 1)
             {
                 m_JackpotImgsH[position].gameObject.SetActive(true);
                 m_JackpotImgsV[position].gameObject.SetActive(true);
@@ -678,7 +678,7 @@ namespace Game17New
             }
 
             //播放发牌音效
-            _positionWithOpen[position] = result;
+            _positionWithOpen[position] = result + 1;
             _bCurIsWinAndCanNotClick = false;
             RenteZo<SoundManager>.GetInstance().Stop_SE_By_Enum(be.FIVEDRAGON_GAMBLE_TURN);
             RenteZo<SoundManager>.GetInstance().Play_SE_ByEnum(be.FIVEDRAGON_GAMBLE_TURN);
@@ -695,7 +695,7 @@ namespace Game17New
         {
             for (int i = 0; i < _totalChoice; i++)
             {
-                if (_positionWithOpen[i] == _iWillWinDragon)
+                if (_iWillWinDragon >= 0 && _positionWithOpen[i] == _iWillWinDragon + 1)
                 {
                     PlayWinEffect(i, _iWillWinDragon);
                 }
@@ -718,7 +718,7 @@ namespace Game17New
             m_JackpotImgsV[position].gameObject.SetActive(true);
             m_JackpotImgsV[position].sprite = m_JackpotSpts[result];
 
-            _positionWithOpen[position] = result;
+            _positionWithOpen[position] = result + 1;
             _iCurHaveBeenTurnedCard = Mathf.Clamp(_iCurHaveBeenTurnedCard + 1, 0, 12);
 
             ShowMatchedEffects(result);
