@@ -288,10 +288,9 @@ namespace Game17New
                 m_WinScoreTextV.text = gameId;
             }
 
-            // The epoch is converted to local time first and then tp seconds are added. Under a
-            // DST offset that differs from the one at the epoch, the time shown can be an hour
-            // off.
-            gameId = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1)).AddSeconds(record.tp).ToString("yyyy/MM/dd HH:mm:ss");
+            // tp seconds are added to the UTC epoch, and the result is then converted to local
+            // time using the offset in effect at the record's time.
+            gameId = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc).AddSeconds(record.tp).ToLocalTime().ToString("yyyy/MM/dd HH:mm:ss");
             if (m_TimeText != null)
             {
                 m_TimeText.text = gameId;
