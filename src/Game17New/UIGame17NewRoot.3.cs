@@ -703,7 +703,7 @@ namespace Game17New
                 UnityEngine.Debug.Log("App error");
                 return;
             }
-            if (this.m_FreeLianhuaRoot.activeSelf && this.m_FreeLianhuaRootV.activeSelf)
+            if (((UnityEngine.Object)this.m_FreeLianhuaRoot == (UnityEngine.Object)null || this.m_FreeLianhuaRoot.activeSelf) && ((UnityEngine.Object)this.m_FreeLianhuaRootV == (UnityEngine.Object)null || this.m_FreeLianhuaRootV.activeSelf))
             {
                 return;
             }
