@@ -730,9 +730,9 @@ namespace Game17New
             _iFreeTimes = gFreeGameScene.TotalFreeTimes - gFreeGameScene.curFreeTimes;
             _iFreeGameAllowTimes = gFreeGameScene.rmaindSelectDragonTimes;
             ixl(gFreeGameScene.selectDragonName);
-            // The state switches to the common game whenever the current count does not exceed the
+            // The state switches to the common game once the current count reaches the
             // total.
-            if(gFreeGameScene.curFreeTimes - gFreeGameScene.TotalFreeTimes <= 0)      // 免费游戏结束
+            if(gFreeGameScene.TotalFreeTimes - gFreeGameScene.curFreeTimes <= 0)      // 免费游戏结束
             {
                 _setGameState(EmGame17InGameStage.enGameState_In_CommonGame);
             }
