@@ -137,7 +137,9 @@ namespace Game17New {
                     // is given to both frame sets.
                     this.ReelPositions = this.Root.m_ScrollWhirlScp.FindCoinSymbolPsForBonusGame();
                     this.Root.m_FrameAniScp.ith(this.ReelPositions);
-                    this.Root.m_FrameAniScpV.ith(this.ReelPositions);
+                    if (this.Root.m_FrameAniScpV != null) {
+                        this.Root.m_FrameAniScpV.ith(this.ReelPositions);
+                    }
                     this.CurrentValue = new WaitForSeconds(4f);
                     if (!this.IsDisposed) {
                         this.State = 2;
