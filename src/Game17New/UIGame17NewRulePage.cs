@@ -160,9 +160,10 @@ namespace Game17New
 
         private void OnDisable()
         {
-            if (!((Object) this.m_RuleCloseButton != (Object) null))
-                return;
-            this.m_RuleCloseButton.onClick.RemoveAllListeners();
+            if ((Object) this.m_RuleCloseButton != (Object) null)
+                this.m_RuleCloseButton.onClick.RemoveAllListeners();
+            if ((Object) this.m_RuleCloseButtonV != (Object) null)
+                this.m_RuleCloseButtonV.onClick.RemoveAllListeners();
         }
     }
 }
