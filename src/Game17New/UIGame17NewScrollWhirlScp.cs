@@ -803,7 +803,7 @@ namespace Game17New
             }
             if (this.onScrollWinEvent != null)
             {
-                this.onScrollWinEvent(this._lCurTotalWin, this._lCurTotalWin);
+                this.onScrollWinEvent(this._lCurTotalWin, this._lCurRoundWin);
             }
         }
 
@@ -1043,9 +1043,9 @@ namespace Game17New
                 this.ReplayWinFitTarget(this.m_ScrollOne, 0, this._boxHideCol);
                 this.ReplayWinFitTarget(this.m_ScrollOne, 1, this._boxHideCol);
                 this.ReplayWinFitTarget(this.m_ScrollOne, 2, this._boxHideCol);
-                this.m_ScrollOne.content.GetChild(0).localScale = Vector3.one;
-                this.m_ScrollOne.content.GetChild(1).localScale = Vector3.one;
-                this.m_ScrollOne.content.GetChild(2).localScale = Vector3.one;
+                this.ShowWinNowValue(this.m_ScrollOne, 0, Vector2.one);
+                this.ShowWinNowValue(this.m_ScrollOne, 1, Vector2.one);
+                this.ShowWinNowValue(this.m_ScrollOne, 2, Vector2.one);
                 UIGame17NewScrollWhirlItem[] componentsInChildren = this.m_ScrollOne.content.GetComponentsInChildren<UIGame17NewScrollWhirlItem>();
                 if (componentsInChildren != null)
                 {
@@ -1061,9 +1061,9 @@ namespace Game17New
                 this.ReplayWinFitTarget(this.m_ScrollTwo, 0, this._boxHideCol);
                 this.ReplayWinFitTarget(this.m_ScrollTwo, 1, this._boxHideCol);
                 this.ReplayWinFitTarget(this.m_ScrollTwo, 2, this._boxHideCol);
-                this.m_ScrollTwo.content.GetChild(0).localScale = Vector3.one;
-                this.m_ScrollTwo.content.GetChild(1).localScale = Vector3.one;
-                this.m_ScrollTwo.content.GetChild(2).localScale = Vector3.one;
+                this.ShowWinNowValue(this.m_ScrollTwo, 0, Vector2.one);
+                this.ShowWinNowValue(this.m_ScrollTwo, 1, Vector2.one);
+                this.ShowWinNowValue(this.m_ScrollTwo, 2, Vector2.one);
                 UIGame17NewScrollWhirlItem[] componentsInChildren2 = this.m_ScrollTwo.content.GetComponentsInChildren<UIGame17NewScrollWhirlItem>();
                 if (componentsInChildren2 != null)
                 {
@@ -1079,9 +1079,9 @@ namespace Game17New
                 this.ReplayWinFitTarget(this.m_ScrollThree, 0, this._boxHideCol);
                 this.ReplayWinFitTarget(this.m_ScrollThree, 1, this._boxHideCol);
                 this.ReplayWinFitTarget(this.m_ScrollThree, 2, this._boxHideCol);
-                this.m_ScrollThree.content.GetChild(0).localScale = Vector3.one;
-                this.m_ScrollThree.content.GetChild(1).localScale = Vector3.one;
-                this.m_ScrollThree.content.GetChild(2).localScale = Vector3.one;
+                this.ShowWinNowValue(this.m_ScrollThree, 0, Vector2.one);
+                this.ShowWinNowValue(this.m_ScrollThree, 1, Vector2.one);
+                this.ShowWinNowValue(this.m_ScrollThree, 2, Vector2.one);
                 UIGame17NewScrollWhirlItem[] componentsInChildren3 = this.m_ScrollThree.content.GetComponentsInChildren<UIGame17NewScrollWhirlItem>();
                 if (componentsInChildren3 != null)
                 {
@@ -1097,9 +1097,9 @@ namespace Game17New
                 this.ReplayWinFitTarget(this.m_ScrollFour, 0, this._boxHideCol);
                 this.ReplayWinFitTarget(this.m_ScrollFour, 1, this._boxHideCol);
                 this.ReplayWinFitTarget(this.m_ScrollFour, 2, this._boxHideCol);
-                this.m_ScrollFour.content.GetChild(0).localScale = Vector3.one;
-                this.m_ScrollFour.content.GetChild(1).localScale = Vector3.one;
-                this.m_ScrollFour.content.GetChild(2).localScale = Vector3.one;
+                this.ShowWinNowValue(this.m_ScrollFour, 0, Vector2.one);
+                this.ShowWinNowValue(this.m_ScrollFour, 1, Vector2.one);
+                this.ShowWinNowValue(this.m_ScrollFour, 2, Vector2.one);
                 UIGame17NewScrollWhirlItem[] componentsInChildren4 = this.m_ScrollFour.content.GetComponentsInChildren<UIGame17NewScrollWhirlItem>();
                 if (componentsInChildren4 != null)
                 {
@@ -1115,9 +1115,9 @@ namespace Game17New
                 this.ReplayWinFitTarget(this.m_ScrollFive, 0, this._boxHideCol);
                 this.ReplayWinFitTarget(this.m_ScrollFive, 1, this._boxHideCol);
                 this.ReplayWinFitTarget(this.m_ScrollFive, 2, this._boxHideCol);
-                this.m_ScrollFive.content.GetChild(0).localScale = Vector3.one;
-                this.m_ScrollFive.content.GetChild(1).localScale = Vector3.one;
-                this.m_ScrollFive.content.GetChild(2).localScale = Vector3.one;
+                this.ShowWinNowValue(this.m_ScrollFive, 0, Vector2.one);
+                this.ShowWinNowValue(this.m_ScrollFive, 1, Vector2.one);
+                this.ShowWinNowValue(this.m_ScrollFive, 2, Vector2.one);
                 UIGame17NewScrollWhirlItem[] componentsInChildren5 = this.m_ScrollFive.content.GetComponentsInChildren<UIGame17NewScrollWhirlItem>();
                 if (componentsInChildren5 != null)
                 {
@@ -1647,7 +1647,7 @@ namespace Game17New
                 {
                     int[] linePs = Game17NewDefine.PayLinePs[this._curWinPayLineInfo[lineIndex].iLineNum];
                     Color color = Game17NewDefine.ConfigLineBgColor[colorIndex];
-                    if (this._curWinPayLineInfo[lineIndex] != null && this.m_WinValueText != null && 0 <= lineIndex && lineIndex < this.m_WinValueText.Length)
+                    if (this._curWinPayLineInfo[lineIndex] != null && this.m_WinValueText != null && 0 <= linePs[0] && linePs[0] < this.m_WinValueText.Length)
                     {
                         this.m_WinValueText[linePs[0]].gameObject.SetActive(true);
                         this.m_WinValueText[linePs[0]].text = WelrovoUtils.CountByDot(this._curWinPayLineInfo[lineIndex].winScore);
