@@ -374,15 +374,16 @@ namespace Game18
 			//发送的消息没有收到。
 			if( _fLocalResendOrRecetStartTime != -1 && _fLocalResendOrRecetStartTime < Time.realtimeSinceStartup)
 			{
+				_fLocalResendOrRecetStartTime = -1;
 				if (_curGameStatus == GameStatus.enGameState_In_CommonGame || _curGameStatus == GameStatus.enGameState_Init)
 				{
-					_fAutoNextTime = -1;
+					UpdateAutoNextTime(false);
 				}
 				else if (_curGameStatus == GameStatus.enGameState_In_SmallGame)
 				{
 					if (_iFreeTimes > 0)
 					{
-						_fAutoNextTime = -1;
+						UpdateAutoNextTime(false);
 					}
 				}
 			}
@@ -994,7 +995,7 @@ namespace Game18
 			SetDisplayMode(GameStatus.enGameState_In_CommonGame);
 
 			m_GameTextScp.SetTotalBetValue(Convert.ToInt64(_iBetCount * _iLineCount));
-			m_PlayerInfoScp.SetWinScore(Convert.ToInt64(_iBetCount * _iLineCount * RoomType));
+			m_PlayerInfoScp.SetBetScore(Convert.ToInt64(_iBetCount * _iLineCount * RoomType));
 
 			string[,] curList = GetIcationByServerDataList(pData.iLineBolck);
 			m_ScrollWhirlScp.SetReelIcations(curList);
@@ -1591,10 +1592,10 @@ namespace Game18
             _iFreeTimes = netStruct.TotalFreeTimes - netStruct.curFreeTimes;
             _iFreeGameAllowTimes = 0;
 
-            // Used minus total at or below zero also covers rounds still in progress. This line
-            // therefore switches the view back to the main game, overriding the free-game mode set
+            // Used minus total at or above zero means the round has finished. This line then
+            // switches the view back to the main game, overriding the free-game mode set
             // just before.
-            if (netStruct.curFreeTimes - netStruct.TotalFreeTimes <= 0)
+            if (netStruct.curFreeTimes - netStruct.TotalFreeTimes >= 0)
             {
                 SetDisplayMode(GameStatus.enGameState_In_CommonGame);
             }
