@@ -251,6 +251,7 @@ public class Game1Item : MonoBehaviour
     }
     //initboard时候初始化
     public void ResetNum() {
+        curBet = string.Empty;
         for (int i = 0; i < numsBtn.Length; i++)
         {
             numBet[i] = -1;
@@ -516,7 +517,7 @@ public class Game1Item : MonoBehaviour
         // A stake must have been entered first, because long.Parse throws on an empty string.
         betData.betJetton = long.Parse(curBet) * multiple;
         betData.betType_2 = 0;
-        betData.betActualJetton = (long)(long.Parse(curBet) - long.Parse(curBet) * curDisNum);
+        betData.betActualJetton = (long)(long.Parse(curBet) * multiple - (long.Parse(curBet) * multiple * (curDisNum / 10000f)));
 		return betData;
     }
 
