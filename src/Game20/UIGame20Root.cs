@@ -1355,7 +1355,7 @@ namespace Game20
 			bool result = false;
 			if (this.m_ScrollWhirlScp.GetWhirlStatus() == UIGame20ScrollWhirlScp.WhirlStatus.None)
 			{
-				if (this.OnClickStartGame())
+				if (this._fLocalResendOrRecetStartTime < Time.realtimeSinceStartup && this.OnClickStartGame())
 				{
 					result = true;
 					if (this.m_SpinButton != null)
