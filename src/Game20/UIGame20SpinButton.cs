@@ -114,7 +114,9 @@ namespace Game20
 
             _enClickStatus = status;
 
-            ChangeButtonStatus(_enButtonStatus);
+            ButtonStatus current = _enButtonStatus;
+            _enButtonStatus = ButtonStatus.None;
+            ChangeButtonStatus(current);
         }
 
         //改變按鈕的顯示文字，狀態
