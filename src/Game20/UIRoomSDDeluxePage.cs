@@ -228,7 +228,10 @@ namespace Game20
             ApplySortStatus();
 
             OnScrollValueChanged(m_ScrollRect.normalizedPosition);
-            OnScrollValueChangedV(m_ScrollRectV.normalizedPosition);
+            if (m_ScrollRectV != null)
+            {
+                OnScrollValueChangedV(m_ScrollRectV.normalizedPosition);
+            }
         }
 
         protected int _iRoomTypeIndex = -1;
@@ -364,8 +367,8 @@ namespace Game20
         }
 
         /// <summary>
-        /// Builds or updates one tab button per room type in each layout. A button is only
-        /// relabelled and rewired when its name no longer matches the type. Its name holds the type
+        /// Builds or updates one tab button per room type in each layout. An existing button is
+        /// relabelled and rewired on every call. Its name holds the type
         /// number, which RefreshRoomTypeButtons compares with the current type.
         /// </summary>
         protected void CreateRoomTypeButtons(int[] roomTypes)
@@ -424,7 +427,7 @@ namespace Game20
                         });
                     }
                 }
-                else if (!_roomTypeButtons[index].gameObject.name.Equals(roomTypes[index].ToString()))
+                else
                 {
                     _roomTypeButtons[index].gameObject.name = roomTypes[index].ToString();
                     _roomTypeButtons[index].transform.GetComponentInChildren<Text>().text = "x" + roomTypes[index].ToString();
@@ -438,9 +441,12 @@ namespace Game20
                     });
                 }
 
-                var sizeDelta = _roomTypeButtons[index].GetComponent<RectTransform>().sizeDelta;
-                sizeDelta.y = btnHeight;
-                _roomTypeButtons[index].GetComponent<RectTransform>().sizeDelta = sizeDelta;
+                if (_roomTypeButtons[index] != null)
+                {
+                    var sizeDelta = _roomTypeButtons[index].GetComponent<RectTransform>().sizeDelta;
+                    sizeDelta.y = btnHeight;
+                    _roomTypeButtons[index].GetComponent<RectTransform>().sizeDelta = sizeDelta;
+                }
 
                 //如果还没有按钮
                 if (_roomTypeButtonsV[index] == null)
@@ -454,7 +460,7 @@ namespace Game20
                         });
                     }
                 }
-                else if (!_roomTypeButtonsV[index].gameObject.name.Equals(roomTypes[index].ToString()))
+                else
                 {
                     _roomTypeButtonsV[index].gameObject.name = roomTypes[index].ToString();
                     _roomTypeButtonsV[index].transform.GetComponentInChildren<Text>().text = "x" + roomTypes[index].ToString();
@@ -466,9 +472,12 @@ namespace Game20
                     });
                 }
 
-                var sizeDelta2 = _roomTypeButtonsV[index].GetComponent<RectTransform>().sizeDelta;
-                sizeDelta2.x = btnWidthV;
-                _roomTypeButtonsV[index].GetComponent<RectTransform>().sizeDelta = sizeDelta2;
+                if (_roomTypeButtonsV[index] != null)
+                {
+                    var sizeDelta2 = _roomTypeButtonsV[index].GetComponent<RectTransform>().sizeDelta;
+                    sizeDelta2.x = btnWidthV;
+                    _roomTypeButtonsV[index].GetComponent<RectTransform>().sizeDelta = sizeDelta2;
+                }
             }
         }
 
@@ -597,12 +606,11 @@ namespace Game20
         }
 
         /// <summary>
-        /// Sorts only when the requested status differs from the last one applied. Changing the
-        /// list contents without changing the status therefore does not re-sort it.
+        /// Sorts whenever a sort status is requested, so changed list contents are re-sorted too.
         /// </summary>
         private void ApplySortStatus()
         {
-            if (_curSortStatus != _willSortStatus)
+            if (_willSortStatus != ESortStatus.None)
             {
                 _curSortStatus = _willSortStatus;
                 SortRoomInfos(_curSortStatus);
@@ -991,16 +999,15 @@ namespace Game20
             {
                 for (int i = _roomTypeButtons.Length - 1; i >= 0; i--)
                 {
-                    // Room-type arrays may hold null slots when a root or prefab is missing. This
-                    // loop assumes every slot is filled.
-                    _roomTypeButtons[i].onClick.RemoveAllListeners();
+                    // Room-type arrays may hold null slots when a root or prefab is missing.
+                    if (_roomTypeButtons[i] != null) _roomTypeButtons[i].onClick.RemoveAllListeners();
                 }
             }
             if (_roomTypeButtonsV != null)
             {
                 for (int i = _roomTypeButtonsV.Length - 1; i >= 0; i--)
                 {
-                    _roomTypeButtonsV[i].onClick.RemoveAllListeners();
+                    if (_roomTypeButtonsV[i] != null) _roomTypeButtonsV[i].onClick.RemoveAllListeners();
                 }
             }
             if (_jackpotButtons != null)
@@ -1163,7 +1170,7 @@ namespace Game20
                 {
                     // The tab is highlighted when its object name equals the current room type,
                     // which is how CreateButton and CreateRoomTypeButtons name the buttons.
-                    SetTabButtonStatus(_roomTypeButtons[i], _roomTypeButtons[i].name.Equals(_iRoomTypeIndex.ToString()));
+                    SetTabButtonStatus(_roomTypeButtons[i], _roomTypeButtons[i] != null && _roomTypeButtons[i].name.Equals(_iRoomTypeIndex.ToString()));
                 }
             }
 
@@ -1171,7 +1178,7 @@ namespace Game20
             {
                 for (int i = 0; i < _roomTypeButtonsV.Length; i++)
                 {
-                    SetTabButtonStatus(_roomTypeButtonsV[i], _roomTypeButtonsV[i].name.Equals(_iRoomTypeIndex.ToString()));
+                    SetTabButtonStatus(_roomTypeButtonsV[i], _roomTypeButtonsV[i] != null && _roomTypeButtonsV[i].name.Equals(_iRoomTypeIndex.ToString()));
                 }
             }
         }
