@@ -736,9 +736,9 @@ namespace Game21
                 // When a button is skipped, its slot stays null, so the arrays can hold gaps.
                 _BetMenuButtons[i] = btn;
                 // Without the vertical prefab, only the horizontal menu is built. The clone below
-                // still uses the horizontal prefab; the vertical one is only checked for null.
+                // uses the vertical prefab.
                 if (m_BetMenuButtonPrefabV == null) continue;
-                go = GameObject.Instantiate(m_BetMenuButtonPrefab, m_BetMenuRootV.transform);
+                go = GameObject.Instantiate(m_BetMenuButtonPrefabV, m_BetMenuRootV.transform);
                 go.name = i.ToString();
                 go.SetActive(true);
                 go.transform.localScale = Vector3.one;
