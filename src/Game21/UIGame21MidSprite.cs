@@ -747,9 +747,9 @@ namespace Game21 {
                 _leavesRootDropFromTopTw[i] = rt.DOAnchorPosY(_leavesRTDefaultPstY[halfCount], m_LeavesDropFromTopTime)
                     .SetDelay(tmpTime);
 
-                // The mirrored leaf takes no start position here; it moves from wherever it
-                // already is.
+                // The mirrored leaf starts from the same position above as the main leaf.
                 rt = m_SpriteFrameAniScpV[index].gameObject.GetComponent<RectTransform>();
+                rt.anchoredPosition = pst;
                 rt.gameObject.SetActive(true);
                 _leavesRootDropFromTopTwV[i] = rt.DOAnchorPosY(_leavesRTDefaultPstY[halfCount], m_LeavesDropFromTopTime)
                     .SetDelay(tmpTime);
@@ -1058,8 +1058,8 @@ namespace Game21 {
             // The big win depends on the best single-group multiple, not on the round total.
             if (_curRoundWinOdds >= BirdsPartyDataManager.BIRDSPARTY_BIGWIN_ODDS)
             {
-                // The coroutine is not kept in _bigwinCor, so DropTween_Kill does not stop it.
-                StartCoroutine(leavesDropShowRunwayAndBigwin());
+                // The coroutine is kept in _bigwinCor, so DropTween_Kill can stop it.
+                _bigwinCor = StartCoroutine(leavesDropShowRunwayAndBigwin());
             }
             else
             {
