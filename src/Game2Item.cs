@@ -649,6 +649,7 @@ public class Game2Item : MonoBehaviour
         payBet.transform.Find("Texth").gameObject.SetActive(true);
         // Hides the odds, discount and subtotal values along with the fields above.
         BlockDown();
+        StopCoroutine("LoopFlash");
         curBtn = null;
         index = -1;
         for (int i = 0; i < numBet.Length; i++)
