@@ -36,6 +36,7 @@ namespace Game5
 
 		private void OnDisable()
 		{
+			this.mItemButton.onClick.RemoveListener(new UnityAction(this.OnItemClick));
 		}
 
 		public void SetData(ChatCommonItem item)
@@ -47,8 +48,7 @@ namespace Game5
 
 		private void OnEnable()
 		{
-			// Each enable adds another listener and none is removed on disable, so repeated
-			// enabling makes one click fire several times.
+			// Each enable adds a listener; OnDisable removes it again, so one click fires once.
 			this.mItemButton.onClick.AddListener(new UnityAction(this.OnItemClick));
 		}
 
