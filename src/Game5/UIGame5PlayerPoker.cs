@@ -905,7 +905,7 @@ namespace Game5
             {
                 int pointone = mPointZip[index] % 10;
                 int sumone = (mPointZip[index] / 10) % 10;
-                leftsum += (mPointZip[index] % 10 == 0) ? 10 : sumone;
+                leftsum += (sumone == 0) ? 10 : sumone;
                 leftsum += (pointone == 0) ? 10 : pointone;
             }
             // Example for the right group: tiles 25 and 60 give 2+5+6+10 = 23, so the right point
@@ -1300,16 +1300,16 @@ namespace Game5
         }
 
         /// <summary>
-        /// Finds the first incoming value not already in mCurHandCard, appends it, and records it
-        /// as the fourth tile. Returns its index in handCards, or -1 if every value is already
-        /// present, including when the new tile repeats one already held.
+        /// Finds the first incoming value held fewer times in mCurHandCard than in handCards,
+        /// appends it, and records it as the fourth tile. Returns its index in handCards, or -1 if
+        /// every value is already present as often as it is dealt.
         /// </summary>
         private int SetFourthCard(int[] handCards)
         {
             int index = -1;
             for (int i = 0; i < handCards.Length; ++i)
             {
-                if (mCurHandCard.FindIndex(p => p == handCards[i]) == -1)
+                if (mCurHandCard.FindAll(p => p == handCards[i]).Count < Array.FindAll(handCards, p => p == handCards[i]).Length)
                 {
                     index = i;
                     mCurHandCard.Add(handCards[i]);
