@@ -192,6 +192,7 @@ namespace Game5
         private void PlayWinEffect()
         {
             bool isMyBigWin = false;
+            if (resultData.AllJackpotWinRes != null)
             foreach (var item in resultData.AllJackpotWinRes)
             {
                 // The big-win sound needs the local player to be in the jackpot list with
