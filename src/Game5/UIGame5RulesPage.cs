@@ -47,9 +47,9 @@ namespace Game5
             
             if (mAnotherRulePageForVertical != null)
             {
-                // The vertical copy is always set to page 2 here, whichever page this instance
-                // shows, so the two copies are not kept on the same page.
-                mAnotherRulePageForVertical.SetPageActive(false, true, false, false);
+                // The vertical copy is set to page 3 here, the page this instance shows, so the
+                // two copies are kept on the same page.
+                mAnotherRulePageForVertical.SetPageActive(false, false, true, false);
             }
         }
 
@@ -72,7 +72,7 @@ namespace Game5
             SetPageActive(true,false,false,false);
             if (mAnotherRulePageForVertical != null)
             {
-                mAnotherRulePageForVertical.SetPageActive(false, true, false, false);
+                mAnotherRulePageForVertical.SetPageActive(true, false, false, false);
             }
         }
 
@@ -82,7 +82,7 @@ namespace Game5
             SetPageActive(false, false, false,true);
             if (mAnotherRulePageForVertical != null)
             {
-                mAnotherRulePageForVertical.SetPageActive(false, true, false, false);
+                mAnotherRulePageForVertical.SetPageActive(false, false, false, true);
             }
         }
 
