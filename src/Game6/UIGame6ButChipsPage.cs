@@ -165,7 +165,7 @@ namespace Game6
 
             // A step that would take the picked amount below zero resets the dialog to its opening
             // state: the whole balance comes back and the count returns to zero.
-            if ((mCurChips + tCurNum) > -1)
+            if ((mCurChips + (enCurType == ENCurType.CoinIn ? tCurNum : tCurNum * mCurMultipe)) > -1)
             {
                 if (enCurType == ENCurType.CoinIn)
                 {
@@ -173,19 +173,19 @@ namespace Game6
                     // In CoinIn mode the count grows by whole unit steps while the balance shrinks
                     // by the step times the ratio. For example, with val=100 and bili=10, one
                     // press of +1 adds 100 to mCurChips and removes 1000 from mAllChips.
-                    if (((mAllChips) % (tCurNum) * mCurMultipe) != 1)
+                    if (mAllChips >= (long)tCurNum * mCurMultipe)
                     {
                         mCurChips += tCurNum;
                         mAllChips -= tCurNum * mCurMultipe;
                     }
                     else {
-                        int n = Mathf.FloorToInt(mAllChips / oneCashCoin);
+                        int n = Mathf.FloorToInt(mAllChips / ((long)oneCashCoin * mCurMultipe));
                         if (n > 0)
                         {
                             int value = n * oneCashCoin;
 
-                            mCurChips += n;
-                            mAllChips -= value;
+                            mCurChips += value;
+                            mAllChips -= value * mCurMultipe;
                         }
                     }
                 }
@@ -194,18 +194,18 @@ namespace Game6
                     // In CoinOut mode both the count and the balance move by the step times the
                     // ratio. For example, with val=100 and bili=10, one press of +1 adds 1000 to
                     // mCurChips and removes 1000 from mAllChips.
-                    if (((mAllChips) % (tCurNum) * mCurMultipe) != 1)
+                    if (mAllChips >= (long)tCurNum * mCurMultipe)
                     {
                         mCurChips += tCurNum * mCurMultipe;
                         mAllChips -= tCurNum * mCurMultipe;
                     }
                     else {
-                        int n = Mathf.FloorToInt(mAllChips / mCurMultipe);
+                        int n = Mathf.FloorToInt(mAllChips / ((long)oneCashCoin * mCurMultipe));
                         if (n > 0)
                         {
-                            int value = n * mCurMultipe;
+                            int value = n * oneCashCoin * mCurMultipe;
 
-                            mCurChips += n;
+                            mCurChips += value;
                             mAllChips -= value;
                         }
                     }
