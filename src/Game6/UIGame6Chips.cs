@@ -1019,7 +1019,7 @@ namespace Game6
                 SetCardType((enJoppyType)(10 - jappySerailCount), jappyCount);
             }
 
-            float start = SetJappyWin(jappyCount, 10 - jappySerailCount);
+            float start = SetJappyWin(jappyCount, 10 - jappySerailCount == 10 ? 9 : 10 - jappySerailCount);
             SetTFCrditValue(jappyCount, true, true, true, 0, start, true);
 
             return start;
