@@ -57,6 +57,7 @@ namespace Game6
                 {
                     this.mCardList.Add(item.Card[index]);
                 }
+                this.SetCard(this.mCardList);
                 this.SetInfo();
             }
         }
