@@ -273,12 +273,13 @@ namespace Game6
             {
                 mFullHouseBtn.GetComponent<Image>().sprite = mGrayBtnSprite;
                 // RemoveListener followed by AddListener on repeated calls keeps at most one copy.
-                // Repeated calls with true, however, add the handler again each time.
+                // Repeated calls with true also keep a single handler.
                 mFullHouseBtn.onClick.RemoveListener(HandleFullHouseOpenEvent);
             }
             else
             {
                 mFullHouseBtn.GetComponent<Image>().sprite = mFULBtnSprite;
+                mFullHouseBtn.onClick.RemoveListener(HandleFullHouseOpenEvent);
                 mFullHouseBtn.onClick.AddListener(HandleFullHouseOpenEvent);
             }
             // Coin-out visibility is tied to gain here and can override what ShowCoinButton set,
