@@ -40,10 +40,9 @@ namespace Game7
             {
                 // j is the index into vals of the first value shown. When there are more values
                 // than text slots, it skips the oldest so the newest fill the slots. For example,
-                // with 20 values and 10 texts, j starts at 10. The clamp caps j at
-                // textArray.Length - 1. So once vals is more than twice textArray.Length, the
-                // newest values lie past the last slot and are not shown.
-                int j = Mathf.Clamp(vals.Length - textArray.Length, 0, textArray.Length - 1);
+                // with 20 values and 10 texts, j starts at 10. j is never below 0, so the
+                // newest values always fill the last slots.
+                int j = Mathf.Max(vals.Length - textArray.Length, 0);
                 for (int i = 0; i < textArray.Length; i++)
                 {
                     if (i < vals.Length)
