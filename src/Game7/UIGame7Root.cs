@@ -315,9 +315,8 @@ namespace Game7
                 CurPlayerInfo.jetton = CurTotalJotten;
                 mTextInfoScp.SetPlayerInfoText(CurPlayerInfo.playerNickName, CurTotalJotten, true, 1);
                 mTextInfoScp.SetWinLose(CurWinLose);
-                // This reads winBet.Length without the null check used above, so the branch
-                // assumes a non-null array once confirmBet is non-zero.
-                if (a.winBet.Length != 0)
+                // The win sound plays only when the server sent a non-empty win list.
+                if (a.winBet != null && a.winBet.Length != 0)
                 {
                     //判断10倍及以上的逻辑
                     bool isShow2xSound = false;
