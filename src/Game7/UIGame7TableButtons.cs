@@ -160,6 +160,8 @@ namespace Game7
                         else
                         {
                             mBetChipsButtonsK[i].GetComponentInChildren<Text>().text = OneChips[i] + "";
+                            mBetChipsButtonsK[i].GetComponentInChildren<Image>().color = Color.white;
+                            mBetChipsButtonsK[i].enabled = true;
                             UIGame7Config.AutoFixTextSize(mBetChipsButtonsK[i].GetComponentInChildren<Text>(), 18);
                         }
                     #endregion
