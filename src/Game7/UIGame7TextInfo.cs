@@ -847,7 +847,7 @@ namespace Game7
 			}
 			long result;
 			// Only the segment after the last ':' is parsed, with commas stripped. A text that
-			// does not parse gets no animation and stays unchanged.
+			// does not parse gets no animation and the end value is written at once.
 			if (long.TryParse(target.text.Split(':')[target.text.Split(':').Length - 1].Replace(",", string.Empty), out result))
 			{
 				if (result == endCount)
@@ -866,6 +866,7 @@ namespace Game7
 				TweenerLst.Add(tweener);
 				return tweener;
 			}
+			target.text = WelrovoUtils.CountByDot(endCount);
 			return null;
 		}
 
