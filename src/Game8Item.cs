@@ -257,7 +257,7 @@ public class Game8Item : MonoBehaviour
 		result.betType_2 = 0;
 		// betActualJetton is the stake times the multiple, less the discount share, where
 		// curDisNum is in units of 1/10000.
-		long num = long.Parse(this.curBet) * this.multiple - long.Parse(this.curBet) * this.multiple * (this.curDisNum / 10000);
+		long num = (long)((float)(long.Parse(this.curBet) * this.multiple) - (float)(long.Parse(this.curBet) * this.multiple) * ((float)this.curDisNum / 10000f));
 		result.betActualJetton = num;
 		UnityEngine.Debug.Log("当前传入服务器真实的钱数为：" + num);
 		return result;
@@ -452,7 +452,7 @@ public class Game8Item : MonoBehaviour
 		result.disc = this.curDisNum;
 		result.betJetton = long.Parse(this.curBet) * this.multiple;
 		result.betType_2 = 0;
-		long num = long.Parse(this.curBet) * this.multiple - long.Parse(this.curBet) * this.multiple * (this.curDisNum / 10000);
+		long num = (long)((float)(long.Parse(this.curBet) * this.multiple) - (float)(long.Parse(this.curBet) * this.multiple) * ((float)this.curDisNum / 10000f));
 		result.betActualJetton = num;
 		UnityEngine.Debug.Log("当前传入服务器真实的钱数为：" + num);
 		return result;
