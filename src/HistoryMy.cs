@@ -57,6 +57,7 @@ public class HistoryMy : MonoBehaviour
             }
             else
             {
+                cardNormal.Find((i + 1).ToString()).gameObject.SetActive(true);
                 // Rebuilds the sprite index from the internal code: suit 1 adds 0, suit 3 adds 16,
                 // suit 2 adds 32 and suit 4 adds 48, which reverses ConvertCard, e.g. 305 becomes
                 // 21.
