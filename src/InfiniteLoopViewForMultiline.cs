@@ -56,14 +56,14 @@ internal sealed class InfiniteLoopViewForMultiline : InfiniteLoopView
             Vector2 sizeDelta = (base.GetComponent<RectTransform>()).sizeDelta;
             if (m_enSliderFace == SliderFace.Horizontal)
             {
-                // Both branches divide the height, so row spacing is half a row's share of
-                // sizeDelta.y. Example: height 300 with 3 rows gives 50.
+                // Each branch divides the cross-axis size, so row spacing is half a row's share of
+                // it. Example: height 300 with 3 rows gives 50.
                 halfGroupSpacing = sizeDelta.y / (float)m_iConstraintCount / 2f;
                 centerValue = m_fYFixedValue;
             }
             else
             {
-                halfGroupSpacing = sizeDelta.y / (float)m_iConstraintCount / 2f;
+                halfGroupSpacing = sizeDelta.x / (float)m_iConstraintCount / 2f;
                 centerValue = m_fXFixedValue;
             }
             int firstStep = 1;
