@@ -343,8 +343,9 @@ public class MediaPlayerNative : IPlayer, IPlayerAudio, IPlayerSpu
         }
         else
         {
-            // A failed play tears down the coroutine and state, but only if a previous play had
-            // succeeded, since Stop does nothing while _setup is false.
+            // A failed play tears down the coroutine and state; _setup is raised first so that
+            // Stop runs its cleanup and leaves it false again.
+            _setup = true;
             Stop();
         }
 
