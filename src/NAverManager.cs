@@ -118,6 +118,10 @@ public static class NAverManager
 
 	public static void ManagerQueueing(string _sendStr)
 	{
+		if(NAverManager.requestManager == null)
+		{
+			return;
+		}
 		// A non-empty error ends the request. The message is copied before the field is cleared,
 		// and listeners run only after the request is null, so a listener that sends again hits
 		// the cleared request.
@@ -138,6 +142,10 @@ public static class NAverManager
 
 	public static void ManagerQueueing(byte[] _sendBytes)
 	{
+		if(NAverManager.requestManager == null)
+		{
+			return;
+		}
 		if(NAverManager.requestManager.error != null && NAverManager.requestManager.error.Length > 0)
 		{
 			string error = NAverManager.requestManager.error;
@@ -154,6 +162,10 @@ public static class NAverManager
 
 	public static void SendString(string _sendStr)
 	{
+		if(NAverManager.requestManager == null)
+		{
+			return;
+		}
 		if(NAverManager.requestManager.error != null && NAverManager.requestManager.error.Length > 0)
 		{
 			string error = NAverManager.requestManager.error;
@@ -170,6 +182,10 @@ public static class NAverManager
 
 	public static void SendBytes(byte[] _sendBytes)
 	{
+		if(NAverManager.requestManager == null)
+		{
+			return;
+		}
 		if(NAverManager.requestManager.error != null && NAverManager.requestManager.error.Length > 0)
 		{
 			string error = NAverManager.requestManager.error;
