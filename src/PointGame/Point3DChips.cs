@@ -246,6 +246,9 @@ namespace PointGame
             if(matMeshLst == null) {
                 matMeshLst = new List<List<MeshFilter>>();
             }
+            for(int i = matMeshAry.Length; i < matMeshLst.Count; i ++) {
+                matMeshLst[i].ForEach(ClearChips);
+            }
             for(int i = 0; i < matMeshAry.Length; i ++) {
 
                 //3、生成筹码第一级
@@ -463,6 +466,9 @@ namespace PointGame
             int chipsCount = _3DCtr.FindMeshAry(addChipsCount, out matValAry, out meshAry); 
 
             if(isStartPlay) {
+                if(_callback != null) {
+                    _callback(true);
+                }
                 _callback = callbackFun;                       
                 if(_flyCor != null) {
                     StopCoroutine(_flyCor);
