@@ -21,14 +21,13 @@ namespace PointGame
 
         void OnEnable()
         {
-            // The listener is added on every enable and never removed, since OnDisable is empty,
-            // so each re-enable adds another call per click.
+            // The listener is added on every enable and removed again in OnDisable.
             mItemButton.onClick.AddListener(GetClickSetData);
         }
 
         void OnDisable()
         {
-
+            mItemButton.onClick.RemoveListener(GetClickSetData);
         }
 
 
