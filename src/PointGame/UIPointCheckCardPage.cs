@@ -85,9 +85,13 @@ namespace PointGame
                     // Folding back runs at the same rate toward 0, e.g. releasing at 0.4 reaches 0
                     // after 0.4 s.
                     nTime = mMoveNormalizedTime - time;
-                    if (nTime < 0)
+                    if (nTime <= 0)
                     {
                         nTime = 0;
+                        mMoveNormalizedTime = 0;
+                        mStopSeeTime = -1;
+                        mRoot.transform.localScale = mStartLocalScale;
+                        mRoot.transform.localPosition = new Vector3(mRoot.transform.localPosition.x, mStartLocalPosition.y, mRoot.transform.localPosition.z);
                     }
                 }
 
@@ -103,6 +107,7 @@ namespace PointGame
             mCard1.mainTexture = RootForPointGame.GetInstance().GetCardTexture(openRes[0]);
             mCard2.mainTexture = RootForPointGame.GetInstance().GetCardTexture(openRes[1]);
             mStopSeeTime = -1;
+            mMoveNormalizedTime = 0;
             isWillClosePage = false;
             UIManager.ShowPage(UGUIHelper.S_CHECKCARDPAGE_POINTGAME, false);
 
