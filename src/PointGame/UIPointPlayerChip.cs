@@ -142,9 +142,9 @@ namespace PointGame
 
                 if (ChipsRootText != null)
                 {
-                    // Any positive amount is forced to 0. Only zero or a negative value passes
-                    // through to choose the sprite for the return flight.
-                    curTurnChips = curTurnChips > 0 ? 0 : curTurnChips;
+                    // A negative amount is treated as 0. A positive amount passes through to
+                    // choose the sprite for the return flight.
+                    curTurnChips = curTurnChips > 0 ? curTurnChips : 0;
                     FlyChipJump(ChipsRootText.transform.parent.position, bSame, curTurnChips, new Callback(() =>
                       {
                           if (funCb != null)
