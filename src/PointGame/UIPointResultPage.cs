@@ -68,7 +68,7 @@ namespace PointGame
             }
 
             //展示对应的项
-            if (cmpPlayerRes[0].cardType - 1 < mResultItemArray.Length)
+            if (cmpPlayerRes[0].cardType >= 1 && cmpPlayerRes[0].cardType - 1 < mResultItemArray.Length)
             {
                 mResultItemArray[cmpPlayerRes[0].cardType - 1].ShowResult(showKeyCard, objNoticeType);
             }
