@@ -79,7 +79,7 @@ public class UIPointProfilePage : MonoBehaviour
 
 	private static void OnMoveAniComplete()
 	{
-		// Both ShowAni and CloseAni end here, releasing the helper's block mask.
+		// CloseAni ends here, releasing the helper's block mask.
 		UIManager.HidePage(UGUIHelper.S_PROFILEPAGE_POINTGAME);
 	}
 
@@ -116,9 +116,9 @@ public class UIPointProfilePage : MonoBehaviour
 
 	public void ShowAni()
 	{
-		// The target X is the root's own width, so the panel moves by one panel width.
-		float x = mRootImage.rectTransform.sizeDelta.x;
-		TweenSettingsExtensions.OnComplete(mRootImage.rectTransform.DOAnchorPosX(x, 0.3f).SetEase(Ease.OutQuad), OnMoveAniComplete);
+		// The target X is 0, the same in-view position that InitView moves the panel to.
+		float x = 0f;
+		mRootImage.rectTransform.DOAnchorPosX(x, 0.3f).SetEase(Ease.OutQuad);
 	}
 
 	public void CloseAni()
