@@ -96,11 +96,12 @@ public class UGUIScrollTurnBtnScp : MonoBehaviour {
     {
         // The page is the last boundary before the scroll position. Vertical boundaries run from 1
         // downward because normalized y is 1 at the top.
+        _pageIndex = _pageTotal - 1;
         for (int i = 0; i < _pageTotal; i++)
         {
             if (m_ScrollRect.horizontal && m_ScrollRect.normalizedPosition.x < _pageValInScroll[i])
             {
-                // A position at the very end never passes a boundary, leaving the index as it was.
+                // A position at the very end never passes a boundary, so the index stays on the last page.
                 _pageIndex = i - 1;
                 if(_pageIndex <0)
                 {
