@@ -87,6 +87,8 @@ namespace UI.Extension
 				{
 					UIVertex midA;
 					UIVertex midB;
+					UIVertex baseA = startA;
+					UIVertex baseB = startB;
 					// Each middle key cuts the strip at its key time and the cut edge becomes the
 					// next start edge. Key times are taken along the whole quad, so keys must be
 					// in ascending order.
@@ -97,6 +99,8 @@ namespace UI.Extension
 						{
 							ApplyColor(ref startA, key.color);
 							ApplyColor(ref startB, key.color);
+							baseA = startA;
+							baseB = startB;
 						}
                         else if (j == gradientColor.colorKeys.Length - 1)
                         {
@@ -111,11 +115,11 @@ namespace UI.Extension
                         }
                         else
                         {
-                            midB = LerpVertex(startB, endB, key.time);
+                            midB = LerpVertex(baseB, endB, key.time);
                             vh.AddVert(startA);
                             vh.AddVert(startB);
                             vh.AddVert(midB);
-                            midA = LerpVertex(startA, endA, key.time);
+                            midA = LerpVertex(baseA, endA, key.time);
                             vh.AddVert(midB);
                             vh.AddVert(midA);
                             vh.AddVert(startA);
