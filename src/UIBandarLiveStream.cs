@@ -92,11 +92,11 @@ public class UIBandarLiveStream : UnityEngine.MonoBehaviour {
     }
     
     /// <summary>
-    /// Regaining focus restarts playback and shows the wait texture until video arrives; pausing
+    /// Regaining focus restarts playback, unless the user turned the video off, and shows the wait texture until video arrives; pausing
     /// stops the player and clears the image.
     /// </summary>
     private void OnApplicationFocus(bool hasFocus) {
-        if(hasFocus) {
+        if(hasFocus && m_RawImage.enabled) {
             m_UMPPlayer.Play();
             m_RawImage.texture = m_WaiteTexture;
             IsShowWaiteTexture = true;
