@@ -162,6 +162,7 @@ public class UIBdADQSeatPage : MonoBehaviour
 		RenRoom = GameObject.Find("TableButton");
 		// This matches the default people value used for player index 0.
 		people = 5;
+		RefreshPlayerLimitTapBarStatus();
 	}
 
 	private void OnSearchGameBtnClk()
