@@ -265,11 +265,12 @@ public class UIBdQSeatPage : MonoBehaviour
     private void Update()
     {
         // The re-enable happens one second after a create request, as a timer scheduled in
-        // SearchBtnCallback(). Only the search button for the current orientation is turned back
-        // on.
+        // SearchBtnCallback(). Both search buttons are turned back on.
         if (mNextShowSearchButtonTime > 0 && Time.realtimeSinceStartup > mNextShowSearchButtonTime)
         {
             mNextShowSearchButtonTime = -1f;
+            this.mSearchBtn.enabled = true;
+            this.mSearchBtn_v.enabled = true;
             if (RenRoom.transform.localScale.y == 1)
             {
                 this.mSearchBtn.enabled = true;
