@@ -244,16 +244,16 @@ internal sealed partial class UIDoItemDownScp : MonoBehaviour
     }
 
     /// <summary>
-    /// This method first hides the download root and plays the default effect for every status. The
+    /// This method first shows the download root unless installed, and plays the default effect for every status. The
     /// branches below then undo the effect for the two statuses that are not installed.
     /// </summary>
     private void mkd(a status)
     {
-        // The download root is never turned back on here. A NeedDownload or StartDownload item
-        // shows its child roots only while that root is already active.
+        // The download root is shown for a NeedDownload or StartDownload item and hidden once
+        // installed, so the child roots below become visible.
         if (m_DownloadUIRootGo != null)
         {
-            m_DownloadUIRootGo.SetActive(false);
+            m_DownloadUIRootGo.SetActive(status != UIDoItemDownScp.a.HavenDownload);
         }
         if (m_ItemDefaultPS != null)
         {
