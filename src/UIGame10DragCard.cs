@@ -166,6 +166,7 @@ public class UIGame10DragCard : MonoBehaviour, IDragHandler, IEndDragHandler, IB
                 {
                     card2 = true;
                     SetFalseView(false);
+                    this.mIsDragNow = true;
                     rotateCard.gameObject.SetActive(false);
                 }
             }
@@ -179,6 +180,7 @@ public class UIGame10DragCard : MonoBehaviour, IDragHandler, IEndDragHandler, IB
     public void SetCards(int[] cards)
     {
         cardNum = cards;
+        cardFont = true;
         Debug.Log("进入 横版 卡牌偷看拼接 当前数字为" + cardNum[0] + " :" + cardNum[1]);
         UIGame10Root.GetInstance().SetCardPoint(mCard.GetComponent<Image>(), cards[0]);
         // Makes the flip button available again after the card opens and hides it.
@@ -385,6 +387,7 @@ public class UIGame10DragCard : MonoBehaviour, IDragHandler, IEndDragHandler, IB
                 {
                     card2 = true;
                     SetFalseView(false);
+                    this.mIsDragNow = true;
                     rotateCard.gameObject.SetActive(false);
                 }
             }
@@ -403,6 +406,7 @@ public class UIGame10DragCard : MonoBehaviour, IDragHandler, IEndDragHandler, IB
     public void ShowCards(int[] cards)
     {
         cardNum = cards;
+        cardFont = true;
         Debug.Log("进入 横版 卡牌偷看拼接 当前数字为" + cardNum[0] + " :" + cardNum[1]);
         UIGame10Root.GetInstance().SetCardPoint(mCard.GetComponent<Image>(), cards[0]);
         rotateCard.gameObject.SetActive(true);
