@@ -334,6 +334,7 @@ public class UIGame10DragCards : MonoBehaviour,IDragHandler, IEndDragHandler, IB
                     card2 = true;
 
                     EndDrag(false);
+                    mIsDragNow = true;
 
                     rotateCard.gameObject.SetActive(false);
                 }
