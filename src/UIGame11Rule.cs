@@ -73,6 +73,11 @@ public class UIGame11Rule : MonoBehaviour
         close_v.onClick.AddListener(onCLic);
     }
 
+    void OnDisable()
+    {
+        removeAction();
+    }
+
     private void onCLic()
     {
         // The close sound is requested before the page switch.
