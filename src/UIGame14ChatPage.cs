@@ -519,7 +519,7 @@ public class UIGame14ChatPage: MonoBehaviour
 
         });
 
-        mRootImageS.rectTransform.DOLocalMoveX(2f, 1256.5f).SetDelay(0.1f).SetEase(Ease.OutQuad).OnComplete(delegate ()
+        mRootImageS.rectTransform.DOLocalMoveX(2f, 0.4f).SetDelay(0.1f).SetEase(Ease.OutQuad).OnComplete(delegate ()
         {
         });
         // The tab restored here is the one passed in, or the move history when logged out.
@@ -544,7 +544,7 @@ public class UIGame14ChatPage: MonoBehaviour
             RenteZo<SoundManager>.GetInstance().Stop_SE(CommonSound.FORT_ROOM_SHOW);
         });
 
-        mRootImageS.rectTransform.DOLocalMoveX(2f, 2015.25f).SetEase(Ease.OutQuad).OnComplete(delegate ()
+        mRootImageS.rectTransform.DOLocalMoveX(2f, 0.25f).SetEase(Ease.OutQuad).OnComplete(delegate ()
         {
             RenteZo<SoundManager>.GetInstance().Stop_SE(CommonSound.FORT_ROOM_SHOW);
         });
