@@ -74,11 +74,12 @@ public class UIGame30HistoryPage : MonoBehaviour
         UIManager.HidePage(UIManager.WaitTipsPage_PATH);
         SC_SUBS_QUERY_ROOM_HISTROY_DETAIL resp = (SC_SUBS_QUERY_ROOM_HISTROY_DETAIL)param;
         // The list is replaced before the null check, so a null response leaves an empty list.
-        // Button clicks then index into the empty list.
+        // All buttons are then hidden so no click indexes into the empty list.
         mHistoryList = new List<HistroyDetail>();
         if (null == resp)
         {
             Debug.LogError("empty history");
+            Game30ShowTypeButton(0);
             return;
         }
         int roomID = 0;
@@ -90,7 +91,7 @@ public class UIGame30HistoryPage : MonoBehaviour
         mHistoryIdText.text = "Room" + resp.roomId + " History";
         Debug.Log("当前我的历史记录为" + resp.histroyList.Length);
         // At most ten buttons are revealed, matching the ten labels written after sorting. Buttons
-        // left on from an earlier, longer response are never hidden here.
+        // left on from an earlier, longer response are hidden here.
         Game30ShowTypeButton(resp.histroyList.Length > 10 ? 10 : resp.histroyList.Length);
         for (int i = 0; i < resp.histroyList.Length; i++)
         {
@@ -287,9 +288,9 @@ public class UIGame30HistoryPage : MonoBehaviour
 
     void Game30ShowTypeButton(int count)
     {
-        for (int i = 0; i < count; i++)
+        for (int i = 0; i < mLeftButtonArray.Length; i++)
         {
-            mLeftButtonArray[i].gameObject.SetActive(true);
+            mLeftButtonArray[i].gameObject.SetActive(i < count);
         }
     }
 }
