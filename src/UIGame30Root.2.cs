@@ -125,7 +125,7 @@ public partial class UIGame30Root : MonoBehaviour {
         if (mCountJumpTweenLst != null)
         {
             mCountJumpTweenLst.ForEach(t=> {
-                DOTween.Kill(t,false);
+                t.Kill(false);
             });
             mCountJumpTweenLst.Clear();
         }
