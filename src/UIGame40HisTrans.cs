@@ -127,9 +127,10 @@ public class UIGame40HisTrans : MonoBehaviour
         his = (HistoryWaitProto)o;
         //分页数
         allTab = Math.Ceiling(his.hisBriefEntrys.Count / 5f);
+        curTab = 1;
         txtTab.text = curTab + "/" + allTab;
         txtTabS.text = curTab + "/" + allTab;
-        // curTab is not reset here, so a reply with fewer pages can leave curTab past the new last
+        // curTab is reset here, so a reply with fewer pages cannot leave curTab past the new last
         // page.
         updateData();
     }
