@@ -1568,13 +1568,13 @@ public partial class UIGame40Root : MonoBehaviour
         double result = 0;
         if (site < 0)
         {
-            // Unlike Win, disc is used here as a plain factor with no division by 10000. Example:
+            // As in Win, disc is given in parts of 10000. Example:
             // money 100, site 1 and disc 0 give 100.
-            result = money * site + money - (money * site + money) * disc;
+            result = money * site + money - (money * site + money) * (disc / 10000f);
         }
         else
         {
-            result = money - money * disc;
+            result = money - money * (disc / 10000f);
         }
 
         return result;
