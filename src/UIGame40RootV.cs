@@ -149,9 +149,9 @@ public class UIGame40RootV : MonoBehaviour
         LotteryProto.roomOdds cs = new LotteryProto.roomOdds();
         for (int i = 0; i < gameStatus.roomLists.Length; i++)
         {
-            // Matches on currentItem, the dropdown slot, compared against roomType.
+            // Matches on curGameId, the current game type, compared against roomType.
             // SetLotteryMoney uses curGameId for the same lookup.
-            if (currentItem == gameStatus.roomLists[i].roomType)
+            if (curGameId == gameStatus.roomLists[i].roomType)
             {
                 for (int j = 0; j < gameStatus.roomLists[i].odds.Length; j++)
                 {
@@ -178,7 +178,7 @@ public class UIGame40RootV : MonoBehaviour
         double odds = 0d;
         for (int i = 0; i < gameStatus.roomLists.Length; i++)
         {
-            if (currentItem == gameStatus.roomLists[i].roomType)
+            if (curGameId == gameStatus.roomLists[i].roomType)
             {
                 for (int j = 0; j < gameStatus.roomLists[i].specailOdds.Length; j++)
                 {
@@ -566,15 +566,18 @@ public class UIGame40RootV : MonoBehaviour
             myName.text = LoginManager.GetInstance().GetAccountInfo().name;
             // QUICK BET is added first so it always lands at dropdown slot 0, which CreateGameItem
             // and the allGame[0] copy below rely on.
-            addOption(14);
-            // options and record are only ever appended to. Each call adds a new set of dropdown
-            // entries and game pages next to the earlier ones.
-            for (int i = 0; i < gameStatus.roomLists.Length; i++)
+            // options and record are only ever appended to, so the dropdown entries and game
+            // pages are built once; later calls only refresh the existing pages.
+            if (allGame.Count == 0)
             {
-                 addOption(gameStatus.roomLists[i].roomType);
+                addOption(14);
+                for (int i = 0; i < gameStatus.roomLists.Length; i++)
+                {
+                     addOption(gameStatus.roomLists[i].roomType);
+                }
+                CreateGameItem();
+                dropDown.AddOptions(options);
             }
-            CreateGameItem();
-            dropDown.AddOptions(options);
             for (int j = 0; j < allGame.Count; j++)
             {
                 allGame[j].GetComponent<GameIDManager>().__OnGameInit(gameStatus.countryType, gameStatus.gameUniqueId, gameStatus.dateStr);
