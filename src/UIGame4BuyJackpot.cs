@@ -237,7 +237,7 @@ public class UIGame4BuyJackpot : MonoBehaviour
         if (accountBaseInfo != null)
         {
             long coin = accountBaseInfo.coin;
-            if (coin < (long)this.mBuyJackpotMoney2 && this.m1000CheckImg.gameObject.activeSelf)
+            if (coin < (long)this.mBuyJackpotMoney2 && !this.m1000CheckImg.gameObject.activeSelf)
             {
                 this.ShowTips(RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_GAME4_BUY_JACKPOT_TIPS_0));
                 return;
@@ -253,7 +253,7 @@ public class UIGame4BuyJackpot : MonoBehaviour
         if (accountBaseInfo != null)
         {
             long coin = accountBaseInfo.coin;
-            if (coin < (long)this.mBuyJackpotMoney3 && this.m2000CheckImg.gameObject.activeSelf)
+            if (coin < (long)this.mBuyJackpotMoney3 && !this.m2000CheckImg.gameObject.activeSelf)
             {
                 this.ShowTips(RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_GAME4_BUY_JACKPOT_TIPS_0));
                 return;
