@@ -44,10 +44,9 @@ public class UIGame4SendCardAnimation : MonoBehaviour {
     /// <param name="_time"></param>
     public void Play(int _index, float _time) {
         initUI();
-        // Stops both of this instance's deal sequences before rescheduling. Ids come in pairs from
+        // Stops this card's deal sequence before rescheduling. Ids come in pairs from
         // the shared counter, so other instances are not affected.
-        DOTween.Kill("seq" + mSeqId);
-        DOTween.Kill("seq" + (mSeqId + 1));
+        DOTween.Kill("seq" + (mSeqId + _index));
         if (moveTweener[_index] != null && moveTweener[_index].IsActive()) {
             moveTweener[_index].Kill(false);
             moveTweener[_index] = null;
