@@ -52,7 +52,7 @@ public class UIGame5JackpotWin : MonoBehaviour
                     mPositionFromY);
                 // Digit i is the 10^i place, so element 0 shows the units. For 4729, element 0
                 // shows 9 and element 2 shows 7. Digits above the array length are dropped.
-                mJackpotCountText[i].text = ((int) (resultJoker / Mathf.Pow(10f, (float) i) % 10)).ToString();
+                mJackpotCountText[i].text = ((int) (resultJoker / (long) System.Math.Pow(10d, i) % 10)).ToString();
 
                 mJackpotCountText[i].gameObject.SetActive(false);
             }
