@@ -31,7 +31,7 @@ public partial class UIGame5Root : MonoBehaviour
 	/// Plays the table animation twice at double speed; the completion handler counts the plays
 	/// against grilAniDoMost.
 	/// </summary>
-	public void bcqw() { Debug.LogError("=============girl shoot table==========="); grilAniDoMost = 2; grilAniDoTimes = 0; Spine.AnimationState state = mGrilAni.AnimationState; state.TimeScale = 2f; state.SetAnimation(0, mGrilTableAniName, false); mNowIsTableAni = true; }
+	public void bcqw() { Debug.LogError("=============girl shoot table==========="); grilAniDoMost = 2; grilAniDoTimes = 0; Spine.AnimationState state = mGrilAni.AnimationState; state.TimeScale = 2f; state.SetAnimation(0, mGrilTableAniName, true); mNowIsTableAni = true; }
 	/// <summary>
 	/// bzf runs only on the first open of the history page.
 	/// </summary>
