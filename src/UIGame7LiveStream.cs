@@ -109,6 +109,9 @@ public class UIGame7LiveStream : MonoBehaviour
 
         if (m_UMPPlayer != null && m_LiveOffInfoGo != null)
         {
+            if (m_UMPPlayer.IsPlaying && IsShowWaiteTexture)
+                IsShowWaiteTexture = false;
+
             // The notice is hidden while playing, and also while the waiting image stands in for
             // the stream, so a connecting player never shows "offline".
             if ((m_UMPPlayer.IsPlaying && IsShowLiveOffText) || (IsShowLiveOffText && IsShowWaiteTexture))
