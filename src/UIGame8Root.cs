@@ -845,12 +845,11 @@ public class UIGame8Root : MonoBehaviour
                         curTableS[lbody.playerIdList[i].charId].PlayerBetStakes(true, lbody.playerIdList[i].bet, lbody.playerIdList[i].jetton, true, false);
                     }
             }
-            // With repeat-bet on, this returns before the player's own chair is found. myChair and
-            // isPlay then keep their old values, and no bet panel is opened.
+            // With repeat-bet on, the player's own chair is still found below, but no bet panel is
+            // opened.
             if (sameGameBet)
             {
                 Debug.Log("我点击了自动下注");
-                return;
             }
             for (int i = 0; i < lbody.playerIdList.Length; i++)
             {
@@ -860,7 +859,7 @@ public class UIGame8Root : MonoBehaviour
                     isPlay = true;
                     Debug.Log("自己的座位号为" + myChair);
                     // The bander does not bet, so the bet panel opens only for a non-bander seat.
-                    if (lbody.button != lbody.playerIdList[i].charId)
+                    if (lbody.button != lbody.playerIdList[i].charId && !sameGameBet)
                     {
                         Debug.Log("当前我拿上桌子的钱为" + lbody.playerIdList[i].jetton);
                         StartCoroutine(PlayerBetStakes(lbody.playerIdList[i].charId, lbody.playerIdList[i].jetton));
@@ -962,6 +961,7 @@ public class UIGame8Root : MonoBehaviour
         Debug.Log("进入筛子转动页面");
         // This value is not capped at 9. GameCD draws two digits when index reaches 10 or more.
         // For example, 15 shows CD[1] and CD[5].
+        gameStar = false;
         index = lbody.waitTime / 1000;
         tipsCD = true;
         for (int i = 0; i < curTableS.Length; i++)
@@ -1037,9 +1037,12 @@ public class UIGame8Root : MonoBehaviour
             bigDiceStop = false;
             time = 0;
             Debug.Log("当前我的座位号为" + myChair);
-            Debug.Log("左边筛子数为" + lbody.cardList[0]);
-            tableSieveAni.transform.Find("Anima/70025").GetComponent<Animator>().SetInteger("Point", lbody.cardList[0]);
-            tableSieveAni.transform.Find("Anima/70026").GetComponent<Animator>().SetInteger("Point", lbody.cardList[1]);
+            if (lbody.cardList.Length > 0)
+            {
+                Debug.Log("左边筛子数为" + lbody.cardList[0]);
+                tableSieveAni.transform.Find("Anima/70025").GetComponent<Animator>().SetInteger("Point", lbody.cardList[0]);
+                tableSieveAni.transform.Find("Anima/70026").GetComponent<Animator>().SetInteger("Point", lbody.cardList[1]);
+            }
             StartCoroutine(hidesign());
         }
 
