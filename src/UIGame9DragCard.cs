@@ -220,7 +220,7 @@ public class UIGame9DragCard : MonoBehaviour, IDragHandler, IEndDragHandler, IBe
 
             // With bko 1 the second tile num[1] is shown. When the rotate button has switched the
             // view (cardFont false), num[0] is shown instead.
-            RotateCallBack(num, 1);
+            RotateCallBack(num, cardFont ? 1 : 0);
         }
         else
         {
