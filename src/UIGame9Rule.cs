@@ -130,13 +130,18 @@ public class UIGame9Rule : MonoBehaviour
     }
 
     /// <summary>
-    /// Each enable adds both close listeners again. Only UnregisterCloseButtons or
-    /// DeRegisterUIEvents remove them, so a button can trigger closing more than once.
+    /// Each enable adds both close listeners again; each disable removes them, so a button
+    /// triggers closing once.
     /// </summary>
     private void OnEnable()
     {
         close.onClick.AddListener(OnClosePopup);
         close_v.onClick.AddListener(OnClosePopup);
+    }
+
+    private void OnDisable()
+    {
+        UnregisterCloseButtons();
     }
 
     private void UnregisterCloseButtons()
