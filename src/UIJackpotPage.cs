@@ -279,6 +279,8 @@ public class UIJackpotPage : MonoBehaviour
     public void Open()
     {
         initUI();
+        mENCurGame = ENGameCur.TEXAS;
+        ChangeGameModeMark(mTexasItemButton.gameObject);
 		RenteZo<LobbyManager>.GetInstance().CS_COMMON_PROMOTE_REQ("4");
     }
     #region 页签选择事件
