@@ -197,7 +197,7 @@ public partial class UILoadGameRoot : MonoBehaviour
 	{
 		UpdateLoadingBar();
 		// Windows player and editor builds skip tilt handling.
-		if (!m_bUseRealWhril && Application.platform != RuntimePlatform.WindowsPlayer && Application.platform != RuntimePlatform.WindowsEditor)
+		if (!m_bUseRealWhril && (bool)m_WhirlManager && Application.platform != RuntimePlatform.WindowsPlayer && Application.platform != RuntimePlatform.WindowsEditor)
 		{
 			// A tilt reading at or beyond 0.8 on either side of an axis counts as a turn. Both
 			// axes are tested every frame.
