@@ -216,6 +216,7 @@ public class UILotteryLiveStream : MonoBehaviour
 		if (hasFocus)
 		{
 			m_UMPPlayer.Play();
+			m_RawImage.enabled = true;
 			m_RawImage.texture = m_WaiteTexture;
 			IsShowWaiteTexture = true;
 		}
@@ -280,7 +281,7 @@ public class UILotteryLiveStream : MonoBehaviour
 			m_UMPPlayer.Stop();
 			m_RawImage.texture = null;
 			// Disabling the image as well as clearing the texture hides the panel completely until
-			// play is pressed again.
+			// play is pressed again or the application regains focus.
 			m_RawImage.enabled = false;
 			IsShowWaiteTexture = false;
 		}
