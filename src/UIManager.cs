@@ -289,7 +289,7 @@ public partial class UIManager
     {
         for (int index = 0; index < listPages.Count; index++)
         {
-            if (listPages[index].name.Equals(pathname))
+            if (listPages[index] != null && listPages[index].name.Equals(pathname))
             {
                 return true;
             }
@@ -613,7 +613,7 @@ public partial class UIManager
     {
         for (int index = 0; index < listPages.Count; index++)
         {
-            if (listPages[index].name.Equals(pageName))
+            if (listPages[index] != null && listPages[index].name.Equals(pageName))
             {
                 return true;
             }
