@@ -32,14 +32,16 @@ public class UINetPing : MonoBehaviour
     /// </summary>
     System.Collections.IEnumerator Ping()
     {
-        // Each pass only reads a finished ping; the same Ping object is never restarted, so after
-        // the first result the shown value stays the same.
+        // Each pass reads a finished ping and then starts a new one, so the shown value follows
+        // later results.
         while (mIsPing)
         {
             if (mPing.isDone)
             {
                 mCurPing = mPing.time;
                 SetPingValue(mPing.time);
+                mPing.DestroyPing();
+                mPing = new Ping(mCurIp);
             }
             // Waits whole seconds; mCurFlashingRate of 1 gives one check per second.
             yield return new WaitForSeconds(mCurFlashingRate);

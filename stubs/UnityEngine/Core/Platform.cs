@@ -125,6 +125,7 @@ namespace UnityEngine
 		public Ping(string address) { time = string.IsNullOrEmpty(address) ? -1 : 0; }
 		public bool isDone { get { return true; } }
 		public int time { get; }
+		public void DestroyPing() { }
 	}
 
 	public static class GL
