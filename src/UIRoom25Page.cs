@@ -712,6 +712,11 @@ public class UIRoom25Page : MonoBehaviour
 	{
 		if (roomListData.roomList == null)
 		{
+			if (mRoomCatchLst == null)
+			{
+				mRoomAllLst = new List<RoomItem>();
+				mRoomCatchLst = new List<RoomItem>();
+			}
 			return;
 		}
 		// The tab buttons are rebuilt on every room list. Landscape and portrait lists are filled
