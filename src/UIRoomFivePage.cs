@@ -1144,6 +1144,11 @@ public class UIRoomFivePage : MonoBehaviour
             CurRoomNumIndex = roomArray.jackpotRoomType[index - 1].roomType;
             refreshBtnBgMultip(index);
             refreshBtnBgMultipS(index);
+            //清除生成列表
+            for (int i = 0; i < typeParent.childCount; i++)
+            {
+                Destroy(typeParent.GetChild(i).gameObject);
+            }
             for (int i = 0; i < roomArray.jackpotRoomType.Length; i++)
             {
                 //根据倍率所属来生成对应的房间按钮组
@@ -1171,12 +1176,6 @@ public class UIRoomFivePage : MonoBehaviour
                     break;
                 }
             }
-            //清除生成列表
-            for (int i = 0; i < typeParent.childCount; i++)
-            {
-                Destroy(typeParent.GetChild(i).gameObject);
-            }
-
             // The room code packs the ratio into the thousands. Example: ratio 3, room 12 gives
             // 3012.
             index = CurRoomNumIndex * 1000 + CurRoomIDIndex;
@@ -1334,6 +1333,7 @@ public class UIRoomFivePage : MonoBehaviour
         for (int i = 0; i < data.roomTypeList.Length; i++)
         {
             GameObject go = Instantiate<GameObject>(multipPerfb, multipParent);
+            go.name = data.roomTypeList[i] + "X";
             go.SetActive(true);
             go.transform.Find("Text").GetComponent<Text>().text = data.roomTypeList[i] + "X";
             mRoomRatioButton[i] = go.GetComponent<Button>();
@@ -1355,7 +1355,7 @@ public class UIRoomFivePage : MonoBehaviour
                 if (data.jackpotRoomType[i].jackpotList.Length == 0)
                 {
                     UnityEngine.Debug.LogError("The " + data.jackpotRoomType[i].roomType + " room is 0");
-                    DestroyObject(multipParent.Find(data.jackpotRoomType[i].roomType + "X").gameObject);
+                    DestroyObject(Array.Find(mRoomRatioButton, b => b.name == data.jackpotRoomType[i].roomType + "X").gameObject);
                 }
                 else
                 {
@@ -1421,6 +1421,7 @@ public class UIRoomFivePage : MonoBehaviour
         for (int i = 0; i < data.roomTypeList.Length; i++)
         {
             GameObject go = Instantiate<GameObject>(multipPerfbS, multipParentS);
+            go.name = data.roomTypeList[i] + "X";
             go.SetActive(true);
             go.transform.Find("Text").GetComponent<Text>().text = data.roomTypeList[i] + "X";
             mRoomRatioButtonS[i] = go.GetComponent<Button>();
@@ -1442,7 +1443,7 @@ public class UIRoomFivePage : MonoBehaviour
                 if (data.jackpotRoomType[i].jackpotList.Length == 0)
                 {
                     UnityEngine.Debug.LogError("The " + data.jackpotRoomType[i].roomType + " room is 0");
-                    DestroyObject(multipParentS.Find(data.jackpotRoomType[i].roomType + "X").gameObject);
+                    DestroyObject(Array.Find(mRoomRatioButtonS, b => b.name == data.jackpotRoomType[i].roomType + "X").gameObject);
                 }
                 else
                 {
