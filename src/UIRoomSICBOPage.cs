@@ -96,6 +96,8 @@ public sealed class UIRoomSICBOPage : MonoBehaviour
 
     private string GameID = string.Empty;
 
+    private bool mStarted;
+
     /// <summary>
     /// room table data
     /// </summary>
@@ -158,8 +160,30 @@ public sealed class UIRoomSICBOPage : MonoBehaviour
         }
     }
 
+    private void OnEnable()
+    {
+        // Start runs only once, so the handlers removed in OnDisable are added again here.
+        if (!mStarted)
+        {
+            return;
+        }
+        mTable1Btn.onClick.AddListener(OnTable1BtnPress);
+		mTable1BtnV.onClick.AddListener(OnTable1BtnPressV);
+        mTable2Btn.onClick.AddListener(OnTable2BtnPress);
+		mTable2BtnV.onClick.AddListener(OnTable2BtnPressV);
+        mTable3Btn.onClick.AddListener(OnTable3BtnPress);
+		mTable3BtnV.onClick.AddListener(OnTable3BtnPressV);
+        mTable4Btn.onClick.AddListener(OnTable4BtnPress);
+		mTable4BtnV.onClick.AddListener(OnTable4BtnPressV);
+        mTableBtn.onClick.AddListener(OnBtnTablePress);
+		mTableBtnV.onClick.AddListener(OnBtnTablePress);
+        GlobalEventNotify.GetInstance().RemoveListener(SICBO_QUERY_ROOMLIST_EVENT, this.OnQueryRoomListRepMsg);
+        GlobalEventNotify.GetInstance().AddListener(SICBO_QUERY_ROOMLIST_EVENT, this.OnQueryRoomListRepMsg);
+    }
+
     private void Start()
     {
+        mStarted = true;
 		// Both table roots stay hidden until the first room-list reply arrives.
 		mOklgTableRoot.SetActive(false);
 		mOklgTableRootV.SetActive(false);
