@@ -755,6 +755,7 @@ internal sealed class UIRoomSlotMachine : MonoBehaviour
             if (!string.IsNullOrEmpty(this._pageOpenByGameIDStr))
             {
                 CUIUtility.CloseForm(this._pageOpenByGameIDStr);
+                this._pageOpenByGameIDStr = null;
             }
             // The numeric id is cast straight to SlotMachineItemTypes for the download and
             // instance names, so every id passed here needs a matching enum value.
