@@ -105,7 +105,7 @@ public sealed class UIWhirlScp : MonoBehaviour
 
         if (tInputDataSynLst != null)
         {
-            m_InputDataSynLst = tInputDataSynLst as List<SynchronousData>;
+            m_InputDataSynLst = tInputDataSynLst as List<SynchronousData> ?? new List<SynchronousData>(tInputDataSynLst);
         }
 
         m_ScalXH = tScalXH;
@@ -534,6 +534,8 @@ public sealed class UIWhirlScp : MonoBehaviour
             }
         }
 
+        m_ScrollRectValueChangeCor = StartCoroutine(SyncScrollRectCor());
+
         // The landscape room page gets mode "6" with true and the portrait page with false.
         UIRoomSevenPage roomPanelH = m_HorizontalGo.GetComponentInParent<UIRoomSevenPage>();
 
@@ -581,6 +583,11 @@ public sealed class UIWhirlScp : MonoBehaviour
         // already equal.
         for (int i = 0; i < m_InputDataSynLst.Count; i++)
         {
+            if (m_InputDataSynLst[i].m_SyncH == null || m_InputDataSynLst[i].m_SyncV == null)
+            {
+                continue;
+            }
+
             ScrollRect scrollH = m_InputDataSynLst[i].m_SyncH.GetComponent<ScrollRect>();
             ScrollRect scrollV = m_InputDataSynLst[i].m_SyncV.GetComponent<ScrollRect>();
 
