@@ -171,7 +171,7 @@ internal static class UiAnimationHelpers
 		if (canvas != null)
 		{
 			Renderer[] componentsInChildren = particleSystem.GetComponentsInChildren<Renderer>(true);
-			if (componentsInChildren != null)
+			if (componentsInChildren != null && componentsInChildren.Length > 1)
 			{
 				int sortingOrder = canvas.sortingOrder;
 				// The renderer at index 1 sets the base: it moves to one above the canvas order
@@ -191,7 +191,7 @@ internal static class UiAnimationHelpers
 		if (canvas != null)
 		{
 			Renderer[] componentsInChildren = particleSystem.GetComponentsInChildren<Renderer>(true);
-			if (componentsInChildren != null)
+			if (componentsInChildren != null && componentsInChildren.Length > 1)
 			{
 				int sortingOrder = canvas.sortingOrder;
 				// Same rule as the plain version: base renderer goes to canvas order plus one,
