@@ -306,6 +306,7 @@ public class LobbyPagesTests
 			// listed with its players (other tests may sit at its tables), not yet downloaded
 			Assert.Matches(Regex.Escape(list + "m_SlotMachineItemArray/" + game + "/m_TotalPlayerText \"") + "\\d+\"", screen);
 			Assert.Contains(list + "m_SlotMachineItemArray/" + game + "/m_DownloadNeedRootGo\n", screen);
+			Assert.Contains(list + "m_SlotMachineItemArray/" + game + "/m_DownloadUIRootGo\n", screen);
 		}
 		// a game the server does not offer stays hidden
 		Assert.Contains(list + "m_SlotMachineItemArray/16/m_NoGameAndHideRoot\n", screen);
