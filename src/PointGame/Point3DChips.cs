@@ -90,6 +90,9 @@ namespace PointGame
             _curTotalChipsCount = 0;
 
             if(isClear) {
+                if(_callback != null) {
+                    _callback(true);
+                }
                 _callback = cfback;
                 // Only one fly coroutine runs at a time. Starting a new one stops the previous
                 // one, whose chips and tweens the new run clears first.
