@@ -251,8 +251,9 @@ public class UIBdADQSeatPage : MonoBehaviour
 		if (mNextShowSearchButtonTime > 0f && Time.realtimeSinceStartup > mNextShowSearchButtonTime)
 		{
 			mNextShowSearchButtonTime = -1f;
-			// Only the search button of the layout currently shown is re-enabled, and the layout
-			// is chosen by the TableButton scale.
+			// Both search buttons are re-enabled.
+			mSearchBtn.enabled = true;
+			mSearchBtn_v.enabled = true;
 			if (RenRoom.transform.localScale.y == 1f)
 			{
 				mSearchBtn.enabled = true;
