@@ -104,12 +104,14 @@ public class UIBdSKSeatPage : MonoBehaviour
     }
     void Update()
     {
-        // The search buttons are re-enabled only for the orientation active when the one-second
-        // lock runs out. Values of 0 or below mean no lock is pending.
+        // Both search buttons are re-enabled when the one-second lock runs out. Values of 0 or
+        // below mean no lock is pending.
         if(mNextShowSearchButtonTime > 0 && Time.realtimeSinceStartup > mNextShowSearchButtonTime)
         {
            
             mNextShowSearchButtonTime = -1;
+            mSearchBtn.enabled = true;
+            mSearchBtn_v.enabled = true;
             // The "TableButton" object's Y scale works as an orientation flag: 1 means landscape,
             // 0 means portrait. Any other value leaves both roots unchanged.
             if (RenRoom.transform.localScale.y == 1)
