@@ -318,6 +318,7 @@ public class UIBdQSeatPage : MonoBehaviour
     {
         RenRoom = GameObject.Find("TableButton");
         people = 5;
+        RefreshPlayerLimitTapInfo();
     }
 
     void Init()
