@@ -234,6 +234,7 @@ public class UIBdDaDuSeatPage : MonoBehaviour
     void Start()
     {
         people = 5;
+        OnPlayerLimitTapBarState();
     }
 
     void CheckSearchButtonTime()
