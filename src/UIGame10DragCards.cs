@@ -203,6 +203,7 @@ public class UIGame10DragCards : MonoBehaviour,IDragHandler, IEndDragHandler, IB
         // The array is kept by reference, and it needs at least two entries, since indices 0 and 1
         // are read elsewhere.
         cardNum = a;
+        cardFont = true;
         UIGame10Root.GetInstance().SetCardPoint(mCard.GetComponent<Image>(), a[0]);
         rotateCard.gameObject.SetActive(true);
     }
