@@ -201,6 +201,7 @@ public class UIGame9DragCard : MonoBehaviour, IDragHandler, IEndDragHandler, IBe
     public void UpdataCardText(int[] nums)
     {
         cardNum = nums;
+        cardFont = true;
         Debug.Log("当前我的卡牌为" + nums[0] + " :" + nums[1]);
         UIGame9Root.GetInstance().SetBrick(mCard.GetComponent<Image>(), nums[0]);
         UIGame9Root.GetInstance().SetBrick(mCard2.GetComponent<Image>(), nums[1]);
