@@ -347,6 +347,7 @@ public class UIGame9DragCard : MonoBehaviour, IDragHandler, IEndDragHandler, IBe
                 {
                     card2 = true;
                     CardIsBackTo(false);
+                    mIsDragNow = true;
                     rotateCard.gameObject.SetActive(false);
                 }
             }
