@@ -76,13 +76,16 @@ public class BandarTests
 	{
 		string name = Harness.NewName("aduq");
 		List<string> lines = ToRoomPage(name, "10");
-		lines.AddRange(new[] { "click DyUIRoot/BandarADuQRoomPage/mQuickSeatButton", "click DyUIRoot/BandarADuQSeat/mSearchBtn", "until UIGame10Root/minStakes \"1,000\"",
+		// The nine-seat tab picked before is kept when the quick seat is opened again.
+		lines.AddRange(new[] { "click DyUIRoot/BandarADuQRoomPage/mQuickSeatButton", "click DyUIRoot/BandarADuQSeat/mPlayerLimitTapBar/1",
+			"click DyUIRoot/BandarADuQSeat/mCloseButton", "wait 2", "click DyUIRoot/BandarADuQRoomPage/mQuickSeatButton", "wait 2",
+			"click DyUIRoot/BandarADuQSeat/mSearchBtn", "until UIGame10Root/minStakes \"1,000\"",
 			"click UIGame10Root/tab9/3/mSitButton", "type DyUIRoot/BandarADuQBuy/mTakeInput 10000", "click DyUIRoot/BandarADuQBuy/mOkButton",
 			"until UIGame10Root/HandCard/BigCardBkg", "click UIGame10Root/HandCard/BigCardBkg", "wait 5", "click UIGame10Root/HandCard/BigCardBkg" });
 		lines.AddRange(Until("tab9/3/mResultText"));
 		lines.Add("show");
 		string screen = Harness.Play(lines.ToArray());
-		Assert.Contains("UIGame10Root/roomNum \"<color=#FFDE00>Beginner</color>    10201\"", screen);
+		Assert.Contains("UIGame10Root/roomNum \"<color=#FFDE00>Beginner</color>    10202\"", screen);
 		Assert.Contains("UIGame10Root/tab9/3/mBetText \"1,000\"", screen);
 		Assert.Matches("UIGame10Root/tab9/3/mCardText \"\\d\\|\\d \\d\\|\\d = \\d\"", screen);
 		Assert.Contains(Coin(name), new long[] { 499000, 501000 });
