@@ -170,37 +170,39 @@ public class LotteryPanelTests
 		Assert.DoesNotContain(At("0") + "objItem/0/txtNum", refused);
 	}
 
-	// The quick bet (its own button): a 50-50 row's pick (big on the first place) and a stake in thousands; the
+	// The quick bet (its own button): a 50-50 row's pick (big on the first place, after another) and a stake in thousands; the
 	// page shows the play's discount, the price less it and the payout; the bet goes to the server alone.
 	[Fact]
 	public void AQuickBetRowIsSentAlone()
 	{
 		string name = Harness.NewName("quick");
 		string quick = At("14");
-		string screen = Harness.Play(Open(name, 500000, "0", quick, "panel objItem/0/toogleType/0", "wait 20", "keys 2", "wait 5", "echo pick", "show", Confirm,
+		string screen = Harness.Play(Open(name, 500000, "0", quick, "panel objItem/0/toogleType/2", "wait 20", "panel objItem/0/toogleType/0", "wait 20", "keys 2", "wait 5", "echo pick", "show", Confirm,
 			"until myCoinS \"498,200\"").ToArray());
 		string pick = screen.Substring(screen.IndexOf("pick\n"));
 		Assert.Contains(quick + "obj50/ImageNmae50/TextSubtotal \"50-50(Disc 10%)\"", pick);
 		Assert.Contains(quick + "objItem/0/oddsT/0/Text \"1.950\"", pick);
 		Assert.Contains("GameObjectPay/TextPay \"1,800\"", pick);
 		Assert.Contains("GameObjectPay/TextPayOut \"5,700\"", pick);
+		Assert.DoesNotContain(quick + "objItem/0/toogleType/2/Image", pick); // the pick moved off the first one
 		GameServer.Lottery.Bet bet = Settled(name, n => n[0] >= '5');
 		Assert.Equal((10, 801, 2000L, 1800L), (bet.roomType, bet.betType, bet.betJetton, bet.betActualJetton));
 	}
 
 	// Kembang-Kempis (play 12): a row's stake in thousands, its odds, discount and subtotal; the panel asks before
-	// it sends. The first row rises (front pair, first digit below the second).
+	// it sends. The first row rises (front pair, first digit below the second). The delete key clears a row whose empty stake blinks.
 	[Fact]
 	public void AKembangKempisRowIsConfirmedAndSent()
 	{
 		string name = Harness.NewName("kk");
 		string kk = At("12");
-		string screen = Harness.Play(Open(name, 500000, "12", kk, "panel objItem/0/payBet", "wait 20", "keys 2", "wait 5", "echo pick", "show", Confirm, "wait 20", Ok,
+		string screen = Harness.Play(Open(name, 500000, "12", kk, "panel objItem/1/payBet", "wait 5", "click " + Keys + "delete", "wait 30", "panel objItem/0/payBet", "wait 20", "keys 2", "wait 5", "echo pick", "show", Confirm, "wait 20", Ok,
 			"until myCoinS \"498,200\"").ToArray());
 		string pick = screen.Substring(screen.IndexOf("pick\n"));
 		Assert.Contains(kk + "txtMultiple \"(x1000)\"", pick);
 		Assert.Contains(kk + "objItem/0/txtOdds \"2.100\"", pick);
 		Assert.Contains(kk + "objItem/0/txtDiscount \"200\"", pick);
+		Assert.DoesNotContain("NullReferenceException", Harness.LastErrors); // the delete key on a blinking empty stake
 		GameServer.Lottery.Bet bet = Settled(name, n => n[0] < n[1]);
 		Assert.Equal((12, 1001), (bet.roomType, bet.betType));
 	}
