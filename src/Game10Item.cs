@@ -89,6 +89,7 @@ public class Game10Item : MonoBehaviour
         // Runs before discN and subtoN are zeroed, so any text it writes still uses the old
         // totals. The panels it writes to are hidden at that point.
         clear();
+        StopCoroutine("LoopFlash");
         curBtn = null;
         curBet = string.Empty;
         typeLast = -1;
@@ -105,6 +106,7 @@ public class Game10Item : MonoBehaviour
         payBet.transform.Find("TextNum").gameObject.SetActive(false);
         payBet.transform.Find("Texth").gameObject.SetActive(true);
         clear();
+        StopCoroutine("LoopFlash");
         curBtn = null;
         curBet = string.Empty;
         typeLast = -1;
