@@ -74,6 +74,7 @@ public class Game8Item : MonoBehaviour
 		SetSubDisMoney(false);
 		NullOdd();
 		this.openFlash = false;
+		StopCoroutine("LoopFlash");
 		this.curBtn = null;
 		this.index = -1;
 		for (int i = 0; i < this.numBet.Length; i++)
@@ -103,6 +104,7 @@ public class Game8Item : MonoBehaviour
 		SetSubDisMoney(false);
 		NullOdd();
 		this.openFlash = false;
+		StopCoroutine("LoopFlash");
 		this.curBtn = null;
 		this.index = -1;
 		for (int i = 0; i < this.numBet.Length; i++)
