@@ -106,6 +106,7 @@ public class Game7Item : MonoBehaviour
         payBet.transform.Find("Texth").gameObject.SetActive(true);
         ClearDiscountTxt();
         openFlash = false;
+        StopCoroutine("LoopFlash");
         curBtn = null;
 
         index = -1;
