@@ -596,6 +596,7 @@ public class Game13Item : MonoBehaviour {
         ClrBetDataAfterSuccess();
 
         openFlash = false;
+        StopCoroutine("LoopFlash");
         curBtn = null;
         index = -1;
         for (int i = 0; i < numBet.Length; i++) {
