@@ -352,6 +352,7 @@ public class Game15Item : MonoBehaviour
 		payBet.transform.Find("Texth").gameObject.SetActive(value: true);
 		HideSubtotal();
 		ResetOdds();
+		StopCoroutine("LoopFlash");
 		curBtn = null;
 		index = -1;
 		typeBetOn.Clear();
