@@ -765,6 +765,7 @@ public class Game3Combinations : GameIDManager {
         {
             objItem[i].SetActive(false);
         }
+        StopCoroutine("LoopFlash");
         curBtn = null;
         curFiveNums = string.Empty;
         curBetNum = string.Empty;
