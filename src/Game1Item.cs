@@ -461,7 +461,7 @@ public class Game1Item : MonoBehaviour
             StopCoroutine("LoopFlash");
             curBtn.transform.Find("ImageBg").gameObject.SetActive(false);
             // Only empty fields go back to their placeholder. Filled ones keep their text.
-            if (index != -1 && numBet[index] == -1)
+            if (index != -1 && numBet[index] == -1 && curBtn.name != "ButtonBet")
             {
                 curBtn.transform.Find("TextS").gameObject.SetActive(false);
                 curBtn.transform.Find("Texth").gameObject.SetActive(true);
