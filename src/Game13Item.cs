@@ -527,7 +527,7 @@ public class Game13Item : MonoBehaviour {
             ///脱离焦点的时候关闭背景
             curBtn.transform.Find("ImageBg").gameObject.SetActive(false);
             ///是数字的时候，按钮焦点转移的时候，就会显示提示文字
-            if (index != -1) {
+            if (index != -1 && curBtn.name != "ButtonBet") {
                 if (numBet[index] == -1) {
                     curBtn.transform.Find("TextS").gameObject.SetActive(false);
                     curBtn.transform.Find("Texth").gameObject.SetActive(true);
@@ -552,7 +552,7 @@ public class Game13Item : MonoBehaviour {
         if (curBtn != null) {
             StopCoroutine("LoopFlash");
             curBtn.transform.Find("ImageBg").gameObject.SetActive(false);
-            if (index != -1 && numBet[index] == -1) {
+            if (index != -1 && numBet[index] == -1 && curBtn.name != "ButtonBet") {
                 curBtn.transform.Find("TextS").gameObject.SetActive(false);
                 curBtn.transform.Find("Texth").gameObject.SetActive(true);
             }
