@@ -425,13 +425,13 @@ public class UIGame40RootV : MonoBehaviour
         if (type < 0)
         {
             // For a negative type the stake is scaled by (type + 1) before the discount. Example:
-            // deMon 100, type -2, discount 0 gives -100. discount is an int, so any value of 1 or
-            // more wipes out or flips the whole amount.
-            tempMon = deMon * type + deMon - (deMon * type + deMon) * discount;
+            // deMon 100, type -2, discount 0 gives -100. discount is in parts of 10000, as in
+            // SetLotteryMoney.
+            tempMon = deMon * type + deMon - (deMon * type + deMon) * (discount / 10000f);
         }
         else
         {
-            tempMon = deMon - deMon * discount;
+            tempMon = deMon - deMon * (discount / 10000f);
         }
         return tempMon;
     }
