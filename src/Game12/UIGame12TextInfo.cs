@@ -462,8 +462,8 @@ namespace Game12
 
 			long it = 0;
 			// The current value is read back from the label: the part after the last ':' with
-			// commas removed. If that text does not parse as a number, no tween runs and the label
-			// is left unchanged.
+			// commas removed. If that text does not parse as a number, no tween runs and the target
+			// is written at once.
 			var us = target.text.Split(':');
 			if (long.TryParse(us[us.Length - 1].Replace(",", string.Empty), out it))
 			{
@@ -484,6 +484,7 @@ namespace Game12
 				TweenerLst.Add(tw);
 				return tw;
 			}
+			target.text = WelrovoUtils.CountByDot(bol);
 			return null;
 		}
 		#endregion
