@@ -139,7 +139,7 @@ namespace Game12
                 if (i < OneChips.Length - 1)
                 {
                     // Amounts of 1000 or more go through Utils.FormatK. Smaller amounts are
-                    // printed as raw digits and skip the white-color and enable reset.
+                    // printed as raw digits. Both get the white-color and enable reset.
                     if (OneChips[i] >= 1000)
                     {
                         mBetChipsButtonsTextK[i].text = Utils.FormatK(OneChips[i]);
@@ -150,6 +150,8 @@ namespace Game12
                     else
                     {
                         mBetChipsButtonsTextK[i].text = OneChips[i] + "";
+                        mBetChipsButtonsK[i].GetComponentInChildren<Image>().color = Color.white;
+                        mBetChipsButtonsK[i].enabled = true;
                         Utils.SetTextFont(mBetChipsButtonsTextK[i], 18);
                     }
 
