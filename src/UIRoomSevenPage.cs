@@ -298,6 +298,11 @@ public class UIRoomSevenPage : MonoBehaviour
         if (data.roomList == null)
         {
             Debug.LogError("null room");
+            if (mRoomCatchLst == null)
+            {
+                mRoomAllLst = new List<GameRoom>();
+                mRoomCatchLst = new List<GameRoom>();
+            }
             return;
         }
 
