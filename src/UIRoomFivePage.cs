@@ -1273,6 +1273,12 @@ public class UIRoomFivePage : MonoBehaviour
                 }
             }
         }
+        // A first room list without rooms has nothing to build, sort or highlight.
+        if (data.roomList == null && roomArray == null)
+        {
+            RenteZo<GlobalEventNotify>.GetInstance().FireEvent(EVENT_HIDE_LOADING_BOX, null);
+            return;
+        }
         //1. 刷新竖屏倍率与房间按钮列表
         RefreashHistoryInfoBtn(data);
         //2. 刷新横屏倍率与房间按钮列表
