@@ -56,6 +56,9 @@ public class UIBandarLiveStream : UnityEngine.MonoBehaviour {
             VideoTweenMoveX(VideoButtonHideX);
         }
         if(null != m_UMPPlayer && null != m_LiveOffInfoGo) {
+            if(m_UMPPlayer.IsPlaying && IsShowWaiteTexture) {
+                IsShowWaiteTexture = false;
+            }
             // The live-off notice is hidden while playing or while the wait texture stands in, and
             // shown again only when neither holds; the flag stops SetActive from running every
             // frame.
