@@ -85,6 +85,10 @@ public class UILotteryLiveStream : MonoBehaviour
 		}
 		if (m_UMPPlayer != null && m_LiveOffInfoGo != null)
 		{
+			if (m_UMPPlayer.IsPlaying && IsShowWaiteTexture)
+			{
+				IsShowWaiteTexture = false;
+			}
 			// The live-off notice is hidden while the stream plays or while the waiting texture is
 			// shown, and is only shown again once neither holds; the flag stops SetActive being
 			// called every frame.
