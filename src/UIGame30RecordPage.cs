@@ -209,9 +209,9 @@ public class UIGame30RecordPage : MonoBehaviour
                 {
                     m_UniqueIdText.text = message.ag.periode.ToString();
                     m_GameIdText.text = RenteZo<LocManager>.GetInstance().GetText(FivePokerTextId.KEY_GAME5POKER_HAPPYROYALTitle);
-                    // savetime is in seconds since 1970-01-01, added to the epoch shifted into the
-                    // device's local time zone.
-                    m_TimeText.text = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1)).AddSeconds(myGameRecord.detail[i].savetime).ToString("yyyy/MM/dd HH:mm:ss");
+                    // savetime is in seconds since 1970-01-01 UTC, shown in the device's local time
+                    // zone with the offset in effect at that time.
+                    m_TimeText.text = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc).AddSeconds(myGameRecord.detail[i].savetime).ToLocalTime().ToString("yyyy/MM/dd HH:mm:ss");
                     m_PlayerNameText.text = myGameRecord.detail[i].name;
                     // Amounts are divided by 100 with integer division before formatting, so any
                     // cents are dropped: a bet of -250 shows as 2 Coin.
@@ -220,7 +220,7 @@ public class UIGame30RecordPage : MonoBehaviour
                     baseBet = Mathf.Abs(myGameRecord.detail[i].bet);
                     m_UniqueIdTextV.text = message.ag.periode.ToString();
                     m_GameIdTextV.text = RenteZo<LocManager>.GetInstance().GetText(FivePokerTextId.KEY_GAME5POKER_HAPPYROYALTitle);
-                    m_TimeTextV.text = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1)).AddSeconds(myGameRecord.detail[i].savetime).ToString("yyyy/MM/dd HH:mm:ss");
+                    m_TimeTextV.text = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc).AddSeconds(myGameRecord.detail[i].savetime).ToLocalTime().ToString("yyyy/MM/dd HH:mm:ss");
                     m_PlayerNameTextV.text = myGameRecord.detail[i].name;
                     m_EndBalanceTextV.text = WelrovoUtils.CountByDot(Mathf.Abs(myGameRecord.detail[i].bet / 100)) + " Coin";
                     m_TableTextV.text = message.ag.room_id.ToString();
@@ -607,14 +607,14 @@ public class UIGame30RecordPage : MonoBehaviour
                 {
                     m_UniqueIdText.text = message.ag.periode.ToString();
                     m_GameIdText.text = RenteZo<LocManager>.GetInstance().GetText(FivePokerTextId.KEY_GAME5POKER_HAPPYROYALTitle);
-                    m_TimeText.text = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1)).AddSeconds(myGameRecord.detail[i].savetime).ToString("yyyy/MM/dd HH:mm:ss");
+                    m_TimeText.text = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc).AddSeconds(myGameRecord.detail[i].savetime).ToLocalTime().ToString("yyyy/MM/dd HH:mm:ss");
                     m_PlayerNameText.text = myGameRecord.detail[i].name;
                     m_EndBalanceText.text = WelrovoUtils.CountByDot(Mathf.Abs(myGameRecord.detail[i].bet / 100)) + " Coin";
                     m_TableText.text = message.ag.room_id.ToString();
                     baseBet = Mathf.Abs(myGameRecord.detail[i].bet);
                     m_UniqueIdTextV.text = message.ag.periode.ToString();
                     m_GameIdTextV.text = RenteZo<LocManager>.GetInstance().GetText(FivePokerTextId.KEY_GAME5POKER_HAPPYROYALTitle);
-                    m_TimeTextV.text = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1)).AddSeconds(myGameRecord.detail[i].savetime).ToString("yyyy/MM/dd HH:mm:ss");
+                    m_TimeTextV.text = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc).AddSeconds(myGameRecord.detail[i].savetime).ToLocalTime().ToString("yyyy/MM/dd HH:mm:ss");
                     m_PlayerNameTextV.text = myGameRecord.detail[i].name;
                     m_EndBalanceTextV.text = WelrovoUtils.CountByDot(Mathf.Abs(myGameRecord.detail[i].bet / 100)) + " Coin";
                     m_TableTextV.text = message.ag.room_id.ToString();
