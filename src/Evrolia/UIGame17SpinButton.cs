@@ -270,6 +270,7 @@ namespace Evrolia
 			{
 				_enClickStatus = UIGame17SpinButton.ClickState.SortStatus;
 			}
+			RedrawButton();
 			if (_game17Root != null)
 			{
 				_game17Root.OnSpinPress(_enClickStatus);
@@ -283,7 +284,7 @@ namespace Evrolia
 				return;
 			}
 			_enClickStatus = status;
-			SetButtonStatus(_enButtonStatus);
+			RedrawButton();
 		}
 
 		public void HandlePointerUp(PointerEventData eventData)
