@@ -250,11 +250,11 @@ internal static class UiAnimationHelpers
 			duration = 3f;
 		}
 		// The count runs on float, so values above 16,777,216 no longer land on every whole
-		// number.
+		// number; the last frame, at the end value, shows the exact amount.
 		return DOTween.To(new DOSetter<float>(delegate(float value)
 		{
 			// Floored so a rising count never shows a value the tween hasn't reached yet.
-			long num = (long)Mathf.Floor(value);
+			long num = value == (float)to ? to : (long)Mathf.Floor(value);
 			text.text = WelrovoUtils.CountByDot(num);
 		}), (float)from, (float)to, duration);
 	}
@@ -268,7 +268,7 @@ internal static class UiAnimationHelpers
 		}
 		return DOTween.To(new DOSetter<float>(delegate(float value)
 		{
-			long num = (long)Mathf.Floor(value);
+			long num = value == (float)to ? to : (long)Mathf.Floor(value);
 			text.text = WelrovoUtils.CountByDot(num);
 		}), (float)from, (float)to, duration);
 	}
@@ -313,7 +313,7 @@ internal static class UiAnimationHelpers
 	{
 		return DOTween.To(new DOSetter<float>(delegate(float value)
 		{
-			long num = (long)Mathf.Floor(value);
+			long num = value == (float)to ? to : (long)Mathf.Floor(value);
 			text.text = WelrovoUtils.CountByDot(num);
 			// Caught inside the setter so a missing "image_text_bkg" sibling only logs, on each
 			// update, and the count keeps running.
@@ -335,7 +335,7 @@ internal static class UiAnimationHelpers
 	{
 		return DOTween.To(new DOSetter<float>(delegate(float value)
 		{
-			long num = (long)Mathf.Floor(value);
+			long num = value == (float)to ? to : (long)Mathf.Floor(value);
 			text.text = WelrovoUtils.CountByDot(num);
 			try
 			{
