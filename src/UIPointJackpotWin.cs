@@ -172,7 +172,7 @@ public class UIPointJackpotWin : MonoBehaviour {
                 // Element i holds the digit of weight 10^i, so index 0 is the units digit; for
                 // 4703, i = 0 gives 3 and i = 2 gives 7. Digits above the array length are
                 // dropped.
-                mJackpotCountText[i].text = ((int)(count / Mathf.Pow(10, i) % 10)).ToString();
+                mJackpotCountText[i].text = ((int)(count / (long)System.Math.Pow(10, i) % 10)).ToString();
                 mJackpotCountText[i].gameObject.SetActive(false);
             }
         }
