@@ -129,6 +129,7 @@ namespace PointGame
         void ProcWinMusic()
         {
             bool isAmount = false;
+            if (this.mCmpRes.AllJackpotWinRes != null)
             foreach (var jack in this.mCmpRes.AllJackpotWinRes)
             {
                 // Big win when any jackpot entry for this user has winJetton of at least
