@@ -84,6 +84,25 @@ public class Big2Tests
 	}
 
 	[Fact]
+	public void BeatsAKingHighStraightFlushWithTheRoyalOne()
+	{
+		// room 4 (the second room type): the player leads the full house 3♦3♥3♣4♦4♥, the next chair
+		// answers 9♠-K♠ and the others pass; the player's 10♦-A♦ beats it, the ace on top
+		Big2.TurnSeconds = 20;
+		Big2.BotSeconds = 1;
+		Big2.Dealer = new Stacked(new[] { 3, 19, 35, 4, 20, 10, 11, 12, 13, 1, 37, 38, 40 },
+			new[] { 57, 58, 59, 60, 61, 17, 18, 51, 52, 21, 22, 23, 24 }, new[] { 2, 5, 6, 7, 8, 9, 25, 26, 27, 28, 29, 33, 36 });
+		string[] sit = SitDown(Harness.NewName("b2s"), 4);
+		int list = Array.FindIndex(sit, l => l.StartsWith("until Big2RoomPage/mItemCache/"));
+		string screen = Harness.Play(Lines.Of(sit.Take(list).ToArray(), "until Big2RoomPage/mItemCache/1/mIndexText \"001\"", "click DyUIRoot/Big2RoomPage/mRoomTapArray/1",
+			sit.Skip(list).ToArray(), "until " + Hand + "headCD", "click " + Hand + "objButton/FullHouse", "wait 5", "click " + Hand + "play",
+			"until mSeatPlayed/1/Text \"9♠ 10♠ J♠ Q♠ K♠\"", "until " + Hand + "headCD",
+			"click " + Hand + "objButton/SFlush", "wait 5", "echo @sflush", "show", "click " + Hand + "play", "wait 30", "echo @played", "show"));
+		Assert.DoesNotContain(Hand + "play/Mask", screen.Substring(screen.IndexOf("@sflush"), screen.IndexOf("@played") - screen.IndexOf("@sflush")));
+		Assert.Matches(Table + "mSeatPlayed/0/Text \"(\\S+♦ ?){5}\"", screen.Substring(screen.IndexOf("@played")));
+	}
+
+	[Fact]
 	public void MovesRoundHistoryChatOptionsAndProfile()
 	{
 		string name = Harness.NewName("b2h");
@@ -131,6 +150,27 @@ public class Big2Tests
 		string lobby = screen.Substring(screen.IndexOf("@lobby"));
 		Assert.Contains("LobbyPageVertical/mCoinText \"" + coin + "\"", lobby);
 		Assert.DoesNotContain("Big2RoomPage", lobby);
+	}
+
+	// A deal of the test's own: each card of the unshuffled deck goes to the chair whose hand holds it,
+	// the rest to the last chair; later deals shuffle.
+	private sealed class Stacked : Random
+	{
+		private readonly System.Collections.Generic.Queue<int> chairs = new System.Collections.Generic.Queue<int>();
+
+		public Stacked(params int[][] hands)
+		{
+			foreach (int card in Enumerable.Range(0, 64).Where(c => c % 16 >= 1 && c % 16 <= 13))
+			{
+				int chair = Array.FindIndex(hands, h => h.Contains(card));
+				chairs.Enqueue(chair < 0 ? 3 : chair);
+			}
+		}
+
+		public override int Next()
+		{
+			return chairs.Count > 0 ? chairs.Dequeue() : base.Next();
+		}
 	}
 
 	private static int[][] Combinations(System.Collections.Generic.List<int> hand)
