@@ -167,6 +167,17 @@ public class SuperDragonTests
 	}
 
 	[Fact]
+	public void DeluxeReelTappedTwiceBeforeTheReplySpinsOnce()
+	{
+		string name = SeatedPlayer("20", "105", 100000);
+		string reel = "click " + Deluxe + "m_GameButtonScp/m_HoldReelButtons/0";
+		string screen = Harness.Play(Lines.Of(AtTable(name, Deluxe), reel, reel, "until m_GameUniqueIdText \"1\"",
+			"until " + Deluxe + "m_SpinButton/m_TopDesText \"SPIN\"", "wait 30", "show"));
+		Assert.Contains("m_GameUniqueIdText \"1\"", screen);
+		Assert.DoesNotContain("m_GameUniqueIdText \"2\"", screen);
+	}
+
+	[Fact]
 	public void BirdsPartyDropPaysItsGroups()
 	{
 		string name = SeatedPlayer("21", "201", 100000);
