@@ -128,6 +128,19 @@ public class CashCoveTests
 	}
 
 	[Fact]
+	public void FreeSpinsGoOnAfterTheProgramRestartsInTheFreeGame()
+	{
+		string name = SeatedPlayer(100000);
+		NextSpin(g => CashCove.StartsFreeGame(CashCove.Evaluate(g)));
+		string screen = Harness.Play(Lines.Of(LogIn(name), Spin, "until " + FreeGame, "wait 30", "restart", LogIn(name, FreeGame), "echo back", "show",
+			Enumerable.Repeat("until m_MainGameRootLayer/m_MainGameRoot", 8).ToArray(), "echo over", "show"));
+		Assert.Contains(FreeGame, screen.Substring(screen.LastIndexOf("back")));
+		string after = screen.Substring(screen.LastIndexOf("over"));
+		Assert.DoesNotContain(FreeGame, after);
+		Assert.Contains("m_JettonText \"" + Coin(name).ToString("#,0") + "\"", after);
+	}
+
+	[Fact]
 	public void LeavingTheTableShowsTheLobbyWithTheServersBalance()
 	{
 		string name = SeatedPlayer(100000);
