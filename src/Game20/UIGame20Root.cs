@@ -75,12 +75,12 @@ namespace Game20
 					}
 				}
 			}
-			// Once the wait for a reply has run out, any pending auto start is cancelled.
-			// _fLocalResendOrRecetStartTime itself is reset only when a game-start reply arrives
-			// in ActionGameStart.
+			// Once the wait for a reply has run out, the wait ends and the next auto start is
+			// scheduled again, so a lost reply does not block auto play.
 			if (this._fLocalResendOrRecetStartTime != -1f && this._fLocalResendOrRecetStartTime < Time.realtimeSinceStartup && (this._curGameStatus == enGameState.enGameState_In_CommonGame || this._curGameStatus == enGameState.enGameState_Init))
 			{
-				this._fAutoNextTime = -1f;
+				this._fLocalResendOrRecetStartTime = -1f;
+				this.DelaySendCmdStart(false);
 			}
 			if (Input.GetKeyDown(KeyCode.Escape))
 			{
