@@ -195,11 +195,12 @@ namespace Solrilor
             //2.通用场景的重发机制和未知问题的重置机制
             if (_fLocalResendOrRecetStartTime != -1 && _fLocalResendOrRecetStartTime < Time.realtimeSinceStartup)
             {
+                _fLocalResendOrRecetStartTime = -1;
                 //通用场景
                 if (_curGameStatus == enGameState.enGameState_In_CommonGame || _curGameStatus == enGameState.enGameState_Init)
                 {
-                    //先移除自动
-                    _fAutoNextTime = -1;
+                    //重新安排自动
+                    ScheduleNextAuto(false);
 
                 }
             }
