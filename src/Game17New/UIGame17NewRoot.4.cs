@@ -1046,7 +1046,7 @@ namespace Game17New
             this._iFreeTimes = freeGame_Scene.TotalFreeTimes - freeGame_Scene.curFreeTimes;
             this._iFreeGameAllowTimes = freeGame_Scene.rmaindSelectDragonTimes;
             this.ixl(freeGame_Scene.selectDragonName);
-            if (freeGame_Scene.curFreeTimes - freeGame_Scene.TotalFreeTimes <= 0)
+            if (freeGame_Scene.curFreeTimes - freeGame_Scene.TotalFreeTimes >= 0)
             {
                 this._setGameState(GameState.enGameState_In_CommonGame);
             }
