@@ -498,7 +498,7 @@ namespace Game12
             ShowState(GameState.enGameState_result, 0);
             mResultText.text = string.Join(" ", re.ball);
             AllChips = re.nowPlayer.totalJetton;
-            foreach (winOneBet win in re.winBet)
+            foreach (winOneBet win in re.winBet ?? new winOneBet[0])
             {
                 AllChips += win.winJetton;
             }
@@ -508,7 +508,7 @@ namespace Game12
             {
                 mTableChipsScp.ShowWinArea(face - 1);
             }
-            if (re.winBet.Length > 0)
+            if (re.winBet != null && re.winBet.Length > 0)
             {
                 RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(RouletteSoundId.ROULETTE_BETWIN));
             }
