@@ -159,7 +159,8 @@ namespace Game12
 						IsChangeColor = false;
 					}
 					// Shows 0 instead of -1 on the final step; the end was already detected above.
-					CurTimeCount = Mathf.Clamp( CurTimeCount, 0, CurTimeCount);
+					if (IsChangeColor)
+						CurTimeCount = Mathf.Clamp( CurTimeCount, 0, CurTimeCount);
 					mDaojishiNumTextH.text = "(" + CurTimeCount + ")";
 					mDaojishiNumTextV.text = "(" + CurTimeCount + ")";
 
