@@ -1100,7 +1100,7 @@ namespace Solrilor
             bool bSend = false;
             if (m_ScrollWhirlScp.ScrollStatus == UIGame19ScrollWhirlScp.WhirlStatus.None)
             {
-                if (RequestGameStart())
+                if (_fLocalResendOrRecetStartTime < Time.realtimeSinceStartup && RequestGameStart())
                 {
                     bSend = true;
                     if (m_SpinButton != null)
