@@ -166,13 +166,15 @@ public class SuperDragonTests
 		Assert.DoesNotContain(Deluxe + "m_GameButtonScp/m_HoldReelMarks/0\n", screen.Replace("\r", ""));
 	}
 
-	[Fact]
-	public void DeluxeReelTappedTwiceBeforeTheReplySpinsOnce()
+	[Theory]
+	[InlineData("19", Dragon)]
+	[InlineData("20", Deluxe)]
+	public void AReelTappedTwiceBeforeTheReplySpinsOnce(string game, string root)
 	{
-		string name = SeatedPlayer("20", "105", 100000);
-		string reel = "click " + Deluxe + "m_GameButtonScp/m_HoldReelButtons/0";
-		string screen = Harness.Play(Lines.Of(AtTable(name, Deluxe), reel, reel, "until m_GameUniqueIdText \"1\"",
-			"until " + Deluxe + "m_SpinButton/m_TopDesText \"SPIN\"", "wait 30", "show"));
+		string name = SeatedPlayer(game, "105", 100000);
+		string reel = "click " + root + "m_GameButtonScp/m_HoldReelButtons/0";
+		string screen = Harness.Play(Lines.Of(AtTable(name, root), reel, reel, "until m_GameUniqueIdText \"1\"",
+			"until " + root + "m_SpinButton/m_TopDesText \"SPIN\"", "wait 30", "show"));
 		Assert.Contains("m_GameUniqueIdText \"1\"", screen);
 		Assert.DoesNotContain("m_GameUniqueIdText \"2\"", screen);
 	}
