@@ -171,7 +171,7 @@ public class SuperDragonTests
 	[InlineData("20", Deluxe)]
 	public void AReelTappedTwiceBeforeTheReplySpinsOnce(string game, string root)
 	{
-		string name = SeatedPlayer(game, "105", 100000);
+		string name = SeatedPlayer(game, "202", 100000);
 		string reel = "click " + root + "m_GameButtonScp/m_HoldReelButtons/0";
 		string screen = Harness.Play(Lines.Of(AtTable(name, root), reel, reel, "until m_GameUniqueIdText \"1\"",
 			"until " + root + "m_SpinButton/m_TopDesText \"SPIN\"", "wait 30", "show"));
