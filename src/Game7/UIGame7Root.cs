@@ -190,7 +190,7 @@ namespace Game7
             // Undo replaces the whole unconfirmed pool with the server's list instead of removing
             // one bet, so the old pool is cleared before replaying it.
             ClearUnConfirmBet();
-            foreach (var oneBet in a.newBetLists)
+            foreach (var oneBet in a.newBetLists ?? new oneBet[0])
             {
                 CurTotalChips += oneBet.betCount;
                 CurUnConfirmChips += oneBet.betCount;
