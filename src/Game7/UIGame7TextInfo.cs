@@ -610,7 +610,10 @@ namespace Game7
 				}
 				// Keeps the displayed number at 0 or more. For example, -1 from the final
 				// decrement is shown as 0.
-				CurTimeCount = Mathf.Clamp(CurTimeCount, 0f, CurTimeCount);
+				if (IsChangeColor)
+				{
+					CurTimeCount = Mathf.Clamp(CurTimeCount, 0f, CurTimeCount);
+				}
 				mDaojishiNumTextH.text = CurTimeCount + string.Empty;
 				mDaojishiNumTextV.text = CurTimeCount + string.Empty;
 				if (IsChangeColor)
@@ -957,7 +960,10 @@ namespace Game7
 				{
 					IsChangeColor = false;
 				}
-				CurTimeCount = Mathf.Clamp(CurTimeCount, 0f, CurTimeCount);
+				if (IsChangeColor)
+				{
+					CurTimeCount = Mathf.Clamp(CurTimeCount, 0f, CurTimeCount);
+				}
 				mDaojishiNumTextH.text = CurTimeCount + string.Empty;
 				mDaojishiNumTextV.text = CurTimeCount + string.Empty;
 				if (IsChangeColor)
