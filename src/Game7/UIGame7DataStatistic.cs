@@ -408,7 +408,7 @@ namespace Game7
             {
                 for (int j = allDatas[i].Count - 1; j >= 0; j--)
                 {
-                    if (allDatas[i][j].val != vals[index])
+                    if (index < 0 || allDatas[i][j].val != vals[index])
                     {
                         return false;
                     }
