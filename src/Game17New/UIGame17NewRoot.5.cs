@@ -50,13 +50,14 @@ namespace Game17New
             // 按钮不受控制时 若发生本地播放时间超过服务器同步时间时 手动排除
             if(_fLocalResendOrRecetStartTime != -1 && _fLocalResendOrRecetStartTime < Time.realtimeSinceStartup)
             {
+                _fLocalResendOrRecetStartTime = -1;
                 if((_curGameStatus == EmGame17InGameStage.enGameState_In_CommonGame) || (_curGameStatus == EmGame17InGameStage.enGameState_Init))
                 {
-                    _fAutoNextTime = -1;
+                    _updateAutoSpinText(false);
                 }
                 else if(_curGameStatus == EmGame17InGameStage.enGameState_In_SmallGame && _iFreeTimes > 0)
                 {
-                    _fAutoNextTime = -1;
+                    _updateAutoSpinText(false);
                 }
             }
 
