@@ -290,7 +290,7 @@ public class CardManager : MonoBehaviour {
             if (isCard)
             {
                 // A drag selection starts only if a card was touched first (isCard set by
-                // eoy/baca).
+                // OnCardDown/baca).
                 if (Input.GetTouch(0).phase == TouchPhase.Began)
                 {
                     isHold = true;
@@ -349,11 +349,11 @@ public class CardManager : MonoBehaviour {
         }
     }
 
-    public void eoa(int a , int b)
+    public void ShowWinJetton(int winJetton , int totalJetton)
     {
-        myBet.text = a.ToString();
-        mRoomMember.jetton = b;
-        if (a < 0)
+        myBet.text = winJetton.ToString();
+        mRoomMember.jetton = totalJetton;
+        if (winJetton < 0)
         {
             // Arrows[1] marks a loss (negative amount). Zero counts as a win and uses Arrows[0].
             Arrow.sprite = UIGame14Root.GetInstance().Arrows[1];
@@ -365,33 +365,33 @@ public class CardManager : MonoBehaviour {
         }
         // The chip change is shown after a short delay and floats up. When it lands, the balance
         // counts from the old value to the new jetton.
-        StartCoroutine(UpDownCoin(true, a, b, myStakes));
+        StartCoroutine(UpDownCoin(true, winJetton, totalJetton, myStakes));
 
     }
     /// <summary>
     ///  Hint status
     /// </summary>
-    public void eou(bool a)
+    public void SetHintEnabled(bool enabled)
     {
         // The mask covers the button whenever it is disabled, so its look and clickability stay in
         // step.
-        hint.transform.Find("Mask").gameObject.SetActive(!a);
-        hint.GetComponent<Button>().enabled = a;
+        hint.transform.Find("Mask").gameObject.SetActive(!enabled);
+        hint.GetComponent<Button>().enabled = enabled;
 
-        hintS.transform.Find("Mask").gameObject.SetActive(!a);
-        hintS.GetComponent<Button>().enabled = a;
+        hintS.transform.Find("Mask").gameObject.SetActive(!enabled);
+        hintS.GetComponent<Button>().enabled = enabled;
     }
 
     /// <summary>
     ///  Hint status
     /// </summary>
-    public void babw(bool mie)
+    public void babw(bool enabled)
     {
-        hint.transform.Find("Mask").gameObject.SetActive(!mie);
-        hint.GetComponent<Button>().enabled = mie;
+        hint.transform.Find("Mask").gameObject.SetActive(!enabled);
+        hint.GetComponent<Button>().enabled = enabled;
 
-        hintS.transform.Find("Mask").gameObject.SetActive(!mie);
-        hintS.GetComponent<Button>().enabled = mie;
+        hintS.transform.Find("Mask").gameObject.SetActive(!enabled);
+        hintS.GetComponent<Button>().enabled = enabled;
     }
 
     /// <summary>
@@ -412,32 +412,32 @@ public class CardManager : MonoBehaviour {
     /// <summary>
     /// 显示头像倒计时
     /// </summary>
-    /// <param name="a"></param>
-    /// <param name="b"></param>
-    public void eol(int a ,int b)
+    /// <param name="useTime"></param>
+    /// <param name="waitTime"></param>
+    public void ShowHeadCountdown(int useTime ,int waitTime)
     {
-        Debug.Log("显示头像倒计时    总时间为" + b + "当前已经用了" + a);
+        Debug.Log("显示头像倒计时    总时间为" + waitTime + "当前已经用了" + useTime);
         headCD.SetActive(true);
         headCDS.SetActive(true);
         // Integer division truncates the milliseconds before the float store, so 4500 ms used
         // gives 4 seconds, not 4.5.
-        countD = a / 1000;
+        countD = useTime / 1000;
         // The total is truncated the same way. A total under 1000 ms gives 0, and fillAmount then
         // divides by zero.
-        originalTime = b / 1000;
+        originalTime = waitTime / 1000;
         timeD = countD;
         gameStar = true;
     }
     /// <summary>
     /// Pass按钮
     /// </summary>
-    /// <param name="a"></param>
-    public void enp(bool a)
+    /// <param name="passed"></param>
+    public void ShowPass(bool passed)
     {
         arrowImgS.SetActive(false);
         arrowImg.SetActive(false);
         mySendCard = false;
-        if (a)
+        if (passed)
         {
             gameStar = false;
             // A pass that ends the turn stops the countdown and returns the ring to green.
@@ -445,72 +445,72 @@ public class CardManager : MonoBehaviour {
             countD = 0;
         }
 
-        ImgPass.SetActive(a);
+        ImgPass.SetActive(passed);
         passTitle.SetActive(false);
         headCD.SetActive(false);
 
-        ImgPassS.SetActive(a);
+        ImgPassS.SetActive(passed);
         passTitleS.SetActive(false);
         headCDS.SetActive(false);
-        eou(false);
-        eov(false);
-        eot(false);
+        SetHintEnabled(false);
+        SetPassEnabled(false);
+        SetPlayEnabled(false);
     }
     /// <summary>
     /// Pass按钮
     /// </summary>
-    /// <param name="mgy"></param>
-    public void baar(bool mgy)
+    /// <param name="passed"></param>
+    public void baar(bool passed)
     {
         arrowImgS.SetActive(false);
         arrowImg.SetActive(false);
         mySendCard = false;
-        if (mgy)
+        if (passed)
         {
             gameStar = false;
             headCDS.GetComponent<Image>().color = new Color(0.16f, 1f, 0.01f);
             countD = 0;
         }
 
-        ImgPass.SetActive(mgy);
+        ImgPass.SetActive(passed);
         passTitle.SetActive(false);
         headCD.SetActive(false);
 
-        ImgPassS.SetActive(mgy);
+        ImgPassS.SetActive(passed);
         passTitleS.SetActive(false);
         headCDS.SetActive(false);
-        eou(false);
-        eov(false);
-        eot(false);
+        SetHintEnabled(false);
+        SetPassEnabled(false);
+        SetPlayEnabled(false);
     }
     /// <summary>
     /// 隐藏手牌
     /// </summary>
-    /// <param name="mgv"></param>
-    public void baap(bool mgv , int mgw = 13)
+    /// <param name="active"></param>
+    public void SetHandCardsActiveAlt(bool active , int count = 13)
     {
-        for (int i = 0; i < mgw; i++)
+        for (int i = 0; i < count; i++)
         {
-            cardNormal.transform.GetChild(i).gameObject.SetActive(mgv);
-            cardNormalS.transform.GetChild(i).gameObject.SetActive(mgv);
+            cardNormal.transform.GetChild(i).gameObject.SetActive(active);
+            cardNormalS.transform.GetChild(i).gameObject.SetActive(active);
         }
     }
     /// <summary>
     /// 隐藏手牌
     /// </summary>
-    /// <param name="a"></param>
-    public void enn(bool a, int b = 13)
+    /// <param name="active"></param>
+    public void SetHandCardsActive(bool active, int count = 13)
     {
-        for (int i = 0; i < b; i++)
+        for (int i = 0; i < count; i++)
         {
-            cardNormal.transform.GetChild(i).gameObject.SetActive(a);
-            cardNormalS.transform.GetChild(i).gameObject.SetActive(a);
+            cardNormal.transform.GetChild(i).gameObject.SetActive(active);
+            cardNormalS.transform.GetChild(i).gameObject.SetActive(active);
         }
     }
     /// <summary>
     /// 重置按钮状态
     /// </summary>
-    public void enl()
+    public void ShowButtons()
     {
 
         play.gameObject.SetActive(true);
@@ -524,34 +524,34 @@ public class CardManager : MonoBehaviour {
 
     }
 
-    public void babn(int mhv , int mhw)
+    public void ShowHeadCountdownAlt(int useTime , int waitTime)
     {
-        Debug.Log("显示头像倒计时    总时间为" + mhw + "当前已经用了" + mhv);
+        Debug.Log("显示头像倒计时    总时间为" + waitTime + "当前已经用了" + useTime);
         headCD.SetActive(true);
         headCDS.SetActive(true);
-        countD = mhv / 1000;
-        originalTime = mhw / 1000;
+        countD = useTime / 1000;
+        originalTime = waitTime / 1000;
         timeD = countD;
         gameStar = true;
     }
     /// <summary>
     /// 按钮状态总开关
     /// </summary>
-    /// <param name="a"></param>
-    public void eom(bool a ) {
-            playS.gameObject.SetActive(a);
-            hintS.gameObject.SetActive(a);
-            passS.gameObject.SetActive(a);
+    /// <param name="active"></param>
+    public void SetSButtonsActive(bool active ) {
+            playS.gameObject.SetActive(active);
+            hintS.gameObject.SetActive(active);
+            passS.gameObject.SetActive(active);
     }
     /// <summary>
     /// 按钮状态总开关
     /// </summary>
-    /// <param name="mhx"></param>
-    public void babo(bool mhx)
+    /// <param name="active"></param>
+    public void babo(bool active)
     {
-        playS.gameObject.SetActive(mhx);
-        hintS.gameObject.SetActive(mhx);
-        passS.gameObject.SetActive(mhx);
+        playS.gameObject.SetActive(active);
+        hintS.gameObject.SetActive(active);
+        passS.gameObject.SetActive(active);
     }
     /// <summary>
     /// 手牌事件
@@ -575,8 +575,8 @@ public class CardManager : MonoBehaviour {
         CardDataManager.GetInstance().DownUpCardGourp(int.Parse(name));
         CardDataManager.GetInstance().ResetIndex();
 
-        eop();
-        eof();
+        ResetGroupColors();
+        RefreshPlayButton();
 
     }
 
@@ -675,8 +675,8 @@ public class CardManager : MonoBehaviour {
             yield return new WaitForSeconds(1.0f);
             RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(BigTwoSoundId.BigTwo_SortCard));
             CardDataManager.GetInstance().SortCard();
-            enl();
-            eoq();
+            ShowButtons();
+            RefreshGroupButtons();
             dealCardNum = 0;
 
             cardNum.SetActive(true);
@@ -703,14 +703,14 @@ public class CardManager : MonoBehaviour {
     /// <summary>
     /// 隐藏手牌
     /// </summary>
-    /// <param name="mgu"></param>
-    public void baao(bool mgu)
+    /// <param name="active"></param>
+    public void baao(bool active)
     {
-        Debug.Log("当前是否显示我的手牌父物体" + mgu);
-        cardNormal.gameObject.SetActive(mgu);
-        groupCard.gameObject.SetActive(mgu);
-        cardNormalS.gameObject.SetActive(mgu);
-        groupCardS.gameObject.SetActive(mgu);
+        Debug.Log("当前是否显示我的手牌父物体" + active);
+        cardNormal.gameObject.SetActive(active);
+        groupCard.gameObject.SetActive(active);
+        cardNormalS.gameObject.SetActive(active);
+        groupCardS.gameObject.SetActive(active);
         headMask.SetActive(false);
         headMaskS.SetActive(false);
         ImgWait.SetActive(false);
@@ -719,23 +719,23 @@ public class CardManager : MonoBehaviour {
     /// <summary>
     /// 隐藏手牌
     /// </summary>
-    /// <param name="a"></param>
-    public void enm(bool a)
+    /// <param name="active"></param>
+    public void enm(bool active)
     {
-        Debug.Log("当前是否显示我的手牌父物体" + a);
-        cardNormal.gameObject.SetActive(a);
-        groupCard.gameObject.SetActive(a);
-        cardNormalS.gameObject.SetActive(a);
-        groupCardS.gameObject.SetActive(a);
+        Debug.Log("当前是否显示我的手牌父物体" + active);
+        cardNormal.gameObject.SetActive(active);
+        groupCard.gameObject.SetActive(active);
+        cardNormalS.gameObject.SetActive(active);
+        groupCardS.gameObject.SetActive(active);
         headMask.SetActive(false);
         headMaskS.SetActive(false);
         ImgWait.SetActive(false);
         ImgWaitS.SetActive(false);
     }
 
-    public void enh(bool a)
+    public void ShowInGame(bool inGame)
     {
-        if (a)
+        if (inGame)
         {
             Debug.Log("我在游戏中 要判断游戏状态");
             // A player counted in the game with no cards left keeps the current display unchanged.
@@ -763,9 +763,9 @@ public class CardManager : MonoBehaviour {
         }
     }
 
-    public void baaj(bool mgs)
+    public void baaj(bool inGame)
     {
-        if (mgs)
+        if (inGame)
         {
             Debug.Log("我在游戏中 要判断游戏状态");
             if (myCardNum == 0)
@@ -792,65 +792,65 @@ public class CardManager : MonoBehaviour {
         }
     }
 
-    public void enf(ClientProto.AccountBaseInfo a, Big2Proto.SC_SUBS_GAME_STATUS b)
+    public void ShowMyInfo(ClientProto.AccountBaseInfo account, Big2Proto.SC_SUBS_GAME_STATUS status)
     {
-        for (int i = 0; i < b.chairStatusList.Length; i++)
+        for (int i = 0; i < status.chairStatusList.Length; i++)
         {
             // Only the chair whose playerid matches the logged-in account fills this panel. Other
             // chairs are ignored.
-            if (RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id == b.chairStatusList[i].playerid)
+            if (RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id == status.chairStatusList[i].playerid)
             {
-                myName.text = a.name;
+                myName.text = account.name;
                 Debug.Log("11111111111111111111111111111111111");
-                stakes.text = WelrovoUtils.CountByDot(b.chairStatusList[i].totalJetton);
-                head.sprite = UIManager.GetHeadIconSprite(int.Parse(a.icon));
+                stakes.text = WelrovoUtils.CountByDot(status.chairStatusList[i].totalJetton);
+                head.sprite = UIManager.GetHeadIconSprite(int.Parse(account.icon));
                 // SitNum is indexed by chair id plus one.
-                imgSit.sprite = UIGame14Root.GetInstance().SitNum[b.chairStatusList[i].charId + 1];
+                imgSit.sprite = UIGame14Root.GetInstance().SitNum[status.chairStatusList[i].charId + 1];
                 mMustCardTitle.SetActive(false);
-                myStakes = b.chairStatusList[i].totalJetton;
+                myStakes = status.chairStatusList[i].totalJetton;
                 // The account coin minus the chips at the table, truncated to int, is passed on to
                 // the profile page.
-                myAllStakes = (int)(a.coin - myStakes);
-                myNameS.text = a.name;
-                stakesS.text = WelrovoUtils.CountByDot(b.chairStatusList[i].totalJetton);
-                headS.sprite = UIManager.GetHeadIconSprite(int.Parse(a.icon));
-                imgSitS.sprite = UIGame14Root.GetInstance().SitNum[b.chairStatusList[i].charId + 1];
+                myAllStakes = (int)(account.coin - myStakes);
+                myNameS.text = account.name;
+                stakesS.text = WelrovoUtils.CountByDot(status.chairStatusList[i].totalJetton);
+                headS.sprite = UIManager.GetHeadIconSprite(int.Parse(account.icon));
+                imgSitS.sprite = UIGame14Root.GetInstance().SitNum[status.chairStatusList[i].charId + 1];
                 mMustCardTitleS.SetActive(false);
-                Big2Proto.ChairStatus chair = b.chairStatusList[i];
+                Big2Proto.ChairStatus chair = status.chairStatusList[i];
                 myCardNum = chair.cardCount;
-                mRoomMember.name = a.name;
-                mRoomMember.icon = a.icon;
+                mRoomMember.name = account.name;
+                mRoomMember.icon = account.icon;
                 mRoomMember.jetton = myStakes;
-                mRoomMember.id = a.id;
+                mRoomMember.id = account.id;
             }
         }
     }
 
-    public void baah(ClientProto.AccountBaseInfo mgp, Big2Proto.SC_SUBS_GAME_STATUS mgq)
+    public void ShowMyInfoAlt(ClientProto.AccountBaseInfo account, Big2Proto.SC_SUBS_GAME_STATUS status)
     {
-        for (int i = 0; i < mgq.chairStatusList.Length; i++)
+        for (int i = 0; i < status.chairStatusList.Length; i++)
         {
-            if (RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id == mgq.chairStatusList[i].playerid)
+            if (RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id == status.chairStatusList[i].playerid)
             {
-                myName.text = mgp.name;
+                myName.text = account.name;
                 Debug.Log("11111111111111111111111111111111111");
-                stakes.text = WelrovoUtils.CountByDot(mgq.chairStatusList[i].totalJetton);
-                head.sprite = UIManager.GetHeadIconSprite(int.Parse(mgp.icon));
-                imgSit.sprite = UIGame14Root.GetInstance().SitNum[mgq.chairStatusList[i].charId + 1];
+                stakes.text = WelrovoUtils.CountByDot(status.chairStatusList[i].totalJetton);
+                head.sprite = UIManager.GetHeadIconSprite(int.Parse(account.icon));
+                imgSit.sprite = UIGame14Root.GetInstance().SitNum[status.chairStatusList[i].charId + 1];
                 mMustCardTitle.SetActive(false);
-                myStakes = mgq.chairStatusList[i].totalJetton;
-                myAllStakes = (int)(mgp.coin - myStakes);
-                myNameS.text = mgp.name;
-                stakesS.text = WelrovoUtils.CountByDot(mgq.chairStatusList[i].totalJetton);
-                headS.sprite = UIManager.GetHeadIconSprite(int.Parse(mgp.icon));
-                imgSitS.sprite = UIGame14Root.GetInstance().SitNum[mgq.chairStatusList[i].charId + 1];
+                myStakes = status.chairStatusList[i].totalJetton;
+                myAllStakes = (int)(account.coin - myStakes);
+                myNameS.text = account.name;
+                stakesS.text = WelrovoUtils.CountByDot(status.chairStatusList[i].totalJetton);
+                headS.sprite = UIManager.GetHeadIconSprite(int.Parse(account.icon));
+                imgSitS.sprite = UIGame14Root.GetInstance().SitNum[status.chairStatusList[i].charId + 1];
                 mMustCardTitleS.SetActive(false);
-                Big2Proto.ChairStatus chair = mgq.chairStatusList[i];
+                Big2Proto.ChairStatus chair = status.chairStatusList[i];
                 myCardNum = chair.cardCount;
-                mRoomMember.name = mgp.name;
-                mRoomMember.icon = mgp.icon;
+                mRoomMember.name = account.name;
+                mRoomMember.icon = account.icon;
                 mRoomMember.jetton = myStakes;
-                mRoomMember.id = mgp.id;
+                mRoomMember.id = account.id;
             }
         }
     }
@@ -858,20 +858,20 @@ public class CardManager : MonoBehaviour {
     /// <summary>
     /// 显示手牌数量
     /// </summary>
-    void ShowCardNum(int mgt)
+    void ShowCardNum(int num)
     {
         // Two-digit counts show numImg[1] for the tens and numImg[n % 10] for the units, so 12
         // uses numImg[1] and numImg[2]. Counts above 19 would show the wrong tens.
-        if (mgt >= 10)
+        if (num >= 10)
         {
             cardNum.transform.Find("Single").gameObject.SetActive(false);
             cardNum.transform.Find("double").gameObject.SetActive(true);
-            cardNum.transform.Find("double").GetComponent<Image>().sprite = numImg[mgt % 10];
+            cardNum.transform.Find("double").GetComponent<Image>().sprite = numImg[num % 10];
             cardNum.transform.Find("double").transform.Find("Card").GetComponent<Image>().sprite = numImg[1];
 
             cardNumS.transform.Find("Single").gameObject.SetActive(false);
             cardNumS.transform.Find("double").gameObject.SetActive(true);
-            cardNumS.transform.Find("double").GetComponent<Image>().sprite = numImg[mgt % 10];
+            cardNumS.transform.Find("double").GetComponent<Image>().sprite = numImg[num % 10];
             cardNumS.transform.Find("double").transform.Find("Card").GetComponent<Image>().sprite = numImg[1];
         }
         else
@@ -881,18 +881,18 @@ public class CardManager : MonoBehaviour {
 
             cardNumS.transform.Find("Single").gameObject.SetActive(true);
             cardNumS.transform.Find("double").gameObject.SetActive(false);
-            Debug.Log(mgt + "+++++++++++++++");
+            Debug.Log(num + "+++++++++++++++");
             // A count of 1 uses numImg[10] rather than numImg[1], so numImg needs at least 11
             // sprites.
-            if (mgt % 10 == 1)
+            if (num % 10 == 1)
             {
                 cardNum.transform.Find("Single").GetComponent<Image>().sprite = numImg[10];
                 cardNumS.transform.Find("Single").GetComponent<Image>().sprite = numImg[10];
             }
             else
             {
-                cardNum.transform.Find("Single").GetComponent<Image>().sprite = numImg[mgt % 10];
-                cardNumS.transform.Find("Single").GetComponent<Image>().sprite = numImg[mgt % 10];
+                cardNum.transform.Find("Single").GetComponent<Image>().sprite = numImg[num % 10];
+                cardNumS.transform.Find("Single").GetComponent<Image>().sprite = numImg[num % 10];
             }
 
         }
@@ -903,11 +903,11 @@ public class CardManager : MonoBehaviour {
     private string strPassTitle = string.Empty;
     private string str = string.Empty;
     private ClientProto.RoomMember mRoomMember = new ClientProto.RoomMember();
-    public void babc(int mhg,int mhh)
+    public void ShowWinJettonAlt(int winJetton,int totalJetton)
     {
-        myBet.text = mhg.ToString();
-        mRoomMember.jetton = mhh;
-        if (mhg < 0)
+        myBet.text = winJetton.ToString();
+        mRoomMember.jetton = totalJetton;
+        if (winJetton < 0)
         {
             Arrow.sprite = UIGame14Root.GetInstance().Arrows[1];
             ArrowS.sprite = UIGame14Root.GetInstance().Arrows[1];
@@ -917,7 +917,7 @@ public class CardManager : MonoBehaviour {
             Arrow.sprite = UIGame14Root.GetInstance().Arrows[0];
             ArrowS.sprite = UIGame14Root.GetInstance().Arrows[0];
         }
-        StartCoroutine(UpDownCoin(true, mhg, mhh, myStakes));
+        StartCoroutine(UpDownCoin(true, winJetton, totalJetton, myStakes));
     }
     /// <summary>
     /// 显示输赢金额 并刷新我的金额
@@ -954,31 +954,31 @@ public class CardManager : MonoBehaviour {
     /// 也不允许选中任何牌
     /// 是你必须出的牌  则显示必出牌提示
     /// </summary>
-    /// <param name="mhr"></param>
-    /// <param name="mhs"></param>
-    /// <param name="mht"></param>
-    /// <param name="mhu"></param>
-    public void babl(bool mhr ,int[] mhs , enCTType mht , int mhu)
+    /// <param name="canPass"></param>
+    /// <param name="lastCards"></param>
+    /// <param name="lastType"></param>
+    /// <param name="mustCard"></param>
+    public void StartMyTurnAlt(bool canPass ,int[] lastCards , enCTType lastType , int mustCard)
     {
         arrowImgS.SetActive(true);
         arrowImg.SetActive(true);
         arrayT.Clear();
-        if (mhs != null)
+        if (lastCards != null)
         {
-            for (int i = 0; i < mhs.Length; i++)
+            for (int i = 0; i < lastCards.Length; i++)
             {
-                arrayT.Add(mhs[i]);
+                arrayT.Add(lastCards[i]);
             }
         }
-        type = (handCardType)mht;
+        type = (handCardType)lastType;
         copyType = type;
         // A negative value means no card is compulsory, and mustHaveCard becomes 0. Hint treats 0
         // as "no must-play card".
-        if (mhu >= 0)
+        if (mustCard >= 0)
         {
             mMustCardTitle.SetActive(true);
             mMustCardTitleS.SetActive(true);
-            mustHaveCard = mhu;
+            mustHaveCard = mustCard;
             Debug.Log("上家发下来的牌是" + mustHaveCard);
             mustHaveCard = CardDataManager.GetInstance().TheStartOver(mustHaveCard);
             Debug.Log("转换后的mustHaveCard" + mustHaveCard);
@@ -996,35 +996,35 @@ public class CardManager : MonoBehaviour {
         {
             mustHaveCard = 0;
         }
-        eov(mhr);
+        SetPassEnabled(canPass);
         mySendCard = true;
-        eof();
+        RefreshPlayButton();
 
         ImgPass.SetActive(false);
         ImgPassS.SetActive(false);
 
         // CT_INVALID means there is no previous play to beat. Every hand may lead, so MThanL is
         // set true and the beat-search is skipped.
-        if (mht == enCTType.CT_INVALID)
+        if (lastType == enCTType.CT_INVALID)
         {
             CardDataManager.GetInstance().MThanL = true;
-            // mhr is overwritten here, so the caller's value only affects the pass button at line
+            // canPass is overwritten here, so the caller's value only affects the pass button at line
             // 956.
-            mhr = false;
+            canPass = false;
         }
         else
         {
             CardDataManager.GetInstance().MThanL = false;
-            mhr = true;
+            canPass = true;
         }
-        if (mhr)
+        if (canPass)
         {
             Debug.Log("进入Hit按钮判断 是否有牌能大于上家");
             FindHintCards(true);
             CardDataManager.GetInstance().CancleAccessory();
         }
 
-        eou(CardDataManager.GetInstance().MThanL);
+        SetHintEnabled(CardDataManager.GetInstance().MThanL);
         if (CardDataManager.GetInstance().MThanL)
         {
             Debug.Log("当前牌的状态下 有能大于上家的牌");
@@ -1036,7 +1036,7 @@ public class CardManager : MonoBehaviour {
         HideLastCards();
         RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(BigTwoSoundId.BigTwo_TIMES));
     }
-    private void FindHintCards(bool mhq)
+    private void FindHintCards(bool isMt)
     {
         int num = (int)copyType;
         // Starts from the previous play's type and, for combination types 4 to 8, steps to the
@@ -1044,7 +1044,7 @@ public class CardManager : MonoBehaviour {
         // original type.
         while (num < 9)
         {
-            CardDataManager.GetInstance().ChangeButtonState(copyType, arrayT, type, mhq);
+            CardDataManager.GetInstance().ChangeButtonState(copyType, arrayT, type, isMt);
             // Only the five-card types 4 to 8 escalate. Any other type stops after one search.
             if (CardDataManager.GetInstance().isClickBth && (int)copyType >= 4 && (int)copyType <= 8)
             {
@@ -1066,33 +1066,33 @@ public class CardManager : MonoBehaviour {
     /// <summary>
     /// 不是第一次收到发牌的消息
     /// </summary>
-    public void eno(Big2Proto.ChairStatus a)
+    public void ShowHoleCards(Big2Proto.ChairStatus chair)
     {
         ResetHandCards(false, 13);
-        // Cards are appended. myCard is emptied only by the round reset (baal/enj), so calling
+        // Cards are appended. myCard is emptied only by the round reset (baal/ResetRound), so calling
         // this twice duplicates the hand.
-        for (int i = 0; i < a.holeCards.Length; i++)
+        for (int i = 0; i < chair.holeCards.Length; i++)
         {
-            myCard.Add(a.holeCards[i]);
+            myCard.Add(chair.holeCards[i]);
         }
         CardDataManager.GetInstance().SetOriginalCard(myCard);
         CardDataManager.GetInstance().ShowNormalCard(null);
         CardDataManager.GetInstance().SortCard();
-        if (a.isPlaying)
+        if (chair.isPlaying)
         {
             // An action of 0 means the player has not acted yet, so no pass mark or last cards are
             // shown.
-            if ((int)a.playerAction != 0)
+            if ((int)chair.playerAction != 0)
             {
-                if (a.playCardList.Length > 0)
+                if (chair.playCardList.Length > 0)
                 {
                     // A non-zero action with cards means this player has already played this
                     // round. The same action with no cards is shown as a pass.
-                    eny(true, a.playCardList, a.cardCount);
+                    ShowPlayedCards(true, chair.playCardList, chair.cardCount);
                 }
                 else
                 {
-                    enp(true);
+                    ShowPass(true);
                 }
             }
             else
@@ -1101,32 +1101,32 @@ public class CardManager : MonoBehaviour {
                 HideLastCards();
             }
         }
-        eoq();
+        RefreshGroupButtons();
     }
     /// <summary>
     /// 不是第一次收到发牌的消息
     /// </summary>
-    public void baaq(Big2Proto.ChairStatus mgx)
+    public void ShowHoleCardsAlt(Big2Proto.ChairStatus chair)
     {
         ResetHandCards(false, 13);
-        for (int i = 0; i < mgx.holeCards.Length; i++)
+        for (int i = 0; i < chair.holeCards.Length; i++)
         {
-            myCard.Add(mgx.holeCards[i]);
+            myCard.Add(chair.holeCards[i]);
         }
         CardDataManager.GetInstance().SetOriginalCard(myCard);
         CardDataManager.GetInstance().ShowNormalCard(null);
         CardDataManager.GetInstance().SortCard();
-        if (mgx.isPlaying)
+        if (chair.isPlaying)
         {
-            if ((int)mgx.playerAction != 0)
+            if ((int)chair.playerAction != 0)
             {
-                if (mgx.playCardList.Length > 0)
+                if (chair.playCardList.Length > 0)
                 {
-                    eny(true, mgx.playCardList, mgx.cardCount);
+                    ShowPlayedCards(true, chair.playCardList, chair.cardCount);
                 }
                 else
                 {
-                    enp(true);
+                    ShowPass(true);
                 }
             }
             else
@@ -1135,13 +1135,13 @@ public class CardManager : MonoBehaviour {
                 HideLastCards();
             }
         }
-        eoq();
+        RefreshGroupButtons();
     }
 
     /// <summary>
     /// 显示出的牌
     /// </summary>
-    public void eny(bool a, int[] b, int c = 0)
+    public void ShowPlayedCards(bool useCount, int[] cards, int cardCount = 0)
     {
         arrowImgS.SetActive(false);
         arrowImg.SetActive(false);
@@ -1151,7 +1151,7 @@ public class CardManager : MonoBehaviour {
         headCDS.GetComponent<Image>().color = new Color(0.16f, 1f, 0.01f);
         countD = 0;
         mySendCard = false;
-        CardDataManager.GetInstance().RemoveOutCard(b);
+        CardDataManager.GetInstance().RemoveOutCard(cards);
         passTitle.SetActive(false);
         mMustCardTitle.SetActive(false);
         FivCard.SetActive(true);
@@ -1164,12 +1164,12 @@ public class CardManager : MonoBehaviour {
         groupS.gameObject.SetActive(false);
         // Shows one slot per card played. The rest keep their previous state until HideLastCards,
         // and more than five cards would overrun FivCard's children.
-        for (int i = 0; i < b.Length; i++)
+        for (int i = 0; i < cards.Length; i++)
         {
             FivCard.transform.GetChild(i).gameObject.SetActive(true);
-            FivCard.transform.GetChild(i).GetComponent<Image>().sprite = UIGame14Root.GetInstance().GetCardSprite(b[i]);
+            FivCard.transform.GetChild(i).GetComponent<Image>().sprite = UIGame14Root.GetInstance().GetCardSprite(cards[i]);
             FivCardS.transform.GetChild(i).gameObject.SetActive(true);
-            FivCardS.transform.GetChild(i).GetComponent<Image>().sprite = UIGame14Root.GetInstance().GetCardSprite(b[i]);
+            FivCardS.transform.GetChild(i).GetComponent<Image>().sprite = UIGame14Root.GetInstance().GetCardSprite(cards[i]);
         }
         FivCard.transform.localPosition = new Vector3(429f, 303f, -300f);
         FivCard.transform.DOLocalMoveZ(0f, 0.1f);
@@ -1177,22 +1177,22 @@ public class CardManager : MonoBehaviour {
         // Only the S tween's completion calls OnLastCardsShown, so it runs once per shown hand,
         // not twice.
         FivCardS.transform.DOLocalMoveZ(0f, 0.1f).OnComplete(OnLastCardsShown);
-        eou(false);
-        eov(false);
-        eot(false);
+        SetHintEnabled(false);
+        SetPassEnabled(false);
+        SetPlayEnabled(false);
         CardDataManager.GetInstance().CancleAccessory();
-        eoq();
-        eop();
+        RefreshGroupButtons();
+        ResetGroupColors();
         // With a true flag the server-given count is authoritative. Otherwise the count is reduced
         // by the cards just shown, e.g. 13 - 5 = 8.
-        if (a)
+        if (useCount)
         {
-            ShowCardNum(c);
-            myCardNum = c;
+            ShowCardNum(cardCount);
+            myCardNum = cardCount;
         }
         else
         {
-            myCardNum = myCardNum - b.Length;
+            myCardNum = myCardNum - cards.Length;
             ShowCardNum(myCardNum);
         }
         Debug.Log("当前我剩余的牌数为" + myCardNum);
@@ -1201,7 +1201,7 @@ public class CardManager : MonoBehaviour {
     /// <summary>
     /// 显示出的牌
     /// </summary>
-    public void baba(bool mhd, int[] mhe, int mhf = 0)
+    public void ShowPlayedCardsAlt(bool useCount, int[] cards, int cardCount = 0)
     {
         arrowImgS.SetActive(false);
         arrowImg.SetActive(false);
@@ -1211,7 +1211,7 @@ public class CardManager : MonoBehaviour {
         headCDS.GetComponent<Image>().color = new Color(0.16f, 1f, 0.01f);
         countD = 0;
         mySendCard = false;
-        CardDataManager.GetInstance().RemoveOutCard(mhe);
+        CardDataManager.GetInstance().RemoveOutCard(cards);
         passTitle.SetActive(false);
         mMustCardTitle.SetActive(false);
         FivCard.SetActive(true);
@@ -1222,31 +1222,31 @@ public class CardManager : MonoBehaviour {
         FivCardS.SetActive(true);
         headCDS.SetActive(false);
         groupS.gameObject.SetActive(false);
-        for (int i = 0; i < mhe.Length; i++)
+        for (int i = 0; i < cards.Length; i++)
         {
             FivCard.transform.GetChild(i).gameObject.SetActive(true);
-            FivCard.transform.GetChild(i).GetComponent<Image>().sprite = UIGame14Root.GetInstance().GetCardSprite(mhe[i]);
+            FivCard.transform.GetChild(i).GetComponent<Image>().sprite = UIGame14Root.GetInstance().GetCardSprite(cards[i]);
             FivCardS.transform.GetChild(i).gameObject.SetActive(true);
-            FivCardS.transform.GetChild(i).GetComponent<Image>().sprite = UIGame14Root.GetInstance().GetCardSprite(mhe[i]);
+            FivCardS.transform.GetChild(i).GetComponent<Image>().sprite = UIGame14Root.GetInstance().GetCardSprite(cards[i]);
         }
         FivCard.transform.localPosition = new Vector3(429f, 303f, -300f);
         FivCard.transform.DOLocalMoveZ(0f, 0.1f);
         FivCardS.transform.localPosition = new Vector3(430f, 794f, -300f);
         FivCardS.transform.DOLocalMoveZ(0f, 0.1f).OnComplete(OnLastCardsShown);
-        eou(false);
-        eov(false);
-        eot(false);
+        SetHintEnabled(false);
+        SetPassEnabled(false);
+        SetPlayEnabled(false);
         CardDataManager.GetInstance().CancleAccessory();
-        eoq();
-        eop();
-        if (mhd)
+        RefreshGroupButtons();
+        ResetGroupColors();
+        if (useCount)
         {
-            ShowCardNum(mhf);
-            myCardNum = mhf;
+            ShowCardNum(cardCount);
+            myCardNum = cardCount;
         }
         else
         {
-            myCardNum = myCardNum - mhe.Length;
+            myCardNum = myCardNum - cards.Length;
             ShowCardNum(myCardNum);
         }
         Debug.Log("当前我剩余的牌数为" + myCardNum);
@@ -1263,24 +1263,24 @@ public class CardManager : MonoBehaviour {
     /// <summary>
     /// 表情
     /// </summary>
-    /// <param name="a"></param>
-    /// <param name="b"></param>
-    /// <param name="c"></param>
-    public void eor(bool a , string b,Sprite[] c)
+    /// <param name="isEmotion"></param>
+    /// <param name="content"></param>
+    /// <param name="sprites"></param>
+    public void ShowTalk(bool isEmotion , string content,Sprite[] sprites)
     {
-        mTalk.OnShowTalk(a , b,c);
-        mTalkS.OnShowTalk(a, b, c);
+        mTalk.OnShowTalk(isEmotion , content,sprites);
+        mTalkS.OnShowTalk(isEmotion, content, sprites);
     }
     /// <summary>
     /// 表情
     /// </summary>
-    /// <param name="mia"></param>
-    /// <param name="mib"></param>
-    /// <param name="mic"></param>
-    public void babt(bool mia, string mib, Sprite[] mic)
+    /// <param name="isEmotion"></param>
+    /// <param name="content"></param>
+    /// <param name="sprites"></param>
+    public void ShowTalkAlt(bool isEmotion, string content, Sprite[] sprites)
     {
-        mTalk.OnShowTalk(mia, mib, mic);
-        mTalkS.OnShowTalk(mia, mib, mic);
+        mTalk.OnShowTalk(isEmotion, content, sprites);
+        mTalkS.OnShowTalk(isEmotion, content, sprites);
     }
 
     /// <summary>
@@ -1294,11 +1294,11 @@ public class CardManager : MonoBehaviour {
         passTitle.SetActive(true);
         passTitleS.SetActive(true);
         RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(BigTwoSoundId.BigTwo_TIMES));
-        eot(false);//不允许出牌
-        eou(false);
+        SetPlayEnabled(false);//不允许出牌
+        SetHintEnabled(false);
         // Only pass is allowed here. Play and hint stay disabled while the pass title shows the
         // countdown.
-        eov(true);//允许pass
+        SetPassEnabled(true);//允许pass
         HideLastCards();
     }
     /// <summary>
@@ -1330,38 +1330,38 @@ public class CardManager : MonoBehaviour {
         passTitle.SetActive(true);
         passTitleS.SetActive(true);
         RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(BigTwoSoundId.BigTwo_TIMES));
-        eot(false);//不允许出牌
-        eou(false);
-        eov(true);//允许pass
+        SetPlayEnabled(false);//不允许出牌
+        SetHintEnabled(false);
+        SetPassEnabled(true);//允许pass
         HideLastCards();
     }
 
     /// <summary>
     /// 等待状态
     /// </summary>
-    public void baas(bool mgz)
+    public void baas(bool wait)
     {
-        ImgWait.SetActive(mgz);
-        headMask.SetActive(mgz);
-        ImgWaitS.SetActive(mgz);
-        headMaskS.SetActive(mgz);
-        eou(false);
-        eov(false);
-        eot(false);
+        ImgWait.SetActive(wait);
+        headMask.SetActive(wait);
+        ImgWaitS.SetActive(wait);
+        headMaskS.SetActive(wait);
+        SetHintEnabled(false);
+        SetPassEnabled(false);
+        SetPlayEnabled(false);
     }
 
     /// <summary>
     /// 等待状态
     /// </summary>
-    public void enq(bool a)
+    public void ShowWait(bool wait)
     {
-        ImgWait.SetActive(a);
-        headMask.SetActive(a);
-        ImgWaitS.SetActive(a);
-        headMaskS.SetActive(a);
-        eou(false);
-        eov(false);
-        eot(false);
+        ImgWait.SetActive(wait);
+        headMask.SetActive(wait);
+        ImgWaitS.SetActive(wait);
+        headMaskS.SetActive(wait);
+        SetHintEnabled(false);
+        SetPassEnabled(false);
+        SetPlayEnabled(false);
     }
 
    
@@ -1376,10 +1376,10 @@ public class CardManager : MonoBehaviour {
         // Cleared before sending, so a second click cannot resend the same cards.
         CardDataManager.GetInstance().isOutOfLastCard = false;
         UIGame14Root.GetInstance().ejy(true);
-        eot(false);
+        SetPlayEnabled(false);
         SendPutCard();
 
-        eop();
+        ResetGroupColors();
     }
 
     /// <summary>
@@ -1388,7 +1388,7 @@ public class CardManager : MonoBehaviour {
     private void SendPutCard()
     {
         card = CardDataManager.GetInstance().GetSelectCard();
-        // A null result from emu sends nothing. The play button is already disabled at this point.
+        // A null result from GetSelectCard sends nothing. The play button is already disabled at this point.
         if (card == null)
         {
             return;
@@ -1414,16 +1414,16 @@ public class CardManager : MonoBehaviour {
         }
     }
 
-    public void eox(Transform a)
+    public void OnCardEnter(Transform card)
     {
         if (isHold)
         {
             // While dragging, a new card is raised. Re-entering a card already in the list lowers
             // only the last one added, so dragging back undoes the path.
-            if (!cardList.Contains(a))
+            if (!cardList.Contains(card))
             {
-                cardList.Add(a);
-                a.GetComponent<CardMove>().epb(true);
+                cardList.Add(card);
+                card.GetComponent<CardMove>().epb(true);
                 Debug.Log("111111111111");
             }
             else
@@ -1436,14 +1436,14 @@ public class CardManager : MonoBehaviour {
         }
     }
 
-    public void babz(Transform mig)
+    public void babz(Transform card)
     {
         if (isHold)
         {
-            if (!cardList.Contains(mig))
+            if (!cardList.Contains(card))
             {
-                cardList.Add(mig);
-                mig.GetComponent<CardMove>().epb(true);
+                cardList.Add(card);
+                card.GetComponent<CardMove>().epb(true);
                 Debug.Log("111111111111");
             }
             else
@@ -1456,37 +1456,37 @@ public class CardManager : MonoBehaviour {
         }
     }
 
-    public void baca(Transform mih)
+    public void baca(Transform card)
     {
         // Marks that the touch began on a card, so the next TouchPhase.Began in Update starts a
         // hold.
         isCard = true;
-        if (!cardList.Contains(mih))
+        if (!cardList.Contains(card))
         {
-            cardList.Add(mih);
-            mih.GetComponent<CardMove>().epb(true);
+            cardList.Add(card);
+            card.GetComponent<CardMove>().epb(true);
             Debug.Log("33333333333333");
         }
         else
         {
             // On tap, a card already in the list is removed without being lowered here.
             // CancelCardMove handles the movement.
-            cardList.Remove(mih);
+            cardList.Remove(card);
         }
     }
 
-    public void eoy(Transform a)
+    public void OnCardDown(Transform card)
     {
         isCard = true;
-        if (!cardList.Contains(a))
+        if (!cardList.Contains(card))
         {
-            cardList.Add(a);
-            a.GetComponent<CardMove>().epb(true);
+            cardList.Add(card);
+            card.GetComponent<CardMove>().epb(true);
             Debug.Log("33333333333333");
         }
         else
         {
-            cardList.Remove(a);
+            cardList.Remove(card);
         }
     }
 
@@ -1497,7 +1497,7 @@ public class CardManager : MonoBehaviour {
     /// Rebuilds the five combination buttons. Button index k serves enum value k+4: Straight 0,
     /// Flush 1, FullHouse 2, 4kind 3, SFlush 4.
     /// </summary>
-    public void eoq()
+    public void RefreshGroupButtons()
     {
 
         //重置组合牌按钮状态
@@ -1799,7 +1799,7 @@ public class CardManager : MonoBehaviour {
                 objButtonS[0].transform.Find("ImgBtn").GetComponent<Image>().color = new Color(255, 255, 255, 255);
                 break;
         }
-        eof();
+        RefreshPlayButton();
         CheckGroupClick();
     }
 
@@ -1811,7 +1811,7 @@ public class CardManager : MonoBehaviour {
     {
         if (CardDataManager.GetInstance().isClickBth)
         {
-            eop();
+            ResetGroupColors();
         }
         CardDataManager.GetInstance().isClickBth = false;
     }
@@ -1820,8 +1820,8 @@ public class CardManager : MonoBehaviour {
     {
         UpCard.Clear();
         CardDataManager.GetInstance().CancleAuto();
-        eop();
-        eot(false);
+        ResetGroupColors();
+        SetPlayEnabled(false);
         // Cleared before the search so MThanL reports only what this search finds. Hint is enabled
         // from it only on this player's turn.
         CardDataManager.GetInstance().MThanL = false;
@@ -1829,9 +1829,9 @@ public class CardManager : MonoBehaviour {
         CardDataManager.GetInstance().CancleAccessory();
         if (mySendCard)
         {
-            eou(CardDataManager.GetInstance().MThanL);
+            SetHintEnabled(CardDataManager.GetInstance().MThanL);
         }
-        eoq();
+        RefreshGroupButtons();
 
 
     }
@@ -1843,7 +1843,7 @@ public class CardManager : MonoBehaviour {
         Debug.Log("当前点击的类型为" + (int)copyType);
         UpCard.Clear();
         CardDataManager.GetInstance().ClearSelect();
-        // A compulsory card overrides any type-based hint, so els is used alone.
+        // A compulsory card overrides any type-based hint, so SetPTypeFlag is used alone.
         if (mustHaveCard == 0)
         {
             if (copyType == handCardType.zero)
@@ -1863,8 +1863,8 @@ public class CardManager : MonoBehaviour {
         {
             CardDataManager.GetInstance().SetPTypeFlag(mustHaveCard);
         }
-        eof();
-        eop();
+        RefreshPlayButton();
+        ResetGroupColors();
     }
     private void HideLastCards()
     {
@@ -1931,51 +1931,51 @@ public class CardManager : MonoBehaviour {
     /// <summary>
     /// Pass按钮状态
     /// </summary>
-    public void eov(bool a)
+    public void SetPassEnabled(bool enabled)
     {
         // Every button state is applied to both layouts, the plain and the S-suffixed set, which
         // are kept in sync throughout this class.
-        pass.transform.Find("Mask").gameObject.SetActive(!a);
-        pass.GetComponent<Button>().enabled = a;
+        pass.transform.Find("Mask").gameObject.SetActive(!enabled);
+        pass.GetComponent<Button>().enabled = enabled;
 
-        passS.transform.Find("Mask").gameObject.SetActive(!a);
-        passS.GetComponent<Button>().enabled = a;
+        passS.transform.Find("Mask").gameObject.SetActive(!enabled);
+        passS.GetComponent<Button>().enabled = enabled;
     }
 
     /// <summary>
     /// Pass按钮状态
     /// </summary>
-    public void babx(bool mif)
+    public void babx(bool enabled)
     {
-        pass.transform.Find("Mask").gameObject.SetActive(!mif);
-        pass.GetComponent<Button>().enabled = mif;
+        pass.transform.Find("Mask").gameObject.SetActive(!enabled);
+        pass.GetComponent<Button>().enabled = enabled;
 
-        passS.transform.Find("Mask").gameObject.SetActive(!mif);
-        passS.GetComponent<Button>().enabled = mif;
+        passS.transform.Find("Mask").gameObject.SetActive(!enabled);
+        passS.GetComponent<Button>().enabled = enabled;
     }
 
     /// <summary>
     /// 出牌按钮状态
     /// </summary>
-    public void eot(bool a)
+    public void SetPlayEnabled(bool enabled)
     {
-        play.transform.Find("Mask").gameObject.SetActive(!a);
-        play.GetComponent<Button>().enabled = a;
+        play.transform.Find("Mask").gameObject.SetActive(!enabled);
+        play.GetComponent<Button>().enabled = enabled;
 
-        playS.transform.Find("Mask").gameObject.SetActive(!a);
-        playS.GetComponent<Button>().enabled = a;
+        playS.transform.Find("Mask").gameObject.SetActive(!enabled);
+        playS.GetComponent<Button>().enabled = enabled;
     }
 
     /// <summary>
     /// 出牌按钮状态
     /// </summary>
-    public void babv(bool mid)
+    public void babv(bool enabled)
     {
-        play.transform.Find("Mask").gameObject.SetActive(!mid);
-        play.GetComponent<Button>().enabled = mid;
+        play.transform.Find("Mask").gameObject.SetActive(!enabled);
+        play.GetComponent<Button>().enabled = enabled;
 
-        playS.transform.Find("Mask").gameObject.SetActive(!mid);
-        playS.GetComponent<Button>().enabled = mid;
+        playS.transform.Find("Mask").gameObject.SetActive(!enabled);
+        playS.GetComponent<Button>().enabled = enabled;
     }
 
     public void babh()
@@ -1985,31 +1985,31 @@ public class CardManager : MonoBehaviour {
         // to beat the last play.
         if (CardDataManager.GetInstance().isOutOfLastCard && mySendCard)
         {
-            eot(true);
+            SetPlayEnabled(true);
         }
         else
         {
-            eot(false);
+            SetPlayEnabled(false);
         }
     }
 
-    public void eof()
+    public void RefreshPlayButton()
     {
         CardDataManager.GetInstance().OutOfLastCard(type, arrayT, mustHaveCard);
         if (CardDataManager.GetInstance().isOutOfLastCard && mySendCard)
         {
-            eot(true);
+            SetPlayEnabled(true);
         }
         else
         {
-            eot(false);
+            SetPlayEnabled(false);
         }
     }
 
     /// <summary>
     /// 重置牌组颜色
     /// </summary>
-    public void eop()
+    public void ResetGroupColors()
     {
         for (int i = 0; i < 5; i++)
         {
@@ -2056,7 +2056,7 @@ public class CardManager : MonoBehaviour {
             Debug.Log("取消牌之后 手或者鼠标滑到了牌的外面  把所有抬起的卡牌都放下了");
             CardDataManager.GetInstance().cardIndex.Clear();
             group.gameObject.SetActive(false);
-            eof();
+            RefreshPlayButton();
             return;
         }
         // Order matters: CancelUp resets, SetCardIndex loads the raised indices, and ResetIndex readies them before
@@ -2064,8 +2064,8 @@ public class CardManager : MonoBehaviour {
         CardDataManager.GetInstance().CancelUp();
         CardDataManager.GetInstance().SetCardIndex(UpCard);
         CardDataManager.GetInstance().ResetIndex();
-        eop();
-        eof();
+        ResetGroupColors();
+        RefreshPlayButton();
     }
     /// <summary>
     /// 再来一局 发牌状态
@@ -2081,8 +2081,8 @@ public class CardManager : MonoBehaviour {
         ResetHandCards(false, 13);
         dealCardNum = 0;
         CardDataManager.GetInstance().SortCard();
-        enl();
-        eoq();
+        ShowButtons();
+        RefreshGroupButtons();
     }
     /// <summary>
     /// 再来一局 发牌状态
@@ -2096,8 +2096,8 @@ public class CardManager : MonoBehaviour {
         ResetHandCards(false, 13);
         dealCardNum = 0;
         CardDataManager.GetInstance().SortCard();
-        enl();
-        eoq();
+        ShowButtons();
+        RefreshGroupButtons();
     }
 
     /// <summary>
@@ -2110,10 +2110,10 @@ public class CardManager : MonoBehaviour {
         mustHaveCard = 0;
         UpCard.Clear();
         HideLastCards();
-        enn(false, 13);
+        SetHandCardsActive(false, 13);
         // Returns all 13 cards to the deck spot so the next deal animates from there.
         ResetHandCards(true, 13);
-        eou(false);
+        SetHintEnabled(false);
         cardNormal.gameObject.SetActive(false);
         groupCard.gameObject.SetActive(false);
         ImgWait.SetActive(false);
@@ -2145,7 +2145,7 @@ public class CardManager : MonoBehaviour {
         mMustCardTitleS.SetActive(false);
         cardNumS.SetActive(false);
         // Only the S buttons are hidden here. The others are hidden by the lines above.
-        eom(false);
+        SetSButtonsActive(false);
         // Hides the six combination rows, matching the six bound in OnEnable.
         for (int i = 0; i < 6; i++)
         {
@@ -2157,16 +2157,16 @@ public class CardManager : MonoBehaviour {
     /// <summary>
     /// 重置一局的状态
     /// </summary>
-    public void enj()
+    public void ResetRound()
     {
         mySendCard = false;
         myCard.Clear();
         mustHaveCard = 0;
         UpCard.Clear();
         HideLastCards();
-        enn(false, 13);
+        SetHandCardsActive(false, 13);
         ResetHandCards(true, 13);
-        eou(false);
+        SetHintEnabled(false);
         cardNormal.gameObject.SetActive(false);
         groupCard.gameObject.SetActive(false);
         ImgWait.SetActive(false);
@@ -2197,7 +2197,7 @@ public class CardManager : MonoBehaviour {
         groupS.gameObject.SetActive(false);
         mMustCardTitleS.SetActive(false);
         cardNumS.SetActive(false);
-        eom(false);
+        SetSButtonsActive(false);
         for (int i = 0; i < 6; i++)
         {
             groupCard.GetChild(i).gameObject.SetActive(false);
@@ -2205,14 +2205,14 @@ public class CardManager : MonoBehaviour {
         }
     }
 
-    public void baai(int mgr)
+    public void baai(int num)
     {
-        myCardNum = mgr;
+        myCardNum = num;
     }
 
-    public void eng(int a)
+    public void SetMyCardNum(int num)
     {
-        myCardNum = a;
+        myCardNum = num;
     }
 
     /// <summary>
@@ -2221,29 +2221,29 @@ public class CardManager : MonoBehaviour {
     /// 也不允许选中任何牌
     /// 是你必须出的牌  则显示必出牌提示
     /// </summary>
-    /// <param name="a"></param>
-    /// <param name="b"></param>
-    /// <param name="c"></param>
-    /// <param name="d"></param>
-    public void eoj(bool a , int[] b ,enCTType c , int d)
+    /// <param name="canPass"></param>
+    /// <param name="lastCards"></param>
+    /// <param name="lastType"></param>
+    /// <param name="mustCard"></param>
+    public void StartMyTurn(bool canPass , int[] lastCards ,enCTType lastType , int mustCard)
     {
         arrowImgS.SetActive(true);
         arrowImg.SetActive(true);
         arrayT.Clear();
-        if (b != null)
+        if (lastCards != null)
         {
-            for (int i = 0; i < b.Length; i++)
+            for (int i = 0; i < lastCards.Length; i++)
             {
-                arrayT.Add(b[i]);
+                arrayT.Add(lastCards[i]);
             }
         }
-        type = (handCardType)c;
+        type = (handCardType)lastType;
         copyType = type;
-        if (d >= 0)
+        if (mustCard >= 0)
         {
             mMustCardTitle.SetActive(true);
             mMustCardTitleS.SetActive(true);
-            mustHaveCard = d;
+            mustHaveCard = mustCard;
             Debug.Log("上家发下来的牌是" + mustHaveCard);
             mustHaveCard = CardDataManager.GetInstance().TheStartOver(mustHaveCard);
             Debug.Log("转换后的mustHaveCard" + mustHaveCard);
@@ -2256,31 +2256,31 @@ public class CardManager : MonoBehaviour {
         {
             mustHaveCard = 0;
         }
-        eov(a);
+        SetPassEnabled(canPass);
         mySendCard = true;
-        eof();
+        RefreshPlayButton();
 
         ImgPass.SetActive(false);
         ImgPassS.SetActive(false);
 
-        if (c == enCTType.CT_INVALID)
+        if (lastType == enCTType.CT_INVALID)
         {
             CardDataManager.GetInstance().MThanL = true;
-            a = false;
+            canPass = false;
         }
         else
         {
             CardDataManager.GetInstance().MThanL = false;
-            a = true;
+            canPass = true;
         }
-        if (a)
+        if (canPass)
         {
             Debug.Log("进入Hit按钮判断 是否有牌能大于上家");
             FindHintCards(true);
             CardDataManager.GetInstance().CancleAccessory();
         }
 
-        eou(CardDataManager.GetInstance().MThanL);
+        SetHintEnabled(CardDataManager.GetInstance().MThanL);
         if (CardDataManager.GetInstance().MThanL)
         {
             Debug.Log("当前牌的状态下 有能大于上家的牌");

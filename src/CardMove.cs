@@ -31,21 +31,21 @@ public class CardMove : MonoBehaviour,IPointerDownHandler,IPointerEnterHandler
 
     public void OnPointerDown(PointerEventData eventData)
     {
-        UIGame14Root.GetInstance().cardManager.eoy(transform);
+        UIGame14Root.GetInstance().cardManager.OnCardDown(transform);
     }
 
     public void bace(PointerEventData eventData)
     {
-        UIGame14Root.GetInstance().cardManager.eoy(transform);
+        UIGame14Root.GetInstance().cardManager.OnCardDown(transform);
     }
 
     public void OnPointerEnter(PointerEventData eventData)
     {
-        UIGame14Root.GetInstance().cardManager.eox(transform);
+        UIGame14Root.GetInstance().cardManager.OnCardEnter(transform);
     }
 
     public void bacf(PointerEventData eventData)
     {
-        UIGame14Root.GetInstance().cardManager.eox(transform);
+        UIGame14Root.GetInstance().cardManager.OnCardEnter(transform);
     }
 }

@@ -179,7 +179,7 @@ public class UIGame14Root : MonoBehaviour
 		mChatButton.onClick.AddListener(OnChatClick);
 		mHistoryButton.onClick.AddListener(OnHistoryClick);
 		mNewMsgMark.SetActive(false);
-		cardManager.enj();
+		cardManager.ResetRound();
 		RefreshSeats();
 	}
 
@@ -472,7 +472,7 @@ public class UIGame14Root : MonoBehaviour
 		{
 			mWaitBetReply = false;
 			CreateChineseSpeeling(res.errmsg);
-			cardManager.eof();
+			cardManager.RefreshPlayButton();
 		}
 	}
 
@@ -491,11 +491,11 @@ public class UIGame14Root : MonoBehaviour
 		if (wasSeated && mMyChair < 0)
 		{
 			mPlaying = false;
-			cardManager.enj();
+			cardManager.ResetRound();
 		}
 		else if (!wasSeated && mMyChair >= 0 && !mPlaying)
 		{
-			cardManager.enq(true);
+			cardManager.ShowWait(true);
 		}
 	}
 
@@ -517,19 +517,19 @@ public class UIGame14Root : MonoBehaviour
 			// A deal: a fresh hand, or the hand of a round joined while it runs.
 			mPlaying = true;
 			mPendingResult = false;
-			cardManager.enj();
+			cardManager.ResetRound();
 			AddMove("*/" + RenteZo<LocManager>.GetInstance().GetText(Big2TextId.KEY_GAME14_MOVE_START));
 			if (mine != null)
 			{
-				cardManager.eng(mine.cardCount);
-				cardManager.eno(mine);
-				cardManager.enl();
-				cardManager.enh(true);
+				cardManager.SetMyCardNum(mine.cardCount);
+				cardManager.ShowHoleCards(mine);
+				cardManager.ShowButtons();
+				cardManager.ShowInGame(true);
 			}
 		}
 		if (mine != null)
 		{
-			cardManager.enf(RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo(), status);
+			cardManager.ShowMyInfo(RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo(), status);
 		}
 		if (status.actChair >= 0)
 		{
@@ -538,8 +538,8 @@ public class UIGame14Root : MonoBehaviour
 		ShowChairs(status);
 		if (status.isPlaying && mine != null && status.nowChair == mine.charId)
 		{
-			cardManager.eoj(status.canPass, status.lastCards, status.lastType, status.mustCard);
-			cardManager.eol(status.useTime, status.waitTime);
+			cardManager.StartMyTurn(status.canPass, status.lastCards, status.lastType, status.mustCard);
+			cardManager.ShowHeadCountdown(status.useTime, status.waitTime);
 		}
 	}
 
@@ -577,11 +577,11 @@ public class UIGame14Root : MonoBehaviour
 			if (played)
 			{
 				mWaitingLastCards = true;
-				cardManager.eny(true, actor.playCardList, actor.cardCount);
+				cardManager.ShowPlayedCards(true, actor.playCardList, actor.cardCount);
 			}
 			else
 			{
-				cardManager.enp(true);
+				cardManager.ShowPass(true);
 			}
 		}
 	}
@@ -632,7 +632,7 @@ public class UIGame14Root : MonoBehaviour
 			}
 			if (r.playerid == MyId())
 			{
-				cardManager.eoa((int)r.winJetton, (int)r.totalJetton);
+				cardManager.ShowWinJetton((int)r.winJetton, (int)r.totalJetton);
 			}
 		}
 		mPendingResult = true;
@@ -715,7 +715,7 @@ public class UIGame14Root : MonoBehaviour
 		}
 		if (res.body.playerid == MyId())
 		{
-			cardManager.eor(res.body.isEmoji, res.body.content, frames);
+			cardManager.ShowTalk(res.body.isEmoji, res.body.content, frames);
 			return;
 		}
 		for (int chair = 0; chair < CHAIR_COUNT; chair++)
