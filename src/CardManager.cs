@@ -1423,14 +1423,14 @@ public class CardManager : MonoBehaviour {
             if (!cardList.Contains(card))
             {
                 cardList.Add(card);
-                card.GetComponent<CardMove>().epb(true);
+                card.GetComponent<CardMove>().SetHighlight(true);
                 Debug.Log("111111111111");
             }
             else
             {
                 Debug.Log("2222222222222");
-                cardNormal.Find(cardList[cardList.Count - 1].name).GetComponent<CardMove>().epb(false);
-                cardNormalS.Find(cardList[cardList.Count - 1].name).GetComponent<CardMove>().epb(false);
+                cardNormal.Find(cardList[cardList.Count - 1].name).GetComponent<CardMove>().SetHighlight(false);
+                cardNormalS.Find(cardList[cardList.Count - 1].name).GetComponent<CardMove>().SetHighlight(false);
                 cardList.RemoveAt(cardList.Count - 1);
             }
         }
@@ -1443,14 +1443,14 @@ public class CardManager : MonoBehaviour {
             if (!cardList.Contains(card))
             {
                 cardList.Add(card);
-                card.GetComponent<CardMove>().epb(true);
+                card.GetComponent<CardMove>().SetHighlight(true);
                 Debug.Log("111111111111");
             }
             else
             {
                 Debug.Log("2222222222222");
-                cardNormal.Find(cardList[cardList.Count - 1].name).GetComponent<CardMove>().epb(false);
-                cardNormalS.Find(cardList[cardList.Count - 1].name).GetComponent<CardMove>().epb(false);
+                cardNormal.Find(cardList[cardList.Count - 1].name).GetComponent<CardMove>().SetHighlight(false);
+                cardNormalS.Find(cardList[cardList.Count - 1].name).GetComponent<CardMove>().SetHighlight(false);
                 cardList.RemoveAt(cardList.Count - 1);
             }
         }
@@ -1464,7 +1464,7 @@ public class CardManager : MonoBehaviour {
         if (!cardList.Contains(card))
         {
             cardList.Add(card);
-            card.GetComponent<CardMove>().epb(true);
+            card.GetComponent<CardMove>().SetHighlight(true);
             Debug.Log("33333333333333");
         }
         else
@@ -1481,7 +1481,7 @@ public class CardManager : MonoBehaviour {
         if (!cardList.Contains(card))
         {
             cardList.Add(card);
-            card.GetComponent<CardMove>().epb(true);
+            card.GetComponent<CardMove>().SetHighlight(true);
             Debug.Log("33333333333333");
         }
         else
@@ -2028,8 +2028,8 @@ public class CardManager : MonoBehaviour {
         //点击当前牌组抬起的时候
         for (int i = 0; i < cardList.Count; i++)
         {
-            cardNormal.Find(cardList[i].name).GetComponent<CardMove>().epb(false);
-            cardNormalS.Find(cardList[i].name).GetComponent<CardMove>().epb(false);
+            cardNormal.Find(cardList[i].name).GetComponent<CardMove>().SetHighlight(false);
+            cardNormalS.Find(cardList[i].name).GetComponent<CardMove>().SetHighlight(false);
             // A card toggles between resting height initYValue and raised height outYValue (34).
             // This compares exact float positions, so the tween must have finished before the next
             // toggle.

@@ -16,7 +16,7 @@ public class CardMove : MonoBehaviour,IPointerDownHandler,IPointerEnterHandler
         mask = transform.GetChild(0);
     }
 
-    public void epb(bool isSH) // isSelected highLight
+    public void SetHighlight(bool isSH) // isSelected highLight
     {
         // Lazily fetched because the highlight may be set before Start has run.
         if (mask == null) mask = transform.GetChild(0);
@@ -34,7 +34,7 @@ public class CardMove : MonoBehaviour,IPointerDownHandler,IPointerEnterHandler
         UIGame14Root.GetInstance().cardManager.OnCardDown(transform);
     }
 
-    public void bace(PointerEventData eventData)
+    public void OnPointerDownAlt(PointerEventData eventData)
     {
         UIGame14Root.GetInstance().cardManager.OnCardDown(transform);
     }
@@ -44,7 +44,7 @@ public class CardMove : MonoBehaviour,IPointerDownHandler,IPointerEnterHandler
         UIGame14Root.GetInstance().cardManager.OnCardEnter(transform);
     }
 
-    public void bacf(PointerEventData eventData)
+    public void OnPointerEnterAlt(PointerEventData eventData)
     {
         UIGame14Root.GetInstance().cardManager.OnCardEnter(transform);
     }

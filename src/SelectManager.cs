@@ -50,7 +50,7 @@ public class SelectManager : MonoBehaviour
         // Card objects must be named with an integer, or int.Parse throws and the card is never
         // highlighted.
         cardsInfoList.Add(int.Parse(card.name));
-        card.GetComponent<CardMove>().epb(true);
+        card.GetComponent<CardMove>().SetHighlight(true);
         Debug.Log("当前点击起来的卡组为" + cardList.Count);
         isMoveNow = true;
     }
@@ -58,7 +58,7 @@ public class SelectManager : MonoBehaviour
     {
         cardList.Add(card);
         cardsInfoList.Add(int.Parse(card.name));
-        card.GetComponent<CardMove>().epb(true);
+        card.GetComponent<CardMove>().SetHighlight(true);
         Debug.Log("当前点击起来的卡组为" + cardList.Count);
         isMoveNow = true;
     }
@@ -74,10 +74,10 @@ public class SelectManager : MonoBehaviour
         {
             cardList.Add(card);
             cardsInfoList.Add(int.Parse(card.name));
-            card.GetComponent<CardMove>().epb(true);
+            card.GetComponent<CardMove>().SetHighlight(true);
             return;
         }
-        cardList[cardList.Count - 1].GetComponent<CardMove>().epb(false);
+        cardList[cardList.Count - 1].GetComponent<CardMove>().SetHighlight(false);
         cardList.RemoveAt(cardList.Count - 1);
         cardsInfoList.RemoveAt(cardsInfoList.Count - 1);
         
@@ -90,10 +90,10 @@ public class SelectManager : MonoBehaviour
         {
             cardList.Add(card);
             cardsInfoList.Add(int.Parse(card.name));
-            card.GetComponent<CardMove>().epb(true);
+            card.GetComponent<CardMove>().SetHighlight(true);
             return;
         }
-        cardList[cardList.Count - 1].GetComponent<CardMove>().epb(false);
+        cardList[cardList.Count - 1].GetComponent<CardMove>().SetHighlight(false);
         cardList.RemoveAt(cardList.Count - 1);
         cardsInfoList.RemoveAt(cardsInfoList.Count - 1);
     }
@@ -114,12 +114,12 @@ public class SelectManager : MonoBehaviour
                 // Exact float comparison; a card that moved to 0.3 seconds' height and back must
                 // land exactly on commonHight to count as resting.
                 cardList[i].DOLocalMoveY(commonHight, 0.3f);
-                cardList[i].GetComponent<CardMove>().epb(false);
+                cardList[i].GetComponent<CardMove>().SetHighlight(false);
             }
             else
             {
                 cardList[i].DOLocalMoveY(SelectHight, 0.3f);
-                cardList[i].GetComponent<CardMove>().epb(false);
+                cardList[i].GetComponent<CardMove>().SetHighlight(false);
             }
         }
         
