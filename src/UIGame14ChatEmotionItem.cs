@@ -80,7 +80,7 @@ public class UIGame14ChatEmotionItem : MonoBehaviour
 		this.mItemButton.onClick.AddListener(new UnityAction(this.OnItemClicked));
 	}
 
-	public void zow(ChatEmojItem emoji, Sprite[] sprites)
+	public void UpdateSelfAlt(ChatEmojItem emoji, Sprite[] sprites)
 	{
 		string text = emoji.mEmojName;
 		Sprite sprite = null;
