@@ -936,7 +936,7 @@ public class CardManager : MonoBehaviour {
         ImgCoin.transform.Find("Image").localPosition = new Vector3(-(width / 2f - 4f), 0f, 0f);
         ImgCoin.transform.Find("ImgArrow").localPosition = new Vector3(-(width / 2f + 20f), 0f, 0f);
         Debug.Log("22222222222222222222222222222222222222");
-        ImgCoin.transform.DOLocalMoveY(40f, 1f).OnComplete(() => UIGame14Root.GetInstance().eju(jetton, stakes, false, true, null, oldJetton, false, 0.5f));
+        ImgCoin.transform.DOLocalMoveY(40f, 1f).OnComplete(() => UIGame14Root.GetInstance().RollCoinText(jetton, stakes, false, true, null, oldJetton, false, 0.5f));
 
         ImgCoinS.SetActive(show);
         myBetS.transform.localPosition = new Vector3(0f, 0f, 0f);
@@ -946,7 +946,7 @@ public class CardManager : MonoBehaviour {
         ImgCoinS.GetComponent<RectTransform>().sizeDelta = new Vector2(widthS + 60f, 25f);
         ImgCoinS.transform.Find("Image").localPosition = new Vector3(-(widthS / 2f - 4f), 0f, 0f);
         ImgCoinS.transform.Find("ImgArrow").localPosition = new Vector3(-(widthS / 2f + 20f), 0f, 0f);
-        ImgCoinS.transform.DOLocalMoveY(40f, 1f).OnComplete(() => UIGame14Root.GetInstance().eju(jetton, stakesS, false, true, null, oldJetton, false, 0.5f));
+        ImgCoinS.transform.DOLocalMoveY(40f, 1f).OnComplete(() => UIGame14Root.GetInstance().RollCoinText(jetton, stakesS, false, true, null, oldJetton, false, 0.5f));
     }
     /// <summary>
     /// 操作一手牌要出牌 或者 第一次收到自己出牌的消息
@@ -1257,7 +1257,7 @@ public class CardManager : MonoBehaviour {
     /// </summary>
     private static void OnLastCardsShown()
     {
-        UIGame14Root.GetInstance().eid();
+        UIGame14Root.GetInstance().OnLastCardsShown();
     }
 
     /// <summary>
@@ -1375,7 +1375,7 @@ public class CardManager : MonoBehaviour {
         groupS.gameObject.SetActive(false);
         // Cleared before sending, so a second click cannot resend the same cards.
         CardDataManager.GetInstance().isOutOfLastCard = false;
-        UIGame14Root.GetInstance().ejy(true);
+        UIGame14Root.GetInstance().SetWaitBetReply(true);
         SetPlayEnabled(false);
         SendPutCard();
 

@@ -264,7 +264,7 @@ public class UIGame14Root : MonoBehaviour
 	/// <summary>
 	/// The player played: the server's answer is awaited.
 	/// </summary>
-	public void ejy(bool wait)
+	public void SetWaitBetReply(bool wait)
 	{
 		mWaitBetReply = wait;
 	}
@@ -272,7 +272,7 @@ public class UIGame14Root : MonoBehaviour
 	/// <summary>
 	/// The player's played cards have landed; a round they ended shows its result now.
 	/// </summary>
-	public void eid()
+	public void OnLastCardsShown()
 	{
 		mWaitingLastCards = false;
 		if (mPendingResult)
@@ -284,7 +284,7 @@ public class UIGame14Root : MonoBehaviour
 	/// <summary>
 	/// Counts text up or down from fromCoin to coin over duration seconds (at once when not rolling).
 	/// </summary>
-	public void eju(long coin, Text text, bool shortForm, bool rolling, TweenCallback onComplete, long fromCoin, bool signed, float duration)
+	public void RollCoinText(long coin, Text text, bool shortForm, bool rolling, TweenCallback onComplete, long fromCoin, bool signed, float duration)
 	{
 		if (!rolling)
 		{
