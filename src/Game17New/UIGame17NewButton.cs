@@ -71,7 +71,7 @@ namespace Game17New
         {
             SoundManager.GetInstance().Play_SE_ByEnum<EffectTypeId>(EffectTypeId.FIVEDRAGON_CLICK);
             ShowMenuTable(false);
-            UIGame17NewRoot.Instance.jar();
+            UIGame17NewRoot.Instance.RequestExit();
         }
 
         private void OnMenuClick()
@@ -771,7 +771,7 @@ namespace Game17New
 
         private void OnSpinClick()
         {
-            UIGame17NewRoot.Instance.jax();
+            UIGame17NewRoot.Instance.OnClickSpin();
         }
 
         #endregion
@@ -816,7 +816,7 @@ namespace Game17New
             if (UIGame17NewRoot.Instance.IsInMainGame())
             {
                 SoundManager.GetInstance().Play_SE_ByEnum<EffectTypeId>(EffectTypeId.FIVEDRAGON_CLICK);
-                UIGame17NewRoot.Instance.jax();
+                UIGame17NewRoot.Instance.OnClickSpin();
             }
         }
         #endregion

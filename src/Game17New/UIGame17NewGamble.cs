@@ -534,7 +534,7 @@ namespace Game17New
 		private void SelectCard(jh selection)
 		{
 			RenteZo<SoundManager>.GetInstance().Play_SE_ByEnum<be>(be.FIVEDRAGON_CLICK);
-			UIGame17NewRoot.Instance.jah(selection);
+			UIGame17NewRoot.Instance.SendGambleGuess(selection);
 		}
 
 		private void OnHeiClickV()
@@ -711,7 +711,7 @@ namespace Game17New
 
 		/// <summary>
 		/// Both Leave buttons use this one handler. Depending on the root's ixg state it calls
-		/// either jai, the same call the idle timeout makes, or jar.
+		/// either jai, the same call the idle timeout makes, or RequestExit.
 		/// </summary>
 		private void OnLeaveClick()
 		{
@@ -722,7 +722,7 @@ namespace Game17New
 			}
 			else
 			{
-				UIGame17NewRoot.Instance.jar();
+				UIGame17NewRoot.Instance.RequestExit();
 			}
 		}
 

@@ -12,7 +12,7 @@ namespace Game17New
     using be = FiveDragonNewSoundId;
     internal sealed partial class UIGame17NewRoot : MonoBehaviour
     {
-        private void bguv(int seq, System.Object data)
+        private void OnRestSeatCallBackCopy(int seq, System.Object data)
         {
             global::ClientProto.SC_CMD_ROOM_ENTER_body enterBody = global::RenteZo<global::LobbyManager>.GetInstance().GetRoomEnterBody();
             if (enterBody == null)
@@ -24,7 +24,7 @@ namespace Game17New
                 global::ClientProto.FixRoomInfo roomInfo = enterBody.roomInfo;
                 global::Dragons5Proto.TableInfo tableInfo = global::UnityEngine.JsonUtility.FromJson<global::Dragons5Proto.TableInfo>(roomInfo.fixRoomPrivate);
                 // On reconnect, a nonzero logicSeq equal to the local one means the client already
-                // holds this table state, so ixz is skipped; a logicSeq of 0 never counts as a
+                // holds this table state, so InitFromRoomInfo is skipped; a logicSeq of 0 never counts as a
                 // match.
                 if (tableInfo.logicSeq != 0 && tableInfo.logicSeq == this._getCurSeqID())
                 {
@@ -43,12 +43,12 @@ namespace Game17New
         private static UIGame17NewRoot _instance = null;
 
         [System.Runtime.CompilerServices.SpecialName]
-        internal bool ixq()
+        internal bool IsGambleOpen()
         {
             return this._bOpenGamble;
         }
 
-        internal void bgxn()
+        internal void OnClickSpinCopy()
         {
             // One button acts by reel state: idle in the common game starts a spin, while
             // scrolling it stops the reels, at scroll end it skips ahead, and at settlement it
@@ -72,7 +72,7 @@ namespace Game17New
                     this.m_ScrollWhirlScpV.Click2SuspendAction();
                 }
 
-                // Stopping the reels also calls jam, only when ixg() holds.
+                // Stopping the reels also calls SendSetAutoTimes, only when isMyPlay() holds.
                 if (this.isMyPlay())
                 {
                     this.SendSetAutoTimes();
@@ -114,7 +114,7 @@ namespace Game17New
             }
         }
 
-        private void iyo(global::Dragons5Proto.SC_SUBS_GAMBLE_SELECT_START msg)
+        private void OnGambleStart(global::Dragons5Proto.SC_SUBS_GAMBLE_SELECT_START msg)
         {
             this._StopAllSpecialReward();
             this.m_PlayerInfoScp.ReduceChips(msg.GambleAmount);
@@ -122,8 +122,8 @@ namespace Game17New
             this.PauseAuto();
             if (((UnityEngine.Object)this.m_GambleScp) != ((UnityEngine.Object)null))
             {
-                // The gamble amount is shown in units of ixs(), with the two higher tiers at two
-                // and four times that value. Example: amount 1000 with ixs() of 10 gives 100, 200
+                // The gamble amount is shown in units of getRoomType(), with the two higher tiers at two
+                // and four times that value. Example: amount 1000 with getRoomType() of 10 gives 100, 200
                 // and 400.
                 Int64 baseCoin = Game17NewDefine.ConvertToLong(msg.GambleAmount / this.getRoomType());
                 this.m_GambleScp.SetAmount(baseCoin);
@@ -131,15 +131,15 @@ namespace Game17New
                 this.m_GambleScp.SetSuitToWin(baseCoin * 4);
                 this.m_GambleScp.SetHistory(msg.cardHistory);
             }
-            // Kept for jah, which refuses to send a guess when this is zero or below, and for
-            // bgvh, which shows it as a win.
+            // Kept for SendGambleGuess, which refuses to send a guess when this is zero or below, and for
+            // ShowGambleAmount, which shows it as a win.
             this._lGambleAmount = msg.GambleAmount;
         }
 
-        private void bgvs(bool isTrigger)
+        private void StartFreeGameTriggerCopy(bool isTrigger)
         {
-            // A running trigger coroutine is stopped first so only one runs at a time; bgvt and
-            // iyy follow the same rule.
+            // A running trigger coroutine is stopped first so only one runs at a time; StartGambleLeaveCopy and
+            // BeginJackpotWin follow the same rule.
             if (this._freeGameTriggerCor != null)
             {
                 this.StopCoroutine(this._freeGameTriggerCor);
@@ -147,7 +147,7 @@ namespace Game17New
             this._freeGameTriggerCor = this.StartCoroutine(this.izm(isTrigger));
         }
 
-        internal void jbj(int value)
+        internal void ShowFrameAniCell(int value)
         {
             if ((UnityEngine.Object)this.m_FrameAniScp != (UnityEngine.Object)null)
             {
@@ -159,7 +159,7 @@ namespace Game17New
             }
         }
 
-        internal void jab()
+        internal void SendJackpotTurnOver()
         {
             if (!this._bIsMyPlayNow)
             {
@@ -173,7 +173,7 @@ namespace Game17New
             this._increaseSeqID();
         }
 
-        private void bgwn()
+        private void HideTitleAnim()
         {
             if ((UnityEngine.Object)this.m_FrameAniScp != (UnityEngine.Object)null)
             {
@@ -190,7 +190,7 @@ namespace Game17New
         {
         }
 
-        private void bgvt()
+        private void StartGambleLeaveCopy()
         {
             if (this._gambleLeaveCor != null)
             {
@@ -199,7 +199,7 @@ namespace Game17New
             this._gambleLeaveCor = this.StartCoroutine(this.RunFreeGame());
         }
 
-        internal void jah(jh suit)
+        internal void SendGambleGuess(jh suit)
         {
             if (!this._bIsMyPlayNow)
             {
@@ -220,7 +220,7 @@ namespace Game17New
             this._increaseSeqID();
         }
 
-        internal void jav(int value, char sign)
+        internal void SetLianhuaValue(int value, char sign)
         {
             UnityEngine.Sprite signSprite = null;
             // Only '+' and 'x' or 'X' have a sign sprite; any other char hides the sign in both
@@ -260,18 +260,18 @@ namespace Game17New
             this.m_GameTextScp._SetWinRedEnvelope(value);
         }
 
-        internal void bgxd()
+        internal void RestoreButtonStateCopy()
         {
             this.m_GameButtonScp.ShowAutoSelect(true);
             this.m_GameButtonScp.SetBetState(this._bIsMyPlayNow, this._bIsWhirlingNow, this._bIsTurbo, this._bIsAuto, this._iAutoTimes, false);
-            // A nonzero auto count after the buttons are restored calls izl(false).
+            // A nonzero auto count after the buttons are restored calls ResumeAuto(false).
             if (_iAutoTimes > 0)
             {
                 this.ResumeAuto(false);
             }
         }
 
-        private System.String[,] bgvx(global::Dragons5Proto.SymbolList[] symbolLists)
+        private System.String[,] BuildSymbolGridCopy(global::Dragons5Proto.SymbolList[] symbolLists)
         {
             if (symbolLists == null)
             {
@@ -302,7 +302,7 @@ namespace Game17New
             return grid;
         }
 
-        internal bool bgxp()
+        internal bool CanChangeBetCopy()
         {
             bool canSpin = false;
             // Manual spin is refused in auto mode and allowed only from the initial or common game
@@ -325,12 +325,12 @@ namespace Game17New
             return canSpin;
         }
 
-        internal void bgxt()
+        internal void CloseRuleWindowCopy()
         {
             if ((UnityEngine.Object)this.m_RuleRoot != (UnityEngine.Object)null)
             {
                 global::UIManager.ScratchClosePage(global::GameUtility.Game.FiveDragonNew, global::UIManager.ScratchPageName.RulePage, 0);
-                // The reference is dropped after closing so jbc builds a new rule page next time.
+                // The reference is dropped after closing so OpenRulePage builds a new rule page next time.
                 this.m_RuleRoot = null;
             }
         }
@@ -342,12 +342,12 @@ namespace Game17New
         }
 
         [System.Runtime.CompilerServices.SpecialName]
-        internal float bguf()
+        internal float GetTotalBet()
         {
             return this._iBetCount * this._iLineCount;
         }
 
-        internal void jar()
+        internal void RequestExit()
         {
             if (this.isMyPlay())
             {
@@ -370,32 +370,32 @@ namespace Game17New
             global::UIMessageBoxPage messageBox = this._gTuichuBox.GetComponent<global::UIMessageBoxPage>();
             if ((UnityEngine.Object)messageBox != (UnityEngine.Object)null)
             {
-                messageBox.SetMsgBox(global::enMessageBoxType.enMessageBoxType_OKCANCEL, global::RenteZo<global::LocManager>.GetInstance().GetText(global::GeneralTextId.KEY_NOTICE_TITLE), global::RenteZo<global::LocManager>.GetInstance().GetText(global::GeneralTextId.KEY_BACKPAGE_BACK_MAKESURE), new global::enMessageBoxCallBack(this.bgyi));
+                messageBox.SetMsgBox(global::enMessageBoxType.enMessageBoxType_OKCANCEL, global::RenteZo<global::LocManager>.GetInstance().GetText(global::GeneralTextId.KEY_NOTICE_TITLE), global::RenteZo<global::LocManager>.GetInstance().GetText(global::GeneralTextId.KEY_BACKPAGE_BACK_MAKESURE), new global::enMessageBoxCallBack(this.OnExitBoxResult));
             }
 
         }
 
         [System.Runtime.CompilerServices.SpecialName]
-        private void bgtw(string value)
+        private void SetSelectDragonNameCopy(string value)
         {
             this.asp = value;
         }
 
         [System.Runtime.CompilerServices.SpecialName]
-        private void ixl(string value)
+        private void SetSelectDragonName(string value)
         {
             this.asp = value;
         }
 
-        private void ixx(UIWhirlScp.DisplayDirection state)
+        private void OnWhirlChange(UIWhirlScp.DisplayDirection state)
         {
         }
 
-        private void bguj(UIWhirlScp.DisplayDirection state)
+        private void OnWhirlChangeCopy(UIWhirlScp.DisplayDirection state)
         {
         }
 
-        private void iyp(global::Dragons5Proto.SC_SUBS_GAMBLE_SELECT msg)
+        private void OnGambleSelectResult(global::Dragons5Proto.SC_SUBS_GAMBLE_SELECT msg)
         {
             if ((UnityEngine.Object)this.m_GambleScp != (UnityEngine.Object)null)
             {
@@ -412,9 +412,9 @@ namespace Game17New
             this._lGambleAmount = msg.GambleAmount;
         }
 
-        private void bgyi(global::enMessageBoxCallBackEvent result)
+        private void OnExitBoxResult(global::enMessageBoxCallBackEvent result)
         {
-            // Only OK goes on to jae; any other result closes the prompt and forgets it.
+            // Only OK goes on to BackToLobby; any other result closes the prompt and forgets it.
             if (result == global::enMessageBoxCallBackEvent.OK)
             {
                 this.BackToLobby();
@@ -426,7 +426,7 @@ namespace Game17New
             }
         }
 
-        private void bgva(global::Dragons5Proto.SC_SUBS_GAME_JACKPOT_TURNOVER_DRAGON msg)
+        private void OnTurnOverDragon(global::Dragons5Proto.SC_SUBS_GAME_JACKPOT_TURNOVER_DRAGON msg)
         {
             this.m_JackpotScp.TurnCard(msg.posX, msg.dragonSeqIndex, msg.dragon);
             this.m_PlayerInfoScp.SetServerChips(msg.curJetton);
@@ -454,7 +454,7 @@ namespace Game17New
         private float _fLocalResendOrRecetStartTime = -1f;
         private int lineNume = 1;
 
-        private bool bguu(int seq)
+        private bool ProcessNeedRevertGameCopy(int seq)
         {
             // Accepts the incoming seq only when it equals the stored one or runs one or two
             // ahead. Example: stored 10 accepts seq 10, 11 or 12 and rejects 9 or 13.
@@ -462,8 +462,8 @@ namespace Game17New
             if (this._getCurSeqID() != seq && this._getCurSeqID() != seq - 1 && this._getCurSeqID() != seq - 2)
             {
                 UnityEngine.Debug.LogError(("ProcessNeedRevertGame:" + seq + ":" + this._getCurSeqID()));
-                // On a mismatch the stored seq is set to -1, mz.byr is given a time two seconds
-                // from now and mz.bzi is called; true tells the caller not to apply the message.
+                // On a mismatch the stored seq is set to -1, NetManager.SetLastSendHeartBeatTime is given a time two seconds
+                // from now and NetManager.SendRevertGame is called; true tells the caller not to apply the message.
                 this._setCurSeqID(-1);
                 global::NetManager.SetLastSendHeartBeatTime(UnityEngine.Time.realtimeSinceStartup + 2f);
                 global::NetManager.SendRevertGame();
@@ -479,13 +479,13 @@ namespace Game17New
         {
         }
         [System.Runtime.CompilerServices.SpecialName]
-        internal int ixr()
+        internal int GetLineCount()
         {
             return this._iLineCount;
         }
 
 
-        private System.Collections.IEnumerator bgwf(long totalWin, long winScore)
+        private System.Collections.IEnumerator RunJackpotWin(long totalWin, long winScore)
         {
             return new UIGame17NewRoot.JackpotWinRoutine
             {
@@ -497,7 +497,7 @@ namespace Game17New
 
         public UIGame17NewRoot() { }
 
-        internal void jbm(int[][] positions)
+        internal void OnRedBagFly(int[][] positions)
         {
             if ((UnityEngine.Object)this.m_FrameAniScp != (UnityEngine.Object)null)
             {
@@ -510,19 +510,19 @@ namespace Game17New
             global::RenteZo<global::SoundManager>.GetInstance().Play_SE_ByEnum<be>(be.FIVEDRAGON_WIN_REDBAG_FREEGAME);
         }
 
-        private void bgvc(global::Dragons5Proto.SC_SUBS_LEAVE msg)
+        private void OnPlayerLeave(global::Dragons5Proto.SC_SUBS_LEAVE msg)
         {
             // A leave message for some other player only resets the seat display and the bet and
             // line text, and returns.
             if (msg.levelPlayerId.CompareTo(global::RenteZo<global::LoginManager>.GetInstance().GetAccountBaseInfo().id) != 0)
             {
-                this.izf(jk.enPlayerState_Init, System.String.Empty);
+                this.SetPlayerStatus(jk.enPlayerState_Init, System.String.Empty);
                 this.m_GameTextScp._SetCurWinTotalScore(0);
                 this.m_GameTextScp._SetCenterTotalCredit(0);
                 this.SetMyPlayNow(true);
                 return;
             }
-            // For the local player any exit prompt and the page held by mn.sm are closed first,
+            // For the local player any exit prompt and the page held by UIManager.NetTipsPage_PATH are closed first,
             // whatever the result.
             global::UIManager.HidePage(global::UIManager.MessageBoxPagePath);
             this._gTuichuBox = null;
@@ -545,7 +545,7 @@ namespace Game17New
                         return;
                     }
                 }
-                // bMustOut leaves at once through iya; otherwise the leave is deferred in the same
+                // bMustOut leaves at once through ExitToHome; otherwise the leave is deferred in the same
                 // way as a running scroll.
                 if (msg.bMustOut)
                 {
@@ -562,7 +562,7 @@ namespace Game17New
             }
         }
         
-        internal void jbc()
+        internal void OpenRulePageCopy()
         {
             if ((UnityEngine.Object)this.m_RuleRoot != (UnityEngine.Object)null)
             {
@@ -584,7 +584,7 @@ namespace Game17New
             this._bKnickFromServerForGetoutAfterScroll = false;
             this.m_GameButtonScp.MyStart();
             this.m_GameButtonScp.onAutoClickCheck = new System.Func<bool>(this.IsAutoOn);
-            this.m_GameButtonScp.onTurboClick = new System.Action(this.jbq);
+            this.m_GameButtonScp.onTurboClick = new System.Action(this.ToggleTurbo);
             this.m_GameButtonScp.onAutoSelectClick = new System.Action<int>(this.ApplyAutoTimes);
             this.m_ScrollWhirlScp.MyStart();
             this.m_ScrollWhirlScpV.MyStart();
@@ -593,20 +593,20 @@ namespace Game17New
             {
                 this.m_ScrollWhirlScp.onScrollStatusChangeEvent += new UIGame17NewScrollWhirlScp.ScrollStatusChangeDelegate(this.OnScrollStatusChanged);
                 this.m_ScrollWhirlScp.onScrollWinEvent += new UIGame17NewScrollWhirlScp.ScrollWinDelegate(this.OnScrollWin);
-                this.m_ScrollWhirlScp.onRedBagFlyEvent += new UIGame17NewScrollWhirlScp.RedBagFlyDelegate(this.jbm);
+                this.m_ScrollWhirlScp.onRedBagFlyEvent += new UIGame17NewScrollWhirlScp.RedBagFlyDelegate(this.OnRedBagFly);
                 this.m_ScrollWhirlScp.onPlayRechargedEvent += new UIGame17NewScrollWhirlScp.RechargedAniDelegate(this.jbn);
                 this.m_ScrollWhirlScp.onPlayScrollAniEvent += new UIGame17NewScrollWhirlScp.PlayScrollAniDelegate(this._ProcessScrollAniPlay);
                 this.m_ScrollWhirlScp.onPlaySound += new UIGame17NewScrollWhirlScp.PlaySoundDelegate(this._playTongleSounds);
                 this.m_ScrollWhirlScp.onPlayLianhuaEvent += new System.Action<bool>(this.ShowLianhua);
-                this.m_ScrollWhirlScp.onSetLianhuaValueEvent += new System.Action<int, char>(this.jav);
+                this.m_ScrollWhirlScp.onSetLianhuaValueEvent += new System.Action<int, char>(this.SetLianhuaValue);
                 this.m_ScrollWhirlScp.onStopFrameAniEvent += new System.Action(this.playTitleAnim);
             }
             if ((UnityEngine.Object)this.m_ScrollWhirlScpV != (UnityEngine.Object)null)
             {
                 this.m_ScrollWhirlScpV.onPlayScrollAniEvent += new UIGame17NewScrollWhirlScp.PlayScrollAniDelegate(this.playVerticalWhirlScrollAnimation);
             }
-            // The lobby list is cleared before events 9 and 14 are registered, and ixz runs only
-            // after jbd.
+            // The lobby list is cleared before events 9 and 14 are registered, and InitFromRoomInfo runs only
+            // after eventCloseRuleWindow.
             global::RenteZo<global::LobbyManager>.GetInstance().GetBroadcastQueue().Clear();
             global::RenteZo<global::GlobalEventNotify>.GetInstance().AddListener(9, new global::GlobalEventCallback(this._onGameLogicEvent));
             global::RenteZo<global::GlobalEventNotify>.GetInstance().AddListener(14, new global::GlobalEventCallback(this.OnRestSeatCallBack));
@@ -615,7 +615,7 @@ namespace Game17New
             this.m_GameTextScp._ShowUITestInfo(System.String.Empty);
             if ((UnityEngine.Object)this.m_WhrilScp != (UnityEngine.Object)null)
             {
-                this.m_WhrilScp.onWhirlChange += new UIWhirlScp.ChangeEvent(this.ixx);
+                this.m_WhrilScp.onWhirlChange += new UIWhirlScp.ChangeEvent(this.OnWhirlChange);
             }
         }
 
@@ -623,7 +623,7 @@ namespace Game17New
         {
         }
 
-        private void bgun()
+        private void UpdateCopy()
         {
             // The next auto or free spin fires only after its scheduled time, while the reels are
             // not whirling and no request is pending (deadline at -1).
@@ -651,7 +651,7 @@ namespace Game17New
             }
 
             // Jackpot pools are refreshed on Time.time, which stops with the time scale, unlike
-            // the realtimeSinceStartup timers above; the interval is og.bvc, the same value used
+            // the realtimeSinceStartup timers above; the interval is Game17NewDefine.UPDATE_JACKPOT_POOL_GAP, the same value used
             // for the spin deadline.
             if (this._fUpdateJackpotPoolTime < UnityEngine.Time.time)
             {
@@ -679,11 +679,11 @@ namespace Game17New
             // The Escape key takes the same path as the exit button.
             if (UnityEngine.Input.GetKeyDown(KeyCode.Escape))
             {
-                this.jar();
+                this.RequestExit();
             }
         }
 
-        internal void jbh()
+        internal void CloseGamblePage()
         {
             if ((UnityEngine.Object)this.m_GambleRoot != (UnityEngine.Object)null)
             {
@@ -694,7 +694,7 @@ namespace Game17New
             }
         }
 
-        internal void bgxk(bool showNow)
+        internal void ShowLianhuaCopy(bool showNow)
         {
             UnityEngine.Debug.Log("---------------SHow lian hua --------------------");
             // Returns only when both roots are missing; with both already shown nothing is redone.
@@ -747,20 +747,20 @@ namespace Game17New
             }
         }
 
-        private void iyy(long totalWin, long winScore)
+        private void BeginJackpotWin(long totalWin, long winScore)
         {
             if (this._jackpotWinCor != null)
             {
                 this.StopCoroutine(this._jackpotWinCor);
             }
-            this._jackpotWinCor = this.StartCoroutine(this.bgwf(totalWin, winScore));
+            this._jackpotWinCor = this.StartCoroutine(this.RunJackpotWin(totalWin, winScore));
         }
 
-        private int bguh()
+        private int GetLogicSeqID()
         {
             return this._getCurSeqID();
         }
-        internal void bgyc(int[][] positions)
+        internal void OnRedBagFlyCopy(int[][] positions)
         {
             if ((UnityEngine.Object)this.m_FrameAniScp != (UnityEngine.Object)null)
             {
@@ -773,15 +773,15 @@ namespace Game17New
             global::RenteZo<global::SoundManager>.GetInstance().Play_SE_ByEnum<global::FiveDragonNewSoundId>(global::FiveDragonNewSoundId.FIVEDRAGON_WIN_REDBAG_FREEGAME);
         }
 
-        private void iza()
+        private void EnterSmallGameStateCopy()
         {
             this._setGameState(jj.enGameState_In_SmallGame);
             this._updateAutoSpinText(false);
         }
 
-        private bool iye(int seq)
+        private bool ProcessNeedRevertGame(int seq)
         {
-            // Same window as bguu: the stored seq must equal seq, seq - 1 or seq - 2.
+            // Same window as ProcessNeedRevertGameCopy: the stored seq must equal seq, seq - 1 or seq - 2.
             UnityEngine.Debug.LogError(("ISEQ:" + seq + ":" + this._getCurSeqID()));
             if (this._getCurSeqID() != seq && this._getCurSeqID() != seq - 1 && this._getCurSeqID() != seq - 2)
             {
@@ -797,9 +797,9 @@ namespace Game17New
             return false;
         }
 
-        internal void jax()
+        internal void OnClickSpin()
         {
-            // Same dispatch as bgxn: spin when idle in the common game, otherwise stop, skip or
+            // Same dispatch as OnClickSpinCopy: spin when idle in the common game, otherwise stop, skip or
             // settle by reel state.
             if ((int)this.m_ScrollWhirlScp.CurStatus == 0 && this.CurGameStatus == jj.enGameState_In_CommonGame)
             {
@@ -861,12 +861,12 @@ namespace Game17New
             }
         }
 
-        internal bool bgxr()
+        internal bool IsHallRoomCopy()
         {
             return true;
         }
 
-        private void bgux(global::Dragons5Proto.SC_SUBS_GAME_SMALLGAME_START msg, bool isReconnect)
+        private void OnFreeGameStart(global::Dragons5Proto.SC_SUBS_GAME_SMALLGAME_START msg, bool isReconnect)
         {
             this.m_GameButtonScp.HideBetMenuH();
             this.m_PlayerInfoScp.SetServerChips(msg.curJetton);
@@ -893,7 +893,7 @@ namespace Game17New
             // passed to both reel views.
             if (msg.RedEnvelopeTimes > 1)
             {
-                this.jav(msg.RedEnvelopeTimes, '+');
+                this.SetLianhuaValue(msg.RedEnvelopeTimes, '+');
             }
 
             if ((UnityEngine.Object)this.m_FreeLianhuaRoot != (UnityEngine.Object)null)
@@ -927,7 +927,7 @@ namespace Game17New
             this._bOpenGamble = msg.bOpenGamble;
 
             // Builds a text record per winning line; odds are winScore times SelectMultiplier and
-            // the win adds the ixt() bet factor. Example: winScore 5, multiplier 2 and ixt() of 3
+            // the win adds the _ProcessGetBetValueByPoint() bet factor. Example: winScore 5, multiplier 2 and _ProcessGetBetValueByPoint() of 3
             // give odds 10 and a win of 30.
             if (msg.winPayLineInfo != null)
             {
@@ -950,12 +950,12 @@ namespace Game17New
             }
         }
 
-        private void bgvh()
+        private void ShowGambleAmountCopy()
         {
             this.OnScrollWin(this._lGambleAmount, this._lGambleAmount);
         }
 
-        private void bguz(global::Dragons5Proto.SC_SUBS_GAME_START_JACKPOT msg)
+        private void OnJackpotStartCopy(global::Dragons5Proto.SC_SUBS_GAME_START_JACKPOT msg)
         {
             // A jackpot start without a dragon sequence is ignored and the game state stays as it
             // was.
@@ -968,7 +968,7 @@ namespace Game17New
             this._setGameState(jj.enGameState_In_TURNOVER_DRAGON);
             this.m_JackpotScp.SetJackpotValues(msg.showDragonSeq);
         }
-        internal bool bgwp()
+        internal bool RequestSpinCopy()
         {
             if (!this._bIsMyPlayNow)
             {
@@ -986,13 +986,13 @@ namespace Game17New
             {
                 return false;
             }
-            // The cost of one spin is bet times lines times ixs(). Example: bet 0.5 and 30 lines
-            // with ixs() of 10 need 150.
+            // The cost of one spin is bet times lines times getRoomType(). Example: bet 0.5 and 30 lines
+            // with getRoomType() of 10 need 150.
             if (!this.m_PlayerInfoScp.HasEnoughChips(System.Convert.ToInt64((this._iBetCount * this._iLineCount) * this.getRoomType())))
             {
                 if (this._bIsAuto)
                 {
-                    // Running short of coins during auto play calls jao before the shortage tip is
+                    // Running short of coins during auto play calls ResetAutoButtons before the shortage tip is
                     // shown.
                     this.ResetAutoButtons();
                 }
@@ -1029,14 +1029,14 @@ namespace Game17New
             global::UIManager.SendGameMessage(global::ServerCmd.CMD_GAME_MESSAGE, this._getGameId(), subCmd, json);
             this._increaseSeqID();
 
-            // Starts the wait deadline for the server reply; bgun holds back the next auto or free
+            // Starts the wait deadline for the server reply; Update holds back the next auto or free
             // spin while this value is not -1.
             this._fLocalResendOrRecetStartTime = UnityEngine.Time.realtimeSinceStartup + Game17NewDefine.UPDATE_JACKPOT_POOL_GAP;
 
             return true;
         }
 
-        private void izf(jk state, string content)
+        private void SetPlayerStatus(jk state, string content)
         {
             // Uses Unity's object test, so a destroyed player info view also stops the update.
             if (!(bool)(UnityEngine.Object)m_PlayerInfoScp)
@@ -1084,7 +1084,7 @@ namespace Game17New
             }
         }
 
-        private void jbq()
+        private void ToggleTurbo()
         {
             this._bIsTurbo = !this._bIsTurbo;
             this.m_GameButtonScp.SetBetState(this._bIsMyPlayNow, this._bIsWhirlingNow, this._bIsTurbo, this._bIsAuto, this._iAutoTimes, false);

@@ -26,14 +26,14 @@ namespace Game17New
 
             if (refLastItem.subCmd == (int)GameSubCmd.SUBS_GAME_START)
             {
-                if (iye(refLastItem.gameStart.logicSeq) == true)
+                if (ProcessNeedRevertGame(refLastItem.gameStart.logicSeq) == true)
                 {
                     bRet = true;
                 }
             }
             else if (refLastItem.subCmd == (int)GameSubCmd.SUBS_GAME_SMALLGAME_START)
             {
-                if (iye(refLastItem.smallGameStart.logicSeq) == true)
+                if (ProcessNeedRevertGame(refLastItem.smallGameStart.logicSeq) == true)
                 {
                     bRet = true;
                 }
@@ -41,7 +41,7 @@ namespace Game17New
 
             else if (refLastItem.subCmd == (int)GameSubCmd.SUBS_GAME_SMALLGAME_SELECT_DRAGON)
             {
-                if (iye(refLastItem.selectDragon.logicSeq) == true)
+                if (ProcessNeedRevertGame(refLastItem.selectDragon.logicSeq) == true)
                 {
                     bRet = true;
                 }
@@ -49,7 +49,7 @@ namespace Game17New
 
             else if (refLastItem.subCmd == (int)GameSubCmd.SUBS_GAME_JACKPOT_TURNOVER_DRAGON)
             {
-                if (iye(refLastItem.turnOverDragon.logicSeq) == true)
+                if (ProcessNeedRevertGame(refLastItem.turnOverDragon.logicSeq) == true)
                 {
                     bRet = true;
                 }
@@ -57,42 +57,42 @@ namespace Game17New
 
             else if (refLastItem.subCmd == (int)GameSubCmd.SUBS_GAME_START_JACKPOT)
             {
-                if (iye(refLastItem.startJackpot.logicSeq) == true)
+                if (ProcessNeedRevertGame(refLastItem.startJackpot.logicSeq) == true)
                 {
                     bRet = true;
                 }
             }
             else if (refLastItem.subCmd == (int)GameSubCmd.SUBS_BROAD_CHANGE_BET)
             {
-                if (iye(refLastItem.betChange.logicSeq) == true)
+                if (ProcessNeedRevertGame(refLastItem.betChange.logicSeq) == true)
                 {
                     bRet = true;
                 }
             }
             else if (refLastItem.subCmd == (int)GameSubCmd.SUBS_SET_AUTO_TIMES)
             {
-                if (iye(refLastItem.autoTimes.logicSeq) == true)
+                if (ProcessNeedRevertGame(refLastItem.autoTimes.logicSeq) == true)
                 {
                     bRet = true;
                 }
             }
             else if (refLastItem.subCmd == (int)GameSubCmd.SUBS_GAMBLE_SELECT_START)
             {
-                if (iye(refLastItem.gambleStart.logicSeq) == true)
+                if (ProcessNeedRevertGame(refLastItem.gambleStart.logicSeq) == true)
                 {
                     bRet = true;
                 }
             }
             else if (refLastItem.subCmd == (int)GameSubCmd.SUBS_GAMBLE_SELECT)
             {
-                if (iye(refLastItem.gambleSelect.logicSeq) == true)
+                if (ProcessNeedRevertGame(refLastItem.gambleSelect.logicSeq) == true)
                 {
                     bRet = true;
                 }
             }
             else if (refLastItem.subCmd == (int)GameSubCmd.SUBS_UPDATE_JACKPOT_POOL)
             {
-                if (iye(refLastItem.jackpotPool.logicSeq) == true)
+                if (ProcessNeedRevertGame(refLastItem.jackpotPool.logicSeq) == true)
                 {
                     bRet = true;
                 }
@@ -299,7 +299,7 @@ namespace Game17New
             }
             if (state != JsonData_Slot_ThreeReel.enGameState_In_GAMBLE)
             {
-                jbh();
+                CloseGamblePage();
             }
             if (state != JsonData_Slot_ThreeReel.enGameState_In_SmallGame)
             {
@@ -849,7 +849,7 @@ namespace Game17New
             showJackpotPage(data.GrandScore, data.MajorScore, data.MinorScore, data.MiniScore, false);
             m_GameTextScp._SetFreeAddTrigger(data.curFreeTimes, data.curTotalFreeTimes);
             m_GameTextScp._SetCurWinTotalScore(Game17NewDefine.ConvertToLong(_lFreeGameTotalWin / getRoomType()));
-            ixl(data.SelectWildName);
+            SetSelectDragonName(data.SelectWildName);
             // The remaining picks are stored here so that a page built later by
             // showSelectDragonPage is initialized with them.
             _iFreeGameAllowTimes = data.rmaindSelectDragonTimes;
@@ -960,7 +960,7 @@ namespace Game17New
             }
             if (m_WhrilScp != null)
             {
-                m_WhrilScp.onWhirlChange -= new UIWhirlScp.ChangeEvent(ixx);
+                m_WhrilScp.onWhirlChange -= new UIWhirlScp.ChangeEvent(OnWhirlChange);
             }
             
 
@@ -982,12 +982,12 @@ namespace Game17New
             {
                 m_ScrollWhirlScp.onScrollStatusChangeEvent -= OnScrollStatusChanged;
                 m_ScrollWhirlScp.onScrollWinEvent -= OnScrollWin;
-                m_ScrollWhirlScp.onRedBagFlyEvent -= jbm;
+                m_ScrollWhirlScp.onRedBagFlyEvent -= OnRedBagFly;
                 m_ScrollWhirlScp.onPlayRechargedEvent -= jbn;
                 m_ScrollWhirlScp.onPlayScrollAniEvent -= _ProcessScrollAniPlay;
                 m_ScrollWhirlScp.onPlaySound -= _playTongleSounds;
                 m_ScrollWhirlScp.onPlayLianhuaEvent -= ShowLianhua;
-                m_ScrollWhirlScp.onSetLianhuaValueEvent -= jav;
+                m_ScrollWhirlScp.onSetLianhuaValueEvent -= SetLianhuaValue;
                 m_ScrollWhirlScp.onStopFrameAniEvent -= playTitleAnim;
             }
             if (m_ScrollWhirlScpV != null)
@@ -1010,7 +1010,7 @@ namespace Game17New
                     OnGameStart(tmpItem.gameStart, bNeedRecv);
                     break;
                 case (int)GameSubCmd.SUBS_GAME_SMALLGAME_START:
-                    bgux(tmpItem.smallGameStart, bNeedRecv);
+                    OnFreeGameStart(tmpItem.smallGameStart, bNeedRecv);
                     break;
                 case (int)GameSubCmd.SUBS_UPDATE_JACKPOT_POOL:
                     OnUpdateJackpotPool(tmpItem.jackpotPool);
@@ -1019,7 +1019,7 @@ namespace Game17New
                     OnJackpotStart(tmpItem.startJackpot);
                     break;
                 case (int)GameSubCmd.SUBS_GAME_JACKPOT_TURNOVER_DRAGON:
-                    bgva(tmpItem.turnOverDragon);
+                    OnTurnOverDragon(tmpItem.turnOverDragon);
                     break;
                 case (int)GameSubCmd.SUBS_GAME_SMALLGAME_SELECT_DRAGON:
                     {
@@ -1027,17 +1027,17 @@ namespace Game17New
                         break;
                     }
                 case (int)GameSubCmd.SUBS_LEAVE:
-                    bgvc(tmpItem.leave);
+                    OnPlayerLeave(tmpItem.leave);
                     break;
                 case (int)GameSubCmd.SUBS_BROAD_CHANGE_BET:
                     OnBroadcastChangeBet(tmpItem.betChange);
                     break;
                 case (int)GameSubCmd.SUBS_GAMBLE_SELECT_START:
-                    iyo(tmpItem.gambleStart);
+                    OnGambleStart(tmpItem.gambleStart);
                     break;
                 case (int)GameSubCmd.SUBS_GAMBLE_SELECT:
                     {
-                        iyp(tmpItem.gambleSelect);
+                        OnGambleSelectResult(tmpItem.gambleSelect);
                     }
                     break;
                 case (int)GameSubCmd.SUBS_GAMBLE_SELECT_CLOSE_WINDOW:

@@ -100,7 +100,7 @@ namespace Game17New
             else if (this._curGameStatus == GameState.enGameState_In_TURNOVER_DRAGON)
             {
                 this._fUpdateJackpotPoolTime = Time.time;
-                this.iyy(winAmount, extraAmount);
+                this.BeginJackpotWin(winAmount, extraAmount);
             }
             else if (this._curGameStatus == GameState.enGameState_In_GAMBLE)
             {
@@ -220,7 +220,7 @@ namespace Game17New
             }
             if (state != GameState.enGameState_In_GAMBLE)
             {
-                this.jbh();
+                this.CloseGamblePage();
             }
             if (state != GameState.enGameState_In_SmallGame)
             {
@@ -355,7 +355,7 @@ namespace Game17New
             {
                 base.StopCoroutine(this._jackpotWinCor);
             }
-            this._jackpotWinCor = base.StartCoroutine(bgwf(winScore, totalScore));
+            this._jackpotWinCor = base.StartCoroutine(RunJackpotWin(winScore, totalScore));
         }
 
         private bool IsAutoOn()
@@ -575,22 +575,22 @@ namespace Game17New
             switch (command.subCmd)
             {
                 case 1:
-                    result = iye(command.gameStart.logicSeq);
+                    result = ProcessNeedRevertGame(command.gameStart.logicSeq);
                     break;
                 case 2:
-                    result = iye(command.smallGameStart.logicSeq);
+                    result = ProcessNeedRevertGame(command.smallGameStart.logicSeq);
                     break;
                 case 3:
-                    result = iye(command.jackpotPool.logicSeq);
+                    result = ProcessNeedRevertGame(command.jackpotPool.logicSeq);
                     break;
                 case 4:
-                    result = iye(command.startJackpot.logicSeq);
+                    result = ProcessNeedRevertGame(command.startJackpot.logicSeq);
                     break;
                 case 5:
-                    result = iye(command.turnOverDragon.logicSeq);
+                    result = ProcessNeedRevertGame(command.turnOverDragon.logicSeq);
                     break;
                 case 6:
-                    result = iye(command.selectDragon.logicSeq);
+                    result = ProcessNeedRevertGame(command.selectDragon.logicSeq);
                     break;
                 // Any command number not listed returns false.
                 default:
@@ -602,22 +602,22 @@ namespace Game17New
                             {
                                 if (command.subCmd == 15)
                                 {
-                                    result = iye(command.autoTimes.logicSeq);
+                                    result = ProcessNeedRevertGame(command.autoTimes.logicSeq);
                                 }
                             }
                             else
                             {
-                                result = iye(command.gambleSelect.logicSeq);
+                                result = ProcessNeedRevertGame(command.gambleSelect.logicSeq);
                             }
                         }
                         else
                         {
-                            result = iye(command.gambleStart.logicSeq);
+                            result = ProcessNeedRevertGame(command.gambleStart.logicSeq);
                         }
                     }
                     else
                     {
-                        result = iye(command.betChange.logicSeq);
+                        result = ProcessNeedRevertGame(command.betChange.logicSeq);
                     }
                     break;
             }
@@ -638,7 +638,7 @@ namespace Game17New
             this._bKnickFromServerForGetoutAfterScroll = false;
             this.m_GameButtonScp.MyStart();
             this.m_GameButtonScp.onAutoClickCheck = new Func<bool>(this.IsAutoOn);
-            this.m_GameButtonScp.onTurboClick = new Action(this.jbq);
+            this.m_GameButtonScp.onTurboClick = new Action(this.ToggleTurbo);
             this.m_GameButtonScp.onAutoSelectClick = new Action<int>(this.ApplyAutoTimes);
             this.m_ScrollWhirlScp.MyStart();
             this.m_ScrollWhirlScpV.MyStart();
@@ -649,12 +649,12 @@ namespace Game17New
             {
                 this.m_ScrollWhirlScp.onScrollStatusChangeEvent += this.OnScrollStatusChanged;
                 this.m_ScrollWhirlScp.onScrollWinEvent += this.OnScrollWin;
-                this.m_ScrollWhirlScp.onRedBagFlyEvent += this.jbm;
+                this.m_ScrollWhirlScp.onRedBagFlyEvent += this.OnRedBagFly;
                 this.m_ScrollWhirlScp.onPlayRechargedEvent += this.jbn;
                 this.m_ScrollWhirlScp.onPlayScrollAniEvent += this._ProcessScrollAniPlay;
                 this.m_ScrollWhirlScp.onPlaySound += this._playTongleSounds;
                 this.m_ScrollWhirlScp.onPlayLianhuaEvent += new Action<bool>(this.ShowLianhua);
-                this.m_ScrollWhirlScp.onSetLianhuaValueEvent += new Action<int, char>(jav);
+                this.m_ScrollWhirlScp.onSetLianhuaValueEvent += new Action<int, char>(SetLianhuaValue);
                 this.m_ScrollWhirlScp.onStopFrameAniEvent += new Action(this.playTitleAnim);
             }
             if (this.m_ScrollWhirlScpV != null)
@@ -671,7 +671,7 @@ namespace Game17New
             this.m_GameTextScp._ShowUITestInfo(string.Empty);
             if (this.m_WhrilScp != null)
             {
-                this.m_WhrilScp.onWhirlChange += new UIWhirlScp.ChangeEvent(this.ixx);
+                this.m_WhrilScp.onWhirlChange += new UIWhirlScp.ChangeEvent(this.OnWhirlChange);
             }
         }
                 
@@ -886,7 +886,7 @@ namespace Game17New
             else if (this._curGameStatus == GameState.enGameState_In_TURNOVER_DRAGON)
             {
                 this._fUpdateJackpotPoolTime = Time.time;
-                this.iyy(winAmount, extraAmount);
+                this.BeginJackpotWin(winAmount, extraAmount);
             }
             else if (this._curGameStatus == GameState.enGameState_In_GAMBLE)
             {
@@ -1045,7 +1045,7 @@ namespace Game17New
             // and 3 used, 7 remain.
             this._iFreeTimes = freeGame_Scene.TotalFreeTimes - freeGame_Scene.curFreeTimes;
             this._iFreeGameAllowTimes = freeGame_Scene.rmaindSelectDragonTimes;
-            this.ixl(freeGame_Scene.selectDragonName);
+            this.SetSelectDragonName(freeGame_Scene.selectDragonName);
             if (freeGame_Scene.curFreeTimes - freeGame_Scene.TotalFreeTimes >= 0)
             {
                 this._setGameState(GameState.enGameState_In_CommonGame);

@@ -170,7 +170,7 @@ namespace Game17New
         /// </summary>
         private void jbn(int reelX, int reelY)
         {
-            jbj(reelX * 3 + reelY);
+            ShowFrameAniCell(reelX * 3 + reelY);
         }
 
         /// <summary>

@@ -76,7 +76,7 @@ namespace Game17New
             // of running the local leave flow.
             if(moParam.levelPlayerId.CompareTo(RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id) != 0)        //和自己无关
             {
-                izf(EmPlayerState.enPlayerState_Init, string.Empty);
+                SetPlayerStatus(EmPlayerState.enPlayerState_Init, string.Empty);
                 m_GameTextScp._SetCurWinTotalScore(0);
                 m_GameTextScp._SetCenterTotalCredit(0);
                 SetMyPlayNow(true);
@@ -229,7 +229,7 @@ namespace Game17New
             }
             if(m_WhrilScp != null)
             {
-                m_WhrilScp.onWhirlChange -= ixx;
+                m_WhrilScp.onWhirlChange -= OnWhirlChange;
             }
 
             // GetInstanceWithoutCreate avoids creating the notifier again while the scene is
@@ -245,12 +245,12 @@ namespace Game17New
             {
                 m_ScrollWhirlScp.onScrollStatusChangeEvent -= OnScrollStatusChanged;
                 m_ScrollWhirlScp.onScrollWinEvent -= OnScrollWin;
-                m_ScrollWhirlScp.onRedBagFlyEvent -= jbm;
+                m_ScrollWhirlScp.onRedBagFlyEvent -= OnRedBagFly;
                 m_ScrollWhirlScp.onPlayRechargedEvent -= jbn;
                 m_ScrollWhirlScp.onPlayScrollAniEvent -= _ProcessScrollAniPlay;
                 m_ScrollWhirlScp.onPlaySound -= _playTongleSounds;
                 m_ScrollWhirlScp.onPlayLianhuaEvent -= ShowLianhua;
-                m_ScrollWhirlScp.onSetLianhuaValueEvent -= jav;
+                m_ScrollWhirlScp.onSetLianhuaValueEvent -= SetLianhuaValue;
                 m_ScrollWhirlScp.onStopFrameAniEvent -= playTitleAnim;
             }
             if(m_ScrollWhirlScpV != null)
@@ -461,7 +461,7 @@ namespace Game17New
             // flags the reel blocks.
             if(moParam.RedEnvelopeTimes > 1)
             {//	保存免费游戏翻倍的倍数
-                jav(moParam.RedEnvelopeTimes, '+');
+                SetLianhuaValue(moParam.RedEnvelopeTimes, '+');
             }
             if(m_FreeLianhuaRoot != null)
             {
@@ -663,7 +663,7 @@ namespace Game17New
                 UIMessageBoxPage gMessageBoxPage = _gTuichuBox.GetComponent<UIMessageBoxPage>();
                 if(gMessageBoxPage != null)
                 {
-                    gMessageBoxPage.SetMsgBox(enMessageBoxType.enMessageBoxType_OKCANCEL, RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_NOTICE_TITLE), RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_BACKPAGE_BACK_MAKESURE), bgyi);
+                    gMessageBoxPage.SetMsgBox(enMessageBoxType.enMessageBoxType_OKCANCEL, RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_NOTICE_TITLE), RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_BACKPAGE_BACK_MAKESURE), OnExitBoxResult);
                 }
             }
         }
@@ -730,7 +730,7 @@ namespace Game17New
             // The remaining free spins are total minus current, e.g. 10 and 4 leave 6.
             _iFreeTimes = gFreeGameScene.TotalFreeTimes - gFreeGameScene.curFreeTimes;
             _iFreeGameAllowTimes = gFreeGameScene.rmaindSelectDragonTimes;
-            ixl(gFreeGameScene.selectDragonName);
+            SetSelectDragonName(gFreeGameScene.selectDragonName);
             // The state switches to the common game once the current count reaches the
             // total.
             if(gFreeGameScene.TotalFreeTimes - gFreeGameScene.curFreeTimes <= 0)      // 免费游戏结束
@@ -794,7 +794,7 @@ namespace Game17New
             m_GameButtonScp.HideBetMenuH();
             m_PlayerInfoScp.SetServerChips(moParam.curJetton);               // 更新剩余数量
             _lFreeGameTotalWin = 0;
-            ixl(string.Empty);   // 条件于使用一次后清空选择的色值信息
+            SetSelectDragonName(string.Empty);   // 条件于使用一次后清空选择的色值信息
             // The guard is cleared on every start result so the auto timer can fire again.
             _fLocalResendOrRecetStartTime = -1;
             if(!isResend)

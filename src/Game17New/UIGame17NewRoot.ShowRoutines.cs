@@ -268,7 +268,7 @@ namespace Game17New {
                     this.Root._setGameState(GameState.enGameState_In_CommonGame);
                     this.Root.m_GameButtonScp.SetGambleBtn(this.Root._lCurTotalWin > 0L);
                     this.Root.RestoreButtonState();
-                    this.Root.ixl(string.Empty);
+                    this.Root.SetSelectDragonName(string.Empty);
                 } else {
                     this.Root._setGameState(GameState.enGameState_In_Select_Dragons);
                     this.Root.m_GameTextScp._SetLRemainTriggerTime(this.Root._iFreeGameAllowTimes);
@@ -375,7 +375,7 @@ namespace Game17New {
                     this.Root.m_GameTextScp.jff(System.Convert.ToInt64(this.Root._iBetCount * this.Root._iLineCount));
                     this.Root.m_GameTextScp.jfi(0L);
                     this.Root._setGameState(GameState.enGameState_In_TURNOVER_DRAGON);
-                    this.Root.jab();
+                    this.Root.SendJackpotTurnOver();
                     // Cleared only when the final step runs; if the routine is disposed earlier,
                     // the flag stays set.
                     this.Root._bIsJackpotWIll = false;

@@ -446,7 +446,7 @@ namespace Game17New
             m_PlayerInfoScp.SetServerChips(a.curJetton);
             _lFreeGameTotalWin = 0L;
 
-            ixl(string.Empty);
+            SetSelectDragonName(string.Empty);
             _fLocalResendOrRecetStartTime = -1f;
 
             // A replayed start message (b true) leaves the last server timestamp untouched, so
@@ -707,7 +707,7 @@ namespace Game17New
             m_JackpotScp.ResetState();
             // Player state and scene are applied only after the bet, line and jackpot values above
             // are set, because the scene handlers read them.
-            izf((jk)tableInfo.playerState, tableInfo.sceneInfo);
+            SetPlayerStatus((jk)tableInfo.playerState, tableInfo.sceneInfo);
             _processPublicMessage(tableInfo.lastSubMessage);
 
             GameObject _roomInfoTipsGo = UIManager.ShowPage(UIManager.TipsPagePath, false);

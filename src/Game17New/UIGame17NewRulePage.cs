@@ -65,7 +65,7 @@ namespace Game17New
                 this.m_RuleCloseButton.onClick.AddListener(new UnityEngine.Events.UnityAction(this.OnRuleCloseClicked));
             if ((Object) this.m_RuleCloseButtonV != (Object) null)
                 this.m_RuleCloseButtonV.onClick.AddListener(new UnityEngine.Events.UnityAction(this.OnRuleCloseClicked));
-            if (UIGame17NewRoot.Instance.ixq())
+            if (UIGame17NewRoot.Instance.IsGambleOpen())
             {
             }
             else
@@ -104,9 +104,9 @@ namespace Game17New
                 this.m_RuleCloseButton.onClick.AddListener(new UnityEngine.Events.UnityAction(this.OnRuleCloseClicked));
             if ((Object) this.m_RuleCloseButtonV != (Object) null)
                 this.m_RuleCloseButtonV.onClick.AddListener(new UnityEngine.Events.UnityAction(this.OnRuleCloseClicked));
-            // When ixq on the root is false, both gamble pages are destroyed at once and their
+            // When IsGambleOpen on the root is false, both gamble pages are destroyed at once and their
             // fields are set to null. Later null checks then skip them.
-            if (UIGame17NewRoot.Instance.ixq())
+            if (UIGame17NewRoot.Instance.IsGambleOpen())
             {
             }
             else
