@@ -614,7 +614,7 @@ namespace Game17New
 		}
 
 		/// <summary>
-		/// When the deadline passes, call jai on the root, then re-arm 20 seconds later so it
+		/// When the deadline passes, call SendGambleLeave on the root, then re-arm 20 seconds later so it
 		/// repeats while the screen stays idle. realtimeSinceStartup ignores timeScale, so a paused
 		/// or slowed game still counts down.
 		/// </summary>
@@ -622,7 +622,7 @@ namespace Game17New
 		{
 			if (this._fLastPlayerDoTime != -1f && this._fLastPlayerDoTime < Time.realtimeSinceStartup)
 			{
-				UIGame17NewRoot.Instance.jai();
+				UIGame17NewRoot.Instance.SendGambleLeave();
 				this._fLastPlayerDoTime = Time.realtimeSinceStartup + 20f;
 			}
 		}
@@ -711,14 +711,14 @@ namespace Game17New
 
 		/// <summary>
 		/// Both Leave buttons use this one handler. Depending on the root's ixg state it calls
-		/// either jai, the same call the idle timeout makes, or RequestExit.
+		/// either SendGambleLeave, the same call the idle timeout makes, or RequestExit.
 		/// </summary>
 		private void OnLeaveClick()
 		{
 			RenteZo<SoundManager>.GetInstance().Play_SE_ByEnum<be>(be.FIVEDRAGON_CLICK);
 			if (UIGame17NewRoot.Instance.isMyPlay())
 			{
-				UIGame17NewRoot.Instance.jai();
+				UIGame17NewRoot.Instance.SendGambleLeave();
 			}
 			else
 			{

@@ -144,7 +144,7 @@ namespace Game17New
             {
                 this.StopCoroutine(this._freeGameTriggerCor);
             }
-            this._freeGameTriggerCor = this.StartCoroutine(this.izm(isTrigger));
+            this._freeGameTriggerCor = this.StartCoroutine(this.RunFreeGameStart(isTrigger));
         }
 
         internal void ShowFrameAniCell(int value)
@@ -378,13 +378,13 @@ namespace Game17New
         [System.Runtime.CompilerServices.SpecialName]
         private void SetSelectDragonNameCopy(string value)
         {
-            this.asp = value;
+            this._sSelectDragonName = value;
         }
 
         [System.Runtime.CompilerServices.SpecialName]
         private void SetSelectDragonName(string value)
         {
-            this.asp = value;
+            this._sSelectDragonName = value;
         }
 
         private void OnWhirlChange(UIWhirlScp.DisplayDirection state)
@@ -594,7 +594,7 @@ namespace Game17New
                 this.m_ScrollWhirlScp.onScrollStatusChangeEvent += new UIGame17NewScrollWhirlScp.ScrollStatusChangeDelegate(this.OnScrollStatusChanged);
                 this.m_ScrollWhirlScp.onScrollWinEvent += new UIGame17NewScrollWhirlScp.ScrollWinDelegate(this.OnScrollWin);
                 this.m_ScrollWhirlScp.onRedBagFlyEvent += new UIGame17NewScrollWhirlScp.RedBagFlyDelegate(this.OnRedBagFly);
-                this.m_ScrollWhirlScp.onPlayRechargedEvent += new UIGame17NewScrollWhirlScp.RechargedAniDelegate(this.jbn);
+                this.m_ScrollWhirlScp.onPlayRechargedEvent += new UIGame17NewScrollWhirlScp.RechargedAniDelegate(this.OnPlayRecharged);
                 this.m_ScrollWhirlScp.onPlayScrollAniEvent += new UIGame17NewScrollWhirlScp.PlayScrollAniDelegate(this._ProcessScrollAniPlay);
                 this.m_ScrollWhirlScp.onPlaySound += new UIGame17NewScrollWhirlScp.PlaySoundDelegate(this._playTongleSounds);
                 this.m_ScrollWhirlScp.onPlayLianhuaEvent += new System.Action<bool>(this.ShowLianhua);

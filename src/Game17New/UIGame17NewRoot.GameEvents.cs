@@ -983,7 +983,7 @@ namespace Game17New
                 m_ScrollWhirlScp.onScrollStatusChangeEvent -= OnScrollStatusChanged;
                 m_ScrollWhirlScp.onScrollWinEvent -= OnScrollWin;
                 m_ScrollWhirlScp.onRedBagFlyEvent -= OnRedBagFly;
-                m_ScrollWhirlScp.onPlayRechargedEvent -= jbn;
+                m_ScrollWhirlScp.onPlayRechargedEvent -= OnPlayRecharged;
                 m_ScrollWhirlScp.onPlayScrollAniEvent -= _ProcessScrollAniPlay;
                 m_ScrollWhirlScp.onPlaySound -= _playTongleSounds;
                 m_ScrollWhirlScp.onPlayLianhuaEvent -= ShowLianhua;

@@ -135,7 +135,7 @@ namespace Game17New
 
         private void SetGameId(string gameId)
         {
-            aso = gameId;
+            _sGameId = gameId;
         }
 
         /// <summary>
@@ -148,7 +148,7 @@ namespace Game17New
             {
                 base.StopCoroutine(this._jackpotTriggerCor);
             }
-            this._jackpotTriggerCor = base.StartCoroutine(izo(hasWin));
+            this._jackpotTriggerCor = base.StartCoroutine(RunJackpotStart(hasWin));
         }
 
         private string[,] BuildSymbolGrid(SymbolList[] symbolLists)
@@ -650,7 +650,7 @@ namespace Game17New
                 this.m_ScrollWhirlScp.onScrollStatusChangeEvent += this.OnScrollStatusChanged;
                 this.m_ScrollWhirlScp.onScrollWinEvent += this.OnScrollWin;
                 this.m_ScrollWhirlScp.onRedBagFlyEvent += this.OnRedBagFly;
-                this.m_ScrollWhirlScp.onPlayRechargedEvent += this.jbn;
+                this.m_ScrollWhirlScp.onPlayRechargedEvent += this.OnPlayRecharged;
                 this.m_ScrollWhirlScp.onPlayScrollAniEvent += this._ProcessScrollAniPlay;
                 this.m_ScrollWhirlScp.onPlaySound += this._playTongleSounds;
                 this.m_ScrollWhirlScp.onPlayLianhuaEvent += new Action<bool>(this.ShowLianhua);
@@ -919,7 +919,7 @@ namespace Game17New
             {
                 base.StopCoroutine(this._freeGameTriggerCor);
             }
-            this._freeGameTriggerCor = base.StartCoroutine(izm(hasWin));
+            this._freeGameTriggerCor = base.StartCoroutine(RunFreeGameStart(hasWin));
         }
 
         /// <summary>

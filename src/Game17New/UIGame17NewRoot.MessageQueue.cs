@@ -32,7 +32,7 @@ namespace Game17New
         /// <summary>
         /// The game's id (its messages' gameid).
         /// </summary>
-        private string aso = string.Empty;
+        private string _sGameId = string.Empty;
         /// <summary>
         /// The logic sequence of the table: one more for each request sent, set to what the server's
         /// answers carry.
@@ -41,7 +41,7 @@ namespace Game17New
         /// <summary>
         /// The dragon the free game is played with.
         /// </summary>
-        private string asp = string.Empty;
+        private string _sSelectDragonName = string.Empty;
         private int asn;
         private string _sExtraInfo = string.Empty;
         private string _sGameExcelVer = string.Empty;
@@ -123,7 +123,7 @@ namespace Game17New
 
         private string _getGameId()
         {
-            return aso;
+            return _sGameId;
         }
 
         private int _getCurSeqID()
@@ -144,7 +144,7 @@ namespace Game17New
         /// </summary>
         internal string GetCurSmallLevel()
         {
-            return asp ?? string.Empty;
+            return _sSelectDragonName ?? string.Empty;
         }
 
         /// <summary>
@@ -155,12 +155,12 @@ namespace Game17New
             return _iLineCount * getRoomType();
         }
 
-        private IEnumerator izm(bool hasFreeGames)
+        private IEnumerator RunFreeGameStart(bool hasFreeGames)
         {
             return new FreeGameStartRoutine { HasFreeGames = hasFreeGames, Root = this };
         }
 
-        private IEnumerator izo(bool hasGamble)
+        private IEnumerator RunJackpotStart(bool hasGamble)
         {
             return new JackpotStartRoutine { HasGamble = hasGamble, Root = this };
         }
@@ -168,7 +168,7 @@ namespace Game17New
         /// <summary>
         /// A scatter of the middle reels charges: its cell's frame plays.
         /// </summary>
-        private void jbn(int reelX, int reelY)
+        private void OnPlayRecharged(int reelX, int reelY)
         {
             ShowFrameAniCell(reelX * 3 + reelY);
         }
@@ -176,7 +176,7 @@ namespace Game17New
         /// <summary>
         /// Leaves the gamble with the amount it holds.
         /// </summary>
-        internal void jai()
+        internal void SendGambleLeave()
         {
             if (!_bIsMyPlayNow || _curGameStatus != GameState.enGameState_In_GAMBLE)
             {
@@ -188,7 +188,7 @@ namespace Game17New
         /// <summary>
         /// The gamble's amount is paid: the balance counts to the server's.
         /// </summary>
-        private void izx()
+        private void SyncChipsAfterGamble()
         {
             m_PlayerInfoScp.SyncChipsFromServer(true);
         }

@@ -613,7 +613,7 @@ namespace Game17New {
                         state = 2;
                     }
                 } else if (state == 1) {
-                    this.Root.izx();
+                    this.Root.SyncChipsAfterGamble();
                     this.CurrentValue = new WaitForSeconds(Game17NewDefine.bwk);
                     if (!this.IsDisposed) {
                         this.State = 2;
