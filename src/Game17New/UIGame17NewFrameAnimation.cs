@@ -117,7 +117,7 @@ namespace Game17New
         /// <summary>
         /// Shows the frame of one cell, hiding the one shown before.
         /// </summary>
-        internal void itg(int index)
+        internal void PlaySingleCellFrame(int index)
         {
             if (_iCurIndex != -1 && m_CellFrames != null && _iCurIndex < m_CellFrames.Length)
             {
@@ -130,7 +130,7 @@ namespace Game17New
         /// <summary>
         /// Shows the frames of the cells from first to second.
         /// </summary>
-        internal void itj(int first, int second)
+        internal void PlayCellFrameRange(int first, int second)
         {
             for (int i = first; i <= second; i++)
             {
@@ -141,7 +141,7 @@ namespace Game17New
         /// <summary>
         /// The red bags fly from their cells ([reel, row] each).
         /// </summary>
-        internal void itk(int[][] positions)
+        internal void PlayRedBagFly(int[][] positions)
         {
             Show(m_RedBagShow, positions != null && positions.Length > 0);
             if (positions != null)
@@ -156,7 +156,7 @@ namespace Game17New
         /// <summary>
         /// The free game's trigger over the scatter at [reel, row].
         /// </summary>
-        internal void ith(int[] position)
+        internal void PlayFreeGameTrigger(int[] position)
         {
             Show(m_FreeGameShow, true);
             if (position != null && position.Length > 1 && position[0] >= 0)
@@ -168,7 +168,7 @@ namespace Game17New
         /// <summary>
         /// The jackpot's trigger over the coin at reel, row.
         /// </summary>
-        internal void iti(int reel, int row)
+        internal void PlayJackpotTrigger(int reel, int row)
         {
             Show(m_JackpotShow, true);
             if (reel >= 0)
@@ -177,22 +177,22 @@ namespace Game17New
             }
         }
 
-        internal void itl()
+        internal void PlayLianhuaShow()
         {
             Show(m_LianhuaShow, true);
         }
 
-        internal void itm()
+        internal void StopTitleShow()
         {
             Show(m_TitleShow, false);
         }
 
-        internal void itn()
+        internal void PlayJackpotShow()
         {
             Show(m_JackpotShow, true);
         }
 
-        internal void ito()
+        internal void StopJackpotShow()
         {
             Show(m_JackpotShow, false);
         }

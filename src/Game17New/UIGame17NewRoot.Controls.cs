@@ -151,11 +151,11 @@ namespace Game17New
         {
             if ((UnityEngine.Object)this.m_FrameAniScp != (UnityEngine.Object)null)
             {
-                this.m_FrameAniScp.itg(value);
+                this.m_FrameAniScp.PlaySingleCellFrame(value);
             }
             if ((UnityEngine.Object)this.m_FrameAniScpV != (UnityEngine.Object)null)
             {
-                this.m_FrameAniScpV.itg(value);
+                this.m_FrameAniScpV.PlaySingleCellFrame(value);
             }
         }
 
@@ -177,11 +177,11 @@ namespace Game17New
         {
             if ((UnityEngine.Object)this.m_FrameAniScp != (UnityEngine.Object)null)
             {
-                this.m_FrameAniScp.itm();
+                this.m_FrameAniScp.StopTitleShow();
             }
             if ((UnityEngine.Object)this.m_FrameAniScpV != (UnityEngine.Object)null)
             {
-                this.m_FrameAniScpV.itm();
+                this.m_FrameAniScpV.StopTitleShow();
             }
         }
 
@@ -501,11 +501,11 @@ namespace Game17New
         {
             if ((UnityEngine.Object)this.m_FrameAniScp != (UnityEngine.Object)null)
             {
-                this.m_FrameAniScp.itk(positions);
+                this.m_FrameAniScp.PlayRedBagFly(positions);
             }
             if ((UnityEngine.Object)this.m_FrameAniScpV != (UnityEngine.Object)null)
             {
-                this.m_FrameAniScpV.itk(positions);
+                this.m_FrameAniScpV.PlayRedBagFly(positions);
             }
             global::RenteZo<global::SoundManager>.GetInstance().Play_SE_ByEnum<be>(be.FIVEDRAGON_WIN_REDBAG_FREEGAME);
         }
@@ -764,11 +764,11 @@ namespace Game17New
         {
             if ((UnityEngine.Object)this.m_FrameAniScp != (UnityEngine.Object)null)
             {
-                this.m_FrameAniScp.itk(positions);
+                this.m_FrameAniScp.PlayRedBagFly(positions);
             }
             if ((UnityEngine.Object)this.m_FrameAniScpV != (UnityEngine.Object)null)
             {
-                this.m_FrameAniScpV.itk(positions);
+                this.m_FrameAniScpV.PlayRedBagFly(positions);
             }
             global::RenteZo<global::SoundManager>.GetInstance().Play_SE_ByEnum<global::FiveDragonNewSoundId>(global::FiveDragonNewSoundId.FIVEDRAGON_WIN_REDBAG_FREEGAME);
         }

@@ -33,16 +33,16 @@ namespace Game17New
         }
 
         /// <summary>
-        /// Calls itl on each frame animation script half a second after the routine starts; a null
+        /// Calls PlayLianhuaShow on each frame animation script half a second after the routine starts; a null
         /// script is skipped.
         /// </summary>
         private IEnumerator FrameAnimDelayEnumerator()
         {
             yield return (object) new WaitForSeconds(0.5f);
             if (this.m_FrameAniScp != null)
-                this.m_FrameAniScp.itl();
+                this.m_FrameAniScp.PlayLianhuaShow();
             if (this.m_FrameAniScpV != null)
-                this.m_FrameAniScpV.itl();
+                this.m_FrameAniScpV.PlayLianhuaShow();
         }
     }
 }

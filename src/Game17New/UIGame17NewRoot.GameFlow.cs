@@ -544,11 +544,11 @@ namespace Game17New
         {
             if (this.m_FrameAniScp != null)
             {
-                this.m_FrameAniScp.itj(first, second);
+                this.m_FrameAniScp.PlayCellFrameRange(first, second);
             }
             if (this.m_FrameAniScpV != null)
             {
-                this.m_FrameAniScpV.itj(first, second);
+                this.m_FrameAniScpV.PlayCellFrameRange(first, second);
             }
         }
 
@@ -1026,11 +1026,11 @@ namespace Game17New
         {
             if (this.m_FrameAniScp != null)
             {
-                this.m_FrameAniScp.itg(index);
+                this.m_FrameAniScp.PlaySingleCellFrame(index);
             }
             if (this.m_FrameAniScpV != null)
             {
-                this.m_FrameAniScpV.itg(index);
+                this.m_FrameAniScpV.PlaySingleCellFrame(index);
             }
         }
 

@@ -136,9 +136,9 @@ namespace Game17New {
                     // The reel positions are read only after the first delay, and the same array
                     // is given to both frame sets.
                     this.ReelPositions = this.Root.m_ScrollWhirlScp.FindCoinSymbolPsForBonusGame();
-                    this.Root.m_FrameAniScp.ith(this.ReelPositions);
+                    this.Root.m_FrameAniScp.PlayFreeGameTrigger(this.ReelPositions);
                     if (this.Root.m_FrameAniScpV != null) {
-                        this.Root.m_FrameAniScpV.ith(this.ReelPositions);
+                        this.Root.m_FrameAniScpV.PlayFreeGameTrigger(this.ReelPositions);
                     }
                     this.CurrentValue = new WaitForSeconds(4f);
                     if (!this.IsDisposed) {
@@ -353,14 +353,14 @@ namespace Game17New {
                     RenteZo<SoundManager>.GetInstance().Play_SE_ByEnum<SoundEffect>(SoundEffect.FIVEDRAGON_GAMBLE_TRIGGER);
                     this.ReelPositions = this.Root.m_ScrollWhirlScp.FindCoinSymbolPsToGoJackpot();
                     if (this.Root.m_FrameAniScp != null) {
-                        // jdb must return at least two entries; the first two go to iti on each
+                        // jdb must return at least two entries; the first two go to PlayJackpotTrigger on each
                         // frame set that exists.
-                        this.Root.m_FrameAniScp.iti(this.ReelPositions[0], this.ReelPositions[1]);
-                        this.Root.m_FrameAniScp.itn();
+                        this.Root.m_FrameAniScp.PlayJackpotTrigger(this.ReelPositions[0], this.ReelPositions[1]);
+                        this.Root.m_FrameAniScp.PlayJackpotShow();
                     }
                     if (this.Root.m_FrameAniScpV != null) {
-                        this.Root.m_FrameAniScpV.iti(this.ReelPositions[0], this.ReelPositions[1]);
-                        this.Root.m_FrameAniScpV.itn();
+                        this.Root.m_FrameAniScpV.PlayJackpotTrigger(this.ReelPositions[0], this.ReelPositions[1]);
+                        this.Root.m_FrameAniScpV.PlayJackpotShow();
                     }
                     this.CurrentValue = new WaitForSeconds(Game17NewDefine.bvp);
                     if (!this.IsDisposed) {
@@ -464,10 +464,10 @@ namespace Game17New {
                     RenteZo<SoundManager>.GetInstance().Play_SE_ByEnum<SoundEffect>(SoundEffect.FIVEDRAGON_GAMBLE_WIN);
                     this.Root.m_JackpotScp.PlayWinEffects();
                     if (this.Root.m_FrameAniScp != null) {
-                        this.Root.m_FrameAniScp.itn();
+                        this.Root.m_FrameAniScp.PlayJackpotShow();
                     }
                     if (this.Root.m_FrameAniScpV != null) {
-                        this.Root.m_FrameAniScpV.itn();
+                        this.Root.m_FrameAniScpV.PlayJackpotShow();
                     }
                     // Both amounts are passed as they were set on the routine, without further
                     // scaling.
@@ -480,12 +480,12 @@ namespace Game17New {
                     return true;
                 case 3:
                     if (this.Root.m_FrameAniScp != null) {
-                        this.Root.m_FrameAniScp.ito();
+                        this.Root.m_FrameAniScp.StopJackpotShow();
                     }
                     if (this.Root.m_FrameAniScpV != null) {
-                        this.Root.m_FrameAniScpV.ito();
+                        this.Root.m_FrameAniScpV.StopJackpotShow();
                     }
-                    // The frame effects get ito before the jackpot view is closed and the game
+                    // The frame effects get StopJackpotShow before the jackpot view is closed and the game
                     // returns to the common state.
                     this.Root.m_JackpotScp.StopAllAnimations();
                     this.Root._StopAllSpecialReward();

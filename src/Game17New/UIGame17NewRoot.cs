@@ -311,11 +311,11 @@ namespace Game17New
         {
             if (m_FrameAniScp != null)
             {
-                m_FrameAniScp.itj(a, b);
+                m_FrameAniScp.PlayCellFrameRange(a, b);
             }
             if (m_FrameAniScpV != null)
             {
-                m_FrameAniScpV.itj(a, b);
+                m_FrameAniScpV.PlayCellFrameRange(a, b);
             }
         }
         internal void StopFrameAnimation()
