@@ -29,7 +29,7 @@ namespace Game17New
             }
             long winAmount = winScore;
             long extraAmount = extraScore;
-            this.m_GameTextScp.jfh(Game17NewDefine.ConvertToLong(winAmount / this.getRoomType()), 0f, false);
+            this.m_GameTextScp._CountUpCurWinTotalScore(Game17NewDefine.ConvertToLong(winAmount / this.getRoomType()), 0f, false);
             this._bIsWhirlingNow = false;
             // In the common game a pending free game takes precedence over a pending jackpot when
             // both flags are set. The win is credited before either trigger starts.
@@ -337,7 +337,7 @@ namespace Game17New
             // The scene's running total is restored, while the displayed win starts from zero.
             TurnOverDragon_Scene turnOverDragon_Scene = JsonUtility.FromJson<TurnOverDragon_Scene>(sceneJson);
             this._lCurTotalWin = turnOverDragon_Scene.totalWin;
-            this.m_GameTextScp.jfi(0L);
+            this.m_GameTextScp._SetJackpotStageWin(0L);
             if (turnOverDragon_Scene.haveTurnOver != null)
             {
                 // Each revealed pick is replayed together with the total number of revealed picks.
@@ -825,7 +825,7 @@ namespace Game17New
             }
             long winAmount = winScore;
             long extraAmount = extraScore;
-            this.m_GameTextScp.jfh(Game17NewDefine.ConvertToLong(winAmount / this.getRoomType()), 0f, false);
+            this.m_GameTextScp._CountUpCurWinTotalScore(Game17NewDefine.ConvertToLong(winAmount / this.getRoomType()), 0f, false);
             this._bIsWhirlingNow = false;
             if (this._curGameStatus == GameState.enGameState_In_CommonGame)
             {

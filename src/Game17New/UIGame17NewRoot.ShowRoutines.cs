@@ -126,7 +126,7 @@ namespace Game17New {
                 case 0:
                     this.Root.m_GameButtonScp.SetBetState(false, this.Root._bIsWhirlingNow, this.Root._bIsTurbo, this.Root._bIsAuto, this.Root._iAutoTimes, false);
                     this.Root.m_PlayerInfoScp.SyncChipsFromServer(true);
-                    this.Root.m_GameTextScp.jfh(0d, 0f, true);
+                    this.Root.m_GameTextScp._CountUpCurWinTotalScore(0d, 0f, true);
                     this.CurrentValue = new WaitForSeconds(Game17NewDefine.bvx);
                     if (!this.IsDisposed) {
                         this.State = 1;
@@ -231,7 +231,7 @@ namespace Game17New {
                         }
                         // The total shown is _lFreeGameTotalWin divided by ixs(), formatted by
                         // BetMath.isv.
-                        this.Root.m_GameTextScp.jfp(Game17NewDefine.ConvertToLong(this.Root._lFreeGameTotalWin / this.Root.getRoomType()));
+                        this.Root.m_GameTextScp._SetFreeGameTotalWin(Game17NewDefine.ConvertToLong(this.Root._lFreeGameTotalWin / this.Root.getRoomType()));
                         RenteZo<SoundManager>.GetInstance().Play_SE_ByEnum<SoundEffect>(SoundEffect.FIVEDRAGON_FREEGAME_OVER);
                         this.CurrentValue = new WaitForSeconds(Game17NewDefine.bwb);
                         if (!this.IsDisposed) {
@@ -342,7 +342,7 @@ namespace Game17New {
                 }
                 if (state == 1) {
                     this.Root.m_PlayerInfoScp.SyncChipsFromServer(true);
-                    this.Root.m_GameTextScp.jfh(0d, 0f, true);
+                    this.Root.m_GameTextScp._CountUpCurWinTotalScore(0d, 0f, true);
                     this.CurrentValue = new WaitForSeconds(Game17NewDefine.bwc);
                     if (!this.IsDisposed) {
                         this.State = 2;
@@ -372,8 +372,8 @@ namespace Game17New {
                     this.Root._StopAllSpecialReward();
                     // The bet field shows the bet count multiplied by the line count, for example
                     // 5 × 25 = 125.
-                    this.Root.m_GameTextScp.jff(System.Convert.ToInt64(this.Root._iBetCount * this.Root._iLineCount));
-                    this.Root.m_GameTextScp.jfi(0L);
+                    this.Root.m_GameTextScp._SetJackpotTotalBet(System.Convert.ToInt64(this.Root._iBetCount * this.Root._iLineCount));
+                    this.Root.m_GameTextScp._SetJackpotStageWin(0L);
                     this.Root._setGameState(GameState.enGameState_In_TURNOVER_DRAGON);
                     this.Root.SendJackpotTurnOver();
                     // Cleared only when the final step runs; if the routine is disposed earlier,
@@ -471,8 +471,8 @@ namespace Game17New {
                     }
                     // Both amounts are passed as they were set on the routine, without further
                     // scaling.
-                    this.Root.m_GameTextScp.jfl(this.JackpotWin);
-                    this.Root.m_GameTextScp.jfj(this.ScoreWin);
+                    this.Root.m_GameTextScp._SetJackpotWin(this.JackpotWin);
+                    this.Root.m_GameTextScp._SetJackpotScoreWin(this.ScoreWin);
                     this.CurrentValue = new WaitForSeconds(Game17NewDefine.bwg);
                     if (!this.IsDisposed) {
                         this.State = 3;

@@ -679,13 +679,13 @@ namespace Game17New
 
             m_GameTextScp._SetSpinPanelVale(tableInfo.gameUniqueId.ToString());
             m_GameTextScp._SetPeriodNumber(tableInfo.gameUniqueId.ToString());
-            m_GameTextScp.jfb(fixRoomInfo.roomid);
+            m_GameTextScp._SetRoomId(fixRoomInfo.roomid);
 
             long priceShow = Convert.ToInt64(_iBetCount * _iLineCount);
             m_GameTextScp._SetCenterTotalCredit(priceShow);
-            m_GameTextScp.jff(priceShow);
+            m_GameTextScp._SetJackpotTotalBet(priceShow);
             m_GameTextScp._SetCurWinTotalScore(0L);
-            m_GameTextScp.jfi(0L);
+            m_GameTextScp._SetJackpotStageWin(0L);
             _setGameState(tableInfo.gameStatus);
             m_GameButtonScp.SetGambleBtn(false);
             m_GameButtonScp.ShowAutoSelect(true);
@@ -862,7 +862,7 @@ namespace Game17New
         {
             Dragons5Proto.TurnOverDragon_Scene scene = JsonUtility.FromJson<Dragons5Proto.TurnOverDragon_Scene>(a);
             _lCurTotalWin = scene.totalWin;
-            m_GameTextScp.jfi(0L);
+            m_GameTextScp._SetJackpotStageWin(0L);
             if (scene.haveTurnOver != null)
             {
                 for (int i = 0; i < scene.haveTurnOver.Length; i++)

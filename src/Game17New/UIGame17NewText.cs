@@ -83,7 +83,7 @@ namespace Game17New
         /// The win of the turn, counted up from the shown one after the delay; at once when
         /// immediately is set.
         /// </summary>
-        internal void jfh(double value, float delay, bool immediately)
+        internal void _CountUpCurWinTotalScore(double value, float delay, bool immediately)
         {
             long target = Game17NewDefine.ConvertToLong(value);
             if (immediately || m_WinText == null)
@@ -165,7 +165,7 @@ namespace Game17New
             SetString(m_SpinPanelText, periode);
         }
 
-        internal void jfb(string roomId)
+        internal void _SetRoomId(string roomId)
         {
             SetString(m_RoomIdText, roomId);
         }
@@ -181,7 +181,7 @@ namespace Game17New
         /// <summary>
         /// The total bet the jackpot stage was won with.
         /// </summary>
-        internal void jff(long totalBet)
+        internal void _SetJackpotTotalBet(long totalBet)
         {
             SetCoin(m_JackpotBetText, totalBet);
         }
@@ -189,17 +189,17 @@ namespace Game17New
         /// <summary>
         /// The jackpot stage's win, cleared as it starts.
         /// </summary>
-        internal void jfi(long win)
+        internal void _SetJackpotStageWin(long win)
         {
             SetCoin(m_JackpotWinText, win);
         }
 
-        internal void jfl(long jackpotWin)
+        internal void _SetJackpotWin(long jackpotWin)
         {
             SetCoin(m_JackpotWinText, jackpotWin);
         }
 
-        internal void jfj(long scoreWin)
+        internal void _SetJackpotScoreWin(long scoreWin)
         {
             SetCoin(m_JackpotScoreText, scoreWin);
         }
@@ -207,7 +207,7 @@ namespace Game17New
         /// <summary>
         /// The total the free game won.
         /// </summary>
-        internal void jfp(long freeWin)
+        internal void _SetFreeGameTotalWin(long freeWin)
         {
             SetCoin(m_FreeWinText, freeWin);
         }
