@@ -20,7 +20,7 @@ namespace Game18
         /// <summary>
         /// Shows the symbol again once the animation over its cell is over.
         /// </summary>
-        internal void jyn()
+        internal void ShowIcon()
         {
             m_IconImg.enabled = true;
         }
@@ -28,7 +28,7 @@ namespace Game18
         /// <summary>
         /// Hides the symbol while an animation plays over its cell.
         /// </summary>
-        internal void jyl()
+        internal void HideIcon()
         {
             m_IconImg.enabled = false;
         }

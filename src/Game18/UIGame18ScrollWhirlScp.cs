@@ -1630,10 +1630,10 @@ namespace Game18
                 UIGame18ScrollWhirlItem[] items = scroll.content.GetComponentsInChildren<UIGame18ScrollWhirlItem>();
                 // The same end-of-reel indexing as SetScrollTailSprites, so row 0 to 2 lands on
                 // the result cells.
-                items[items.Length - 3 + row].jyl();
+                items[items.Length - 3 + row].HideIcon();
                 scroll = m_ScrollV[column];
                 items = scroll.content.GetComponentsInChildren<UIGame18ScrollWhirlItem>();
-                items[items.Length - 3 + row].jyl();
+                items[items.Length - 3 + row].HideIcon();
             }
             catch (Exception ex)
             {
@@ -1927,7 +1927,7 @@ namespace Game18
         }
 
         /// <summary>
-        /// Returns the first three children to their item scale and calls jyn on the three result
+        /// Returns the first three children to their item scale and calls ShowIcon on the three result
         /// cells. It also zeroes the scroll positions, clears the texts and hides both banners.
         /// OnEnable calls it too.
         /// </summary>
@@ -1944,9 +1944,9 @@ namespace Game18
 
                     if (items != null)
                     {
-                        items[items.Length - 1].jyn();
-                        items[items.Length - 2].jyn();
-                        items[items.Length - 3].jyn();
+                        items[items.Length - 1].ShowIcon();
+                        items[items.Length - 2].ShowIcon();
+                        items[items.Length - 3].ShowIcon();
                     }
 
                     m_Scroll[i].verticalNormalizedPosition = 0f;
@@ -1965,9 +1965,9 @@ namespace Game18
 
                     if (items != null)
                     {
-                        items[items.Length - 1].jyn();
-                        items[items.Length - 2].jyn();
-                        items[items.Length - 3].jyn();
+                        items[items.Length - 1].ShowIcon();
+                        items[items.Length - 2].ShowIcon();
+                        items[items.Length - 3].ShowIcon();
                     }
 
                     m_ScrollV[i].verticalNormalizedPosition = 0f;
