@@ -9,15 +9,15 @@ namespace Game18
 {
     internal sealed class UIGame18ScrollWhirlScp : MonoBehaviour
     {
-        internal e onScrollStatusChangeEvent;
+        internal ScrollStatusChangeDelegate onScrollStatusChangeEvent;
 
-        internal f onScrollWinEvent;
+        internal ScrollWinDelegate onScrollWinEvent;
 
-        internal g onPlayScrollAniEvent;
+        internal PlayScrollAniDelegate onPlayScrollAniEvent;
 
-        internal h onPlaySound;
+        internal PlaySoundDelegate onPlaySound;
 
-        internal h onStopSound;
+        internal PlaySoundDelegate onStopSound;
 
         internal Action onStopFrameAniEvent;
 
@@ -228,24 +228,24 @@ namespace Game18
             internal int[] freeGameCounts;
         }
 
-        internal delegate void e(ReelStatus status);
+        internal delegate void ScrollStatusChangeDelegate(ReelStatus status);
 
-        internal delegate void f(long totalWin, long roundWin);
+        internal delegate void ScrollWinDelegate(long totalWin, long roundWin);
 
-        internal delegate bool g(int index, UIGame18FrameAnimation.WinType animation);
+        internal delegate bool PlayScrollAniDelegate(int index, UIGame18FrameAnimation.WinType animation);
 
-        internal delegate void h(CashCoveSoundId sound, bool loop = false);
+        internal delegate void PlaySoundDelegate(CashCoveSoundId sound, bool loop = false);
 
         /// <summary>
-        /// Setup entry point. bibg must run before any spin, because every dictionary and list used
+        /// Setup entry point. InitReels must run before any spin, because every dictionary and list used
         /// below is created there.
         /// </summary>
         internal void MyStart()
         {
-            bibg();
+            InitReels();
         }
 
-        internal void bibg()
+        internal void InitReels()
         {
             _enCurWhirlStatus = ReelStatus.Stopped;
             // The seed comes from a new Guid, so two instances created at the same moment do not
@@ -324,12 +324,12 @@ namespace Game18
 
             if (m_MassiveOverButton != null)
             {
-                m_MassiveOverButton.onClick.AddListener(kaq);
+                m_MassiveOverButton.onClick.AddListener(SkipMassiveWin);
             }
 
             if (m_MassiveOverButtonV != null)
             {
-                m_MassiveOverButtonV.onClick.AddListener(kaq);
+                m_MassiveOverButtonV.onClick.AddListener(SkipMassiveWin);
             }
 
             _whrilingStatusText = RenteZo<LocManager>.GetInstance().GetText(CashCoveTextId.KEY_GAME18_TEXT_WHIRL_STATUS);
@@ -352,12 +352,12 @@ namespace Game18
         {
             if (m_MassiveOverButton != null)
             {
-                m_MassiveOverButton.onClick.RemoveListener(kaq);
+                m_MassiveOverButton.onClick.RemoveListener(SkipMassiveWin);
             }
 
             if (m_MassiveOverButtonV != null)
             {
-                m_MassiveOverButtonV.onClick.RemoveListener(kaq);
+                m_MassiveOverButtonV.onClick.RemoveListener(SkipMassiveWin);
             }
 
             onScrollStatusChangeEvent = null;
@@ -367,7 +367,7 @@ namespace Game18
         /// <summary>
         /// Get symbol icon name.
         /// </summary>
-        internal string bicj(string symbol)
+        internal string GetSymbolIconName(string symbol)
         {
             string iconName = string.Empty;
 
@@ -379,28 +379,28 @@ namespace Game18
             return iconName;
         }
 
-        internal string kaf(string symbol)
+        internal string GetScrollIconName(string symbol)
         {
-            return bicj(symbol);
+            return GetSymbolIconName(symbol);
         }
 
         /// <summary>
         /// The current whirl status.
         /// </summary>
-        internal ReelStatus jze()
+        internal ReelStatus GetCurWhirlStatus()
         {
             return _enCurWhirlStatus;
         }
 
         internal ReelStatus GetReelStatus()
         {
-            return jze();
+            return GetCurWhirlStatus();
         }
 
         /// <summary>
         /// Set current win symbol and coin.
         /// </summary>
-        internal void jzh(CashCoveProto.winPayLine[] payLines, long totalWin, long roundWin, int times)
+        internal void SetWinData(CashCoveProto.winPayLine[] payLines, long totalWin, long roundWin, int times)
         {
             _curWinPayLineInfo = payLines;
             _lCurTotalWin = totalWin;
@@ -411,40 +411,40 @@ namespace Game18
 
         internal void AddWinScoreToControlerAndText(CashCoveProto.winPayLine[] payLines, long totalWin, long roundWin, int times)
         {
-            jzh(payLines, totalWin, roundWin, times);
+            SetWinData(payLines, totalWin, roundWin, times);
         }
 
         /// <summary>
         /// Writes the result grid, laid out [column, row] with rows 0 to 2, into the three head
         /// cells of every reel. The grid must have at least as many columns as m_Scroll has reels.
         /// </summary>
-        internal void bibk(string[,] rgi)
+        internal void SetResultSymbols(string[,] symbols)
         {
             int column = 0;
             int row = 0;
-            _curWinSymbol = rgi;
+            _curWinSymbol = symbols;
 
             for (int i = 0; i < m_Scroll.Length; i++)
             {
-                SetScrollHeadSprites(m_Scroll[i], GetSymbolSprite(rgi[column, row]), GetSymbolSprite(rgi[column, row + 1]),
-                    GetSymbolSprite(rgi[column, row + 2]));
-                SetScrollHeadSprites(m_ScrollV[i], GetSymbolSprite(rgi[column, row]), GetSymbolSprite(rgi[column, row + 1]),
-                    GetSymbolSprite(rgi[column, row + 2]));
+                SetScrollHeadSprites(m_Scroll[i], GetSymbolSprite(symbols[column, row]), GetSymbolSprite(symbols[column, row + 1]),
+                    GetSymbolSprite(symbols[column, row + 2]));
+                SetScrollHeadSprites(m_ScrollV[i], GetSymbolSprite(symbols[column, row]), GetSymbolSprite(symbols[column, row + 1]),
+                    GetSymbolSprite(symbols[column, row + 2]));
                 column++;
             }
         }
 
         internal void SetReelIcations(string[,] symbols)
         {
-            bibk(symbols);
+            SetResultSymbols(symbols);
         }
 
         /// <summary>
-        /// Starts a spin. rgh is the round start time on the server's clock. The gap to the
+        /// Starts a spin. startTime is the round start time on the server's clock. The gap to the
         /// server's current time is clamped between 0 and one full round, _eachWhirlTime + 5 x
         /// _eachDelayTime, which is 6 + 5 x 0.4 = 8 s by default.
         /// </summary>
-        internal void bibj(long rgh)
+        internal void StartWhirl(long startTime)
         {
             _enCurWhirlStatus = ReelStatus.Scrolling;
 
@@ -458,7 +458,7 @@ namespace Game18
             PrepareReels();
 
             long serveLackRaiseTime = UIGame18Root.Instance.lLastSyncTime;
-            float realLackRaiseTime = serveLackRaiseTime - rgh;
+            float realLackRaiseTime = serveLackRaiseTime - startTime;
             float forntEachRoundMaxTime = _eachWhirlTime + 5 * _eachDelayTime;
             realLackRaiseTime = Mathf.Clamp(realLackRaiseTime, 0, forntEachRoundMaxTime);
 
@@ -467,7 +467,7 @@ namespace Game18
                 onPlaySound.Invoke(CashCoveSoundId.CASHCOVE_WHIRL_START, true);
             }
 
-            kal();
+            ShowWhirlingText();
 
             _iWindCount = 0;
 
@@ -487,12 +487,12 @@ namespace Game18
 
         internal void ReverceStartWinScroll(long startTime)
         {
-            bibj(startTime);
+            StartWhirl(startTime);
         }
 
-        internal void jzk()
+        internal void StopAllScrolls()
         {
-            jzi();
+            KillScrollMoving();
 
             QuickStopScroll(m_Scroll[0], 0 * timeClip);
             QuickStopScroll(m_Scroll[1], 1 * timeClip);
@@ -508,21 +508,21 @@ namespace Game18
 
         internal void StopScroll()
         {
-            jzk();
+            StopAllScrolls();
         }
 
-        internal void jzj()
+        internal void KillAndResetScrolls()
         {
-            jzi();
+            KillScrollMoving();
             ResetScrolls();
         }
 
         internal void ResetScroll()
         {
-            jzj();
+            KillAndResetScrolls();
         }
 
-        internal void jzm()
+        internal void FinishSettlement()
         {
             StopAndFinish();
         }
@@ -542,14 +542,14 @@ namespace Game18
 
         private void StopAndFinish()
         {
-            jzj();
+            KillAndResetScrolls();
             FinishWhirl();
         }
 
         /// <summary>
         /// Kill scroll moving.
         /// </summary>
-        internal void jzi()
+        internal void KillScrollMoving()
         {
             if (onStopSound != null)
             {
@@ -580,20 +580,20 @@ namespace Game18
             DOTween.Kill(base.gameObject.name);
         }
 
-        internal void bibm()
+        internal void StopScrollMoving()
         {
-            jzi();
+            KillScrollMoving();
         }
 
-        internal void kao(long win)
+        internal void ShowMassiveWin(long win)
         {
             if (m_MassiveWinRoot == null)
             {
                 return;
             }
 
-            // The raw win is divided by the value from jvl and formatted through oj.jtj before it
-            // is shown and kept. Integer division drops any remainder. kaq later shows this stored
+            // The raw win is divided by the value from RoomType and formatted through UiAnimationHelpers.ToLongValue before it
+            // is shown and kept. Integer division drops any remainder. SkipMassiveWin later shows this stored
             // value.
             win = UiAnimationHelpers.ToLongValue(win / UIGame18Root.Instance.RoomType);
             _lCurRoundWin = win;
@@ -606,7 +606,7 @@ namespace Game18
             m_MassiveWinTopTextTF.gameObject.SetActive(true);
             m_MassiveWinTopTextTFV.gameObject.SetActive(true);
 
-            // Every tween started here goes into _massiveWinTwLst. kaq, kar and jzi can then kill
+            // Every tween started here goes into _massiveWinTwLst. SkipMassiveWin, HideMassiveWin and KillScrollMoving can then kill
             // them before the banner is reused.
             if (m_MassiveWinTopTextTF != null)
             {
@@ -642,16 +642,16 @@ namespace Game18
             UIGame18Root.Instance.PlayLoopAni();
         }
 
-        internal void bics(long win)
+        internal void ShowMassiveWinBanner(long win)
         {
-            kao(win);
+            ShowMassiveWin(win);
         }
 
         /// <summary>
-        /// This is the same as kao, except the big win title shows in place of the massive win
+        /// This is the same as ShowMassiveWin, except the big win title shows in place of the massive win
         /// title.
         /// </summary>
-        internal void kap(long win)
+        internal void ShowBigWin(long win)
         {
             if (m_MassiveWinRoot == null)
             {
@@ -704,14 +704,14 @@ namespace Game18
 
         internal void ShowFreeGameTotalWin(long win)
         {
-            kap(win);
+            ShowBigWin(win);
         }
 
         /// <summary>
         /// Skips the celebration. It kills the banner tweens, puts the scales and rotations back to
         /// rest, and writes the final value so that no count-up is left part way.
         /// </summary>
-        internal void kaq()
+        internal void SkipMassiveWin()
         {
             _massiveWinTwLst.ForEach(tweener => { tweener.Kill(); });
             _massiveWinTwLst.Clear();
@@ -729,10 +729,10 @@ namespace Game18
 
         internal void AddEndSettleResult()
         {
-            kaq();
+            SkipMassiveWin();
         }
 
-        internal void kar()
+        internal void HideMassiveWin()
         {
             _massiveWinTwLst.ForEach(tweener => { tweener.Kill(); });
             _massiveWinTwLst.Clear();
@@ -740,12 +740,12 @@ namespace Game18
             m_MassiveWinRootV.SetActive(false);
         }
 
-        internal void bicv()
+        internal void CloseMassiveWin()
         {
-            kar();
+            HideMassiveWin();
         }
 
-        internal void kal()
+        internal void ShowWhirlingText()
         {
             if (m_SymbolWinText != null)
             {
@@ -777,7 +777,7 @@ namespace Game18
                 m_GameStatusTextV.text = _whrilingLuckText;
             }
 
-            // The displayed multiplier is the bet from jvm divided by _betMultiple, with the
+            // The displayed multiplier is the bet from CurBet divided by _betMultiple, with the
             // fraction cut off before formatting.
             float betMultiple = (int)(UIGame18Root.Instance.CurBet / UIGame18Root._betMultiple);
 
@@ -792,12 +792,12 @@ namespace Game18
             }
         }
 
-        internal void bicp()
+        internal void ShowSpinText()
         {
-            kal();
+            ShowWhirlingText();
         }
 
-        internal void kam()
+        internal void ShowStartText()
         {
             if (m_SymbolWinText != null)
             {
@@ -832,7 +832,7 @@ namespace Game18
             string startText = string.Empty;
 
             // Outside the small game, the start prompt is shown. Inside it, the text stays empty
-            // when jvn returns 0.
+            // when FreeTimes is 0.
             if (UIGame18Root.Instance.curGameStatus != GameStatus.enGameState_In_SmallGame)
             {
                 startText = _whrilingStartText;
@@ -853,16 +853,16 @@ namespace Game18
             }
         }
 
-        internal void bicq()
+        internal void ShowStartPrompt()
         {
-            kam();
+            ShowStartText();
         }
 
         /// <summary>
-        /// multiple is not used in the text. times is clamped to between 0 and 10 here, while jzh
+        /// multiple is not used in the text. times is clamped to between 0 and 10 here, while SetWinData
         /// clamps to between 1 and 10.
         /// </summary>
-        internal void kan(long symbolWin, int multiple, int times)
+        internal void ShowSymbolWinText(long symbolWin, int multiple, int times)
         {
             times = Mathf.Clamp(times, 0, 10);
 
@@ -928,9 +928,9 @@ namespace Game18
             }
         }
 
-        internal void bicr(long symbolWin, int multiple, int times)
+        internal void ShowLineWinText(long symbolWin, int multiple, int times)
         {
-            kan(symbolWin, multiple, times);
+            ShowSymbolWinText(symbolWin, multiple, times);
         }
 
         /// <summary>
@@ -1025,24 +1025,24 @@ namespace Game18
         }
 
         /// <summary>
-        /// Item layout on each reel: the first 3 items are the head cells set by bibk, then the
+        /// Item layout on each reel: the first 3 items are the head cells set by SetResultSymbols, then the
         /// filler items, then the last 3 result cells set by SetScrollTailSprites. childCount + 6
         /// makes room for both groups of three around the filler.
         /// </summary>
-        private void SetupReel(int rhu, CashCoveProbabilityId rhv)
+        private void SetupReel(int reelIndex, CashCoveProbabilityId reelId)
         {
-            FenbeNex.CashCove_ReelProbabilityItem probability = RenteZo<LocManager>.GetInstance().GetCashCoveProbability(rhv);
+            FenbeNex.CashCove_ReelProbabilityItem probability = RenteZo<LocManager>.GetInstance().GetCashCoveProbability(reelId);
 
             if (probability != null)
             {
                 UIGame18ScrollWhirlItem[] scrollWhirlGroupChild =
-                    m_Scroll[rhu].content.GetComponentsInChildren<UIGame18ScrollWhirlItem>(true);
+                    m_Scroll[reelIndex].content.GetComponentsInChildren<UIGame18ScrollWhirlItem>(true);
                 UIGame18ScrollWhirlItem[] scrollWhirlGroupChildV =
-                    m_ScrollV[rhu].content.GetComponentsInChildren<UIGame18ScrollWhirlItem>(true);
+                    m_ScrollV[reelIndex].content.GetComponentsInChildren<UIGame18ScrollWhirlItem>(true);
 
                 if (scrollWhirlGroupChild == null)
                 {
-                    Debug.LogError("get reel child error !!!!!!!!! " + m_Scroll[rhu].name);
+                    Debug.LogError("get reel child error !!!!!!!!! " + m_Scroll[reelIndex].name);
                     return;
                 }
                 int childCount = GetFakeSymbolCount(probability);
@@ -1060,7 +1060,7 @@ namespace Game18
                 // overwritten. Example: 20 filler items gives 26 items, and filling covers indices
                 // 3 to 22.
                 childCount -= 3;
-                FillReelItems(scrollWhirlGroupChild, scrollWhirlGroupChildV, childCount, probability, rhv);
+                FillReelItems(scrollWhirlGroupChild, scrollWhirlGroupChildV, childCount, probability, reelId);
 
                 // Items left over from an earlier, longer reel are hidden, while the last three
                 // result cells stay active. Expansion only ever grows a reel.
@@ -1288,7 +1288,7 @@ namespace Game18
                 .SetEase(Ease.InOutCubic).OnComplete(() =>
                 {
                     // Finished tweens remove themselves from the list. What is left is only live
-                    // tweens, which jzi kills on stop.
+                    // tweens, which KillScrollMoving kills on stop.
                     if (_curTweenerList.Contains(tweener))
                     {
                         _curTweenerList.Remove(tweener);
@@ -1472,7 +1472,7 @@ namespace Game18
         /// </summary>
         private void OnScrollAllStopped()
         {
-            // Without a result grid from jzg or bibk, the reels stop and nothing is settled.
+            // Without a result grid from SetResultSymbols, the reels stop and nothing is settled.
             if (_curWinSymbol != null)
             {
                 _enCurWhirlStatus = ReelStatus.Settlement;
@@ -1750,7 +1750,7 @@ namespace Game18
                     onPlaySound.Invoke(CashCoveSoundId.CASHCOVE_WIN_MASSIVE, false);
                 }
 
-                kao(_lCurRoundWin);
+                ShowMassiveWin(_lCurRoundWin);
                 // This is a countdown of how long the banner must stay up. Each one-second path
                 // flash below takes one second off it. Whatever remains is waited out before the
                 // banner closes.
@@ -1779,7 +1779,7 @@ namespace Game18
                     linePaths[line] = BuildWinPaths(_curWinPayLineInfo[line].symbolList);
                 }
 
-                // Each flicker pass walks the lines, capped at oj.bvd lines. For each line it
+                // Each flicker pass walks the lines, capped at UiAnimationHelpers.ItemsPerRow lines. For each line it
                 // flashes every path one column cell per reel and waits one second per path. Total
                 // time is about flickers x paths x 1 s.
                 for (int flicker = 0; flicker < _cubeFlickerTimes; flicker++)
@@ -1787,8 +1787,8 @@ namespace Game18
                     for (int line = 0; line < _curWinPayLineInfo.Length && line < UiAnimationHelpers.ItemsPerRow; line++)
                     {
                         // The win text is refreshed for the line now being flashed. _iTimes is the
-                        // multiplier kept by jzh.
-                        kan(_curWinPayLineInfo[line].winScore, lineMultiples[line], _iTimes);
+                        // multiplier kept by SetWinData.
+                        ShowSymbolWinText(_curWinPayLineInfo[line].winScore, lineMultiples[line], _iTimes);
                         List<List<int>> paths = linePaths[line];
 
                         for (int path = 0; path < paths.Count; path++)
@@ -1814,7 +1814,7 @@ namespace Game18
             {
                 yield return new WaitForSeconds(massiveWaitTime);
 
-                kaq();
+                SkipMassiveWin();
                 m_MassiveWinRoot.SetActive(false);
                 m_MassiveWinRootV.SetActive(false);
             }
@@ -1975,7 +1975,7 @@ namespace Game18
                 }
             }
 
-            kam();
+            ShowStartText();
 
             if (m_MassiveWinRoot != null)
             {
@@ -1998,7 +1998,7 @@ namespace Game18
             // spin on None does not hear stale loops.
             onStopSound.Invoke(CashCoveSoundId.CASHCOVE_WHIRL_START, false);
             onStopSound.Invoke(CashCoveSoundId.CASHCOVE_WHIRL_END, false);
-            kam();
+            ShowStartText();
             _enCurWhirlStatus = ReelStatus.Stopped;
 
             if (onScrollStatusChangeEvent != null)
