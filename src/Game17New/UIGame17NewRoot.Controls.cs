@@ -6,10 +6,10 @@ using System;
 //5龙游戏
 namespace Game17New
 {
-    using jj = Dragons5Proto.GameState;
-    using jk = Dragons5Proto.PlayerState;
-    using jh = EmGambleColor;
-    using be = FiveDragonNewSoundId;
+    using GameState = Dragons5Proto.GameState;
+    using PlayerState = Dragons5Proto.PlayerState;
+    using GambleColor = EmGambleColor;
+    using SoundEffect = FiveDragonNewSoundId;
     internal sealed partial class UIGame17NewRoot : MonoBehaviour
     {
         private void OnRestSeatCallBackCopy(int seq, System.Object data)
@@ -53,7 +53,7 @@ namespace Game17New
             // One button acts by reel state: idle in the common game starts a spin, while
             // scrolling it stops the reels, at scroll end it skips ahead, and at settlement it
             // ends the frame animations and the settlement.
-            if ((int)this.m_ScrollWhirlScp.CurStatus == 0 && this.CurGameStatus == jj.enGameState_In_CommonGame)
+            if ((int)this.m_ScrollWhirlScp.CurStatus == 0 && this.CurGameStatus == GameState.enGameState_In_CommonGame)
             {
                 if (this.RequestSpin())
                 {
@@ -118,7 +118,7 @@ namespace Game17New
         {
             this._StopAllSpecialReward();
             this.m_PlayerInfoScp.ReduceChips(msg.GambleAmount);
-            this._setGameState(jj.enGameState_In_GAMBLE);
+            this._setGameState(GameState.enGameState_In_GAMBLE);
             this.PauseAuto();
             if (((UnityEngine.Object)this.m_GambleScp) != ((UnityEngine.Object)null))
             {
@@ -199,7 +199,7 @@ namespace Game17New
             this._gambleLeaveCor = this.StartCoroutine(this.RunFreeGame());
         }
 
-        internal void SendGambleGuess(jh suit)
+        internal void SendGambleGuess(GambleColor suit)
         {
             if (!this._bIsMyPlayNow)
             {
@@ -212,7 +212,7 @@ namespace Game17New
                 return;
             }
             global::Dragons5Proto.CS_SUBS_GAMBLE_SELECT request = new global::Dragons5Proto.CS_SUBS_GAMBLE_SELECT();
-            // The suit travels as the integer value of jh.
+            // The suit travels as the integer value of GambleColor.
             request.selectNextCardSuit = (int)suit;
             System.String json = global::UnityEngine.JsonUtility.ToJson(request);
             int subCmd = 13;
@@ -315,7 +315,7 @@ namespace Game17New
             {
                 return false;
             }
-            if (this.CurGameStatus == jj.enGameState_Init || this.CurGameStatus == jj.enGameState_In_CommonGame)
+            if (this.CurGameStatus == GameState.enGameState_Init || this.CurGameStatus == GameState.enGameState_In_CommonGame)
             {
                 if ((int)this.m_ScrollWhirlScp.CurStatus == 0)
                 {
@@ -352,7 +352,7 @@ namespace Game17New
             if (this.isMyPlay())
             {
                 // Leaving is refused during the free game, with a tip.
-                if (this.CurGameStatus == jj.enGameState_In_SmallGame)
+                if (this.CurGameStatus == GameState.enGameState_In_SmallGame)
                 {
                     this.ShowTips(global::RenteZo<global::LocManager>.GetInstance().GetText(global::FiveDragonTextId.KEY_EVROLIA_FREEGAME_LEAVE_LIMIT));
                     return;
@@ -400,7 +400,7 @@ namespace Game17New
             if ((UnityEngine.Object)this.m_GambleScp != (UnityEngine.Object)null)
             {
                 this.m_GambleScp.SetHistory(msg.cardHistory);
-                this.m_GambleScp.TurnCard((jh)msg.selectNextCardSuit, msg.cardValue);
+                this.m_GambleScp.TurnCard((GambleColor)msg.selectNextCardSuit, msg.cardValue);
 
                 // After each guess the same base amount and its 2x and 4x tiers are recomputed
                 // from the new gamble amount.
@@ -448,8 +448,8 @@ namespace Game17New
         private bool _bOpenGamble = true;
         private int _iLineCount = 30;
         private float _roomType = 1f;
-        private jj _curGameStatus = jj.enGameState_Init;
-        private jk _curPlayerStatus = jk.enPlayerState_Init;
+        private GameState _curGameStatus = GameState.enGameState_Init;
+        private PlayerState _curPlayerStatus = PlayerState.enPlayerState_Init;
 
         private float _fLocalResendOrRecetStartTime = -1f;
         private int lineNume = 1;
@@ -507,7 +507,7 @@ namespace Game17New
             {
                 this.m_FrameAniScpV.PlayRedBagFly(positions);
             }
-            global::RenteZo<global::SoundManager>.GetInstance().Play_SE_ByEnum<be>(be.FIVEDRAGON_WIN_REDBAG_FREEGAME);
+            global::RenteZo<global::SoundManager>.GetInstance().Play_SE_ByEnum<SoundEffect>(SoundEffect.FIVEDRAGON_WIN_REDBAG_FREEGAME);
         }
 
         private void OnPlayerLeave(global::Dragons5Proto.SC_SUBS_LEAVE msg)
@@ -516,7 +516,7 @@ namespace Game17New
             // line text, and returns.
             if (msg.levelPlayerId.CompareTo(global::RenteZo<global::LoginManager>.GetInstance().GetAccountBaseInfo().id) != 0)
             {
-                this.SetPlayerStatus(jk.enPlayerState_Init, System.String.Empty);
+                this.SetPlayerStatus(PlayerState.enPlayerState_Init, System.String.Empty);
                 this.m_GameTextScp._SetCurWinTotalScore(0);
                 this.m_GameTextScp._SetCenterTotalCredit(0);
                 this.SetMyPlayNow(true);
@@ -539,7 +539,7 @@ namespace Game17New
                 // setting the flag so it happens after the scroll ends.
                 if ((int)this.m_ScrollWhirlScp.CurStatus != 0)
                 {
-                    if (this.CurGameStatus == jj.enGameState_In_CommonGame || this.CurGameStatus == jj.enGameState_In_SmallGame)
+                    if (this.CurGameStatus == GameState.enGameState_In_CommonGame || this.CurGameStatus == GameState.enGameState_In_SmallGame)
                     {
                         this._bKnickFromServerForGetoutAfterScroll = true;
                         return;
@@ -629,7 +629,7 @@ namespace Game17New
             // not whirling and no request is pending (deadline at -1).
             if (this._fAutoNextTime != -1f && this._fAutoNextTime < UnityEngine.Time.realtimeSinceStartup && !this._bIsWhirlingNow && this._fLocalResendOrRecetStartTime == -1f)
             {
-                if (this._curGameStatus == jj.enGameState_In_CommonGame || this._curGameStatus == jj.enGameState_Init)
+                if (this._curGameStatus == GameState.enGameState_In_CommonGame || this._curGameStatus == GameState.enGameState_Init)
                 {
                     if (this._bIsAuto)
                     {
@@ -639,7 +639,7 @@ namespace Game17New
                         this.RequestSpin();
                     }
                 }
-                else if (this._curGameStatus == jj.enGameState_In_SmallGame)
+                else if (this._curGameStatus == GameState.enGameState_In_SmallGame)
                 {
                     // In the free game, spins continue only while free spins remain.
                     if (this._iFreeTimes > 0)
@@ -663,11 +663,11 @@ namespace Game17New
             // deadline itself is not reset here.
             if (_fLocalResendOrRecetStartTime != -1f && _fLocalResendOrRecetStartTime < UnityEngine.Time.realtimeSinceStartup)
             {
-                if (this._curGameStatus == jj.enGameState_In_CommonGame || this._curGameStatus == jj.enGameState_Init)
+                if (this._curGameStatus == GameState.enGameState_In_CommonGame || this._curGameStatus == GameState.enGameState_Init)
                 {
                     _fAutoNextTime = -1f;
                 }
-                else if (this._curGameStatus == jj.enGameState_In_SmallGame)
+                else if (this._curGameStatus == GameState.enGameState_In_SmallGame)
                 {
                     if (this._iFreeTimes > 0)
                     {
@@ -775,7 +775,7 @@ namespace Game17New
 
         private void EnterSmallGameStateCopy()
         {
-            this._setGameState(jj.enGameState_In_SmallGame);
+            this._setGameState(GameState.enGameState_In_SmallGame);
             this._updateAutoSpinText(false);
         }
 
@@ -801,7 +801,7 @@ namespace Game17New
         {
             // Same dispatch as OnClickSpinCopy: spin when idle in the common game, otherwise stop, skip or
             // settle by reel state.
-            if ((int)this.m_ScrollWhirlScp.CurStatus == 0 && this.CurGameStatus == jj.enGameState_In_CommonGame)
+            if ((int)this.m_ScrollWhirlScp.CurStatus == 0 && this.CurGameStatus == GameState.enGameState_In_CommonGame)
             {
                 if (this.RequestSpin())
                 {
@@ -883,7 +883,7 @@ namespace Game17New
             // the gain of this spin only.
             long winDiff = msg.iTotalWinScore - this._lCurTotalWin;
             this._lCurTotalWin = msg.iTotalWinScore;
-            this._setGameState(jj.enGameState_In_SmallGame);
+            this._setGameState(GameState.enGameState_In_SmallGame);
             this.showJackpotPage(msg.GrandScore, msg.MajorScore, msg.MinorScore, msg.MiniScore, true);
             this.m_GameTextScp._SetCenterTotalCredit(System.Convert.ToInt64((this._iBetCount * this._iLineCount)));
             this.m_GameTextScp._SetPayLineNum(msg.PayLineNum);
@@ -965,7 +965,7 @@ namespace Game17New
             }
             this._StopAllSpecialReward();
             this.PauseAuto();
-            this._setGameState(jj.enGameState_In_TURNOVER_DRAGON);
+            this._setGameState(GameState.enGameState_In_TURNOVER_DRAGON);
             this.m_JackpotScp.SetJackpotValues(msg.showDragonSeq);
         }
         internal bool RequestSpinCopy()
@@ -1036,7 +1036,7 @@ namespace Game17New
             return true;
         }
 
-        private void SetPlayerStatus(jk state, string content)
+        private void SetPlayerStatus(PlayerState state, string content)
         {
             // Uses Unity's object test, so a destroyed player info view also stops the update.
             if (!(bool)(UnityEngine.Object)m_PlayerInfoScp)
@@ -1047,36 +1047,36 @@ namespace Game17New
             this._curPlayerStatus = state;
             switch (state)
             {
-                case jk.enPlayerState_Init:
+                case PlayerState.enPlayerState_Init:
                     this.m_PlayerInfoScp.HidePlayer();
-                    this._setGameState(jj.enGameState_In_CommonGame);
+                    this._setGameState(GameState.enGameState_In_CommonGame);
                     break;
-                case jk.enPlayerState_Sit:
+                case PlayerState.enPlayerState_Sit:
                     this.m_PlayerInfoScp.RefreshChips(false);
-                    this._setGameState(jj.enGameState_In_CommonGame);
+                    this._setGameState(GameState.enGameState_In_CommonGame);
                     break;
-                case jk.enPlayerState_Playing_CommonGame_Show:
+                case PlayerState.enPlayerState_Playing_CommonGame_Show:
                     this.m_PlayerInfoScp.RefreshChips(false);
-                    this._setGameState(jj.enGameState_In_CommonGame);
+                    this._setGameState(GameState.enGameState_In_CommonGame);
                     this.OnCommonGameShowScene(content);
                     break;
-                case jk.enPlayerState_Playing_Small_Game_Show:
+                case PlayerState.enPlayerState_Playing_Small_Game_Show:
                     this.m_PlayerInfoScp.RefreshChips(false);
-                    this._setGameState(jj.enGameState_In_SmallGame);
+                    this._setGameState(GameState.enGameState_In_SmallGame);
                     this.RestoreFreeGameScene(content);
                     break;
-                case jk.enPlayerState_TurnOver_Dragon:
+                case PlayerState.enPlayerState_TurnOver_Dragon:
                     this.m_PlayerInfoScp.RefreshChips(false);
-                    this._setGameState(jj.enGameState_In_TURNOVER_DRAGON);
+                    this._setGameState(GameState.enGameState_In_TURNOVER_DRAGON);
                     this.OnTurnOverDragonScene(content);
                     break;
-                case jk.enPlayerState_Gamble:
+                case PlayerState.enPlayerState_Gamble:
                     this.m_PlayerInfoScp.RefreshChips(false);
-                    this._setGameState(jj.enGameState_In_GAMBLE);
+                    this._setGameState(GameState.enGameState_In_GAMBLE);
                     this.RestoreGambleScene(content);
                     break;
                 // Going offline only resets the player view and leaves the game state unchanged.
-                case jk.enPlayerState_OffLine:
+                case PlayerState.enPlayerState_OffLine:
                     this.m_PlayerInfoScp.HidePlayer();
                     break;
                 default:
