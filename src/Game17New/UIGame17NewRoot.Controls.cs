@@ -63,11 +63,11 @@ namespace Game17New
             }
             else if (m_ScrollWhirlScp.CurStatus == UIGame17NewScrollWhirlScp.WhirlStatus.Scrolling)
             {
-                if ((UnityEngine.Object)this.m_ScrollWhirlScp != (UnityEngine.Object)null)
+                if (this.m_ScrollWhirlScp != null)
                 {
                     this.m_ScrollWhirlScp.Click2SuspendAction();
                 }
-                if ((UnityEngine.Object)this.m_ScrollWhirlScpV != (UnityEngine.Object)null)
+                if (this.m_ScrollWhirlScpV != null)
                 {
                     this.m_ScrollWhirlScpV.Click2SuspendAction();
                 }
@@ -80,11 +80,11 @@ namespace Game17New
             }
             else if (this.m_ScrollWhirlScp.CurStatus == UIGame17NewScrollWhirlScp.WhirlStatus.ScrollEnd)
             {
-                if ((UnityEngine.Object)this.m_ScrollWhirlScp != (UnityEngine.Object)null)
+                if (this.m_ScrollWhirlScp != null)
                 {
                     this.m_ScrollWhirlScp.RequestSuspendAction();
                 }
-                if ((UnityEngine.Object)this.m_ScrollWhirlScpV != (UnityEngine.Object)null)
+                if (this.m_ScrollWhirlScpV != null)
                 {
                     this.m_ScrollWhirlScpV.RequestSuspendAction();
                 }
@@ -93,21 +93,21 @@ namespace Game17New
 
             else if (this.m_ScrollWhirlScp.CurStatus == UIGame17NewScrollWhirlScp.WhirlStatus.Settlement)
             {
-                if ((UnityEngine.Object)this.m_FrameAniScp != (UnityEngine.Object)null)
+                if (this.m_FrameAniScp != null)
                 {
                     this.m_FrameAniScp._StopCurFrameAni();
                 }
-                if ((UnityEngine.Object)this.m_FrameAniScpV != (UnityEngine.Object)null)
+                if (this.m_FrameAniScpV != null)
                 {
                     this.m_FrameAniScpV._StopCurFrameAni();
                 }
 
-                if ((UnityEngine.Object)this.m_ScrollWhirlScp != (UnityEngine.Object)null)
+                if (this.m_ScrollWhirlScp != null)
                 {
                     this.m_ScrollWhirlScp.HandlerScrollWin();
                 }
 
-                if ((UnityEngine.Object)this.m_ScrollWhirlScpV != (UnityEngine.Object)null)
+                if (this.m_ScrollWhirlScpV != null)
                 {
                     this.m_ScrollWhirlScpV.HandlerScrollWin();
                 }
@@ -120,7 +120,7 @@ namespace Game17New
             this.m_PlayerInfoScp.ReduceChips(msg.GambleAmount);
             this._setGameState(GameState.enGameState_In_GAMBLE);
             this.PauseAuto();
-            if (((UnityEngine.Object)this.m_GambleScp) != ((UnityEngine.Object)null))
+            if (this.m_GambleScp != null)
             {
                 // The gamble amount is shown in units of getRoomType(), with the two higher tiers at two
                 // and four times that value. Example: amount 1000 with getRoomType() of 10 gives 100, 200
@@ -149,11 +149,11 @@ namespace Game17New
 
         internal void ShowFrameAniCell(int value)
         {
-            if ((UnityEngine.Object)this.m_FrameAniScp != (UnityEngine.Object)null)
+            if (this.m_FrameAniScp != null)
             {
                 this.m_FrameAniScp.PlaySingleCellFrame(value);
             }
-            if ((UnityEngine.Object)this.m_FrameAniScpV != (UnityEngine.Object)null)
+            if (this.m_FrameAniScpV != null)
             {
                 this.m_FrameAniScpV.PlaySingleCellFrame(value);
             }
@@ -175,11 +175,11 @@ namespace Game17New
 
         private void HideTitleAnim()
         {
-            if ((UnityEngine.Object)this.m_FrameAniScp != (UnityEngine.Object)null)
+            if (this.m_FrameAniScp != null)
             {
                 this.m_FrameAniScp.StopTitleShow();
             }
-            if ((UnityEngine.Object)this.m_FrameAniScpV != (UnityEngine.Object)null)
+            if (this.m_FrameAniScpV != null)
             {
                 this.m_FrameAniScpV.StopTitleShow();
             }
@@ -235,12 +235,12 @@ namespace Game17New
             }
             if (signSprite != null)
             {
-                if ((UnityEngine.Object)this.m_LianhuaChar != (UnityEngine.Object)null)
+                if (this.m_LianhuaChar != null)
                 {
                     this.m_LianhuaChar.gameObject.SetActive(true);
                     this.m_LianhuaChar.sprite = signSprite;
                 }
-                if ((UnityEngine.Object)this.m_LianhuaCharV != (UnityEngine.Object)null)
+                if (this.m_LianhuaCharV != null)
                 {
                     this.m_LianhuaCharV.gameObject.SetActive(true);
                     this.m_LianhuaCharV.sprite = signSprite;
@@ -248,11 +248,11 @@ namespace Game17New
             }
             else
             {
-                if ((UnityEngine.Object)this.m_LianhuaChar != (UnityEngine.Object)null)
+                if (this.m_LianhuaChar != null)
                 {
                     this.m_LianhuaChar.gameObject.SetActive(false);
                 }
-                if ((UnityEngine.Object)this.m_LianhuaCharV != (UnityEngine.Object)null)
+                if (this.m_LianhuaCharV != null)
                 {
                     this.m_LianhuaCharV.gameObject.SetActive(false);
                 }
@@ -327,7 +327,7 @@ namespace Game17New
 
         internal void CloseRuleWindowCopy()
         {
-            if ((UnityEngine.Object)this.m_RuleRoot != (UnityEngine.Object)null)
+            if (this.m_RuleRoot != null)
             {
                 global::UIManager.ScratchClosePage(global::GameUtility.Game.FiveDragonNew, global::UIManager.ScratchPageName.RulePage, 0);
                 // The reference is dropped after closing so OpenRulePage builds a new rule page next time.
@@ -360,7 +360,7 @@ namespace Game17New
             }
             // The exit prompt toggles: a second request closes an open prompt instead of opening
             // another.
-            if ((UnityEngine.Object)this._gTuichuBox != (UnityEngine.Object)null)
+            if (this._gTuichuBox != null)
             {
                 global::UIManager.HidePage(global::UIManager.MessageBoxPagePath);
                 this._gTuichuBox = null;
@@ -368,7 +368,7 @@ namespace Game17New
             }
             this._gTuichuBox = global::UIManager.ShowPage(global::UIManager.MessageBoxPagePath, false);
             global::UIMessageBoxPage messageBox = this._gTuichuBox.GetComponent<global::UIMessageBoxPage>();
-            if ((UnityEngine.Object)messageBox != (UnityEngine.Object)null)
+            if (messageBox != null)
             {
                 messageBox.SetMsgBox(global::enMessageBoxType.enMessageBoxType_OKCANCEL, global::RenteZo<global::LocManager>.GetInstance().GetText(global::GeneralTextId.KEY_NOTICE_TITLE), global::RenteZo<global::LocManager>.GetInstance().GetText(global::GeneralTextId.KEY_BACKPAGE_BACK_MAKESURE), new global::enMessageBoxCallBack(this.OnExitBoxResult));
             }
@@ -397,7 +397,7 @@ namespace Game17New
 
         private void OnGambleSelectResult(global::Dragons5Proto.SC_SUBS_GAMBLE_SELECT msg)
         {
-            if ((UnityEngine.Object)this.m_GambleScp != (UnityEngine.Object)null)
+            if (this.m_GambleScp != null)
             {
                 this.m_GambleScp.SetHistory(msg.cardHistory);
                 this.m_GambleScp.TurnCard((GambleColor)msg.selectNextCardSuit, msg.cardValue);
@@ -499,11 +499,11 @@ namespace Game17New
 
         internal void OnRedBagFly(int[][] positions)
         {
-            if ((UnityEngine.Object)this.m_FrameAniScp != (UnityEngine.Object)null)
+            if (this.m_FrameAniScp != null)
             {
                 this.m_FrameAniScp.PlayRedBagFly(positions);
             }
-            if ((UnityEngine.Object)this.m_FrameAniScpV != (UnityEngine.Object)null)
+            if (this.m_FrameAniScpV != null)
             {
                 this.m_FrameAniScpV.PlayRedBagFly(positions);
             }
@@ -564,7 +564,7 @@ namespace Game17New
         
         internal void OpenRulePageCopy()
         {
-            if ((UnityEngine.Object)this.m_RuleRoot != (UnityEngine.Object)null)
+            if (this.m_RuleRoot != null)
             {
                 this.m_RuleRoot.SetActive(true);
                 return;
@@ -589,7 +589,7 @@ namespace Game17New
             this.m_ScrollWhirlScp.MyStart();
             this.m_ScrollWhirlScpV.MyStart();
             this.m_JackpotScp.MyStart();
-            if ((UnityEngine.Object)this.m_ScrollWhirlScp != (UnityEngine.Object)null)
+            if (this.m_ScrollWhirlScp != null)
             {
                 this.m_ScrollWhirlScp.onScrollStatusChangeEvent += new UIGame17NewScrollWhirlScp.ScrollStatusChangeDelegate(this.OnScrollStatusChanged);
                 this.m_ScrollWhirlScp.onScrollWinEvent += new UIGame17NewScrollWhirlScp.ScrollWinDelegate(this.OnScrollWin);
@@ -601,7 +601,7 @@ namespace Game17New
                 this.m_ScrollWhirlScp.onSetLianhuaValueEvent += new System.Action<int, char>(this.SetLianhuaValue);
                 this.m_ScrollWhirlScp.onStopFrameAniEvent += new System.Action(this.playTitleAnim);
             }
-            if ((UnityEngine.Object)this.m_ScrollWhirlScpV != (UnityEngine.Object)null)
+            if (this.m_ScrollWhirlScpV != null)
             {
                 this.m_ScrollWhirlScpV.onPlayScrollAniEvent += new UIGame17NewScrollWhirlScp.PlayScrollAniDelegate(this.playVerticalWhirlScrollAnimation);
             }
@@ -613,7 +613,7 @@ namespace Game17New
             this.eventCloseRuleWindow();
             this.InitFromRoomInfo();
             this.m_GameTextScp._ShowUITestInfo(System.String.Empty);
-            if ((UnityEngine.Object)this.m_WhrilScp != (UnityEngine.Object)null)
+            if (this.m_WhrilScp != null)
             {
                 this.m_WhrilScp.onWhirlChange += new UIWhirlScp.ChangeEvent(this.OnWhirlChange);
             }
@@ -685,7 +685,7 @@ namespace Game17New
 
         internal void CloseGamblePage()
         {
-            if ((UnityEngine.Object)this.m_GambleRoot != (UnityEngine.Object)null)
+            if (this.m_GambleRoot != null)
             {
                 global::UIManager.ScratchClosePage(global::GameUtility.Game.FiveDragonNew, global::UIManager.ScratchPageName.ExtraPage, 1);
                 // Both the root and its script are cleared so gamble calls skip the closed page.
@@ -698,12 +698,12 @@ namespace Game17New
         {
             UnityEngine.Debug.Log("---------------SHow lian hua --------------------");
             // Returns only when both roots are missing; with both already shown nothing is redone.
-            if ((UnityEngine.Object)this.m_FreeLianhuaRoot == (UnityEngine.Object)null && (UnityEngine.Object)this.m_FreeLianhuaRootV == (UnityEngine.Object)null)
+            if (this.m_FreeLianhuaRoot == null && this.m_FreeLianhuaRootV == null)
             {
                 UnityEngine.Debug.Log("App error");
                 return;
             }
-            if (((UnityEngine.Object)this.m_FreeLianhuaRoot == (UnityEngine.Object)null || this.m_FreeLianhuaRoot.activeSelf) && ((UnityEngine.Object)this.m_FreeLianhuaRootV == (UnityEngine.Object)null || this.m_FreeLianhuaRootV.activeSelf))
+            if ((this.m_FreeLianhuaRoot == null || this.m_FreeLianhuaRoot.activeSelf) && (this.m_FreeLianhuaRootV == null || this.m_FreeLianhuaRootV.activeSelf))
             {
                 return;
             }
@@ -711,27 +711,27 @@ namespace Game17New
             // still running.
             if (showNow)
             {
-                if ((UnityEngine.Object)this.m_FreeLianhuaRoot != (UnityEngine.Object)null)
+                if (this.m_FreeLianhuaRoot != null)
                 {
                     this.m_FreeLianhuaRoot.SetActive(true);
                 }
-                if ((UnityEngine.Object)this.m_FreeLianhuaRootV != (UnityEngine.Object)null)
+                if (this.m_FreeLianhuaRootV != null)
                 {
                     this.m_FreeLianhuaRootV.SetActive(true);
                 }
-                if ((UnityEngine.Object)this.m_FrameAniScp != (UnityEngine.Object)null)
+                if (this.m_FrameAniScp != null)
                 {
                     this.m_FrameAniScp.playOnceFreezeIntertevalByLianhuaFrame(true);
                 }
-                if ((UnityEngine.Object)this.m_FrameAniScpV != (UnityEngine.Object)null)
+                if (this.m_FrameAniScpV != null)
                 {
                     this.m_FrameAniScpV.playOnceFreezeIntertevalByLianhuaFrame(true);
                 }
-                if ((UnityEngine.Object)this.m_FreeMuliteRoot != (UnityEngine.Object)null)
+                if (this.m_FreeMuliteRoot != null)
                 {
                     this.m_FreeMuliteRoot.SetActive(true);
                 }
-                if ((UnityEngine.Object)this.m_FreeMuliteRootV != (UnityEngine.Object)null)
+                if (this.m_FreeMuliteRootV != null)
                 {
                     this.m_FreeMuliteRootV.SetActive(true);
                 }
@@ -762,11 +762,11 @@ namespace Game17New
         }
         internal void OnRedBagFlyCopy(int[][] positions)
         {
-            if ((UnityEngine.Object)this.m_FrameAniScp != (UnityEngine.Object)null)
+            if (this.m_FrameAniScp != null)
             {
                 this.m_FrameAniScp.PlayRedBagFly(positions);
             }
-            if ((UnityEngine.Object)this.m_FrameAniScpV != (UnityEngine.Object)null)
+            if (this.m_FrameAniScpV != null)
             {
                 this.m_FrameAniScpV.PlayRedBagFly(positions);
             }
@@ -811,11 +811,11 @@ namespace Game17New
             }
             else if (m_ScrollWhirlScp.CurStatus == UIGame17NewScrollWhirlScp.WhirlStatus.Scrolling)
             {
-                if ((UnityEngine.Object)this.m_ScrollWhirlScp != (UnityEngine.Object)null)
+                if (this.m_ScrollWhirlScp != null)
                 {
                     this.m_ScrollWhirlScp.Click2SuspendAction();
                 }
-                if ((UnityEngine.Object)this.m_ScrollWhirlScpV != (UnityEngine.Object)null)
+                if (this.m_ScrollWhirlScpV != null)
                 {
                     this.m_ScrollWhirlScpV.Click2SuspendAction();
                 }
@@ -827,11 +827,11 @@ namespace Game17New
             }
             else if (this.m_ScrollWhirlScp.CurStatus == UIGame17NewScrollWhirlScp.WhirlStatus.ScrollEnd)
             {
-                if ((UnityEngine.Object)this.m_ScrollWhirlScp != (UnityEngine.Object)null)
+                if (this.m_ScrollWhirlScp != null)
                 {
                     this.m_ScrollWhirlScp.RequestSuspendAction();
                 }
-                if ((UnityEngine.Object)this.m_ScrollWhirlScpV != (UnityEngine.Object)null)
+                if (this.m_ScrollWhirlScpV != null)
                 {
                     this.m_ScrollWhirlScpV.RequestSuspendAction();
                 }
@@ -840,21 +840,21 @@ namespace Game17New
 
             else if (this.m_ScrollWhirlScp.CurStatus == UIGame17NewScrollWhirlScp.WhirlStatus.Settlement)
             {
-                if ((UnityEngine.Object)this.m_FrameAniScp != (UnityEngine.Object)null)
+                if (this.m_FrameAniScp != null)
                 {
                     this.m_FrameAniScp._StopCurFrameAni();
                 }
-                if ((UnityEngine.Object)this.m_FrameAniScpV != (UnityEngine.Object)null)
+                if (this.m_FrameAniScpV != null)
                 {
                     this.m_FrameAniScpV._StopCurFrameAni();
                 }
 
-                if ((UnityEngine.Object)this.m_ScrollWhirlScp != (UnityEngine.Object)null)
+                if (this.m_ScrollWhirlScp != null)
                 {
                     this.m_ScrollWhirlScp.HandlerScrollWin();
                 }
 
-                if ((UnityEngine.Object)this.m_ScrollWhirlScpV != (UnityEngine.Object)null)
+                if (this.m_ScrollWhirlScpV != null)
                 {
                     this.m_ScrollWhirlScpV.HandlerScrollWin();
                 }
@@ -896,11 +896,11 @@ namespace Game17New
                 this.SetLianhuaValue(msg.RedEnvelopeTimes, '+');
             }
 
-            if ((UnityEngine.Object)this.m_FreeLianhuaRoot != (UnityEngine.Object)null)
+            if (this.m_FreeLianhuaRoot != null)
             {
                 this.m_FreeLianhuaRoot.SetActive(false);
             }
-            if ((UnityEngine.Object)this.m_FreeLianhuaRootV != (UnityEngine.Object)null)
+            if (this.m_FreeLianhuaRootV != null)
             {
                 this.m_FreeLianhuaRootV.SetActive(false);
             }
@@ -910,7 +910,7 @@ namespace Game17New
             this.m_ScrollWhirlScp.SetWinData(msg.winPayLineInfo, this._lCurTotalWin, winDiff);
             this.m_ScrollWhirlScp.SetEndValue(msg.timestamp, this._bIsTurbo);
 
-            if ((UnityEngine.Object)this.m_ScrollWhirlScpV != (UnityEngine.Object)null)
+            if (this.m_ScrollWhirlScpV != null)
             {
                 this.m_ScrollWhirlScpV.StartPlayNoOtherResult(this.BuildSymbolGrid(msg.iLineBolck), msg.RedEnvelopeTimes > 1);
                 this.m_ScrollWhirlScpV.SetWinData(msg.winPayLineInfo, this._lCurTotalWin, winDiff);
@@ -1039,7 +1039,7 @@ namespace Game17New
         private void SetPlayerStatus(PlayerState state, string content)
         {
             // Uses Unity's object test, so a destroyed player info view also stops the update.
-            if (!(bool)(UnityEngine.Object)m_PlayerInfoScp)
+            if (!m_PlayerInfoScp)
             {
                 return;
             }
