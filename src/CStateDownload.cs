@@ -4,7 +4,7 @@ using UnityEngine;
 /// Shows the download page; its UIDownload checks the game resources and changes to the login
 /// state when they are ready.
 /// </summary>
-public class CStateDownload : ml
+public class CStateDownload : CStateBase
 {
 	public override void OnStateEnter()
 	{
@@ -15,7 +15,7 @@ public class CStateDownload : ml
 		}
 	}
 
-	public override void yd()
+	public override void OnStateExit()
 	{
 		UIManager.HidePage(UIManager.DOWNLOAD_PAGE);
 	}

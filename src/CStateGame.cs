@@ -5,7 +5,7 @@ using UnityEngine.SceneManagement;
 /// lobby's scene, which drops the game's objects, and closes the pages that the game opened (the
 /// UI root outlives the scene).
 /// </summary>
-public class CStateGame : ml
+public class CStateGame : CStateBase
 {
 	public const string HOME_SCENE = "Home";
 
@@ -21,7 +21,7 @@ public class CStateGame : ml
 		}
 	}
 
-	public override void yd()
+	public override void OnStateExit()
 	{
 		// The player is out of the room he entered.
 		RenteZo<LobbyManager>.GetInstance().LeaveRoom();

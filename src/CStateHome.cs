@@ -4,7 +4,7 @@ using UnityEngine;
 /// Shows the lobby for the current orientation mode: the vertical lobby or the horizontal one. A
 /// player without a name picks one first on the input-name page over the lobby.
 /// </summary>
-public class CStateHome : ml
+public class CStateHome : CStateBase
 {
 	public override void OnStateEnter()
 	{
@@ -31,7 +31,7 @@ public class CStateHome : ml
 		}
 	}
 
-	public override void yd()
+	public override void OnStateExit()
 	{
 		// The lobby goes with the pages opened over it (settings, mail, the quick seat ...).
 		UIManager.HidePageAndAbove(UIManager.LobbyPagePath);

@@ -1,7 +1,7 @@
 /// <summary>
 /// First state pushed by Boot: it only hands over to the logo state.
 /// </summary>
-public class CStateLaunch : ml
+public class CStateLaunch : CStateBase
 {
 	public override void OnStateEnter()
 	{

@@ -4,7 +4,7 @@ using UnityEngine;
 /// Shows the login page: UILogin connects to the server of the config, UILoginPage takes the
 /// account and password.
 /// </summary>
-public class CStateLogin : ml
+public class CStateLogin : CStateBase
 {
 	public override void OnStateEnter()
 	{
@@ -16,7 +16,7 @@ public class CStateLogin : ml
 		}
 	}
 
-	public override void yd()
+	public override void OnStateExit()
 	{
 		UIManager.HidePage(UIManager.LOGIN_PAGE);
 	}

@@ -4,7 +4,7 @@ using UnityEngine;
 /// Shows the logo page, whose UILogo reads the app config. The state moves on to the download
 /// check only once GameManager holds an accepted config; a refused config keeps it here.
 /// </summary>
-public class CStateLogo : ml
+public class CStateLogo : CStateBase
 {
 	public override void OnStateEnter()
 	{
@@ -15,7 +15,7 @@ public class CStateLogo : ml
 		}
 	}
 
-	public override void yb()
+	public override void OnStateUpdate()
 	{
 		if (RenteZo<GameManager>.GetInstance().ConfigData != null)
 		{
@@ -23,7 +23,7 @@ public class CStateLogo : ml
 		}
 	}
 
-	public override void yd()
+	public override void OnStateExit()
 	{
 		UIManager.HidePage(UIManager.LOGO_PAGE);
 	}

@@ -5,9 +5,9 @@ using System.Collections.Generic;
 /// </summary>
 public class StateManager
 {
-	private static Dictionary<string, ml> stateMap = new Dictionary<string, ml>();
+	private static Dictionary<string, CStateBase> stateMap = new Dictionary<string, CStateBase>();
 
-	private static Stack<ml> stateStack = new Stack<ml>();
+	private static Stack<CStateBase> stateStack = new Stack<CStateBase>();
 
 	private static string pendingStateName;
 
@@ -24,10 +24,10 @@ public class StateManager
 	}
 
 	/// <summary>
-	/// Duplicate names are ignored, so xz runs once per registered state and a second registration
+	/// Duplicate names are ignored, so OnStateRegister runs once per registered state and a second registration
 	/// leaves the first one in place.
 	/// </summary>
-	public static void RegisterState(string name, ml state)
+	public static void RegisterState(string name, CStateBase state)
 	{
 		if (name == null || state == null)
 		{
@@ -37,14 +37,14 @@ public class StateManager
 		{
 			return;
 		}
-		state.xz();
+		state.OnStateRegister();
 		stateMap.Add(name, state);
 	}
 
 	/// <summary>
-	/// Runs ya before removal; an unknown or null name returns null and changes nothing.
+	/// Runs OnStateUnregister before removal; an unknown or null name returns null and changes nothing.
 	/// </summary>
-	private static ml UnregisterState(string name)
+	private static CStateBase UnregisterState(string name)
 	{
 		if (name == null)
 		{
@@ -54,7 +54,7 @@ public class StateManager
 		{
 			return null;
 		}
-		value.ya();
+		value.OnStateUnregister();
 		stateMap.Remove(name);
 		return value;
 	}
@@ -80,14 +80,14 @@ public class StateManager
 	}
 
 	/// <summary>
-	/// Pops without calling yf on the states below, since they are being removed too.
+	/// Pops without calling OnStateResume on the states below, since they are being removed too.
 	/// </summary>
 	public static void ClearStack()
 	{
 		while (stateStack.Count > 0)
 		{
-			ml state = stateStack.Pop();
-			state.yd();
+			CStateBase state = stateStack.Pop();
+			state.OnStateExit();
 		}
 	}
 
@@ -142,10 +142,10 @@ public class StateManager
 		{
 			ApplyPendingState();
 		}
-		ml state = GetCurrentState();
+		CStateBase state = GetCurrentState();
 		if (state != null)
 		{
-			state.yb();
+			state.OnStateUpdate();
 		}
 	}
 
@@ -159,16 +159,16 @@ public class StateManager
 	}
 
 	/// <summary>
-	/// The old top is told via ye before the new state enters, so two states are never entered at
+	/// The old top is told via OnStatePause before the new state enters, so two states are never entered at
 	/// once.
 	/// </summary>
-	private static void PushState(ml state)
+	private static void PushState(CStateBase state)
 	{
 		if (state != null)
 		{
 			if (stateStack.Count > 0)
 			{
-				stateStack.Peek().ye();
+				stateStack.Peek().OnStatePause();
 			}
 			stateStack.Push(state);
 			state.OnStateEnter();
@@ -176,19 +176,19 @@ public class StateManager
 	}
 
 	/// <summary>
-	/// The state now exposed on top gets yf after the popped one has run yd.
+	/// The state now exposed on top gets OnStateResume after the popped one has run OnStateExit.
 	/// </summary>
-	private static ml PopState()
+	private static CStateBase PopState()
 	{
 		if (stateStack.Count == 0)
 		{
 			return null;
 		}
-		ml state = stateStack.Pop();
-		state.yd();
+		CStateBase state = stateStack.Pop();
+		state.OnStateExit();
 		if (stateStack.Count > 0)
 		{
-			stateStack.Peek().yf();
+			stateStack.Peek().OnStateResume();
 		}
 		return state;
 	}
@@ -198,8 +198,8 @@ public class StateManager
 	/// </summary>
 	public static string GetCurStateName()
 	{
-		ml state = GetCurrentState();
-		foreach (KeyValuePair<string, ml> pair in stateMap)
+		CStateBase state = GetCurrentState();
+		foreach (KeyValuePair<string, CStateBase> pair in stateMap)
 		{
 			if (pair.Value == state)
 			{
@@ -214,7 +214,7 @@ public class StateManager
 		return previousStateName;
 	}
 
-	private static ml GetCurrentState()
+	private static CStateBase GetCurrentState()
 	{
 		if (stateStack.Count <= 0)
 		{

@@ -2,19 +2,19 @@
 /// Base of the states that StateManager keeps by name. Each hook does nothing unless a state
 /// overrides it.
 /// </summary>
-public abstract class ml
+public abstract class CStateBase
 {
 	/// <summary>
 	/// Called once when the state is registered.
 	/// </summary>
-	public virtual void xz()
+	public virtual void OnStateRegister()
 	{
 	}
 
 	/// <summary>
 	/// Called once when the state is unregistered.
 	/// </summary>
-	public virtual void ya()
+	public virtual void OnStateUnregister()
 	{
 	}
 
@@ -28,28 +28,28 @@ public abstract class ml
 	/// <summary>
 	/// Called every frame while the state is the running one.
 	/// </summary>
-	public virtual void yb()
+	public virtual void OnStateUpdate()
 	{
 	}
 
 	/// <summary>
 	/// Called when the state leaves the stack.
 	/// </summary>
-	public virtual void yd()
+	public virtual void OnStateExit()
 	{
 	}
 
 	/// <summary>
 	/// Called when another state is pushed over this one.
 	/// </summary>
-	public virtual void ye()
+	public virtual void OnStatePause()
 	{
 	}
 
 	/// <summary>
 	/// Called when the state above this one is popped and this one runs again.
 	/// </summary>
-	public virtual void yf()
+	public virtual void OnStateResume()
 	{
 	}
 }
