@@ -4,7 +4,7 @@
 /// </summary>
 public static class NumberFormatter
 {
-	public static string bds(long value)
+	public static string Format(long value)
 	{
 		return WelrovoUtils.CountByDot(value);
 	}

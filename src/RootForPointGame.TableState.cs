@@ -300,10 +300,10 @@ public partial class RootForPointGame
 		long from;
 		long.TryParse(text.text.Replace(".", string.Empty).Replace(",", string.Empty), out from);
 		long to = add && !isTable ? from + money : money;
-		Tween tw = DOTween.To(() => from, delegate (long v) { text.text = NumberFormatter.bds(v); }, to, time).SetId(text);
+		Tween tw = DOTween.To(() => from, delegate (long v) { text.text = NumberFormatter.Format(v); }, to, time).SetId(text);
 		tw.OnComplete(delegate
 		{
-			text.text = NumberFormatter.bds(to);
+			text.text = NumberFormatter.Format(to);
 			if (callback != null)
 			{
 				callback();

@@ -432,7 +432,7 @@ public partial class RootForPointGame : MonoBehaviour
         Image chipsImage = go.GetComponent<Image>();
         Text chipsText = go.transform.Find("Text").GetComponent<Text>();
 
-        chipsText.text = NumberFormatter.bds(betMoney);
+        chipsText.text = NumberFormatter.Format(betMoney);
         chipsImage.sprite = mChipsImage[betIndex];
 
         go.SetActive(true);
@@ -485,7 +485,7 @@ public partial class RootForPointGame : MonoBehaviour
         Image chipsImage = go.GetComponent<Image>();
         Text chipsText = go.transform.Find("Text").GetComponent<Text>();
 
-        chipsText.text = NumberFormatter.bds(betMoney);
+        chipsText.text = NumberFormatter.Format(betMoney);
         chipsImage.sprite = mChipsImage[betIndex];
 
         go.SetActive(true);
@@ -608,7 +608,7 @@ public partial class RootForPointGame : MonoBehaviour
     {
         string textId = LocManager.GetInstance().GetText((DominoTextId)textType);
         textId = textId.Replace(MOVEHIS_KEY_NAME, playerName);
-        textId = textId.Replace(MOVEHIS_KEY_MONEY, NumberFormatter.bds(money));
+        textId = textId.Replace(MOVEHIS_KEY_MONEY, NumberFormatter.Format(money));
 
         string cardsText = string.Empty;
         // With null cards the card placeholder is replaced by an empty string, but the card-type
@@ -652,7 +652,7 @@ public partial class RootForPointGame : MonoBehaviour
         textId = textId.Replace(MOVEHIS_KEY_CARD, cardsText);
 
         textId = textId.Replace(MOVEHIS_KEY_CARDTYPE, CardTypeJudgeLogic.GetCardTypeText(cards));
-        textId = textId.Replace(MOVEHIS_KEY_FEE, NumberFormatter.bds(fee));
+        textId = textId.Replace(MOVEHIS_KEY_FEE, NumberFormatter.Format(fee));
 
         AddHisItem(textId);
     }

@@ -69,9 +69,9 @@ public class UIGame4BuyJackpot : MonoBehaviour
         this.mBuyJackpotMoney1 = mBuy1;
         this.mBuyJackpotMoney2 = mBuy2;
         this.mBuyJackpotMoney3 = mBuy3;
-        this.m500Text.text = NumberFormatter.bds(mBuy1);
-        this.m1000Text.text = NumberFormatter.bds(mBuy2);
-        this.m2000Text.text = NumberFormatter.bds(mBuy3);
+        this.m500Text.text = NumberFormatter.Format(mBuy1);
+        this.m1000Text.text = NumberFormatter.Format(mBuy2);
+        this.m2000Text.text = NumberFormatter.Format(mBuy3);
         if (mBuy1 <= 0)
         {
             this.m500Button.gameObject.SetActive(false);

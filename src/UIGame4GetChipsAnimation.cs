@@ -44,7 +44,7 @@ public class UIGame4GetChipsAnimation : MonoBehaviour
 			mInitPos = mRootImage.transform.position;
 		}
 		mRootImage.transform.position = mTargetTrans.position;
-		mChipsText.text = NumberFormatter.bds(chips);
+		mChipsText.text = NumberFormatter.Format(chips);
 		ResizeChipsText();
 		mRootImage.gameObject.SetActive(true);
 		mRootImage.rectTransform.DOMove(mInitPos, 1.5f, false).SetEase(Ease.OutQuad).OnComplete(() =>

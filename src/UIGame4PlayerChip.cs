@@ -102,7 +102,7 @@ public partial class UIGame4PlayerChip: UnityEngine.MonoBehaviour
         {
             mValueText.gameObject.SetActive(true);
         }
-        this.mValueText.text = NumberFormatter.bds(count);
+        this.mValueText.text = NumberFormatter.Format(count);
         base.gameObject.SetActive(true);
         SetBg();
         if (count == 0L)

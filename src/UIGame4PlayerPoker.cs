@@ -708,7 +708,7 @@ public partial class UIGame4PlayerPoker : MonoBehaviour
 
 	public void setPlayerMoney(long chips)
 	{
-		string text = NumberFormatter.bds(chips);
+		string text = NumberFormatter.Format(chips);
 		mChipsText.text = text;
 		showPlayerMoney();
 	}
@@ -1213,7 +1213,7 @@ public partial class UIGame4PlayerPoker : MonoBehaviour
 
 	public void SetPlayerMoney_net(long chips)
 	{
-		mChipsText.text = NumberFormatter.bds(chips);
+		mChipsText.text = NumberFormatter.Format(chips);
 		showPlayerMoney();
 	}
 

@@ -69,13 +69,13 @@ public class UIGame4ProfilePage : MonoBehaviour
 		if (member.id == RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id)
 		{
 			this.mChipsAll.gameObject.SetActive(true);
-			this.mChipsAll.text = RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_GAME4_PROFILE_ALLMONEY_PRE) + NumberFormatter.bds(RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin - member.jetton);
+			this.mChipsAll.text = RenteZo<LocManager>.GetInstance().GetText(GeneralTextId.KEY_GAME4_PROFILE_ALLMONEY_PRE) + NumberFormatter.Format(RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin - member.jetton);
 		}
 		else
 		{
 			this.mChipsAll.gameObject.SetActive(false);
 		}
-		this.mChips.text = NumberFormatter.bds(member.jetton);
+		this.mChips.text = NumberFormatter.Format(member.jetton);
 		this.mNameText.text = member.name;
 		// Names ending in "h" use the horizontal slide; any other name slides vertically.
 		if (base.gameObject.name.ToLower().EndsWith("h"))

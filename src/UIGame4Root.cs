@@ -168,7 +168,7 @@ public class UIGame4Root : MonoBehaviour
 			mPlayerArray[i].InitGame(mode, i < body.roomInfo.maxmember);
 			mPlayerArray[i].SetPlayer(GetMember(i), i, body.roomid);
 		}
-		mRoomText.text = LocManager.GetInstance().GetText(GeneralTextId.KEY_GAME4_TABLE) + " " + body.roomid + "  " + NumberFormatter.bds(mRoomInfo.smallBlind) + "/" + NumberFormatter.bds(mRoomInfo.bigBlind);
+		mRoomText.text = LocManager.GetInstance().GetText(GeneralTextId.KEY_GAME4_TABLE) + " " + body.roomid + "  " + NumberFormatter.Format(mRoomInfo.smallBlind) + "/" + NumberFormatter.Format(mRoomInfo.bigBlind);
 		mBuyJackpot.Init();
 		mBuyJackpot.SetBuyJackpotMoney(mRoomInfo.buyJackpot[0], mRoomInfo.buyJackpot[1], mRoomInfo.buyJackpot[2]);
 		mBuyJackpot.SetSelectedJackpot(mRoomInfo.jackpotVal);
@@ -334,7 +334,7 @@ public class UIGame4Root : MonoBehaviour
 			player.SetIsPlaying(false);
 			player.HideCard();
 		}
-		mPotText.text = NumberFormatter.bds(msg.potJetton);
+		mPotText.text = NumberFormatter.Format(msg.potJetton);
 		mMoveHistory.Add(GetPlayerName(msg.iCharId) + " " + state.ToString().Substring(13) + " " + msg.betCount);
 		if (msg.iCharId == mMyChair)
 		{
@@ -370,11 +370,11 @@ public class UIGame4Root : MonoBehaviour
 		mFoldButton.gameObject.SetActive(true);
 		mCheckButton.gameObject.SetActive(mNotice.bShowCheck);
 		mCallButton.gameObject.SetActive(!mNotice.bShowCheck && mNotice.callValue < mNotice.iAllInVal);
-		mCallButton.GetComponentInChildren<Text>().text = NumberFormatter.bds(mNotice.callValue);
+		mCallButton.GetComponentInChildren<Text>().text = NumberFormatter.Format(mNotice.callValue);
 		mRaiseButton.gameObject.SetActive(mNotice.minRaise > 0 && mNotice.callValue + mNotice.minRaise < mNotice.iAllInVal);
-		mRaiseButton.GetComponentInChildren<Text>().text = NumberFormatter.bds(mNotice.callValue + mNotice.minRaise);
+		mRaiseButton.GetComponentInChildren<Text>().text = NumberFormatter.Format(mNotice.callValue + mNotice.minRaise);
 		mAllInButton.gameObject.SetActive(mNotice.iAllInVal > 0);
-		mAllInButton.GetComponentInChildren<Text>().text = NumberFormatter.bds(mNotice.iAllInVal);
+		mAllInButton.GetComponentInChildren<Text>().text = NumberFormatter.Format(mNotice.iAllInVal);
 	}
 
 	/// <summary>
@@ -455,7 +455,7 @@ public class UIGame4Root : MonoBehaviour
 			mPlayerArray[i].ClearTurnChip();
 		}
 		ShowPublicCards(msg.cards);
-		mPotText.text = NumberFormatter.bds(msg.potJetton);
+		mPotText.text = NumberFormatter.Format(msg.potJetton);
 	}
 
 	private void ShowPublicCards(int[] cards)

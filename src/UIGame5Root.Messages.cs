@@ -393,7 +393,7 @@ public partial class UIGame5Root
 		ShowShuffleCountdown(false);
 		mResultControl.Stop();
 		mPot = (long)start.blind * start.players.Length;
-		mPotText.text = NumberFormatter.bds(mPot);
+		mPotText.text = NumberFormatter.Format(mPot);
 		for (int i = 0; i < mGamePlayerList.Count; i++)
 		{
 			mGamePlayerList[i].ResetPlayer();
@@ -457,7 +457,7 @@ public partial class UIGame5Root
 		}
 		OnSendBet(bet);
 		mPot += bet.betCount;
-		mPotText.text = NumberFormatter.bds(mPot);
+		mPotText.text = NumberFormatter.Format(mPot);
 	}
 
 	private void OnNoticeBetMsg(NetPkgMsg msg)
@@ -524,7 +524,7 @@ public partial class UIGame5Root
 	{
 		mResultPage.gameObject.SetActive(false);
 		mPot = 0;
-		mPotText.text = NumberFormatter.bds(mPot);
+		mPotText.text = NumberFormatter.Format(mPot);
 		ShowShuffleCountdown(true);
 	}
 
@@ -646,9 +646,9 @@ public partial class UIGame5Root
 	public void DoChipsAnimation(long value, Text text, bool isAdd, bool isFormat, AnimaitonEnd end, float timer)
 	{
 		long current = 0;
-		DOTween.To(() => current, x => { current = x; text.text = isFormat ? NumberFormatter.bds(x) : x.ToString(); }, value, timer).OnComplete(() =>
+		DOTween.To(() => current, x => { current = x; text.text = isFormat ? NumberFormatter.Format(x) : x.ToString(); }, value, timer).OnComplete(() =>
 		{
-			text.text = isFormat ? NumberFormatter.bds(value) : value.ToString();
+			text.text = isFormat ? NumberFormatter.Format(value) : value.ToString();
 			if (end != null)
 			{
 				end();
@@ -788,7 +788,7 @@ public partial class UIGame5Root
 	private IEnumerator gft(int count, bool show, GameObject chipsRoot, long chips, float interval, bool extraFlag)
 	{
 		chipsRoot.SetActive(show);
-		chipsRoot.transform.Find("Text").GetComponent<Text>().text = NumberFormatter.bds(chips);
+		chipsRoot.transform.Find("Text").GetComponent<Text>().text = NumberFormatter.Format(chips);
 		yield return new WaitForSeconds(interval * count);
 		chipsCoroutine = null;
 	}

@@ -384,7 +384,7 @@ public class UIPointGameHallPage : MonoBehaviour
 			if (haveJp)
 			{
 				mJackpotNameText.text = j_name;
-				mJackpotVlaueText.text = NumberFormatter.bds(j_value);
+				mJackpotVlaueText.text = NumberFormatter.Format(j_value);
 			}
 			else
 			{
@@ -417,7 +417,7 @@ public class UIPointGameHallPage : MonoBehaviour
 		if (j_value > 999999999)
 			j_value = 999999999;
 
-		string jvStr = NumberFormatter.bds(j_value);
+		string jvStr = NumberFormatter.Format(j_value);
 		string jrStr = body.body.jackpotName;
 		mJackpotNameText.text = jrStr;
 		mJackpotVlaueText.text = jvStr;

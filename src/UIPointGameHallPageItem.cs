@@ -64,13 +64,13 @@ public class UIPointGameHallPageItem : MonoBehaviour
         // Shows seated over maximum, e.g. 3 and 9 give "3/9".
         mTableMemberCountText.text = roomInfo.playerNumber + "/" + roomInfo.maxNumber;
         //获取盲注
-        mBlindText.text = NumberFormatter.bds(roomInfo.blindLittle);
+        mBlindText.text = NumberFormatter.Format(roomInfo.blindLittle);
 
         //获取最低最高带入
         long roomMinGold = roomInfo.minCoin;
         long roomMaxGold = roomInfo.maxCoin;
         // Minimum is taken from minCoin while the maximum is taken from maxCoin.
-        mMinMaxText.text = NumberFormatter.bds(roomMinGold) + "/" + NumberFormatter.bds(roomMaxGold);
+        mMinMaxText.text = NumberFormatter.Format(roomMinGold) + "/" + NumberFormatter.Format(roomMaxGold);
         //fast图标是否显示
         if (roomInfo.mShowPre)
         {

@@ -69,10 +69,10 @@ public class UIRoomPageItem : MonoBehaviour
         mIndexText.text = index_format;
         // Shows maxUserCount over maxUserNum, for example "3/9" for three of nine seats taken.
         mTableMemberCountText.text = item_data.maxUserCount + "/" + item_data.maxUserNum;
-        mBlindText.text = "Blind:" + NumberFormatter.bds(item_data.baseCoin) + "/" + NumberFormatter.bds(item_data.addTime);
+        mBlindText.text = "Blind:" + NumberFormatter.Format(item_data.baseCoin) + "/" + NumberFormatter.Format(item_data.addTime);
         long min_coin = item_data.minCoin;
         long max_coin = item_data.maxCoin;
-        mMinMaxText.text = "Min/Max:" + NumberFormatter.bds(min_coin) + "/" + NumberFormatter.bds(max_coin);
+        mMinMaxText.text = "Min/Max:" + NumberFormatter.Format(min_coin) + "/" + NumberFormatter.Format(max_coin);
 
         if (item_data.isQuickCashGame)
         {
@@ -114,10 +114,10 @@ public class UIRoomPageItem : MonoBehaviour
         mIndexText.text = index_format;
 
         mTableMemberCountText.text = item_data.maxUserCount + "/" + item_data.maxUserNum;
-        mBlindText.text = "Blind:" + NumberFormatter.bds(item_data.baseCoin) + "/" + NumberFormatter.bds(item_data.addTime);
+        mBlindText.text = "Blind:" + NumberFormatter.Format(item_data.baseCoin) + "/" + NumberFormatter.Format(item_data.addTime);
         long min_coin = item_data.minCoin;
         long max_coin = item_data.maxCoin;
-        mMinMaxText.text = "Min/Max:" + NumberFormatter.bds(min_coin) + "/" + NumberFormatter.bds(max_coin);
+        mMinMaxText.text = "Min/Max:" + NumberFormatter.Format(min_coin) + "/" + NumberFormatter.Format(max_coin);
 
         if (item_data.isQuickCashGame)
         {

@@ -112,7 +112,7 @@ internal partial class Utils
 	}
 
 	/// <summary>
-	/// Same shrink-to-fit loop as fcs.
+	/// Same shrink-to-fit loop as SetTextFont.
 	/// </summary>
 	internal static void bato(Text text, int size) {
 		text.fontSize = size;

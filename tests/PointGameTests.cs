@@ -186,7 +186,7 @@ public class PointGameTests
 			}
 		}, Lines.Of(AtHall(account, 1000000), SitAtTheTable(3), Check, Check, Turn, new[] { "!chips", "echo ---", "show", "echo ---" }, LeaveTheTable));
 		Assert.Equal(2, game);
-		Assert.Equal(NumberFormatter.bds(chips), Harness.Shown(screen.Split("---")[1], Seat + "mChipsText"));
+		Assert.Equal(NumberFormatter.Format(chips), Harness.Shown(screen.Split("---")[1], Seat + "mChipsText"));
 	}
 
 	// On his turn the player drags the raise slider up and confirms: the server takes the amount the
@@ -210,9 +210,9 @@ public class PointGameTests
 		Assert.True(shown > 20000, "the slider moved: " + shown);
 		Assert.Equal(20000 + shown, bet);
 		Assert.Equal(3 * (20000 + shown), pot);
-		Assert.Equal(NumberFormatter.bds(pot), Harness.Shown(parts[3], Table + "/mTableJackPotText"));
-		Assert.Equal(NumberFormatter.bds(3 * shown), Harness.Shown(parts[3], Table + "/mSelfBetText"));
-		Assert.Equal(NumberFormatter.bds(chips), Harness.Shown(parts[3], Seat + "mChipsText"));
+		Assert.Equal(NumberFormatter.Format(pot), Harness.Shown(parts[3], Table + "/mTableJackPotText"));
+		Assert.Equal(NumberFormatter.Format(3 * shown), Harness.Shown(parts[3], Table + "/mSelfBetText"));
+		Assert.Equal(NumberFormatter.Format(chips), Harness.Shown(parts[3], Seat + "mChipsText"));
 	}
 
 	// A jackpot stake the player holds at the table (no page of the point table buys one) and a six god:
@@ -239,7 +239,7 @@ public class PointGameTests
 			"click " + Hall + "/mRoomTapArray/0", "until " + Hall + "/mItemCache/201"), SitAtTheTable(0), new[] { "!stake" }, Check, Check,
 			new[] { "until PointGameWinJackpotPage/mContentText \"5000\"", "echo ---", "show", "echo ---", "wait 100", "echo ---", "show", "echo ---" }, LeaveTheTable));
 		string[] parts = screen.Split("---");
-		Assert.Equal(NumberFormatter.bds(pool), Harness.Shown(parts[1], Hall + "/mJackpotVlaueText"));
+		Assert.Equal(NumberFormatter.Format(pool), Harness.Shown(parts[1], Hall + "/mJackpotVlaueText"));
 		Assert.Contains("DyUIRoot/PointGameWinJackpotPage/mContentText \"5000\"", parts[3]);
 		Assert.DoesNotContain("PointGameWinJackpotPage", parts[5]);
 		lock (GameServer.Server.Sync)

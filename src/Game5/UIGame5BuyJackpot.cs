@@ -134,9 +134,9 @@ namespace Game5
             mBuyJackpotMoney1 = buyMoney1;
             mBuyJackpotMoney2 = buyMoney2;
             mBuyJackpotMoney3 = buyMoney3;
-            m500Text.text = NumberFormatter.bds(buyMoney1);
-            m1000Text.text = NumberFormatter.bds(buyMoney2);
-            m2000Text.text = NumberFormatter.bds(buyMoney3);
+            m500Text.text = NumberFormatter.Format(buyMoney1);
+            m1000Text.text = NumberFormatter.Format(buyMoney2);
+            m2000Text.text = NumberFormatter.Format(buyMoney3);
             if (buyMoney1 <= 0)
             {
                 m500Button.gameObject.SetActive(false);

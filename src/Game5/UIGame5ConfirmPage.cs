@@ -266,7 +266,7 @@ namespace Game5
             }
             if (mTotalText != null)
             {
-                mTotalText.text = NumberFormatter.bds(num);
+                mTotalText.text = NumberFormatter.Format(num);
             }
             ResetRectSize();
             // The chip sound plays only when the amount actually changes, so dragging within one
@@ -503,7 +503,7 @@ namespace Game5
             ShowSliderProgress(percent);
             if (mTotalText != null)
             {
-                mTotalText.text = NumberFormatter.bds(num);
+                mTotalText.text = NumberFormatter.Format(num);
             }
             ResetRectSize();
             mConfirmValue = num;
@@ -564,7 +564,7 @@ namespace Game5
                 mIsBet = false;
                 mCheckButton.gameObject.SetActive(false);
                 mCallButton.gameObject.SetActive(true);
-                mCallText.text = NumberFormatter.bds(noticeBet.callValue);
+                mCallText.text = NumberFormatter.Format(noticeBet.callValue);
                 mCallValue = noticeBet.callValue;
                 mLessRaiseValue = noticeBet.iCurTurnMaxJetton + noticeBet.iRaiseLeast;
 
@@ -582,9 +582,9 @@ namespace Game5
 
             // The reference labels at 90%, 70% and 40% of the maximum are cast to int, so maxima
             // beyond int range would wrap.
-            mNumPercent9.text = NumberFormatter.bds((int)(mMaxRaiseValue * 0.9f));
-            mNumPercent7.text = NumberFormatter.bds((int)(mMaxRaiseValue * 0.7f));
-            mNumPercent4.text = NumberFormatter.bds((int)(mMaxRaiseValue * 0.4f));
+            mNumPercent9.text = NumberFormatter.Format((int)(mMaxRaiseValue * 0.9f));
+            mNumPercent7.text = NumberFormatter.Format((int)(mMaxRaiseValue * 0.7f));
+            mNumPercent4.text = NumberFormatter.Format((int)(mMaxRaiseValue * 0.4f));
 
             SetButtonActive(noticeBet.bCanPot5, mFivePotButton);
             SetButtonActive(noticeBet.bCanPot3, mThreePotButton);
@@ -630,7 +630,7 @@ namespace Game5
                 mIsBet = false;
                 mCheckButton.gameObject.SetActive(false);
                 mCallButton.gameObject.SetActive(true);
-                mCallText.text = NumberFormatter.bds(noticeBet.callValue);
+                mCallText.text = NumberFormatter.Format(noticeBet.callValue);
                 mCallValue = noticeBet.callValue;
                 mLessRaiseValue = noticeBet.iCurTurnMaxJetton + noticeBet.iRaiseLeast;
 
@@ -646,9 +646,9 @@ namespace Game5
 
             }
 
-            mNumPercent9.text = NumberFormatter.bds((int)(mMaxRaiseValue * 0.9f));
-            mNumPercent7.text = NumberFormatter.bds((int)(mMaxRaiseValue * 0.7f));
-            mNumPercent4.text = NumberFormatter.bds((int)(mMaxRaiseValue * 0.4f));
+            mNumPercent9.text = NumberFormatter.Format((int)(mMaxRaiseValue * 0.9f));
+            mNumPercent7.text = NumberFormatter.Format((int)(mMaxRaiseValue * 0.7f));
+            mNumPercent4.text = NumberFormatter.Format((int)(mMaxRaiseValue * 0.4f));
 
             SetButtonActive(noticeBet.bCanPot5, mFivePotButton);
             SetButtonActive(noticeBet.bCanPot3, mThreePotButton);

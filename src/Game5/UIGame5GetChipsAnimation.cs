@@ -25,7 +25,7 @@ namespace Game5
 				this.mInitPos = this.mRootImage.transform.position;
 			}
 			this.mRootImage.transform.position = this.mTargetTrans.position;
-			this.mChipsText.text = NumberFormatter.bds(showChips);
+			this.mChipsText.text = NumberFormatter.Format(showChips);
 			this.RefreshChipsTextSize();
 			this.mRootImage.gameObject.SetActive(true);
 			this.mRootImage.rectTransform.DOMove(this.mInitPos, 1.5f, false).SetEase(Ease.OutQuad).OnComplete(delegate
@@ -53,7 +53,7 @@ namespace Game5
 				this.mInitPos = this.mRootImage.transform.position;
 			}
 			this.mRootImage.transform.position = this.mTargetTrans.position;
-			this.mChipsText.text = NumberFormatter.bds(showChips);
+			this.mChipsText.text = NumberFormatter.Format(showChips);
 			this.RefreshChipsTextSize();
 			this.mRootImage.gameObject.SetActive(true);
 			this.mRootImage.rectTransform.DOMove(this.mInitPos, 1.5f, false).SetEase(Ease.OutQuad).OnComplete(delegate

@@ -355,7 +355,7 @@ namespace Game5
             Init();
             if (forceFinish)
             {
-                mValueText.text = NumberFormatter.bds(chips);
+                mValueText.text = NumberFormatter.Format(chips);
                 SetTextLayout();
                 ShowChipsImage(type, chips, true);
             }
@@ -370,7 +370,7 @@ namespace Game5
                 }
                 else
                 {
-                    mValueText.text = NumberFormatter.bds(chips);
+                    mValueText.text = NumberFormatter.Format(chips);
                     SetTextLayout();
                     ShowChipsImage(type, chips, false);
                 }

@@ -1766,7 +1766,7 @@ namespace Game5
         {
             if (!isTrans)
             {
-                string text = NumberFormatter.bds(value);
+                string text = NumberFormatter.Format(value);
                 mChipsText.text = text;
                 FitChipsText();
             }

@@ -71,7 +71,7 @@ namespace Game5
             if (roomMember.id == RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id)
             {
                 mChipsAll.transform.parent.gameObject.SetActive(true);
-                mChipsAll.text = NumberFormatter.bds(RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin - roomMember.jetton);
+                mChipsAll.text = NumberFormatter.Format(RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin - roomMember.jetton);
                 updateTextBkg(mChipsAll);
             }
             else
@@ -79,7 +79,7 @@ namespace Game5
                 mChipsAll.transform.parent.gameObject.SetActive(false);
             }
             //圈码量
-            mChips.text = NumberFormatter.bds(roomMember.jetton);
+            mChips.text = NumberFormatter.Format(roomMember.jetton);
             updateTextBkg(mChips);
             //用户昵称
             mNameText.text = roomMember.name;

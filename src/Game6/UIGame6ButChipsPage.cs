@@ -138,7 +138,7 @@ namespace Game6
 
         private void SetCashText(long num)
         {
-            mCashText.text = countText + NumberFormatter.bds(num);
+            mCashText.text = countText + NumberFormatter.Format(num);
         }
 
         /// <summary>

@@ -88,16 +88,16 @@ namespace Game6
             // The values are shown in reverse order. Text slot 0 takes jappyValue[10] and slot 9
             // takes jappyValue[1], and jappyValue[0] is never shown. jappyValue needs at least 11
             // entries.
-            mJappyValueTexts[0].text = NumberFormatter.bds(jappyValue[10]);
-            mJappyValueTexts[1].text = NumberFormatter.bds(jappyValue[9]);
-            mJappyValueTexts[2].text = NumberFormatter.bds(jappyValue[8]);
-            mJappyValueTexts[3].text = NumberFormatter.bds(jappyValue[7]);
-            mJappyValueTexts[4].text = NumberFormatter.bds(jappyValue[6]);
-            mJappyValueTexts[5].text = NumberFormatter.bds(jappyValue[5]);
-            mJappyValueTexts[6].text = NumberFormatter.bds(jappyValue[4]);
-            mJappyValueTexts[7].text = NumberFormatter.bds(jappyValue[3]);
-            mJappyValueTexts[8].text = NumberFormatter.bds(jappyValue[2]);
-            mJappyValueTexts[9].text = NumberFormatter.bds(jappyValue[1]);
+            mJappyValueTexts[0].text = NumberFormatter.Format(jappyValue[10]);
+            mJappyValueTexts[1].text = NumberFormatter.Format(jappyValue[9]);
+            mJappyValueTexts[2].text = NumberFormatter.Format(jappyValue[8]);
+            mJappyValueTexts[3].text = NumberFormatter.Format(jappyValue[7]);
+            mJappyValueTexts[4].text = NumberFormatter.Format(jappyValue[6]);
+            mJappyValueTexts[5].text = NumberFormatter.Format(jappyValue[5]);
+            mJappyValueTexts[6].text = NumberFormatter.Format(jappyValue[4]);
+            mJappyValueTexts[7].text = NumberFormatter.Format(jappyValue[3]);
+            mJappyValueTexts[8].text = NumberFormatter.Format(jappyValue[2]);
+            mJappyValueTexts[9].text = NumberFormatter.Format(jappyValue[1]);
 
             // Alternates row colours, with yellow on even rows and white on odd rows. The child at
             // the same index under mJackPotRoot is assumed to be that row's label.
@@ -181,7 +181,7 @@ namespace Game6
                 if (isJump) {
                     LetNumberJump(cash, mCashText, true);
                 } else {
-                    mCashText.text = "CASH: " + NumberFormatter.bds(cash);
+                    mCashText.text = "CASH: " + NumberFormatter.Format(cash);
                 }
             }
         }
@@ -698,7 +698,7 @@ namespace Game6
         /// <param name="isAddComma"></param>
         /// <param name="isAddLeftZero"></param>
         /// <param name="strs"></param>
-        private void SetTextFormat(long value, Text targetText, bool isAddComma, bool isAddLeftZero = false, string[] strs = null) { string aaa = string.Empty; if (isAddLeftZero) { aaa = value.ToString().PadLeft(9, '0'); } else if (isAddComma) { aaa = NumberFormatter.bds(value); } else { aaa = value.ToString(); }if (strs != null && strs.Length != 0) { SetTargetTextLetfValue(strs, targetText, aaa); } else { targetText.text = aaa; } }
+        private void SetTextFormat(long value, Text targetText, bool isAddComma, bool isAddLeftZero = false, string[] strs = null) { string aaa = string.Empty; if (isAddLeftZero) { aaa = value.ToString().PadLeft(9, '0'); } else if (isAddComma) { aaa = NumberFormatter.Format(value); } else { aaa = value.ToString(); }if (strs != null && strs.Length != 0) { SetTargetTextLetfValue(strs, targetText, aaa); } else { targetText.text = aaa; } }
         /// <summary>
         /// 设置中奖筹码索引的值与奖池
         /// </summary>

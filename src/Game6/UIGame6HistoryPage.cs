@@ -96,10 +96,10 @@ namespace Game6
             mPlayerText.text = a.PlayerName;
             mBetText.text = RenteZo<LocManager>.GetInstance().GetText(
                 SevenPokerTextId.KEY_GAME6_HISTORYPAGE_BET)
-                + NumberFormatter.bds(a.Bet);
+                + NumberFormatter.Format(a.Bet);
             mScoreText.text = RenteZo<LocManager>.GetInstance().GetText(
                 SevenPokerTextId.KEY_GAME6_HISTORYPAGE_SCORE)
-                + NumberFormatter.bds(a.Score);
+                + NumberFormatter.Format(a.Score);
             mDateText.text = RenteZo<LocManager>.GetInstance().GetText(
                 SevenPokerTextId.KEY_GAME6_HISTORYPAGE_DATE) + a.Date;
 

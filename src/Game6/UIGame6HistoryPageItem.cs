@@ -34,8 +34,8 @@ namespace Game6
         {
             this.mPlayerText.text = "我dsankdjlsndjksahcxznnfosia";
             this.mTypeText.text = RenteZo<LocManager>.GetInstance().GetText(SevenPokerTextId.KEY_GAME6_HISTORYPAGE_TIPE) + RenteZo<LocManager>.GetInstance().GetText(SevenPokerTextId.KEY_GAME6_HISTORY_4Kf);
-            this.mBetText.text = RenteZo<LocManager>.GetInstance().GetText(SevenPokerTextId.KEY_GAME6_HISTORYPAGE_BET) + NumberFormatter.bds(20181123);
-            this.mScoreText.text = RenteZo<LocManager>.GetInstance().GetText(SevenPokerTextId.KEY_GAME6_HISTORYPAGE_SCORE) + NumberFormatter.bds(0x898);
+            this.mBetText.text = RenteZo<LocManager>.GetInstance().GetText(SevenPokerTextId.KEY_GAME6_HISTORYPAGE_BET) + NumberFormatter.Format(20181123);
+            this.mScoreText.text = RenteZo<LocManager>.GetInstance().GetText(SevenPokerTextId.KEY_GAME6_HISTORYPAGE_SCORE) + NumberFormatter.Format(0x898);
             this.mDateText.text = RenteZo<LocManager>.GetInstance().GetText(SevenPokerTextId.KEY_GAME6_HISTORYPAGE_DATE) + "8102/9/28";
             // This runs after the text is assigned, so preferredWidth measures the new string.
             // Only the width changes; the height is kept.

@@ -48,7 +48,7 @@ namespace PointGame
                 }
                 else {
                     m_UIChipsRootGo.SetActive(true);  
-                    m_UIChipsText.text = NumberFormatter.bds(v);
+                    m_UIChipsText.text = NumberFormatter.Format(v);
                 }
             }
 

@@ -241,7 +241,7 @@ namespace PointGame
                 if (m_ChipText != null)
                 {
                     System.Text.StringBuilder sb = new System.Text.StringBuilder();
-                    sb.Append(NumberFormatter.bds(p.winJetton));
+                    sb.Append(NumberFormatter.Format(p.winJetton));
                     // The fee line is added only when the fee is positive.
                     if (p.feeJetton > 0)
                     {
@@ -307,7 +307,7 @@ namespace PointGame
             }
             if (m_ChipText != null)
             {
-                m_ChipText.text = p.bIsSet ? NumberFormatter.bds(p.totalJetton) : "-";
+                m_ChipText.text = p.bIsSet ? NumberFormatter.Format(p.totalJetton) : "-";
             }
             if (p.bIsSet == true)
             {
@@ -334,12 +334,12 @@ namespace PointGame
             if (m_ChipText != null)
             {
                 System.Text.StringBuilder sb = new System.Text.StringBuilder();
-                sb.Append(NumberFormatter.bds(beforeMoney));
+                sb.Append(NumberFormatter.Format(beforeMoney));
                 sb.Append("\n");
                 sb.Append("+");
-                sb.Append(NumberFormatter.bds(curMoney));
+                sb.Append(NumberFormatter.Format(curMoney));
                 sb.Append("\n");
-                string sFee = NumberFormatter.bds(fee);
+                string sFee = NumberFormatter.Format(fee);
                 sb.Append(RenteZo<LocManager>.GetInstance().GetText(DominoTextId.KEY_GAME5_FEE).Replace("{MONEY}", sFee));
                 m_ChipText.text = sb.ToString();
             }
@@ -349,12 +349,12 @@ namespace PointGame
             if (m_ChipText != null)
             {
                 System.Text.StringBuilder sb = new System.Text.StringBuilder();
-                sb.Append(NumberFormatter.bds(beforeMoney));
+                sb.Append(NumberFormatter.Format(beforeMoney));
                 sb.Append("\n");
                 sb.Append("+");
-                sb.Append(NumberFormatter.bds(winjetton));
+                sb.Append(NumberFormatter.Format(winjetton));
                 sb.Append("\n");
-                string sFee = NumberFormatter.bds(fee);
+                string sFee = NumberFormatter.Format(fee);
                 sb.Append(RenteZo<LocManager>.GetInstance().GetText(DominoTextId.KEY_GAME5_FEE).Replace("{MONEY}", sFee));
                 m_ChipText.text = sb.ToString();
             }
@@ -563,7 +563,7 @@ namespace PointGame
         {
             if (m_ChipText != null)
             {
-                m_ChipText.text = NumberFormatter.bds(v);
+                m_ChipText.text = NumberFormatter.Format(v);
             }
         }
         #endregion
@@ -572,7 +572,7 @@ namespace PointGame
         {
             if (m_ChipText != null)
             {
-                m_ChipText.text = NumberFormatter.bds(v);
+                m_ChipText.text = NumberFormatter.Format(v);
             }
         }
 
@@ -603,7 +603,7 @@ namespace PointGame
             }
             if (m_ChipText != null)
             {
-                m_ChipText.text = player.bIsSet ? NumberFormatter.bds(player.totalJetton) : "-";
+                m_ChipText.text = player.bIsSet ? NumberFormatter.Format(player.totalJetton) : "-";
             }
             if (player.bIsSet == true)
             {

@@ -214,9 +214,9 @@ namespace PointGame
             mBuyJackpotMoney2 = vMoney2;
             mBuyJackpotMoney3 = vMoney3;
 
-            m500Text.text = NumberFormatter.bds(vMoney1);
-            m1000Text.text = NumberFormatter.bds(vMoney2);
-            m2000Text.text = NumberFormatter.bds(vMoney3);
+            m500Text.text = NumberFormatter.Format(vMoney1);
+            m1000Text.text = NumberFormatter.Format(vMoney2);
+            m2000Text.text = NumberFormatter.Format(vMoney3);
 
             // Buttons with a non-positive amount are hidden, but nothing here shows them again. A
             // later refresh with positive amounts leaves a hidden button hidden.

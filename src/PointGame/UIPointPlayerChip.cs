@@ -310,7 +310,7 @@ namespace PointGame
 
             if (isInit)
             {
-                mValueText.text = NumberFormatter.bds(chips);
+                mValueText.text = NumberFormatter.Format(chips);
                 ModifyValueTextPostion();
 
                 ShowChips(type, chips, true);
@@ -333,7 +333,7 @@ namespace PointGame
                 else
                 {
 
-                    mValueText.text = NumberFormatter.bds(chips);
+                    mValueText.text = NumberFormatter.Format(chips);
                     ModifyValueTextPostion();
                     ShowChips(type, chips);
                 }

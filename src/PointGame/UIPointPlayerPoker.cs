@@ -345,7 +345,7 @@ namespace PointGame
         {
             if (!animate)
             {
-                string str = NumberFormatter.bds(chips);
+                string str = NumberFormatter.Format(chips);
                 mChipsText.text = str;
                 ResizeChipsText();
             }
@@ -2058,7 +2058,7 @@ namespace PointGame
         {
             if (!animate)
             {
-                string str = NumberFormatter.bds(chips);
+                string str = NumberFormatter.Format(chips);
                 mChipsText.text = str;
                 ResizeChipsText();
             }
