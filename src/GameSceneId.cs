@@ -6,17 +6,17 @@ internal static class GameSceneId
 	/// <summary>
 	/// PlayerPrefs key of the sound effects switch (1 on).
 	/// </summary>
-	internal const string wt = "GAME_SFX_SWITCH";
+	internal const string SfxSwitchKey = "GAME_SFX_SWITCH";
 
 	/// <summary>
 	/// PlayerPrefs key of the music switch (1 on).
 	/// </summary>
-	internal const string wu = "GAME_MUSIC_SWITCH";
+	internal const string MusicSwitchKey = "GAME_MUSIC_SWITCH";
 
 	/// <summary>
 	/// GameDefine.ColorText under its short name.
 	/// </summary>
-	internal static string bed(int level, string text)
+	internal static string ColorText(int level, string text)
 	{
 		return GameDefine.ColorText(level, text);
 	}

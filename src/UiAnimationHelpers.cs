@@ -384,7 +384,7 @@ internal static class UiAnimationHelpers
 	{
 		// Any positive stored value means on; a missing key reads as 0, so sound effects count as
 		// off until a choice is saved.
-		if (PlayerPrefs.GetInt(GameSceneId.wt, 0) > 0)
+		if (PlayerPrefs.GetInt(GameSceneId.SfxSwitchKey, 0) > 0)
 		{
 			return false;
 		}
@@ -395,14 +395,14 @@ internal static class UiAnimationHelpers
 	{
 		// Stored as 1 or 0, then the SoundManager is told so the change applies at once.
 		int value = (!rop) ? 0 : 1;
-		PlayerPrefs.SetInt(GameSceneId.wt, value);
+		PlayerPrefs.SetInt(GameSceneId.SfxSwitchKey, value);
 		RenteZo<SoundManager>.GetInstance().OtherSEStop_Stop();
 	}
 
 	internal static bool IsMusicOffCheck()
 	{
 		// A missing key reads as 0, so music counts as off until a choice is saved.
-		if (PlayerPrefs.GetInt(GameSceneId.wu, 0) > 0)
+		if (PlayerPrefs.GetInt(GameSceneId.MusicSwitchKey, 0) > 0)
 		{
 			return false;
 		}
@@ -413,13 +413,13 @@ internal static class UiAnimationHelpers
 	{
 		int value = (!rop) ? 0 : 1;
 		// Saved first so the SoundManager reads the new value when it is called.
-		PlayerPrefs.SetInt(GameSceneId.wu, value);
+		PlayerPrefs.SetInt(GameSceneId.MusicSwitchKey, value);
 		RenteZo<SoundManager>.GetInstance().Refresh_BGM_Mute();
 	}
 
 	internal static bool IsSfxOffCheck()
 	{
-		if (PlayerPrefs.GetInt(GameSceneId.wt, 0) > 0)
+		if (PlayerPrefs.GetInt(GameSceneId.SfxSwitchKey, 0) > 0)
 		{
 			return false;
 		}
@@ -429,13 +429,13 @@ internal static class UiAnimationHelpers
 	internal static void SaveMusicOptionAlt(bool rop)
 	{
 		int value = (!rop) ? 0 : 1;
-		PlayerPrefs.SetInt(GameSceneId.wu, value);
+		PlayerPrefs.SetInt(GameSceneId.MusicSwitchKey, value);
 		RenteZo<SoundManager>.GetInstance().Refresh_BGM_Mute();
 	}
 
 	internal static bool IsMusicOff()
 	{
-		if (PlayerPrefs.GetInt(GameSceneId.wu, 0) > 0)
+		if (PlayerPrefs.GetInt(GameSceneId.MusicSwitchKey, 0) > 0)
 		{
 			return false;
 		}
@@ -445,7 +445,7 @@ internal static class UiAnimationHelpers
 	internal static void SaveSfxOptionAlt(bool rop)
 	{
 		int value = (!rop) ? 0 : 1;
-		PlayerPrefs.SetInt(GameSceneId.wt, value);
+		PlayerPrefs.SetInt(GameSceneId.SfxSwitchKey, value);
 		RenteZo<SoundManager>.GetInstance().OtherSEStop_Stop();
 	}
 

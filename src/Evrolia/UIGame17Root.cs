@@ -133,7 +133,7 @@ namespace Evrolia
 			{
 				this._bIsAuto = true;
 				this._iAutoTimes = left_auto_times;
-				Debug.Log(GameSceneId.bed(4, "change auto bool to true" + this._iAutoTimes.ToString()));
+				Debug.Log(GameSceneId.ColorText(4, "change auto bool to true" + this._iAutoTimes.ToString()));
 			}
 		}
 

@@ -1583,7 +1583,7 @@ namespace Evrolia
                         meetSymbolCount = 1;
                         if (reelChilds[i].sprite == null)
                         {
-                            Debug.Log(GameSceneId.bed(5, "Will show symbol is " + randomSymbol));
+                            Debug.Log(GameSceneId.ColorText(5, "Will show symbol is " + randomSymbol));
                         }
                     }
                     //随机是否是转动停下来的方格数t
@@ -1655,7 +1655,7 @@ namespace Evrolia
             }
             catch (System.Exception ex)
             {
-                Debug.Log(GameSceneId.bed(4, ex.Message + " " + i + " " + target.name));
+                Debug.Log(GameSceneId.ColorText(4, ex.Message + " " + i + " " + target.name));
             }
         }
         /// <summary>
@@ -1683,7 +1683,7 @@ namespace Evrolia
             }
             catch (System.Exception ex)
             {
-                Debug.Log(GameSceneId.bed(4, ex.Message + " " + i + " " + target.name));
+                Debug.Log(GameSceneId.ColorText(4, ex.Message + " " + i + " " + target.name));
             }
         }
         /// <summary>

@@ -1547,7 +1547,7 @@ namespace Game18
             }
             catch (Exception ex)
             {
-                Debug.Log(GameSceneId.bed(4, ex.Message + " " + row + " " + scroll.name));
+                Debug.Log(GameSceneId.ColorText(4, ex.Message + " " + row + " " + scroll.name));
             }
         }
 
@@ -1570,7 +1570,7 @@ namespace Game18
             }
             catch (Exception ex)
             {
-                Debug.Log(GameSceneId.bed(4, ex.Message + " " + row + " " + scroll.name));
+                Debug.Log(GameSceneId.ColorText(4, ex.Message + " " + row + " " + scroll.name));
             }
         }
 

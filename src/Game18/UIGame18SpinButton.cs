@@ -42,7 +42,7 @@ namespace Game18
             }
             else
             {
-                Debug.Log(GameSceneId.bed(4, "on point down  but can't do"));
+                Debug.Log(GameSceneId.ColorText(4, "on point down  but can't do"));
             }
         }
 
