@@ -654,7 +654,7 @@ public class LobbyManager : RenteZo<LobbyManager>
 	/// <summary>
 	/// Asks the game for its rooms of a stake; the game's room page hears the reply.
 	/// </summary>
-	public void box(string gameId, int roomType)
+	public void QueryRoomList(string gameId, int roomType)
 	{
 		UIManager.SendGameMessage(ServerCmd.CMD_GAME_MESSAGE, gameId, 20, JsonUtility.ToJson(new CS_CMD_QUERY_ROOMLIST { roomType = roomType }));
 	}
@@ -750,12 +750,12 @@ public class LobbyManager : RenteZo<LobbyManager>
 	/// <summary>
 	/// The Five Joker online jackpot the last broadcast carried, 0 when none waits.
 	/// </summary>
-	public long bkf()
+	public long GetBroadcastJackpot()
 	{
 		return mBroadcastJackpot;
 	}
 
-	public void bkg(long jackpot)
+	public void SetBroadcastJackpot(long jackpot)
 	{
 		mBroadcastJackpot = jackpot;
 	}
@@ -769,7 +769,7 @@ public class LobbyManager : RenteZo<LobbyManager>
 		mBroadcastQueue.Enqueue(msg.body.content);
 		if (msg.body.jackpot > 0)
 		{
-			bkg(msg.body.jackpot);
+			SetBroadcastJackpot(msg.body.jackpot);
 		}
 	}
 
@@ -801,12 +801,12 @@ public class LobbyManager : RenteZo<LobbyManager>
 	/// How many places the seats of the table's layout turn, so that the player sits at the bottom;
 	/// negative until the table has worked it out.
 	/// </summary>
-	public int bjs()
+	public int GetSeatOffset()
 	{
 		return mSeatOffset;
 	}
 
-	public void bjt(int offset)
+	public void SetSeatOffset(int offset)
 	{
 		mSeatOffset = offset;
 	}
@@ -833,7 +833,7 @@ public class LobbyManager : RenteZo<LobbyManager>
 	// The point hall's rooms (the domino game when LoginManager.IsSkin11) and their seated counts
 
 	/// <summary>
-	/// The domino game's sub-commands the point hall asks with: its rooms of a stake (as box asks) and
+	/// The domino game's sub-commands the point hall asks with: its rooms of a stake (as QueryRoomList asks) and
 	/// the players seated in them.
 	/// </summary>
 	public const string POINT_GAME_ID = "5";

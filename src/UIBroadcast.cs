@@ -108,9 +108,9 @@ public class UIBroadcast : MonoBehaviour
         {
             if (UIGame30Root.GetInstance() != null)
             {
-                UIGame30Root.GetInstance().clg(RenteZo<LobbyManager>.GetInstance().bkf());
+                UIGame30Root.GetInstance().clg(RenteZo<LobbyManager>.GetInstance().GetBroadcastJackpot());
             }
-            RenteZo<LobbyManager>.GetInstance().bkg(0);
+            RenteZo<LobbyManager>.GetInstance().SetBroadcastJackpot(0);
         }
     }
 

@@ -244,7 +244,7 @@ public partial class UIGame5Root
 		mMaxTableNum = mMaxPlayer <= 5 ? 5 : 7;
 		mRoomText.text = GetRoomTypeName((RoomType)body.roomInfo.roomtype) + " " + body.roomid;
 		int myChair = RenteZo<LobbyManager>.GetInstance().GetCharId();
-		RenteZo<LobbyManager>.GetInstance().bjt(myChair >= 0 ? (mMaxPlayer - myChair) % mMaxPlayer : -1);
+		RenteZo<LobbyManager>.GetInstance().SetSeatOffset(myChair >= 0 ? (mMaxPlayer - myChair) % mMaxPlayer : -1);
 		InitSeatOffset();
 		List<int> openSeats = new List<int>();
 		for (int i = 0; i < SEAT_COUNT; i++)
@@ -258,7 +258,7 @@ public partial class UIGame5Root
 		enPlayerMode mode = myChair >= 0 ? enPlayerMode.enPlayerMode_Game : enPlayerMode.enPlayerMode_Watch;
 		for (int chair = 0; chair < mMaxPlayer; chair++)
 		{
-			UIGame5Player player = mGame4PlayerArray[openSeats[(chair + RenteZo<LobbyManager>.GetInstance().bjs()) % mMaxPlayer]];
+			UIGame5Player player = mGame4PlayerArray[openSeats[(chair + RenteZo<LobbyManager>.GetInstance().GetSeatOffset()) % mMaxPlayer]];
 			mGamePlayerList.Add(player);
 			player.SetPlayerMode(mode, true);
 			if (chair == myChair)

@@ -55,7 +55,7 @@ public partial class UIGame5Root : MonoBehaviour
 	/// after 4 open seats, so the offset is 1. maxmember must be between 0 and 7 to index the
 	/// table.
 	/// </summary>
-	private void InitSeatOffset() { if (RenteZo<LobbyManager>.GetInstance().bjs() < 0) { int maxMember = RenteZo<LobbyManager>.GetInstance().GetRoomEnterBody().roomInfo.maxmember; int count = 0; RenteZo<LobbyManager>.GetInstance().bjt(0); for (int i = 0; i < mSetOpenSet.GetLength(1); i++) { if (mSetOpenSet[maxMember, i] > 0) { if (i >= (mMaxTableNum == 5 ? 3 : 4)) { RenteZo<LobbyManager>.GetInstance().bjt(maxMember - count); return; } count++; } } } }
+	private void InitSeatOffset() { if (RenteZo<LobbyManager>.GetInstance().GetSeatOffset() < 0) { int maxMember = RenteZo<LobbyManager>.GetInstance().GetRoomEnterBody().roomInfo.maxmember; int count = 0; RenteZo<LobbyManager>.GetInstance().SetSeatOffset(0); for (int i = 0; i < mSetOpenSet.GetLength(1); i++) { if (mSetOpenSet[maxMember, i] > 0) { if (i >= (mMaxTableNum == 5 ? 3 : 4)) { RenteZo<LobbyManager>.GetInstance().SetSeatOffset(maxMember - count); return; } count++; } } } }
 	/// <summary>
 	/// Accepts a sequence equal to the stored one or up to two ahead. With mLogicSeq at 10, values
 	/// 10, 11 and 12 are accepted and stored, while 9 or 13 triggers a resync. On a resync,

@@ -141,7 +141,7 @@ public class UIPointGameHallPage : MonoBehaviour
 		mNowSortType = TYPE_SORT_NORMAL;
 		mRoomList = null;
 		mNowRoomType = roomType + 2;
-		LobbyManager.GetInstance().box(mGameID, roomType + 2);
+		LobbyManager.GetInstance().QueryRoomList(mGameID, roomType + 2);
 	}
 	void HandleChipsChange(string chips)
 	{
@@ -319,7 +319,7 @@ public class UIPointGameHallPage : MonoBehaviour
 			return;
 		ChangeRoomTapShow(roomTap);
 		mNowRoomType = roomTap + 2;
-		LobbyManager.GetInstance().box(gameID, roomTap + 2);
+		LobbyManager.GetInstance().QueryRoomList(gameID, roomTap + 2);
 	}
 	//提示框确定按钮
 	void EscapeOutButtonButtonEnter(enMessageBoxCallBackEvent result)

@@ -439,7 +439,7 @@ public class UIRoom25Page : MonoBehaviour
 
 	private void sendEnterLobbyMessage(string gameId, int roomType)
 	{
-		RenteZo<LobbyManager>.GetInstance().box(gameId, roomType);
+		RenteZo<LobbyManager>.GetInstance().QueryRoomList(gameId, roomType);
 	}
 
 	private void OnClickSortButton(Button v)
@@ -478,7 +478,7 @@ public class UIRoom25Page : MonoBehaviour
 		CurRoomIndex = roomType;
 		RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(NostrumGemsSoundId.NostrumGems_GAME_BTN));
 		amendSelect(v.name);
-		RenteZo<LobbyManager>.GetInstance().box(mGameId.ToString(), roomType);
+		RenteZo<LobbyManager>.GetInstance().QueryRoomList(mGameId.ToString(), roomType);
 	}
 
 	private void OnLobbyWordGame(int msgType, object msg)

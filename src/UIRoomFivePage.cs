@@ -1207,7 +1207,7 @@ public class UIRoomFivePage : MonoBehaviour
             UnityEngine.Debug.Log("当前点击的房间id为:" + index);
         }
 
-        RenteZo<LobbyManager>.GetInstance().box(mGameId.ToString(), index);
+        RenteZo<LobbyManager>.GetInstance().QueryRoomList(mGameId.ToString(), index);
     }
 
     void OnClickRefreashButton()
@@ -1223,12 +1223,12 @@ public class UIRoomFivePage : MonoBehaviour
 
     void GoToGame(string gameId, int roomType)
     {
-        RenteZo<LobbyManager>.GetInstance().box(gameId, roomType);
+        RenteZo<LobbyManager>.GetInstance().QueryRoomList(gameId, roomType);
     }
 
     void GoToGameS(string gameId, int roomType)
     {
-        RenteZo<LobbyManager>.GetInstance().box(gameId, roomType);
+        RenteZo<LobbyManager>.GetInstance().QueryRoomList(gameId, roomType);
     }
 
     #region 竖屏事件监听

@@ -63,7 +63,7 @@ public class UIRoomPage : MonoBehaviour
             mItemArray[i].gameObject.SetActive(false);
         }
         NetManager.AddSubCmdHandler(GAME_ID, SUB_ROOMLIST, OnRoomList);
-        RenteZo<LobbyManager>.GetInstance().box(GAME_ID, mRoomType);
+        RenteZo<LobbyManager>.GetInstance().QueryRoomList(GAME_ID, mRoomType);
     }
 
     private void OnDestroy()
@@ -75,7 +75,7 @@ public class UIRoomPage : MonoBehaviour
     {
         RenteZo<SoundManager>.GetInstance().Play_SE(CommonSound.CLICK);
         mRoomType = roomType;
-        RenteZo<LobbyManager>.GetInstance().box(GAME_ID, mRoomType);
+        RenteZo<LobbyManager>.GetInstance().QueryRoomList(GAME_ID, mRoomType);
     }
 
     private void OnQuickSeatClick()

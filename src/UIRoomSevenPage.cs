@@ -393,7 +393,7 @@ public class UIRoomSevenPage : MonoBehaviour
             return;
         }
         BottonGradeRefresh(roomIndex);
-        RenteZo<LobbyManager>.GetInstance().box(gameId, roomIndex + 2);
+        RenteZo<LobbyManager>.GetInstance().QueryRoomList(gameId, roomIndex + 2);
     }
 
     void SelectRoomButtonType(string selectButtonName)
@@ -425,7 +425,7 @@ public class UIRoomSevenPage : MonoBehaviour
         RenteZo<SoundManager>.GetInstance().Play_SE(CommonSound.CLICK);
         SelectRoomButtonType(curButton.name);
 
-        RenteZo<LobbyManager>.GetInstance().box(mGameId.ToString(), roomType + 2);
+        RenteZo<LobbyManager>.GetInstance().QueryRoomList(mGameId.ToString(), roomType + 2);
     }
 
     private void OnCashierButton()

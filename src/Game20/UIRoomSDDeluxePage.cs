@@ -1088,7 +1088,7 @@ namespace Game20
         /// </summary>
         protected virtual void RequestRoomList()
         {
-            RenteZo<LobbyManager>.GetInstance().box(UIRoomSlotMachine.GameSuperDragonDeluxeId, _iRoomTypeIndex);
+            RenteZo<LobbyManager>.GetInstance().QueryRoomList(UIRoomSlotMachine.GameSuperDragonDeluxeId, _iRoomTypeIndex);
         }
 
         protected virtual void RequestLobbyWordGame()

@@ -130,7 +130,7 @@ namespace Game21
 		{
 			// Switching re-requests the list for the current type; the reply then overwrites the
 			// type index.
-			RenteZo<LobbyManager>.GetInstance().box(21.ToString(), _iRoomTypeIndex);
+			RenteZo<LobbyManager>.GetInstance().QueryRoomList(21.ToString(), _iRoomTypeIndex);
 		}
 
 		private void OnHandleRoomUnitList(BirdsPartyProto.RoomUnit[] roomUnits)
@@ -213,7 +213,7 @@ namespace Game21
 		/// </summary>
 		protected override void RequestRoomList()
 		{
-			RenteZo<LobbyManager>.GetInstance().box(21.ToString(), _iRoomTypeIndex);
+			RenteZo<LobbyManager>.GetInstance().QueryRoomList(21.ToString(), _iRoomTypeIndex);
 		}
 	}
 }

@@ -10,7 +10,7 @@ namespace Solrilor
 	{
 		protected override void RequestRoomList()
 		{
-			RenteZo<LobbyManager>.GetInstance().box(UIRoomSlotMachine.GameSuperDragonId, _iRoomTypeIndex);
+			RenteZo<LobbyManager>.GetInstance().QueryRoomList(UIRoomSlotMachine.GameSuperDragonId, _iRoomTypeIndex);
 		}
 
 		protected override void RequestLobbyWordGame()
