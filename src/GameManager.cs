@@ -320,7 +320,7 @@ public partial class GameManager : RenteZo<GameManager>
     /// </summary>
     internal int BackRoomType { get; private set; }
 
-    internal void bfq(int roomType)
+    internal void SetBackRoomType(int roomType)
     {
         BackRoomType = roomType;
     }

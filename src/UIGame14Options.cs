@@ -202,7 +202,7 @@ public class UIGame14Options : MonoBehaviour
 		if (roomEnterBody != null)
 		{
 			// Only called when room-enter data exists. The confirm box is shown either way.
-			RenteZo<GameManager>.GetInstance().bfq(roomEnterBody.roomInfo.roomtype);
+			RenteZo<GameManager>.GetInstance().SetBackRoomType(roomEnterBody.roomInfo.roomtype);
 		}
 		this.ShowBackConfirm();
 	}
