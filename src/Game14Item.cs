@@ -396,7 +396,7 @@ public class Game14Item : MonoBehaviour
 	public void SetOdds (int odds)
 	{
 		oddsN = (float)odds / 10000f;
-		WriteAllCoinData.gmd (txtOdds, odds);
+		WriteAllCoinData.WritePlainOdds (txtOdds, odds);
 	}
 
 	private void PickLuckyNumber ()

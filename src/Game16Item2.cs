@@ -78,10 +78,10 @@ public class Game16Item2 : MonoBehaviour, Game16BetItem
     {
         // Odds slots follow the same shuffled order as typeByIndex: slot 2 shows type 701, slot 3
         // shows 702, slot 0 shows 703 and slot 1 shows 704.
-        WriteAllCoinData.gmd(this.oddsT[2], UIGame40Root.GetInstance().GetRoomOdds(701,9).odds);
-        WriteAllCoinData.gmd(this.oddsT[3], UIGame40Root.GetInstance().GetRoomOdds(702, 9).odds);
-        WriteAllCoinData.gmd(this.oddsT[0], UIGame40Root.GetInstance().GetRoomOdds(703, 9).odds);
-        WriteAllCoinData.gmd(this.oddsT[1], UIGame40Root.GetInstance().GetRoomOdds(704, 9).odds);
+        WriteAllCoinData.WritePlainOdds(this.oddsT[2], UIGame40Root.GetInstance().GetRoomOdds(701,9).odds);
+        WriteAllCoinData.WritePlainOdds(this.oddsT[3], UIGame40Root.GetInstance().GetRoomOdds(702, 9).odds);
+        WriteAllCoinData.WritePlainOdds(this.oddsT[0], UIGame40Root.GetInstance().GetRoomOdds(703, 9).odds);
+        WriteAllCoinData.WritePlainOdds(this.oddsT[1], UIGame40Root.GetInstance().GetRoomOdds(704, 9).odds);
     }
 
     void OnDisable()
@@ -94,10 +94,10 @@ public class Game16Item2 : MonoBehaviour, Game16BetItem
 
     public void ApplyRoomOdds(oneRoom room)
     {
-        WriteAllCoinData.gmd(this.oddsT[2], UIGame40Root.GetInstance().GetRoomOdds(701, 9).odds);
-        WriteAllCoinData.gmd(this.oddsT[3], UIGame40Root.GetInstance().GetRoomOdds(702, 9).odds);
-        WriteAllCoinData.gmd(this.oddsT[0], UIGame40Root.GetInstance().GetRoomOdds(703, 9).odds);
-        WriteAllCoinData.gmd(this.oddsT[1], UIGame40Root.GetInstance().GetRoomOdds(704, 9).odds);
+        WriteAllCoinData.WritePlainOdds(this.oddsT[2], UIGame40Root.GetInstance().GetRoomOdds(701, 9).odds);
+        WriteAllCoinData.WritePlainOdds(this.oddsT[3], UIGame40Root.GetInstance().GetRoomOdds(702, 9).odds);
+        WriteAllCoinData.WritePlainOdds(this.oddsT[0], UIGame40Root.GetInstance().GetRoomOdds(703, 9).odds);
+        WriteAllCoinData.WritePlainOdds(this.oddsT[1], UIGame40Root.GetInstance().GetRoomOdds(704, 9).odds);
     }
 
     public void bdwh()

@@ -30,9 +30,9 @@ public class Game16Item3 : MonoBehaviour, Game16BetItem
     {
         // Odds slot 0 shows type 601 and slot 1 shows type 602, in the same order as the buttons.
         int num = UIGame40Root.GetInstance().GetRoomOdds(601, 8).odds;
-        WriteAllCoinData.gmd(this.oddsT[0], num);
+        WriteAllCoinData.WritePlainOdds(this.oddsT[0], num);
         num = UIGame40Root.GetInstance().GetRoomOdds(602, 8).odds;
-        WriteAllCoinData.gmd(this.oddsT[1], num);
+        WriteAllCoinData.WritePlainOdds(this.oddsT[1], num);
     }
 
     void OnDisable()
@@ -46,9 +46,9 @@ public class Game16Item3 : MonoBehaviour, Game16BetItem
     public void ApplyRoomOdds(LotteryProto.oneRoom room)
     {
         int num = UIGame40Root.GetInstance().GetRoomOdds(601, 8).odds;
-        WriteAllCoinData.gmd(this.oddsT[0], num);
+        WriteAllCoinData.WritePlainOdds(this.oddsT[0], num);
         num = UIGame40Root.GetInstance().GetRoomOdds(602, 8).odds;
-        WriteAllCoinData.gmd(this.oddsT[1], num);
+        WriteAllCoinData.WritePlainOdds(this.oddsT[1], num);
     }
 
     void Start()

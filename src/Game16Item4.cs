@@ -93,9 +93,9 @@ public class Game16Item4 : MonoBehaviour, Game16BetItem
         // Example: id 3 reads types 907 and 908. itemId must be set here before a click, or
         // betType is worked out from a stale or zero id.
         int num = UIGame40Root.GetInstance().GetRoomOdds(id * 2 + 901, 11).odds;
-        WriteAllCoinData.gmd(this.oddsT[0], num);
+        WriteAllCoinData.WritePlainOdds(this.oddsT[0], num);
         num = UIGame40Root.GetInstance().GetRoomOdds(id * 2 + 902, 11).odds;
-        WriteAllCoinData.gmd(this.oddsT[1], num);
+        WriteAllCoinData.WritePlainOdds(this.oddsT[1], num);
     }
 
     public float GetOdds()
@@ -173,9 +173,9 @@ public class Game16Item4 : MonoBehaviour, Game16BetItem
         this.itemId = id;
 
         int num = UIGame40Root.GetInstance().GetRoomOdds(id * 2 + 901, 11).odds;
-        WriteAllCoinData.gmd(this.oddsT[0], num);
+        WriteAllCoinData.WritePlainOdds(this.oddsT[0], num);
         num = UIGame40Root.GetInstance().GetRoomOdds(id * 2 + 902, 11).odds;
-        WriteAllCoinData.gmd(this.oddsT[1], num);
+        WriteAllCoinData.WritePlainOdds(this.oddsT[1], num);
     }
 
     public int GetBetType()

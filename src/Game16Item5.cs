@@ -109,11 +109,11 @@ public class Game16Item5 : MonoBehaviour, Game16BetItem
         // Example: id 2 fills slots with types 1007, 1008 and 1009. Stores id first so that
         // ClickOne builds the matching betType.
         int num = UIGame40Root.GetInstance().GetRoomOdds(id * 3 + 1001, 12).odds;
-        WriteAllCoinData.gmd(this.oddsT[0], num);
+        WriteAllCoinData.WritePlainOdds(this.oddsT[0], num);
         num = UIGame40Root.GetInstance().GetRoomOdds(id * 3 + 1002, 12).odds;
-        WriteAllCoinData.gmd(this.oddsT[1], num);
+        WriteAllCoinData.WritePlainOdds(this.oddsT[1], num);
         num = UIGame40Root.GetInstance().GetRoomOdds(id * 3 + 1003, 12).odds;
-        WriteAllCoinData.gmd(this.oddsT[2], num);
+        WriteAllCoinData.WritePlainOdds(this.oddsT[2], num);
     }
 
     public void ClearSelection()
@@ -143,11 +143,11 @@ public class Game16Item5 : MonoBehaviour, Game16BetItem
         this.itemId = id;
 
         int num = UIGame40Root.GetInstance().GetRoomOdds(id * 3 + 1001, 12).odds;
-        WriteAllCoinData.gmd(this.oddsT[0], num);
+        WriteAllCoinData.WritePlainOdds(this.oddsT[0], num);
         num = UIGame40Root.GetInstance().GetRoomOdds(id * 3 + 1002, 12).odds;
-        WriteAllCoinData.gmd(this.oddsT[1], num);
+        WriteAllCoinData.WritePlainOdds(this.oddsT[1], num);
         num = UIGame40Root.GetInstance().GetRoomOdds(id * 3 + 1003, 12).odds;
-        WriteAllCoinData.gmd(this.oddsT[2], num);
+        WriteAllCoinData.WritePlainOdds(this.oddsT[2], num);
     }
 
     public void bdxo(int id)

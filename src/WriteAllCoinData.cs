@@ -300,7 +300,7 @@ public class WriteAllCoinData : MonoBehaviour
 	// The names the bet panels write an odds text under (odds in parts of 10000, as above).
 	public static void WriteData(Text Odds, int number) { HuanSuanOdds_CoinToString_shujuOdds(Odds, number); }
 	// the quick bet's and Kembang-Kempis rows read their odds back from the text: the plain number
-	public static void gmd(Text Odds, int number) { _CoinToString_shujuByChannelId(Odds, number); }
+	public static void WritePlainOdds(Text Odds, int number) { _CoinToString_shujuByChannelId(Odds, number); }
 	public static void WriteCoin(Text Odds, int number) { HuanSuanOdds_CoinToString_shujuOdds(Odds, number); }
 	public static void writeCoin(Text Odds, int number) { _CoinToString_shujuByChannelId(Odds, number); }
 	public static void SetNumUGUI(Text Odds, int number) { HuanSuanOdds_CoinToString_shujuOdds(Odds, number); }
