@@ -1175,8 +1175,8 @@ public partial class UIGame40Root : MonoBehaviour
             //手机页面
             for (int i = 0; i < gameStatus.roomLists.Length; i++)
             {
-                smallGamePage.gpf(i, gameStatus.roomLists[i].roomType, oneAndTwo);
-                smallGamePageS.gpf(i, gameStatus.roomLists[i].roomType, oneAndTwo);
+                smallGamePage.SetGameButton(i, gameStatus.roomLists[i].roomType, oneAndTwo);
+                smallGamePageS.SetGameButton(i, gameStatus.roomLists[i].roomType, oneAndTwo);
             }
         }
     }

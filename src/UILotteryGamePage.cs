@@ -71,7 +71,7 @@ public class UILotteryGamePage : MonoBehaviour
     /// <param name="index">按钮ID</param>
     /// <param name="gameId">游戏ID</param>
     /// <param name="exists">true 该房间存在</param>
-    public void gpf(int index, int gameId, bool exists)
+    public void SetGameButton(int index, int gameId, bool exists)
     {
         // Any gameId of 2 or below, whatever index or exists say, always fills slot 1 with sprite
         // 1 and names it after the root's speace4D, so the click on slot 1 enters that id.
@@ -108,7 +108,7 @@ public class UILotteryGamePage : MonoBehaviour
             // ends.
             int roomID = i1;
             // The button's object name is the room id. The click parses it at click time, so the
-            // id comes from the name written by gpf or bdfs, not from the slot number. A name that
+            // id comes from the name written by SetGameButton or bdfs, not from the slot number. A name that
             // is not an integer makes int.Parse throw.
             gameBtn[i1].onClick.AddListener(() => EnterGame(int.Parse(gameBtn[roomID].name)));
         }
@@ -154,7 +154,7 @@ public class UILotteryGamePage : MonoBehaviour
 
         UIManager.ShowPage(UIManager.NetTipsPage_PATH, false);
 
-        // The return value of bjy is not used here, but the call is still made before the state
+        // The return value of GetRoomEnterBody is not used here, but the call is still made before the state
         // changes that follow.
         var msg = RenteZo<LobbyManager>.GetInstance().GetRoomEnterBody();
 
@@ -162,7 +162,7 @@ public class UILotteryGamePage : MonoBehaviour
         RenteZo<GameManager>.GetInstance().SetCurrentFuncGame("40");
 
         // The back-to-lobby request is command 32, serialized with JsonUtility. It is sent after
-        // the lobby page from mn.sm is shown and the lottery function and code "40" are set again.
+        // the NetTipsPage_PATH page is shown and the lottery function and code "40" are set again.
         string com_msg = JsonUtility.ToJson(new ClientProto.CS_CMD_ROOM_BACKLOBBY()
         {
             cmd = 32,
@@ -269,12 +269,12 @@ public class UILotteryGamePage : MonoBehaviour
         RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(LotterySoundId.Lottery_CLICK));//点击音效
 
         // "Screen" switches between 1 and 2. A missing key reads 0, so it counts as not 1: it is
-        // set to 2 and glz(false) is called.
+        // set to 2 and SetScreenLayout(false) is called.
         if (PlayerPrefs.GetInt("Screen") == 1)
         {
             PlayerPrefs.SetInt("Screen", 2);
             // FindObjectOfType returns null when no active UIWhirlSet exists, and then this line
-            // throws before hjn runs. The GetComponent on the found object returns that same
+            // throws before ResetGame runs. The GetComponent on the found object returns that same
             // component.
             FindObjectOfType<UIWhirlSet>().GetComponent<UIWhirlSet>().SetScreenLayout(false);
         }
@@ -284,7 +284,7 @@ public class UILotteryGamePage : MonoBehaviour
             FindObjectOfType<UIWhirlSet>().GetComponent<UIWhirlSet>().SetScreenLayout(true);
         }
 
-        // hjn runs after the preference is saved and the whirl set is toggled, so it sees the new
+        // ResetGame runs after the preference is saved and the whirl set is toggled, so it sees the new
         // "Screen" value.
         UIGame40Root.GetInstance().ResetGame();
     }
@@ -563,7 +563,7 @@ public class UILotteryGamePage : MonoBehaviour
                 if (bank != null)
                 {
                     // Both bank pages are opened with the same arguments, and "40" matches the
-                    // code passed to bfm in this lobby.
+                    // code passed to SetCurrentFuncGame in this lobby.
                     bank.OpenBankPage(true, false, "40");
                 }
             }
