@@ -76,8 +76,8 @@ public class UIGame4SendCardAnimation : MonoBehaviour {
         }
         // Both cards fly to the target card over 1 s. Each one hides when it arrives, which leaves
         // only the target card visible.
-        moveTweener[0] = mPokerImage[0].rectTransform.DOMove(mTargetPokerImage.transform.position, 1f).SetEase(Ease.OutQuad).OnComplete(fun);
-        moveTweener[1] = mPokerImage[1].rectTransform.DOMove(mTargetPokerImage.transform.position, 1f).SetEase(Ease.OutQuad).OnComplete(fun2);
+        moveTweener[0] = mPokerImage[0].rectTransform.DOMove(mTargetPokerImage.transform.position, 1f).SetEase(Ease.OutQuad).OnComplete(HideFirstCard);
+        moveTweener[1] = mPokerImage[1].rectTransform.DOMove(mTargetPokerImage.transform.position, 1f).SetEase(Ease.OutQuad).OnComplete(HideSecondCard);
     }
 
     /// <summary>
@@ -134,14 +134,14 @@ public class UIGame4SendCardAnimation : MonoBehaviour {
     /// <summary>
     /// 闪电牌移动完成
     /// </summary>
-    void fun2() {
+    void HideSecondCard() {
         mPokerImage[1].gameObject.SetActive(false);
     }
 
     /// <summary>
     /// 闪电牌移动完成
     /// </summary>
-    void fun() {
+    void HideFirstCard() {
         mPokerImage[0].gameObject.SetActive(false);
     }
 
