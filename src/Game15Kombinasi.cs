@@ -350,7 +350,7 @@ public class Game15Kombinasi : GameIDManager
     List<LotteryProto.oneBet> bets = new List<LotteryProto.oneBet>();
     #region Button Event
     /// <summary>
-    /// Sends whatever bets ValidateBetLines last built, serialized with JsonUtility.
+    /// Sends whatever bets __OnSubmitBet last built, serialized with JsonUtility.
     /// </summary>
     void sendBet()
     {
