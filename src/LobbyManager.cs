@@ -73,7 +73,7 @@ public class LobbyManager : RenteZo<LobbyManager>
 	{
 		CS_CMD_ROOM_ENTER request = new CS_CMD_ROOM_ENTER
 		{
-			cmd = 28,
+			cmd = (int)ServerCmd.CMD_ROOM_ENTER,
 			body = new CS_CMD_ROOM_ENTER_body
 			{
 				gameid = gameId,
@@ -656,7 +656,7 @@ public class LobbyManager : RenteZo<LobbyManager>
 	/// </summary>
 	public void QueryRoomList(string gameId, int roomType)
 	{
-		UIManager.SendGameMessage(ServerCmd.CMD_GAME_MESSAGE, gameId, 20, JsonUtility.ToJson(new CS_CMD_QUERY_ROOMLIST { roomType = roomType }));
+		UIManager.SendGameMessage(ServerCmd.CMD_GAME_MESSAGE, gameId, SUBCMD_ROOM_LIST, JsonUtility.ToJson(new CS_CMD_QUERY_ROOMLIST { roomType = roomType }));
 	}
 
 	/// <summary>
