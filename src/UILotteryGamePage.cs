@@ -165,7 +165,7 @@ public class UILotteryGamePage : MonoBehaviour
         // the NetTipsPage_PATH page is shown and the lottery function and code "40" are set again.
         string com_msg = JsonUtility.ToJson(new ClientProto.CS_CMD_ROOM_BACKLOBBY()
         {
-            cmd = 32,
+            cmd = (int)ServerCmd.CMD_ROOM_BACKLOBBY,
         });
 
         NetManager.Send(com_msg, false);
@@ -220,7 +220,7 @@ public class UILotteryGamePage : MonoBehaviour
 
         string com_msg = JsonUtility.ToJson(new ClientProto.CS_CMD_ROOM_BACKLOBBY()
         {
-            cmd = 32,
+            cmd = (int)ServerCmd.CMD_ROOM_BACKLOBBY,
         });
 
         NetManager.Send(com_msg, false);
