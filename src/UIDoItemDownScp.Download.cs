@@ -13,7 +13,7 @@ internal sealed partial class UIDoItemDownScp
     /// </summary>
     private static readonly HashSet<GameDefine.GameEnum> sDownloading = new HashSet<GameDefine.GameEnum>();
 
-    private bool mki()
+    private bool IsDownloading()
     {
         return sDownloading.Contains(m_EnGameName);
     }
@@ -21,9 +21,9 @@ internal sealed partial class UIDoItemDownScp
     /// <summary>
     /// The answer to the download prompt: OK starts the download, unless it runs already.
     /// </summary>
-    private void mkj(enMessageBoxCallBackEvent result)
+    private void OnDownloadPromptAnswer(enMessageBoxCallBackEvent result)
     {
-        if (result != enMessageBoxCallBackEvent.OK || mki())
+        if (result != enMessageBoxCallBackEvent.OK || IsDownloading())
         {
             return;
         }
@@ -37,7 +37,7 @@ internal sealed partial class UIDoItemDownScp
         WWW www = new WWW(RenteZo<GameManager>.GetInstance().ConfigData.assetbundle_url + "/" + base.gameObject.name);
         while (!www.isDone)
         {
-            blen(www.progress);
+            OnDownloadProgress(www.progress);
             yield return null;
         }
         sDownloading.Remove(m_EnGameName);
@@ -45,12 +45,12 @@ internal sealed partial class UIDoItemDownScp
         if (!string.IsNullOrEmpty(www.error))
         {
             Debug.LogError("download " + base.gameObject.name + ": " + www.error);
-            mkd(UIDoItemDownScp.a.NeedDownload);
+            ApplyStatus(ItemStatus.NeedDownload);
             yield break;
         }
         RenteZo<GameManager>.GetInstance().AddDownloadedGame(base.gameObject.name, www.bytes);
-        blen(1f);
-        mkc();
+        OnDownloadProgress(1f);
+        MarkDownloaded();
         if (_tryDownloadCallback != null)
         {
             _tryDownloadCallback();
@@ -63,6 +63,6 @@ internal sealed partial class UIDoItemDownScp
     /// </summary>
     internal void ChangePageFlag()
     {
-        mkd(UIDoItemDownScp.a.StartDownload);
+        ApplyStatus(ItemStatus.StartDownload);
     }
 }

@@ -21,18 +21,18 @@ internal sealed partial class UIDoItemDownScp : MonoBehaviour
     private ParticleSystem m_ItemDefaultPS;
 
     [SerializeField]
-    private a _enCurItemStatus = a.NeedDownload;
+    private ItemStatus _enCurItemStatus = ItemStatus.NeedDownload;
     private Action _tryDownloadCallback;
     private bool _bIsDownloadInitiator;
 
     /// <summary>
     /// Picks the starting status; when the state checks both pass, the later one wins, so a
     /// download in progress takes precedence over installed. The result is always applied through
-    /// mkd.
+    /// ApplyStatus.
     /// </summary>
     internal void Init()
     {
-        _enCurItemStatus = UIDoItemDownScp.a.NeedDownload;
+        _enCurItemStatus = ItemStatus.NeedDownload;
         if (m_EnGameName == GameDefine.GameEnum.无)
         {
             // 1019 is both the fallback when the name does not parse and the exclusive upper
@@ -51,7 +51,7 @@ internal sealed partial class UIDoItemDownScp : MonoBehaviour
                 m_EnGameName = GameDefine.GameEnum.End;
             }
         }
-        // An End item logs an error and is shown as NeedDownload through mkd. It never reaches the
+        // An End item logs an error and is shown as NeedDownload through ApplyStatus. It never reaches the
         // installed or in-progress checks.
         if (m_EnGameName == GameDefine.GameEnum.End)
         {
@@ -62,21 +62,21 @@ internal sealed partial class UIDoItemDownScp : MonoBehaviour
             UIDoItemDownPageScp.DestroyCache();
             Debug.LogError("Init download item error. Item name is " + base.gameObject.name);
             // _enCurItemStatus is still NeedDownload here because it was reset at the top of Init.
-            mkd(_enCurItemStatus);
+            ApplyStatus(_enCurItemStatus);
             return;
         }
-        if (mjz())
+        if (IsDownloaded())
         {
-            _enCurItemStatus = UIDoItemDownScp.a.HavenDownload;
+            _enCurItemStatus = ItemStatus.HavenDownload;
         }
-        if (mki())
+        if (IsDownloading())
         {
-            _enCurItemStatus = UIDoItemDownScp.a.StartDownload;
+            _enCurItemStatus = ItemStatus.StartDownload;
         }
-        mkd(_enCurItemStatus);
+        ApplyStatus(_enCurItemStatus);
     }
 
-    private bool blem()
+    private bool IsInDownloadedList()
     {
         // The match is exact and case-sensitive against the GameObject name. If the list is empty,
         // the result is false.
@@ -91,9 +91,9 @@ internal sealed partial class UIDoItemDownScp : MonoBehaviour
         return false;
     }
 
-    private void bler(a status)
+    private void ShowStatus(ItemStatus status)
     {
-        if (status == UIDoItemDownScp.a.HavenDownload)
+        if (status == ItemStatus.HavenDownload)
         {
             if (m_DownloadUIRootGo != null)
             {
@@ -106,7 +106,7 @@ internal sealed partial class UIDoItemDownScp : MonoBehaviour
                 m_ItemDefaultPS.Play();
             }
         }
-        else if (status == UIDoItemDownScp.a.NeedDownload)
+        else if (status == ItemStatus.NeedDownload)
         {
             if (m_DownloadUIRootGo != null)
             {
@@ -126,7 +126,7 @@ internal sealed partial class UIDoItemDownScp : MonoBehaviour
                 m_ItemDefaultPS.gameObject.SetActive(false);
             }
         }
-        else if (status == UIDoItemDownScp.a.StartDownload)
+        else if (status == ItemStatus.StartDownload)
         {
             if (m_DownloadUIRootGo != null)
             {
@@ -140,18 +140,18 @@ internal sealed partial class UIDoItemDownScp : MonoBehaviour
             {
                 m_DownLoadingRootGo.SetActive(true);
             }
-            mkf(0f);
+            ShowProgress(0f);
             if (m_ItemDefaultPS != null)
             {
                 m_ItemDefaultPS.gameObject.SetActive(false);
             }
         }
-        // The status is stored only after the visuals are switched, so code reached from mkf
+        // The status is stored only after the visuals are switched, so code reached from ShowProgress
         // during StartDownload still sees the previous status.
         _enCurItemStatus = status;
     }
 
-    private void bles(float progress)
+    private void SetProgress(float progress)
     {
         progress = Mathf.Clamp01(progress);
         if (m_DownloadProgressImg != null)
@@ -171,7 +171,7 @@ internal sealed partial class UIDoItemDownScp : MonoBehaviour
     /// Input outside 0..1 is clamped, so the fill amount and the text stay in range. The page-level
     /// progress handler gets the same clamped value.
     /// </summary>
-    private void mkf(float progress)
+    private void ShowProgress(float progress)
     {
         progress = Mathf.Clamp01(progress);
         if (m_DownloadProgressImg != null)
@@ -185,9 +185,9 @@ internal sealed partial class UIDoItemDownScp : MonoBehaviour
         UIDoItemDownPageScp.TryRx(progress);
     }
 
-    private void mke(a status)
+    private void SetStatus(ItemStatus status)
     {
-        if (status == UIDoItemDownScp.a.HavenDownload)
+        if (status == ItemStatus.HavenDownload)
         {
             if (m_DownloadUIRootGo != null)
             {
@@ -200,7 +200,7 @@ internal sealed partial class UIDoItemDownScp : MonoBehaviour
                 m_ItemDefaultPS.Play();
             }
         }
-        else if (status == UIDoItemDownScp.a.NeedDownload)
+        else if (status == ItemStatus.NeedDownload)
         {
             if (m_DownloadUIRootGo != null)
             {
@@ -220,7 +220,7 @@ internal sealed partial class UIDoItemDownScp : MonoBehaviour
                 m_ItemDefaultPS.gameObject.SetActive(false);
             }
         }
-        else if (status == UIDoItemDownScp.a.StartDownload)
+        else if (status == ItemStatus.StartDownload)
         {
             if (m_DownloadUIRootGo != null)
             {
@@ -234,7 +234,7 @@ internal sealed partial class UIDoItemDownScp : MonoBehaviour
             {
                 m_DownLoadingRootGo.SetActive(true);
             }
-            mkf(0f);
+            ShowProgress(0f);
             if (m_ItemDefaultPS != null)
             {
                 m_ItemDefaultPS.gameObject.SetActive(false);
@@ -247,24 +247,24 @@ internal sealed partial class UIDoItemDownScp : MonoBehaviour
     /// This method first shows the download root unless installed, and plays the default effect for every status. The
     /// branches below then undo the effect for the two statuses that are not installed.
     /// </summary>
-    private void mkd(a status)
+    private void ApplyStatus(ItemStatus status)
     {
         // The download root is shown for a NeedDownload or StartDownload item and hidden once
         // installed, so the child roots below become visible.
         if (m_DownloadUIRootGo != null)
         {
-            m_DownloadUIRootGo.SetActive(status != UIDoItemDownScp.a.HavenDownload);
+            m_DownloadUIRootGo.SetActive(status != ItemStatus.HavenDownload);
         }
         if (m_ItemDefaultPS != null)
         {
             m_ItemDefaultPS.gameObject.SetActive(true);
             m_ItemDefaultPS.Play();
         }
-        if (status == UIDoItemDownScp.a.HavenDownload)
+        if (status == ItemStatus.HavenDownload)
         {
             UIDoItemDownPageScp.DestroyCache();
         }
-        else if (status == UIDoItemDownScp.a.NeedDownload)
+        else if (status == ItemStatus.NeedDownload)
         {
             UIDoItemDownPageScp.DestroyCache();
             if (m_DownloadNeedRootGo != null)
@@ -280,7 +280,7 @@ internal sealed partial class UIDoItemDownScp : MonoBehaviour
                 m_ItemDefaultPS.gameObject.SetActive(false);
             }
         }
-        else if (status == UIDoItemDownScp.a.StartDownload)
+        else if (status == ItemStatus.StartDownload)
         {
             if (m_DownloadNeedRootGo != null)
             {
@@ -291,8 +291,8 @@ internal sealed partial class UIDoItemDownScp : MonoBehaviour
                 m_DownLoadingRootGo.SetActive(true);
             }
             // Resets the bar to 0% on every switch into StartDownload, including the switch that
-            // blen/mka makes just before the first real progress value.
-            mkf(0f);
+            // OnDownloadProgress/UpdateProgress makes just before the first real progress value.
+            ShowProgress(0f);
             if (m_ItemDefaultPS != null)
             {
                 m_ItemDefaultPS.gameObject.SetActive(false);
@@ -304,9 +304,9 @@ internal sealed partial class UIDoItemDownScp : MonoBehaviour
     /// <summary>
     /// This does the same work as Init, so the two must stay in step when either one changes.
     /// </summary>
-    internal void blek()
+    internal void Reinit()
     {
-        _enCurItemStatus = UIDoItemDownScp.a.NeedDownload;
+        _enCurItemStatus = ItemStatus.NeedDownload;
         if (m_EnGameName == GameDefine.GameEnum.无)
         {
             int num = 1019;
@@ -328,18 +328,18 @@ internal sealed partial class UIDoItemDownScp : MonoBehaviour
             }
             UIDoItemDownPageScp.DestroyCache();
             Debug.LogError("Init download item error. Item name is " + base.gameObject.name);
-            mkd(_enCurItemStatus);
+            ApplyStatus(_enCurItemStatus);
             return;
         }
-        if (mjz())
+        if (IsDownloaded())
         {
-            _enCurItemStatus = UIDoItemDownScp.a.HavenDownload;
+            _enCurItemStatus = ItemStatus.HavenDownload;
         }
-        if (mki())
+        if (IsDownloading())
         {
-            _enCurItemStatus = UIDoItemDownScp.a.StartDownload;
+            _enCurItemStatus = ItemStatus.StartDownload;
         }
-        mkd(_enCurItemStatus);
+        ApplyStatus(_enCurItemStatus);
     }
 
     /// <summary>
@@ -347,22 +347,22 @@ internal sealed partial class UIDoItemDownScp : MonoBehaviour
     /// </summary>
     internal bool DownFlag()
     {
-        if (_enCurItemStatus == UIDoItemDownScp.a.HavenDownload)
+        if (_enCurItemStatus == ItemStatus.HavenDownload)
         {
             return false;
         }
-        if (_enCurItemStatus == UIDoItemDownScp.a.NeedDownload)
+        if (_enCurItemStatus == ItemStatus.NeedDownload)
         {
             return true;
         }
-        if (_enCurItemStatus == UIDoItemDownScp.a.StartDownload)
+        if (_enCurItemStatus == ItemStatus.StartDownload)
         {
             return true;
         }
         return false;
     }
 
-    private bool mjz()
+    private bool IsDownloaded()
     {
         List<string> list = RenteZo<GameManager>.GetInstance().GetDownloadedGames();
         foreach (string text in list)
@@ -375,7 +375,7 @@ internal sealed partial class UIDoItemDownScp : MonoBehaviour
         return false;
     }
 
-    private void bleq(a status)
+    private void ApplyStatusRootHidden(ItemStatus status)
     {
         if (m_DownloadUIRootGo != null)
         {
@@ -386,11 +386,11 @@ internal sealed partial class UIDoItemDownScp : MonoBehaviour
             m_ItemDefaultPS.gameObject.SetActive(true);
             m_ItemDefaultPS.Play();
         }
-        if (status == UIDoItemDownScp.a.HavenDownload)
+        if (status == ItemStatus.HavenDownload)
         {
             UIDoItemDownPageScp.DestroyCache();
         }
-        else if (status == UIDoItemDownScp.a.NeedDownload)
+        else if (status == ItemStatus.NeedDownload)
         {
             UIDoItemDownPageScp.DestroyCache();
             if (m_DownloadNeedRootGo != null)
@@ -406,7 +406,7 @@ internal sealed partial class UIDoItemDownScp : MonoBehaviour
                 m_ItemDefaultPS.gameObject.SetActive(false);
             }
         }
-        else if (status == UIDoItemDownScp.a.StartDownload)
+        else if (status == ItemStatus.StartDownload)
         {
             if (m_DownloadNeedRootGo != null)
             {
@@ -416,7 +416,7 @@ internal sealed partial class UIDoItemDownScp : MonoBehaviour
             {
                 m_DownLoadingRootGo.SetActive(true);
             }
-            mkf(0f);
+            ShowProgress(0f);
             if (m_ItemDefaultPS != null)
             {
                 m_ItemDefaultPS.gameObject.SetActive(false);
@@ -425,17 +425,17 @@ internal sealed partial class UIDoItemDownScp : MonoBehaviour
         _enCurItemStatus = status;
     }
 
-    private void blen(float progress)
+    private void OnDownloadProgress(float progress)
     {
         // The first progress update moves the item into the downloading visuals if it is not
         // already there. Later updates only move the bar.
-        if (_enCurItemStatus != UIDoItemDownScp.a.StartDownload)
+        if (_enCurItemStatus != ItemStatus.StartDownload)
         {
             // This call also resets the bar to 0 before the real value is applied on the next
             // line.
-            mkd(UIDoItemDownScp.a.StartDownload);
+            ApplyStatus(ItemStatus.StartDownload);
         }
-        mkf(progress);
+        ShowProgress(progress);
     }
 
     /// <summary>
@@ -443,21 +443,21 @@ internal sealed partial class UIDoItemDownScp : MonoBehaviour
     /// is installed. The callback is kept only in the NeedDownload case, so a repeat call during a
     /// download keeps the first callback. itemName is not read.
     /// </summary>
-    internal bool bleu(string itemName, Action callback)
+    internal bool TryDownload(string itemName, Action callback)
     {
-        if (_enCurItemStatus == UIDoItemDownScp.a.HavenDownload)
+        if (_enCurItemStatus == ItemStatus.HavenDownload)
         {
             return false;
         }
-        if (_enCurItemStatus == UIDoItemDownScp.a.NeedDownload)
+        if (_enCurItemStatus == ItemStatus.NeedDownload)
         {
             _tryDownloadCallback = callback;
             // The status stays NeedDownload here. It changes only when a progress update or the
             // completion call arrives.
-            mkj(enMessageBoxCallBackEvent.OK);
+            OnDownloadPromptAnswer(enMessageBoxCallBackEvent.OK);
             return true;
         }
-        if (_enCurItemStatus == UIDoItemDownScp.a.StartDownload)
+        if (_enCurItemStatus == ItemStatus.StartDownload)
         {
             return true;
         }
@@ -468,51 +468,51 @@ internal sealed partial class UIDoItemDownScp : MonoBehaviour
     /// Marks the item installed and replays the default effect. Calling it again replays the effect
     /// each time.
     /// </summary>
-    internal void mkc()
+    internal void MarkDownloaded()
     {
-        mkd(UIDoItemDownScp.a.HavenDownload);
+        ApplyStatus(ItemStatus.HavenDownload);
     }
 
-    private void mka(float progress)
+    private void UpdateProgress(float progress)
     {
-        if (_enCurItemStatus != UIDoItemDownScp.a.StartDownload)
+        if (_enCurItemStatus != ItemStatus.StartDownload)
         {
-            mkd(UIDoItemDownScp.a.StartDownload);
+            ApplyStatus(ItemStatus.StartDownload);
         }
-        mkf(progress);
+        ShowProgress(progress);
     }
 
-    internal void blep()
+    internal void SetDownloaded()
     {
-        mkd(UIDoItemDownScp.a.HavenDownload);
+        ApplyStatus(ItemStatus.HavenDownload);
     }
 
-    internal bool blet()
+    internal bool NeedsDownload()
     {
-        return _enCurItemStatus == UIDoItemDownScp.a.NeedDownload ||
-            _enCurItemStatus == UIDoItemDownScp.a.StartDownload;
+        return _enCurItemStatus == ItemStatus.NeedDownload ||
+            _enCurItemStatus == ItemStatus.StartDownload;
     }
 
     internal bool PromptFlag(string itemName, Action callback)
     {
-        if (_enCurItemStatus == UIDoItemDownScp.a.HavenDownload)
+        if (_enCurItemStatus == ItemStatus.HavenDownload)
         {
             return false;
         }
-        if (_enCurItemStatus == UIDoItemDownScp.a.NeedDownload)
+        if (_enCurItemStatus == ItemStatus.NeedDownload)
         {
             _tryDownloadCallback = callback;
-            mkj(enMessageBoxCallBackEvent.OK);
+            OnDownloadPromptAnswer(enMessageBoxCallBackEvent.OK);
             return true;
         }
-        if (_enCurItemStatus == UIDoItemDownScp.a.StartDownload)
+        if (_enCurItemStatus == ItemStatus.StartDownload)
         {
             return true;
         }
         return false;
     }
 
-    private enum a
+    private enum ItemStatus
     {
         HavenDownload,
         NeedDownload,
