@@ -142,10 +142,10 @@ public partial class UIGame5Root
 	/// <summary>
 	/// A change of the room's members, a stand-up: the chair that changed and the server's reply.
 	/// </summary>
-	private class er
+	private class StandUpEvent
 	{
-		public int mv;
-		public ClientProto.SC_CMD_ROOM_MEMBER_body mw;
+		public int chair;
+		public ClientProto.SC_CMD_ROOM_MEMBER_body body;
 	}
 
 	/// <summary>
@@ -185,13 +185,13 @@ public partial class UIGame5Root
 		mChatButton.onClick.AddListener(OnChatButtonClick);
 		mHistoryButton.onClick.AddListener(OnHistoryButtonClick);
 		mJackpotButton.onClick.AddListener(OnJackpotButtonClick);
-		mResultControl.OnShowPlayerCard = gfu;
+		mResultControl.OnShowPlayerCard = OnCompareCards;
 		mResultControl.OnShowPot = ShowPot;
 		mResultControl.OnEnd = EndResult;
 		mResultControl.OnShowJackPotWin = ShowJackpotWin;
 		mResultControl.OnSetFinalJetton = SetFinalJetton;
 		mGrilAni.AnimationState.Complete += OnGirlAnimationComplete;
-		gfn();
+		PlayGirlIdle();
 		RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_GAME_IN));
 		RefreshRoom();
 	}
@@ -327,7 +327,7 @@ public partial class UIGame5Root
 			return;
 		}
 		bool isMe = res.chair == RenteZo<LobbyManager>.GetInstance().GetCharId();
-		OnStandUpEvent(0, new er { mv = res.chair, mw = res });
+		OnStandUpEvent(0, new StandUpEvent { chair = res.chair, body = res });
 		if (isMe)
 		{
 			RenteZo<LoginManager>.GetInstance().SetCoin(res.jetton);
@@ -389,7 +389,7 @@ public partial class UIGame5Root
 		DominoProto.SC_SUBS_GAME_START start = GameData<DominoProto.SC_SUBS_GAME_START>(msg);
 		mLogicSeq = start.logicSeq;
 		mDealer = start.dealer;
-		gfi();
+		HideWaitNextPage();
 		ShowShuffleCountdown(false);
 		mResultControl.Stop();
 		mPot = (long)start.blind * start.players.Length;
@@ -697,7 +697,7 @@ public partial class UIGame5Root
 	/// <summary>
 	/// A line of the move history that the chat page shows.
 	/// </summary>
-	private void ggi(string text)
+	private void AddMoveHistory(string text)
 	{
 		moveHistory.Add(text);
 		moveHistory[0] = UIGame5ChatPage.TapType.UnDone.ToString();
@@ -706,7 +706,7 @@ public partial class UIGame5Root
 	/// <summary>
 	/// The game runs: the page of a player waiting for the next round closes.
 	/// </summary>
-	private void gfi()
+	private void HideWaitNextPage()
 	{
 		UIManager.HidePage(UIManager.Top_Tips_PATH_G5);
 	}
@@ -714,7 +714,7 @@ public partial class UIGame5Root
 	/// <summary>
 	/// The player left his seat: his action page and pre-selection bar go.
 	/// </summary>
-	private void ged()
+	private void HideBetBars()
 	{
 		if (mTurnBar != null)
 		{
@@ -723,16 +723,16 @@ public partial class UIGame5Root
 		mUserBar.HideBarAtOnce();
 	}
 
-	private void gge(string playerName)
+	private void AddStandUpHistory(string playerName)
 	{
-		ggi(playerName + " " + RenteZo<LocManager>.GetInstance().GetText(DominoTextId.KEY_GAME5_STAND_UP));
+		AddMoveHistory(playerName + " " + RenteZo<LocManager>.GetInstance().GetText(DominoTextId.KEY_GAME5_STAND_UP));
 	}
 
 	/// <summary>
 	/// Another player bet: the player's pre-selection bar offers what is left to him (0 nothing to
 	/// call, 1 a call, 2 only all-in).
 	/// </summary>
-	private void gfe()
+	private void RefreshUserBar()
 	{
 		UIGame5Player me = mGamePlayerList[RenteZo<LobbyManager>.GetInstance().GetCharId()];
 		long maxTurn = 0;
@@ -747,7 +747,7 @@ public partial class UIGame5Root
 	/// <summary>
 	/// The dealer goes back to her idle loop.
 	/// </summary>
-	private void gfn()
+	private void PlayGirlIdle()
 	{
 		mNowIsFaPaiAni = false;
 		mNowIsRandomDoAni = false;
@@ -759,7 +759,7 @@ public partial class UIGame5Root
 	/// <summary>
 	/// The countdown to the next round, five seconds.
 	/// </summary>
-	private IEnumerator ghg()
+	private IEnumerator ShuffleCountdown()
 	{
 		mGame4CutdownRoot.SetActive(true);
 		Text text = mGame4CutdownRoot.transform.Find("Text").GetComponent<Text>();
@@ -772,7 +772,7 @@ public partial class UIGame5Root
 		xipaiCoroutine = null;
 	}
 
-	private void ggu(Text text, float y, float delay)
+	private void JumpText(Text text, float y, float delay)
 	{
 		mJumpTweenerLst.Add(text.rectTransform.DOAnchorPosY(y, Mathf.Abs(mJumpSpeed)).SetDelay(delay).SetEase(Ease.OutQuad));
 	}
@@ -780,12 +780,12 @@ public partial class UIGame5Root
 	/// <summary>
 	/// How many chip images an amount shows: one per digit.
 	/// </summary>
-	private int gfs(long chips)
+	private int GetChipsImageCount(long chips)
 	{
 		return Mathf.Clamp(chips.ToString().Length, 1, 10);
 	}
 
-	private IEnumerator gft(int count, bool show, GameObject chipsRoot, long chips, float interval, bool extraFlag)
+	private IEnumerator ShowChipsText(int count, bool show, GameObject chipsRoot, long chips, float interval, bool extraFlag)
 	{
 		chipsRoot.SetActive(show);
 		chipsRoot.transform.Find("Text").GetComponent<Text>().text = NumberFormatter.Format(chips);

@@ -139,7 +139,7 @@ namespace Game5
 		{
 			if (mTapBarChat.isOn)
 			{
-				UIGame5Root.GetInstance().bcqb(true);
+				UIGame5Root.GetInstance().SetChatPageIsChat(true);
 				mChatTransFather.gameObject.SetActive(true);
 				mGameMoveTransFather.gameObject.SetActive(false);
 				if (!mOnlyChatText.activeSelf)
@@ -150,7 +150,7 @@ namespace Game5
 			}
 			else
 			{
-				UIGame5Root.GetInstance().bcqb(false);
+				UIGame5Root.GetInstance().SetChatPageIsChat(false);
 				mChatTransFather.gameObject.SetActive(false);
 				mGameMoveTransFather.gameObject.SetActive(true);
 				// 0 is the bottom of the scroll, so the newest moves are visible when the log tab
