@@ -73,7 +73,7 @@ namespace Game5
 		{
 			if (this.mFather != null)
 			{
-				this.mFather.gam(base.gameObject, this.mSpriteName);
+				this.mFather.ChatEmotionClick(base.gameObject, this.mSpriteName);
 			}
 		}
 

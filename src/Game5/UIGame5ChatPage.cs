@@ -471,7 +471,7 @@ namespace Game5
 		/// <summary>
 		/// An emoticon was picked: the table sees it over the player's seat, and the page closes.
 		/// </summary>
-		public void gam(GameObject item, string spriteName)
+		public void ChatEmotionClick(GameObject item, string spriteName)
 		{
 			RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
 			RenteZo<LobbyManager>.GetInstance().LobbySendChat(true, spriteName);
@@ -481,7 +481,7 @@ namespace Game5
 		/// <summary>
 		/// A short message was picked: the table reads it over the player's seat, and the page closes.
 		/// </summary>
-		public void gan(GameObject item, string text)
+		public void ChatShortMsgClick(GameObject item, string text)
 		{
 			RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
 			RenteZo<LobbyManager>.GetInstance().LobbySendChat(false, text);

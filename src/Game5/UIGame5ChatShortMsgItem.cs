@@ -30,7 +30,7 @@ namespace Game5
 			if (this.mChatCommonItem != null && this.mFather != null)
 			{
 				// The displayed localized text is sent, not the localization ID.
-				this.mFather.gan(base.gameObject, this.mItemText.text);
+				this.mFather.ChatShortMsgClick(base.gameObject, this.mItemText.text);
 			}
 		}
 
