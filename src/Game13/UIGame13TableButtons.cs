@@ -2,7 +2,6 @@ using DG.Tweening;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using nq = Game13.DataPanelType;
 
 namespace Game13
 {
@@ -117,10 +116,10 @@ namespace Game13
         private List<Tweener> BtnTweenerLst = new List<Tweener>();
         private bool ShowLiveOffText;
         /// <summary>
-        /// Every tab starts unselected, then the requested one gets mOnClickSprite. An nq value not
+        /// Every tab starts unselected, then the requested one gets mOnClickSprite. A DataPanelType value not
         /// listed leaves all four unselected.
         /// </summary>
-        internal void isShowHistoryRule(nq tab)
+        internal void isShowHistoryRule(DataPanelType tab)
         {
             m_RecordButton.GetComponent<Image>().sprite = mNoClickSprite;
             m_HistoryButton.GetComponent<Image>().sprite = mNoClickSprite;
@@ -128,25 +127,25 @@ namespace Game13
             m_PaymentButton.GetComponent<Image>().sprite = mNoClickSprite;
             switch (tab)
             {
-                case nq.History:
+                case DataPanelType.History:
                     m_HistoryButton.GetComponent<Image>().sprite = mOnClickSprite;
                     m_RecordButton.GetComponent<Image>().sprite = mNoClickSprite;
                     m_RuleButton.GetComponent<Image>().sprite = mNoClickSprite;
                     m_PaymentButton.GetComponent<Image>().sprite = mNoClickSprite;
                     break;
-                case nq.Rule:
+                case DataPanelType.Rule:
                     m_RuleButton.GetComponent<Image>().sprite = mOnClickSprite;
                     m_RecordButton.GetComponent<Image>().sprite = mNoClickSprite;
                     m_HistoryButton.GetComponent<Image>().sprite = mNoClickSprite;
                     m_PaymentButton.GetComponent<Image>().sprite = mNoClickSprite;
                     break;
-                case nq.Record:
+                case DataPanelType.Record:
                     m_RecordButton.GetComponent<Image>().sprite = mOnClickSprite;
                     m_HistoryButton.GetComponent<Image>().sprite = mNoClickSprite;
                     m_RuleButton.GetComponent<Image>().sprite = mNoClickSprite;
                     m_PaymentButton.GetComponent<Image>().sprite = mNoClickSprite;
                     break;
-                case nq.Payment:
+                case DataPanelType.Payment:
                     m_RecordButton.GetComponent<Image>().sprite = mNoClickSprite;
                     m_HistoryButton.GetComponent<Image>().sprite = mNoClickSprite;
                     m_RuleButton.GetComponent<Image>().sprite = mNoClickSprite;
@@ -361,7 +360,7 @@ namespace Game13
         }
 
         /// <summary>
-        /// shown true puts every part at zero. shown false uses the nr offsets: vertical for the H
+        /// shown true puts every part at zero. shown false uses the Utils offsets: vertical for the H
         /// parts, the background and the chips, horizontal for the V bet buttons and texts.
         /// </summary>
         private void SetMovePositions(bool shown)
@@ -422,7 +421,7 @@ namespace Game13
                 // values and 7 buttons, only index 6 is custom.
                 if (i < OneChips.Length - 1)
                 {
-                    // Values of 1000 and up go through nr.fcr. Smaller values are shown as plain
+                    // Values of 1000 and up go through Utils.FormatK. Smaller values are shown as plain
                     // digits, and this branch does not re-enable the button or reset its colour.
                     if (OneChips[i] >= 1000)
                     {
@@ -437,7 +436,7 @@ namespace Game13
                         text.text = OneChips[i] + string.Empty;
                         Utils.SetTextFont(mBetChipsButtonsTextK[i], 18);
                     }
-                    // Chips below the value from fgm() are tinted grey (about 116/255 per channel)
+                    // Chips below the value from MinBaseCoin are tinted grey (about 116/255 per channel)
                     // and disabled. This runs after the branch above, so it overrides the white
                     // colour and enabled state set there.
                     if (OneChips[i] < UIGame13Root.Instance.MinBaseCoin)
@@ -507,7 +506,7 @@ namespace Game13
 
         private void OnPaymentClick()
         {
-            UIGame13Root.Instance.RequestPanelData(nq.Payment, true);
+            UIGame13Root.Instance.RequestPanelData(DataPanelType.Payment, true);
             RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(SicboSoundId.SICBO_CLICK));
         }
 
@@ -527,14 +526,14 @@ namespace Game13
 
         private void OnRecordClick()
         {
-            UIGame13Root.Instance.RequestPanelData(nq.Record, true);
+            UIGame13Root.Instance.RequestPanelData(DataPanelType.Record, true);
             RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(SicboSoundId.SICBO_CLICK));
         }
 
         /// <summary>
         /// Same steps as Init.
         /// </summary>
-        public void bbcw(int[] chips)
+        public void InitChips(int[] chips)
         {
             if (chips != null)
             {
@@ -655,9 +654,9 @@ namespace Game13
         }
 
         /// <summary>
-        /// Same as bbcx.
+        /// Same as isShowHistoryRule.
         /// </summary>
-        internal void fkx(nq tab)
+        internal void HighlightPanelTab(DataPanelType tab)
         {
             m_RecordButton.GetComponent<Image>().sprite = mNoClickSprite;
             m_HistoryButton.GetComponent<Image>().sprite = mNoClickSprite;
@@ -665,25 +664,25 @@ namespace Game13
             m_PaymentButton.GetComponent<Image>().sprite = mNoClickSprite;
             switch (tab)
             {
-                case nq.History:
+                case DataPanelType.History:
                     m_HistoryButton.GetComponent<Image>().sprite = mOnClickSprite;
                     m_RecordButton.GetComponent<Image>().sprite = mNoClickSprite;
                     m_RuleButton.GetComponent<Image>().sprite = mNoClickSprite;
                     m_PaymentButton.GetComponent<Image>().sprite = mNoClickSprite;
                     break;
-                case nq.Rule:
+                case DataPanelType.Rule:
                     m_RuleButton.GetComponent<Image>().sprite = mOnClickSprite;
                     m_RecordButton.GetComponent<Image>().sprite = mNoClickSprite;
                     m_HistoryButton.GetComponent<Image>().sprite = mNoClickSprite;
                     m_PaymentButton.GetComponent<Image>().sprite = mNoClickSprite;
                     break;
-                case nq.Record:
+                case DataPanelType.Record:
                     m_RecordButton.GetComponent<Image>().sprite = mOnClickSprite;
                     m_HistoryButton.GetComponent<Image>().sprite = mNoClickSprite;
                     m_RuleButton.GetComponent<Image>().sprite = mNoClickSprite;
                     m_PaymentButton.GetComponent<Image>().sprite = mNoClickSprite;
                     break;
-                case nq.Payment:
+                case DataPanelType.Payment:
                     m_RecordButton.GetComponent<Image>().sprite = mNoClickSprite;
                     m_HistoryButton.GetComponent<Image>().sprite = mNoClickSprite;
                     m_RuleButton.GetComponent<Image>().sprite = mNoClickSprite;
@@ -694,7 +693,7 @@ namespace Game13
 
         /// <summary>
         /// The amount goes to the root first, then the custom label shows it. The label uses the
-        /// same 1000 threshold as Init, for example nr.fcr for 5000 and "500" for 500.
+        /// same 1000 threshold as Init, for example Utils.FormatK for 5000 and "500" for 500.
         /// </summary>
         private void OnInputChipsOk(long value)
         {
@@ -731,12 +730,12 @@ namespace Game13
 
         private void OnHistoryClick()
         {
-            UIGame13Root.Instance.RequestPanelData(nq.History, true);
+            UIGame13Root.Instance.RequestPanelData(DataPanelType.History, true);
             RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(SicboSoundId.SICBO_CLICK));
         }
 
         /// <summary>
-        /// Same steps as bbdc.
+        /// Same steps as setButtonLock.
         /// </summary>
         public void flc(bool animate = true)
         {
@@ -825,7 +824,7 @@ namespace Game13
 
         private void OnRuleClick()
         {
-            UIGame13Root.Instance.RequestPanelData(nq.Rule, true);
+            UIGame13Root.Instance.RequestPanelData(DataPanelType.Rule, true);
             RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(SicboSoundId.SICBO_CLICK));
         }
 
@@ -941,7 +940,7 @@ namespace Game13
         }
 
         /// <summary>
-        /// Same steps as bbdb.
+        /// Same steps as setButtonBet.
         /// </summary>
         public void flb(bool animate = true)
         {
