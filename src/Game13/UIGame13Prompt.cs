@@ -160,7 +160,7 @@ namespace Game13
         /*
          * 인자: 스트링값, 이미지가 나오는 시간.
          */
-        public void batx(string message, float duration = 2)
+        public void ShowMessage(string message, float duration = 2)
         {
             gameObject.SetActive(true);
 			Debug.Log(mInfoText.transform.parent.gameObject);
@@ -255,9 +255,9 @@ namespace Game13
         }
 
         /// <summary>
-        /// Same as fcy.
+        /// Same as ShowComment.
         /// </summary>
-        public void baty(Sprite sprite, float duration = 2f)
+        public void ShowSprite(Sprite sprite, float duration = 2f)
         {
             gameObject.SetActive(true);
             mInfoText.GetComponentsInParent<RectTransform>()[1].sizeDelta = new Vector2(0, 0);
