@@ -111,10 +111,10 @@ namespace Game13
         }
 
         /// <summary>
-        /// Same behaviour as fco: shows the dialog, clears all listeners and wires the buttons for
+        /// Same behaviour as SetText: shows the dialog, clears all listeners and wires the buttons for
         /// the chosen type.
         /// </summary>
-        public void batk(string title, string content, OnSureCallback callback, Type type)
+        public void ShowBox(string title, string content, OnSureCallback callback, Type type)
         {
             gameObject.SetActive(true);
             mTitleText.text = title;
@@ -149,7 +149,7 @@ namespace Game13
             }
         }
 
-        public bool bath()
+        public bool IsShowing()
         {
             return gameObject.activeSelf;
         }
