@@ -10,35 +10,35 @@ public class UIGame13LocText : MonoBehaviour
 	public int locID;
 	public SicboTextId locType;  
 
-    public void fcv(SicboTextId type) {
+    public void ChangeLocId(SicboTextId type) {
         locID   = (int)type;
-        fct();
+        Refresh();
     }
 
     void Start()
     {
-       fct();
+       Refresh();
     }
 
 	void OnRefresh()
 	{
-		fct();
+		Refresh();
 	}
 
     void OnEnable()
     {
-        fct();
+        Refresh();
     }
 
     public void fcu(int id) 
     {
         locID = id;
-        fct();
+        Refresh();
     }
 
 
 
-    public void fct()
+    public void Refresh()
     {
         string str = string.Empty;
         // A positive locID takes priority; zero or a negative value falls back to the locType set
@@ -85,16 +85,16 @@ public class UIGame13LocText : MonoBehaviour
 
 	void OnReload()
 	{
-		fct();
+		Refresh();
 	}
 
 	public void bats(int id) {
 		locID = id;
-		fct();
+		Refresh();
 	}
 
-	public void batt(SicboTextId type) {
+	public void SetLocId(SicboTextId type) {
 		locID = (int)type;
-		fct();
+		Refresh();
 	}
 }
