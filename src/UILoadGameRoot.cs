@@ -66,7 +66,7 @@ public partial class UILoadGameRoot : MonoBehaviour
 		if (m_bLoadIsNumberGame)
 		{
 			m_WhirlManager.enabled = true;
-			m_WhirlManager.esf((!RenteZo<GameManager>.GetInstance().enableVertical) ? ScreenType.NumberGamePortrait : ScreenType.NumberGameLandscape);
+			m_WhirlManager.SetScreenType((!RenteZo<GameManager>.GetInstance().enableVertical) ? ScreenType.NumberGamePortrait : ScreenType.NumberGameLandscape);
 		}
 		else if ((bool)m_WhirlManager)
 		{
@@ -203,15 +203,15 @@ public partial class UILoadGameRoot : MonoBehaviour
 			// axes are tested every frame.
 			if (Input.acceleration.x >= 0.8f || Input.acceleration.x <= -0.8f)
 			{
-				// bfw is called only when ese returns true for the requested mode.
-				if (m_WhirlManager.ese(ScreenType.VerticalScreen))
+				// enableVertical is set only when ChangeScreenType returns true for the requested mode.
+				if (m_WhirlManager.ChangeScreenType(ScreenType.VerticalScreen))
 				{
 					RenteZo<GameManager>.GetInstance().enableVertical = false;
 				}
 			}
 			if (Input.acceleration.y >= 0.8f || Input.acceleration.y <= -0.8f)
 			{
-				if (m_WhirlManager.ese(ScreenType.HorizontalScreen))
+				if (m_WhirlManager.ChangeScreenType(ScreenType.HorizontalScreen))
 				{
 					RenteZo<GameManager>.GetInstance().enableVertical = true;
 				}

@@ -12,17 +12,17 @@ namespace Game12
         /// <summary>
         /// Changes to the layout and tells whether it was another one before.
         /// </summary>
-        internal bool ese(ScreenType screenType)
+        internal bool ChangeScreenType(ScreenType screenType)
         {
             if (screenType == mScreenType)
             {
                 return false;
             }
-            esf(screenType);
+            SetScreenType(screenType);
             return true;
         }
 
-        internal void esf(ScreenType screenType)
+        internal void SetScreenType(ScreenType screenType)
         {
             mScreenType = screenType;
         }
