@@ -942,7 +942,7 @@ public class LobbyManager : RenteZo<LobbyManager>
 		}
 		else
 		{
-			data = new Game20.gd { pq = JsonUtility.FromJson<SuperDragonDeluxeProto.SC_SUBS_QUERY_ROOMLIST>(msg.body.privatedata) };
+			data = new Game20.SuperDragonDeluxeRoomListEvent { data = JsonUtility.FromJson<SuperDragonDeluxeProto.SC_SUBS_QUERY_ROOMLIST>(msg.body.privatedata) };
 		}
 		RenteZo<GlobalEventNotify>.GetInstance().FireEvent(SLOT_ROOM_LIST_EVENT, data);
 	}

@@ -217,11 +217,11 @@ namespace Game20
             {
                 // Passing -1 clears each item's row, so the scroll handlers below always rebind
                 // instead of returning early.
-                _roomInfoItemLst[k].lem(-1);
+                _roomInfoItemLst[k].SetIndex(-1);
             }
             for (int k = 0; k < _roomInfoItemLstV.Count; k++)
             {
-                _roomInfoItemLstV[k].lem(-1);
+                _roomInfoItemLstV[k].SetIndex(-1);
             }
 
             // The sort runs after the unbinding so the rebinding reads the sorted order.
@@ -719,10 +719,10 @@ namespace Game20
                 chan = 0;
             }
 
-            // Each pooled item reports the row it last showed through lel, and the first item
+            // Each pooled item reports the row it last showed through GetIndex, and the first item
             // gives the pool's current start. A value of -1 means nothing is bound yet, so the
             // pool must always be rebound.
-            int oldIndex = _roomInfoItemLst[0].lel();
+            int oldIndex = _roomInfoItemLst[0].GetIndex();
             if (oldIndex == chan && oldIndex != -1)
             {
                 return;
@@ -760,9 +760,9 @@ namespace Game20
                 int index4 = chan;
                 if ((0 <= index4) && (index4 < _roomInfoShowLst.Count))
                 {
-                    // The item is only repositioned and shown when krc returns true. A false
+                    // The item is only repositioned and shown when Bind returns true. A false
                     // result leaves its position and visibility as they were.
-                    if (_roomInfoItemLst[index].krc(index4, _roomInfoShowLst[index4].roomId, _roomInfoShowLst[index4].playerName))
+                    if (_roomInfoItemLst[index].Bind(index4, _roomInfoShowLst[index4].roomId, _roomInfoShowLst[index4].playerName))
                     {
                         // The row's y position is the row index times the item height, plus an
                         // extra 40 offset in the landscape layout only.
@@ -813,7 +813,7 @@ namespace Game20
                 chan = 0;
             }
 
-            int oldIndex = _roomInfoItemLstV[0].lel();
+            int oldIndex = _roomInfoItemLstV[0].GetIndex();
             if (oldIndex == chan && oldIndex != -1)
             {
                 return;
@@ -846,7 +846,7 @@ namespace Game20
                 int index4 = chan;
                 if ((0 <= index4) && (index4 < _roomInfoShowLst.Count))
                 {
-                    if (_roomInfoItemLstV[index].krc(index4, _roomInfoShowLst[index4].roomId, _roomInfoShowLst[index4].playerName))
+                    if (_roomInfoItemLstV[index].Bind(index4, _roomInfoShowLst[index4].roomId, _roomInfoShowLst[index4].playerName))
                     {
                         _roomInfoItemLstV[index].GetComponent<RectTransform>().anchoredPosition = new Vector2(0, -_roomInfoItemLstV[index].GetComponent<RectTransform>().sizeDelta.y * chan);
                         _roomInfoItemLstV[index].gameObject.SetActive(true);
@@ -1033,8 +1033,8 @@ namespace Game20
         /// </summary>
         protected virtual void OnRoomListQueried(int eventId, object data)
         {
-            gd roomInfo = (gd)data;
-            SuperDragonDeluxeProto.SC_SUBS_QUERY_ROOMLIST roomInfoPlayer = roomInfo.pq;
+            SuperDragonDeluxeRoomListEvent roomInfo = (SuperDragonDeluxeRoomListEvent)data;
+            SuperDragonDeluxeProto.SC_SUBS_QUERY_ROOMLIST roomInfoPlayer = roomInfo.data;
 
             ResetSortButtons();
 
@@ -1061,10 +1061,10 @@ namespace Game20
 
             UpdateRoomInfos(roomInfoPlayer.roomList);
 
-            m_PlayerChipsText.text = WelrovoUtils.CountByDot(roomInfo.pq.showJetton);
+            m_PlayerChipsText.text = WelrovoUtils.CountByDot(roomInfo.data.showJetton);
             if (m_PlayerChipsTextV != null)
             {
-                m_PlayerChipsTextV.text = WelrovoUtils.CountByDot(roomInfo.pq.showJetton);
+                m_PlayerChipsTextV.text = WelrovoUtils.CountByDot(roomInfo.data.showJetton);
             }
 
             RenteZo<GlobalEventNotify>.GetInstance().FireEvent(18, null);

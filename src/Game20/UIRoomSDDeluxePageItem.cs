@@ -25,7 +25,7 @@ namespace Game20
 		/// <summary>
 		/// Binds the row to a list position and its table; true when the row is to be shown.
 		/// </summary>
-		internal bool krc(int index, int roomId, string playerName)
+		internal bool Bind(int index, int roomId, string playerName)
 		{
 			_index = index;
 			_roomId = roomId;
@@ -49,12 +49,12 @@ namespace Game20
 		/// <summary>
 		/// The list position the row shows, -1 when unbound.
 		/// </summary>
-		internal int lel()
+		internal int GetIndex()
 		{
 			return _index;
 		}
 
-		internal void lem(int index)
+		internal void SetIndex(int index)
 		{
 			_index = index;
 		}
@@ -71,8 +71,8 @@ namespace Game20
 	/// <summary>
 	/// The Super Dragon (Deluxe) room list as the room page hears it (GlobalEventNotify event 40).
 	/// </summary>
-	internal sealed class gd
+	internal sealed class SuperDragonDeluxeRoomListEvent
 	{
-		internal SuperDragonDeluxeProto.SC_SUBS_QUERY_ROOMLIST pq;
+		internal SuperDragonDeluxeProto.SC_SUBS_QUERY_ROOMLIST data;
 	}
 }
