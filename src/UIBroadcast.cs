@@ -108,7 +108,7 @@ public class UIBroadcast : MonoBehaviour
         {
             if (UIGame30Root.GetInstance() != null)
             {
-                UIGame30Root.GetInstance().clg(RenteZo<LobbyManager>.GetInstance().GetBroadcastJackpot());
+                UIGame30Root.GetInstance().ShowOnlineJackpot(RenteZo<LobbyManager>.GetInstance().GetBroadcastJackpot());
             }
             RenteZo<LobbyManager>.GetInstance().SetBroadcastJackpot(0);
         }

@@ -182,7 +182,7 @@ public partial class UIGame30Root : MonoBehaviour
         saveBtn.gameObject.SetActive(false);
         saveBtnS.gameObject.SetActive(false);
         clearWinCardType(false);
-        cki();
+        ResetHeldCards();
         SC_SUBS_GAME_START(msg);
         setBtnColType();
     }
@@ -208,7 +208,7 @@ public partial class UIGame30Root : MonoBehaviour
         myWinCoin = msg.winScore + msg.winJackpot;
         myMoney = msg.allPacketJetton;
         ReloadMyCard();
-        cki();
+        ResetHeldCards();
         if (cardWinType != 0)
         {
             winCardType.transform.Find("WIN").GetComponent<Image>().sprite = txtType[cardWinType];
@@ -369,7 +369,7 @@ public partial class UIGame30Root : MonoBehaviour
     /// <summary>
     /// Leaves the table for the lobby; the server takes a win not yet taken into the balance.
     /// </summary>
-    private void ckl()
+    private void BackToLobby()
     {
         CancelInvoke();
         NetManager.Send(JsonUtility.ToJson(new CS_CMD_ROOM_BACKLOBBY { cmd = (int)ServerCmd.CMD_ROOM_BACKLOBBY }), false);
@@ -566,7 +566,7 @@ public partial class UIGame30Root : MonoBehaviour
     /// The online jackpot a broadcast carries (a jackpot was won somewhere): both layouts show it;
     /// 0, a broadcast that carried none, leaves them.
     /// </summary>
-    public void clg(long online)
+    public void ShowOnlineJackpot(long online)
     {
         if (online <= 0)
         {
@@ -579,7 +579,7 @@ public partial class UIGame30Root : MonoBehaviour
     /// <summary>
     /// A text with its prefix and suffix around the number.
     /// </summary>
-    private void clf(string[] format, Text text, string content)
+    private void SetFormattedText(string[] format, Text text, string content)
     {
         text.text = format[0] + content + (format.Length > 1 ? format[1] : string.Empty);
     }
@@ -615,7 +615,7 @@ public partial class UIGame30Root : MonoBehaviour
     /// <summary>
     /// The S view's cards show their backs while they are dealt.
     /// </summary>
-    private IEnumerator cmc(bool back)
+    private IEnumerator ShowCardBacks(bool back)
     {
         SetChildActive(back);
         yield return null;
@@ -646,7 +646,7 @@ public partial class UIGame30Root : MonoBehaviour
     /// <summary>
     /// The landscape view's cards back down, and both views' hold buttons back, none held.
     /// </summary>
-    private void cki()
+    private void ResetHeldCards()
     {
         for (int i = 0; i < fiveHold.Length; i++)
         {

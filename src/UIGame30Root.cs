@@ -28,10 +28,10 @@ public partial class UIGame30Root : MonoBehaviour
             return;
         }
         // Only reached when no round is running: play the exit sound, then hand off through HidePage
-        // and ckl.
+        // and BackToLobby.
         RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(FivePokerSoundId.FivePoker_GAME_OUT));
         UIManager.HidePage(UIManager.WaitTipsPage_PATH);
-        ckl();
+        BackToLobby();
     }
     /// <summary>
     /// Clears the held set and drops every card on the S view back to its resting height of -26,
@@ -93,13 +93,13 @@ public partial class UIGame30Root : MonoBehaviour
         SetHoldBtnStatus(true);
         // The chip-fly sound only plays in the Playing state, matching the other sounds that are
         // gated on state.
-        cki();
+        ResetHeldCards();
         if (state == STATE.GAME_NORMAL)
         {
             RenteZo<SoundManager>.GetInstance().Play_SE_second(RenteZo<LocManager>.GetInstance().GetSoundName(FivePokerSoundId.FivePoker_CHIPS_FLY));
         }
         
-        cld(this.myMoney, this.textMoney, true, false, -0f);
+        CountTextTo(this.myMoney, this.textMoney, true, false, -0f);
         // A period of 0 hides the round-number box on both views; any other value shows it.
         roomP.transform.parent.gameObject.SetActive(msg.periode == 0 ? false : true);
         roomPS.transform.parent.gameObject.SetActive(msg.periode == 0 ? false : true);
@@ -143,12 +143,12 @@ public partial class UIGame30Root : MonoBehaviour
         changeTitleS.SetActive(true);
         winCardTypeS.SetActive(false);
         ReloadMyCard();
-        StartCoroutine(cmc(true));
+        StartCoroutine(ShowCardBacks(true));
         clearWinCardType(false);
         SetOddsBtnStatus(false);
         RegisterDispatchMVHandleS();
         SitchCardViewS(true);
-        cld(this.myMoney, this.textMoneyS, true, false, -0f);
+        CountTextTo(this.myMoney, this.textMoneyS, true, false, -0f);
         roomPS.text = msg.periode.ToString();
     }
 
@@ -302,7 +302,7 @@ public partial class UIGame30Root : MonoBehaviour
         }
         RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(FivePokerSoundId.FivePoker_GAME_OUT));
         UIManager.HidePage(UIManager.WaitTipsPage_PATH);
-        ckl();
+        BackToLobby();
     }
     /// <summary>
     /// 关闭赔率栏
@@ -430,11 +430,11 @@ public partial class UIGame30Root : MonoBehaviour
         {
             content = value.ToString();
         }
-        // With a non-empty format array the text is built through clf; otherwise the raw content
+        // With a non-empty format array the text is built through SetFormattedText; otherwise the raw content
         // is assigned.
         if (format != null && format.Length != 0)
         {
-            clf(format, text, content);
+            SetFormattedText(format, text, content);
         }
         else
         {
@@ -596,20 +596,20 @@ public partial class UIGame30Root : MonoBehaviour
     /// The text's last ':' segment, with commas removed, is parsed as target. If it does not parse,
     /// nothing is animated and 0 is returned.
     /// </summary>
-    public float cld(long a, Text b, bool c, bool d, float e, float f = -1f)
+    public float CountTextTo(long from, Text text, bool useFormat, bool padZero, float delay, float unused = -1f)
     {
         float tweeTime = 0.0f;
 
         long target = -1;
-        string[] array = b.text.Split(new char[]
+        string[] array = text.text.Split(new char[]
         {
                 ':'
         });
         if (long.TryParse(array[array.Length - 1].Replace(",", string.Empty), out target))
         {
             List<float> nums = new List<float>();
-            long tmpSrc = a;
-            // t is the absolute gap between target and a.
+            long tmpSrc = from;
+            // t is the absolute gap between target and from.
             long t = target - tmpSrc > 0 ? target - tmpSrc : tmpSrc - target;
             // Gaps under 100 take t/100 seconds. For example, a gap of 40 takes 0.4 s.
             if (t < 100) 
@@ -636,7 +636,7 @@ public partial class UIGame30Root : MonoBehaviour
             if (nums.Count <= 0)
             {
                 RenteZo<SoundManager>.GetInstance().Play_SE_second_Stop();
-                this.SetCountText(a, b, c, d, null);
+                this.SetCountText(from, text, useFormat, padZero, null);
                 return 0;
             }
             print("all time is " + tweeTime);
@@ -645,9 +645,9 @@ public partial class UIGame30Root : MonoBehaviour
                 mCountJumpTweenLst = new List<Tween>();
             }
             tmpSrc = 0;
-            // The tween runs from 0 to tweeTime over tweeTime seconds, after a delay of e, showing
-            // the value times 100. On completion it writes target and calls cbh.
-            var sequence = DOTween.To(delegate (float getValue) { tmpSrc = (long)getValue * 100; this.SetCountText(tmpSrc, b, c, d, null); }, 0, tweeTime, tweeTime).SetDelay(e).SetEase(Ease.Linear).OnComplete(delegate () { this.SetCountText(target, b, c, d, null); RenteZo<SoundManager>.GetInstance().Play_SE_second_Stop(); });
+            // The tween runs from 0 to tweeTime over tweeTime seconds, after the given delay, showing
+            // the value times 100. On completion it writes target and stops the chips-fly sound.
+            var sequence = DOTween.To(delegate (float getValue) { tmpSrc = (long)getValue * 100; this.SetCountText(tmpSrc, text, useFormat, padZero, null); }, 0, tweeTime, tweeTime).SetDelay(delay).SetEase(Ease.Linear).OnComplete(delegate () { this.SetCountText(target, text, useFormat, padZero, null); RenteZo<SoundManager>.GetInstance().Play_SE_second_Stop(); });
             // The tween is kept so the next game start can kill it.
             mCountJumpTweenLst.Add(sequence);
         }
