@@ -109,8 +109,8 @@ public partial class UIGame30Root : MonoBehaviour
         //首次服务器返回
         if (cardRot == false)
         {
-            UIGame30SitchFruits.cmx().cna();
-            UIGame30SitchFruits.cmx().cmz(msg.cardList);
+            UIGame30SitchFruits.GetInstance().Clear();
+            UIGame30SitchFruits.GetInstance().SetCards(msg.cardList);
         }
 
         // judge5joker ends true only when every dealt card is 66. The first other card sets it

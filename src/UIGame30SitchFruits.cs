@@ -7,7 +7,7 @@ public class UIGame30SitchFruits
 
     private int[] mCards = new int[0];
 
-    public static UIGame30SitchFruits cmx()
+    public static UIGame30SitchFruits GetInstance()
     {
         if (sInstance == null)
         {
@@ -16,12 +16,12 @@ public class UIGame30SitchFruits
         return sInstance;
     }
 
-    public void cna()
+    public void Clear()
     {
         mCards = new int[0];
     }
 
-    public void cmz(int[] cards)
+    public void SetCards(int[] cards)
     {
         mCards = cards;
     }
