@@ -734,7 +734,7 @@ public class UIRoomSevenPage : MonoBehaviour
             // IndexOf on a struct compares field by field, and the array fields only match when
             // they are the same array reference. A row holding data from an earlier fetch or
             // search therefore gets -1 and is hidden here.
-            int index = mRoomCatchLst.IndexOf(mItemCatch[i].cwz());
+            int index = mRoomCatchLst.IndexOf(mItemCatch[i].GetRoom());
             if (index < startIndex || index >= endIndex || index == -1)
             {
                 if (mItemCatch[i].gameObject.activeSelf)
@@ -756,7 +756,7 @@ public class UIRoomSevenPage : MonoBehaviour
                 {
                     // Rooms are matched by indexId so that a room already on screen is not drawn a
                     // second time in another pooled row.
-                    if (mItemCatch[j].cwz().indexId == curData.indexId)
+                    if (mItemCatch[j].GetRoom().indexId == curData.indexId)
                     {
                         isHas = true;
                         break;
@@ -785,10 +785,10 @@ public class UIRoomSevenPage : MonoBehaviour
                     // ITEM_POSITION_LOCAL_Y - rowHeight * i, so with a height of 100 row 3 sits at
                     // -25 - 300 = -325.
                     useItem.transform.localPosition = new Vector3(ITEM_POSITION_LOCAL_X, ITEM_POSITION_LOCAL_Y - mTableItemObj.GetComponent<RectTransform>().sizeDelta.y * i, 0f);
-                    useItem.cxf(mGameId, curData);
+                    useItem.SetRoom(mGameId, curData);
                     // The stripe depends on the absolute index, so a row keeps its shade while the
                     // pool is recycled during scrolling.
-                    useItem.cxg(i % 2 == 0);
+                    useItem.SetStripe(i % 2 == 0);
 
                 }
             }
@@ -835,8 +835,8 @@ public class UIRoomSevenPage : MonoBehaviour
                 useItem.gameObject.name = curData.indexId.ToString();
                 useItem.gameObject.SetActive(true);
                 useItem.transform.localPosition = new Vector3(ITEM_POSITION_LOCAL_X, ITEM_POSITION_LOCAL_Y - mTableItemObj.GetComponent<RectTransform>().sizeDelta.y * i, 0f);
-                useItem.cxf(mGameId, curData);
-                useItem.cxg(i % 2 == 0);
+                useItem.SetRoom(mGameId, curData);
+                useItem.SetStripe(i % 2 == 0);
 
             }
         }

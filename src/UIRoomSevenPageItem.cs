@@ -41,12 +41,12 @@ public class UIRoomSevenPageItem : MonoBehaviour
     /// <summary>
     /// The room the row shows.
     /// </summary>
-    public UIRoomSevenPage.GameRoom cwz()
+    public UIRoomSevenPage.GameRoom GetRoom()
     {
         return mRoom;
     }
 
-    public void cxf(int gameId, UIRoomSevenPage.GameRoom room)
+    public void SetRoom(int gameId, UIRoomSevenPage.GameRoom room)
     {
         mGameId = gameId;
         mRoom = room;
@@ -61,7 +61,7 @@ public class UIRoomSevenPageItem : MonoBehaviour
     /// <summary>
     /// Even rows are light and odd rows dark, so the rows read as stripes.
     /// </summary>
-    public void cxg(bool isEven)
+    public void SetStripe(bool isEven)
     {
         mBackImage.color = isEven ? Color.white : new Color(0.85f, 0.85f, 0.85f, 1f);
     }
