@@ -101,7 +101,7 @@ namespace PointGame
             {
                 StopCoroutine(_cardFourthCor);
             }
-            _3Dctr.otp();
+            _3Dctr.PlayClickSound();
         }
 
         /// <summary>
@@ -249,8 +249,8 @@ namespace PointGame
                 }
                 m_Cards[i].SetActive(false);
             }
-            // otn(4) is called with the cards already stacked and hidden.
-            _3Dctr.otn(4);
+            // ReturnCards(4) is called with the cards already stacked and hidden.
+            _3Dctr.ReturnCards(4);
             _cardCircleNoShow();
         }
         /// <summary>
@@ -263,7 +263,7 @@ namespace PointGame
             // m_Cards.
             for (int i = 0; i < cards.Length; i++)
             {
-                m_Cards[i].GetComponent<MeshFilter>().mesh = _3Dctr.ouo(cards[i]);
+                m_Cards[i].GetComponent<MeshFilter>().mesh = _3Dctr.GetCardMesh(cards[i]);
             }
         }
 
@@ -493,7 +493,7 @@ namespace PointGame
         /// <param name="cardFakeShowOnTable_bPlayer">是否为玩家自己</param>
         internal void RevealFourthCard(int cardFakeShowOnTable, bool front, bool bShowEffect, bool cardFakeShowOnTable_bPlayer)
         {
-            // With no cached hand, only slot 3 receives the given value. Slots 0–2 get ouo(0).
+            // With no cached hand, only slot 3 receives the given value. Slots 0–2 get GetCardMesh(0).
             if (_cardHandCache == null || _cardHandCache.Length == 0)
             {
                 int[] orign = new int[4];
@@ -752,11 +752,11 @@ namespace PointGame
                     // A card's point value is its tens digit plus its units digit, and each half's
                     // total is taken mod 10. For example, cards 12 and 35 give (1+2)+(3+5) = 11,
                     // which shows as 1. The result is always 0–9, and that value also picks the
-                    // material from ouq.
+                    // material from GetPointMaterial.
                     tempPoint += (_cardHandCache[i] / 10) + (_cardHandCache[i] % 10);
                 }
                 tempPoint %= 10;
-                m_CircleLeftText.gameObject.transform.parent.GetComponent<MeshRenderer>().material = _3Dctr.ouq(tempPoint);
+                m_CircleLeftText.gameObject.transform.parent.GetComponent<MeshRenderer>().material = _3Dctr.GetPointMaterial(tempPoint);
                 m_CircleLeftText.text = tempPoint.ToString();
             }
             //右
@@ -768,7 +768,7 @@ namespace PointGame
                     tempPoint += (_cardHandCache[i] / 10) + (_cardHandCache[i] % 10);
                 }
                 tempPoint %= 10;
-                m_CircleRightText.gameObject.transform.parent.GetComponent<MeshRenderer>().material = _3Dctr.ouq(tempPoint);
+                m_CircleRightText.gameObject.transform.parent.GetComponent<MeshRenderer>().material = _3Dctr.GetPointMaterial(tempPoint);
                 m_CircleRightText.text = tempPoint.ToString();
             }
         }
@@ -811,7 +811,7 @@ namespace PointGame
             {
                 m_Cards[i].SetActive(false);
             }
-        _3Dctr.otn(4);
+        _3Dctr.ReturnCards(4);
         }
         /// <summary>
         /// 播放洗牌动画
@@ -892,12 +892,12 @@ namespace PointGame
         /// </summary> 
         internal void ApplyHandState(int[] orign, int sendCount)
         {
-            // sendCount is clamped to 0..Length. oto is called only when the count actually
+            // sendCount is clamped to 0..Length. AddSentCards is called only when the count actually
             // changes.
             sendCount = Mathf.Clamp(sendCount, 0, m_Cards.Length);
             if (_curSendedCard != sendCount)
             {
-                _3Dctr.oto(sendCount);
+                _3Dctr.AddSentCards(sendCount);
                 _curSendedCard = sendCount;
             }
             // With no new hand, the cached faces are shown for the first sendCount cards, or
@@ -977,7 +977,7 @@ namespace PointGame
                     // The k-th dealt card starts at delayTime + intervalTime*k. With a delay of
                     // 0.1 and an interval of 0.15, the third card starts at 0.4s.
                     float curTurnCardDelayTime = intervalTime * cardOrder + delayTime;
-                    _3Dctr.oto(1);
+                    _3Dctr.AddSentCards(1);
                     tw = _addCardTransformDOAni(i, true, curArc, _cardOriginPosition[i], m_CardClosRotation, _CARD_TURN_TIME_, curTurnCardDelayTime, DominoSoundId.DOMINO_SEND_CARD);
                     cardOrder += 1f;
                 }
@@ -1010,7 +1010,7 @@ namespace PointGame
             }
             else
             {
-                _3Dctr.oto(count);//拿到这些牌了
+                _3Dctr.AddSentCards(count);//拿到这些牌了
                 if (bOpen)
                 {
                     _addCardShow(sd, count);

@@ -6,7 +6,7 @@ namespace PointGame
     /// <summary>
     /// The 3D table of the point game: one card set (Point3DCard) and one chip stack (Point3DChips) per seat, the
     /// card meshes by card value, the point-circle materials by point (0-9) and the chip meshes by chip value.
-    /// Written from its callers (the root and the 3D cards and chips); otp/otn/oto/ouo/ouq keep the callers' names.
+    /// Written from its callers (the root and the 3D cards and chips).
     /// </summary>
     internal sealed class Point3DController : MonoBehaviour
     {
@@ -68,31 +68,31 @@ namespace PointGame
         }
 
         /// <summary>a card is clicked: the click sound</summary>
-        internal void otp()
+        internal void PlayClickSound()
         {
             RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
         }
 
         /// <summary>the hand is gathered back: no card of it is out any more</summary>
-        internal void otn(int count)
+        internal void ReturnCards(int count)
         {
             mSendedCards = Mathf.Max(0, mSendedCards - count);
         }
 
         /// <summary>cards dealt out of the deck</summary>
-        internal void oto(int count)
+        internal void AddSentCards(int count)
         {
             mSendedCards += count;
         }
 
         /// <summary>the mesh of a card value (tens and units: the two halves of the domino)</summary>
-        internal Mesh ouo(int cardValue)
+        internal Mesh GetCardMesh(int cardValue)
         {
             return m_CardMeshes[(cardValue / 10 % 10 * 10 + cardValue % 10) % m_CardMeshes.Length];
         }
 
         /// <summary>the material of a point circle (0-9)</summary>
-        internal Material ouq(int point)
+        internal Material GetPointMaterial(int point)
         {
             return m_PointMaterials[point % m_PointMaterials.Length];
         }
