@@ -753,79 +753,79 @@ public partial class UIGame6Root : MonoBehaviour
     //游戏消息分发
     private void HandleGameMessageEvent(int obType, object att)
     {
-        ey evt = (ey)att;
+        Poker7GameMessage evt = (Poker7GameMessage)att;
         bool needRevert = false;
         // The sequence is checked before any handler runs, so a message that triggers a revert is
         // dropped instead of being applied to out-of-date state.
-        switch (evt.nc)
+        switch (evt.subCmd)
         {
             case 1:
-                needRevert = ProcessNeedRevertGame(evt.nr.logicSeq);
+                needRevert = ProcessNeedRevertGame(evt.callIn.logicSeq);
                 break;
             case 3:
-                needRevert = ProcessNeedRevertGame(evt.nq.logicSeq);
+                needRevert = ProcessNeedRevertGame(evt.setFull.logicSeq);
                 break;
             case 4:
-                needRevert = ProcessNeedRevertGame(evt.ng.logicSeq);
+                needRevert = ProcessNeedRevertGame(evt.sendBet.logicSeq);
                 break;
             case 6:
-                needRevert = ProcessNeedRevertGame(evt.nd.logicSeq);
+                needRevert = ProcessNeedRevertGame(evt.sendHandCard.logicSeq);
                 break;
             case 7:
-                needRevert = ProcessNeedRevertGame(evt.nh.logicSeq);
+                needRevert = ProcessNeedRevertGame(evt.compCards.logicSeq);
                 break;
             case 9:
-                needRevert = ProcessNeedRevertGame(evt.ni.logicSeq);
+                needRevert = ProcessNeedRevertGame(evt.gameStart.logicSeq);
                 break;
             case 10:
-                needRevert = ProcessNeedRevertGame(evt.nj.logicSeq);
+                needRevert = ProcessNeedRevertGame(evt.gameStatus.logicSeq);
                 break;
             // Types 2, 5 and 13 carry no sequence check and are always handled.
             case 8:
-                needRevert = ProcessNeedRevertGame(evt.np.logicSeq);
+                needRevert = ProcessNeedRevertGame(evt.gameResult.logicSeq);
                 break;
             case 15:
-                needRevert = ProcessNeedRevertGame(evt.nt.logicSeq);
+                needRevert = ProcessNeedRevertGame(evt.refreshBalance.logicSeq);
                 break;
         }
         if (needRevert)
         {
             return;
         }
-        switch (evt.nc)
+        switch (evt.subCmd)
         {
             case 1:
-                HandleCallInMessage(evt.nr);
+                HandleCallInMessage(evt.callIn);
                 break;
             case 2:
-                HandleCallInMessage(evt.nr);
+                HandleCallInMessage(evt.callIn);
                 break;
             case 3:
-                HandleResetFullEvent(evt.nq);
+                HandleResetFullEvent(evt.setFull);
                 break;
             case 4:
-                HandleBetResultEvent(evt.ng);
+                HandleBetResultEvent(evt.sendBet);
                 break;
             case 5:
-                HandleBetResultEvent(evt.ng);
+                HandleBetResultEvent(evt.sendBet);
                 break;
             case 6:
-                HandleGetHandCardEvent(evt.nd);
+                HandleGetHandCardEvent(evt.sendHandCard);
                 break;
             case 7:
-                ShowCardHandleNotBonus(evt.nh, false);
+                ShowCardHandleNotBonus(evt.compCards, false);
                 break;
             case 9:
-                HandleGameStartMessage(evt.ni);
+                HandleGameStartMessage(evt.gameStart);
                 break;
             case 13:
-                HandleLeaveRoomEvent(evt.ns);
+                HandleLeaveRoomEvent(evt.backLobby);
                 break;
             case 8:
-                HandleGameOverMessage(evt.np);
+                HandleGameOverMessage(evt.gameResult);
                 break;
             case 15:
-                HandleRefreshBalanceEvent(evt.nt);
+                HandleRefreshBalanceEvent(evt.refreshBalance);
                 break;
         }
     }

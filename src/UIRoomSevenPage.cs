@@ -199,8 +199,8 @@ public class UIRoomSevenPage : MonoBehaviour
 
     private void FillHistoryFromData(int index, object data)
     {
-        ft tmp = (ft)data;
-        Poker7Proto.SC_SUBS_QUERY_ROOMLIST tmpReceiveData = tmp.pq;
+        Poker7RoomListEvent tmp = (Poker7RoomListEvent)data;
+        Poker7Proto.SC_SUBS_QUERY_ROOMLIST tmpReceiveData = tmp.data;
         // A message made only of digits is treated as a localization key. Any other text is shown
         // as it is.
         if (tmpReceiveData.willShowMessage != null && tmpReceiveData.willShowMessage.Length > 0)

@@ -4,29 +4,29 @@ using UnityEngine;
 
 /// <summary>
 /// A seven-card poker game message as the table hears it (GlobalEventNotify event 9): its
-/// sub-command (nc) and the message read from its privatedata, in the field of its kind.
+/// sub-command (subCmd) and the message read from its privatedata, in the field of its kind.
 /// </summary>
-public class ey
+public class Poker7GameMessage
 {
-	public int nc;
-	public SC_SUBS_CALL_IN nr;
-	public SC_SUBS_SET_FULL nq;
-	public SC_SUBS_SEND_BET ng;
-	public SC_SUBS_SEND_HAND_CARD nd;
-	public SC_SUBS_COMP_CARDS_RES nh;
-	public SC_SUBS_GAME_START ni;
-	public SC_SUBS_GAME_STATUS nj;
-	public SC_SUBS_COMP_CARDS_RES np;
-	public SC_SUBS_ROOM_BACKLOBBY ns;
-	public SC_SUBS_REFRESH_BALANCE nt;
+	public int subCmd;
+	public SC_SUBS_CALL_IN callIn;
+	public SC_SUBS_SET_FULL setFull;
+	public SC_SUBS_SEND_BET sendBet;
+	public SC_SUBS_SEND_HAND_CARD sendHandCard;
+	public SC_SUBS_COMP_CARDS_RES compCards;
+	public SC_SUBS_GAME_START gameStart;
+	public SC_SUBS_GAME_STATUS gameStatus;
+	public SC_SUBS_COMP_CARDS_RES gameResult;
+	public SC_SUBS_ROOM_BACKLOBBY backLobby;
+	public SC_SUBS_REFRESH_BALANCE refreshBalance;
 }
 
 /// <summary>
 /// The seven-card poker room list as the room page hears it (GlobalEventNotify event 24).
 /// </summary>
-public class ft
+public class Poker7RoomListEvent
 {
-	public SC_SUBS_QUERY_ROOMLIST pq;
+	public SC_SUBS_QUERY_ROOMLIST data;
 }
 
 namespace Game6
@@ -93,40 +93,40 @@ namespace Game6
 		{
 			ClientProto.SC_CMD_GAME_MESSAGE msg = data.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
 			string json = msg.body.privatedata;
-			ey evt = new ey { nc = msg.subcmd };
+			Poker7GameMessage evt = new Poker7GameMessage { subCmd = msg.subcmd };
 			switch (msg.subcmd)
 			{
 				case 1:
 				case 2:
-					evt.nr = JsonUtility.FromJson<SC_SUBS_CALL_IN>(json);
+					evt.callIn = JsonUtility.FromJson<SC_SUBS_CALL_IN>(json);
 					break;
 				case 3:
-					evt.nq = JsonUtility.FromJson<SC_SUBS_SET_FULL>(json);
+					evt.setFull = JsonUtility.FromJson<SC_SUBS_SET_FULL>(json);
 					break;
 				case 4:
 				case 5:
-					evt.ng = JsonUtility.FromJson<SC_SUBS_SEND_BET>(json);
+					evt.sendBet = JsonUtility.FromJson<SC_SUBS_SEND_BET>(json);
 					break;
 				case 6:
-					evt.nd = JsonUtility.FromJson<SC_SUBS_SEND_HAND_CARD>(json);
+					evt.sendHandCard = JsonUtility.FromJson<SC_SUBS_SEND_HAND_CARD>(json);
 					break;
 				case 7:
-					evt.nh = JsonUtility.FromJson<SC_SUBS_COMP_CARDS_RES>(json);
+					evt.compCards = JsonUtility.FromJson<SC_SUBS_COMP_CARDS_RES>(json);
 					break;
 				case 8:
-					evt.np = JsonUtility.FromJson<SC_SUBS_COMP_CARDS_RES>(json);
+					evt.gameResult = JsonUtility.FromJson<SC_SUBS_COMP_CARDS_RES>(json);
 					break;
 				case 9:
-					evt.ni = JsonUtility.FromJson<SC_SUBS_GAME_START>(json);
+					evt.gameStart = JsonUtility.FromJson<SC_SUBS_GAME_START>(json);
 					break;
 				case 10:
-					evt.nj = JsonUtility.FromJson<SC_SUBS_GAME_STATUS>(json);
+					evt.gameStatus = JsonUtility.FromJson<SC_SUBS_GAME_STATUS>(json);
 					break;
 				case 13:
-					evt.ns = JsonUtility.FromJson<SC_SUBS_ROOM_BACKLOBBY>(json);
+					evt.backLobby = JsonUtility.FromJson<SC_SUBS_ROOM_BACKLOBBY>(json);
 					break;
 				case 15:
-					evt.nt = JsonUtility.FromJson<SC_SUBS_REFRESH_BALANCE>(json);
+					evt.refreshBalance = JsonUtility.FromJson<SC_SUBS_REFRESH_BALANCE>(json);
 					break;
 			}
 			RenteZo<GlobalEventNotify>.GetInstance().FireEvent(9, evt);
@@ -134,7 +134,7 @@ namespace Game6
 
 		private void OnRoomList(NetPkgMsg data)
 		{
-			ft roomList = new ft { pq = JsonUtility.FromJson<SC_SUBS_QUERY_ROOMLIST>(PrivateData(data)) };
+			Poker7RoomListEvent roomList = new Poker7RoomListEvent { data = JsonUtility.FromJson<SC_SUBS_QUERY_ROOMLIST>(PrivateData(data)) };
 			RenteZo<GlobalEventNotify>.GetInstance().FireEvent(24, roomList);
 		}
 
