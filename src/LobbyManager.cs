@@ -23,7 +23,7 @@ public class LobbyManager : RenteZo<LobbyManager>
 		NetManager.AddCmdHandler(ServerCmd.CMD_ROOM_ENTER, new NetManager.EventHandlerNetPkgMsg(OnRoomEnterRES));
 		AddNumberGameHandlers();
 		// The slot's and Five Joker's room lists, the games' words and their history queries
-		gf.Init();
+		NostrumRoomListEvent.Init();
 		KFrame.Init();
 		CSProxySender.Init();
 		AddPointHallHandlers();

@@ -1033,8 +1033,8 @@ public class UIRoom25Page : MonoBehaviour
 
 	private void lobbySubscribeResponse(int msgType, object data)
 	{
-		gf gfVar = (gf)data;
-		NostrumProto.SC_SUBS_QUERY_ROOMLIST pQ = gfVar.pq;
+		NostrumRoomListEvent roomListEvent = (NostrumRoomListEvent)data;
+		NostrumProto.SC_SUBS_QUERY_ROOMLIST pQ = roomListEvent.data;
 		// The waiting page is closed first. The notice text is then looked up as a localization
 		// key if it parses as an integer, and otherwise shown as it is.
 		UIManager.HidePage(UIManager.WaitTipsPage_PATH);

@@ -4,9 +4,9 @@ using UnityEngine;
 /// <summary>
 /// The Nostrum Gems (game "25") room list as its room page hears it (GlobalEventNotify event 41).
 /// </summary>
-public class gf
+public class NostrumRoomListEvent
 {
-	public NostrumProto.SC_SUBS_QUERY_ROOMLIST pq;
+	public NostrumProto.SC_SUBS_QUERY_ROOMLIST data;
 
 	public const string GAME_ID = "25";
 
@@ -19,7 +19,7 @@ public class gf
 
 	private static void OnRoomList(NetPkgMsg data)
 	{
-		gf roomList = new gf { pq = JsonUtility.FromJson<NostrumProto.SC_SUBS_QUERY_ROOMLIST>(data.Parse<SC_CMD_GAME_MESSAGE>().body.privatedata) };
+		NostrumRoomListEvent roomList = new NostrumRoomListEvent { data = JsonUtility.FromJson<NostrumProto.SC_SUBS_QUERY_ROOMLIST>(data.Parse<SC_CMD_GAME_MESSAGE>().body.privatedata) };
 		RenteZo<GlobalEventNotify>.GetInstance().FireEvent(41, roomList);
 	}
 }
