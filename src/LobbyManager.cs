@@ -920,7 +920,7 @@ public class LobbyManager : RenteZo<LobbyManager>
 		SC_CMD_GAME_MESSAGE msg = aHandle.Parse<SC_CMD_GAME_MESSAGE>();
 		if (msg.gameid == "19")
 		{
-			mGameMessageList.Add(Solrilor.fm.Parse(msg.subcmd, msg.body.privatedata));
+			mGameMessageList.Add(Solrilor.SuperDragonGameMessage.Parse(msg.subcmd, msg.body.privatedata));
 		}
 		else if (msg.gameid == "20")
 		{

@@ -319,35 +319,35 @@ namespace Solrilor
 
             try
             {
-                fm innerCmdInfo = new fm();
-                innerCmdInfo.nc = recvRawInfo.subcmd;
+                SuperDragonGameMessage innerCmdInfo = new SuperDragonGameMessage();
+                innerCmdInfo.subCmd = recvRawInfo.subcmd;
                 bool needProcess = true;
                 switch ((GAMESERVER_SUBCMD)recvRawInfo.subcmd)
                 {
                     case GAMESERVER_SUBCMD.SUBS_GAME_START://返回开始游戏
                         {
-                            innerCmdInfo.nv = JsonUtility.FromJson<SC_SUBS_GAME_START>(recvRawInfo.body.privatedata);
+                            innerCmdInfo.gameStart = JsonUtility.FromJson<SC_SUBS_GAME_START>(recvRawInfo.body.privatedata);
                             // The win pay lines are cleared on replay, so OnGameStart builds no
                             // win text and the reel view gets null pay lines for this result.
-                            innerCmdInfo.nv.winPayLineInfo = null;//这个会有情况,所以这样修改了
+                            innerCmdInfo.gameStart.winPayLineInfo = null;//这个会有情况,所以这样修改了
                             m_PlayerInfoScp.OnSubPlayBalanceBet(System.Convert.ToInt64(_iBetCount * _iLineCount * RoomType));
-                            m_PlayerInfoScp.OnSetPlayerWinBalance(innerCmdInfo.nv.iTotalWinScore);
-                            m_PlayerInfoScp.OnSetPlayerBalance(innerCmdInfo.nv.curJetton);
+                            m_PlayerInfoScp.OnSetPlayerWinBalance(innerCmdInfo.gameStart.iTotalWinScore);
+                            m_PlayerInfoScp.OnSetPlayerBalance(innerCmdInfo.gameStart.curJetton);
                         }
                         break;
                     case GAMESERVER_SUBCMD.SUBS_LEAVE://广播离开
                         {
-                            innerCmdInfo.ot = JsonUtility.FromJson<SC_SUBS_LEAVE>(recvRawInfo.body.privatedata);
+                            innerCmdInfo.leave = JsonUtility.FromJson<SC_SUBS_LEAVE>(recvRawInfo.body.privatedata);
                         }
                         break;
                     case GAMESERVER_SUBCMD.SUBS_BROAD_CHANGE_BET://通知广播，下注改变
                         {
-                            innerCmdInfo.ph = JsonUtility.FromJson<SC_SUBS_BROAD_CHANGE_BET>(recvRawInfo.body.privatedata);
+                            innerCmdInfo.changeBet = JsonUtility.FromJson<SC_SUBS_BROAD_CHANGE_BET>(recvRawInfo.body.privatedata);
                         }
                         break;
                     case GAMESERVER_SUBCMD.SUBS_SET_AUTO_TIMES:       // 设置自动次数
                         {
-                            innerCmdInfo.pk = JsonUtility.FromJson<SC_SUBS_SET_AUTO_TIMES>(recvRawInfo.body.privatedata);
+                            innerCmdInfo.setAutoTimes = JsonUtility.FromJson<SC_SUBS_SET_AUTO_TIMES>(recvRawInfo.body.privatedata);
                         }
                         break;
                     default:
@@ -652,12 +652,12 @@ namespace Solrilor
         #region 接受服务端消息
         private void OnGameCommand(int eventId, object data)
         {
-            if (data.GetType() != typeof(fm))
+            if (data.GetType() != typeof(SuperDragonGameMessage))
             {
                 return;
             }
 
-            fm cmdInfo = (fm)data;
+            SuperDragonGameMessage cmdInfo = (SuperDragonGameMessage)data;
             if (NeedRevert(cmdInfo))
             {
                 return;
@@ -785,38 +785,38 @@ namespace Solrilor
             }
         }
 
-        private void ProcessCommand(fm protoBody, bool bflagSet)
+        private void ProcessCommand(SuperDragonGameMessage protoBody, bool bflagSet)
         {
-            switch (protoBody.nc)
+            switch (protoBody.subCmd)
             {
                 case SUBS_GAME_START:
                     {
-                        OnGameStart(protoBody.nv, bflagSet);
+                        OnGameStart(protoBody.gameStart, bflagSet);
                     }
                     break;
                 case SUBS_LEAVE:
                     {
-                        OnLeave(protoBody.ot);
+                        OnLeave(protoBody.leave);
                     }
                     break;
                 case SUBS_BROAD_CHANGE_BET:
                     {
-                        OnBetChanged(protoBody.ph);
+                        OnBetChanged(protoBody.changeBet);
                     }
                     break;
                 case SUBS_SET_AUTO_TIMES:
                     {
-                        OnSetAutoTimes(protoBody.pk);
+                        OnSetAutoTimes(protoBody.setAutoTimes);
                     }
                     break;
                 case SUBS_REFRESH_BALANCE:
                     {
-                        OnRefreshBalance(protoBody.nt);
+                        OnRefreshBalance(protoBody.refreshBalance);
                     }
                     break;
                 case SUBS_HOLD_REEL:
                     {
-                        OnHoldReel(protoBody.pm);
+                        OnHoldReel(protoBody.holdReel);
                     }
                     break;
             }
@@ -827,26 +827,26 @@ namespace Solrilor
         /// Only game start, bet change and hold reel are checked; balance refresh, leave and
         /// auto-times are always processed.
         /// </summary>
-        private bool NeedRevert(fm cmdInfo)
+        private bool NeedRevert(SuperDragonGameMessage cmdInfo)
         {
             bool needRervert = false;
-            switch (cmdInfo.nc)
+            switch (cmdInfo.subCmd)
             {
                 case SUBS_GAME_START:
                     {
-                        needRervert = CheckLogicSeq(cmdInfo.nv.logicSeq);
+                        needRervert = CheckLogicSeq(cmdInfo.gameStart.logicSeq);
                     }
                     break;
                 case SUBS_BROAD_CHANGE_BET:
                     {
-                        needRervert = CheckLogicSeq(cmdInfo.ph.logicSeq);
+                        needRervert = CheckLogicSeq(cmdInfo.changeBet.logicSeq);
                     }
                     break;
                 case SUBS_REFRESH_BALANCE:
                     break;
                 case SUBS_HOLD_REEL:
                     {
-                        needRervert = CheckLogicSeq(cmdInfo.pm.logicSeq);
+                        needRervert = CheckLogicSeq(cmdInfo.holdReel.logicSeq);
                     }
                     break;
             }
