@@ -172,7 +172,7 @@ internal static void SortParticlesAboveCanvas(ParticleSystem particles, Canvas c
     }
 
     /// <summary>
-    /// Writes the plain ToString of each value, with no mp.bds formatting, unlike the Text tweens.
+    /// Writes the plain ToString of each value, with no WelrovoUtils.CountByDot formatting, unlike the Text tweens.
     /// </summary>
     internal static Tweener TweenImageNumber(UIGame17ImageNumberText target, long from, long to, float duration) {
         long startValue=from;
