@@ -227,7 +227,7 @@ namespace Game17New
 
 		/// <summary>
 		/// Count each text up or down from the number it shows now to the new value, after the
-		/// og.bwl delay. Both layouts share one closure, so they end on the same value.
+		/// Game17NewDefine.bwl delay. Both layouts share one closure, so they end on the same value.
 		/// </summary>
 		internal void AnimateSuitToWin(long value)
 		{
@@ -239,7 +239,7 @@ namespace Game17New
 				UIGame17NewGamble.SuitToWinTweenState state = new UIGame17NewGamble.SuitToWinTweenState();
 				state.closure = closure;
 				long currentValue = 0L;
-				// Strip the thousands separators written by mp.bds before parsing. If the parse
+				// Strip the thousands separators written by WelrovoUtils.CountByDot before parsing. If the parse
 				// fails, the start stays at 0 and the count begins from zero.
 				long.TryParse(this.m_GambleSuitToWinText.text.Replace(",", string.Empty), out currentValue);
 				state.tweener = null;
@@ -710,7 +710,7 @@ namespace Game17New
 		}
 
 		/// <summary>
-		/// Both Leave buttons use this one handler. Depending on the root's ixg state it calls
+		/// Both Leave buttons use this one handler. Depending on the root's isMyPlay state it calls
 		/// either SendGambleLeave, the same call the idle timeout makes, or RequestExit.
 		/// </summary>
 		private void OnLeaveClick()
