@@ -2353,7 +2353,7 @@ namespace PointGame
             }
         }
         /// <summary>
-        /// If the screen that mn.bau() names is the current top screen, the existing detail view is
+        /// If the screen that UIManager.GetTopPageName() names is the current top screen, the existing detail view is
         /// refreshed. Otherwise the detail view is opened for this seat's member.
         /// </summary>
         private void OnHeadClick()
