@@ -97,7 +97,7 @@ public class UIRoomBanderQPageItem : MonoBehaviour
         string nameString = string.Empty;
         nameString = mRoomID.ToString();
         this.mTableText.text = nameString;
-        // Shown as bkj then bki joined by a slash, so a record with 3 and 8 reads "3/8".
+        // Shown as curNum then maxNum joined by a slash, so a record with 3 and 8 reads "3/8".
         this.mTableMemberCountText.text = objAssets.curNum + "/" + objAssets.maxNum+"";
         if (i % 2 == 0)
         {
