@@ -253,7 +253,7 @@ namespace Game17New
             {
                 this.m_FreeWinRootV.SetActive(false);
             }
-            // The new state is stored before the case code runs, so jbe, jbg and ivw already see
+            // The new state is stored before the case code runs, so showSelectDragonPage, showGambleChoiceDragonPage and HideAllCards already see
             // it.
             this._curGameStatus = state;
             switch (state)
@@ -283,7 +283,7 @@ namespace Game17New
                     }
                     this.m_GameButtonScp.DefaultBtn(false);
                     break;
-                // Picking a dragon shows the main reels in the background without changing the iqy
+                // Picking a dragon shows the main reels in the background without changing the DefaultBtn
                 // button mode.
                 case GameState.enGameState_In_Select_Dragons:
                     this.m_MainGameRoot.SetActive(true);
@@ -442,7 +442,7 @@ namespace Game17New
                         {
                             pendingCommand.gameStart.winPayLineInfo = null;
                         }
-                        // The stake is the line bet times the line count times ixs(), the same
+                        // The stake is the line bet times the line count times getRoomType(), the same
                         // product RequestSpin checks against the balance.
                         m_PlayerInfoScp.AddExtraChips(Convert.ToInt64((this._iBetCount * this._iLineCount) * this.getRoomType()));
                         m_PlayerInfoScp.ReduceChips(pendingCommand.gameStart.iTotalWinScore);
@@ -697,7 +697,7 @@ namespace Game17New
             {
                 return false;
             }
-            // If the balance does not cover bet times lines times ixs(), auto play is switched off
+            // If the balance does not cover bet times lines times getRoomType(), auto play is switched off
             // and a shortage tip is shown. Nothing is sent in that case.
             if (!this.m_PlayerInfoScp.HasEnoughChips(Convert.ToInt64((this._iBetCount * this._iLineCount) * this.getRoomType())))
             {
@@ -766,7 +766,7 @@ namespace Game17New
 
         private void UpdateJackpotPool(long grandPool, long majorPool, long minorPool, long miniPool, bool animate = false)
         {
-            // The pool time is set ahead by BetMath.bva. OnScrollWin sets it to the current time
+            // The pool time is set ahead by Game17NewDefine.STATIC_UPDATEJACKPOT_TIME. OnScrollWin sets it to the current time
             // in the turn-over state.
             this._fUpdateJackpotPoolTime = Time.time + Game17NewDefine.STATIC_UPDATEJACKPOT_TIME;
             this.m_GameTextScp.SetJackPotValue(grandPool, majorPool, minorPool, miniPool, false);
@@ -805,8 +805,8 @@ namespace Game17New
             {
                 this.m_GambleScp.SetHistory(gamble_Scene.cardColorHistory);
                 this.m_GambleScp.ShowOpenedCards(gamble_Scene.haveShowCard);
-                // The gamble panel gets the amount after division by ixs(). The player panel below
-                // gets the raw GambleAmount. An amount of 100 gives 400 to iuq and 200 to ius.
+                // The gamble panel gets the amount after division by getRoomType(). The player panel below
+                // gets the raw GambleAmount. An amount of 100 gives 400 to SetColorToWin and 200 to SetSuitToWin.
                 long amount = Game17NewDefine.ConvertToLong(gamble_Scene.GambleAmount / this.getRoomType());
                 this.m_GambleScp.SetAmount(amount);
                 this.m_GambleScp.SetColorToWin(amount * 4L);
@@ -904,7 +904,7 @@ namespace Game17New
 
         private void ResumeAutoSpin(bool immediate)
         {
-            // The pause flag is cleared before rescheduling, so izj sees auto as running.
+            // The pause flag is cleared before rescheduling, so _updateAutoSpinText sees auto as running.
             this._bIsAutoPasume = false;
             this._updateAutoSpinText(immediate);
         }
