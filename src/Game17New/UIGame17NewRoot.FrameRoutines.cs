@@ -7,7 +7,7 @@ namespace Game17New
     {
         /// <summary>
         /// Switches both layouts together: Lianhua roots on, Mulite roots off, then the Mulite
-        /// roots come back on after BetMath.RuleFrameDelay seconds.
+        /// roots come back on after Game17NewDefine.RuleFrameDelay seconds.
         /// </summary>
         private IEnumerator EmptyRoutine()
         {
