@@ -175,8 +175,8 @@ public partial class UIManager
     }
 
     /// <summary>
-    /// Store pages take priority over bank pages. The order of the checks decides the result: bei
-    /// picks StorePage3 before bwu is read. IsBankRequireRule is checked only when bws() is false.
+    /// Store pages take priority over bank pages. The order of the checks decides the result: GetIsNewHuanpi()
+    /// picks StorePage3 before IsHuanpiSkin() is read. IsBankRequireRule is checked only when IsShowChips() is false.
     /// </summary>
     public static string BankPagePath
     {
@@ -495,7 +495,7 @@ public partial class UIManager
 
     /// <summary>
     /// Same choice order as BankPagePath: the store variants come first, and the bank layout is
-    /// chosen only when bws() is false.
+    /// chosen only when IsShowChips() is false.
     /// </summary>
     public static string BankPagePath2
     {
