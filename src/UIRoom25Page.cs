@@ -144,7 +144,7 @@ public class UIRoom25Page : MonoBehaviour
 
 	private void Awake()
 	{
-		// The cashier is hidden unless bww is true, and bws can switch it back on afterwards, so
+		// The cashier is hidden unless IsShowCashier() is true, and IsShowChips() can switch it back on afterwards, so
 		// either flag is enough to show it.
 		if (RenteZo<LoginManager>.GetInstance().IsShowCashier())
 		{
