@@ -56,7 +56,7 @@ public class UIRoomSevenPage : MonoBehaviour
     #region private
     private void Awake()
     {
-        // The cashier button is shown when either bww or bws is true, and hidden only when both
+        // The cashier button is shown when either IsShowCashier() or IsShowChips() is true, and hidden only when both
         // are false.
         if (RenteZo<LoginManager>.GetInstance().IsShowCashier())
         {
@@ -869,7 +869,7 @@ public class UIRoomSevenPage : MonoBehaviour
         {
             SelectRoomButton(gameId, -10);
         }
-        // The lobby entry tip is shown unless bws is true and either IsSkin6 or bxg is true.
+        // The lobby entry tip is shown unless IsShowChips() is true and either IsSkin6 or _IsSkin22() is true.
         if(!RenteZo<LoginManager>.GetInstance().IsShowChips() || (!LoginManager.IsSkin6 && !LoginManager._IsSkin22()))
         {
             //屏蔽退出提示
