@@ -1789,8 +1789,8 @@ namespace Solrilor
             Debug.LogError("ISEQ:" + seq + ":" + LogicSeq);
             // Accepts a reply whose sequence equals the local counter or runs one or two ahead of
             // it, so replies to up to two requests sent before it arrive still pass. Any other gap
-            // marks the state as out of sync: LogicSeq becomes -1 and the code at mz.byr and
-            // mz.bzi is run with a time two seconds ahead, and the caller drops the command.
+            // marks the state as out of sync: LogicSeq becomes -1 and the code at NetManager.SetLastSendHeartBeatTime and
+            // NetManager.SendRevertGame is run with a time two seconds ahead, and the caller drops the command.
             if (LogicSeq != seq && LogicSeq != (seq - 1) && LogicSeq != (seq - 2))
             {
                 Debug.LogError("ProcessNeedRevertGame:" + seq + ":" + LogicSeq);
