@@ -1710,7 +1710,7 @@ public partial class UIGame6Root : MonoBehaviour
             return;
         }
         // Every frame SoundManager's state is brought into line with whether the effect source is
-        // playing; when effects are off only the cay branch is used.
+        // playing; when effects are off only the Resume_BGM branch is used.
         if (IsPlayBGEffectSound)
         {
             if (mEffectAudioSource.isPlaying)
@@ -1850,7 +1850,7 @@ public partial class UIGame6Root : MonoBehaviour
 
     private void PlayEffectClip(AudioClip clip)
     {
-        // When effects are on, SoundManager.caw is called before the clip plays; the clip still
+        // When effects are on, SoundManager.Pause_BGM is called before the clip plays; the clip still
         // plays when muted because the source's mute flag is what silences it.
         if (IsPlayBGEffectSound)
         {
