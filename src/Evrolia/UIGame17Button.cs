@@ -170,7 +170,7 @@ namespace Evrolia
 
             if (m_MusicButton != null)
             {
-                // The mute image shows whenever cax() is false, the same mapping OnMusic uses when
+                // The mute image shows whenever isBGMPlaying() is false, the same mapping OnMusic uses when
                 // it toggles.
                 SetMuteImage(!RenteZo<SoundManager>.GetInstance().isBGMPlaying());
                 m_MusicButton.onClick.AddListener(OnMusic);
@@ -753,7 +753,7 @@ namespace Evrolia
 
         private void OnSpecailForSkipAni()
         {
-            // The sound and the skip action run only when idc() allows them. Otherwise the click
+            // The sound and the skip action run only when IsMyPlayNow() allows them. Otherwise the click
             // does nothing.
             if (UIGame17Root.Instance().IsMyPlayNow())
             {
@@ -935,7 +935,7 @@ namespace Evrolia
 
         private void OnGamble()
         {
-            // Sound and gamble action run only when idc() returns true. The same check guards free
+            // Sound and gamble action run only when IsMyPlayNow() returns true. The same check guards free
             // game and animation skip.
             if (UIGame17Root.Instance().IsMyPlayNow())
             {
