@@ -12,7 +12,7 @@ public class Game16Item2 : MonoBehaviour, Game16BetItem
 {
     /// <summary>
     /// Button index to sub-type: index 0 maps to 3, 1 to 4, 2 to 1, 3 to 2. It must match both the
-    /// switch in ClickOne and the oddsT slots filled in bdwj and gyg.
+    /// switch in ClickOne and the oddsT slots filled in bdwj and ApplyRoomOdds.
     /// </summary>
     private static readonly int[] typeByIndex = new int[] { 3, 4, 1, 2 };
 
