@@ -157,7 +157,7 @@ public class Game16Item5 : MonoBehaviour, Game16BetItem
 
     public void bdxv()
     {
-        // Refreshes the shared panel first, then clears the selection through gyw.
+        // Refreshes the shared panel first, then clears the selection through ResetSelection.
         UIGame40Root.GetInstance().CloseKeys();
         this.betType = 0;
         this.ResetSelection();
