@@ -27,7 +27,7 @@ namespace Game17New {
                     m_ScrollWhirlScpV.RequestSuspendAction();
                 }
             } else if (m_ScrollWhirlScp.CurStatus == UIGame17NewScrollWhirlScp.WhirlStatus.Settlement) {
-                // In Settlement the frame animations get itq before either reel set gets jcy.
+                // In Settlement the frame animations get _StopCurFrameAni before either reel set gets HandlerScrollWin.
                 if (m_FrameAniScp != null) {
                     m_FrameAniScp._StopCurFrameAni();
                 }
@@ -45,15 +45,15 @@ namespace Game17New {
         private void OnJackpotTurnover(SC_SUBS_GAME_JACKPOT_TURNOVER_DRAGON message) {
             m_JackpotScp.TurnCard(message.posX, message.dragonSeqIndex, message.dragon);
             m_PlayerInfoScp.SetServerChips(message.curJetton);
-            // Only an awarding pick calls jat with the total win and the jackpot score; otherwise
-            // iwn(false) is called. The credit display takes curJetton in both cases.
+            // Only an awarding pick calls OnScrollWin with the total win and the jackpot score; otherwise
+            // SyncChipsFromServer(false) is called. The credit display takes curJetton in both cases.
             if (message.bAward) {
                 m_JackpotScp.SetWinTitle(message.JackPotDragon);
                 OnScrollWin(message.totalWin, message.jackPotScore);
             } else {
                 m_PlayerInfoScp.SyncChipsFromServer(false);
             }
-            // This is stored after the award handling, so jat runs while _bOpenGamble still holds
+            // This is stored after the award handling, so OnScrollWin runs while _bOpenGamble still holds
             // its earlier value.
             _bOpenGamble = message.bOpenGamble;
         }
@@ -229,8 +229,8 @@ namespace Game17New {
                         if (this.Root.m_FreeWinRootV != null) {
                             this.Root.m_FreeWinRootV.SetActive(value: true);
                         }
-                        // The total shown is _lFreeGameTotalWin divided by ixs(), formatted by
-                        // BetMath.isv.
+                        // The total shown is _lFreeGameTotalWin divided by getRoomType(), formatted by
+                        // Game17NewDefine.ConvertToLong.
                         this.Root.m_GameTextScp._SetFreeGameTotalWin(Game17NewDefine.ConvertToLong(this.Root._lFreeGameTotalWin / this.Root.getRoomType()));
                         RenteZo<SoundManager>.GetInstance().Play_SE_ByEnum<SoundEffect>(SoundEffect.FIVEDRAGON_FREEGAME_OVER);
                         this.CurrentValue = new WaitForSeconds(Game17NewDefine.bwb);
@@ -353,7 +353,7 @@ namespace Game17New {
                     RenteZo<SoundManager>.GetInstance().Play_SE_ByEnum<SoundEffect>(SoundEffect.FIVEDRAGON_GAMBLE_TRIGGER);
                     this.ReelPositions = this.Root.m_ScrollWhirlScp.FindCoinSymbolPsToGoJackpot();
                     if (this.Root.m_FrameAniScp != null) {
-                        // jdb must return at least two entries; the first two go to PlayJackpotTrigger on each
+                        // FindCoinSymbolPsToGoJackpot must return at least two entries; the first two go to PlayJackpotTrigger on each
                         // frame set that exists.
                         this.Root.m_FrameAniScp.PlayJackpotTrigger(this.ReelPositions[0], this.ReelPositions[1]);
                         this.Root.m_FrameAniScp.PlayJackpotShow();
@@ -597,7 +597,7 @@ namespace Game17New {
                 if (state == 0) {
                     if (this.Root.m_GambleScp != null) {
                         if (this.Root._lGambleAmount > 0L) {
-                            // Both gamble displays take _lGambleAmount divided by ixs(), and the
+                            // Both gamble displays take _lGambleAmount divided by getRoomType(), and the
                             // other gamble display is reset to zero.
                             this.Root.m_GambleScp.ShowGambleWin((long)(this.Root._lGambleAmount / this.Root.getRoomType()));
                             this.Root.m_GambleScp.SetLeaveWin(0L);
@@ -624,8 +624,8 @@ namespace Game17New {
                     this.Root.m_GambleScp.HideGambleWin();
                     this.Root._StopAllSpecialReward();
                     this.Root._setGameState(GameState.enGameState_In_CommonGame);
-                    // The closing win shown is the gamble amount, scaled by ixs() and formatted by
-                    // BetMath.isv.
+                    // The closing win shown is the gamble amount, scaled by getRoomType() and formatted by
+                    // Game17NewDefine.ConvertToLong.
                     this.Root.m_GameTextScp._SetCurWinTotalScore(Game17NewDefine.ConvertToLong(this.Root._lGambleAmount / this.Root.getRoomType()));
                     this.Root.RestoreButtonState();
                 } else if (state != 0) {
