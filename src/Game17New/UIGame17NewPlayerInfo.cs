@@ -445,8 +445,8 @@ namespace Game17New
         // 直接显示筹码数值
         private void ShowChipsImmediately()
         {
-            // The display value is the internal chip count divided by the root's ixs() and then
-            // passed through og.isv. The text therefore never shows _curChipsCount directly.
+            // The display value is the internal chip count divided by the root's getRoomType() and then
+            // passed through Game17NewDefine.ConvertToLong. The text therefore never shows _curChipsCount directly.
             _chipsCountForShow = Game17NewDefine.ConvertToLong(_curChipsCount / UIGame17NewRoot.Instance.getRoomType());
 
             // 防止之前的tweener还在继续
