@@ -406,7 +406,7 @@ namespace Game17New
                 return;
             }
             fk message = (fk)b;
-            // When iyd reports the message as handled, the general dispatch is skipped.
+            // When CheckCommandSeq reports the message as handled, the general dispatch is skipped.
             if (CheckCommandSeq(message))
             {
                 return;
