@@ -44,7 +44,7 @@ namespace Game17New
         }
 
         /// <summary>
-        /// Both close buttons use this handler. It plays the click sound before calling jbd on the
+        /// Both close buttons use this handler. It plays the click sound before calling eventCloseRuleWindow on the
         /// root.
         /// </summary>
         private void OnRuleCloseClicked()
