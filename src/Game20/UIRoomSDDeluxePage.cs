@@ -540,7 +540,7 @@ namespace Game20
 
         #region =================== Event Handlers ==========================
         /// <summary>
-        /// Flips the mute setting. When kti reports true, ktj(true) is called and the limit image
+        /// Flips the mute setting. When IsMute reports true, SetSoundOn(true) is called and the limit image
         /// is shown. Otherwise both are set to false.
         /// </summary>
         private void OnMusicButtonClick()
