@@ -480,7 +480,7 @@ namespace Game20
             float dWin = 0;
             if (m_WinText != null)
             {
-                // The displayed win is the total divided by the value from kva(). This is integer
+                // The displayed win is the total divided by the value from mRoomtype. This is integer
                 // division on long, so any remainder is dropped before the count-up.
                 var totleWin = ScoreTool.GetShowScore(_lCurTotalWin / UIGame20Root.Instance.mRoomtype);
                 _curTweenerList.Add(ScoreTool.DoScoreTween(m_WinText, 0L, totleWin, ScoreTool.ScoreTweenTime));
@@ -1000,7 +1000,7 @@ namespace Game20
         internal void StartSpin(long betValue)
         {
             long totalValue = UIGame20Root.Instance.mLastServerTimestamp;
-            // The value sent to the reel animator is the total from kuy() minus the bet, converted
+            // The value sent to the reel animator is the total from mLastServerTimestamp minus the bet, converted
             // to float.
             float scrollValue = totalValue - betValue;
             if (onPlaySound != null) onPlaySound(SDDeluxeSoundId.SDDELUXE_WHIRL_START, true);
