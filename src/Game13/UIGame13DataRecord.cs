@@ -414,7 +414,7 @@ namespace Game13
         }
         
         /// <summary>
-        /// Passing null only clears both grids. Otherwise data must be an nt. row and column come
+        /// Passing null only clears both grids. Otherwise data must be a BoardRoadData. row and column come
         /// from each historyBall and are used directly as indexes, so they must lie within 0..5 and
         /// 0..15.
         /// </summary>
