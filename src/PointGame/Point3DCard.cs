@@ -569,7 +569,7 @@ namespace PointGame
         /// </summary>
         internal void KillAllTweens()
         {
-            // Clearing the drag flag and stopping the drag timer (ofr) here means a reset mid-peek
+            // Clearing the drag flag and stopping the drag timer (CloseCard) here means a reset mid-peek
             // also drops the peek state.
             _bIsDragCardClick = false;
             if (m_CardDragScp != null)
