@@ -187,8 +187,8 @@ public class LocManager : RenteZo<LocManager>
     private List<NostrumGems_ReelProbabilityItem> mProbabilityTable_NostrumGems = new List<NostrumGems_ReelProbabilityItem>();
 
     /// <summary>
-    /// Each table is loaded with tg and then read back with th for the same item type. Every th
-    /// must come after its matching tg, or the field gets the rows that were loaded before.
+    /// Each table is loaded with LoadStaticSettingData and then read back with GetStaticSettingDatas for the same item type. Every GetStaticSettingDatas
+    /// must come after its matching LoadStaticSettingData, or the field gets the rows that were loaded before.
     /// </summary>
     public void Init()
     {
@@ -327,7 +327,7 @@ public class LocManager : RenteZo<LocManager>
         // Rows whose mID maps to the same LanguageType overwrite each other. The last one in table
         // order wins, because the indexer assigns rather than adds.
         List<LocalizationItem> allItems = RenteZo<GameRes>.GetInstance().GetStaticSettingDatas<LocalizationItem>();
-        // If th returns null, the map stays empty and GetLocalizationList returns an empty list.
+        // If GetStaticSettingDatas returns null, the map stays empty and GetLocalizationList returns an empty list.
         if (allItems != null)
         {
             for (int i = 0; i < allItems.Count; i++)
