@@ -5,11 +5,11 @@ using UnityEngine.UI;
 
 namespace Game17New
 {
-    using jj = Dragons5Proto.GameState;
-    using jk = Dragons5Proto.PlayerState;
-    using be = FiveDragonNewSoundId;
-    using fk = QueueItem;
-    using jh = EmGambleColor;
+    using GameState = Dragons5Proto.GameState;
+    using PlayerState = Dragons5Proto.PlayerState;
+    using SoundEffect = FiveDragonNewSoundId;
+    using PendingCommand = QueueItem;
+    using GambleColor = EmGambleColor;
     internal sealed partial class UIGame17NewRoot : MonoBehaviour
     {
         [SerializeField]
@@ -211,7 +211,7 @@ namespace Game17New
 
         private void EnterSmallGameState()
         {
-            _setGameState(jj.enGameState_In_SmallGame);
+            _setGameState(GameState.enGameState_In_SmallGame);
             _updateAutoSpinText(false);
         }
         /// <summary>
@@ -259,7 +259,7 @@ namespace Game17New
                 ResumeAuto(false);
             }
         }
-		private void ApplyPlayerStatus(jk a, string b)
+		private void ApplyPlayerStatus(PlayerState a, string b)
 		{
 			// Unity's overloaded bool check also treats a destroyed panel as missing.
 			if (!m_PlayerInfoScp)
@@ -272,37 +272,37 @@ namespace Game17New
             switch (a)
 			{
 			// A default value is handled the same as the initial state.
-			case default(jk):
-			case jk.enPlayerState_Init:
+			case default(PlayerState):
+			case PlayerState.enPlayerState_Init:
 				m_PlayerInfoScp.HidePlayer();
-				_setGameState(jj.enGameState_In_CommonGame);
+				_setGameState(GameState.enGameState_In_CommonGame);
 				break;
-			case jk.enPlayerState_Sit:
+			case PlayerState.enPlayerState_Sit:
 				m_PlayerInfoScp.RefreshChips(false);
-				_setGameState(jj.enGameState_In_CommonGame);
+				_setGameState(GameState.enGameState_In_CommonGame);
 				break;
-			case jk.enPlayerState_Playing_CommonGame_Show:
+			case PlayerState.enPlayerState_Playing_CommonGame_Show:
 				m_PlayerInfoScp.RefreshChips(false);
-				_setGameState(jj.enGameState_In_CommonGame);
+				_setGameState(GameState.enGameState_In_CommonGame);
 				OnCommonGameShowScene(b);
 				break;
-			case jk.enPlayerState_Playing_Small_Game_Show:
+			case PlayerState.enPlayerState_Playing_Small_Game_Show:
 				m_PlayerInfoScp.RefreshChips(false);
-				_setGameState(jj.enGameState_In_SmallGame);
+				_setGameState(GameState.enGameState_In_SmallGame);
 				RestoreFreeGameScene(b);
 				break;
-			case jk.enPlayerState_TurnOver_Dragon:
+			case PlayerState.enPlayerState_TurnOver_Dragon:
 				m_PlayerInfoScp.RefreshChips(false);
-				_setGameState(jj.enGameState_In_TURNOVER_DRAGON);
+				_setGameState(GameState.enGameState_In_TURNOVER_DRAGON);
 				OnTurnOverDragonScene(b);
 				break;
-			case jk.enPlayerState_Gamble:
+			case PlayerState.enPlayerState_Gamble:
 				m_PlayerInfoScp.RefreshChips(false);
-				_setGameState(jj.enGameState_In_GAMBLE);
+				_setGameState(GameState.enGameState_In_GAMBLE);
 				RestoreGambleScene(b);
 				break;
 			// Offline only clears the player panel and leaves the game state unchanged.
-			case jk.enPlayerState_OffLine:
+			case PlayerState.enPlayerState_OffLine:
 				m_PlayerInfoScp.HidePlayer();
 				break;
 			}
@@ -333,7 +333,7 @@ namespace Game17New
         {
             get { return _sRecordInfo; }
         }
-        internal jj GameStatus
+        internal GameState GameStatus
         {
             get { return _curGameStatus; }
         }
@@ -399,13 +399,13 @@ namespace Game17New
         /// <param name="b"></param>
         private void OnMessage(int a, object b)
         {
-            // Only fk messages are handled; any other payload is ignored. A null payload would
+            // Only PendingCommand messages are handled; any other payload is ignored. A null payload would
             // throw here.
-            if (b.GetType() != typeof(fk))
+            if (b.GetType() != typeof(PendingCommand))
             {
                 return;
             }
-            fk message = (fk)b;
+            PendingCommand message = (PendingCommand)b;
             // When CheckCommandSeq reports the message as handled, the general dispatch is skipped.
             if (CheckCommandSeq(message))
             {
@@ -430,12 +430,12 @@ namespace Game17New
             _StopAllSpecialReward();
             // Auto play stops before the jackpot stage so no spin starts during it.
             PauseAuto();
-            _setGameState(jj.enGameState_In_TURNOVER_DRAGON);
+            _setGameState(GameState.enGameState_In_TURNOVER_DRAGON);
             //Show jackpot stage
             m_JackpotScp.SetJackpotValues(a.showDragonSeq);
         }
 
-        internal jj CurGameStatus
+        internal GameState CurGameStatus
         {
             get { return _curGameStatus; }
         }
@@ -465,7 +465,7 @@ namespace Game17New
             _lCurTotalWin = a.iTotalWinScore;
             m_GameTextScp._SetCurWinTotalScore(0L);
 
-            _setGameState(jj.enGameState_In_CommonGame);
+            _setGameState(GameState.enGameState_In_CommonGame);
             //init each jackpot acoording to server result
             showJackpotPage(a.GrandScore, a.MajorScore, a.MinorScore, a.MiniScore, true);
 
@@ -578,7 +578,7 @@ namespace Game17New
                 return;
             }
             // The bet cannot change during the small game; the buttons are only refreshed.
-            if (_curGameStatus == jj.enGameState_In_SmallGame)
+            if (_curGameStatus == GameState.enGameState_In_SmallGame)
             {
                 m_GameButtonScp.HideBetMenuH();
                 return;
@@ -707,7 +707,7 @@ namespace Game17New
             m_JackpotScp.ResetState();
             // Player state and scene are applied only after the bet, line and jackpot values above
             // are set, because the scene handlers read them.
-            SetPlayerStatus((jk)tableInfo.playerState, tableInfo.sceneInfo);
+            SetPlayerStatus((PlayerState)tableInfo.playerState, tableInfo.sceneInfo);
             _processPublicMessage(tableInfo.lastSubMessage);
 
             GameObject _roomInfoTipsGo = UIManager.ShowPage(UIManager.TipsPagePath, false);
@@ -841,7 +841,7 @@ namespace Game17New
 
         private void OnBroadcastChangeBet(Dragons5Proto.SC_SUBS_BROAD_CHANGE_BET a)
         {
-            RenteZo<SoundManager>.GetInstance().Play_SE_ByEnum<be>(be.FIVEDRAGON_CREDIT_CHANGE);
+            RenteZo<SoundManager>.GetInstance().Play_SE_ByEnum<SoundEffect>(SoundEffect.FIVEDRAGON_CREDIT_CHANGE);
             _iBetCount = a.bet / 10f;
             m_GameTextScp.setBetValue(_iBetCount,this._iLineCount);
             m_GameTextScp._SetCenterTotalCredit(Convert.ToInt64(_iBetCount * _iLineCount));
@@ -877,7 +877,7 @@ namespace Game17New
             if (m_GambleScp != null)
             {
                 m_GambleScp.SetHistory(a.cardHistory);
-                m_GambleScp.TurnCard((jh)a.selectNextCardSuit, a.cardValue);
+                m_GambleScp.TurnCard((GambleColor)a.selectNextCardSuit, a.cardValue);
                 // The amount is divided by the room type before display; the double and quadruple
                 // choices are derived from that shown value, e.g. 300 in room type 3 shows 100,
                 // 200 and 400.
@@ -900,7 +900,7 @@ namespace Game17New
             // ignored.
             if (int.TryParse(a, out state) && state >= 0 && state <= 4)
             {
-                RenteZo<SoundManager>.GetInstance().Play_SE_ByEnum<be>(be.FIVEDRAGON_GAMBLE_WIN);
+                RenteZo<SoundManager>.GetInstance().Play_SE_ByEnum<SoundEffect>(SoundEffect.FIVEDRAGON_GAMBLE_WIN);
             }
         }
 
