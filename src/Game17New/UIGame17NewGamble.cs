@@ -7,8 +7,8 @@ using UnityEngine.UI;
 
 namespace Game17New
 {
-	using jh = EmGambleColor;
-	using be = FiveDragonNewSoundId;
+	using GambleColor = EmGambleColor;
+	using SoundEffect = FiveDragonNewSoundId;
 	/// <summary>
 	/// Drives one gamble view in two layouts. Every setter and animation updates the horizontal and
 	/// vertical versions of a widget together, and a missing reference skips only that layout.
@@ -449,12 +449,12 @@ namespace Game17New
 
 		private void OnHeiClick()
 		{
-			this.SelectCard(jh.enCardSelect_HEITAO);
+			this.SelectCard(GambleColor.enCardSelect_HEITAO);
 		}
 
 		private void OnHongClick()
 		{
-			this.SelectCard(jh.enCardSelect_HONGXIN);
+			this.SelectCard(GambleColor.enCardSelect_HONGXIN);
 		}
 
 		/// <summary>
@@ -524,27 +524,27 @@ namespace Game17New
 
 		private void OnMeiClick()
 		{
-			this.SelectCard(jh.enCardSelect_MEIHUA);
+			this.SelectCard(GambleColor.enCardSelect_MEIHUA);
 		}
 
 		/// <summary>
 		/// Every suit and colour button plays the click sound, then passes its selection to the
 		/// root. This class does not check the selection or turn a card itself.
 		/// </summary>
-		private void SelectCard(jh selection)
+		private void SelectCard(GambleColor selection)
 		{
-			RenteZo<SoundManager>.GetInstance().Play_SE_ByEnum<be>(be.FIVEDRAGON_CLICK);
+			RenteZo<SoundManager>.GetInstance().Play_SE_ByEnum<SoundEffect>(SoundEffect.FIVEDRAGON_CLICK);
 			UIGame17NewRoot.Instance.SendGambleGuess(selection);
 		}
 
 		private void OnHeiClickV()
 		{
-			this.SelectCard(jh.enCardSelect_HEITAO);
+			this.SelectCard(GambleColor.enCardSelect_HEITAO);
 		}
 
 		private void OnFangClickV()
 		{
-			this.SelectCard(jh.enCardSelect_FANGKUAI);
+			this.SelectCard(GambleColor.enCardSelect_FANGKUAI);
 		}
 
 		/// <summary>
@@ -583,17 +583,17 @@ namespace Game17New
 
 		private void OnBlackClick()
 		{
-			this.SelectCard(jh.enCardSelect_BLACK);
+			this.SelectCard(GambleColor.enCardSelect_BLACK);
 		}
 
 		private void OnHongClickV()
 		{
-			this.SelectCard(jh.enCardSelect_HONGXIN);
+			this.SelectCard(GambleColor.enCardSelect_HONGXIN);
 		}
 
 		private void OnRedClickV()
 		{
-			this.SelectCard(jh.enCardSelect_RED);
+			this.SelectCard(GambleColor.enCardSelect_RED);
 		}
 
 		internal void SetAmount(long amount)
@@ -610,7 +610,7 @@ namespace Game17New
 
 		private void OnFangClick()
 		{
-			this.SelectCard(jh.enCardSelect_FANGKUAI);
+			this.SelectCard(GambleColor.enCardSelect_FANGKUAI);
 		}
 
 		/// <summary>
@@ -627,7 +627,7 @@ namespace Game17New
 			}
 		}
 
-		internal void TurnCard(jh selection, int cardValue)
+		internal void TurnCard(GambleColor selection, int cardValue)
 		{
 			// Bail out when every slot is used: cards fill from slot 4 down to slot 0, so a sixth
 			// turn before a reset leaves _curShowIndex at -1.
@@ -657,7 +657,7 @@ namespace Game17New
 			// Restart the idle deadline that Update checks, so the timeout counts from the
 			// player's last card.
 			this._fLastPlayerDoTime = Time.realtimeSinceStartup + Game17NewDefine.bwm;
-			RenteZo<SoundManager>.GetInstance().Play_SE_ByEnum<be>(be.FIVEDRAGON_GAMBLE_TURN);
+			RenteZo<SoundManager>.GetInstance().Play_SE_ByEnum<SoundEffect>(SoundEffect.FIVEDRAGON_GAMBLE_TURN);
 		}
 
 		internal void ShowOpenedCards(int[] cards)
@@ -706,7 +706,7 @@ namespace Game17New
 
 		private void OnBlackClickV()
 		{
-			this.SelectCard(jh.enCardSelect_BLACK);
+			this.SelectCard(GambleColor.enCardSelect_BLACK);
 		}
 
 		/// <summary>
@@ -715,7 +715,7 @@ namespace Game17New
 		/// </summary>
 		private void OnLeaveClick()
 		{
-			RenteZo<SoundManager>.GetInstance().Play_SE_ByEnum<be>(be.FIVEDRAGON_CLICK);
+			RenteZo<SoundManager>.GetInstance().Play_SE_ByEnum<SoundEffect>(SoundEffect.FIVEDRAGON_CLICK);
 			if (UIGame17NewRoot.Instance.isMyPlay())
 			{
 				UIGame17NewRoot.Instance.SendGambleLeave();
@@ -810,12 +810,12 @@ namespace Game17New
 
 		private void OnRedClick()
 		{
-			this.SelectCard(jh.enCardSelect_RED);
+			this.SelectCard(GambleColor.enCardSelect_RED);
 		}
 
 		private void OnMeiClickV()
 		{
-			this.SelectCard(jh.enCardSelect_MEIHUA);
+			this.SelectCard(GambleColor.enCardSelect_MEIHUA);
 		}
 
 		internal void HideGambleWin()
