@@ -7,7 +7,7 @@ using UnityEngine.UI;
 
 namespace Game17New
 {
-    using be = FiveDragonNewSoundId;
+    using SoundEffect = FiveDragonNewSoundId;
     /// <summary>
     /// JackPot
     /// </summary>
@@ -301,8 +301,8 @@ namespace Game17New
             _positionWithOpen[position] = result + 1;
             // A new flip reopens clicking, both after a win lock and after the pending-click wait.
             _bCurIsWinAndCanNotClick = false;
-            RenteZo<SoundManager>.GetInstance().Stop_SE_By_Enum(be.FIVEDRAGON_GAMBLE_TURN);
-            RenteZo<SoundManager>.GetInstance().Play_SE_ByEnum(be.FIVEDRAGON_GAMBLE_TURN);
+            RenteZo<SoundManager>.GetInstance().Stop_SE_By_Enum(SoundEffect.FIVEDRAGON_GAMBLE_TURN);
+            RenteZo<SoundManager>.GetInstance().Play_SE_ByEnum(SoundEffect.FIVEDRAGON_GAMBLE_TURN);
             _bIsClickAndWait = false;
             // The clamp keeps the count within 0..12 even if more turns arrive than there are
             // cards.
@@ -680,8 +680,8 @@ namespace Game17New
             //播放发牌音效
             _positionWithOpen[position] = result + 1;
             _bCurIsWinAndCanNotClick = false;
-            RenteZo<SoundManager>.GetInstance().Stop_SE_By_Enum(be.FIVEDRAGON_GAMBLE_TURN);
-            RenteZo<SoundManager>.GetInstance().Play_SE_ByEnum(be.FIVEDRAGON_GAMBLE_TURN);
+            RenteZo<SoundManager>.GetInstance().Stop_SE_By_Enum(SoundEffect.FIVEDRAGON_GAMBLE_TURN);
+            RenteZo<SoundManager>.GetInstance().Play_SE_ByEnum(SoundEffect.FIVEDRAGON_GAMBLE_TURN);
             _bIsClickAndWait = false;
             _iCurHaveBeenTurnedCard = Mathf.Clamp(_iCurHaveBeenTurnedCard + 1, 0, 12);
             _curShowSelectCor = StartCoroutine(TurnCardRoutine(position, result));
