@@ -5,7 +5,7 @@ using UnityEngine.UI;
 //此脚本解决的问题：加载头像 加载名字 加载筹码 加减筹码 分正在使用的角色信息和旁观或其他玩家的信息
 namespace Game17New
 {
-    using be = FiveDragonNewSoundId;
+    using SoundEffect = FiveDragonNewSoundId;
     internal sealed class UIGame17NewPlayerInfo : MonoBehaviour
     {
         [Header("Horizontal")]
@@ -64,7 +64,7 @@ namespace Game17New
             // RefreshChips, UpdateChips or a later jump updates it.
             if (count > 0)
             {
-                RenteZo<SoundManager>.GetInstance().Play_SE_ByEnum<be>(be.FIVEDRAGON_CREDIT_WIN);
+                RenteZo<SoundManager>.GetInstance().Play_SE_ByEnum<SoundEffect>(SoundEffect.FIVEDRAGON_CREDIT_WIN);
                 _curChipsCount += count;
             }
             Debug.Log(DragonTigerUtility.Format(2, "after add chips count is " + count + " total is " + _curChipsCount));
@@ -78,7 +78,7 @@ namespace Game17New
             // away.
             if (count > 0)
             {
-                RenteZo<SoundManager>.GetInstance().Play_SE_ByEnum<be>(be.FIVEDRAGON_CREDIT_WIN);
+                RenteZo<SoundManager>.GetInstance().Play_SE_ByEnum<SoundEffect>(SoundEffect.FIVEDRAGON_CREDIT_WIN);
                 _curChipsCount += count;
                 PlayChipsJump();
             }
@@ -252,7 +252,7 @@ namespace Game17New
             Debug.Log(DragonTigerUtility.Format(1, "before reduce chips count is " + count + " total is " + _curChipsCount));
             if (count > 0)
             {
-                RenteZo<SoundManager>.GetInstance().Play_SE_ByEnum<be>(be.FIVEDRAGON_CREDIT_CHANGE);
+                RenteZo<SoundManager>.GetInstance().Play_SE_ByEnum<SoundEffect>(SoundEffect.FIVEDRAGON_CREDIT_CHANGE);
                 // This subtraction is clamped at zero, so a deduction larger than the balance
                 // leaves 0 rather than a negative value.
                 _curChipsCount -= count;
@@ -272,7 +272,7 @@ namespace Game17New
             Debug.Log(DragonTigerUtility.Format(1, "before reduce chips count is " + count + " total is " + _curChipsCount));
             if (count > 0)
             {
-                RenteZo<SoundManager>.GetInstance().Play_SE_ByEnum<be>(be.FIVEDRAGON_CREDIT_CHANGE);
+                RenteZo<SoundManager>.GetInstance().Play_SE_ByEnum<SoundEffect>(SoundEffect.FIVEDRAGON_CREDIT_CHANGE);
                 _curChipsCount -= count;
                 if (_curChipsCount < 0) // 减到小于0直接设为0
                 {
@@ -362,7 +362,7 @@ namespace Game17New
             Debug.Log(DragonTigerUtility.Format(1, "before add chips count is " + count + " total is " + _curChipsCount));
             if (count > 0)
             {
-                RenteZo<SoundManager>.GetInstance().Play_SE_ByEnum<be>(be.FIVEDRAGON_CREDIT_WIN);
+                RenteZo<SoundManager>.GetInstance().Play_SE_ByEnum<SoundEffect>(SoundEffect.FIVEDRAGON_CREDIT_WIN);
                 _curChipsCount += count;
                 PlayChipsJump();
             }
@@ -579,7 +579,7 @@ namespace Game17New
             Debug.Log(DragonTigerUtility.Format(1, "before add chips count is " + count + " total is " + _curChipsCount));
             if (count > 0)
             {
-                RenteZo<SoundManager>.GetInstance().Play_SE_ByEnum<be>(be.FIVEDRAGON_CREDIT_WIN);
+                RenteZo<SoundManager>.GetInstance().Play_SE_ByEnum<SoundEffect>(SoundEffect.FIVEDRAGON_CREDIT_WIN);
                 _curChipsCount += count;
             }
             Debug.Log(DragonTigerUtility.Format(2, "after add chips count is " + count + " total is " + _curChipsCount));
