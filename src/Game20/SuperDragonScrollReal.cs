@@ -11,7 +11,7 @@ namespace Game20
 	/// </summary>
 	internal class SuperDragonScrollReal : MonoBehaviour
 	{
-		internal enum a
+		internal enum ReelStatus
 		{
 			Default = 0,
 			StartAccelerate,
@@ -29,9 +29,9 @@ namespace Game20
 		[SerializeField] private float m_ReelDelayTime = 0.5f;
 		[SerializeField] private float m_SlowdownTime = 0.3f;
 
-		internal event Action<int, a> onStatusChange;
+		internal event Action<int, ReelStatus> onStatusChange;
 
-		private readonly a[] _status = new a[3];
+		private readonly ReelStatus[] _status = new ReelStatus[3];
 		private readonly float[] _nextTime = new float[3];
 		private int[][] _symbols;
 
@@ -39,7 +39,7 @@ namespace Game20
 		{
 			for (int i = 0; i < _status.Length; i++)
 			{
-				_status[i] = a.Default;
+				_status[i] = ReelStatus.Default;
 			}
 		}
 
@@ -60,7 +60,7 @@ namespace Game20
 			float now = Time.time - Mathf.Max(0f, passTime);
 			for (int i = 0; i < _status.Length; i++)
 			{
-				SetStatus(i, a.StartAccelerate);
+				SetStatus(i, ReelStatus.StartAccelerate);
 				_nextTime[i] = now + m_AccelerateTime;
 			}
 		}
@@ -70,9 +70,9 @@ namespace Game20
 		/// </summary>
 		internal void DoStop(int index)
 		{
-			if (index >= 0 && index < _status.Length && _status[index] != a.Default && _status[index] < a.StartSlowdown)
+			if (index >= 0 && index < _status.Length && _status[index] != ReelStatus.Default && _status[index] < ReelStatus.StartSlowdown)
 			{
-				SetStatus(index, a.StartSlowdown);
+				SetStatus(index, ReelStatus.StartSlowdown);
 				_nextTime[index] = Time.time + m_SlowdownTime;
 			}
 		}
@@ -101,11 +101,11 @@ namespace Game20
 		{
 			for (int i = 0; i < _status.Length; i++)
 			{
-				if (_status[i] == a.Default || _status[i] == a.ScrollEnd)
+				if (_status[i] == ReelStatus.Default || _status[i] == ReelStatus.ScrollEnd)
 				{
 					continue;
 				}
-				if (_status[i] != a.StartSlowdown)
+				if (_status[i] != ReelStatus.StartSlowdown)
 				{
 					ShowReel(i, null);
 				}
@@ -115,17 +115,17 @@ namespace Game20
 				}
 				switch (_status[i])
 				{
-					case a.StartAccelerate:
-						SetStatus(i, a.FullSpeed);
+					case ReelStatus.StartAccelerate:
+						SetStatus(i, ReelStatus.FullSpeed);
 						_nextTime[i] = _nextTime[i] + m_FullSpeedTime + m_ReelDelayTime * i;
 						break;
-					case a.FullSpeed:
-						SetStatus(i, a.StartSlowdown);
+					case ReelStatus.FullSpeed:
+						SetStatus(i, ReelStatus.StartSlowdown);
 						_nextTime[i] = _nextTime[i] + m_SlowdownTime;
 						break;
-					case a.StartSlowdown:
+					case ReelStatus.StartSlowdown:
 						ShowReel(i, _symbols);
-						SetStatus(i, a.ScrollEnd);
+						SetStatus(i, ReelStatus.ScrollEnd);
 						break;
 				}
 			}
@@ -153,7 +153,7 @@ namespace Game20
 			}
 		}
 
-		private void SetStatus(int index, a status)
+		private void SetStatus(int index, ReelStatus status)
 		{
 			_status[index] = status;
 			if (onStatusChange != null)

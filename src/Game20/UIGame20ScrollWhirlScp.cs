@@ -599,17 +599,17 @@ namespace Game20
             FinishWin();
         }
 
-        private void OnScrollStatusChange(int index, UIGame20ScrollReal.a status)
+        private void OnScrollStatusChange(int index, UIGame20ScrollReal.ReelStatus status)
         {
             switch (status)
             {
-                case UIGame20ScrollReal.a.Default:
+                case UIGame20ScrollReal.ReelStatus.Default:
                     break;
-                case UIGame20ScrollReal.a.StartAccelerate:
+                case UIGame20ScrollReal.ReelStatus.StartAccelerate:
                     break;
-                case UIGame20ScrollReal.a.FullSpeed:
+                case UIGame20ScrollReal.ReelStatus.FullSpeed:
                     break;
-                case UIGame20ScrollReal.a.StartSlowdown:
+                case UIGame20ScrollReal.ReelStatus.StartSlowdown:
                     // Same sound rule as StartScrollStop: the loop sound stops once two reels have
                     // already stopped.
                     if (onPlaySound != null)
@@ -621,7 +621,7 @@ namespace Game20
                             onStopSound(SDDeluxeSoundId.SDDELUXE_WHIRL_START);
                     }
                     break;
-                case UIGame20ScrollReal.a.ScrollEnd:
+                case UIGame20ScrollReal.ReelStatus.ScrollEnd:
                     _enCurWhirlStatus[index] = WhirlStatus.ScrollEnd;
                     // Reel-end events from the scroll animator count toward the three stops that
                     // trigger settlement.

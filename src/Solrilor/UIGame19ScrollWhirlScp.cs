@@ -424,17 +424,17 @@ namespace Solrilor
         /// </summary>
         /// <param name="index"></param>
         /// <param name="status"></param>
-        private void OnScrollStatusChange(int index, UIGame19ScrollReal.a status)
+        private void OnScrollStatusChange(int index, UIGame19ScrollReal.ReelStatus status)
         {
             switch (status)
             {
-                case UIGame19ScrollReal.a.Default:
+                case UIGame19ScrollReal.ReelStatus.Default:
                     break;
-                case UIGame19ScrollReal.a.StartAccelerate:
+                case UIGame19ScrollReal.ReelStatus.StartAccelerate:
                     break;
-                case UIGame19ScrollReal.a.FullSpeed:
+                case UIGame19ScrollReal.ReelStatus.FullSpeed:
                     break;
-                case UIGame19ScrollReal.a.StartSlowdown:
+                case UIGame19ScrollReal.ReelStatus.StartSlowdown:
                     if (null != onPlaySound)
                         onPlaySound(SuperDragonSoundId.SUPERDRAGON_REELSTOP);
                     // The looping start sound is stopped when the third reel starts slowing, since
@@ -445,7 +445,7 @@ namespace Solrilor
                             onStopSound(SuperDragonSoundId.SUPERDRAGON_REELSTART);
                     }
                     break;
-                case UIGame19ScrollReal.a.ScrollEnd:
+                case UIGame19ScrollReal.ReelStatus.ScrollEnd:
                     // The reel driver reports the end of each reel here; the third report opens
                     // the win display.
                     _enCurWhirlStatus[index] = WhirlStatus.ScrollEnd;
@@ -644,7 +644,7 @@ namespace Solrilor
             v3 = m_Scroll[2].verticalNormalizedPosition;
         }
 
-        private void OnScrollStatusChange2(int index, UIGame19ScrollReal.a status)
+        private void OnScrollStatusChange2(int index, UIGame19ScrollReal.ReelStatus status)
         {
             OnScrollStatusChange(index, status);
         }
