@@ -48,7 +48,7 @@ namespace Solrilor
 	/// <summary>
 	/// What a line of three won; the odds list of the table holds one entry per win type from 1.
 	/// </summary>
-	internal enum lz
+	internal enum enWinSuperDragonType
 	{
 		enWinSuperDragonType_NONE = 0,
 		enWinSuperDragonType_BLUE = 1,

@@ -1846,21 +1846,21 @@ namespace Solrilor
         private string GetWinTypeName(int winType)
         {
             string name = string.Empty;
-            switch ((lz)winType)
+            switch ((enWinSuperDragonType)winType)
             {
-                case lz.enWinSuperDragonType_NONE:
+                case enWinSuperDragonType.enWinSuperDragonType_NONE:
                     name = "None ";
                     break;
-                case lz.enWinSuperDragonType_BLUE:
+                case enWinSuperDragonType.enWinSuperDragonType_BLUE:
                     name = "Blue ";
                     break;
-                case lz.enWinSuperDragonType_BLACK:
+                case enWinSuperDragonType.enWinSuperDragonType_BLACK:
                     name = "Black ";
                     break;
-                case lz.enWinSuperDragonType_RED:
+                case enWinSuperDragonType.enWinSuperDragonType_RED:
                     name = "Red ";
                     break;
-                case lz.enWinSuperDragonType_ANY:
+                case enWinSuperDragonType.enWinSuperDragonType_ANY:
                     name = "Any ";
                     break;
             }
