@@ -41,10 +41,10 @@ public class UIGame25AutoSpin : MonoBehaviour, IPointerDownHandler, IPointerUpHa
                 UIGame25Root.Instance().isTouchSpin();
                 RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(NostrumGemsSoundId.NostrumGems_GAME_START));
             }
-            else if (UIGame25Root.Instance().stop == UIGame25Root.c.click && Time.time - resultTime_Click <= 3f)
+            else if (UIGame25Root.Instance().stop == UIGame25Root.StopState.click && Time.time - resultTime_Click <= 3f)
             {
                
-                UIGame25Root.Instance().stop = UIGame25Root.c.noClick;
+                UIGame25Root.Instance().stop = UIGame25Root.StopState.noClick;
                 UIGame25Root.Instance().bClickSpin();
             }
         }

@@ -15,7 +15,7 @@ public class UIGame25Root : MonoBehaviour
     /// <summary>
     /// Whether the stop button can stop the reels early.
     /// </summary>
-    internal enum c
+    internal enum StopState
     {
         click,
         noClick
@@ -46,7 +46,7 @@ public class UIGame25Root : MonoBehaviour
     [SerializeField] private Text m_WinText;
     [SerializeField] private Text m_MultipleText;
 
-    internal c stop = c.noClick;
+    internal StopState stop = StopState.noClick;
 
     private bool mAutoSpin;
     private bool mSpinning;
@@ -167,7 +167,7 @@ public class UIGame25Root : MonoBehaviour
         m_WinText.text = WelrovoUtils.CountByDot(mResult.winScore);
         m_MoneyText.text = WelrovoUtils.CountByDot(mResult.allPacketJetton);
         mSpinning = false;
-        stop = c.noClick;
+        stop = StopState.noClick;
         if (mAutoSpin)
         {
             Invoke("AutoSpinNext", 1f);
@@ -223,7 +223,7 @@ public class UIGame25Root : MonoBehaviour
         m_MultyItem.setResultImg(msg.multipleItems);
         m_MultyItem.setDelayTime(0.1f * m_ScrollItems.Length);
         m_MultyItem.reelAsyncStart(true);
-        stop = c.click;
+        stop = StopState.click;
     }
 
     private void OnAutoClick()
