@@ -175,22 +175,22 @@ public class UIDropDown : MonoBehaviour
     }
 
     // 드라비 언어
-    public static ix GetDraviLanguageType()
+    public static DraviLanguageType GetDraviLanguageType()
     {
         var language = GetLanguageString();
 
         // Any unrecognised string falls through to the IN default.
-        var type = ix.enLanguage_IN;
+        var type = DraviLanguageType.enLanguage_IN;
         switch (language)
         {
             case "EN":
-                type = ix.enLanguage_EN;
+                type = DraviLanguageType.enLanguage_EN;
                 break;
             case "TH":
-                type = ix.enLanguage_TH;
+                type = DraviLanguageType.enLanguage_TH;
                 break;
             case "IN":
-                type = ix.enLanguage_IN;
+                type = DraviLanguageType.enLanguage_IN;
                 break;
         }
         return type;

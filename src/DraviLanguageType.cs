@@ -1,7 +1,7 @@
 /// <summary>
 /// The language as UIDropDown.GetDraviLanguageType reports it.
 /// </summary>
-public enum ix
+public enum DraviLanguageType
 {
 	enLanguage_EN,
 	enLanguage_TH,
