@@ -657,7 +657,7 @@ public partial class UIGame6Root : MonoBehaviour
 
         // Each server state sets up its own button set; the compare states rebuild the result from
         // gameResult so a reconnect mid-result shows it.
-        if (mPveRoomPoker7Info.gameStatus.gameStatus == ku.enGameState_idle_0)
+        if (mPveRoomPoker7Info.gameStatus.gameStatus == Poker7GameState.enGameState_idle_0)
         {
             //空闲状态
             IsStart = false;
@@ -667,7 +667,7 @@ public partial class UIGame6Root : MonoBehaviour
             mUserBar.ShowBetFoldButton(true, false, false, false);
             mUserBar.ShowFulButton(false);
         }
-        else if (mPveRoomPoker7Info.gameStatus.gameStatus == ku.enGameState_waitBet_1)
+        else if (mPveRoomPoker7Info.gameStatus.gameStatus == Poker7GameState.enGameState_waitBet_1)
         {
             //准备开始状态
             IsStart = true;
@@ -677,23 +677,23 @@ public partial class UIGame6Root : MonoBehaviour
             mCardPoker.ShowLogo(true);
             mSprotPoker.ShowLogo(true);
         }
-        else if (mPveRoomPoker7Info.gameStatus.gameStatus == ku.enGameState_CompareCard)
+        else if (mPveRoomPoker7Info.gameStatus.gameStatus == Poker7GameState.enGameState_CompareCard)
         {
             CurCard = mPveRoomPoker7Info.gameStatus.gameResult.cardList;
             CurPlayerTotalCoin = mPveRoomPoker7Info.gameStatus.gameResult.nowPlayer.totalJetton;
             mUserBar.ShowCoinButton(false, false, 3);
             var PokerInfo = mPveRoomPoker7Info.gameStatus;
-            mGameChips.SetChipsCount(ku.enGameState_waitBet_3, false, PokerInfo.nowPlayer.betLists);
+            mGameChips.SetChipsCount(Poker7GameState.enGameState_waitBet_3, false, PokerInfo.nowPlayer.betLists);
             mGameChips.SetTFCrditValue(PokerInfo.gameResult.nowPlayer.totalJetton, false, true, false, 0f, -1f, false);
             ShowCardHandleNotBonus(PokerInfo.gameResult, true);
         }
-        else if (mPveRoomPoker7Info.gameStatus.gameStatus == ku.enGameState_CompareCard_2)
+        else if (mPveRoomPoker7Info.gameStatus.gameStatus == Poker7GameState.enGameState_CompareCard_2)
         {
             CurCard = mPveRoomPoker7Info.gameStatus.gameResult.cardList;
             CurPlayerTotalCoin = mPveRoomPoker7Info.gameStatus.gameResult.nowPlayer.totalJetton;
             mUserBar.ShowCoinButton(false, false, 3);
             var PokerInfo = mPveRoomPoker7Info.gameStatus;
-            mGameChips.SetChipsCount(ku.enGameState_waitBet_3, false, PokerInfo.nowPlayer.betLists);
+            mGameChips.SetChipsCount(Poker7GameState.enGameState_waitBet_3, false, PokerInfo.nowPlayer.betLists);
             mGameChips.SetTFCrditValue(PokerInfo.gameResult.nowPlayer.totalJetton, false, true, false, 0f, -1f, false);
 
             HandleGameOverMessage(PokerInfo.gameResult);
@@ -837,12 +837,12 @@ public partial class UIGame6Root : MonoBehaviour
         CurPlayerTotalCoin = msgGameStart.nowPlayer.totalJetton;
         UniqueId = msgGameStart.gameUniqueId;
         mGameChips.SetChipsPrize(msgGameStart.murniWinGet);
-        if (msgGameStart.gameStatus == ku.enGameState_idle_0)
+        if (msgGameStart.gameStatus == Poker7GameState.enGameState_idle_0)
         {
             ShowIdleStatus();
             mGameChips.SetTFCrditValue(0, false, true, false, 0f, -1f, false);
         }
-        else if (msgGameStart.gameStatus == ku.enGameState_waitBet_1)
+        else if (msgGameStart.gameStatus == Poker7GameState.enGameState_waitBet_1)
         {
             IsStart = true;
 
@@ -951,7 +951,7 @@ public partial class UIGame6Root : MonoBehaviour
             AllPacketJetton = msgBetResult.allPacketJetton;
             mGameChips.SetTFCrditValue(msgBetResult.totalJetton, true, true, false, 0f, -1f, false);
             mGameChips.SetCash(msgBetResult.allPacketJetton, false);
-            mGameChips.SetChipsCount((ku)(msgBetResult.mGameState), true, msgBetResult.betLists);
+            mGameChips.SetChipsCount((Poker7GameState)(msgBetResult.mGameState), true, msgBetResult.betLists);
             mGameChips.SetChipsPrize(msgBetResult.murniWinGet);
         }
     }
@@ -979,7 +979,7 @@ public partial class UIGame6Root : MonoBehaviour
 
 
         mGameChips.Init(false);
-        mGameChips.SetChipsCount(ku.enGameState_sendCard_4, false, BetList);
+        mGameChips.SetChipsCount(Poker7GameState.enGameState_sendCard_4, false, BetList);
 
         mUserBar.Init(LYMGameState.Watcher, false);
         mCardPoker.StopCardAnimator();

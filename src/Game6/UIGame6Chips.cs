@@ -317,7 +317,7 @@ namespace Game6
             mJappyPointText.color = new Color(mJappyPointText.color.r, mJappyPointText.color.g, mJappyPointText.color.b, 0f);
 
             if (isInit) {
-                SetChipsCount(ku.enGameState_noStart, false, null);
+                SetChipsCount(Poker7GameState.enGameState_noStart, false, null);
             }
 
             ResetColor();
@@ -720,7 +720,7 @@ namespace Game6
         /// <param name="gameState"></param>
         /// <param name="isJump"></param>
         /// <param name="chips"></param>
-        public void SetChipsCount(ku gameState, bool isJump, int[] chips)
+        public void SetChipsCount(Poker7GameState gameState, bool isJump, int[] chips)
         {
             // bonus is ten times the sum of the chips, and blind ends as the last chip. For chips
             // {2,5}, bonus is 70 and blind is 5.
@@ -738,8 +738,8 @@ namespace Game6
 
             switch (gameState)
             {
-                case ku.enGameState_sendCard_1:
-                case ku.enGameState_waitBet_2:
+                case Poker7GameState.enGameState_sendCard_1:
+                case Poker7GameState.enGameState_waitBet_2:
                     {
                         // In these states chips must be non-null, because chips.Length is read.
                         SetChipsShow(chips, mChipsValueTexts, true);
@@ -747,24 +747,24 @@ namespace Game6
                         SetJappyValue(chips.Length, enJoppyType.FourOfKind, isJump, blind);
                         break;
                     }
-                case ku.enGameState_sendCard_2:
-                case ku.enGameState_waitBet_3:
+                case Poker7GameState.enGameState_sendCard_2:
+                case Poker7GameState.enGameState_waitBet_3:
                     {
                         SetChipsShow(chips, mChipsValueTexts, true);
                         SetBonus(bonus, isJump, 0f);
                         SetJappyValue(chips.Length, enJoppyType.FullHouse, isJump, blind);
                         break;
                     }
-                case ku.enGameState_sendCard_3:
-                case ku.enGameState_waitBet_4:
+                case Poker7GameState.enGameState_sendCard_3:
+                case Poker7GameState.enGameState_waitBet_4:
                     {
                         SetChipsShow(chips, mChipsValueTexts, true);
                         SetBonus(bonus, isJump, 0f);
                         SetJappyValue(chips.Length, enJoppyType.FullHouse, isJump, blind);
                         break;
                     }
-                case ku.enGameState_sendCard_4:
-                case ku.enGameState_waitCompareCard:
+                case Poker7GameState.enGameState_sendCard_4:
+                case Poker7GameState.enGameState_waitCompareCard:
                     {
                         SetChipsShow(chips, mChipsValueTexts, true);
                         SetBonus(bonus, isJump, 0f);

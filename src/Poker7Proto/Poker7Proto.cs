@@ -35,7 +35,7 @@ namespace Poker7Proto {
  public class SC_SUBS_GAME_STATUS {
   public int logicSeq;
   public int gameUniqueId;
-  public ku gameStatus;
+  public Poker7GameState gameStatus;
   public ChairStatus nowPlayer;
   public int[] mWinGet;
   public int[] bBet;
@@ -101,7 +101,7 @@ namespace Poker7Proto {
  public class SC_SUBS_GAME_START {
   public int logicSeq;
   public int gameUniqueId;
-  public ku gameStatus;
+  public Poker7GameState gameStatus;
   public ChairStatus nowPlayer;
   public int[] murniWinGet;
  }

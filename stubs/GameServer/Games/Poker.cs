@@ -864,7 +864,7 @@ namespace GameServer
 	{
 		public const int CoinToCash = 100, CallInCoin = 10;
 		const int BetType = 5, FoldType = 1, FulTimes = 20;
-		// ku: idle 0, waitBet_1 1, sendCard_k 2k, waitBet_k 2k-1, compare 10
+		// Poker7GameState: idle 0, waitBet_1 1, sendCard_k 2k, waitBet_k 2k-1, compare 10
 		const int Idle = 0, WaitBet1 = 1, Compare = 10;
 		static readonly int[] WinGet = { 0, 1, 2, 3, 4, 5, 8, 25, 50, 100, 250 };
 		static readonly string[] KindName = { "", "A", "2P", "3K", "STR", "FL", "FUL", "4K", "STRf", "5K", "ROYAL" };

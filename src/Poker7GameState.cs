@@ -3,7 +3,7 @@
 /// each of the four rounds (waitBet) is followed by its deal (sendCard), then the cards are
 /// compared.
 /// </summary>
-public enum ku
+public enum Poker7GameState
 {
 	enGameState_noStart = -1,
 	enGameState_idle_0 = 0,
