@@ -182,9 +182,12 @@ public class SuperDragonTests
 	[Fact]
 	public void BirdsPartyDropPaysItsGroups()
 	{
+		// no free game (it hides the spin button); a long chain of groups takes up to a minute
+		GameServer.SuperDragon.FreeChance = 0;
 		string name = SeatedPlayer("21", "201", 100000);
+		string spin = "until " + Birds + "m_SpinButtonScp/m_StatusText \"SPIN\"";
 		string screen = Harness.Play(Lines.Of(AtTable(name, Birds), "click " + Birds + "m_SpinButtonScp", "until Periode: 1",
-			"until " + Birds + "m_SpinButtonScp/m_StatusText \"SPIN\"", "wait 40", "show"));
+			spin, spin, spin, "wait 40", "show"));
 		long win = long.Parse(Regex.Match(screen, "m_UIScp/m_WinText \"WIN ([\\d,]+)\"").Groups[1].Value.Replace(",", ""));
 		Assert.Equal(100000 - 2 + win * 2, Coin(name));
 		Assert.Equal(16, Regex.Matches(screen, Regex.Escape(Birds + "m_MidSpriteScp/m_SpriteImg/") + "\\d+ <m_SpriteRes").Count);
