@@ -254,14 +254,6 @@ public class UIBdADQSeatPage : MonoBehaviour
 			// Both search buttons are re-enabled.
 			mSearchBtn.enabled = true;
 			mSearchBtn_v.enabled = true;
-			if (RenRoom.transform.localScale.y == 1f)
-			{
-				mSearchBtn.enabled = true;
-			}
-			if (RenRoom.transform.localScale.y == 0f)
-			{
-				mSearchBtn_v.enabled = true;
-			}
 		}
 		// Orientation is read from the y scale of the TableButton object. A value of 1 means
 		// landscape, and 0 means portrait. Any other scale leaves the roots unchanged.

@@ -271,14 +271,6 @@ public class UIBdQSeatPage : MonoBehaviour
             mNextShowSearchButtonTime = -1f;
             this.mSearchBtn.enabled = true;
             this.mSearchBtn_v.enabled = true;
-            if (RenRoom.transform.localScale.y == 1)
-            {
-                this.mSearchBtn.enabled = true;
-            }
-            if (RenRoom.transform.localScale.y == 0)
-            {
-                this.mSearchBtn_v.enabled = true;
-            }
         }
 
         //横屏

@@ -112,17 +112,9 @@ public class UIBdSKSeatPage : MonoBehaviour
             mNextShowSearchButtonTime = -1;
             mSearchBtn.enabled = true;
             mSearchBtn_v.enabled = true;
-            // The "TableButton" object's Y scale works as an orientation flag: 1 means landscape,
-            // 0 means portrait. Any other value leaves both roots unchanged.
-            if (RenRoom.transform.localScale.y == 1)
-            {
-                mSearchBtn.enabled = true;
-            }
-            if (RenRoom.transform.localScale.y == 0)
-            {
-                mSearchBtn_v.enabled = true;
-            }
         }
+        // The "TableButton" object's Y scale works as an orientation flag: 1 means landscape,
+        // 0 means portrait. Any other value leaves both roots unchanged.
         if (RenRoom.transform.localScale.y == 1)
         {
             Root_h.SetActive(true);
