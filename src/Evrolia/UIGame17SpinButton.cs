@@ -119,19 +119,7 @@ namespace Evrolia
 				return;
 			}
 			_enButtonStatus = status;
-			switch (_enButtonStatus)
-			{
-			case ButtonState.StopScroll:
-			case ButtonState.StopSettlement:
-				ShowStop();
-				break;
-			case ButtonState.CanNotClick:
-				ShowCanNotClick();
-				break;
-			default:
-				ShowSpin();
-				break;
-			}
+			RedrawButton();
 		}
 
 		/// <summary>
