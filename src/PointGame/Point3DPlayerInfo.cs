@@ -170,7 +170,7 @@ namespace PointGame
         {
             if (m_SpecialForHisResult != null)
             {
-                m_SpecialForHisResult.ResetWinEffects();
+                m_SpecialForHisResult.ShowWinState(true);
             }
         }
 
