@@ -112,9 +112,9 @@ namespace PointGame
 		{
 			if (!RenteZo<LoginManager>.GetInstance().IsLogin())
 			{
-				// A guest only sees the chat view, so the orientation flag is forced to false and
-				// the tab toggles are hidden.
-				isHorizon = false;
+				// A guest only sees the chat view, so the flag that turns the chat tab on is forced
+				// to true and the tab toggles are hidden.
+				isHorizon = true;
 				mTapBarChat.gameObject.SetActive(false);
 				mShugang.SetActive(false);
 				selectLine[0].SetActive(true);
@@ -355,7 +355,7 @@ namespace PointGame
 		{
             if (!RenteZo<LoginManager>.GetInstance().IsLogin())
             {
-                isHorizon = false;
+                isHorizon = true;
                 mTapBarChat.gameObject.SetActive(false);
                 mShugang.SetActive(false);
                 selectLine[0].SetActive(true);
