@@ -34,17 +34,17 @@ public class UIGame4PlayerResult : MonoBehaviour
             {
                 mWinText.text = result;
 
-                // Labels over 20 characters shrink by only 8 while 11 to 20 characters shrink by
-                // 12. "Split Side Pot Winner" (21 chars) gets size minus 8, "Side Pot Winner" (15)
-                // gets minus 12.
+                // Labels over 20 characters shrink by 12 and 11 to 20 characters by 8.
+                // "Split Side Pot Winner" (21 chars) gets size minus 12, "Side Pot Winner" (15)
+                // gets minus 8.
                 if ( result.Length > 20 )
                 {
-                    mWinText.fontSize = mOriginalWinTextSize - 8;
+                    mWinText.fontSize = mOriginalWinTextSize - 12;
                 }
                 else
                     if ( result.Length > 10 )
                     {
-                        mWinText.fontSize = mOriginalWinTextSize - 12;
+                        mWinText.fontSize = mOriginalWinTextSize - 8;
                     }
                     else
                     {
@@ -229,12 +229,12 @@ public class UIGame4PlayerResult : MonoBehaviour
 
             if ( result.Length > 20 )
             {
-                mWinText.fontSize = mOriginalWinTextSize - 8;
+                mWinText.fontSize = mOriginalWinTextSize - 12;
             }
             else
                 if ( result.Length > 10 )
                 {
-                    mWinText.fontSize = mOriginalWinTextSize - 12;
+                    mWinText.fontSize = mOriginalWinTextSize - 8;
                 }
                 else
                 {
@@ -343,12 +343,12 @@ public class UIGame4PlayerResult : MonoBehaviour
 
                 if ( result.Length > 20 )
                 {
-                    mWinText.fontSize = mOriginalWinTextSize - 8;
+                    mWinText.fontSize = mOriginalWinTextSize - 12;
                 }
                 else
                     if ( result.Length > 10 )
                     {
-                        mWinText.fontSize = mOriginalWinTextSize - 12;
+                        mWinText.fontSize = mOriginalWinTextSize - 8;
                     }
                     else
                     {
@@ -388,12 +388,12 @@ public class UIGame4PlayerResult : MonoBehaviour
 
             if ( result.Length > 20 )
             {
-                mWinText.fontSize = mOriginalWinTextSize - 8;
+                mWinText.fontSize = mOriginalWinTextSize - 12;
             }
             else
                 if ( result.Length > 10 )
                 {
-                    mWinText.fontSize = mOriginalWinTextSize - 12;
+                    mWinText.fontSize = mOriginalWinTextSize - 8;
                 }
                 else
                 {
