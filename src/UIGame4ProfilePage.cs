@@ -80,9 +80,8 @@ public class UIGame4ProfilePage : MonoBehaviour
 		// Names ending in "h" use the horizontal slide; any other name slides vertically.
 		if (base.gameObject.name.ToLower().EndsWith("h"))
 		{
-			// Show and Hide both target x 418 on the horizontal variant, so it does not move
-			// between the two.
-			this.mRootImage.rectTransform.DOAnchorPosX(418f, 0.4f, false).SetDelay(0.1f).SetEase(Ease.OutQuad);
+			// Show slides the horizontal variant in to x 0; Hide slides it back out to x 418.
+			this.mRootImage.rectTransform.DOAnchorPosX(0f, 0.4f, false).SetDelay(0.1f).SetEase(Ease.OutQuad);
 		}
 		else
 		{
