@@ -72,6 +72,22 @@ public class DominoTests
 		Assert.Equal(1000000 + 2 * 20000 - 100, GameServer.State.FindAccount(account).Coin);
 	}
 
+	// 1050 taken in, 950 after the blind, three pots (900) bet: the next prompt's least bet (100) is over the
+	// 50 left, and the amount offered is those 50, all in.
+	[Fact]
+	public void AStackBelowTheLeastBetIsOfferedAllIn()
+	{
+		string account = Harness.NewName("short");
+		string[] lines = AtTable(account, 1,
+			MyTurn, "click UIGame5Root/mTurnBar/mThreePotButton", "click UIGame5Root/mTurnBar/mConfirmButton", "wait 30",
+			MyTurn, "show");
+		lock (GameServer.Server.Sync)
+		{
+			GameServer.State.FindAccount(account).Coin = 1050;
+		}
+		Assert.Contains("UIGame5Root/mTurnBar/mTotalText \"50\"", Harness.Play(lines));
+	}
+
 	[Fact]
 	public void ABoughtJackpotPaysASixGodAndShowsTheWinPage()
 	{

@@ -484,18 +484,18 @@ namespace Game5
         /// Sets the amount from a value (pot buttons, all-in, step buttons, opening state): clamps
         /// it to [minimum raise, maximum], draws the bar from the exact ratio and updates the text.
         /// Unlike DealPiont it does not snap to blind steps, so pot multiples keep their exact
-        /// value. The minimum clamp runs last, so if the minimum exceeds the maximum the minimum
-        /// wins.
+        /// value. The maximum clamp runs last, so if the minimum exceeds the maximum (a stack or cap
+        /// below the least raise) the maximum wins, as in AdjustCount.
         /// </summary>
         private void OnSlider(long num)
         {
-            if (num > mMaxRaiseValue)
-            {
-                num = mMaxRaiseValue;
-            }
             if (num < mLessRaiseValue)
             {
                 num = mLessRaiseValue;
+            }
+            if (num > mMaxRaiseValue)
+            {
+                num = mMaxRaiseValue;
             }
             // A maximum of 0 gives a division by zero here; the float result is then NaN or
             // infinity and ShowSliderProgress lights at least one segment.
