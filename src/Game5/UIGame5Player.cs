@@ -599,18 +599,16 @@ namespace Game5
                 Sequence sequence = DOTween.Sequence();
                 // The id is what ClearPlayerMoveAction uses to kill this tween by seat index.
                 sequence.SetId("Move" + mCurPosition);
-                sequence.Append(transform.DOMove(paths[1].position, moveTime).SetEase(Ease.Linear));
-                if (paths.Count > 2)
+                if (paths.Count > 1)
                 {
-                    for (int i = 2; i < paths.Count; i++)
+                    for (int i = 1; i < paths.Count; i++)
                     {
                         int idx = i;
                         bool isLast = (idx == paths.Count - 1) ? true : false;
                         // Append returns the sequence, so each pass replaces the sequence's
                         // OnComplete. Only the last pass's callback remains, and in that pass
                         // isLast is true, so chips and views update once the whole move has
-                        // finished. A two-point path never reaches this loop, so no update runs
-                        // for it.
+                        // finished, a two-point path's single step included.
                         sequence.Append(transform.DOMove(paths[idx].position, moveTime).SetEase(Ease.Linear)).OnComplete(delegate ()
                         {
                             if (isLast)
@@ -671,10 +669,9 @@ namespace Game5
                 float moveTime = PLAYER_MOVE_TIME / paths.Count;
                 Sequence sequence = DOTween.Sequence();
                 sequence.SetId("Move" + mCurPosition);
-                sequence.Append(transform.DOMove(paths[1].position, moveTime).SetEase(Ease.Linear));
-                if (paths.Count > 2)
+                if (paths.Count > 1)
                 {
-                    for (int i = 2; i < paths.Count; i++)
+                    for (int i = 1; i < paths.Count; i++)
                     {
                         int idx = i;
                         bool isLast = (idx == paths.Count - 1) ? true : false;
