@@ -39,7 +39,6 @@ namespace Game5
             }
             else
             {
-                // This close key differs from the one used by the timed close below.
                 UIManager.HidePage(UIManager.WIN_JACKPOT_PAGE_PATH_G5);
             }
         }
