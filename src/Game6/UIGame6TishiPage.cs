@@ -42,12 +42,14 @@ namespace Game6
                 mOkButton.gameObject.SetActive(false);
                 mCancelButton.gameObject.SetActive(false);
                 mSingleOkButton.gameObject.SetActive(true);
+                mCloseButton.gameObject.SetActive(true);
             }
             else if (_msgBoxType == enMessageBoxType.enMessageBoxType_OKCANCEL)
             {
                 mOkButton.gameObject.SetActive(true);
                 mCancelButton.gameObject.SetActive(true);
                 mSingleOkButton.gameObject.SetActive(false);
+                mCloseButton.gameObject.SetActive(true);
             }
             else if (_msgBoxType == enMessageBoxType.enMessageBoxType_OK_NO_CLOSE)
             {
@@ -124,12 +126,14 @@ namespace Game6
                 mOkButton.gameObject.SetActive(false);
                 mCancelButton.gameObject.SetActive(false);
                 mSingleOkButton.gameObject.SetActive(true);
+                mCloseButton.gameObject.SetActive(true);
             }
             else if (_msgBoxType == enMessageBoxType.enMessageBoxType_OKCANCEL)
             {
                 mOkButton.gameObject.SetActive(true);
                 mCancelButton.gameObject.SetActive(true);
                 mSingleOkButton.gameObject.SetActive(false);
+                mCloseButton.gameObject.SetActive(true);
             }
             else if (_msgBoxType == enMessageBoxType.enMessageBoxType_OK_NO_CLOSE)
             {
