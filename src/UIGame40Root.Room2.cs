@@ -536,8 +536,8 @@ public class Game16QuickBet : GameIDManager
             pay.text = WelrovoUtils.CountByDot(betTotal);
 
             //返回
-            string one = (int.Parse(curBet) * outOdds * odd).ToString();
-            payOut.text = WelrovoUtils.CountByDot(int.Parse(one) + betTotal);
+            int one = Mathf.RoundToInt(int.Parse(curBet) * outOdds * odd);
+            payOut.text = WelrovoUtils.CountByDot(one + betTotal);
         }
         //无注码，默认值
         else

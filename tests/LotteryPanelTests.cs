@@ -189,6 +189,17 @@ public class LotteryPanelTests
 		Assert.Equal((10, 801, 2000L, 1800L), (bet.roomType, bet.betType, bet.betJetton, bet.betActualJetton));
 	}
 
+	// The quick bet's Kembang-Kempis row (odds 2.100) at a stake of 3 (thousands): the payout is the price less the
+	// discount (2,700) and the stake at the odds (6,300), though the float product falls just short of a whole number.
+	[Fact]
+	public void AQuickBetPayoutAtFractionalOdds()
+	{
+		string quick = At("14");
+		string screen = Harness.Play(Open(Harness.NewName("quickkk"), 500000, "0", quick, "panel objItem/9/toogleType/0", "wait 20", "keys 3", "wait 5", "echo pick", "show").ToArray());
+		Assert.Contains("GameObjectPay/TextPayOut \"9,000\"", screen.Substring(screen.IndexOf("pick\n")));
+		Assert.DoesNotContain("FormatException", Harness.LastErrors);
+	}
+
 	// Kembang-Kempis (play 12): a row's stake in thousands, its odds, discount and subtotal; the panel asks before
 	// it sends. The first row rises (front pair, first digit below the second). The delete key clears a row whose empty stake blinks.
 	[Fact]
