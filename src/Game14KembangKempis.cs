@@ -303,8 +303,8 @@ public class Game14KembangKempis : GameIDManager
         long xiaoji = 0;
         for (int i = 0; i < objItem.Length; i++)
         {
-            // Only rows with a stake above zero and an item id above zero are added to the total,
-            // ratio and subtotal.
+            // Only rows with a stake above zero and a bet type (1001-1009, set for every row, the
+            // first included) are added to the total, ratio and subtotal.
             if (objItem[i].GetComponent<Game14Item>().GetBetAmount() > 0
                 && objItem[i].GetComponent<Game14Item>().GetNumType() > 0)
             {

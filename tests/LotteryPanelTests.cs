@@ -213,6 +213,7 @@ public class LotteryPanelTests
 		Assert.Contains(kk + "txtMultiple \"(x1000)\"", pick);
 		Assert.Contains(kk + "objItem/0/txtOdds \"2.100\"", pick);
 		Assert.Contains(kk + "objItem/0/txtDiscount \"200\"", pick);
+		Assert.Contains(kk + "objAllMoney/TextNum \"2,000\"", pick); // the first row's stake counts in the total
 		Assert.DoesNotContain("NullReferenceException", Harness.LastErrors); // the delete key on a blinking empty stake
 		GameServer.Lottery.Bet bet = Settled(name, n => n[0] < n[1]);
 		Assert.Equal((12, 1001), (bet.roomType, bet.betType));
