@@ -344,9 +344,8 @@ namespace Game7
 			{
 				if (IsShowWinValue)
 				{
-					// The array is passed as a single format argument, so the title template can
-					// only use index {0}.
-					mTitleText.text = string.Format(RenteZo<LocManager>.GetInstance().GetText(RouletteTextId.KEY_GAME7_HISTORY_DETAIL_WINTITLE), shaizi);
+					// Each number of the result is its own format argument: {0} is the first, {1} the second.
+					mTitleText.text = string.Format(RenteZo<LocManager>.GetInstance().GetText(RouletteTextId.KEY_GAME7_HISTORY_DETAIL_WINTITLE), Array.ConvertAll(shaizi, b => (object)b));
 				}
 				else
 				{
