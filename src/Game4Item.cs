@@ -141,7 +141,7 @@ public class Game4Item : MonoBehaviour
                 txtType.transform.Find("TYPEM").GetComponent<Text>().text =
                     RenteZo<LocManager>.GetInstance().GetText(LotteryTextId.KEY_GAMETYPE_FRONT);
                 // Position adds to the base: front 3, middle 4, rear 5. With speace4D == 2 the
-                // base is 20, so middle gives 24 and rear 25, not 21 or 22.
+                // base is 20, so front gives 23, middle 24 and rear 25.
                 curx3Index += 3;
                 break;
             case 1:
@@ -187,9 +187,9 @@ public class Game4Item : MonoBehaviour
 
         SetX3NumAndOdds(info, curx3Index, num, txtOdds);
 
-        // Only the alternate layout gives 21 (middle) and 22 (rear); those rows carry two extra
-        // special odds shown in TextOdds1 and TextOdds2. Front (23) and every non-20 layout show
-        // only the main odds text.
+        // 21 and 22 are the alternate layout's 4D and 3D types, which carry two extra special odds
+        // shown in TextOdds1 and TextOdds2 (Game2Item shows three odds for them too). A 2D row
+        // (23 to 25, or 3 to 5) shows only the main odds text.
         if (curx3Index == 21)
         {
             txtOdds.transform.Find("TextOdds1").gameObject.SetActive(true);
