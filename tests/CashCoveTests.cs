@@ -108,8 +108,12 @@ public class CashCoveTests
 	public void BetPastTheBalanceIsRefused()
 	{
 		string name = SeatedPlayer(5);
-		string screen = Harness.Play(Lines.Of(LogIn(name), Spin, "until mContentText", "show"));
+		string screen = Harness.Play(Lines.Of(LogIn(name), Spin, "until mContentText", "show", "hold " + Game + "m_SpinButton 20", "wait 5", "echo held", "show"));
 		Assert.Contains("mContentText \"Not enough coins for this bet.\"", screen);
+		// A hold turns auto-spin on, and both buttons' captions then tell how to cancel it.
+		string held = screen.Substring(screen.IndexOf("held\n"));
+		Assert.Contains("m_SpinButton/m_BotDesText \"HOLD TO CANCEL AUTO SPIN\"", held);
+		Assert.Contains("m_SpinButtonV/m_BotDesText \"HOLD TO CANCEL AUTO SPIN\"", held);
 		Assert.Equal(5, Coin(name));
 	}
 

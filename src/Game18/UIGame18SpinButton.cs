@@ -82,15 +82,15 @@ namespace Game18
             RenteZo<SoundManager>.GetInstance()
                 .Play_SE(RenteZo<LocManager>.GetInstance()
                     .GetSoundName(CashCoveSoundId.CASHCOVE_CLICK_SPIN));
-            // Each completed hold flips between short and long click status and reports the new
-            // value to the root.
+            // Each completed hold flips between short and long click status, redraws the captions
+            // and reports the new value to the root.
             if (_enClickStatus == EnClickStatus.SortStatus)
             {
-                _enClickStatus = EnClickStatus.LongStatus;
+                SetClickStatus(EnClickStatus.LongStatus);
             }
             else
             {
-                _enClickStatus = EnClickStatus.SortStatus;
+                SetClickStatus(EnClickStatus.SortStatus);
             }
 
             if (_game17Root != null) _game17Root.OnSpinButtonStatusChangeListener(_enClickStatus);
@@ -154,7 +154,11 @@ namespace Game18
             }
 
             _enClickStatus = enClickStatus;
-            ReSetButtonStatus(_enButtonStatus);
+            // Going through None gets past the same-status guard of ReSetButtonStatus, so the
+            // current look is drawn again with the new bottom caption.
+            EnButtonStatus enButtonStatus = _enButtonStatus;
+            _enButtonStatus = EnButtonStatus.None;
+            ReSetButtonStatus(enButtonStatus);
         }
 
         /// <summary>
