@@ -1989,8 +1989,8 @@ namespace Game18
         }
 
         /// <summary>
-        /// onStopSound is invoked without a null check here. Both win events are passed
-        /// _lCurTotalWin.
+        /// onStopSound is invoked without a null check here. The win event is passed
+        /// _lCurTotalWin and _lCurRoundWin.
         /// </summary>
         private void FinishWhirl()
         {
@@ -2008,7 +2008,7 @@ namespace Game18
 
             if (onScrollWinEvent != null)
             {
-                onScrollWinEvent.Invoke(_lCurTotalWin, _lCurTotalWin);
+                onScrollWinEvent.Invoke(_lCurTotalWin, _lCurRoundWin);
             }
         }
     }
