@@ -646,8 +646,8 @@ public partial class UIGame30Root : MonoBehaviour
             }
             tmpSrc = 0;
             // The tween runs from 0 to tweeTime over tweeTime seconds, after the given delay, showing
-            // the value times 100. On completion it writes target and stops the chips-fly sound.
-            var sequence = DOTween.To(delegate (float getValue) { tmpSrc = (long)getValue * 100; this.SetCountText(tmpSrc, text, useFormat, padZero, null); }, 0, tweeTime, tweeTime).SetDelay(delay).SetEase(Ease.Linear).OnComplete(delegate () { this.SetCountText(target, text, useFormat, padZero, null); RenteZo<SoundManager>.GetInstance().Play_SE_second_Stop(); });
+            // the value times 100. On completion it writes from and stops the chips-fly sound.
+            var sequence = DOTween.To(delegate (float getValue) { tmpSrc = (long)(getValue * 100); this.SetCountText(tmpSrc, text, useFormat, padZero, null); }, 0, tweeTime, tweeTime).SetDelay(delay).SetEase(Ease.Linear).OnComplete(delegate () { this.SetCountText(from, text, useFormat, padZero, null); RenteZo<SoundManager>.GetInstance().Play_SE_second_Stop(); });
             // The tween is kept so the next game start can kill it.
             mCountJumpTweenLst.Add(sequence);
         }

@@ -42,10 +42,11 @@ public class NostrumJokerTests
 		return ToMachine(name, "30", "FiveJokerRoomPage", "mEnterButton", roomId, Root + "textNameS");
 	}
 
-	// A deal at the first bet, the given cards held, the draw.
+	// A deal at the first bet from the start balance (the balance shown comes to 499,900), the given
+	// cards held, the draw.
 	private static string[] DealHoldDraw(params int[] holds)
 	{
-		List<string> lines = new List<string> { "click " + Root + "dealOrDrwS", "until DRAW" };
+		List<string> lines = new List<string> { "click " + Root + "dealOrDrwS", "until DRAW", "until " + Root + "textMoneyS \"499,900\"" };
 		foreach (int i in holds)
 		{
 			lines.Add("click " + Root + "fiveHoldS/" + i);
@@ -70,6 +71,7 @@ public class NostrumJokerTests
 		string screen = Harness.Play(lines.ToArray());
 		string held = screen.Substring(screen.IndexOf("held\n"));
 		Assert.Contains(Root + "dealOrDrwS/Text \"DRAW\"", held);
+		Assert.Contains(Root + "textMoneyS \"499,900\"", held.Substring(0, held.IndexOf("drawn\n")));
 		Assert.Contains(Root + "fiveHoldS/0/ImageC", held);
 		Assert.DoesNotContain(Root + "fiveHoldS/2/ImageC", held);
 		string drawn = screen.Substring(screen.IndexOf("drawn\n"));
