@@ -66,11 +66,16 @@ public class FiveDragonTests
 			"click " + Root + "m_GameButtonScp/m_SpinButton", "until m_JettonText \"2,985\"", "wait 300",
 			"click " + Root + "m_GameButtonScp/m_GambleButton", "until m_GambleAmountText", "wait 10", "echo gamble", "show",
 			"click " + Gamble + "m_GambleRedButton", "wait 90", "echo red", "show",
+			// the program starts again in the gamble: the room's scene shows the same payouts
+			"restart", "until LoginPage/mLoginButton", "wait 30", "type DyUIRoot/LoginPage/mUserNameInputField " + a.Name,
+			"type DyUIRoot/LoginPage/mPasswordInputField " + a.Password, "click DyUIRoot/LoginPage/mLoginButton", "until m_GambleAmountText", "wait 10", "echo =back", "show",
 			"click " + Gamble + "m_GambleLeaveButton", "wait 10", "click " + Gamble + "m_GambleLeaveButton", "wait 90", "echo leave", "show",
 		});
 		string screen = Harness.PlayWith("--five-dragons-old", lines.ToArray());
 		Assert.Equal("10", FiveDragonNewTests.Shown(screen, "gamble", Gamble + "m_GambleAmountText"));
 		Assert.Equal("20", FiveDragonNewTests.Shown(screen, "red", Gamble + "m_GambleAmountText"));
+		Assert.Equal("40", FiveDragonNewTests.Shown(screen, "=back", Gamble + "m_GambleColorToWinText"));
+		Assert.Equal("80", FiveDragonNewTests.Shown(screen, "=back", Gamble + "m_GambleSuitToWinText"));
 		Assert.Equal(3000 - 25 + 20, FiveDragonNewTests.Coin(a));
 	}
 

@@ -854,8 +854,8 @@ namespace Evrolia
 				// gamble start. For example, GambleAmount 1000 in room type 2 gives a bet of 500.
 				long num = MathHelper.FloorToLong(message.GambleAmount / this.GetRoomType());
 				this.m_GambleScp.SetGamblePlayerMoney(num);
-				this.m_GambleScp.SetGambleColorToWin(num * 4L);
-				this.m_GambleScp.SetGambleSuitToWin(num * 2L);
+				this.m_GambleScp.SetGambleColorToWin(num * 2L);
+				this.m_GambleScp.SetGambleSuitToWin(num * 4L);
 			}
 			this.m_PlayerInfoScp.SetGambleAmount(message.GambleAmount);
 			this._lGambleAmount = message.GambleAmount;
