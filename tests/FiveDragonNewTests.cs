@@ -165,6 +165,9 @@ public class FiveDragonNewTests
 			"click " + Buttons + "m_TurboH", "wait 5", "click " + Buttons + "m_SpinButtonH", "until m_WinText \"10\"", "wait 10",
 			"click " + Buttons + "m_GambleButtonH", "until m_GambleAmountText", "wait 10", "echo gamble", "show",
 			"click " + Gamble + "m_GambleRedButton", "wait 90", "echo red", "show",
+			// the program starts again in the gamble: the room's scene shows the same payouts
+			"restart", "until LoginPage/mLoginButton", "wait 30", "type DyUIRoot/LoginPage/mUserNameInputField " + a.Name,
+			"type DyUIRoot/LoginPage/mPasswordInputField " + a.Password, "click DyUIRoot/LoginPage/mLoginButton", "until m_GambleAmountText", "wait 10", "echo =back", "show",
 			"click " + Gamble + "m_GambleHongButton", "wait 90", "echo hearts", "show",
 			"click " + Gamble + "m_GambleLeaveButton", "wait 30", "echo leave", "show", "wait 300", "echo closed", "show",
 		});
@@ -172,6 +175,8 @@ public class FiveDragonNewTests
 		// room 4 counts in points of 10 coins: the spin's 100 coins are 10 points
 		Assert.Equal("10", Shown(screen, "gamble", Gamble + "m_GambleAmountText"));
 		Assert.Equal("20", Shown(screen, "red", Gamble + "m_GambleAmountText"));
+		Assert.Equal("40", Shown(screen, "=back", Gamble + "m_GambleColorToWinText"));
+		Assert.Equal("80", Shown(screen, "=back", Gamble + "m_GambleSuitToWinText"));
 		Assert.Equal("80", Shown(screen, "hearts", Gamble + "m_GambleAmountText"));
 		Assert.Equal("80", Shown(screen, "leave", "DyUIRoot/UIGame17NewBigWinPage/m_WinText"));
 		Assert.Null(Shown(screen, "closed", "DyUIRoot/UIGame17NewBigWinPage/m_WinText"));

@@ -806,11 +806,11 @@ namespace Game17New
                 this.m_GambleScp.SetHistory(gamble_Scene.cardColorHistory);
                 this.m_GambleScp.ShowOpenedCards(gamble_Scene.haveShowCard);
                 // The gamble panel gets the amount after division by getRoomType(). The player panel below
-                // gets the raw GambleAmount. An amount of 100 gives 400 to SetColorToWin and 200 to SetSuitToWin.
+                // gets the raw GambleAmount. An amount of 100 gives 200 to SetColorToWin and 400 to SetSuitToWin.
                 long amount = Game17NewDefine.ConvertToLong(gamble_Scene.GambleAmount / this.getRoomType());
                 this.m_GambleScp.SetAmount(amount);
-                this.m_GambleScp.SetColorToWin(amount * 4L);
-                this.m_GambleScp.SetSuitToWin(amount * 2L);
+                this.m_GambleScp.SetColorToWin(amount * 2L);
+                this.m_GambleScp.SetSuitToWin(amount * 4L);
             }
             this.m_PlayerInfoScp.ReduceChips(gamble_Scene.GambleAmount);
             this._lGambleAmount = gamble_Scene.GambleAmount;
