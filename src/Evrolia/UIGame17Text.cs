@@ -287,14 +287,17 @@ namespace Evrolia
                 }).SetDelay(delay);
                 _tweenerLst.Add(tween);
 
-                Tweener tweenV = null;
-                // The portrait tween starts from the value parsed from the landscape text, so both
-                // layouts count in step.
-                tweenV = m_GameTotalWinTextV.TweenTextNumber(curValue, money, false).OnComplete(() => {
-                    m_GameTotalWinTextV.text = WelrovoUtils.CountByDot(money);
-                    _tweenerLst.Remove(tweenV);
-                }).SetDelay(delay);
-                _tweenerLst.Add(tweenV);
+                if (m_GameTotalWinTextV)
+                {
+                    Tweener tweenV = null;
+                    // The portrait tween starts from the value parsed from the landscape text, so both
+                    // layouts count in step.
+                    tweenV = m_GameTotalWinTextV.TweenTextNumber(curValue, money, false).OnComplete(() => {
+                        m_GameTotalWinTextV.text = WelrovoUtils.CountByDot(money);
+                        _tweenerLst.Remove(tweenV);
+                    }).SetDelay(delay);
+                    _tweenerLst.Add(tweenV);
+                }
             }
         }
 
@@ -882,12 +885,15 @@ namespace Evrolia
                 }).SetDelay(delay);
                 _tweenerLst.Add(tween);
 
-                Tweener tweenV = null;
-                tweenV = m_GameTotalWinTextV.TweenTextNumber(curValue, money, false).OnComplete(() => {
-                    m_GameTotalWinTextV.text = WelrovoUtils.CountByDot(money);
-                    _tweenerLst.Remove(tweenV);
-                }).SetDelay(delay);
-                _tweenerLst.Add(tweenV);
+                if (m_GameTotalWinTextV)
+                {
+                    Tweener tweenV = null;
+                    tweenV = m_GameTotalWinTextV.TweenTextNumber(curValue, money, false).OnComplete(() => {
+                        m_GameTotalWinTextV.text = WelrovoUtils.CountByDot(money);
+                        _tweenerLst.Remove(tweenV);
+                    }).SetDelay(delay);
+                    _tweenerLst.Add(tweenV);
+                }
             }
         }
 
