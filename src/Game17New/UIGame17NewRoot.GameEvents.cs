@@ -837,6 +837,9 @@ namespace Game17New
         private void _setGameStart_SelectWild(SC_SUBS_GAME_SMALLGAME_SELECT_DRAGON data)
         {
             _StopAllSpecialReward();
+            // The remaining picks are stored before the state change, so that a page built by
+            // showSelectDragonPage in _setGameState is initialized with them.
+            _iFreeGameAllowTimes = data.rmaindSelectDragonTimes;
             _setGameState(JsonData_Slot_ThreeReel.enGameState_In_Select_Dragons);
             if (m_SelectDragonPage != null)
             {
@@ -850,9 +853,6 @@ namespace Game17New
             m_GameTextScp._SetFreeAddTrigger(data.curFreeTimes, data.curTotalFreeTimes);
             m_GameTextScp._SetCurWinTotalScore(Game17NewDefine.ConvertToLong(_lFreeGameTotalWin / getRoomType()));
             SetSelectDragonName(data.SelectWildName);
-            // The remaining picks are stored here so that a page built later by
-            // showSelectDragonPage is initialized with them.
-            _iFreeGameAllowTimes = data.rmaindSelectDragonTimes;
             _bOpenGamble = data.bOpenGamble;
         }
 
