@@ -70,9 +70,9 @@ namespace Game17New
         {
             gameObject.SetActive(true);
             // The row's object name stores the chain index it last showed. If the name already
-            // matches, the refresh is skipped and false is returned, so a caller can tell that
-            // nothing changed.
-            if (gameObject.name.CompareTo(chainIndex.ToString()) == 0)
+            // matches and the row shows this room with this occupant, the refresh is skipped and
+            // false is returned, so a caller can tell that nothing changed.
+            if (gameObject.name.CompareTo(chainIndex.ToString()) == 0 && _roomId == data.roomId && m_NickNameText.text == data.name)
                 return false;
 
             name = chainIndex.ToString();
