@@ -47,8 +47,9 @@ namespace Game4
         private IEnumerator JumpRoutine()
         {
             long curNum = mCurJumpValue;
-            char[] toArr = mToJumpValue.ToString().PadLeft(9, '0').ToCharArray();
-            char[] curArr = mCurJumpValue.ToString().PadLeft(9, '0').ToCharArray();
+            int width = Math.Max(9, Math.Max(mToJumpValue.ToString().Length, mCurJumpValue.ToString().Length));
+            char[] toArr = mToJumpValue.ToString().PadLeft(width, '0').ToCharArray();
+            char[] curArr = mCurJumpValue.ToString().PadLeft(width, '0').ToCharArray();
 
             int quickJumpCount = 0;
             int[] toJumpFlag = new int[toArr.Length];
@@ -64,7 +65,7 @@ namespace Game4
             while (quickJumpCount < toArr.Length)
             {
                 tplCurNum = curNum;
-                char[] tplToArr = tplCurNum.ToString().PadLeft(9, '0').ToCharArray();
+                char[] tplToArr = tplCurNum.ToString().PadLeft(width, '0').ToCharArray();
 
 
                 if (mJumpTemp == true)
@@ -122,7 +123,7 @@ namespace Game4
 
                 OnRoll(tplToArr, mJumpTemp);
 
-                curNum = int.Parse(new string(tplToArr));
+                curNum = long.Parse(new string(tplToArr));
                 yield return new WaitForSeconds(mJumpTime);
             }
             mCurJumpValue = mToJumpValue;
