@@ -1153,7 +1153,7 @@ namespace Game5
                     {
                         mUIGame4PlayerPokerGame.gameObject.SetActive(true);
                         mUIGame4PlayerPokerGame.SetRoomMember(rm);
-                        // The fold flag is cleared only on this path, so dealing to the seat works
+                        // The fold flag is cleared in either mode, so dealing to the seat works
                         // again.
                         IsPlayerFold = false;
                     }
@@ -1167,6 +1167,7 @@ namespace Game5
                     {
                         mUIGame4PlayerPokerWatch.gameObject.SetActive(true);
                         mUIGame4PlayerPokerWatch.SetRoomMember(rm);
+                        IsPlayerFold = false;
                     }
                 }
             }
@@ -1238,6 +1239,7 @@ namespace Game5
                     {
                         mUIGame4PlayerPokerWatch.gameObject.SetActive(true);
                         mUIGame4PlayerPokerWatch.SetRoomMember(rm);
+                        IsPlayerFold = false;
                     }
                 }
             }
