@@ -298,6 +298,7 @@ public class UIGame9DragCards : MonoBehaviour, IDragHandler, IEndDragHandler, IB
         // Stores the caller's array itself, so later writes to it change the values used by flips
         // and reveals. Both index 0 and index 1 are read.
         cardNum = cardnum;
+        cardFont = true;
         UIGame9Root.GetInstance().SetBrick(mCard.GetComponent<Image>(), cardnum[0]);
         UIGame9Root.GetInstance().SetBrick(mCard2.GetComponent<Image>(), cardnum[1]);
         rotateCard.gameObject.SetActive(true);
