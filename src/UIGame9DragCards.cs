@@ -312,8 +312,8 @@ public class UIGame9DragCards : MonoBehaviour, IDragHandler, IEndDragHandler, IB
     public void AddOnClick(ClickHandler a)
     {
         mOnClick = a;
-        // The handler is replaced, but a listener is added on every call. After n calls, one click
-        // runs the handler n times until ClearOnClick is called.
+        // The handler is replaced, and the listener is added once however often this is called.
+        GetComponent<Button>().onClick.RemoveListener(_OnClick);
         GetComponent<Button>().onClick.AddListener(_OnClick);
     }
 
