@@ -306,7 +306,7 @@ namespace Game5
 		}
 
 		/// <summary>
-		/// Same steps as FillGameMoveList, including adding another set of emoji and message items.
+		/// Same steps as FillGameMoveList; the emoji and message items already there give way to the new set.
 		/// </summary>
 		public void RefreshGameList(List<string> list, bool isChat)
 		{
@@ -339,6 +339,10 @@ namespace Game5
 			mOriginalGameMoveList = list;
 			AutoCloseLineAndRefreshGameMoveList(cutFrame: false);
 			List<ChatEmojItem> list2 = RenteZo<LobbyManager>.GetInstance().GetChatEmojLib("4");
+			for (int k = mEmotionRootObj.transform.childCount - 1; k >= 0; k--)
+			{
+				Object.Destroy(mEmotionRootObj.transform.GetChild(k).gameObject);
+			}
 			for (int i = 0; i < list2.Count; i++)
 			{
 				GameObject gameObject = Object.Instantiate(mEmotionPrefabObj);
@@ -356,6 +360,10 @@ namespace Game5
 				}
 			}
 			List<ChatCommonItem> list3 = RenteZo<LobbyManager>.GetInstance().GetChatLib("4");
+			for (int k = mShorMsgRootObj.transform.childCount - 1; k >= 0; k--)
+			{
+				Object.Destroy(mShorMsgRootObj.transform.GetChild(k).gameObject);
+			}
 			for (int j = 0; j < list3.Count; j++)
 			{
 				GameObject gameObject2 = Object.Instantiate(mShorMsgPrefabObj);
