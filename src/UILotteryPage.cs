@@ -587,9 +587,6 @@ public class UILotteryPage : MonoBehaviour
             }
             else
             {
-                // Setting timeScale to 0 here affects the whole app, including any
-                // WaitForSeconds-based coroutines that are still running.
-                Time.timeScale = 0;
                 showTimeText.transform.parent.gameObject.SetActive(false);
                 yield break;
             }

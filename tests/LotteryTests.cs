@@ -130,6 +130,38 @@ public class LotteryTests
 		Assert.DoesNotContain("LotteryPage/videoObjS", screen.Substring(screen.IndexOf("closed\n")));
 	}
 
+	// A country's open countdown that ends hides its badge; the other countries' countdowns run on.
+	[Fact]
+	public void TheOtherCountdownsRunOnWhenOneEnds()
+	{
+		lock (GameServer.Server.Sync)
+		{
+			GameServer.Lottery.DrawNow(2);
+			GameServer.Lottery.DrawSeconds = 0;
+			GameServer.Lottery.DrawNow(1);
+			GameServer.Lottery.DrawSeconds = 2; // country 1 is drawn again when the page asks: a second to go
+		}
+		List<string> lines = ToCountry(Harness.NewName("lottoc"));
+		lines = lines.GetRange(0, lines.IndexOf("click DyUIRoot/LotteryPage/countryBtn/1"));
+		lines.AddRange(new[] { "wait 90", "echo ended", "show", "wait 90", "echo later", "show" });
+		string screen;
+		try
+		{
+			screen = Harness.Play(lines.ToArray());
+		}
+		finally
+		{
+			lock (GameServer.Server.Sync)
+			{
+				GameServer.Lottery.DrawSeconds = 600;
+			}
+		}
+		string ended = screen.Substring(screen.IndexOf("ended\n"), screen.IndexOf("later\n") - screen.IndexOf("ended\n"));
+		Assert.DoesNotContain("LotteryPage/countryBtn/1/Image\n", ended);
+		string time = "DyUIRoot/LotteryPage/countryBtn/2/Image/TextTime";
+		Assert.NotEqual(Harness.Shown(ended, time), Harness.Shown(screen.Substring(screen.IndexOf("later\n")), time));
+	}
+
 	// The Jitu panel's type names the 3rd place Head and the 4th Tail (the text table's rows).
 	[Fact]
 	public void TheJituTypeNamesTheThirdAndFourthPlaces()
