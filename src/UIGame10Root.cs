@@ -874,8 +874,6 @@ public class UIGame10Root : MonoBehaviour
         //场上所有筹码
         int AllBet = 0;
 
-        // AllBet keeps only the last player's bet, and the total shown is playerNum times it; e.g.
-        // 3 players and a last bet of 200 show 600.
         for (int i = 0; i < dealer.Length; i++)
         {
             if (dealer[i].bIsSet)
@@ -887,7 +885,7 @@ public class UIGame10Root : MonoBehaviour
                     {
                         if (j == dealer[i].charId)
                         {
-                            AllBet = dealer[i].bet;
+                            AllBet += dealer[i].bet;
                             curTableS[j].ShowWaitIcon(false);
                             curTableS[j].ShowRoomType(false);
                             // The banker seat shows its table chips with no bet.
@@ -914,7 +912,7 @@ public class UIGame10Root : MonoBehaviour
                 }
             }
         }
-        AllStakes.text = WelrovoUtils.CountByDot(playerNum * AllBet).ToString();
+        AllStakes.text = WelrovoUtils.CountByDot(AllBet).ToString();
     }
 
     void clearThings()

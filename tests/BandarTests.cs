@@ -84,11 +84,15 @@ public class BandarTests
 			"until UIGame10Root/HandCard/BigCardBkg", "click UIGame10Root/HandCard/BigCardBkg", "wait 5", "click UIGame10Root/HandCard/BigCardBkg" });
 		lines.AddRange(Until("tab9/3/mResultText"));
 		lines.Add("show");
+		// the program starts again at the table: the stakes are the player's 1,000 (the bandar stakes none)
+		lines.AddRange(new[] { "restart", "until LoginPage/mLoginButton", "wait 30", "type DyUIRoot/LoginPage/mUserNameInputField " + name,
+			"type DyUIRoot/LoginPage/mPasswordInputField pw" + name, "click DyUIRoot/LoginPage/mLoginButton", "until UIGame10Root/AllStakes \"", "echo back", "show" });
 		string screen = Harness.Play(lines.ToArray());
 		Assert.Contains("UIGame10Root/roomNum \"<color=#FFDE00>Beginner</color>    10202\"", screen);
 		Assert.Contains("UIGame10Root/tab9/3/mBetText \"1,000\"", screen);
 		Assert.Matches("UIGame10Root/tab9/3/mCardText \"\\d\\|\\d \\d\\|\\d = \\d\"", screen);
 		Assert.Contains(Coin(name), new long[] { 499000, 501000 });
+		Assert.Equal("1,000", Harness.Shown(screen.Substring(screen.IndexOf("back\n")), "UIGame10Root/AllStakes"));
 	}
 
 	[Fact]
