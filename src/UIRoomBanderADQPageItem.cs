@@ -61,8 +61,8 @@ public class UIRoomBanderADQPageItem : MonoBehaviour
 			base.transform.GetComponent<Image>().sprite = btnList[1];
 		}
 		mBounderText.text = WelrovoUtils.CountByDot(pRoomInfo.bounder);
-		mMinText.text = WelrovoUtils.CountByDot(pRoomInfo.bounder);
-		mMaxText.text = WelrovoUtils.CountByDot(pRoomInfo.bounder);
+		mMinText.text = WelrovoUtils.CountByDot(pRoomInfo.minPrise);
+		mMaxText.text = WelrovoUtils.CountByDot(pRoomInfo.maxPrise);
 		// Larger stakes get smaller text. Over 10,000,000 uses size 14, and over 1,000,000
 		// (bounder, maxPrise or minPrise) uses size 16. For example, bounder 2,000,000 gives 16.
 		if (pRoomInfo.bounder > 10000000)

@@ -77,7 +77,7 @@ public class BandarTests
 		string name = Harness.NewName("aduq");
 		List<string> lines = ToRoomPage(name, "10");
 		// The nine-seat tab picked before is kept when the quick seat is opened again.
-		lines.AddRange(new[] { "click DyUIRoot/BandarADuQRoomPage/mQuickSeatButton", "click DyUIRoot/BandarADuQSeat/mPlayerLimitTapBar/1",
+		lines.AddRange(new[] { "until mContent/10201/", "echo rooms", "show", "click DyUIRoot/BandarADuQRoomPage/mQuickSeatButton", "click DyUIRoot/BandarADuQSeat/mPlayerLimitTapBar/1",
 			"click DyUIRoot/BandarADuQSeat/mCloseButton", "wait 2", "click DyUIRoot/BandarADuQRoomPage/mQuickSeatButton", "wait 2",
 			"click DyUIRoot/BandarADuQSeat/mSearchBtn", "until UIGame10Root/minStakes \"1,000\"",
 			"click UIGame10Root/tab9/3/mSitButton", "type DyUIRoot/BandarADuQBuy/mTakeInput 10000", "click DyUIRoot/BandarADuQBuy/mOkButton",
@@ -88,6 +88,9 @@ public class BandarTests
 		lines.AddRange(new[] { "restart", "until LoginPage/mLoginButton", "wait 30", "type DyUIRoot/LoginPage/mUserNameInputField " + name,
 			"type DyUIRoot/LoginPage/mPasswordInputField pw" + name, "click DyUIRoot/LoginPage/mLoginButton", "until UIGame10Root/AllStakes \"", "echo back", "show" });
 		string screen = Harness.Play(lines.ToArray());
+		// a table's row shows its bet limits beside the bandar's buy-in
+		string row = "DyUIRoot/BandarADuQRoomPage/mContent/10201/";
+		Assert.Equal(("50,000", "1,000", "10,000"), (Harness.Shown(screen, row + "mBounderText"), Harness.Shown(screen, row + "mMinText"), Harness.Shown(screen, row + "mMaxText")));
 		Assert.Contains("UIGame10Root/roomNum \"<color=#FFDE00>Beginner</color>    10202\"", screen);
 		Assert.Contains("UIGame10Root/tab9/3/mBetText \"1,000\"", screen);
 		Assert.Matches("UIGame10Root/tab9/3/mCardText \"\\d\\|\\d \\d\\|\\d = \\d\"", screen);
