@@ -242,9 +242,9 @@ public class UIGame30RecordPage : MonoBehaviour
                     {
                         // A loss is shown as its magnitude, with "GAME LOSE:" set on the parent
                         // label instead of a minus sign.
-                        m_WinScoreText.text = WelrovoUtils.CountByDot(winTotal * -1);
+                        m_WinScoreText.text = WelrovoUtils.CountByDot(winTotal * -1 / 100);
                         m_WinScoreText.transform.parent.GetComponent<Text>().text = "GAME LOSE:";
-                        m_WinScoreTextV.text = WelrovoUtils.CountByDot(winTotal * -1);
+                        m_WinScoreTextV.text = WelrovoUtils.CountByDot(winTotal * -1 / 100);
                         m_WinScoreTextV.transform.parent.GetComponent<Text>().text = "GAME LOSE:";
                     }
                     else
@@ -630,9 +630,9 @@ public class UIGame30RecordPage : MonoBehaviour
                     InstantiateCardsList(m_JackpotItemV, cardParentV, myGameRecord.detail[i].holdcardlist, myGameRecord.detail[i].type);
                     if (winTotal < 0)
                     {
-                        m_WinScoreText.text = WelrovoUtils.CountByDot(winTotal * -1);
+                        m_WinScoreText.text = WelrovoUtils.CountByDot(winTotal * -1 / 100);
                         m_WinScoreText.transform.parent.GetComponent<Text>().text = "GAME LOSE:";
-                        m_WinScoreTextV.text = WelrovoUtils.CountByDot(winTotal * -1);
+                        m_WinScoreTextV.text = WelrovoUtils.CountByDot(winTotal * -1 / 100);
                         m_WinScoreTextV.transform.parent.GetComponent<Text>().text = "GAME LOSE:";
                     }
                     else

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using Xunit;
 
 // Five Joker poker (game 30): a hand dealt, cards held, the draw, the hand's type and its
-// win taken or gambled, a room's big hands, the way back to the lobby; Nostrum Gems (game 25): the
+// win taken or gambled, a room's big hands, a lost round's record, the way back to the lobby; Nostrum Gems (game 25): the
 // spin, auto spin, the multiplier and the rule page. Each test has its own account and machine, as
 // the server keeps both between tests; the decks and reels a test needs are stacked on the server.
 public class NostrumJokerTests
@@ -119,6 +119,37 @@ public class NostrumJokerTests
 		Assert.Contains("mPlayerNameText \"" + name + "\"", history);
 		Assert.Contains("mTypeText \"Tipe: 4K\"", history);
 		Assert.Equal(501900, Coin(name));
+	}
+
+	// A hand that makes nothing loses its bet of 100 (1 coin in the record, which counts in hundredths): the
+	// account's records open the round, whose hand shows the loss.
+	[Fact]
+	public void ALostHandsRecordShowsTheLoss()
+	{
+		string name = Harness.NewName("jokerl");
+		GameServer.NostrumJoker.StackedDecks.Enqueue(new[] { 2, 19, 36, 55, 13 });
+		List<string> lines = ToJokerTable(name, "100104");
+		lines.AddRange(new[] { "click " + Root + "dealOrDrwS", "until DRAW", "until " + Root + "textMoneyS \"499,900\"" });
+		for (int i = 0; i < 5; i++)
+		{
+			lines.Add("click " + Root + "fiveHoldS/" + i);
+		}
+		lines.AddRange(new[] { "click " + Root + "dealOrDrwS", "wait 60", "show", "click " + Root + "lobbyS", "until mOkButton",
+			"click DyUIRoot/MessageBoxPageVertical/mOkButton", "until LobbyPageVertical/mCoinText" });
+		string periode = Harness.Shown(Harness.Play(lines.ToArray()), Root + "roomP");
+		lock (GameServer.Server.Sync)
+		{
+			GameServer.LobbyPages.AddRound(GameServer.State.FindAccount(name), false, "Five Joker", "HR" + periode, "100104", periode, 0, 500000, 499900, "");
+		}
+		const string records = "DyUIRoot/BankRecordPageVertical/", slots = "DyUIRoot/UIRoomSlotMachineInLobby/m_DragonScroll/Viewport/Content/ViewForDragonsItem/25";
+		lines = lines.GetRange(0, lines.IndexOf("until LobbyPageVertical/mNameText") + 2);
+		lines.AddRange(new[] { "click DyUIRoot/LobbyPageVertical/mLoopView/25", "wait 10", "click DyUIRoot/LobbyPageVertical/mLoopView/25",
+			"until m_SlotMachineItemArray/25/m_TotalPlayerText \"", "click " + slots, "wait 10", "click " + slots, "wait 10",
+			"click DyUIRoot/NostrumGems/mHistory", "until mTransItemTemplate(Clone)/winlose \"", "click " + records + "mTransItemContent/mTransItemTemplate(Clone)/winlose",
+			"until mWlItemTemplate(Clone)/ref \"", "click " + records + "mWlItemContent/mWlItemTemplate(Clone)", "until UIGame30RecordPage/m_WinScoreText \"", "show" });
+		string screen = Harness.Play(lines.ToArray());
+		Assert.Equal("1 Coin", Harness.Shown(screen, "DyUIRoot/UIGame30RecordPage/m_EndBalanceText"));
+		Assert.Equal("1", Harness.Shown(screen, "DyUIRoot/UIGame30RecordPage/m_WinScoreText"));
 	}
 
 	private const string Gems = "UIGame25Root/";
