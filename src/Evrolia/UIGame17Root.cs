@@ -25,11 +25,13 @@ namespace Evrolia
 			if (fixRoomInfo == null)
 			{
 				Debug.LogError("RoomInfo is null !!");
+				return;
 			}
 			string fixRoomPrivate = fixRoomInfo.fixRoomPrivate;
 			if (fixRoomPrivate == null)
 			{
 				Debug.LogError("fixRoomPrivate is null!!");
+				return;
 			}
 			TableInfo tableInfo = JsonUtility.FromJson<TableInfo>(fixRoomPrivate);
 			this._bIsMyPlayNow = true;
