@@ -117,6 +117,8 @@ public class FiveDragonTests
 		Assert.Equal("100,027", FiveDragonNewTests.Shown(screen, "done", Root + "m_PlayerInfoScp/m_JettonText"));
 		Assert.Equal("50", FiveDragonNewTests.Shown(screen, "done", Root + "m_GameTextScp/m_GameTotalWinText"));
 		Assert.Equal(100027, FiveDragonNewTests.Coin(a));
+		// back in the main game the free game's lotus is gone
+		Assert.DoesNotContain(Root + "m_FreeLianhuaRoot", screen.Substring(screen.LastIndexOf("done")));
 	}
 
 	[Fact]

@@ -528,9 +528,9 @@ namespace Evrolia
 				Debug.Log("App error");
 				return;
 			}
-			// The effect is skipped when every panel that exists is already showing it. Missing
+			// A show is skipped when every panel that exists is already showing it. Missing
 			// panels count as already showing.
-			if ((this.m_FreeLianhuaRoot == null || this.m_FreeLianhuaRoot.activeSelf) && (this.m_FreeLianhuaRootV == null || this.m_FreeLianhuaRootV.activeSelf))
+			if (a && (this.m_FreeLianhuaRoot == null || this.m_FreeLianhuaRoot.activeSelf) && (this.m_FreeLianhuaRootV == null || this.m_FreeLianhuaRootV.activeSelf))
 			{
 				return;
 			}
