@@ -503,7 +503,7 @@ namespace Game18
             QuickStopScroll(m_ScrollV[1], 1 * timeClip);
             QuickStopScroll(m_ScrollV[2], 2 * timeClip);
             QuickStopScroll(m_ScrollV[3], 3 * timeClip);
-            QuickStopScroll(m_ScrollV[4], 4 * timeClip, OnScrollAllStopped);
+            QuickStopScroll(m_ScrollV[4], 4 * timeClip);
         }
 
         internal void StopScroll()
@@ -1467,8 +1467,8 @@ namespace Game18
         }
 
         /// <summary>
-        /// This is passed only to the last landscape reel in a normal spin, so it runs once after
-        /// every reel has landed. A quick stop passes it to both last reels.
+        /// This is passed only to the last landscape reel, in a normal spin and in a quick stop, so
+        /// it runs once after every reel has landed.
         /// </summary>
         private void OnScrollAllStopped()
         {
