@@ -64,9 +64,9 @@ namespace Game18
 
         private void DoButtonClick()
         {
-            // While auto-spin is on and the button is idle, a plain tap does nothing. Only another
-            // hold turns auto-spin off.
-            if (_enClickStatus == EnClickStatus.LongStatus && _enButtonStatus == EnButtonStatus.Defalut)
+            // A tap does nothing while the button is blocked, nor while auto-spin is on and the
+            // button is idle. Only another hold turns auto-spin off.
+            if (_enButtonStatus == EnButtonStatus.CanNotClick || (_enClickStatus == EnClickStatus.LongStatus && _enButtonStatus == EnButtonStatus.Defalut))
             {
                 return;
             }
