@@ -305,9 +305,9 @@ namespace Game20
         //點擊Spin按鈕 事件
         void SpinClick()
         {
-            // In auto-spin mode a tap while the button is in its default state does nothing; taps
-            // still go through in the stop states and when it is disabled.
-            if (_enClickStatus == ClickStatus.LongStatus && _enButtonStatus == ButtonStatus.Defalut)
+            // A tap on the disabled button does nothing, nor in auto-spin mode while the button is
+            // in its default state; taps still go through in the stop states.
+            if (_enButtonStatus == ButtonStatus.CanNotClick || (_enClickStatus == ClickStatus.LongStatus && _enButtonStatus == ButtonStatus.Defalut))
                 return;
 
             RenteZo<SoundManager>.GetInstance().Play_SE(RenteZo<LocManager>.GetInstance().GetSoundName(SDDeluxeSoundId.SDDELUXE_CLICK_SPIN));
