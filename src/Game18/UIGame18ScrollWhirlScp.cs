@@ -1589,7 +1589,7 @@ namespace Game18
             }
             else if (_curWinSymbol[column, row].Equals(RenteZo<LocManager>.GetInstance().GetCashCoveSymbol(CashCoveSymbolId.KEY_PURPLEFISH)[0]))
             {
-                if (onPlayScrollAniEvent.Invoke(index, UIGame18FrameAnimation.WinType.GreenFish))
+                if (onPlayScrollAniEvent.Invoke(index, UIGame18FrameAnimation.WinType.PurpleFish))
                 {
                     HideSpecialCount(column, row);
                 }
@@ -1603,7 +1603,7 @@ namespace Game18
             }
             else if (_curWinSymbol[column, row].Equals(RenteZo<LocManager>.GetInstance().GetCashCoveSymbol(CashCoveSymbolId.KEY_GREENFISH)[0]))
             {
-                if (onPlayScrollAniEvent.Invoke(index, UIGame18FrameAnimation.WinType.PurpleFish))
+                if (onPlayScrollAniEvent.Invoke(index, UIGame18FrameAnimation.WinType.GreenFish))
                 {
                     HideSpecialCount(column, row);
                 }
