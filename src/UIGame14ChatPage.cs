@@ -144,9 +144,9 @@ public class UIGame14ChatPage: MonoBehaviour
         // This scrolls landscape to the last row once the rows exceed 560, which is 8 rows of 70.
         // Ten entries give 700-560=140. Eight or fewer entries give 0.
         mPlayerRootObj.GetComponent<RectTransform>().anchoredPosition = new Vector3(0,mShowContentList.Count * 70 > 560 ? mShowContentList.Count * 70 - 560 : 0);
-        // For portrait, five entries give 650+100-100, which is under 920, so the offset is 920.
-        // Nine entries give 1090, so the offset is 9*110+10=1000.
-        mPlayerRootObjS.GetComponent<RectTransform>().anchoredPosition = new Vector3(0, mShowContentList.Count * 110 + 100 < 920 ? 920 : mShowContentList.Count * 110 + 10);
+        // Portrait does the same with rows of 110 once they exceed 920. Nine entries give
+        // 990-920=70. Eight or fewer entries give 0.
+        mPlayerRootObjS.GetComponent<RectTransform>().anchoredPosition = new Vector3(0, mShowContentList.Count * 110 > 920 ? mShowContentList.Count * 110 - 920 : 0);
     }
     /// <summary>
     /// startIdx and maxHight are shared by all four refresh methods. They hold the values from
