@@ -1612,15 +1612,14 @@ public partial class UIGame6Root : MonoBehaviour
         int manRate;
         UIGame6Config.GetSportModeImage(num, out rate, out manRate, out color);
 
-        // Indices outside the arrays leave the sprites null; the number array fills manSpt and the
-        // man array fills numSpt, as written.
+        // Indices outside the arrays leave the sprites null.
         if (0 <= rate && rate < mLYMNumAry.Length)
         {
-            manSpt = mLYMNumAry[rate];
+            numSpt = mLYMNumAry[rate];
         }
         if (0 <= manRate && manRate < mLYMManAry.Length)
         {
-            numSpt = mLYMManAry[manRate];
+            manSpt = mLYMManAry[manRate];
         }
 
     }
