@@ -556,6 +556,7 @@ public class UIGame10Root : MonoBehaviour
         ClientProto.FixRoomInfo roomInfo = enterRoomPacket.roomInfo;
         ClientProto.RoomMember[] members = enterRoomPacket.memberlist;//其他人的信息
         curMaxTable = roomInfo.maxmember;
+        roomId1 = int.Parse(roomInfo.roomId);
         curTableS = tab9;
         // Only maxmember 5 selects a five-seat layout; any other value uses nine. curTableS always
         // uses tab9, whichever count is passed.

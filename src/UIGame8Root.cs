@@ -1609,6 +1609,7 @@ public class UIGame8Root : MonoBehaviour
         ClientProto.FixRoomInfo roomInfo = roomEnter.roomInfo;
         ClientProto.RoomMember[] members = roomEnter.memberlist;
         curMaxTable = roomInfo.maxmember;
+        roomId1 = int.Parse(roomInfo.roomId);
         // Both branches use the same 8-seat object. InitTable's seat loop runs over every entry of
         // curTableS and does not read count.
         if (curMaxTable == 5)
